@@ -1,0 +1,15 @@
+using App.Screens;
+using App.Screens2;
+
+namespace App.Options
+{
+	/// <summary>
+	/// Menu screen with no behaviour of its own beyond the base class.
+	/// </summary>
+	public class BasicMenuScreen : MenuScreen2
+	{
+		public BasicMenuScreen(ScreenContext _gameScene): base(_gameScene)
+		{
+		}
+	}
+}

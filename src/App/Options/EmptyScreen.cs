@@ -1,0 +1,32 @@
+using App.Screens;
+using App.Screens2;
+using App.Toolkit;
+
+namespace App.Options
+{
+	/// <summary>
+	/// Placeholder page: always visible, consumes no input and ignores every message.
+	/// </summary>
+	public class EmptyScreen : PageScreen
+	{
+		public EmptyScreen(ScreenContext _gameScene): base(_gameScene)
+		{
+		}
+		public bool IsVisible()
+		{
+			return true;
+		}
+		public void OnShown()
+		{
+		}
+		public override void HandleMessage(object _data = null) {
+		}
+		public override bool HandleControlInput(TextBox2 _source, TextBox2.PendingRequest _event) {
+			return false;
+		}
+		public override void OnReset() {
+		}
+		public override void HandleEvent(Message _menu) {
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using Core;
+using App.Toolkit;
+using App.Screens;
+using App.Screens2;
+using CardsCore;
+using Engine;
+
+namespace App.Options
+{
+public class EmptyScreen2 : ResponsiveScreen2
+{
+	public EmptyScreen2(GameController game, ScreenContext context): base(context)
+	{
+
+	}
+
+	override public void OnAttached(object par)
+	{
+		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
+		Gui.GoBack();
+	}
+
+	override public bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest par)
+	{
+		return false;
+	}
+
+	override public void Shutdown()
+	{
+
+	}
+
+	override public void HandleEvent(Message par)
+	{
+
+	}
+
+	public void OnResume()
+	{
+
+	}
+
+	public bool IsBusy()
+	{
+		return false;
+	}
+
+	public bool CanExit()
+	{
+		return false;
+	}
+
+	public string GetTitle()
+	{
+		return null;
+	}
+
+	public bool IsVisible()
+	{
+		return true;
+	}
+
+	public void OnLeave()
+	{
+
+	}
+
+	public void OnHide()
+	{
+
+	}
+}
+}

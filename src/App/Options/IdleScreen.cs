@@ -1,0 +1,37 @@
+using Core;
+using App.Toolkit;
+using App.Screens;
+using App.Screens2;
+using CardsCore;
+
+namespace App.Options
+{
+public class IdleScreen : ResponsiveScreen6
+{
+	public IdleScreen(GameController game, ScreenContext context): base(context)
+	{
+
+	}
+
+	override public void OnNotify(object par)
+	{
+		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
+		Gui.GoBack();
+	}
+
+	override public bool HandleChildEvent(TextBox2 control, TextBox2.PendingRequest par)
+	{
+		return false;
+	}
+
+	override public void OnStart()
+	{
+
+	}
+
+	override public void OnEvent(Message par)
+	{
+
+	}
+}
+}
