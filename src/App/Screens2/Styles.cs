@@ -1541,6 +1541,11 @@ namespace App.Screens2
         }
 
         /// <summary>
+        /// The look a list row is drawn in, handed to a widget's layout callback.
+        /// </summary>
+        public enum DrawMode : int { Idle = 0, Hover = 1, Pressed = 2, Disabled = 3, Focused = 4 }
+
+        /// <summary>
         /// Values 0 to 4 match StateCount and the length of stateIndices.
         /// </summary>
         public enum Icons : int

@@ -327,7 +327,7 @@ namespace App.Toolkit
 		internal class TextBoxRenderState
 		{
 			public sbyte Layer;
-			public CardPile Font; public PictureManager Sprite; public bool IsTinted; public float Alpha; public bool IsFlipped; public Engine.TexCoords UVs; public bool IsClipped;
+			public Core.CardPile Font; public PictureManager Sprite; public bool IsTinted; public float Alpha; public bool IsFlipped; public Engine.TexCoords UVs; public bool IsClipped;
 			public bool IsCentered;
 			public Engine.Dimension DrawBounds; public Engine.Dimension ClipBounds; public bool IsFocusedTint;
 			/// <summary>
@@ -411,8 +411,8 @@ namespace App.Toolkit
 		/// </summary>
 		public delegate bool ScrollHandler(float change);
 		public delegate void ControlEventHandler(TextBox2 see);
-		public delegate void TextLayoutHandler(TextBox2 see, in Engine.Dimension area, Styles.bro look, int type);
-		public delegate void TextLayoutCallback(TextBox2 see, in Engine.Dimension area, Styles.bro look, int type);
+		public delegate void TextLayoutHandler(TextBox2 see, in Engine.Dimension area, Styles.DrawMode look, int type);
+		public delegate void TextLayoutCallback(TextBox2 see, in Engine.Dimension area, Styles.DrawMode look, int type);
 		/// <summary>
 		/// Receives the commit record that is passed on when editing ends or auto-commits.
 		/// </summary>

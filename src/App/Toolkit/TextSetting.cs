@@ -14,17 +14,20 @@ namespace App.Toolkit
 	{
 		public System.Nullable<float> CachedWidth;
 		private string substituted;
-		public string Value { get; private set; }
+		public string Text { get; private set; }
+		public string Value() { return this.Text; }
+		public string GetText() { return this.Text; }
+		public string A() { return this.Text; }
 		public TextSetting(string text)
 		{
-			this.Value = text;
+			this.Text = text;
 		}
 		/// <summary>
 		/// Clears the measured width and the substitution, because both depend on the old text.
 		/// </summary>
 		public void SetText(string text)
 		{
-			this.Value = text;
+			this.Text = text;
 			this.CachedWidth = null;
 			this.substituted = null;
 		}
@@ -45,7 +48,7 @@ namespace App.Toolkit
 			}
 			else
 			{
-				this.CachedWidth = new float?(block.MeasureText(this.Value, false));
+				this.CachedWidth = new float?(block.MeasureText(this.Text, false));
 			}
 			return this.CachedWidth;
 		}
@@ -60,22 +63,22 @@ namespace App.Toolkit
 			{
 				return;
 			}
-			if (this.Value == null)
+			if (this.Text == null)
 			{
 				return;
 			}
-			if (!block.NeedsSubstitution(this.Value))
+			if (!block.NeedsSubstitution(this.Text))
 			{
 				return;
 			}
 			if (verbose)
 			{
-				Diagnostics2.e(StringTable.aAv() + this.Value);
+				Diagnostics2.e(StringTable.aAv() + this.Text);
 			}
-			this.substituted = block.ApplySubstitutions(this.Value);
+			this.substituted = block.ApplySubstitutions(this.Text);
 			// When substitution gives back text equal to Value, the copy is dropped and Value is
 			// used.
-			if (this.substituted != null && StringUtil.A(this.substituted, this.Value))
+			if (this.substituted != null && StringUtil.A(this.substituted, this.Text))
 			{
 				this.substituted = null;
 			}
@@ -89,11 +92,11 @@ namespace App.Toolkit
 			{
 				return this.substituted;
 			}
-			return this.Value;
+			return this.Text;
 		}
 		public override string ToString()
 		{
-			return this.Value;
+			return this.Text;
 		}
 	}
 }

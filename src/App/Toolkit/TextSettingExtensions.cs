@@ -14,7 +14,7 @@ namespace App.Toolkit
 			{
 				return null;
 			}
-			return setting.Value;
+			return setting.Text;
 		}
 		public static int GetLength(this TextSetting setting)
 		{
@@ -22,11 +22,11 @@ namespace App.Toolkit
 			{
 				return 0;
 			}
-			if (setting.Value == null)
+			if (setting.Text == null)
 			{
 				return 0;
 			}
-			return setting.Value.Length;
+			return setting.Text.Length;
 		}
 		public static bool IsBlank(this TextSetting setting)
 		{
@@ -34,7 +34,7 @@ namespace App.Toolkit
 			{
 				return true;
 			}
-			return StringUtil.A(setting.Value);
+			return StringUtil.A(setting.Text);
 		}
 		public static bool HasContent(this TextSetting setting)
 		{
@@ -42,7 +42,7 @@ namespace App.Toolkit
 			{
 				return false;
 			}
-			return StringUtil.a(setting.Value);
+			return StringUtil.a(setting.Text);
 		}
 		public static bool SameAs(this TextSetting setting, TextSetting other)
 		{
@@ -54,7 +54,7 @@ namespace App.Toolkit
 			{
 				return false;
 			}
-			return StringUtil.A(setting.Value, other.Value);
+			return StringUtil.A(setting.Text, other.Text);
 		}
 		public static bool EqualsText(this TextSetting setting, string text)
 		{
@@ -62,7 +62,7 @@ namespace App.Toolkit
 			{
 				return false;
 			}
-			return StringUtil.A(setting.Value, text);
+			return StringUtil.A(setting.Text, text);
 		}
 		public static bool MatchesText(this TextSetting setting, string text)
 		{
@@ -70,7 +70,7 @@ namespace App.Toolkit
 			{
 				return false;
 			}
-			return StringUtil.a(setting.Value, text);
+			return StringUtil.a(setting.Text, text);
 		}
 		public static bool MatchesValue(this TextSetting setting, TextSetting other)
 		{
@@ -82,7 +82,7 @@ namespace App.Toolkit
 			{
 				return false;
 			}
-			return StringUtil.a(setting.Value, other.Value);
+			return StringUtil.a(setting.Text, other.Text);
 		}
 		/// <summary>
 		/// A null setting compares as 0, the same result as equal text.
@@ -93,7 +93,7 @@ namespace App.Toolkit
 			{
 				return 0;
 			}
-			return StringUtil.b(setting.Value, text);
+			return StringUtil.b(setting.Text, text);
 		}
 		public static int CompareValue(this TextSetting setting, TextSetting other)
 		{
@@ -105,7 +105,7 @@ namespace App.Toolkit
 			{
 				return 0;
 			}
-			return StringUtil.b(setting.Value, other.Value);
+			return StringUtil.b(setting.Text, other.Text);
 		}
 	}
 }

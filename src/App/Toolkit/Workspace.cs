@@ -4,6 +4,8 @@ using System.Linq;
 using Core;
 using App.Screens2;
 using Resources;
+using PanelHost = App.Toolkit.ViewFactory;
+using Animator = Core.SpriteRenderer;
 
 namespace App.Toolkit
 {
@@ -37,7 +39,7 @@ namespace App.Toolkit
         /// <summary>
         /// The layout whose panels are in use
         /// </summary>
-        private DeviceProfile.Layout currentLayout;
+        private Core.DeviceProfile.Layout currentLayout;
 
         /// <summary>
         /// True means that the currentLayout has been set.
@@ -159,7 +161,7 @@ namespace App.Toolkit
                 Layers[X] = new List<Panel>();
             }
 
-            currentLayout = DeviceProfile.Layout.Desktop;
+            currentLayout = Core.DeviceProfile.Layout.Desktop;
             currentLayoutSet = false;
 
             // Viewport
@@ -650,7 +652,7 @@ namespace App.Toolkit
             SetLayout(Context.GetLayout());
         }
 
-        public void SetLayout(DeviceProfile.Layout layout)
+        public void SetLayout(Core.DeviceProfile.Layout layout)
         {
             bool wasActive = activated;
             if(activated)
@@ -666,7 +668,7 @@ namespace App.Toolkit
         /// <summary>
         /// The layout whose panels are in use
         /// </summary>
-        public DeviceProfile.Layout GetLayout()
+        public Core.DeviceProfile.Layout GetLayout()
         {
             // Until a layout is set explicitly, the context's layout is used, and Desktop is used
             // when there is no context.
@@ -674,7 +676,7 @@ namespace App.Toolkit
                 return currentLayout;
             if(Context != null)
                 return Context.GetLayout();
-            return DeviceProfile.Layout.Desktop;
+            return Core.DeviceProfile.Layout.Desktop;
         }
 
         internal bool UpdateHover()
@@ -880,7 +882,7 @@ namespace App.Toolkit
                     {
                         if(widget.HasPendingChange)
                             widget.HasPendingChange = false;
-                        if(widget.IsEditing())
+                        if(widget.IsEditingActive())
                             widget.CancelEdit();
                     }
                 }
@@ -962,7 +964,7 @@ namespace App.Toolkit
                     {
                         if(widget.HasPendingChange)
                             widget.HasPendingChange = false;
-                        if(widget.IsEditing())
+                        if(widget.IsEditingActive())
                             widget.CancelEdit();
                     }
                 }
@@ -1361,7 +1363,7 @@ namespace App.Toolkit
         /// <summary>
         /// First panel of a layout, null if there are no panels
         /// </summary>
-        public Panel GetFirstPanelIn(DeviceProfile.Layout layout) {
+        public Panel GetFirstPanelIn(Core.DeviceProfile.Layout layout) {
             if(Layers[(byte)layout].Count < 1)
                 return null;
 

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using App.Screens2;
+
+namespace App.Toolkit
+{
+	/// <summary>
+	/// The widgets of a panel, and the factory that lays them out: each Add call creates one
+	/// widget at a rectangle of the panel's 640x480 design space and keeps it in Widgets.
+	/// </summary>
+	public class WidgetGroup
+	{
+		public Panel Parent;
+
+		public List<TextBox2> Widgets = new List<TextBox2>();
+
+		public WidgetGroup(Panel parent)
+		{
+			Parent = parent;
+		}
+
+		private T Add<T>(T widget) where T : TextBox2
+		{
+			Widgets.Add(widget);
+			return widget;
+		}
+
+		/// <summary>
+		/// A text box or button: name, skin code, style, text key and rectangle.
+		/// </summary>
+		public TextBox2 A(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h)
+		{
+			return Add(new TextBox2(Parent, name, code, style, text, x, y, w, h));
+		}
+
+		public TextBox2 AddTextBox(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public TextBox2 CreateTextBox(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public TextBox2 Create(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public TextBox2 Add(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public TextBox2 AddLabel(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+
+		/// <summary>
+		/// A slider (a button that steps through values): name, style, text key and rectangle.
+		/// </summary>
+		public Slider A(string name, string style, string text, float x, float y, float w, float h)
+		{
+			return Add(new Slider(Parent, name, style, text, x, y, w, h));
+		}
+
+		public Slider AddSlider(string name, string style, string text, float x, float y, float w, float h) { return A(name, style, text, x, y, w, h); }
+		public Slider AddButton(string name, string style, string text, float x, float y, float w, float h) { return A(name, style, text, x, y, w, h); }
+
+		/// <summary>
+		/// A list (rows and columns): name, style and rectangle.
+		/// </summary>
+		public App.Screens.Backdrop A(string name, string style, float x, float y, float w, float h)
+		{
+			return Add(new App.Screens.Backdrop(Parent, name, style, x, y, w, h));
+		}
+
+		public App.Screens.Backdrop AddList(string name, string style, float x, float y, float w, float h) { return A(name, style, x, y, w, h); }
+		public App.Screens.Backdrop Add(string name, string style, float x, float y, float w, float h) { return A(name, style, x, y, w, h); }
+
+		public Icon AddIcon(string name, string style, float x, float y, float w, float h)
+		{
+			return Add(new Icon(Parent, name, style, x, y, w, h));
+		}
+
+		public ScrollBar AddScrollBar(string name, string style, float x, float y, float w, float h)
+		{
+			return Add(new ScrollBar(Parent, name, style, x, y, w, h));
+		}
+
+		public Badge AddBadge(string name, string style, float x, float y, float w, float h)
+		{
+			return Add(new Badge(Parent, name, style, x, y, w, h));
+		}
+
+		public ArcControl AddArc(string name, string style, float x, float y, float w, float h)
+		{
+			return Add(new ArcControl(Parent, name, style, x, y, w, h));
+		}
+
+		public SliderControl b(string name, string style, string text, float x, float y, float w, float h)
+		{
+			return Add(new SliderControl(Parent, name, style, text, x, y, w, h));
+		}
+
+		public Label2 C(string name, string style, string text, float x, float y, float w, float h)
+		{
+			return Add(new Label2(Parent, name, style, text, x, y, w, h));
+		}
+
+		public TextArea AddTextArea(string name, string style, string text, float x, float y, float w, float h)
+		{
+			return Add(new TextArea(Parent, name, style, text, x, y, w, h));
+		}
+
+		/// <summary>
+		/// The last widget added, or null.
+		/// </summary>
+		public TextBox2 h()
+		{
+			return Widgets.Count > 0 ? Widgets[Widgets.Count - 1] : null;
+		}
+	}
+}
