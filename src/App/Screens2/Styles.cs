@@ -1546,6 +1546,11 @@ namespace App.Screens2
         public enum DrawMode : int { Idle = 0, Hover = 1, Pressed = 2, Disabled = 3, Focused = 4 }
 
         /// <summary>
+        /// Colours of the GUI theme.
+        /// </summary>
+        public enum ColourId : int { Highlight = 0 }
+
+        /// <summary>
         /// Values 0 to 4 match StateCount and the length of stateIndices.
         /// </summary>
         public enum Icons : int

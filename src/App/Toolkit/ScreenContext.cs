@@ -115,6 +115,29 @@ namespace App.Screens2
 		public bool Register(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Attach(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool AddScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool Dispatch(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool Run(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool ShowScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool Bind(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool AttachScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool HandleInput(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool Render(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool DispatchInput(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool BindScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
+		public bool Navigate(InputEvent id, ScreenBase screen) { return A(id, screen); }
+
+		/// <summary>
+		/// Show the screen registered under id, handing it data (through the GUI, so the screen
+		/// of another context closes).
+		/// </summary>
+		public bool A(InputEvent id, object data)
+		{
+			if (gui != null)
+				return gui.ShowScreen(id, data);
+			return Show(id, data);
+		}
+
+		public bool ShowScreen(InputEvent id, object data) { return A(id, data); }
 
 		public ScreenBase GetScreen(InputEvent id)
 		{
@@ -130,6 +153,15 @@ namespace App.Screens2
 		public InputEvent GetCurrentScreen() { return current; }
 
 		public InputEvent GetActiveScreen() { return current; }
+		public InputEvent CurrentKey() { return current; }
+		public InputEvent GetCurrentId() { return current; }
+		public bool HasCurrent() { return current.IsValid(); }
+		public bool HasKey(InputEvent id) { return screens.ContainsKey(id); }
+
+		/// <summary>
+		/// Whether the context has a screen showing (its GUI is open on it).
+		/// </summary>
+		public bool h() { return IsActive(); }
 
 		public ScreenBase GetCurrent() { return GetScreen(current); }
 

@@ -340,20 +340,26 @@ namespace App.Toolkit
 		/// </summary>
 		public virtual bool Press()
 		{
-			if (!Enabled)
+			if (!Enabled || Busy)
 				return false;
 			if (State.Filter != InputFilter.Any || Bindings.TextBinding != null || Bindings.IntBinding != null)
 			{
 				HandleClick();
 				return true;
 			}
+			if (Checkable)
+				Checked = !Checked;
 			if (IsSelector())
-				Select((SelectedIndex + 1) % ItemCount, true);
+				Select(SelectedIndex + 1, false);
+			PendingRequest request = ba();
 			if (Action != null)
 				Action();
 			if (Changed != null)
 				Changed(this);
-			A(ba());
+			RunCommand(request);
+			A(request);
+			PressedSecondary = false;
+			PressedBack = false;
 			return true;
 		}
 
@@ -365,12 +371,13 @@ namespace App.Toolkit
 			if (ItemCount <= 0)
 				return;
 			if (index < 0)
-				index = ItemCount - 1;
+				index = WrapAround ? ItemCount - 1 : 0;
 			if (index >= ItemCount)
-				index = 0;
+				index = WrapAround ? 0 : ItemCount - 1;
 			SelectedIndex = index;
 			B(ItemText(index));
-			if (notify && Changed != null && Action == null)
+			Value = index;
+			if (notify && Changed != null)
 				Changed(this);
 		}
 
@@ -414,7 +421,7 @@ namespace App.Toolkit
 			return false;
 		}
 
-		public bool Scroll(float amount) { return HandleSlide(amount); }
+		public virtual bool Scroll(float amount) { return HandleSlide(amount); }
 
 		/// <summary>
 		/// End editing without sending the text anywhere.

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using App.Screens2;
+using App.Sessions;
+using App.Toolkit;
+using Microsoft.Xna.Framework;
 using Resources;
 
 namespace App.Toolkit
@@ -111,13 +115,323 @@ namespace App.Toolkit
 namespace App.Screens
 {
 	/// <summary>
-	/// A list widget: rows and columns of cells.
+	/// A list widget: rows of cells in columns (widths in percent of the widget), an optional
+	/// header row, a scroll position and per-cell colours and scales.
 	/// </summary>
 	public class Backdrop : App.Toolkit.TextBox2
 	{
+		public enum SizeKey
+		{
+			VisibleRows = 0,
+			Bxz = VisibleRows,
+			BYA = 1,
+			BYB = 2
+		}
+
+		public class ItemListOptions
+		{
+			public bool UseHeaders;
+
+			public bool UseLines;
+
+			public bool UseSelection;
+
+			public bool UseScrolling;
+		}
+
+		public ItemListOptions ListOptions = new ItemListOptions();
+
+		public List<string[]> Rows = new List<string[]>();
+
+		public float[] ColumnWidths = new float[0];
+
+		public TextBlock.HorizontalAlign[] ColumnAligns = new TextBlock.HorizontalAlign[0];
+
+		public TextSetting[] Headers = new TextSetting[0];
+
+		public Dictionary<long, Engine.ColourRGBA> CellColours = new Dictionary<long, Engine.ColourRGBA>();
+
+		public Dictionary<long, Vector2> CellScales = new Dictionary<long, Vector2>();
+
+		public bool Scrolling;
+
+		public bool FrameEnabled;
+
+		private bool overlay;
+
 		public Backdrop(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
 		{
+			VisibleRows = 1;
+		}
+
+		private static long Key(int row, int column) { return ((long)row << 16) | (uint)column; }
+
+		public void SetListOptions(ItemListOptions options) { ListOptions = options ?? new ItemListOptions(); }
+
+		public Engine.Dimension GetArea() { return Bounds; }
+
+		public void SetColumnCount(int count)
+		{
+			ColumnWidths = new float[count];
+			ColumnAligns = new TextBlock.HorizontalAlign[count];
+			for (int n = 0; n < count; n++)
+				ColumnWidths[n] = 100f / count;
+		}
+
+		public void A(int count) { SetColumnCount(count); }
+
+		public void SetColumnWidth(int column, float percent, bool relative)
+		{
+			if (column >= 0 && column < ColumnWidths.Length)
+				ColumnWidths[column] = relative ? percent : percent * 100f / (Bounds.W > 0f ? Bounds.W : 1f);
+		}
+
+		public void A(int column, int percent, bool relative) { SetColumnWidth(column, percent, relative); }
+
+		public void A(int[] percents)
+		{
+			SetColumnCount(percents.Length);
+			for (int n = 0; n < percents.Length; n++)
+				ColumnWidths[n] = percents[n];
+		}
+
+		public void SetColumnAlignment(int column, TextBlock.HorizontalAlign align)
+		{
+			if (column >= 0 && column < ColumnAligns.Length)
+				ColumnAligns[column] = align;
+		}
+
+		public void A(int column, TextBlock.HorizontalAlign align) { SetColumnAlignment(column, align); }
+
+		public void A(TextBlock.HorizontalAlign[] aligns)
+		{
+			for (int n = 0; n < aligns.Length && n < ColumnAligns.Length; n++)
+				ColumnAligns[n] = aligns[n];
+		}
+
+		/// <summary>
+		/// The number of rows shown at once (or, for the other keys, the row height class).
+		/// </summary>
+		public void SetSize(SizeKey key, int? rows)
+		{
+			if (key == SizeKey.VisibleRows && rows.HasValue)
+				VisibleRows = rows.Value > 0 ? rows.Value : 1;
+			else if (!rows.HasValue)
+				VisibleRows = System.Math.Max(1, (int)(Bounds.H / (key == SizeKey.BYB ? 40f : 25f)));
+		}
+
+		public void A(SizeKey key, int? rows) { SetSize(key, rows); }
+
+		public void A(SizeKey key) { SetSize(key, null); }
+
+		public void SetScrolling(bool enabled, bool bar) { Scrolling = enabled; }
+
+		public void EnableScrolling() { Scrolling = true; }
+
+		public void EnableFrame() { FrameEnabled = true; }
+
+		public void SetHeaders(TextSetting[] headers)
+		{
+			Headers = headers ?? new TextSetting[0];
+			ListOptions.UseHeaders = true;
+		}
+
+		public void A(int column, TextSetting header)
+		{
+			if (column < 0)
+				return;
+			if (column >= Headers.Length)
+				System.Array.Resize(ref Headers, column + 1);
+			Headers[column] = header;
+		}
+
+		public void A(string[] headers)
+		{
+			TextSetting[] list = new TextSetting[headers.Length];
+			for (int n = 0; n < headers.Length; n++)
+				list[n] = new TextSetting(headers[n]);
+			SetHeaders(list);
+		}
+
+		public int RowCount() { return Rows.Count; }
+
+		public void ClearRows()
+		{
+			Rows.Clear();
+			CellColours.Clear();
+			CellScales.Clear();
+			Selection.Clear();
+			ItemCount = 0;
+		}
+
+		public void h() { ClearRows(); }
+
+		public void AddRow(string[] cells)
+		{
+			Rows.Add(cells ?? new string[ColumnWidths.Length]);
+			ItemCount = Rows.Count;
+		}
+
+		/// <summary>
+		/// Add an empty row.
+		/// </summary>
+		public void I() { AddRow(new string[System.Math.Max(1, ColumnWidths.Length)]); }
+
+		public void SetRow(int row, string[] cells)
+		{
+			if (row >= 0 && row < Rows.Count)
+				Rows[row] = cells;
+		}
+
+		public void A(int row, int column, string text)
+		{
+			if (row < 0 || row >= Rows.Count || column < 0)
+				return;
+			string[] cells = Rows[row];
+			if (column >= cells.Length)
+			{
+				System.Array.Resize(ref cells, column + 1);
+				Rows[row] = cells;
+			}
+			cells[column] = text;
+		}
+
+		public void SetCellColour(int row, int column, Engine.ColourRGBA colour) { CellColours[Key(row, column)] = colour; }
+
+		public void SetCellScale(int row, int column, Vector2 scale) { CellScales[Key(row, column)] = scale; }
+
+		public int GetFirstVisibleRow() { return FirstRow; }
+
+		public int M() { return FirstRow; }
+
+		public int GetLastVisibleRow() { return System.Math.Min(Rows.Count, FirstRow + VisibleRows) - 1; }
+
+		public int m() { return GetLastVisibleRow(); }
+
+		public new void ScrollTo(int row)
+		{
+			FirstRow = System.Math.Max(0, System.Math.Min(row, Rows.Count - VisibleRows));
+		}
+
+		public void B(int row) { ScrollTo(row); }
+
+		/// <summary>
+		/// The chosen row.
+		/// </summary>
+		public new int k() { return bL(); }
+
+		private float RowHeight()
+		{
+			int rows = VisibleRows + (ListOptions.UseHeaders ? 1 : 0);
+			return Bounds.H / (rows > 0 ? rows : 1);
+		}
+
+		public bool TryGetRowArea(int row, out Engine.Dimension area)
+		{
+			float height = RowHeight();
+			int shown = row - FirstRow + (ListOptions.UseHeaders ? 1 : 0);
+			area = new Engine.Dimension(Bounds.X, Bounds.Y + shown * height, Bounds.W, height);
+			return row >= FirstRow && row < FirstRow + VisibleRows && row < Rows.Count;
+		}
+
+		public bool TryGetCellArea(int row, int column, out Engine.Dimension area)
+		{
+			bool shown = TryGetRowArea(row, out area);
+			if (column < 0 || column >= ColumnWidths.Length)
+				return false;
+			float x = area.X;
+			for (int n = 0; n < column; n++)
+				x += Bounds.W * ColumnWidths[n] / 100f;
+			area = new Engine.Dimension(x, area.Y, Bounds.W * ColumnWidths[column] / 100f, area.H);
+			return shown;
+		}
+
+		public bool a(int row, int column, out Engine.Dimension area) { return TryGetCellArea(row, column, out area); }
+
+		/// <summary>
+		/// Drawing over the rows between BeginOverlay and EndOverlay (the layout callback's pass).
+		/// </summary>
+		public void BeginOverlay(bool clip) { overlay = true; }
+
+		public void C(bool clip) { BeginOverlay(clip); }
+
+		public void EndOverlay() { overlay = false; }
+
+		public void T() { EndOverlay(); }
+
+		public bool IsInOverlay() { return overlay; }
+
+		public override bool Press()
+		{
+			if (!Enabled || Host == null)
+				return false;
+			for (int row = FirstRow; row < FirstRow + VisibleRows && row < Rows.Count; row++)
+			{
+				Engine.Dimension area;
+				if (TryGetRowArea(row, out area) && Host.A(ref area, null))
+				{
+					A(row, (sbyte)0);
+					break;
+				}
+			}
+			return base.Press();
+		}
+
+		public override bool Scroll(float amount)
+		{
+			if (!Scrolling)
+				return false;
+			ScrollTo(FirstRow + (amount > 0f ? 1 : -1));
+			return true;
+		}
+
+		public override void Draw(bool focused)
+		{
+			base.Draw(focused);
+			if (Host == null)
+				return;
+			if (ListOptions.UseHeaders)
+			{
+				float height = RowHeight();
+				float x = Bounds.X;
+				for (int column = 0; column < ColumnWidths.Length; column++)
+				{
+					float w = Bounds.W * ColumnWidths[column] / 100f;
+					if (column < Headers.Length && Headers[column] != null)
+						Host.DrawText(FontStyle, Headers[column], new Engine.Dimension(x, Bounds.Y, w, height), ColumnAligns[column], Colour, ScaleX, ScaleY, false);
+					x += w;
+				}
+			}
+			for (int row = FirstRow; row < FirstRow + VisibleRows && row < Rows.Count; row++)
+			{
+				Engine.Dimension rowArea;
+				TryGetRowArea(row, out rowArea);
+				if (Selection.Contains(row) && ListOptions.UseSelection)
+					Host.FillRect(rowArea, new Color(1f, 1f, 1f, 0.2f));
+				for (int column = 0; column < ColumnWidths.Length && column < Rows[row].Length; column++)
+				{
+					Engine.Dimension cell;
+					TryGetCellArea(row, column, out cell);
+					Engine.ColourRGBA colour;
+					if (!CellColours.TryGetValue(Key(row, column), out colour) && !RowColours.TryGetValue(row, out colour))
+						colour = Colour;
+					Vector2 scale;
+					if (!CellScales.TryGetValue(Key(row, column), out scale))
+						scale = new Vector2(ScaleX, ScaleY);
+					if (Rows[row][column] != null)
+						Host.DrawText(FontStyle, new TextSetting(Rows[row][column]), cell, ColumnAligns[column], colour, scale.X, scale.Y, false);
+				}
+			}
+			if (LayoutCallback != null)
+			{
+				for (int row = FirstRow; row < FirstRow + VisibleRows && row < Rows.Count; row++)
+				{
+					Engine.Dimension rowArea;
+					TryGetRowArea(row, out rowArea);
+					LayoutCallback(this, in rowArea, Selection.Contains(row) ? Styles.DrawMode.Pressed : Styles.DrawMode.Idle, row);
+				}
+			}
 		}
 	}
 }

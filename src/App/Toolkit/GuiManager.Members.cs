@@ -1,0 +1,304 @@
+using System.Collections.Generic;
+using App.Screens2;
+using App.Sessions;
+using Core;
+using Microsoft.Xna.Framework;
+using Resources;
+
+namespace App.Toolkit
+{
+	/// <summary>
+	/// The names the screens and the game call the GUI's members under, and the GUI's layout
+	/// presets, theme and style.
+	/// </summary>
+	public partial class GuiManager
+	{
+		/// <summary>
+		/// Layout metrics per device layout, set by the data loader.
+		/// </summary>
+		public class LayoutPreset
+		{
+			public float Value5880;
+			public Vector2 Value5882;
+			public float Value5885;
+			public float Value5886;
+			public float Value5887;
+			public float Value5888;
+			public Vector2 Value5893;
+			public float Value5894;
+			public float Value5895;
+			public float Value5896;
+			public float Value5898;
+			public float Value5899;
+			public float Value5900;
+			public float Value5901;
+			public float Value5902;
+			public float Value5903;
+			public float Value5904;
+			public float Value5905;
+			public float Value5906;
+			public float Value5907;
+			public float Value5908;
+			public float Value5911;
+			public float Value5912;
+			public float Value5913;
+			public float Value5914;
+			public float Value5915;
+			public float Value5916;
+			public float Value5917;
+			public float Value5943;
+			public float Value5944;
+			public float Value5945;
+			public float Value5946;
+		}
+
+		public class LayoutSettings
+		{
+			public bool Enabled;
+
+			public int ActivePreset;
+
+			public LayoutPreset[] Presets = new LayoutPreset[] { new LayoutPreset(), new LayoutPreset(), new LayoutPreset(), new LayoutPreset(), new LayoutPreset() };
+		}
+
+		public class FontSettings
+		{
+			public float OutlineScale = 1f;
+
+			public float ShadowScale = 1f;
+		}
+
+		public class ThemeSettings
+		{
+			public List<FontSettings> Fonts = new List<FontSettings> { new FontSettings() };
+
+			public Dictionary<Styles.ColourId, Engine.ColourRGBA> Colours = new Dictionary<Styles.ColourId, Engine.ColourRGBA>();
+
+			public Engine.ColourRGBA GetColour(Styles.ColourId id)
+			{
+				Engine.ColourRGBA colour;
+				return Colours.TryGetValue(id, out colour) ? colour : new Engine.ColourRGBA(1f, 1f, 1f, 1f);
+			}
+		}
+
+		/// <summary>
+		/// Clipping of the GUI's drawing.
+		/// </summary>
+		public class GuiStyle
+		{
+			public bool UseClip;
+
+			public Engine.Dimension ClipRect;
+		}
+
+		public class OverlayState
+		{
+			private GuiManager gui;
+
+			public OverlayState(GuiManager gui) { this.gui = gui; }
+
+			public bool IsActive() { return gui.HasPrompt(); }
+		}
+
+		public LayoutSettings Layout = new LayoutSettings();
+
+		public ThemeSettings Theme = new ThemeSettings();
+
+		private GuiStyle style = new GuiStyle();
+
+		private bool inputEnabled = true;
+
+		private string header;
+
+		private string[] buttons;
+
+		public GuiStyle GetStyle() { return style; }
+
+		public ThemeSettings GetTheme() { return Theme; }
+
+		public ViewFactory Root { get { return views; } }
+
+		public ViewFactory GetDesktop() { return views; }
+
+		public Core.DeviceProfile Device { get { return vP; } }
+
+		public OverlayState Overlay { get { return new OverlayState(this); } }
+
+		public Engine.ISize GetSize() { return Scaler != null ? Scaler.GetTargetSize() : new Engine.ISize(640, 480); }
+
+		#region Screens
+
+		public bool O() { return IsOpen(); }
+		public bool IsActive() { return IsOpen(); }
+		public bool IsMenuOpen() { return IsOpen(); }
+		public InputEvent I() { return GetCurrentScreen(); }
+		public InputEvent GetCurrentPanel() { return GetCurrentScreen(); }
+		public InputEvent GetCurrentAction() { return GetCurrentScreen(); }
+
+		public bool A(InputEvent id, object data) { return ShowScreen(id, data); }
+		public bool A(InputEvent id) { return ShowScreen(id, null); }
+		public bool SwitchPanel(InputEvent id, object data) { return ShowScreen(id, data); }
+		public bool Open(InputEvent id, object data) { return ShowScreen(id, data); }
+		public bool OpenPanel(InputEvent id, object data) { return ShowScreen(id, data); }
+
+		/// <summary>
+		/// Show a screen unless it already shows; true if it shows now.
+		/// </summary>
+		public bool A(InputEvent id, bool reopen)
+		{
+			if (!reopen && GetCurrentScreen() == id)
+				return true;
+			return ShowScreen(id, null);
+		}
+
+		/// <summary>
+		/// Back: the screen shown before, or close when there is none.
+		/// </summary>
+		public void GoBack()
+		{
+			if (activeContext == null)
+				return;
+			if (!activeContext.Navigate())
+				CloseScreen();
+		}
+
+		public void A() { GoBack(); }
+		public void ClosePanel(int index) { CloseScreen(); }
+		public void Close() { CloseScreen(); }
+		public void Stop() { CloseAll(); }
+		public void Deactivate() { CloseAll(); }
+
+		public void Activate(bool show)
+		{
+			if (show && activeContext != null && !activeContext.IsActive())
+				activeContext.ShowUserMenus();
+		}
+
+		public void Refresh()
+		{
+			if (TopWorkspace != null)
+				TopWorkspace.RefreshAll();
+		}
+
+		public void Rebuild() { Relayout(); }
+
+		public void ApplyLanguage() { Relayout(); }
+
+		public void Prepare(bool rebuild) { Setup(rebuild); }
+
+		public void SetInputEnabled(bool value)
+		{
+			inputEnabled = value;
+			foreach (Workspace workspace in views.Workspaces)
+			{
+				if (value)
+					workspace.EnableInput();
+				else
+					workspace.DisableInput();
+			}
+		}
+
+		public bool IsInputEnabled() { return inputEnabled; }
+
+		/// <summary>
+		/// A prompt or an open screen takes the input.
+		/// </summary>
+		public bool IsBlocking() { return HasPrompt() || IsOpen(); }
+
+		/// <summary>
+		/// Close toasts that are still showing; true if there was one.
+		/// </summary>
+		public bool FinishAnimation()
+		{
+			bool closed = false;
+			for (int n = prompts.Count - 1; n >= 0; n--)
+			{
+				if (prompts[n].Timeout > 0d)
+				{
+					prompts.RemoveAt(n);
+					closed = true;
+				}
+			}
+			return closed;
+		}
+
+		/// <summary>
+		/// Pad sticks: the left stick moves the focus like the direction keys.
+		/// </summary>
+		public void UpdateNavigation(Vector2 left, Vector2 right, bool connected)
+		{
+			if (!connected)
+				return;
+			if (left.X < -0.5f || left.X > 0.5f)
+				HandlePointerEvent(new PointerEvent(left.X < 0f ? PointerAction.DragStart : PointerAction.Drag, true));
+			else if (left.Y < -0.5f || left.Y > 0.5f)
+				HandlePointerEvent(new PointerEvent(left.Y > 0f ? PointerAction.Hover : PointerAction.Leave, true));
+		}
+
+		#endregion
+
+		#region Prompts
+
+		public void ShowError(string text) { ShowPrompt(null, text, null); }
+		public void ShowInfo(TextSetting text) { ShowMessage(null, text); }
+		public void ShowText(string text) { ShowPrompt(null, text, null); }
+		public void ShowNotice(string text) { ShowToast(text, 3d); }
+		public void ShowTitle(string text) { ShowPrompt(text, null, null); }
+		public void ShowMessage(TextSetting text) { ShowMessage(null, text); }
+		public void ShowMessage(string title, string text, double seconds, bool wait) { ShowToast(title != null ? title + StringTable.Text26() + text : text, seconds); }
+		public void ShowMessage(TextSetting title, TextSetting text, double seconds, bool wait) { ShowMessage(title != null ? title.Value() : null, text != null ? text.Value() : null, seconds, wait); }
+		public void ShowToast(TextSetting title, TextSetting text, double seconds, bool wait) { ShowMessage(title, text, seconds, wait); }
+		public void A(TextSetting text) { ShowMessage(null, text); }
+		public void A(TextSetting title, TextSetting text) { ShowMessage(title, text); }
+		public void A(string title, string text) { ShowPrompt(title, text, null); }
+		public void C(string title, string text) { ShowPrompt(title, text, null); }
+		public void a(string title, string text) { ShowPrompt(title, text, null); }
+		public void a(string title, string text, string button) { ShowPrompt(title, text, null); }
+		public void A(string title, string text, ResultHandler handler) { ShowPrompt(title, text, handler); }
+		public void B(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
+		public void b(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
+		public void AskQuestion(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
+		public void Ask(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
+
+		/// <summary>
+		/// A toast for some seconds.
+		/// </summary>
+		public void A(string text, double seconds, bool wait) { ShowToast(text, seconds); }
+
+		/// <summary>
+		/// A status line (a toast until replaced).
+		/// </summary>
+		public void SetStatus(string title, TextSetting text) { ShowMessage(title, text != null ? text.Value() : null, 2d, false); }
+		public void SetStatus(string title, string text) { ShowMessage(title, text, 2d, false); }
+		public void B(string text) { ShowToast(text, 2d); }
+
+		/// <summary>
+		/// Close the progress toast.
+		/// </summary>
+		public void HideProgress() { FinishAnimation(); }
+
+		public void CloseDialog() { ClosePrompt(PromptResult.Cancel); }
+
+		public bool IsPromptOpen() { return HasPrompt(); }
+
+		/// <summary>
+		/// Header and buttons of the next prompt, between BeginPrompt and EndPrompt.
+		/// </summary>
+		public void BeginPrompt() { header = null; buttons = null; }
+
+		public void SetHeader(string text) { header = text; }
+
+		public void SetButtons(params string[] names) { buttons = names; }
+
+		public void EndPrompt()
+		{
+			Prompt prompt = GetPrompt();
+			if (prompt != null && header != null)
+				prompt.Title = header;
+			if (prompt != null && buttons != null)
+				prompt.HasCancel = buttons.Length > 1;
+		}
+
+		#endregion
+	}
+}
