@@ -365,7 +365,7 @@ namespace Core
             }
 
             int index = vertex * 3;
-            var color = new Color(col.R, col.G, col.B, col.A);
+            var color = new Color(col.R, col.G, col.B, col.Alpha);
             switch (typeMode)
             {
                 case VertexFormat.PositionColor:
@@ -427,7 +427,7 @@ namespace Core
             }
 
             int i = vertex * 3 + index;
-            var color = new Color(col.R, col.G, col.B, col.A);
+            var color = new Color(col.R, col.G, col.B, col.Alpha);
             switch (typeMode)
             {
                 case VertexFormat.PositionColor:

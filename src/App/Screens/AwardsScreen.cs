@@ -355,7 +355,7 @@ namespace App.Screens
                                     HighlightColour.R,
                                     HighlightColour.G,
                                     HighlightColour.B,
-                                    HighlightColour.A * this.alpha));
+                                    HighlightColour.Alpha * this.alpha));
                             }
                             else
                             {
@@ -366,7 +366,7 @@ namespace App.Screens
                                     TextColour.R,
                                     TextColour.G,
                                     TextColour.B,
-                                    TextColour.A * this.alpha));
+                                    TextColour.Alpha * this.alpha));
                             }
                         }
 
