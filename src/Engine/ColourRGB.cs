@@ -27,11 +27,10 @@ namespace Engine
             B = b;
         }
 
-        /// <summary>Each channel times (1 + amount), at most 1.</summary>
-        public ColourRGB A(float amount)
+        /// <summary>Each channel times factor.</summary>
+        public ColourRGB A(float factor)
         {
-            float f = 1f + amount;
-            return new ColourRGB(Math.Min(R * f, 1f), Math.Min(G * f, 1f), Math.Min(B * f, 1f));
+            return new ColourRGB(R * factor, G * factor, B * factor);
         }
 
         /// <summary>Each channel times (1 - amount).</summary>
@@ -54,7 +53,7 @@ namespace Engine
             return new ColourRGB(R + (grey - R) * amount, G + (grey - G) * amount, B + (grey - B) * amount);
         }
 
-        public ColourRGB Brighten(float amount) => A(amount);
+        public ColourRGB Brighten(float amount) => b(amount);
         public ColourRGB Darken(float amount) => a(amount);
         public ColourRGB Lighten(float amount) => b(amount);
 
