@@ -37,6 +37,7 @@ namespace Engine
         public void A(ColourRGB rgb, float a) => A(rgb.R, rgb.G, rgb.B, a);
         public void A(in ColourRGB rgb) => A(rgb.R, rgb.G, rgb.B, 1f);
         public void A(in ColourRGBA other) => A(other.R, other.G, other.B, other.Alpha);
+        public void Set(float r, float g, float b, float a) => A(r, g, b, a);
         public void Set(ColourRGB rgb, float a) => A(rgb, a);
         public void Set(in ColourRGBA other) => A(in other);
 

@@ -24,13 +24,21 @@ namespace Engine
         /// <summary>With full set, the whole texture (0, 0 to 1, 1); else all zero.</summary>
         public TexCoords(bool full) : this(0f, 0f, full ? 1f : 0f, full ? 1f : 0f) { }
 
+        public void Set(float tu1, float tv1, float tu2, float tv2)
+        {
+            TU1 = tu1;
+            TV1 = tv1;
+            TU2 = tu2;
+            TV2 = tv2;
+        }
+
+        /// <summary>Copies the other coordinates.</summary>
+        public void A(ref TexCoords other) => Set(other.TU1, other.TV1, other.TU2, other.TV2);
+
         /// <summary>Sets the whole texture, 0, 0 to 1, 1.</summary>
         public void A()
         {
-            TU1 = 0f;
-            TV1 = 0f;
-            TU2 = 1f;
-            TV2 = 1f;
+            Set(0f, 0f, 1f, 1f);
         }
     }
 }
