@@ -3,6 +3,7 @@ using App.Sessions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Engine;
+using Log = Core.Diagnostics2;
 
 namespace Core
 {

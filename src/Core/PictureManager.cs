@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Newtonsoft.Json;
 using Resources;
+using Log = Core.Diagnostics2;
 
 namespace Core
 {

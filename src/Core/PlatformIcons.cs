@@ -1,5 +1,6 @@
 using Engine;
 using ProfileKind = App.Toolkit.DeviceProfile.ProfileKind;
+using Log = Core.Diagnostics2;
 
 namespace Core
 {

@@ -1,4 +1,5 @@
 using System;
+using Log = Core.Diagnostics2;
 
 // A PRNG for "non-secure" purposes like lighting, collisions,
 // resource loading, gameplay, et cetera. 
