@@ -7,6 +7,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Newtonsoft.Json;
 using Resources;
 using Log = Core.Diagnostics2;
+using FlagEncoder = Core.BoolConverter;
+using FlagDecoder = Core.BoolConverter;
 
 namespace Core
 {
