@@ -194,13 +194,14 @@ namespace Core
             Emit(Severity.Error, (message != null ? message + ": " : "") + ex);
         }
 
-        /// <summary>Logs an error when the condition is false.</summary>
-        public static void Assert(bool condition, string message)
+        /// <summary>Logs an error when the condition is false; returns the condition.</summary>
+        public static bool Assert(bool condition, string message)
         {
             if (!condition)
             {
                 Emit(Severity.Error, "Assertion failed: " + (message ?? Caller()));
             }
+            return condition;
         }
 
         /// <summary>Logs a critical error and stops the program.</summary>
@@ -280,7 +281,7 @@ namespace Core
         public static void LogException(System.Exception ex, string message = null) => Error(ex, message);
         public static void BuildException(System.Exception ex, string message = null) => Error(ex, message);
         public static void excep(System.Exception ex, string message = null) => Error(ex, message);
-        public static void B(bool condition, string message) => Assert(condition, message);
-        public static void a(bool condition, string message) => Assert(condition, message);
+        public static bool B(bool condition, string message) => Assert(condition, message);
+        public static bool a(bool condition, string message) => Assert(condition, message);
     }
 }

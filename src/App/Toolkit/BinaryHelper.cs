@@ -76,7 +76,7 @@ namespace App.Toolkit
 
         public static int? IntPtrSize<T>(T structure) where T : struct => GetStructLength(structure);
         public static int? a<T>(T structure) where T : struct => GetStructLength(structure);
-        public static long B<T>(T structure) where T : struct => GetStructLength(structure) ?? 0;
+        public static int B<T>(T structure) where T : struct => GetStructLength(structure) ?? 0;
 
         /// <summary>A record in its binary layout; null on failure.</summary>
         public static byte[] StructToBytes<T>(T structure) where T : struct

@@ -99,6 +99,14 @@ namespace App.Toolkit
             return Day.CompareTo(other.Day);
         }
 
+        public static bool operator ==(GameDate left, GameDate right) => left.A(right);
+
+        public static bool operator !=(GameDate left, GameDate right) => !left.A(right);
+
+        public override bool Equals(object obj) => obj is GameDate other && A(other);
+
+        public override int GetHashCode() => (Year * 16 + Month) * 32 + Day;
+
         public static bool operator >(GameDate left, GameDate right) => left.CompareTo(right) > 0;
 
         public static bool operator <(GameDate left, GameDate right) => left.CompareTo(right) < 0;
