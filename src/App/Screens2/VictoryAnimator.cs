@@ -114,7 +114,7 @@ namespace App.Screens2
 
 		private CardPile backgroundTexture;
 
-		private QuadMesh backgroundMesh;
+		private PrimitiveBatch backgroundMesh;
 
 		private const int EffectCount = 8;
 
@@ -1850,25 +1850,25 @@ namespace App.Screens2
 				return;
 			}
 			backgroundTexture.SetSourceRect(0f, 0f, 640f, 480f);
-			backgroundMesh = new QuadMesh(screen, QuadMesh.MeshKind.Triangles, 9, backgroundTexture);
+			backgroundMesh = new PrimitiveBatch(screen, PrimitiveBatch.VertexFormat.PositionColorTexture, 9, backgroundTexture);
 			// Eight triangles tile a 2×2 quad in four cells. Nine vertex colours, eight around the
 			// edge and index 8 at the centre, are shared between them in RenderVictory.
-			backgroundMesh.SetTriangle(0, -1f, 0f, 0f, -1f, 1f, 0f, 0f, 1f, 0f);
-			backgroundMesh.SetTriangle(1, -1f, 0f, 0f, 0f, 1f, 0f, 0f, 0f, 0f);
-			backgroundMesh.SetTriangle(2, 0f, 0f, 0f, 0f, 1f, 0f, 1f, 1f, 0f);
-			backgroundMesh.SetTriangle(3, 0f, 0f, 0f, 1f, 1f, 0f, 1f, 0f, 0f);
-			backgroundMesh.SetTriangle(4, -1f, -1f, 0f, -1f, 0f, 0f, 0f, 0f, 0f);
-			backgroundMesh.SetTriangle(5, -1f, -1f, 0f, 0f, 0f, 0f, 0f, -1f, 0f);
-			backgroundMesh.SetTriangle(6, 0f, -1f, 0f, 0f, 0f, 0f, 1f, 0f, 0f);
-			backgroundMesh.SetTriangle(7, 0f, -1f, 0f, 1f, 0f, 0f, 1f, -1f, 0f);
-			backgroundMesh.SetTexCoords(0, 0f, 0f, 0f, 1f, 1f, 1f);
-			backgroundMesh.SetTexCoords(1, 0f, 0f, 1f, 1f, 1f, 0f);
-			backgroundMesh.SetTexCoords(2, 0f, 0f, 0f, 1f, 1f, 1f);
-			backgroundMesh.SetTexCoords(3, 0f, 0f, 1f, 1f, 1f, 0f);
-			backgroundMesh.SetTexCoords(4, 0f, 0f, 0f, 1f, 1f, 1f);
-			backgroundMesh.SetTexCoords(5, 0f, 0f, 1f, 1f, 1f, 0f);
-			backgroundMesh.SetTexCoords(6, 0f, 0f, 0f, 1f, 1f, 1f);
-			backgroundMesh.SetTexCoords(7, 0f, 0f, 1f, 1f, 1f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(0, -1f, 0f, 0f, -1f, 1f, 0f, 0f, 1f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(1, -1f, 0f, 0f, 0f, 1f, 0f, 0f, 0f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(2, 0f, 0f, 0f, 0f, 1f, 0f, 1f, 1f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(3, 0f, 0f, 0f, 1f, 1f, 0f, 1f, 0f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(4, -1f, -1f, 0f, -1f, 0f, 0f, 0f, 0f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(5, -1f, -1f, 0f, 0f, 0f, 0f, 0f, -1f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(6, 0f, -1f, 0f, 0f, 0f, 0f, 1f, 0f, 0f);
+			backgroundMesh.SetTrianglePositionsFromCoordinates(7, 0f, -1f, 0f, 1f, 0f, 0f, 1f, -1f, 0f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(0, 0f, 0f, 0f, 1f, 1f, 1f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(1, 0f, 0f, 1f, 1f, 1f, 0f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(2, 0f, 0f, 0f, 1f, 1f, 1f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(3, 0f, 0f, 1f, 1f, 1f, 0f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(4, 0f, 0f, 0f, 1f, 1f, 1f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(5, 0f, 0f, 1f, 1f, 1f, 0f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(6, 0f, 0f, 0f, 1f, 1f, 1f);
+			backgroundMesh.SetTextureCoordinatesFromFloats(7, 0f, 0f, 1f, 1f, 1f, 0f);
 			BuildTextLayers(false);
 			overlayReady = true;
 		}
@@ -1971,38 +1971,38 @@ namespace App.Screens2
 			if (fadeStage >= 1)
 			{
 				screen.Renderer.BeginAdditive(true);
-				backgroundMesh.SetTexCoords(0, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTexCoords(1, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTexCoords(2, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTexCoords(3, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTexCoords(4, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTexCoords(5, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTexCoords(6, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTexCoords(7, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetVertexColour(0, 0, ref vertexColours[7]);
-				backgroundMesh.SetVertexColour(0, 2, ref vertexColours[0]);
-				backgroundMesh.SetVertexColour(0, 1, ref vertexColours[1]);
-				backgroundMesh.SetVertexColour(1, 0, ref vertexColours[7]);
-				backgroundMesh.SetVertexColour(1, 2, ref vertexColours[1]);
-				backgroundMesh.SetVertexColour(1, 1, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(2, 0, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(2, 2, ref vertexColours[1]);
-				backgroundMesh.SetVertexColour(2, 1, ref vertexColours[2]);
-				backgroundMesh.SetVertexColour(3, 0, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(3, 2, ref vertexColours[2]);
-				backgroundMesh.SetVertexColour(3, 1, ref vertexColours[3]);
-				backgroundMesh.SetVertexColour(4, 0, ref vertexColours[6]);
-				backgroundMesh.SetVertexColour(4, 2, ref vertexColours[7]);
-				backgroundMesh.SetVertexColour(4, 1, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(5, 0, ref vertexColours[6]);
-				backgroundMesh.SetVertexColour(5, 2, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(5, 1, ref vertexColours[5]);
-				backgroundMesh.SetVertexColour(6, 0, ref vertexColours[5]);
-				backgroundMesh.SetVertexColour(6, 2, ref vertexColours[8]);
-				backgroundMesh.SetVertexColour(6, 1, ref vertexColours[3]);
-				backgroundMesh.SetVertexColour(7, 0, ref vertexColours[5]);
-				backgroundMesh.SetVertexColour(7, 2, ref vertexColours[3]);
-				backgroundMesh.SetVertexColour(7, 1, ref vertexColours[4]);
+				backgroundMesh.SetTextureCoordinatesFromFloats(0, texU0, texV0, texU0, texV1, texU1, texV1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(1, texU0, texV0, texU1, texV1, texU1, texV0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(2, texU0, texV0, texU0, texV1, texU1, texV1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(3, texU0, texV0, texU1, texV1, texU1, texV0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(4, texU0, texV0, texU0, texV1, texU1, texV1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(5, texU0, texV0, texU1, texV1, texU1, texV0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(6, texU0, texV0, texU0, texV1, texU1, texV1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(7, texU0, texV0, texU1, texV1, texU1, texV0);
+				backgroundMesh.SetVertexColor(0, 0, ref vertexColours[7]);
+				backgroundMesh.SetVertexColor(0, 2, ref vertexColours[0]);
+				backgroundMesh.SetVertexColor(0, 1, ref vertexColours[1]);
+				backgroundMesh.SetVertexColor(1, 0, ref vertexColours[7]);
+				backgroundMesh.SetVertexColor(1, 2, ref vertexColours[1]);
+				backgroundMesh.SetVertexColor(1, 1, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(2, 0, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(2, 2, ref vertexColours[1]);
+				backgroundMesh.SetVertexColor(2, 1, ref vertexColours[2]);
+				backgroundMesh.SetVertexColor(3, 0, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(3, 2, ref vertexColours[2]);
+				backgroundMesh.SetVertexColor(3, 1, ref vertexColours[3]);
+				backgroundMesh.SetVertexColor(4, 0, ref vertexColours[6]);
+				backgroundMesh.SetVertexColor(4, 2, ref vertexColours[7]);
+				backgroundMesh.SetVertexColor(4, 1, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(5, 0, ref vertexColours[6]);
+				backgroundMesh.SetVertexColor(5, 2, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(5, 1, ref vertexColours[5]);
+				backgroundMesh.SetVertexColor(6, 0, ref vertexColours[5]);
+				backgroundMesh.SetVertexColor(6, 2, ref vertexColours[8]);
+				backgroundMesh.SetVertexColor(6, 1, ref vertexColours[3]);
+				backgroundMesh.SetVertexColor(7, 0, ref vertexColours[5]);
+				backgroundMesh.SetVertexColor(7, 2, ref vertexColours[3]);
+				backgroundMesh.SetVertexColor(7, 1, ref vertexColours[4]);
 				backgroundMesh.Draw();
 				screen.Renderer.RestoreState();
 			}
