@@ -452,7 +452,7 @@ namespace App.Screens2
                 controller.GetScreenManager(false).GetTimerView().Refresh(true, null, false);
             }
             controller.GetCursorController().Reset();
-            controller.GetScoreTracker().Stop(true);
+            controller.GetScoreTracker().Stop();
             // The save happens after score tracking stops and before hints and selection are
             // cleared.
             if (save)

@@ -153,6 +153,13 @@ namespace App.Screens2 {
 		}
 
 		public bool IsPaused()	{ return isPaused; }
+		public bool a()	{ return IsPaused(); }
+		public bool c()	{ return IsEnabled(); }
+		public void a(bool playWin)	{ Pause(playWin); }
+		public bool A(string tag)	{ return ValidatePlay(tag); }
+		public TextSetting E()	{ return GetTimeText(); }
+		public void UpdateScore(bool force)	{ UpdateClock(force); }
+		public TextSetting A(int deciSecs, bool showTenths)	{ return FormatTime(deciSecs, showTenths); }
 
 		public void Lock() {
 			// A second lock is logged and ignored so the first lock time is kept.

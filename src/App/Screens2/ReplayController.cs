@@ -1504,6 +1504,10 @@ namespace App.Screens2
             return playbackState != 0;
         }
 
+        public bool I() { return IsActive(); }
+
+        public sbyte i() { return GetPlaybackState(); }
+
         public sbyte GetPlaybackState()
         {
             return playbackState;

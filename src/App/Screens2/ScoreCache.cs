@@ -9,8 +9,8 @@ namespace App.Screens2
 {
 	/// <summary>
 	/// The online high-score list of one variant and speed (the seed) in one date range. Requests
-	/// go to the server address as encrypted JSON in the query; the list read is kept in the store
-	/// and used again until it expires.
+	/// go to the server address as encrypted JSON in the query; the list read is kept in the cache
+	/// folder through the store and used again until it expires.
 	/// </summary>
 	public class ScoreCache
 	{
@@ -119,7 +119,12 @@ namespace App.Screens2
 
 		public int RangeCount { get { return RangeValues; } }
 
-		private string serverAddress;
+		/// <summary>
+		/// The score server's address is a hidden key.
+		/// </summary>
+		private static readonly string ServerAddress = nameof(ServerAddress);
+
+		private string cacheFolder;
 		private CryptoStore store;
 		private bool verbose;
 
@@ -137,9 +142,9 @@ namespace App.Screens2
 		private DateTime expiry;
 		private TimedDownloader downloader;
 
-		public ScoreCache(string paramServerAddress, CryptoStore paramStore, bool paramVerbose)
+		public ScoreCache(string paramCacheFolder, CryptoStore paramStore, bool paramVerbose)
 		{
-			serverAddress = paramServerAddress;
+			cacheFolder = paramCacheFolder;
 			store = paramStore;
 			verbose = paramVerbose;
 		}
@@ -372,12 +377,12 @@ namespace App.Screens2
 
 		private string GetCacheName()
 		{
-			return serverAddress + seed.ToString() + ((int)range).ToString();
+			return System.IO.Path.Combine(cacheFolder, seed.ToString() + ((int)range).ToString());
 		}
 
 		private string BuildUrl(Request request)
 		{
-			return serverAddress + store.EncryptToBase64(JsonConvert.SerializeObject(request), true);
+			return ServerAddress + store.EncryptToBase64(JsonConvert.SerializeObject(request), true);
 		}
 
 		private Response Send(Request request, int timeout)

@@ -48,6 +48,7 @@ namespace App.Screens2
 		
 		// Public methods
 		public ScoreCache GetScoreTable() { return scoreCache; }
+		public ScoreCache GetCache() { return GetScoreTable(); }
 		
 		/// <summary>
 		/// Checks each dependency with a diagnostic as it is fetched, since every later method
@@ -103,6 +104,8 @@ namespace App.Screens2
 			UpdateScoreDisplay();
 			CalculateScore();
 		}
+		
+		public void BeginGame() { ResetGame(); }
 		
 		public void RestartGame()
 		{
@@ -265,6 +268,7 @@ namespace App.Screens2
 		}
 		
 		public TextSetting GetScoreDisplay() { return scoreText; }
+		public TextSetting C() { return GetScoreDisplay(); }
 		
 		public void UpdateScoreDisplay()
 		{
@@ -283,10 +287,14 @@ namespace App.Screens2
 				RecordScore(false);
 		}
 		
+		public void D() { RecordIfPlayed(); }
+		
 		public void RecordFinishedGame()
 		{
 			RecordScore(true);
 		}
+		
+		public void d() { RecordFinishedGame(); }
 		
 		/// <summary>
 		/// Builds the path of the score file for the current variant. Returns null when
@@ -508,6 +516,8 @@ namespace App.Screens2
 		/// Compares the stored fields. With paramReverse true, Grade is ignored, because Grade is
 		/// never written to or read from the file.
 		/// </summary>
+		public bool IsSameEntry(ScoreCache.ScoreEntry paramA, ScoreCache.ScoreEntry paramB, bool paramReverse) { return ScoresEqual(paramA, paramB, paramReverse); }
+		
 		public bool ScoresEqual(ScoreCache.ScoreEntry paramA, ScoreCache.ScoreEntry paramB, bool paramReverse)
 		{
 			if (paramA == null || paramB == null)
@@ -1475,6 +1485,8 @@ namespace App.Screens2
 		/// Same as GetBestScore, but only over entries that FilterScoresByRange kept for the
 		/// current speed.
 		/// </summary>
+		public ScoreCache.ScoreEntry GetEntry(ScoreCache.Range paramRange) { return GetBestScoreInRange(paramRange); }
+		
 		public ScoreCache.ScoreEntry GetBestScoreInRange(ScoreCache.Range paramRange)
 		{
 			if (!gameController.GetCurrentGame(false).Ko)

@@ -16,6 +16,8 @@ wideBoxWidth = boxWidth * 1.5f; wideBoxX = 640f - wideBoxWidth; wideTextX = wide
 public float GetBoxWidth() { return boxWidth; }
 public void HideMenu(bool resume = true) { screen.No.aO(); if (resume) { controller.GetPersistence()?.h(); } }
 public void OnLoad() { }
+public void BeginBoardDraw(bool resume) { HideMenu(resume); } public void EndBoardDraw() { OnLoad(); } public void Begin(bool resume) { HideMenu(resume); } public void End() { OnLoad(); } public void A(bool resume) { HideMenu(resume); } public void C() { OnLoad(); }
+public App.Toolkit.TextSetting d() { return GetClockLabel(); } public void ApplyLanguage() { LoadLabels(); } public void ToggleMenu(bool showNow) { if (IsMenuOpen()) { CloseMenu(); } else { OpenMenu(showNow); } } public void RestoreMenu() { OpenMenu(true); }
 /// <summary>
 /// On phones only the clock text is refreshed and nothing is drawn here. With score, time and clock
 /// all hidden the draw still goes on while the menu label is fading out.

@@ -243,6 +243,24 @@ namespace App.Screens2
 			return this.running;
 		}
 
+		public bool b() { return IsRunning(); }
+
+		public bool IsMoving() { return IsRunning(); }
+
+		public bool I() { return IsInteractive(); }
+
+		public void E() { Update(); }
+
+		public void d() { Reset(); }
+
+		public sbyte K() { return GetHintKind(); }
+
+		public bool Home() { return TryAdvance(); }
+
+		public void A(ref Engine.Dimension dim, float m) { DrawPanel(ref dim, m); }
+
+		public void A(TextSetting m, float n) { ScrollView(m, n); }
+
 		public void Stop()
 		{
 			this.running = false;

@@ -2056,6 +2056,16 @@ namespace App.Screens2
 			return controller.GetCards().IsAnimating() && effectIndex >= 0;
 		}
 
+		public bool c() { return IsVictoryRunning(); }
+
+		public bool IsActive() { return IsVictoryRunning(); }
+
+		public bool IsBlocking() { return !CanAcceptInput(); }
+
+		public void E(int frame) { StopVictory(frame); }
+
+		public void Hide(int frame) { StopVictory(frame); }
+
 		public bool IsFadeComplete()
 		{
 			return controller.GetCards().IsAnimating() && effectIndex >= 0 && fadeStage >= 2;
