@@ -79,8 +79,8 @@ namespace App.Screens2
                         string gameCode = Resources.StringTable.Text29();
                         string baseName = StorageFile.GetFirstLine(fileName);
 
-                        // The position is taken in the raw base name but applied to the filtered
-                        // candidate below, so a character dropped before it shifts the cut.
+                        // The position is taken in the raw base name and moved onto the filtered
+                        // candidate below, where it is applied.
                         int versionPos = baseName.IndexOf(Resources.StringTable.gr());
                         if (versionPos >= 0)
                         {
@@ -91,6 +91,7 @@ namespace App.Screens2
                         string candidate = Resources.StringTable.Text29();
                         for (int n = 0; n < baseName.Length; n++)
                         {
+                            if (n == versionPos) versionPos = candidate.Length;
                             if (Bc.A(baseName[n], false, false, false, false) == true)
                             {
                                 candidate += baseName[n];
@@ -265,6 +266,18 @@ namespace App.Screens2
         {
             games.Clear();
         }
+
+        public bool Load(ReplayController.ReplayMode mode, bool unknownOnly) { return LoadGames(mode, unknownOnly); }
+
+        public bool A(ReplayController.ReplayMode mode, bool unknownOnly) { return LoadGames(mode, unknownOnly); }
+
+        public ReplayController.ReplayRequest Get(int index) { return GetGame(index); }
+
+        public ReplayController.ReplayRequest A(int index) { return GetGame(index); }
+
+        public int A() { return GetCount(); }
+
+        public void a() { Clear(); }
 
     }
 }

@@ -1172,6 +1172,12 @@ namespace App.Screens2
         }
 
         
+        public UserSingleGameOptions F() { return GetCurrentGameOptions(); }
+
+        public UserSingleGameOptions GetMetaData() { return GetCurrentGameOptions(); }
+
+        public UserSingleGameOptions GetLastGame() { return GetCurrentGameOptions(); }
+
         /// <summary>
         /// Never returns null: any failed check yields the shared fallbackGame entry, so changes
         /// made to it are kept in memory but never saved.
