@@ -346,6 +346,16 @@ namespace App.Screens2
       PlaceGroupOptionally(cg, false);
     }
 
+    public void AddGroup(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
+
+    public void RefreshGroup(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
+
+    public void A(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
+
+    public void A(short TabSpcRnk) { ApplyRanks(TabSpcRnk); }
+
+    public void A(sbyte Typ) { SetDeckSpaceType(Typ); }
+
     /// <summary>
     /// Translates a card group into a position type.
     /// </summary>

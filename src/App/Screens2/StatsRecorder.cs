@@ -256,6 +256,15 @@ public void Reset ()
 	days.Clear();
 }
 
+public void Reset ( bool win, bool right, int sec ) { ApplyResult ( win, right, sec ); }
+public bool HasProgress () { return HasReachedPlayLimit (); }
+public void A () { Commit (); }
+public int C () { return LoadStats (); }
+public void b () { RotateFiles (); }
+public void B () { DeleteSaved (); }
+internal void A ( int player, int lastDay, out int games, out int wins ) { GetTotals ( player, lastDay, out games, out wins ); }
+internal void A ( int player, int day, out int games, out int wins, out int time ) { GetEntry ( player, day, out games, out wins, out time ); }
+
 
 
 /// <summary>
