@@ -1550,6 +1550,8 @@ namespace App.Screens2
             Pressed = 2,
             Disabled = 3,
             Focused = 4,
+            Home = Idle,
+            Back = Hover,
         }
 
         /// <summary>
