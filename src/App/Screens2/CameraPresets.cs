@@ -1,4 +1,4 @@
-using CardsCore.Cards;
+using static CardsCore.Cards;
 using Microsoft.Xna.Framework;
 using App.Sessions;
 

@@ -1,4 +1,4 @@
-using CardsCore.Cards;
+using static CardsCore.Cards;
 using App.Toolkit;
 using Resources;
 

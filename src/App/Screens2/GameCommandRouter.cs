@@ -1,5 +1,5 @@
 using System;
-using CardsCore.Cards;
+using static CardsCore.Cards;
 using Core;
 using App.Sessions;
 using App.Screens;

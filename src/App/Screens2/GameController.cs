@@ -12,6 +12,8 @@ using Resources;
 using Solitaire.Core;
 using CoreDevice = Core.DeviceProfile;
 using DeviceProfile = App.Toolkit.DeviceProfile;
+using GameScreen = App.Screens.GameScreen;
+using ScreenController = App.Sessions.ScreenController;
 
 namespace App.Screens2
 {
