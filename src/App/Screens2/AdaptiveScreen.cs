@@ -33,7 +33,7 @@ namespace App.Screens2
 			// ResetControls clears every control reference before a source is attached, so a
 			// failed setup never leaves stale controls behind.
 			deviceInfo = null;
-			ResetControls();
+			A();
 			if (context != null)
 			{
 				SetSource(context);
@@ -49,7 +49,7 @@ namespace App.Screens2
 		public AdaptiveScreen(ScreenContext context) : base(context)
 		{
 			deviceInfo = null;
-			ResetControls();
+			A();
 			if (context != null)
 			{
 				SetSource(context);
@@ -81,24 +81,24 @@ namespace App.Screens2
 			return context.A(inputEvent, this);
 		}
 
-		public override void HandleData(object data)
+		public override void A(object data)
 		{
 		}
 
-		public override void OnCleared()
+		public override void a()
 		{
 		}
 
-		public override void HandleEvent(Message message)
+		public override void A(Message message)
 		{
 		}
 
-		public override bool TryHandleInput(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
 		{
 			return false;
 		}
 
-		public override bool TryLoad(GuiManager manager)
+		public override bool A(GuiManager manager)
 		{
 			if (manager == null)
 			{
@@ -868,7 +868,7 @@ namespace App.Screens2
 		/// Called from both constructors before any source is set. It clears the layout root, the
 		/// panel and all controls together.
 		/// </summary>
-		public override void ResetControls()
+		public override void A()
 		{
 			layoutRoot = null;
 			activePanel = null;

@@ -38,7 +38,7 @@ namespace App.Screens2
         public DashboardView(GuiManager w, ScreenContext context) : base(w, context)
         {
             Host = null;
-            ReleaseControls();
+            A();
             if (context != null)
             {
                 // Attaching here also sets CurrentContext, so the check below only finds a context
@@ -53,7 +53,7 @@ namespace App.Screens2
         public DashboardView(ScreenContext context) : base(context)
         {
             Host = null;
-            ReleaseControls();
+            A();
             if (context != null)
             {
                 Attach(context);
@@ -87,19 +87,19 @@ namespace App.Screens2
             Attach(context);
             return context.Show(input, this);
         }
-        public override void OnDataChanged(object data)
+        public override void A(object data)
         {
         }
-        public override void OnLoad()
+        public override void a()
         {
         }
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
         }
         /// <summary>
         /// Returning false reports that this screen handles no control events.
         /// </summary>
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -107,7 +107,7 @@ namespace App.Screens2
         /// Initialization succeeds only when a workspace is created. A failure while building
         /// controls is logged inside CreateWindow but does not make this return false.
         /// </summary>
-        public override bool Initialize(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -208,26 +208,26 @@ namespace App.Screens2
             Window = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 30f,
-                Width = 640f,
-                Height = 450f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                Resizable = false,
-                Movable = true,
-                BackgroundStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PlainStyle(),
-                IconStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                Title = StringTable.DashboardTitle(),
-                CloseStyle = StringTable.CloseStyle(),
-                CloseTooltip = null,
-                Tooltip = StringTable.DashboardTooltip(),
-                CloseText = StringTable.CloseText(),
-                HelpText = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 30f,
+                BIy = 640f,
+                BIZ = 450f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.PlainStyle(),
+                BiF = StringTable.PlainStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.DashboardTitle(),
+                Bie = StringTable.CloseStyle(),
+                Bif = null,
+                Big = StringTable.DashboardTooltip(),
+                BiH = StringTable.CloseText(),
+                Bih = null
             };
             // The workspace is set to Desktop before the panel is added, whatever layout the
             // manager chose.
@@ -506,7 +506,7 @@ namespace App.Screens2
         /// Clears the frame, the window and every control. The constructors call this before
         /// attaching, so a new screen starts with no stale references.
         /// </summary>
-        public override void ReleaseControls()
+        public override void A()
         {
             Frame = null;
             Window = null;

@@ -41,7 +41,7 @@ namespace App.Screens2
             // Fields are cleared before binding so the screen starts from an empty state whatever
             // the base constructor set.
             Host = null;
-            this.ClearControls();
+            this.A();
             if (e != null)
             {
                 this.Bind(e);
@@ -57,7 +57,7 @@ namespace App.Screens2
             : base(d)
         {
             Host = null;
-            this.ClearControls();
+            this.A();
             if (d != null)
             {
                 this.Bind(d);
@@ -95,39 +95,39 @@ namespace App.Screens2
 
         // 接口函数实现
 
-        #region public override void HandleMessage(object d)
-        public override void HandleMessage(object d)
+        #region public override void A(object d)
+        public override void A(object d)
         {
         }
         #endregion
-        #region public override void Reset()
-        public override void Reset()
-        {
-        }
-        #endregion
-
-        #region public override void HandleEvent(Message d)
-        public override void HandleEvent(Message d)
+        #region public override void a()
+        public override void a()
         {
         }
         #endregion
 
-        #region public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+        #region public override void A(Message d)
+        public override void A(Message d)
+        {
+        }
+        #endregion
+
+        #region public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         /// <summary>
         /// Returns false for every control event.
         /// </summary>
-        public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         {
             return false;
         }
         #endregion
 
-        #region public override bool Start(GuiManager d)
+        #region public override bool A(GuiManager d)
         /// <summary>
         /// Fails only when there is no manager or no workspace; missing controls are reported but
         /// do not stop Start.
         /// </summary>
-        public override bool Start(GuiManager d)
+        public override bool A(GuiManager d)
         {
 
             // 检测参数
@@ -287,26 +287,26 @@ namespace App.Screens2
             // 创建专用控件
             Panel.PageOptions B = new Panel.PageOptions
             {
-                Kind = global::App.Screens2.Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = global::App.Screens2.Panel.PageMode.Normal,
-                IsModal = false,
-                CanClose = false,
-                CanDrag = false,
-                Style = StringTable.DefaultStyle(),
-                Icon = null,
-                Cursor = null,
-                TitleStyle = StringTable.DefaultStyle(),
-                Background = StringTable.DefaultBackground(),
-                Title = null,
-                OnOpen = null,
-                OnClose = null,
-                OnShow = null,
-                Tag = null,
-                UserData = null
+                BIX = global::App.Screens2.Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = global::App.Screens2.Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.DefaultBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // Forces the desktop layout, overriding what BuildPanel set from the manager.
             d.SetLayout(DeviceProfile.Layout.Desktop);
@@ -534,8 +534,8 @@ namespace App.Screens2
 
         // 资源初始化
 
-        #region public override void ClearControls()
-        public override void ClearControls()
+        #region public override void A()
+        public override void A()
         {
 
             // 初始化

@@ -35,7 +35,7 @@ namespace App.Screens2
         public DetailsView(GuiManager w, ScreenContext context) : base(w, context)
         {
             Host = null;
-            ReleaseControls();
+            A();
             if (context != null)
             {
                 Attach(context);
@@ -48,7 +48,7 @@ namespace App.Screens2
         public DetailsView(ScreenContext context) : base(context)
         {
             Host = null;
-            ReleaseControls();
+            A();
             if (context != null)
             {
                 Attach(context);
@@ -79,19 +79,19 @@ namespace App.Screens2
             Attach(context);
             return context.Show(input, this);
         }
-        public override void OnDataChanged(object data)
+        public override void A(object data)
         {
         }
-        public override void OnLoad()
+        public override void a()
         {
         }
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
         }
         /// <summary>
         /// Returning false reports that this screen handles no control events.
         /// </summary>
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -99,7 +99,7 @@ namespace App.Screens2
         /// Succeeds whenever a workspace exists. A failed control build is only logged, inside
         /// CreateWindow.
         /// </summary>
-        public override bool Initialize(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -196,26 +196,26 @@ namespace App.Screens2
             Window = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 30f,
-                Width = 640f,
-                Height = 450f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                Resizable = false,
-                Movable = true,
-                BackgroundStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PlainStyle(),
-                IconStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                Title = StringTable.DetailsTitle(),
-                CloseStyle = StringTable.CloseStyle(),
-                CloseTooltip = null,
-                Tooltip = StringTable.DetailsTooltip(),
-                CloseText = StringTable.CloseText(),
-                HelpText = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 30f,
+                BIy = 640f,
+                BIZ = 450f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.PlainStyle(),
+                BiF = StringTable.PlainStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.DetailsTitle(),
+                Bie = StringTable.CloseStyle(),
+                Bif = null,
+                Big = StringTable.DetailsTooltip(),
+                BiH = StringTable.CloseText(),
+                Bih = null
             };
             // The workspace is forced to Desktop here, overriding the layout CreateNavigator
             // applied from the manager.
@@ -467,7 +467,7 @@ namespace App.Screens2
         /// Clears the navigator, the window and every control, so no reference from an earlier
         /// build outlives a rebuild.
         /// </summary>
-        public override void ReleaseControls()
+        public override void A()
         {
             Navigator = null;
             Window = null;

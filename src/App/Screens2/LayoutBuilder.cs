@@ -37,7 +37,7 @@ namespace App.Screens2
           : base(manager, context)
         {
             this.Profile = null;
-            this.ClearControls();
+            this.A();
             if (context != null)
             {
                 this.AttachContext(context);
@@ -55,7 +55,7 @@ namespace App.Screens2
           : base(context)
         {
             this.Profile = null;
-            this.ClearControls();
+            this.A();
             if (context != null)
             {
                 this.AttachContext(context);
@@ -89,22 +89,22 @@ namespace App.Screens2
             return context.Navigate(input, this);
         }
 
-        public override void OnStateChanged(object state)
+        public override void A(object state)
         {
         }
 
-        public override void OnInitialized()
+        public override void a()
         {
         }
 
-        public override void OnEvent(Message message)
+        public override void A(Message message)
         {
         }
 
         /// <summary>
         /// Returns false for every request, so none is reported as handled here.
         /// </summary>
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -113,7 +113,7 @@ namespace App.Screens2
         /// Load hook: true only when BuildScreen produced a workspace. The factory passed is the
         /// manager's own, which is the same one BuildScreen would use as its fallback.
         /// </summary>
-        public override bool TryLoadRequest(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -274,26 +274,26 @@ namespace App.Screens2
             // earlier layout's panel.
             this.MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 30f,
-                Width = 640f,
-                Height = 450f,
-                Mode = Panel.PageMode.Normal,
-                ShowFirstButton = true,
-                ShowThirdButton = false,
-                ShowSecondButton = true,
-                FirstButtonStyle = StringTable.ButtonStyle(),
-                SecondButtonStyle = StringTable.ButtonStyle(),
-                ThirdButtonStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                FirstButtonText = StringTable.PanelButtonText(),
-                SecondButtonText = StringTable.MenuKey(),
-                ThirdButtonText = null,
-                FirstButtonAction = StringTable.PanelButtonAction(),
-                SecondButtonAction = StringTable.CloseAction(),
-                ThirdButtonAction = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 30f,
+                BIy = 640f,
+                BIZ = 450f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PanelButtonText(),
+                Bie = StringTable.MenuKey(),
+                Bif = null,
+                Big = StringTable.PanelButtonAction(),
+                BiH = StringTable.CloseAction(),
+                Bih = null
             };
             // The layout is set before AddPanel, so the panel is created under the desktop layout.
             workspace.SetLayout(DeviceProfile.Layout.Desktop);
@@ -546,26 +546,26 @@ namespace App.Screens2
         {
             this.MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 50f,
-                Width = 640f,
-                Height = 430f,
-                Mode = Panel.PageMode.Normal,
-                ShowFirstButton = true,
-                ShowThirdButton = false,
-                ShowSecondButton = true,
-                FirstButtonStyle = StringTable.ButtonStyle(),
-                SecondButtonStyle = StringTable.ButtonStyle(),
-                ThirdButtonStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                FirstButtonText = StringTable.PanelButtonText(),
-                SecondButtonText = StringTable.MenuKey(),
-                ThirdButtonText = null,
-                FirstButtonAction = StringTable.PanelButtonAction(),
-                SecondButtonAction = StringTable.CloseAction(),
-                ThirdButtonAction = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 50f,
+                BIy = 640f,
+                BIZ = 430f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PanelButtonText(),
+                Bie = StringTable.MenuKey(),
+                Bif = null,
+                Big = StringTable.PanelButtonAction(),
+                BiH = StringTable.CloseAction(),
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -720,26 +720,26 @@ namespace App.Screens2
         {
             this.MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 55f,
-                Width = 640f,
-                Height = 425f,
-                Mode = Panel.PageMode.Normal,
-                ShowFirstButton = true,
-                ShowThirdButton = true,
-                ShowSecondButton = true,
-                FirstButtonStyle = StringTable.ButtonStyle(),
-                SecondButtonStyle = StringTable.ButtonStyle(),
-                ThirdButtonStyle = StringTable.ButtonStyle(),
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                FirstButtonText = StringTable.PanelButtonText(),
-                SecondButtonText = StringTable.MenuKey(),
-                ThirdButtonText = StringTable.ThirdButtonText(),
-                FirstButtonAction = StringTable.PanelButtonAction(),
-                SecondButtonAction = StringTable.CloseAction(),
-                ThirdButtonAction = StringTable.ThirdButtonAction()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 55f,
+                BIy = 640f,
+                BIZ = 425f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = StringTable.ButtonStyle(),
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PanelButtonText(),
+                Bie = StringTable.MenuKey(),
+                Bif = StringTable.ThirdButtonText(),
+                Big = StringTable.PanelButtonAction(),
+                BiH = StringTable.CloseAction(),
+                Bih = StringTable.ThirdButtonAction()
             };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -911,26 +911,26 @@ namespace App.Screens2
         {
             this.MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 35f,
-                Width = 640f,
-                Height = 445f,
-                Mode = Panel.PageMode.Normal,
-                ShowFirstButton = true,
-                ShowThirdButton = false,
-                ShowSecondButton = true,
-                FirstButtonStyle = StringTable.ButtonStyle(),
-                SecondButtonStyle = StringTable.ButtonStyle(),
-                ThirdButtonStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                FirstButtonText = StringTable.PanelButtonText(),
-                SecondButtonText = StringTable.MenuKey(),
-                ThirdButtonText = null,
-                FirstButtonAction = StringTable.PanelButtonAction(),
-                SecondButtonAction = StringTable.CloseAction(),
-                ThirdButtonAction = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 35f,
+                BIy = 640f,
+                BIZ = 445f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PanelButtonText(),
+                Bie = StringTable.MenuKey(),
+                Bif = null,
+                Big = StringTable.PanelButtonAction(),
+                BiH = StringTable.CloseAction(),
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -1096,26 +1096,26 @@ namespace App.Screens2
         {
             this.MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 40f,
-                Width = 640f,
-                Height = 440f,
-                Mode = Panel.PageMode.Normal,
-                ShowFirstButton = true,
-                ShowThirdButton = false,
-                ShowSecondButton = true,
-                FirstButtonStyle = StringTable.ButtonStyle(),
-                SecondButtonStyle = StringTable.ButtonStyle(),
-                ThirdButtonStyle = null,
-                TitleStyle = StringTable.LabelStyle(),
-                FontName = StringTable.FontName(),
-                FirstButtonText = StringTable.PanelButtonText(),
-                SecondButtonText = StringTable.MenuKey(),
-                ThirdButtonText = null,
-                FirstButtonAction = StringTable.PanelButtonAction(),
-                SecondButtonAction = StringTable.CloseAction(),
-                ThirdButtonAction = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 40f,
+                BIy = 640f,
+                BIZ = 440f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = null,
+                Bic = StringTable.LabelStyle(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PanelButtonText(),
+                Bie = StringTable.MenuKey(),
+                Bif = null,
+                Big = StringTable.PanelButtonAction(),
+                BiH = StringTable.CloseAction(),
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -1275,7 +1275,7 @@ namespace App.Screens2
         /// Drops every control reference along with the workspace and panel. The constructors call
         /// it before any context is attached.
         /// </summary>
-        public override void ClearControls( )
+        public override void A( )
         {
             this.CurrentScreen = null;
             this.MainPanel = null;

@@ -131,7 +131,7 @@ namespace App.Screens2
    // below.
    CurrentLayout = null;
    // Must run before Bind, because ClearAllControls also nulls CurrentRoot and CurrentPanel.
-   ClearAllControls();
+   A();
 
    if (context != null)
    {
@@ -155,7 +155,7 @@ namespace App.Screens2
       : base(context)
   {
    CurrentLayout = null;
-   ClearAllControls();
+   A();
 
    if (context != null)
    {
@@ -203,12 +203,12 @@ namespace App.Screens2
   /// <summary>
   /// Intentionally empty. This screen keeps no state that needs resetting beyond its controls.
   /// </summary>
-  public override void Reset(object state)
+  public override void A(object state)
   {
   }
 
 
-  public override void OnShow()
+  public override void a()
   {
   }
 
@@ -216,7 +216,7 @@ namespace App.Screens2
   /// <summary>
   /// Messages are ignored, so this screen reacts to nothing sent through the message path.
   /// </summary>
-  public override void HandleEvent(Message message)
+  public override void A(Message message)
   {
   }
 
@@ -224,7 +224,7 @@ namespace App.Screens2
   /// <summary>
   /// Returns false for every control and request, so this screen never claims a control request.
   /// </summary>
-  public override bool HandleControl(TextBox2 control, TextBox2.PendingRequest request)
+  public override bool A(TextBox2 control, TextBox2.PendingRequest request)
   {
    return false;
   }
@@ -234,7 +234,7 @@ namespace App.Screens2
   /// Succeeds when a workspace is created, even if the panel or some controls failed. Those
   /// failures are only logged by the build methods.
   /// </summary>
-  public override bool Load(GuiManager guiManager)
+  public override bool A(GuiManager guiManager)
   {
    if (guiManager == null)
    {
@@ -456,26 +456,26 @@ namespace App.Screens2
    CurrentPanel = null;
    Panel.PageOptions options = new Panel.PageOptions()
    {
-    Kind = Panel.PageKind.Standard,
-    Top = 0f,
-    Bottom = 30f,
-    Right = 640f,
-    Width = 450f,
-    Mode = Panel.PageMode.Normal,
-    UseWrapping = true,
-    Shadowed = false,
-    Permeable = true,
-    Style = StringTable.StyleDefault(),
-    HoverStyle = StringTable.StyleDefault(),
-    PressedStyle = null,
-    TextStyle = StringTable.StyleText(),
-    Font = StringTable.FontDefault(),
-    Title = StringTable.Text373(),
-    FrameStyle = StringTable.PageFrameStyle(),
-    Icon = null,
-    Group = StringTable.PageGroup(),
-    Skin = StringTable.PageSkin(),
-    Tooltip = null
+    BIX = Panel.PageKind.Standard,
+    BIx = 0f,
+    BIY = 30f,
+    BIy = 640f,
+    BIZ = 450f,
+    BIz = Panel.PageMode.Normal,
+    BiA = true,
+    Bia = false,
+    BiB = true,
+    BiC = StringTable.StyleDefault(),
+    BiF = StringTable.StyleDefault(),
+    BiG = null,
+    Bic = StringTable.StyleText(),
+    BiD = StringTable.FontDefault(),
+    Bib = StringTable.Text373(),
+    Bie = StringTable.PageFrameStyle(),
+    Bif = null,
+    Big = StringTable.PageGroup(),
+    BiH = StringTable.PageSkin(),
+    Bih = null
    };
    // Ties the workspace to the desktop layout before the panel is added.
    workspace.SetLayout(DeviceProfile.Layout.Desktop);
@@ -678,26 +678,26 @@ namespace App.Screens2
    CurrentPanel = null;
    Panel.PageOptions options = new Panel.PageOptions()
    {
-    Kind = Panel.PageKind.Standard,
-    Top = 0f,
-    Bottom = 50f,
-    Right = 640f,
-    Width = 430f,
-    Mode = Panel.PageMode.Normal,
-    UseWrapping = true,
-    Shadowed = false,
-    Permeable = true,
-    Style = StringTable.StyleDefault(),
-    HoverStyle = StringTable.StyleDefault(),
-    PressedStyle = null,
-    TextStyle = StringTable.StyleDefault(),
-    Font = StringTable.FontDefault(),
-    Title = StringTable.Text373(),
-    FrameStyle = StringTable.PageFrameStyle(),
-    Icon = null,
-    Group = StringTable.PageGroup(),
-    Skin = StringTable.PageSkin(),
-    Tooltip = null
+    BIX = Panel.PageKind.Standard,
+    BIx = 0f,
+    BIY = 50f,
+    BIy = 640f,
+    BIZ = 430f,
+    BIz = Panel.PageMode.Normal,
+    BiA = true,
+    Bia = false,
+    BiB = true,
+    BiC = StringTable.StyleDefault(),
+    BiF = StringTable.StyleDefault(),
+    BiG = null,
+    Bic = StringTable.StyleDefault(),
+    BiD = StringTable.FontDefault(),
+    Bib = StringTable.Text373(),
+    Bie = StringTable.PageFrameStyle(),
+    Bif = null,
+    Big = StringTable.PageGroup(),
+    BiH = StringTable.PageSkin(),
+    Bih = null
    };
    workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
@@ -845,26 +845,26 @@ namespace App.Screens2
    CurrentPanel = null;
    Panel.PageOptions options = new Panel.PageOptions()
    {
-    Kind = Panel.PageKind.Standard,
-    Top = 0f,
-    Bottom = 55f,
-    Right = 640f,
-    Width = 425f,
-    Mode = Panel.PageMode.Normal,
-    UseWrapping = true,
-    Shadowed = false,
-    Permeable = true,
-    Style = StringTable.StyleDefault(),
-    HoverStyle = StringTable.StyleDefault(),
-    PressedStyle = null,
-    TextStyle = StringTable.StyleDefault(),
-    Font = StringTable.FontDefault(),
-    Title = StringTable.Text373(),
-    FrameStyle = StringTable.PageFrameStyle(),
-    Icon = null,
-    Group = StringTable.PageGroup(),
-    Skin = StringTable.PageSkin(),
-    Tooltip = null
+    BIX = Panel.PageKind.Standard,
+    BIx = 0f,
+    BIY = 55f,
+    BIy = 640f,
+    BIZ = 425f,
+    BIz = Panel.PageMode.Normal,
+    BiA = true,
+    Bia = false,
+    BiB = true,
+    BiC = StringTable.StyleDefault(),
+    BiF = StringTable.StyleDefault(),
+    BiG = null,
+    Bic = StringTable.StyleDefault(),
+    BiD = StringTable.FontDefault(),
+    Bib = StringTable.Text373(),
+    Bie = StringTable.PageFrameStyle(),
+    Bif = null,
+    Big = StringTable.PageGroup(),
+    BiH = StringTable.PageSkin(),
+    Bih = null
    };
    workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
@@ -1006,26 +1006,26 @@ namespace App.Screens2
    CurrentPanel = null;
    Panel.PageOptions options = new Panel.PageOptions()
    {
-    Kind = Panel.PageKind.Standard,
-    Top = 0f,
-    Bottom = 35f,
-    Right = 640f,
-    Width = 445f,
-    Mode = Panel.PageMode.Normal,
-    UseWrapping = true,
-    Shadowed = false,
-    Permeable = true,
-    Style = StringTable.StyleDefault(),
-    HoverStyle = StringTable.StyleDefault(),
-    PressedStyle = null,
-    TextStyle = StringTable.StyleText(),
-    Font = StringTable.FontDefault(),
-    Title = StringTable.Text373(),
-    FrameStyle = StringTable.PageFrameStyle(),
-    Icon = null,
-    Group = StringTable.PageGroup(),
-    Skin = StringTable.PageSkin(),
-    Tooltip = null
+    BIX = Panel.PageKind.Standard,
+    BIx = 0f,
+    BIY = 35f,
+    BIy = 640f,
+    BIZ = 445f,
+    BIz = Panel.PageMode.Normal,
+    BiA = true,
+    Bia = false,
+    BiB = true,
+    BiC = StringTable.StyleDefault(),
+    BiF = StringTable.StyleDefault(),
+    BiG = null,
+    Bic = StringTable.StyleText(),
+    BiD = StringTable.FontDefault(),
+    Bib = StringTable.Text373(),
+    Bie = StringTable.PageFrameStyle(),
+    Bif = null,
+    Big = StringTable.PageGroup(),
+    BiH = StringTable.PageSkin(),
+    Bih = null
    };
    workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
@@ -1169,26 +1169,26 @@ namespace App.Screens2
    CurrentPanel = null;
    Panel.PageOptions options = new Panel.PageOptions()
    {
-    Kind = Panel.PageKind.Standard,
-    Top = 0f,
-    Bottom = 40f,
-    Right = 640f,
-    Width = 440f,
-    Mode = Panel.PageMode.Normal,
-    UseWrapping = true,
-    Shadowed = false,
-    Permeable = true,
-    Style = StringTable.StyleDefault(),
-    HoverStyle = StringTable.StyleDefault(),
-    PressedStyle = null,
-    TextStyle = StringTable.StyleText(),
-    Font = StringTable.FontDefault(),
-    Title = StringTable.Text373(),
-    FrameStyle = StringTable.PageFrameStyle(),
-    Icon = null,
-    Group = StringTable.PageGroup(),
-    Skin = StringTable.PageSkin(),
-    Tooltip = null
+    BIX = Panel.PageKind.Standard,
+    BIx = 0f,
+    BIY = 40f,
+    BIy = 640f,
+    BIZ = 440f,
+    BIz = Panel.PageMode.Normal,
+    BiA = true,
+    Bia = false,
+    BiB = true,
+    BiC = StringTable.StyleDefault(),
+    BiF = StringTable.StyleDefault(),
+    BiG = null,
+    Bic = StringTable.StyleText(),
+    BiD = StringTable.FontDefault(),
+    Bib = StringTable.Text373(),
+    Bie = StringTable.PageFrameStyle(),
+    Bif = null,
+    Big = StringTable.PageGroup(),
+    BiH = StringTable.PageSkin(),
+    Bih = null
    };
    workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
@@ -1327,7 +1327,7 @@ namespace App.Screens2
   /// Drops every reference this screen holds: the root, the panel and all 86 controls. It does not
   /// detach or remove them from the workspace; it only nulls the fields.
   /// </summary>
-  public override void ClearAllControls()
+  public override void A()
   {
    CurrentRoot = null;
    CurrentPanel = null;

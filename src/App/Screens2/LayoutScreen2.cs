@@ -25,7 +25,7 @@ namespace App.Screens2 {
 		/// </summary>
 		public LayoutScreen2(GuiManager d, ScreenContext e) : base(d, e) {
 			layoutSet = null;
-			ClearControls();
+			A();
 			if (e != null) {
 				AttachController(e);
 			}
@@ -36,7 +36,7 @@ namespace App.Screens2 {
 
 		public LayoutScreen2(ScreenContext d) : base(d) {
 			layoutSet = null;
-			ClearControls();
+			A();
 			if (d != null) {
 				AttachController(d);
 			}
@@ -64,18 +64,18 @@ namespace App.Screens2 {
 			return d.A(e, this);
 		}
 
-		public override void ApplyData(object d) { }
+		public override void A(object d) { }
 
-		public override void Reset() {
+		public override void a() {
 		}
 
-		public override void HandleNotice(Message d) { }
+		public override void A(Message d) { }
 
-		public override bool HandleWidgetEvent(TextBox2 d, TextBox2.PendingRequest e) {
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
 			return false;
 		}
 
-		public override bool Open(GuiManager d) {
+		public override bool A(GuiManager d) {
 			if (d == null) {
 				Diagnostics2.e(StringTable.gP());
 				return false;
@@ -679,7 +679,7 @@ namespace App.Screens2 {
 		/// <summary>
 		/// Drops references only; the controls themselves are not destroyed here.
 		/// </summary>
-		public override void ClearControls() {
+		public override void A() {
 			currentLayout = null;
 			rootPanel = null;
 			titleLabel = null;

@@ -49,7 +49,7 @@ namespace App.Screens2
             this.Profile = null;
             // Clears the control references before binding, so a fresh instance never points at
             // controls from an earlier build.
-            this.ResetState();
+            this.A();
             // A null context is allowed here; the screen stays unbound until Bind is called later,
             // and Bind itself asserts on null.
             if (context != null)
@@ -73,7 +73,7 @@ namespace App.Screens2
             // Same sequence as the constructor taking a manager: clear the profile, reset the
             // control references, then bind when a context is given.
             this.Profile = null;
-            this.ResetState();
+            this.A();
             if (context != null)
             {
                 this.Bind(context);
@@ -121,22 +121,22 @@ namespace App.Screens2
             return context.HandleInput(input, this);
         }
 
-        public override void OnData
+        public override void A
             (object data)
         {
         }
 
-        public override void OnActivate
+        public override void a
             ()
         {
         }
 
-        public override void OnMessage
+        public override void A
             (Message message)
         {
         }
 
-        public override bool OnControlEvent
+        public override bool A
             (TextBox2 sender, TextBox2.PendingRequest request)
         {
             return false;
@@ -147,7 +147,7 @@ namespace App.Screens2
         /// </summary>
         /// <param name="manager">Manager that provides the layout.</param>
         /// <returns>Returns true if the screen was opened successfully, false otherwise.</returns>
-        public override bool Open(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             // Without a manager there is no layout to pick and no factory to build with, so
             // opening fails at once.
@@ -339,27 +339,27 @@ namespace App.Screens2
             // every layout keeps this 480 bottom and only moves the top.
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 30.0f,
-                Width = 640.0f,
-                Height = 450.0f,
-                Mode = Panel.PageMode.Normal,
-                Flag1 = true,
-                Flag2 = true,
-                Flag3 = true,
-                SelectColours = StringTable.DefaultColourText(),
-                CornersColours = StringTable.DefaultColourText(),
-                LabelsColours = StringTable.DefaultColourText(),
-                LinesColours = StringTable.AlternateColourText(),
-                DockColours = StringTable.StyleText(),
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 30.0f,
+                BIy = 640.0f,
+                BIZ = 450.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.DefaultColourText(),
+                BiF = StringTable.DefaultColourText(),
+                BiG = StringTable.DefaultColourText(),
+                Bic = StringTable.AlternateColourText(),
+                BiD = StringTable.StyleText(),
 
-                Dock1 = StringTable.PageNameText(),
-                Dock2 = StringTable.Dock2Text(),
-                Dock3 = StringTable.Dock3Text(),
-                Dock4 = StringTable.Dock4Text(),
-                Dock5 = StringTable.Dock5Text(),
-                Dock6 = null
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.Dock2Text(),
+                Bif = StringTable.Dock3Text(),
+                Big = StringTable.Dock4Text(),
+                BiH = StringTable.Dock5Text(),
+                Bih = null
             };
             // The workspace layout has to match the dialog before the panel is added to it.
             workspace.SetLayout(global::Core.DeviceProfile.Layout.Desktop);
@@ -474,27 +474,27 @@ namespace App.Screens2
             // five.
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 50.0f,
-                Width = 640.0f,
-                Height = 430.0f,
-                Mode = Panel.PageMode.Normal,
-                Flag1 = true,
-                Flag2 = true,
-                Flag3 = true,
-                SelectColours = StringTable.DefaultColourText(),
-                CornersColours = StringTable.DefaultColourText(),
-                LabelsColours = StringTable.DefaultColourText(),
-                LinesColours = StringTable.DefaultColourText(),
-                DockColours = StringTable.StyleText(),
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 50.0f,
+                BIy = 640.0f,
+                BIZ = 430.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.DefaultColourText(),
+                BiF = StringTable.DefaultColourText(),
+                BiG = StringTable.DefaultColourText(),
+                Bic = StringTable.DefaultColourText(),
+                BiD = StringTable.StyleText(),
 
-                Dock1 = StringTable.PageNameText(),
-                Dock2 = StringTable.Dock2Text(),
-                Dock3 = StringTable.Dock3Text(),
-                Dock4 = null,
-                Dock5 = null,
-                Dock6 = null
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.Dock2Text(),
+                Bif = StringTable.Dock3Text(),
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(global::Core.DeviceProfile.Layout.PhonePortrait);
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
@@ -595,27 +595,27 @@ namespace App.Screens2
             this.MainDialog = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 55.0f,
-                Width = 640.0f,
-                Height = 425.0f,
-                Mode = Panel.PageMode.Normal,
-                Flag1 = true,
-                Flag2 = true,
-                Flag3 = true,
-                SelectColours = StringTable.DefaultColourText(),
-                CornersColours = StringTable.DefaultColourText(),
-                LabelsColours = StringTable.DefaultColourText(),
-                LinesColours = StringTable.DefaultColourText(),
-                DockColours = StringTable.StyleText(),
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 55.0f,
+                BIy = 640.0f,
+                BIZ = 425.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.DefaultColourText(),
+                BiF = StringTable.DefaultColourText(),
+                BiG = StringTable.DefaultColourText(),
+                Bic = StringTable.DefaultColourText(),
+                BiD = StringTable.StyleText(),
 
-                Dock1 = StringTable.PageNameText(),
-                Dock2 = StringTable.Dock2Text(),
-                Dock3 = StringTable.Dock3Text(),
-                Dock4 = null,
-                Dock5 = null,
-                Dock6 = null
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.Dock2Text(),
+                Bif = StringTable.Dock3Text(),
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(global::Core.DeviceProfile.Layout.PhoneLandscape);
 
@@ -717,27 +717,27 @@ namespace App.Screens2
             this.MainDialog = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 35.0f,
-                Width = 640.0f,
-                Height = 445.0f,
-                Mode = Panel.PageMode.Normal,
-                Flag1 = true,
-                Flag2 = true,
-                Flag3 = true,
-                SelectColours = StringTable.DefaultColourText(),
-                CornersColours = StringTable.DefaultColourText(),
-                LabelsColours = StringTable.DefaultColourText(),
-                LinesColours = StringTable.AlternateColourText(),
-                DockColours = StringTable.StyleText(),
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 35.0f,
+                BIy = 640.0f,
+                BIZ = 445.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.DefaultColourText(),
+                BiF = StringTable.DefaultColourText(),
+                BiG = StringTable.DefaultColourText(),
+                Bic = StringTable.AlternateColourText(),
+                BiD = StringTable.StyleText(),
 
-                Dock1 = StringTable.PageNameText(),
-                Dock2 = StringTable.Dock2Text(),
-                Dock3 = StringTable.Dock3Text(),
-                Dock4 = null,
-                Dock5 = null,
-                Dock6 = null
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.Dock2Text(),
+                Bif = StringTable.Dock3Text(),
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(global::Core.DeviceProfile.Layout.TabletPortrait);
 
@@ -838,27 +838,27 @@ namespace App.Screens2
             this.MainDialog = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 40.0f,
-                Width = 640.0f,
-                Height = 440.0f,
-                Mode = Panel.PageMode.Normal,
-                Flag1 = true,
-                Flag2 = true,
-                Flag3 = true,
-                SelectColours = StringTable.DefaultColourText(),
-                CornersColours = StringTable.DefaultColourText(),
-                LabelsColours = StringTable.DefaultColourText(),
-                LinesColours = StringTable.DefaultColourText(),
-                DockColours = StringTable.StyleText(),
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 40.0f,
+                BIy = 640.0f,
+                BIZ = 440.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.DefaultColourText(),
+                BiF = StringTable.DefaultColourText(),
+                BiG = StringTable.DefaultColourText(),
+                Bic = StringTable.DefaultColourText(),
+                BiD = StringTable.StyleText(),
 
-                Dock1 = StringTable.PageNameText(),
-                Dock2 = StringTable.Dock2Text(),
-                Dock3 = StringTable.Dock3Text(),
-                Dock4 = null,
-                Dock5 = null,
-                Dock6 = null
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.Dock2Text(),
+                Bif = StringTable.Dock3Text(),
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(global::Core.DeviceProfile.Layout.TabletLandscape);
 
@@ -951,7 +951,7 @@ namespace App.Screens2
         /// <summary>
         /// Clears the references to the created controls.
         /// </summary>
-        public override void ResetState()
+        public override void A()
         {
             // Only the references are dropped; the controls themselves are not closed or removed
             // here.

@@ -62,7 +62,7 @@ namespace App.Screens2
         {
             Host = null;
 
-            ClearReferences();
+            A();
 
             if (c1 != null)
             {
@@ -83,7 +83,7 @@ namespace App.Screens2
         {
             Host = null;
 
-            ClearReferences();
+            A();
 
             if (c1 != null)
             {
@@ -124,19 +124,19 @@ namespace App.Screens2
             return c1.A(adr_p_p,this);
         }
 
-        public override void ApplyData(object caller_p)
+        public override void A(object caller_p)
         {
         }
 
-        public override void Activate()
+        public override void a()
         {
         }
 
-        public override void HandleMessage(Message event_p)
+        public override void A(Message event_p)
         {
         }
 
-        public override bool HandleControlEvent(TextBox2 node_p, TextBox2.PendingRequest on_p)
+        public override bool A(TextBox2 node_p, TextBox2.PendingRequest on_p)
         {
             return false;
         }
@@ -144,7 +144,7 @@ namespace App.Screens2
         /// <summary>
         /// Fails when there is no manager or the window cannot be built.
         /// </summary>
-        public override bool Initialize(GuiManager game_f)
+        public override bool A(GuiManager game_f)
         {
             if (game_f == null)
             {
@@ -884,7 +884,7 @@ namespace App.Screens2
         /// Clears the window, root and all control references; the constructors call it before
         /// attaching.
         /// </summary>
-        public override void ClearReferences()
+        public override void A()
         {
 
 

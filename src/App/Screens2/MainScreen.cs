@@ -68,7 +68,7 @@ namespace App.Screens2 {
     /// </summary>
     public MainScreen(GuiManager manager, ScreenContext context) : base(manager, context) {
       Source = null;
-      this.ResetControls();
+      this.A();
 
       if(context != null) {
         this.BindSource(context);
@@ -83,7 +83,7 @@ namespace App.Screens2 {
 
     public MainScreen(ScreenContext context) : base(context) {
       Source = null;
-      this.ResetControls();
+      this.A();
 
       if(context != null) {
         this.BindSource(context);
@@ -116,24 +116,24 @@ namespace App.Screens2 {
       return context.Dispatch(input, this);
     }
 
-    public override void OnMessage(object message) {
+    public override void A(object message) {
     }
 
-    public override void OnClose() {
+    public override void a() {
     }
 
-    public override void OnNotify(Message message) {
+    public override void A(Message message) {
     }
 
     /// <summary>
     /// Returning false reports every control event as not handled by this screen.
     /// </summary>
-    public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
       return false;
     }
 
     /// <summary>Loads and inits the screen's window and widgets.</summary>
-    public override bool Start(GuiManager manager) {
+    public override bool A(GuiManager manager) {
       if(manager == null) {
         Diagnostics2.LogError(StringTable.ManagerMissing());
 
@@ -239,26 +239,26 @@ namespace App.Screens2 {
       Panel = null;
 
       Panel.PageOptions options = new Panel.PageOptions {
-        Kind = Panel.PageKind.Standard,
-        X = 0.0f,
-        Y = 0.0f,
-        Width = 640.0f,
-        Height = 480.0f,
-        Mode = Panel.PageMode.Normal,
-        Closable = false,
-        Movable = false,
-        Modal = false,
-        Style = StringTable.DefaultStyle(),
-        Title = null,
-        Icon = null,
-        TitleStyle = StringTable.DefaultStyle(),
-        Background = StringTable.PanelBackground(),
-        Parent = null,
-        OnOpen = null,
-        OnClose = null,
-        OnShow = null,
-        OnHide = null,
-        Tag = null
+        BIX = Panel.PageKind.Standard,
+        BIx = 0.0f,
+        BIY = 0.0f,
+        BIy = 640.0f,
+        BIZ = 480.0f,
+        BIz = Panel.PageMode.Normal,
+        BiA = false,
+        Bia = false,
+        BiB = false,
+        BiC = StringTable.DefaultStyle(),
+        BiF = null,
+        BiG = null,
+        Bic = StringTable.DefaultStyle(),
+        BiD = StringTable.PanelBackground(),
+        Bib = null,
+        Bie = null,
+        Bif = null,
+        Big = null,
+        BiH = null,
+        Bih = null
       };
 
       // The layout is set to Desktop before AddPanel, so the panel is always built under the
@@ -546,7 +546,7 @@ namespace App.Screens2 {
     /// <summary>
     /// Window and Panel are cleared along with the widgets. AddControls clears only the widgets.
     /// </summary>
-    public override void ResetControls() {
+    public override void A() {
       Window = null;
       Panel = null;
       TitleLabel = null;

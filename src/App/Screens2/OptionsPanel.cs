@@ -64,7 +64,7 @@ namespace App.Screens2
 			: base(d, e)
 		{
 			Manager = null;
-			Reset();
+			A();
 			if (e != null)
 			{
 				BindHost(e);
@@ -80,7 +80,7 @@ namespace App.Screens2
 			: base(d)
 		{
 			Manager = null;
-			Reset();
+			A();
 			if (d != null)
 			{
 				BindHost(d);
@@ -118,24 +118,24 @@ namespace App.Screens2
 			return d.A(e, this);
 		}
 
-		public override void OnAttached(object d)
+		public override void A(object d)
 		{
 		}
 
-		public override void ClearState()
+		public override void a()
 		{
 		}
 
-		public override void OnMessage(Message d)
+		public override void A(Message d)
 		{
 		}
 
-		public override bool OnControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 		{
 			return false;
 		}
 
-		public override bool Initialize(GuiManager d)
+		public override bool A(GuiManager d)
 		{
 			if (d == null)
 			{
@@ -714,7 +714,7 @@ namespace App.Screens2
 		/// <summary>
 		/// This drops references only; it does not remove the controls from any panel.
 		/// </summary>
-		public override void Reset()
+		public override void A()
 		{
 			ActiveWindow = null;
 

@@ -54,7 +54,7 @@ namespace App.Screens2
         {
             Host = null;
 
-            ClearReferences();
+            A();
 
             if (c1 != null)
             {
@@ -77,7 +77,7 @@ namespace App.Screens2
         {
             Host = null;
 
-            ClearReferences();
+            A();
 
             if (c1 != null)
             {
@@ -120,19 +120,19 @@ namespace App.Screens2
             return c1.A(adr_p_p,this);
         }
 
-        public override void ApplyData(object caller_p)
+        public override void A(object caller_p)
         {
         }
 
-        public override void Activate()
+        public override void a()
         {
         }
 
-        public override void HandleMessage(Message event_p)
+        public override void A(Message event_p)
         {
         }
 
-        public override bool HandleControlEvent(TextBox2 node_p, TextBox2.PendingRequest on_p)
+        public override bool A(TextBox2 node_p, TextBox2.PendingRequest on_p)
         {
             return false;
         }
@@ -141,7 +141,7 @@ namespace App.Screens2
         /// Returns false when there is no manager or the window cannot be built; the manager's own
         /// view factory is passed as the source.
         /// </summary>
-        public override bool Initialize(GuiManager game_f)
+        public override bool A(GuiManager game_f)
         {
             if (game_f == null)
             {
@@ -716,7 +716,7 @@ namespace App.Screens2
         /// Clears the window, root and every control reference; the constructors call it before
         /// attaching.
         /// </summary>
-        public override void ClearReferences()
+        public override void A()
         {
 
 

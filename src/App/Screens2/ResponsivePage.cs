@@ -79,7 +79,7 @@ namespace App.Screens2
             LayoutSpec = null;
             // The fields are cleared before AttachContext, so attaching never sees leftover
             // controls.
-            ResetFields();
+            A();
             // A null parent is allowed here and skips attaching. The assertion in AttachContext is
             // only reached with a non-null parent.
             if (parent != null)
@@ -100,7 +100,7 @@ namespace App.Screens2
         public ResponsivePage(ScreenContext parent) : base(parent)
         {
             LayoutSpec = null;
-            ResetFields();
+            A();
             if (parent != null)
             {
                 AttachContext(parent);
@@ -140,22 +140,22 @@ namespace App.Screens2
             return(parent.Register(child, this));
         }
 
-        public override void Refresh(object value)
+        public override void A(object value)
         {
         }
 
-        public override void OnLoad()
+        public override void a()
         {
         }
 
-        public override void HandleEvent(Message message)
+        public override void A(Message message)
         {
         }
 
         /// <summary>
         /// Control events are never handled here. Returning false leaves them to other handlers.
         /// </summary>
-        public override bool HandleControlEvent(TextBox2 sender, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
         {
             return(false);
         }
@@ -163,7 +163,7 @@ namespace App.Screens2
         /// <summary>
         /// Creates the container and the panel for the current layout
         /// </summary>
-        public override bool Start(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             // False is returned on a null manager or when no container could be made. A container
             // whose panel failed still counts as a success.
@@ -351,28 +351,28 @@ namespace App.Screens2
             CurrentPanel = null;
 
             Panel.PageOptions data = new Panel.PageOptions();
-            data.Kind = Panel.PageKind.Standard;
+            data.BIX = Panel.PageKind.Standard;
             // The panel is centred in a 640 by 480 area: 162.5 + 315 + 162.5 = 640 and 102.5 + 275
             // + 102.5 = 480.
-            data.X = 162.5f;
-            data.Y = 102.5f;
-            data.Width = 315f;
-            data.Height = 275f;
-            data.Mode = Panel.PageMode.Centered;
-            data.Visible = true;
-            data.Modal = false;
-            data.Interactive = true;
-            data.Skin = StringTable.DefaultSkin();
-            data.HeaderSkin = StringTable.DefaultSkin();
-            data.FooterSkin = null;
-            data.BodySkin = StringTable.DefaultSkin();
-            data.Font = StringTable.DefaultFont();
-            data.Background = StringTable.PanelBackground();
-            data.Border = StringTable.PanelBorder();
-            data.Icon = null;
-            data.Frame = StringTable.PanelFrame();
-            data.Effect = StringTable.PanelEffect();
-            data.Tag = null;
+            data.BIx = 162.5f;
+            data.BIY = 102.5f;
+            data.BIy = 315f;
+            data.BIZ = 275f;
+            data.BIz = Panel.PageMode.Centered;
+            data.BiA = true;
+            data.Bia = false;
+            data.BiB = true;
+            data.BiC = StringTable.DefaultSkin();
+            data.BiF = StringTable.DefaultSkin();
+            data.BiG = null;
+            data.Bic = StringTable.DefaultSkin();
+            data.BiD = StringTable.DefaultFont();
+            data.Bib = StringTable.PanelBackground();
+            data.Bie = StringTable.PanelBorder();
+            data.Bif = null;
+            data.Big = StringTable.PanelFrame();
+            data.BiH = StringTable.PanelEffect();
+            data.Bih = null;
 
             // The container is tagged with this layout before AddPanel, so the panel is added
             // under the desktop layout even when this arrangement was picked as a fallback.
@@ -552,28 +552,28 @@ namespace App.Screens2
             CurrentPanel = null;
 
             Panel.PageOptions data = new Panel.PageOptions();
-            data.Kind = Panel.PageKind.Standard;
+            data.BIX = Panel.PageKind.Standard;
             // The panel spans the full 640 width and reaches the bottom of a 480-high area: 50 +
             // 430 = 480.
-            data.X = 0f;
-            data.Y = 50f;
-            data.Width = 640f;
-            data.Height = 430f;
-            data.Mode = Panel.PageMode.Centered;
-            data.Visible = true;
-            data.Modal = false;
-            data.Interactive = true;
-            data.Skin = StringTable.DefaultSkin();
-            data.HeaderSkin = StringTable.DefaultSkin();
-            data.FooterSkin = null;
-            data.BodySkin = StringTable.DefaultSkin();
-            data.Font = StringTable.DefaultFont();
-            data.Background = StringTable.PanelBackground();
-            data.Border = StringTable.PanelBorder();
-            data.Icon = null;
-            data.Frame = StringTable.PanelFrame();
-            data.Effect = StringTable.PanelEffect();
-            data.Tag = null;
+            data.BIx = 0f;
+            data.BIY = 50f;
+            data.BIy = 640f;
+            data.BIZ = 430f;
+            data.BIz = Panel.PageMode.Centered;
+            data.BiA = true;
+            data.Bia = false;
+            data.BiB = true;
+            data.BiC = StringTable.DefaultSkin();
+            data.BiF = StringTable.DefaultSkin();
+            data.BiG = null;
+            data.Bic = StringTable.DefaultSkin();
+            data.BiD = StringTable.DefaultFont();
+            data.Bib = StringTable.PanelBackground();
+            data.Bie = StringTable.PanelBorder();
+            data.Bif = null;
+            data.Big = StringTable.PanelFrame();
+            data.BiH = StringTable.PanelEffect();
+            data.Bih = null;
 
             // The container is tagged with this layout before the panel is added, and this tag
             // also applies when the arrangement is used as a tablet portrait fallback.
@@ -752,27 +752,27 @@ namespace App.Screens2
             CurrentPanel = null;
 
             Panel.PageOptions data = new Panel.PageOptions();
-            data.Kind = Panel.PageKind.Standard;
+            data.BIX = Panel.PageKind.Standard;
             // The panel is full width and reaches y 480: 55 + 425 = 480.
-            data.X = 0f;
-            data.Y = 55f;
-            data.Width = 640f;
-            data.Height = 425f;
-            data.Mode = Panel.PageMode.Centered;
-            data.Visible = true;
-            data.Modal = false;
-            data.Interactive = true;
-            data.Skin = StringTable.DefaultSkin();
-            data.HeaderSkin = StringTable.DefaultSkin();
-            data.FooterSkin = null;
-            data.BodySkin = StringTable.DefaultSkin();
-            data.Font = StringTable.DefaultFont();
-            data.Background = StringTable.PanelBackground();
-            data.Border = StringTable.PanelBorder();
-            data.Icon = null;
-            data.Frame = StringTable.PanelFrame();
-            data.Effect = StringTable.PanelEffect();
-            data.Tag = null;
+            data.BIx = 0f;
+            data.BIY = 55f;
+            data.BIy = 640f;
+            data.BIZ = 425f;
+            data.BIz = Panel.PageMode.Centered;
+            data.BiA = true;
+            data.Bia = false;
+            data.BiB = true;
+            data.BiC = StringTable.DefaultSkin();
+            data.BiF = StringTable.DefaultSkin();
+            data.BiG = null;
+            data.Bic = StringTable.DefaultSkin();
+            data.BiD = StringTable.DefaultFont();
+            data.Bib = StringTable.PanelBackground();
+            data.Bie = StringTable.PanelBorder();
+            data.Bif = null;
+            data.Big = StringTable.PanelFrame();
+            data.BiH = StringTable.PanelEffect();
+            data.Bih = null;
 
             // The container is tagged with this layout before the panel is added, and this tag
             // also applies when the arrangement is used as a tablet landscape fallback.
@@ -950,27 +950,27 @@ namespace App.Screens2
             CurrentPanel = null;
 
             Panel.PageOptions data = new Panel.PageOptions();
-            data.Kind = Panel.PageKind.Standard;
+            data.BIX = Panel.PageKind.Standard;
             // The panel is full width and reaches y 480: 35 + 445 = 480.
-            data.X = 0f;
-            data.Y = 35f;
-            data.Width = 640f;
-            data.Height = 445f;
-            data.Mode = Panel.PageMode.Centered;
-            data.Visible = true;
-            data.Modal = false;
-            data.Interactive = true;
-            data.Skin = StringTable.DefaultSkin();
-            data.HeaderSkin = StringTable.DefaultSkin();
-            data.FooterSkin = null;
-            data.BodySkin = StringTable.DefaultSkin();
-            data.Font = StringTable.DefaultFont();
-            data.Background = StringTable.PanelBackground();
-            data.Border = StringTable.PanelBorder();
-            data.Icon = null;
-            data.Frame = StringTable.PanelFrame();
-            data.Effect = StringTable.PanelEffect();
-            data.Tag = null;
+            data.BIx = 0f;
+            data.BIY = 35f;
+            data.BIy = 640f;
+            data.BIZ = 445f;
+            data.BIz = Panel.PageMode.Centered;
+            data.BiA = true;
+            data.Bia = false;
+            data.BiB = true;
+            data.BiC = StringTable.DefaultSkin();
+            data.BiF = StringTable.DefaultSkin();
+            data.BiG = null;
+            data.Bic = StringTable.DefaultSkin();
+            data.BiD = StringTable.DefaultFont();
+            data.Bib = StringTable.PanelBackground();
+            data.Bie = StringTable.PanelBorder();
+            data.Bif = null;
+            data.Big = StringTable.PanelFrame();
+            data.BiH = StringTable.PanelEffect();
+            data.Bih = null;
 
             layoutPartner.SetLayout(DeviceProfile.Layout.TabletPortrait);
             CurrentPanel = layoutPartner.AddPanel(StringTable.PanelName(), ref data);
@@ -1146,27 +1146,27 @@ namespace App.Screens2
             CurrentPanel = null;
 
             Panel.PageOptions data = new Panel.PageOptions();
-            data.Kind = Panel.PageKind.Standard;
+            data.BIX = Panel.PageKind.Standard;
             // The panel is full width and reaches y 480: 40 + 440 = 480.
-            data.X = 0f;
-            data.Y = 40f;
-            data.Width = 640f;
-            data.Height = 440f;
-            data.Mode = Panel.PageMode.Centered;
-            data.Visible = true;
-            data.Modal = false;
-            data.Interactive = true;
-            data.Skin = StringTable.DefaultSkin();
-            data.HeaderSkin = StringTable.DefaultSkin();
-            data.FooterSkin = null;
-            data.BodySkin = StringTable.DefaultSkin();
-            data.Font = StringTable.DefaultFont();
-            data.Background = StringTable.PanelBackground();
-            data.Border = StringTable.PanelBorder();
-            data.Icon = null;
-            data.Frame = StringTable.PanelFrame();
-            data.Effect = StringTable.PanelEffect();
-            data.Tag = null;
+            data.BIx = 0f;
+            data.BIY = 40f;
+            data.BIy = 640f;
+            data.BIZ = 440f;
+            data.BIz = Panel.PageMode.Centered;
+            data.BiA = true;
+            data.Bia = false;
+            data.BiB = true;
+            data.BiC = StringTable.DefaultSkin();
+            data.BiF = StringTable.DefaultSkin();
+            data.BiG = null;
+            data.Bic = StringTable.DefaultSkin();
+            data.BiD = StringTable.DefaultFont();
+            data.Bib = StringTable.PanelBackground();
+            data.Bie = StringTable.PanelBorder();
+            data.Bif = null;
+            data.Big = StringTable.PanelFrame();
+            data.BiH = StringTable.PanelEffect();
+            data.Bih = null;
 
             layoutPartner.SetLayout(DeviceProfile.Layout.TabletLandscape);
             CurrentPanel = layoutPartner.AddPanel(StringTable.PanelName(), ref data);
@@ -1337,7 +1337,7 @@ namespace App.Screens2
         /// <summary>
         /// Clears all of the components of this class
         /// </summary>
-        public override void ResetFields()
+        public override void A()
         {
             // Everything, including the container and the panel, is dropped. The Layout methods
             // clear only the control fields.

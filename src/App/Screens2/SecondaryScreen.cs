@@ -61,7 +61,7 @@ namespace App.Screens2 {
     /// </summary>
     public SecondaryScreen(GuiManager manager, ScreenContext context) : base(manager, context) {
       Source = null;
-      this.ResetControls();
+      this.A();
 
       if(context != null) {
         this.BindSource(context);
@@ -74,7 +74,7 @@ namespace App.Screens2 {
 
     public SecondaryScreen(ScreenContext context) : base(context) {
       Source = null;
-      this.ResetControls();
+      this.A();
 
       if(context != null) {
         this.BindSource(context);
@@ -107,21 +107,21 @@ namespace App.Screens2 {
       return context.Dispatch(input, this);
     }
 
-    public override void OnMessage(object message) {
+    public override void A(object message) {
     }
 
-    public override void OnClose() {
+    public override void a() {
     }
 
-    public override void OnNotify(Message message) {
+    public override void A(Message message) {
     }
 
-    public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
       return false;
     }
 
     /// <summary>Loads and inits the screen's window and widgets.</summary>
-    public override bool Start(GuiManager manager) {
+    public override bool A(GuiManager manager) {
       if(manager == null) {
         Diagnostics2.LogError(StringTable.ManagerMissing());
 
@@ -219,26 +219,26 @@ namespace App.Screens2 {
       Panel = null;
 
       Panel.PageOptions options = new Panel.PageOptions {
-        Kind = Panel.PageKind.Standard,
-        X = 0.0f,
-        Y = 0.0f,
-        Width = 640.0f,
-        Height = 480.0f,
-        Mode = Panel.PageMode.Normal,
-        Closable = false,
-        Movable = false,
-        Modal = false,
-        Style = StringTable.DefaultStyle(),
-        Title = null,
-        Icon = null,
-        TitleStyle = StringTable.DefaultStyle(),
-        Background = StringTable.PanelBackground(),
-        Parent = null,
-        OnOpen = null,
-        OnClose = null,
-        OnShow = null,
-        OnHide = null,
-        Tag = null
+        BIX = Panel.PageKind.Standard,
+        BIx = 0.0f,
+        BIY = 0.0f,
+        BIy = 640.0f,
+        BIZ = 480.0f,
+        BIz = Panel.PageMode.Normal,
+        BiA = false,
+        Bia = false,
+        BiB = false,
+        BiC = StringTable.DefaultStyle(),
+        BiF = null,
+        BiG = null,
+        Bic = StringTable.DefaultStyle(),
+        BiD = StringTable.PanelBackground(),
+        Bib = null,
+        Bie = null,
+        Bif = null,
+        Big = null,
+        BiH = null,
+        Bih = null
       };
 
       // The layout is forced to Desktop before the panel is added, overriding the manager's layout
@@ -484,7 +484,7 @@ namespace App.Screens2 {
     /// <summary>
     /// This clears Window and Panel as well as every widget, unlike AddControls.
     /// </summary>
-    public override void ResetControls() {
+    public override void A() {
       Window = null;
       Panel = null;
       TitleLabel = null;
