@@ -950,7 +950,7 @@ namespace App.Sessions
                 option = Installer.InstallOption.aKU;
             }
 
-            Installer.a(m_device, (GuiManager)null, (string)null, action, Installer.bcn.aKr, option);
+            Installer.a(m_device, (GuiManager)null, (string)null, action, Installer.InstallMode.aKr, option);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using App.Toolkit;
 using Core;
 
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Sessions
 {
@@ -63,6 +64,7 @@ namespace App.Sessions
         public class UpdateInfo
         {
             public bool IsAvailable;
+            public bool UpdateAvailable => IsAvailable;
             public string ResponseText;
 
             public string DirectUrl;
@@ -329,6 +331,7 @@ namespace App.Sessions
             }
 
             fileName = PathUtil.c(downloadUrl);
+            downloadState = 0;
 
             if (StringUtil.A(fileName) || fileName.StartsWith(StringTable.Text532()))
             {
@@ -784,9 +787,9 @@ namespace App.Sessions
 
                 downloadedFilePath = target;
 
-                downloadUrl = StringTable.Text4497() + fileName + StringTable.Text4498() + folderName + StringTable.Text4499();
+                string message = StringTable.Text4497() + fileName + StringTable.Text4498() + folderName + StringTable.Text4499();
 
-                onComplete?.Invoke(true, downloadUrl);
+                onComplete?.Invoke(true, message);
             }, 512000L, 1800d);
 
             return true;
