@@ -25,11 +25,11 @@ namespace App.Screens
 		/// stays null when no host is present afterwards. Nothing is built here; the panel comes
 		/// from TryLoadPage or LoadView.
 		/// </summary>
-		public AdaptiveLayoutScreen(GuiManager d,ScreenContext e):base(d,e){LayoutSource=null;this.ResetControls();if( e!=null ){this.AttachHost(e);}if( Host!=null ){LayoutSource=Host.Profile;}}
+		public AdaptiveLayoutScreen(GuiManager d,ScreenContext e):base(d,e){LayoutSource=null;this.A();if( e!=null ){this.AttachHost(e);}if( Host!=null ){LayoutSource=Host.Profile;}}
 		/// <summary>
 		/// Same steps as the constructor above, without a GuiManager.
 		/// </summary>
-		public AdaptiveLayoutScreen(ScreenContext d):base(d){LayoutSource=null;this.ResetControls();if( d!=null ){this.AttachHost(d);}if( Host!=null ){LayoutSource=Host.Profile;}}
+		public AdaptiveLayoutScreen(ScreenContext d):base(d){LayoutSource=null;this.A();if( d!=null ){this.AttachHost(d);}if( Host!=null ){LayoutSource=Host.Profile;}}
 		/// <summary>
 		/// Requires a context that has a host. Host and LayoutSource are taken from the context
 		/// after the base attach, so both follow the most recently attached context.
@@ -43,18 +43,18 @@ namespace App.Screens
 		/// <summary>
 		/// Context, initialization and host messages are ignored by this screen.
 		/// </summary>
-		public override void HandleContext(object d){}
-		public override void OnInitialize(){}
-		public override void OnHostEvent(Message d){}
+		public override void A(object d){}
+		public override void a(){}
+		public override void A(Message d){}
 		/// <summary>
 		/// Always returns false, whatever the widget or request.
 		/// </summary>
-		public override bool OnWidgetEvent(TextBox2 d,TextBox2.PendingRequest e){return false;}
+		public override bool A(TextBox2 d,TextBox2.PendingRequest e){return false;}
 		/// <summary>
 		/// Succeeds only when LoadView returns a workspace. The manager's factory is passed in; if
 		/// it is null, LoadView asks the manager again and reports a missing factory.
 		/// </summary>
-		public override bool TryLoadPage(GuiManager d){if( d==null ){Diagnostics2.Error(StringTable.GuiManagerMissing());return false;}if( this.LoadView(d,d.GetViewFactory())==null ){return false;}return true;}
+		public override bool A(GuiManager d){if( d==null ){Diagnostics2.Error(StringTable.GuiManagerMissing());return false;}if( this.LoadView(d,d.GetViewFactory())==null ){return false;}return true;}
 		/// <summary>
 		/// Builds the workspace and one panel for the manager's current layout. RootLayer is
 		/// cleared first, so it stays null after any early return. A factory passed in wins over
@@ -77,7 +77,7 @@ namespace App.Screens
 		/// differ. ScreenPanel is cleared first, so it is null if AddPanel fails. A control failure
 		/// is logged, but the panel is still bound to this screen and returned.
 		/// </summary>
-		public Panel BuildDesktopPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.Kind= Panel.PageKind.Standard;e.X= 0f;e.Y= 0f;e.Width= 640f;e.Height= 480f;e.Mode= Panel.PageMode.Normal;e.Modal= false;e.Scrollable= false;e.Movable= false;e.Style=StringTable.DefaultStyle();e.BackgroundImage= null;e.BorderImage=null;e.TextStyle=StringTable.DefaultStyle();e.FontName=StringTable.DefaultFont();e.HeaderText=null;e.FooterText=null;e.OpenSound=null;e.CloseSound=null;e.Owner=null;e.Data=null;d.SetLayout(DeviceProfile.Layout.Desktop);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildDesktopControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
+		public Panel BuildDesktopPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.BIX= Panel.PageKind.Standard;e.BIx= 0f;e.BIY= 0f;e.BIy= 640f;e.BIZ= 480f;e.BIz= Panel.PageMode.Normal;e.BiA= false;e.Bia= false;e.BiB= false;e.BiC=StringTable.DefaultStyle();e.BiF= null;e.BiG=null;e.Bic=StringTable.DefaultStyle();e.BiD=StringTable.DefaultFont();e.Bib=null;e.Bie=null;e.Bif=null;e.Big=null;e.BiH=null;e.Bih=null;d.SetLayout(DeviceProfile.Layout.Desktop);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildDesktopControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
 		/// <summary>
 		/// Places the desktop controls in the 640 by 480 panel. The seven fields it fills are
 		/// cleared before the null check, so a null panel leaves them null. BannerImage is not
@@ -92,7 +92,7 @@ namespace App.Screens
 		/// Same page options and failure handling as BuildDesktopPanel; only the workspace layout
 		/// and the controls differ.
 		/// </summary>
-		public Panel BuildPhonePortraitPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.Kind= Panel.PageKind.Standard;e.X= 0f;e.Y= 0f;e.Width= 640f;e.Height= 480f;e.Mode= Panel.PageMode.Normal;e.Modal= false;e.Scrollable= false;e.Movable= false;e.Style=StringTable.DefaultStyle();e.BackgroundImage= null;e.BorderImage=null;e.TextStyle=StringTable.DefaultStyle();e.FontName=StringTable.DefaultFont();e.HeaderText=null;e.FooterText=null;e.OpenSound=null;e.CloseSound=null;e.Owner=null;e.Data=null;d.SetLayout(DeviceProfile.Layout.PhonePortrait);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildPhonePortraitControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
+		public Panel BuildPhonePortraitPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.BIX= Panel.PageKind.Standard;e.BIx= 0f;e.BIY= 0f;e.BIy= 640f;e.BIZ= 480f;e.BIz= Panel.PageMode.Normal;e.BiA= false;e.Bia= false;e.BiB= false;e.BiC=StringTable.DefaultStyle();e.BiF= null;e.BiG=null;e.Bic=StringTable.DefaultStyle();e.BiD=StringTable.DefaultFont();e.Bib=null;e.Bie=null;e.Bif=null;e.Big=null;e.BiH=null;e.Bih=null;d.SetLayout(DeviceProfile.Layout.PhonePortrait);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildPhonePortraitControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
 		/// <summary>
 		/// Phone portrait uses controls 45 units tall, with auto sizing on everything but the
 		/// banner. It clears the seven fields it fills, but not LogoImage. Labels span x 5 to 245
@@ -105,7 +105,7 @@ namespace App.Screens
 		/// Same page options and failure handling as BuildDesktopPanel; only the workspace layout
 		/// and the controls differ.
 		/// </summary>
-		public Panel BuildPhoneLandscapePanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.Kind= Panel.PageKind.Standard;e.X= 0f;e.Y= 0f;e.Width= 640f;e.Height= 480f;e.Mode= Panel.PageMode.Normal;e.Modal= false;e.Scrollable= false;e.Movable= false;e.Style=StringTable.DefaultStyle();e.BackgroundImage= null;e.BorderImage=null;e.TextStyle=StringTable.DefaultStyle();e.FontName=StringTable.DefaultFont();e.HeaderText=null;e.FooterText=null;e.OpenSound=null;e.CloseSound=null;e.Owner=null;e.Data=null;d.SetLayout(DeviceProfile.Layout.PhoneLandscape);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildPhoneLandscapeControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
+		public Panel BuildPhoneLandscapePanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.BIX= Panel.PageKind.Standard;e.BIx= 0f;e.BIY= 0f;e.BIy= 640f;e.BIZ= 480f;e.BIz= Panel.PageMode.Normal;e.BiA= false;e.Bia= false;e.BiB= false;e.BiC=StringTable.DefaultStyle();e.BiF= null;e.BiG=null;e.Bic=StringTable.DefaultStyle();e.BiD=StringTable.DefaultFont();e.Bib=null;e.Bie=null;e.Bif=null;e.Big=null;e.BiH=null;e.Bih=null;d.SetLayout(DeviceProfile.Layout.PhoneLandscape);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildPhoneLandscapeControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
 		/// <summary>
 		/// Phone landscape uses controls 50 units tall. The two rows are centred vertically: the
 		/// first starts at 171.15 and the second ends at 258.85 + 50 = 308.85, so their midpoint is
@@ -118,7 +118,7 @@ namespace App.Screens
 		/// Same page options and failure handling as BuildDesktopPanel; only the workspace layout
 		/// and the controls differ.
 		/// </summary>
-		public Panel BuildTabletPortraitPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.Kind= Panel.PageKind.Standard;e.X= 0f;e.Y= 0f;e.Width= 640f;e.Height= 480f;e.Mode= Panel.PageMode.Normal;e.Modal= false;e.Scrollable= false;e.Movable= false;e.Style=StringTable.DefaultStyle();e.BackgroundImage= null;e.BorderImage=null;e.TextStyle=StringTable.DefaultStyle();e.FontName=StringTable.DefaultFont();e.HeaderText=null;e.FooterText=null;e.OpenSound=null;e.CloseSound=null;e.Owner=null;e.Data=null;d.SetLayout(DeviceProfile.Layout.TabletPortrait);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildTabletPortraitControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
+		public Panel BuildTabletPortraitPanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.BIX= Panel.PageKind.Standard;e.BIx= 0f;e.BIY= 0f;e.BIy= 640f;e.BIZ= 480f;e.BIz= Panel.PageMode.Normal;e.BiA= false;e.Bia= false;e.BiB= false;e.BiC=StringTable.DefaultStyle();e.BiF= null;e.BiG=null;e.Bic=StringTable.DefaultStyle();e.BiD=StringTable.DefaultFont();e.Bib=null;e.Bie=null;e.Bif=null;e.Big=null;e.BiH=null;e.Bih=null;d.SetLayout(DeviceProfile.Layout.TabletPortrait);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildTabletPortraitControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
 		/// <summary>
 		/// Tablet portrait builds the banner first and has no logo, so LogoImage is neither cleared
 		/// nor set. The banner spans x 90 to 550, centred as (640 - 460) / 2 = 90, drawn at alpha
@@ -130,7 +130,7 @@ namespace App.Screens
 		/// Same page options and failure handling as BuildDesktopPanel; only the workspace layout
 		/// and the controls differ.
 		/// </summary>
-		public Panel BuildTabletLandscapePanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.Kind= Panel.PageKind.Standard;e.X= 0f;e.Y= 0f;e.Width= 640f;e.Height= 480f;e.Mode= Panel.PageMode.Normal;e.Modal= false;e.Scrollable= false;e.Movable= false;e.Style=StringTable.DefaultStyle();e.BackgroundImage= null;e.BorderImage=null;e.TextStyle=StringTable.DefaultStyle();e.FontName=StringTable.DefaultFont();e.HeaderText=null;e.FooterText=null;e.OpenSound=null;e.CloseSound=null;e.Owner=null;e.Data=null;d.SetLayout(DeviceProfile.Layout.TabletLandscape);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildTabletLandscapeControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
+		public Panel BuildTabletLandscapePanel(Workspace d){ScreenPanel=null;Panel.PageOptions e=new Panel.PageOptions();e.BIX= Panel.PageKind.Standard;e.BIx= 0f;e.BIY= 0f;e.BIy= 640f;e.BIZ= 480f;e.BIz= Panel.PageMode.Normal;e.BiA= false;e.Bia= false;e.BiB= false;e.BiC=StringTable.DefaultStyle();e.BiF= null;e.BiG=null;e.Bic=StringTable.DefaultStyle();e.BiD=StringTable.DefaultFont();e.Bib=null;e.Bie=null;e.Bif=null;e.Big=null;e.BiH=null;e.Bih=null;d.SetLayout(DeviceProfile.Layout.TabletLandscape);ScreenPanel = d.AddPanel(StringTable.PanelName(),ref e);if( ScreenPanel==null ){Diagnostics2.Error(StringTable.PanelCreateFailed());return null;}ScreenPanel.SetColour(1f,1f,1f,1f);ScreenPanel.SetScale(1f,1f);ScreenPanel.SetAlignment(TextBlock.HorizontalAlign.Left);ScreenPanel.SetOffset(0f,0f);if( !this.BuildTabletLandscapeControls(ScreenPanel) ){Diagnostics2.Error(StringTable.ControlsCreateFailed());}ScreenPanel.SetScreen((ScreenBase)this);return ScreenPanel;}
 		/// <summary>
 		/// Tablet landscape puts a banner 70 tall at x 140 to 500, centred as (640 - 360) / 2 =
 		/// 140. Controls are 35 tall, with rows at y 190 and 280. Labels span 65 to 275 and buttons
@@ -141,6 +141,6 @@ namespace App.Screens
 		/// Clears all ten references, including both images and RootLayer, without touching
 		/// LayoutSource.
 		/// </summary>
-		public override void ResetControls(){RootLayer=null;ScreenPanel=null;PrimaryButton=null;SecondaryButton=null;PrimaryLabel=null;TertiaryButton=null;TertiaryLabel=null;FooterButton=null;LogoImage=null;BannerImage=null;}
+		public override void A(){RootLayer=null;ScreenPanel=null;PrimaryButton=null;SecondaryButton=null;PrimaryLabel=null;TertiaryButton=null;TertiaryLabel=null;FooterButton=null;LogoImage=null;BannerImage=null;}
 	}
 }

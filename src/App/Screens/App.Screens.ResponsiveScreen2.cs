@@ -39,7 +39,7 @@ namespace App.Screens
 
 			// Runs before binding so the screen never starts with references left over from a
 			// field initialiser or an earlier build.
-			this.ResetControls();
+			this.A();
 
 			if (e != null)
 			{
@@ -57,7 +57,7 @@ namespace App.Screens
 		{
 			Device = null;
 
-			this.ResetControls();
+			this.A();
 
 			if (d != null)
 			{
@@ -97,20 +97,20 @@ namespace App.Screens
 
 			return d.Attach(e, this);
 		}
-		public override void OnAttached(object d)
+		public override void A(object d)
 		{
 			
 		}
-		public override void Shutdown()
+		public override void a()
 		{
 		}
-		public override void HandleEvent(Message d)
+		public override void A(Message d)
 		{
 		}
 		/// <summary>
 		/// Never claims a control event, so every request falls through to the caller.
 		/// </summary>
-		public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 		{
 			return false;
 		}
@@ -118,7 +118,7 @@ namespace App.Screens
 		/// Succeeds whenever a workspace was created. A panel or its controls failing to build is
 		/// logged inside CreateRoot but still counts as success here.
 		/// </summary>
-		public override bool Open(GuiManager d)
+		public override bool A(GuiManager d)
 		{
 			if (d == null)
 			{
@@ -316,26 +316,26 @@ namespace App.Screens
 
 			Panel.PageOptions e = new Panel.PageOptions
 			{
-				Kind = Panel.PageKind.Standard,
-				X = 0.0f,
-				Y = 30.0f,
-				Width = 640.0f,
-				Height = 450.0f,
-				Mode = Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				OpenEffect = StringTable.ButtonStyle(),
-				CloseEffect = StringTable.ButtonStyle(),
-				OpenSound = null,
-				LabelStyle = StringTable.LabelStyle(),
-				Font = StringTable.DefaultFont(),
-				Name = StringTable.WorkspaceName(),
-				Background = StringTable.PanelBackground(),
-				BackgroundTint = null,
-				Title = StringTable.PanelTitle(),
-				Subtitle = StringTable.PanelSubtitle(),
-				Footer = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0.0f,
+				BIY = 30.0f,
+				BIy = 640.0f,
+				BIZ = 450.0f,
+				BIz = Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = StringTable.ButtonStyle(),
+				BiF = StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = StringTable.LabelStyle(),
+				BiD = StringTable.DefaultFont(),
+				Bib = StringTable.WorkspaceName(),
+				Bie = StringTable.PanelBackground(),
+				Bif = null,
+				Big = StringTable.PanelTitle(),
+				BiH = StringTable.PanelSubtitle(),
+				Bih = null
 			};
 
 			d.SetLayout(DeviceProfile.Layout.Desktop);
@@ -613,26 +613,26 @@ namespace App.Screens
 
 			Panel.PageOptions e = new Panel.PageOptions
 			{
-				Kind = Panel.PageKind.Standard,
-				X = 0.0f,
-				Y = 50.0f,
-				Width = 640.0f,
-				Height = 480.0f,
-				Mode = Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				OpenEffect = StringTable.ButtonStyle(),
-				CloseEffect = StringTable.ButtonStyle(),
-				OpenSound = null,
-				LabelStyle = StringTable.LabelStyle(),
-				Font = StringTable.DefaultFont(),
-				Name = StringTable.WorkspaceName(),
-				Background = StringTable.PanelBackground(),
-				BackgroundTint = null,
-				Title = null,
-				Subtitle = null,
-				Footer = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0.0f,
+				BIY = 50.0f,
+				BIy = 640.0f,
+				BIZ = 480.0f,
+				BIz = Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = StringTable.ButtonStyle(),
+				BiF = StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = StringTable.LabelStyle(),
+				BiD = StringTable.DefaultFont(),
+				Bib = StringTable.WorkspaceName(),
+				Bie = StringTable.PanelBackground(),
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 
 			d.SetLayout(DeviceProfile.Layout.PhonePortrait);
@@ -897,26 +897,26 @@ namespace App.Screens
 
 			Panel.PageOptions e = new Panel.PageOptions
 			{
-				Kind = Panel.PageKind.Standard,
-				X = 0.0f,
-				Y = 55.0f,
-				Width = 640.0f,
-				Height = 480.0f,
-				Mode = Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				OpenEffect = StringTable.ButtonStyle(),
-				CloseEffect = StringTable.ButtonStyle(),
-				OpenSound = null,
-				LabelStyle = StringTable.LabelStyle(),
-				Font = StringTable.DefaultFont(),
-				Name = StringTable.WorkspaceName(),
-				Background = StringTable.PanelBackground(),
-				BackgroundTint = null,
-				Title = null,
-				Subtitle = null,
-				Footer = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0.0f,
+				BIY = 55.0f,
+				BIy = 640.0f,
+				BIZ = 480.0f,
+				BIz = Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = StringTable.ButtonStyle(),
+				BiF = StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = StringTable.LabelStyle(),
+				BiD = StringTable.DefaultFont(),
+				Bib = StringTable.WorkspaceName(),
+				Bie = StringTable.PanelBackground(),
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 
 			d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
@@ -1176,26 +1176,26 @@ namespace App.Screens
 
 			Panel.PageOptions e = new Panel.PageOptions
 			{
-				Kind = Panel.PageKind.Standard,
-				X = 0.0f,
-				Y = 35.0f,
-				Width = 640.0f,
-				Height = 445.0f,
-				Mode = Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				OpenEffect = StringTable.ButtonStyle(),
-				CloseEffect = StringTable.ButtonStyle(),
-				OpenSound = null,
-				LabelStyle = StringTable.LabelStyle(),
-				Font = StringTable.DefaultFont(),
-				Name = StringTable.WorkspaceName(),
-				Background = StringTable.PanelBackground(),
-				BackgroundTint = null,
-				Title = null,
-				Subtitle = null,
-				Footer = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0.0f,
+				BIY = 35.0f,
+				BIy = 640.0f,
+				BIZ = 445.0f,
+				BIz = Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = StringTable.ButtonStyle(),
+				BiF = StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = StringTable.LabelStyle(),
+				BiD = StringTable.DefaultFont(),
+				Bib = StringTable.WorkspaceName(),
+				Bie = StringTable.PanelBackground(),
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 
 			d.SetLayout(DeviceProfile.Layout.TabletPortrait);
@@ -1465,26 +1465,26 @@ namespace App.Screens
 
 			Panel.PageOptions e = new Panel.PageOptions
 			{
-				Kind = Panel.PageKind.Standard,
-				X = 0.0f,
-				Y = 40.0f,
-				Width = 640.0f,
-				Height = 480.0f,
-				Mode = Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				OpenEffect = StringTable.ButtonStyle(),
-				CloseEffect = StringTable.ButtonStyle(),
-				OpenSound = null,
-				LabelStyle = StringTable.LabelStyle(),
-				Font = StringTable.DefaultFont(),
-				Name = StringTable.WorkspaceName(),
-				Background = StringTable.PanelBackground(),
-				BackgroundTint = null,
-				Title = null,
-				Subtitle = null,
-				Footer = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0.0f,
+				BIY = 40.0f,
+				BIy = 640.0f,
+				BIZ = 480.0f,
+				BIz = Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = StringTable.ButtonStyle(),
+				BiF = StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = StringTable.LabelStyle(),
+				BiD = StringTable.DefaultFont(),
+				Bib = StringTable.WorkspaceName(),
+				Bie = StringTable.PanelBackground(),
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 
 			d.SetLayout(DeviceProfile.Layout.TabletLandscape);
@@ -1739,7 +1739,7 @@ namespace App.Screens
 		/// Also clears Root and MainPanel, which the Build*Controls methods leave alone. Call this
 		/// to drop the whole tree, not just one layout's controls.
 		/// </summary>
-		public override void ResetControls()
+		public override void A()
 		{
 			Root = null;
 			MainPanel = null;

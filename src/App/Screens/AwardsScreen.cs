@@ -92,7 +92,7 @@ namespace App.Screens
             this.alpha = 1.0f;
         }
 
-        public override void OnData
+        public override void A
             (object data)
         {
             // Phones in portrait drop the progress column, leaving name in column 0 and badge in
@@ -553,7 +553,7 @@ namespace App.Screens
         /// <summary>
         /// Updates the pulsing colour of the highest level and reapplies the cell colours.
         /// </summary>
-        public override void OnActivate()
+        public override void a()
         {
             if (this.pulse == null)
             {
@@ -578,7 +578,7 @@ namespace App.Screens
         /// <param name="sender">The control that raised the event.</param>
         /// <param name="request">Info about the event.</param>
         /// <returns>True if handled, false otherwise.</returns>
-        public override bool OnControlEvent
+        public override bool A
             (TextBox2 sender, TextBox2.PendingRequest request)
         {
             // The action and close buttons are checked before the list, and a click on any of
@@ -609,7 +609,7 @@ namespace App.Screens
             return true;
         }
 
-        public override void OnMessage
+        public override void A
             (Message message)
         {
         }
@@ -667,21 +667,21 @@ namespace App.Screens
                     // current text as well.
                     if (entry.Status() == TaskTracker.Level.Gold)
                     {
-                        this.Host.ShowMessage(entry.ResolveName(), currentText);
+                        this.xA.ShowMessage(entry.ResolveName(), currentText);
                     }
                     else if (StringUtil.HasText(currentText) && StringUtil.HasText(nextText))
                     {
                         // When both texts are present, the next goal is shown first, then the
                         // separator, then the current text.
-                        this.Host.ShowMessage(entry.ResolveName(), nextText + StringTable.SeparatorText() + currentText);
+                        this.xA.ShowMessage(entry.ResolveName(), nextText + StringTable.SeparatorText() + currentText);
                     }
                     else if (StringUtil.HasText(nextText))
                     {
-                        this.Host.ShowMessage(entry.ResolveName(), nextText);
+                        this.xA.ShowMessage(entry.ResolveName(), nextText);
                     }
                     else if (StringUtil.HasText(currentText))
                     {
-                        this.Host.ShowMessage(entry.ResolveName(), currentText);
+                        this.xA.ShowMessage(entry.ResolveName(), currentText);
                     }
                 }
             }
@@ -692,7 +692,7 @@ namespace App.Screens
         {
             // The screen's own state is reset before the host closes it.
             this.Reset();
-            this.Host.Close();
+            this.xA.Close();
         }
 
         static AwardsScreen()

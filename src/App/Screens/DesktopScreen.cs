@@ -50,7 +50,7 @@ namespace App.Screens
             this.CurrentDevice = null;
             // ClearWidgets runs while the object is still being constructed. It only assigns
             // fields, so nothing depends on state set later in the constructor.
-            this.ClearWidgets();
+            this.A();
 
             // Attempt to apply the screen context;
             if (pContext != null)
@@ -77,7 +77,7 @@ namespace App.Screens
         {
             // Same sequence as the other constructor, for screens created without a manager.
             this.CurrentDevice = null;
-            this.ClearWidgets();
+            this.A();
 
             // Attempt to apply the screen context;
             if (pContext != null)
@@ -121,22 +121,22 @@ namespace App.Screens
             return pContext.Dispatch(pInput, this);
         }
 
-        public override void OnBind(object pData)
+        public override void A(object pData)
         {
         }
 
-        public override void OnReset()
+        public override void a()
         {
         }
 
-        public override void OnMessage(Message pMessage)
+        public override void A(Message pMessage)
         {
         }
 
         /// <summary>
         /// False reports that this screen does not handle any widget event.
         /// </summary>
-        public override bool OnWidgetEvent(TextBox2 pWidget, TextBox2.PendingRequest pRequest)
+        public override bool A(TextBox2 pWidget, TextBox2.PendingRequest pRequest)
         {
             return false;
         }
@@ -144,7 +144,7 @@ namespace App.Screens
         /// <summary>
         /// Opens the screen with the view factory of the manager.
         /// </summary>
-        public override bool Open(GuiManager pManager)
+        public override bool A(GuiManager pManager)
         {
             if (pManager == null)
             {
@@ -321,26 +321,26 @@ namespace App.Screens
             // bottom edge stays at 480.
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = pY,
-                Width = 640f,
-                Height = pHeight,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Style = StringTable.ButtonStyle(),
-                ButtonStyle = StringTable.ButtonStyle(),
-                ImageStyle = null,
-                LabelStyle = pLabelStyle,
-                Font = StringTable.FontName(),
-                Name = StringTable.PageName(),
-                Skin = StringTable.PanelSkin(),
-                SkinOverlay = null,
-                Image = StringTable.PanelImage(),
-                Tag = StringTable.PanelTag(),
-                Extra = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = pY,
+                BIy = 640f,
+                BIZ = pHeight,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyle(),
+                BiF = StringTable.ButtonStyle(),
+                BiG = null,
+                Bic = pLabelStyle,
+                BiD = StringTable.FontName(),
+                Bib = StringTable.PageName(),
+                Bie = StringTable.PanelSkin(),
+                Bif = null,
+                Big = StringTable.PanelImage(),
+                BiH = StringTable.PanelTag(),
+                Bih = null
             };
 
             // The layout is applied to the workspace immediately before AddPanel, so the panel is
@@ -1659,7 +1659,7 @@ namespace App.Screens
         /// <summary>
         /// Clears the workspace, the main panel and all of the controls.
         /// </summary>
-        public override void ClearWidgets()
+        public override void A()
         {
             // Only references are dropped here. The workspace and the panel themselves are not
             // removed or disposed by this method.

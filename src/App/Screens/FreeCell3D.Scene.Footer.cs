@@ -26,7 +26,7 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 
 		// Fields are cleared before Attach so a screen built without a context still starts with
 		// every control null.
-		ResetControls();
+		A();
 
 		if( sol != null )
 		{
@@ -43,7 +43,7 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 	{
 		this.ActiveProfile = null;
 
-		ResetControls();
+		A();
 
 		if( sol != null )
 		{
@@ -83,19 +83,19 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 		return sol.Run( szn, this ); 
 	}
 	
-	public override void OnBindData(object par)
+	public override void A(object par)
 	{
 	}
 	
-	public override void OnDispose()
+	public override void a()
 	{ 
 	}
 	
-	public override void OnEvent(App.Toolkit.Message e)
+	public override void A(App.Toolkit.Message e)
 	{
 	}
 	
-	public override bool OnWidgetInput(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
+	public override bool A(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
 	{
 		return false;
 	}
@@ -104,7 +104,7 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 	/// Returns false when the manager is missing or the root workspace could not be built. Controls
 	/// that fail inside the panel do not make this return false; they are only logged.
 	/// </summary>
-	public override bool Initialize(App.Toolkit.GuiManager sys)
+	public override bool A(App.Toolkit.GuiManager sys)
 	{
 		if( sys == null )
 		{
@@ -245,26 +245,26 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 
 		App.Screens2.Panel.PageOptions bms = new App.Screens2.Panel.PageOptions
 		{
-			Kind = App.Screens2.Panel.PageKind.Standard,
-			X = 0.0f,
-			Y = 0.0f,
-			Width = 640.0f,
-			Height = 480.0f,
-			Mode = App.Screens2.Panel.PageMode.Normal,
-			Modal = false,
-			Scrollable = false,
-			Draggable = false,
-			Style = Resources.StringTable.ButtonStyleText(),
-			BackgroundImage = null,
-			BorderImage = null,
-			FrameStyle = Resources.StringTable.ButtonStyleText(),
-			FontName = Resources.StringTable.PanelFontText(),
-			Title = null,
-			Subtitle = null,
-			IconName = null,
-			OpenSound = null,
-			CloseSound = null,
-			Tag = null,
+			BIX = App.Screens2.Panel.PageKind.Standard,
+			BIx = 0.0f,
+			BIY = 0.0f,
+			BIy = 640.0f,
+			BIZ = 480.0f,
+			BIz = App.Screens2.Panel.PageMode.Normal,
+			BiA = false,
+			Bia = false,
+			BiB = false,
+			BiC = Resources.StringTable.ButtonStyleText(),
+			BiF = null,
+			BiG = null,
+			Bic = Resources.StringTable.ButtonStyleText(),
+			BiD = Resources.StringTable.PanelFontText(),
+			Bib = null,
+			Bie = null,
+			Bif = null,
+			Big = null,
+			BiH = null,
+			Bih = null,
 		};
 
 		// Overrides whatever layout BuildRoot put on the workspace, so this panel is always
@@ -629,7 +629,7 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 	/// Clears the root, the panel and every control field. Both constructors call this before
 	/// Attach.
 	/// </summary>
-	public override void ResetControls()
+	public override void A()
 	{
 		this.Root = null;
 		this.Panel = null;
@@ -672,7 +672,7 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 
 		// Fields are cleared before Attach so a screen built without a context still starts with
 		// every control null.
-		ResetControls();
+		A();
 
 		if( sol != null )
 		{
@@ -689,7 +689,7 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 	{
 		this.ActiveProfile = null;
 
-		ResetControls();
+		A();
 
 		if( sol != null )
 		{
@@ -728,19 +728,19 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 		return sol.Run( szn, this ); 
 	}
 	
-	public override void OnBindData(object par)
+	public override void A(object par)
 	{
 	}
 	
-	public override void OnDispose()
+	public override void a()
 	{ 
 	}
 	
-	public override void OnEvent(App.Toolkit.Message e)
+	public override void A(App.Toolkit.Message e)
 	{
 	}
 	
-	public override bool OnWidgetInput(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
+	public override bool A(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
 	{
 		return false;
 	}
@@ -749,7 +749,7 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 	/// Returns false only when the manager is missing or no workspace was built; control failures
 	/// are only logged.
 	/// </summary>
-	public override bool Initialize(App.Toolkit.GuiManager sys)
+	public override bool A(App.Toolkit.GuiManager sys)
 	{
 		if( sys == null )
 		{
@@ -874,26 +874,26 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 
 		App.Screens2.Panel.PageOptions bms = new App.Screens2.Panel.PageOptions
 		{
-			Kind = App.Screens2.Panel.PageKind.Standard,
-			X = 0.0f,
-			Y = 457.2f,
-			Width = 640.0f,
-			Height = 22.8f,
-			Mode = App.Screens2.Panel.PageMode.Normal,
-			Modal = false,
-			Scrollable = false,
-			Draggable = false,
-			Style = Resources.StringTable.ButtonStyleText(),
-			BackgroundImage = null,
-			BorderImage = null,
-			FrameStyle = Resources.StringTable.FooterStyleText(),
-			FontName = Resources.StringTable.PanelFontText(),
-			Title = null,
-			Subtitle = null,
-			IconName = null,
-			OpenSound = null,
-			CloseSound = null,
-			Tag = null,
+			BIX = App.Screens2.Panel.PageKind.Standard,
+			BIx = 0.0f,
+			BIY = 457.2f,
+			BIy = 640.0f,
+			BIZ = 22.8f,
+			BIz = App.Screens2.Panel.PageMode.Normal,
+			BiA = false,
+			Bia = false,
+			BiB = false,
+			BiC = Resources.StringTable.ButtonStyleText(),
+			BiF = null,
+			BiG = null,
+			Bic = Resources.StringTable.FooterStyleText(),
+			BiD = Resources.StringTable.PanelFontText(),
+			Bib = null,
+			Bie = null,
+			Bif = null,
+			Big = null,
+			BiH = null,
+			Bih = null,
 		};
 
 		canvas.SetLayout( Core.DeviceProfile.Layout.PhonePortrait );
@@ -1040,26 +1040,26 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 
 		App.Screens2.Panel.PageOptions bms = new App.Screens2.Panel.PageOptions
 		{
-			Kind = App.Screens2.Panel.PageKind.Standard,
-			X = 0.0f,
-			Y = 450.2f,
-			Width = 640.0f,
-			Height = 29.8f,
-			Mode = App.Screens2.Panel.PageMode.Normal,
-			Modal = false,
-			Scrollable = false,
-			Draggable = false,
-			Style = Resources.StringTable.ButtonStyleText(),
-			BackgroundImage = null,
-			BorderImage = null,
-			FrameStyle = Resources.StringTable.FooterStyleText(),
-			FontName = Resources.StringTable.PanelFontText(),
-			Title = null,
-			Subtitle = null,
-			IconName = null,
-			OpenSound = null,
-			CloseSound = null,
-			Tag = null,
+			BIX = App.Screens2.Panel.PageKind.Standard,
+			BIx = 0.0f,
+			BIY = 450.2f,
+			BIy = 640.0f,
+			BIZ = 29.8f,
+			BIz = App.Screens2.Panel.PageMode.Normal,
+			BiA = false,
+			Bia = false,
+			BiB = false,
+			BiC = Resources.StringTable.ButtonStyleText(),
+			BiF = null,
+			BiG = null,
+			Bic = Resources.StringTable.FooterStyleText(),
+			BiD = Resources.StringTable.PanelFontText(),
+			Bib = null,
+			Bie = null,
+			Bif = null,
+			Big = null,
+			BiH = null,
+			Bih = null,
 		};
 
 		canvas.SetLayout( Core.DeviceProfile.Layout.PhoneLandscape );
@@ -1192,26 +1192,26 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 
 		App.Screens2.Panel.PageOptions bms = new App.Screens2.Panel.PageOptions
 		{
-			Kind = App.Screens2.Panel.PageKind.Standard,
-			X = -4.0f,
-			Y = 468.0f,
-			Width = 648.0f,
-			Height = 13.13f,
-			Mode = App.Screens2.Panel.PageMode.Normal,
-			Modal = false,
-			Scrollable = false,
-			Draggable = false,
-			Style = Resources.StringTable.ButtonStyleText(),
-			BackgroundImage = null,
-			BorderImage = null,
-			FrameStyle = Resources.StringTable.FooterStyleText(),
-			FontName = Resources.StringTable.PanelFontText(),
-			Title = null,
-			Subtitle = null,
-			IconName = null,
-			OpenSound = null,
-			CloseSound = null,
-			Tag = null,
+			BIX = App.Screens2.Panel.PageKind.Standard,
+			BIx = -4.0f,
+			BIY = 468.0f,
+			BIy = 648.0f,
+			BIZ = 13.13f,
+			BIz = App.Screens2.Panel.PageMode.Normal,
+			BiA = false,
+			Bia = false,
+			BiB = false,
+			BiC = Resources.StringTable.ButtonStyleText(),
+			BiF = null,
+			BiG = null,
+			Bic = Resources.StringTable.FooterStyleText(),
+			BiD = Resources.StringTable.PanelFontText(),
+			Bib = null,
+			Bie = null,
+			Bif = null,
+			Big = null,
+			BiH = null,
+			Bih = null,
 		};
 
 		canvas.SetLayout( Core.DeviceProfile.Layout.TabletPortrait );
@@ -1344,26 +1344,26 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 
 		App.Screens2.Panel.PageOptions bms = new App.Screens2.Panel.PageOptions
 		{
-			Kind = App.Screens2.Panel.PageKind.Standard,
-			X = 0.0f,
-			Y = 462.2f,
-			Width = 640.0f,
-			Height = 17.8f,
-			Mode = App.Screens2.Panel.PageMode.Normal,
-			Modal = false,
-			Scrollable = false,
-			Draggable = false,
-			Style = Resources.StringTable.ButtonStyleText(),
-			BackgroundImage = null,
-			BorderImage = null,
-			FrameStyle = Resources.StringTable.FooterStyleText(),
-			FontName = Resources.StringTable.PanelFontText(),
-			Title = null,
-			Subtitle = null,
-			IconName = null,
-			OpenSound = null,
-			CloseSound = null,
-			Tag = null,
+			BIX = App.Screens2.Panel.PageKind.Standard,
+			BIx = 0.0f,
+			BIY = 462.2f,
+			BIy = 640.0f,
+			BIZ = 17.8f,
+			BIz = App.Screens2.Panel.PageMode.Normal,
+			BiA = false,
+			Bia = false,
+			BiB = false,
+			BiC = Resources.StringTable.ButtonStyleText(),
+			BiF = null,
+			BiG = null,
+			Bic = Resources.StringTable.FooterStyleText(),
+			BiD = Resources.StringTable.PanelFontText(),
+			Bib = null,
+			Bie = null,
+			Bif = null,
+			Big = null,
+			BiH = null,
+			Bih = null,
 		};
 
 		canvas.SetLayout( Core.DeviceProfile.Layout.TabletLandscape );
@@ -1491,7 +1491,7 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 	/// Clears the root, the panel and the four shared control fields. Both constructors call this
 	/// before Attach.
 	/// </summary>
-	public override void ResetControls()
+	public override void A()
 	{
 		this.Root = null;
 		this.Panel = null;

@@ -40,7 +40,7 @@ namespace App.Screens {
         /// </summary>
         public HelpScreen(GuiManager manager, ScreenContext context) : base(manager, context) {
             Profile = null;
-            Release();
+            A();
             if (context != null) {
                 Attach(context);
             }
@@ -58,7 +58,7 @@ namespace App.Screens {
         /// </summary>
         public HelpScreen(ScreenContext context) : base(context) {
             Profile = null;
-            Release();
+            A();
             if (context != null) {
                 Attach(context);
             }
@@ -96,20 +96,20 @@ namespace App.Screens {
         #endregion
         #region Abstract Method Implementations
 
-        public override void OnEnter(object argument) {
+        public override void A(object argument) {
         }
 
-        public override void Tick() {
+        public override void a() {
         }
 
-        public override void HandleMessage(Message message) {
+        public override void A(Message message) {
         }
 
         /// <summary>
         /// Always returns false, so no input from any control is reported as handled by this
         /// screen.
         /// </summary>
-        public override bool HandleInput(TextBox2 source, TextBox2.PendingRequest request) {
+        public override bool A(TextBox2 source, TextBox2.PendingRequest request) {
             return false;
         }
 
@@ -117,7 +117,7 @@ namespace App.Screens {
         /// Success means only that a workspace was created. A panel or control failure inside
         /// CreateWorkspace is logged but still counts as success here.
         /// </summary>
-        public override bool Build(GuiManager manager) {
+        public override bool A(GuiManager manager) {
             if (manager == null) {
                 Diagnostics2.Error(StringTable.ManagerMissing());
                 return false;
@@ -285,26 +285,26 @@ namespace App.Screens {
             // below are in this same 640 by 480 space, and only the control placement changes
             // between layouts.
             Panel.PageOptions options = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                HasBorder = false,
-                IsMovable = false,
-                IsModal = false,
-                BackgroundStyle = StringTable.DefaultStyle(),
-                Title = null,
-                Icon = null,
-                BorderStyle = StringTable.DefaultStyle(),
-                FrameStyle = StringTable.FrameStyle(),
-                Tooltip = null,
-                OpenSound = null,
-                CloseSound = null,
-                FocusSound = null,
-                Parent = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.FrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             // The workspace layout must be set before the panel is added. When called from
@@ -471,26 +471,26 @@ namespace App.Screens {
             // workspace is non-null.
             CurrentPanel = null;
             Panel.PageOptions options = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                HasBorder = false,
-                IsMovable = false,
-                IsModal = false,
-                BackgroundStyle = StringTable.DefaultStyle(),
-                Title = null,
-                Icon = null,
-                BorderStyle = StringTable.DefaultStyle(),
-                FrameStyle = StringTable.FrameStyle(),
-                Tooltip = null,
-                OpenSound = null,
-                CloseSound = null,
-                FocusSound = null,
-                Parent = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.FrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
@@ -652,26 +652,26 @@ namespace App.Screens {
             // workspace is non-null.
             CurrentPanel = null;
             Panel.PageOptions options = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                HasBorder = false,
-                IsMovable = false,
-                IsModal = false,
-                BackgroundStyle = StringTable.DefaultStyle(),
-                Title = null,
-                Icon = null,
-                BorderStyle = StringTable.DefaultStyle(),
-                FrameStyle = StringTable.FrameStyle(),
-                Tooltip = null,
-                OpenSound = null,
-                CloseSound = null,
-                FocusSound = null,
-                Parent = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.FrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
@@ -825,26 +825,26 @@ namespace App.Screens {
             // workspace is non-null.
             CurrentPanel = null;
             Panel.PageOptions options = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                HasBorder = false,
-                IsMovable = false,
-                IsModal = false,
-                BackgroundStyle = StringTable.DefaultStyle(),
-                Title = null,
-                Icon = null,
-                BorderStyle = StringTable.DefaultStyle(),
-                FrameStyle = StringTable.FrameStyle(),
-                Tooltip = null,
-                OpenSound = null,
-                CloseSound = null,
-                FocusSound = null,
-                Parent = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.FrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
@@ -1002,26 +1002,26 @@ namespace App.Screens {
             // workspace is non-null.
             CurrentPanel = null;
             Panel.PageOptions options = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                HasBorder = false,
-                IsMovable = false,
-                IsModal = false,
-                BackgroundStyle = StringTable.DefaultStyle(),
-                Title = null,
-                Icon = null,
-                BorderStyle = StringTable.DefaultStyle(),
-                FrameStyle = StringTable.FrameStyle(),
-                Tooltip = null,
-                OpenSound = null,
-                CloseSound = null,
-                FocusSound = null,
-                Parent = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.FrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
@@ -1173,7 +1173,7 @@ namespace App.Screens {
         /// workspace, so they stay wherever the workspace keeps them. The constructors call this to
         /// start from a fully null state.
         /// </summary>
-        public override void Release() {
+        public override void A() {
             CurrentWorkspace = null;
             CurrentPanel = null;
             TitleBox = null;

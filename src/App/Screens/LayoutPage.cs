@@ -42,7 +42,7 @@ namespace App.Screens
 		public LayoutPage(GuiManager manager, ScreenContext context) : base(manager, context) 
 		{
 			CurrentScreen = null;
-			ResetFields();
+			A();
 			if (context != null)
 			{
 				BindHost(context);
@@ -58,7 +58,7 @@ namespace App.Screens
 		public LayoutPage(ScreenContext context) : base(context)
 		{
 			CurrentScreen = null;
-			ResetFields();
+			A();
 			if (context != null)
 			{
 				BindHost(context);
@@ -99,7 +99,7 @@ namespace App.Screens
 		
 		#region Methods Overriding Parent Class
 		
-		public override void ApplyData(object data) 
+		public override void A(object data) 
 		{
 		}
 		
@@ -107,7 +107,7 @@ namespace App.Screens
 		/// Clears the view, the panel and every widget reference. It destroys nothing, so whoever
 		/// owns the workspace still holds the widgets.
 		/// </summary>
-		public override void ResetFields() 
+		public override void A() 
 		{
             this.LayoutView = null;
 
@@ -126,7 +126,7 @@ namespace App.Screens
 			return;
 		}
 		
-		public override void ClearState() 
+		public override void a() 
 		{
 			return;
 		}
@@ -137,14 +137,14 @@ namespace App.Screens
 		#region Layout Members
 
 		#region Methods Overriding Parent Class
-		public override void OnViewEvent(Message message) 
+		public override void A(Message message) 
 		{
 			return;
 		}
 		/// <summary>
 		/// Returning false reports every control event as not handled by this page.
 		/// </summary>
-		public override bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest request) 
+		public override bool A(TextBox2 control, TextBox2.PendingRequest request) 
 		{
 			return false;
 		}
@@ -152,7 +152,7 @@ namespace App.Screens
 		/// Succeeds only when a layout view was actually created. The builder runs even if the
 		/// panel inside that view failed to build.
 		/// </summary>
-		public override bool OpenView(GuiManager manager) 
+		public override bool A(GuiManager manager) 
 		{
 			if (manager == null)
 			{
@@ -317,26 +317,26 @@ namespace App.Screens
             // one.
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 30f,
-                Width = 640f,
-                Height = 450f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = true,
-                ShowNavigation = false,
-                CanClose = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                HeaderText = null,
-                Background = StringTable.DesktopBackground(),
-                Font = StringTable.DefaultFont(),
-                Skin = StringTable.PanelBackground(),
-                Frame = StringTable.PanelFrame(),
-                IconImage = null,
-                Caption = StringTable.PanelTitle(),
-                Style = StringTable.PanelStyle(),
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 30f,
+                BIy = 640f,
+                BIZ = 450f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.DesktopBackground(),
+                BiD = StringTable.DefaultFont(),
+                Bib = StringTable.PanelBackground(),
+                Bie = StringTable.PanelFrame(),
+                Bif = null,
+                Big = StringTable.PanelTitle(),
+                BiH = StringTable.PanelStyle(),
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.Desktop);
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -551,26 +551,26 @@ namespace App.Screens
             MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 50f,
-                Width = 640f,
-                Height = 430f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = true,
-                ShowNavigation = true,
-                CanClose = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                HeaderText = StringTable.EmptyText(),
-                Background = StringTable.EmptyText(),
-                Font = StringTable.DefaultFont(),
-                Skin = StringTable.PanelBackground(),
-                Frame = StringTable.PanelFrame(),
-                IconImage = StringTable.PanelIcon(),
-                Caption = StringTable.PanelTitle(),
-                Style = StringTable.PanelStyle(),
-                Footer = StringTable.PanelFooter()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 50f,
+                BIy = 640f,
+                BIZ = 430f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = StringTable.EmptyText(),
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.DefaultFont(),
+                Bib = StringTable.PanelBackground(),
+                Bie = StringTable.PanelFrame(),
+                Bif = StringTable.PanelIcon(),
+                Big = StringTable.PanelTitle(),
+                BiH = StringTable.PanelStyle(),
+                Bih = StringTable.PanelFooter()
             };
             // This overrides the layout set on the workspace in CreateLayoutView. Both calls
             // currently pass the same value.
@@ -775,26 +775,26 @@ namespace App.Screens
             MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 55f,
-                Width = 640f,
-                Height = 425f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = true,
-                ShowNavigation = true,
-                CanClose = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                HeaderText = StringTable.EmptyText(),
-                Background = StringTable.EmptyText(),
-                Font = StringTable.DefaultFont(),
-                Skin = StringTable.PanelBackground(),
-                Frame = StringTable.PanelFrame(),
-                IconImage = StringTable.PanelIcon(),
-                Caption = StringTable.PanelTitle(),
-                Style = StringTable.PanelStyle(),
-                Footer = StringTable.PanelFooter()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 55f,
+                BIy = 640f,
+                BIZ = 425f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = StringTable.EmptyText(),
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.DefaultFont(),
+                Bib = StringTable.PanelBackground(),
+                Bie = StringTable.PanelFrame(),
+                Bif = StringTable.PanelIcon(),
+                Big = StringTable.PanelTitle(),
+                BiH = StringTable.PanelStyle(),
+                Bih = StringTable.PanelFooter()
             };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -991,26 +991,26 @@ namespace App.Screens
             MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 35f,
-                Width = 640f,
-                Height = 445f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = true,
-                ShowNavigation = true,
-                CanClose = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                HeaderText = StringTable.EmptyText(),
-                Background = StringTable.EmptyText(),
-                Font = StringTable.DefaultFont(),
-                Skin = StringTable.PanelBackground(),
-                Frame = StringTable.PanelFrame(),
-                IconImage = StringTable.PanelIcon(),
-                Caption = StringTable.PanelTitle(),
-                Style = StringTable.PanelStyle(),
-                Footer = StringTable.PanelFooter()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 35f,
+                BIy = 640f,
+                BIZ = 445f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = StringTable.EmptyText(),
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.DefaultFont(),
+                Bib = StringTable.PanelBackground(),
+                Bie = StringTable.PanelFrame(),
+                Bif = StringTable.PanelIcon(),
+                Big = StringTable.PanelTitle(),
+                BiH = StringTable.PanelStyle(),
+                Bih = StringTable.PanelFooter()
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
@@ -1211,26 +1211,26 @@ namespace App.Screens
             MainPanel = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 40f,
-                Width = 640f,
-                Height = 440f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = true,
-                ShowNavigation = true,
-                CanClose = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                HeaderText = StringTable.EmptyText(),
-                Background = StringTable.EmptyText(),
-                Font = StringTable.DefaultFont(),
-                Skin = StringTable.PanelBackground(),
-                Frame = StringTable.PanelFrame(),
-                IconImage = StringTable.PanelIcon(),
-                Caption = StringTable.PanelTitle(),
-                Style = StringTable.PanelStyle(),
-                Footer = StringTable.PanelFooter()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 40f,
+                BIy = 640f,
+                BIZ = 440f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = StringTable.EmptyText(),
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.DefaultFont(),
+                Bib = StringTable.PanelBackground(),
+                Bie = StringTable.PanelFrame(),
+                Bif = StringTable.PanelIcon(),
+                Big = StringTable.PanelTitle(),
+                BiH = StringTable.PanelStyle(),
+                Bih = StringTable.PanelFooter()
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);

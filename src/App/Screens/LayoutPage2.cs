@@ -33,7 +33,7 @@ namespace App.Screens
         public LayoutPage2(GuiManager d, ScreenContext e) : base(d, e)
         {
             Profile = null;
-            ClearControls();
+            A();
             if (e != null)
             {
                 BindContext(e);
@@ -49,7 +49,7 @@ namespace App.Screens
         public LayoutPage2(ScreenContext d) : base(d)
         {
             Profile = null;
-            ClearControls();
+            A();
             if (d != null)
             {
                 BindContext(d);
@@ -81,16 +81,16 @@ namespace App.Screens
         }
         #endregion
         #region Abstract Function Definitions
-        public override void OnAttachedObject(object d)
+        public override void A(object d)
         {
         }
-        public override void OnResetState()
+        public override void a()
         {
         }
-        public override void OnEvent(Message d)
+        public override void A(Message d)
         {
         }
-        public override bool OnButtonEvent(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         {
             return false;
         }
@@ -100,7 +100,7 @@ namespace App.Screens
         /// Returns true only when a workspace was built. Panel and button failures are logged
         /// inside but do not change the result.
         /// </summary>
-        public override bool ApplyRequest(GuiManager d)
+        public override bool A(GuiManager d)
         {
             if (d == null)
             {
@@ -245,7 +245,7 @@ namespace App.Screens
             ActivePanel = null;
             // The desktop page starts at the origin and fills 640 by 480 with no header or back
             // button.
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0.0f,  Y = 0.0f, Width = 640.0f, Height = 480.0f, Mode = Panel.PageMode.Normal, ShowHeader = false, IsModal = false, ShowBackButton = false, Title = StringTable.DefaultStyle(), HeaderStyle = null, HeaderIcon = null, Background = StringTable.DefaultStyle(), Font = StringTable.DesktopFont(), HeaderImage = null, BackImage = null, BackPressedImage = null, HeaderFont = null, BackCommand = null, FooterText = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0.0f,  BIY = 0.0f, BIy = 640.0f, BIZ = 480.0f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = StringTable.DefaultStyle(), BiF = null, BiG = null, Bic = StringTable.DefaultStyle(), BiD = StringTable.DesktopFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             d.SetLayout(DeviceProfile.Layout.Desktop);
             // ActivePanel was cleared above, so a failed AddPanel leaves it null and returns
             // before any styling.
@@ -430,7 +430,7 @@ namespace App.Screens
             // The page sits below a 50-unit header: Y 50 plus Height 430 reaches 480, the same
             // bottom edge as the 640 by 480 desktop page. The other layouts keep that sum with
             // different header heights: 55 + 425, 35 + 445 and 40 + 440.
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0.0f,  Y = 50.0f, Width = 640.0f, Height = 430.0f, Mode = Panel.PageMode.Normal, ShowHeader = true, IsModal = false, ShowBackButton = true, Title = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), HeaderIcon = null, Background = StringTable.DefaultStyle(), Font = StringTable.ButtonFont(), HeaderImage = StringTable.HeaderImage(), BackImage = StringTable.BackImage(), BackPressedImage = null, HeaderFont = StringTable.HeaderFontName(), BackCommand = StringTable.BackCommand(), FooterText = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0.0f,  BIY = 50.0f, BIy = 640.0f, BIZ = 430.0f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = null, Bic = StringTable.DefaultStyle(), BiD = StringTable.ButtonFont(), Bib = StringTable.HeaderImage(), Bie = StringTable.BackImage(), Bif = null, Big = StringTable.HeaderFontName(), BiH = StringTable.BackCommand(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.PhonePortrait);
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
@@ -521,7 +521,7 @@ namespace App.Screens
         {
             ActivePanel = null;
             // The header is 55 units here: Y 55 plus Height 425 reaches 480.
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0.0f,  Y = 55.0f, Width = 640.0f, Height = 425.0f, Mode = Panel.PageMode.Normal, ShowHeader = true, IsModal = false, ShowBackButton = true, Title = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), HeaderIcon = null, Background = StringTable.DefaultStyle(), Font = StringTable.ButtonFont(), HeaderImage = StringTable.HeaderImage(), BackImage = StringTable.BackImage(), BackPressedImage = null, HeaderFont = StringTable.HeaderFontName(), BackCommand = StringTable.BackCommand(), FooterText = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0.0f,  BIY = 55.0f, BIy = 640.0f, BIZ = 425.0f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = null, Bic = StringTable.DefaultStyle(), BiD = StringTable.ButtonFont(), Bib = StringTable.HeaderImage(), Bie = StringTable.BackImage(), Bif = null, Big = StringTable.HeaderFontName(), BiH = StringTable.BackCommand(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
@@ -603,7 +603,7 @@ namespace App.Screens
         {
             ActivePanel = null;
             // The header is 35 units here: Y 35 plus Height 445 reaches 480.
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0.0f,  Y = 35.0f, Width = 640.0f, Height = 445.0f, Mode = Panel.PageMode.Normal, ShowHeader = true, IsModal = false, ShowBackButton = true, Title = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), HeaderIcon = null, Background = StringTable.DefaultStyle(), Font = StringTable.ButtonFont(), HeaderImage = StringTable.HeaderImage(), BackImage = StringTable.BackImage(), BackPressedImage = null, HeaderFont = StringTable.HeaderFontName(), BackCommand = StringTable.BackCommand(), FooterText = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0.0f,  BIY = 35.0f, BIy = 640.0f, BIZ = 445.0f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = null, Bic = StringTable.DefaultStyle(), BiD = StringTable.ButtonFont(), Bib = StringTable.HeaderImage(), Bie = StringTable.BackImage(), Bif = null, Big = StringTable.HeaderFontName(), BiH = StringTable.BackCommand(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.TabletPortrait);
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
@@ -705,7 +705,7 @@ namespace App.Screens
         {
             ActivePanel = null;
             // The header is 40 units here: Y 40 plus Height 440 reaches 480.
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0.0f,  Y = 40.0f, Width = 640.0f, Height = 440.0f, Mode = Panel.PageMode.Normal, ShowHeader = true, IsModal = false, ShowBackButton = true, Title = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), HeaderIcon = null, Background = StringTable.DefaultStyle(), Font = StringTable.ButtonFont(), HeaderImage = StringTable.HeaderImage(), BackImage = StringTable.BackImage(), BackPressedImage = null, HeaderFont = StringTable.HeaderFontName(), BackCommand = StringTable.BackCommand(), FooterText = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0.0f,  BIY = 40.0f, BIy = 640.0f, BIZ = 440.0f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = null, Bic = StringTable.DefaultStyle(), BiD = StringTable.ButtonFont(), Bib = StringTable.HeaderImage(), Bie = StringTable.BackImage(), Bif = null, Big = StringTable.HeaderFontName(), BiH = StringTable.BackCommand(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.TabletLandscape);
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
@@ -804,7 +804,7 @@ namespace App.Screens
         /// Only drops this screen's references. Nothing is called on the widgets, panel or
         /// workspace.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             ActiveLayout = null;
             ActivePanel = null;

@@ -91,7 +91,7 @@ namespace App.Screens
             // With a null context, LayoutInfo is only set if the base constructor already provided
             // a Display.
             this.LayoutInfo = null;
-            this.ResetFields();
+            this.A();
             if (context != null)
                 this.ApplySource(context);
 
@@ -107,7 +107,7 @@ namespace App.Screens
         public LayoutPageBuilder(ScreenContext context) : base(context)
         {
             this.LayoutInfo = null;
-            this.ResetFields();
+            this.A();
             if (context != null)
                 this.ApplySource(context);
 
@@ -143,17 +143,17 @@ namespace App.Screens
         /// These hooks are deliberately empty. OnWidgetEvent returns false for every widget, so
         /// this screen handles no widget requests itself.
         /// </summary>
-        public override void OnRefresh(object state) { }
-        public override void OnReset() { }
+        public override void A(object state) { }
+        public override void a() { }
 
-        public override void OnNotify(Message message) { }
-        public  override bool OnWidgetEvent(TextBox2 widget, TextBox2.PendingRequest request) { return false; }
+        public override void A(Message message) { }
+        public  override bool A(TextBox2 widget, TextBox2.PendingRequest request) { return false; }
 
         /// <summary>
         /// Returns true only if LoadLayout produced a workspace. A null manager is logged and
         /// returns false without touching Host.
         /// </summary>
-        public override bool TryLoad(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null) 
             {
@@ -301,7 +301,7 @@ namespace App.Screens
             this.Page = null;
             // Desktop is the only layout whose page has no title, action or return keys and is
             // fully opaque. The other four layouts share the header, footer and scroll settings.
-            Panel.PageOptions options = new Panel.PageOptions { Kind = Panel.PageKind.Standard, X = 0f, Y = 0f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, ShowHeader = false, ShowFooter = false, Scrollable = false, BackgroundStyle = StringTable.PlainStyle(), HeaderStyle = null, FooterStyle = null, BorderStyle = StringTable.PlainStyle(), Font = StringTable.LargeFont(), TitleText = null, ScrollStyle = null, ActionKey = null, ActionText = null, ReturnKey = null, ActionHint = null };
+            Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = StringTable.PlainStyle(), BiF = null, BiG = null, Bic = StringTable.PlainStyle(), BiD = StringTable.LargeFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             workspace.SetLayout(DeviceProfile.Layout.Desktop);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
             if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
@@ -666,7 +666,7 @@ namespace App.Screens
         public Panel BuildPhonePortraitPage(Workspace workspace)
         {
             this.Page = null;
-            Panel.PageOptions options = new Panel.PageOptions { Kind = Panel.PageKind.Standard, X = 0f, Y = 50f, Width = 640f, Height = 430f, Mode = Panel.PageMode.Normal, ShowHeader = true, ShowFooter = true, Scrollable = true, BackgroundStyle = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), FooterStyle = StringTable.ButtonStyle(), BorderStyle = StringTable.ButtonStyle(), Font = StringTable.DefaultFont(), TitleText = StringTable.GetString6143(), ScrollStyle = StringTable.ScrollStyle(), ActionKey = StringTable.GetString6060(), ActionText = StringTable.GetString6144(), ReturnKey = StringTable.ReturnId(), ActionHint = StringTable.GetString6064() };
+            Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 50f, BIy = 640f, BIZ = 430f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
             if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
@@ -1047,7 +1047,7 @@ namespace App.Screens
         public Panel BuildPhoneLandscapePage(Workspace workspace)
         {
             this.Page = null;
-            Panel.PageOptions options = new Panel.PageOptions { Kind = Panel.PageKind.Standard, X = 0f, Y = 55f, Width = 640f, Height = 425f, Mode = Panel.PageMode.Normal, ShowHeader = true, ShowFooter = true, Scrollable = true, BackgroundStyle = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), FooterStyle = StringTable.ButtonStyle(), BorderStyle = StringTable.ButtonStyle(), Font = StringTable.DefaultFont(), TitleText = StringTable.GetString6143(), ScrollStyle = StringTable.ScrollStyle(), ActionKey = StringTable.GetString6060(), ActionText = StringTable.GetString6144(), ReturnKey = StringTable.ReturnId(), ActionHint = StringTable.GetString6064() };
+            Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 55f, BIy = 640f, BIZ = 425f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
             if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
@@ -1414,7 +1414,7 @@ namespace App.Screens
         public Panel BuildTabletPortraitPage(Workspace workspace)
         {
             this.Page = null;
-            Panel.PageOptions options = new Panel.PageOptions { Kind = Panel.PageKind.Standard, X = 0f, Y = 35f, Width = 640f, Height = 445f, Mode = Panel.PageMode.Normal, ShowHeader = true, ShowFooter = true, Scrollable = true, BackgroundStyle = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), FooterStyle = StringTable.ButtonStyle(), BorderStyle = StringTable.ButtonStyle(), Font = StringTable.DefaultFont(), TitleText = StringTable.GetString6143(), ScrollStyle = StringTable.ScrollStyle(), ActionKey = StringTable.GetString6060(), ActionText = StringTable.GetString6144(), ReturnKey = StringTable.ReturnId(), ActionHint = StringTable.GetString6064() };
+            Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 35f, BIy = 640f, BIZ = 445f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
             if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
@@ -1785,7 +1785,7 @@ namespace App.Screens
         public Panel BuildTabletLandscapePage(Workspace workspace)
         {
             this.Page = null;
-            Panel.PageOptions options = new Panel.PageOptions { Kind = Panel.PageKind.Standard, X = 0f, Y = 40f, Width = 640f, Height = 440f, Mode = Panel.PageMode.Normal, ShowHeader = true, ShowFooter = true, Scrollable = true, BackgroundStyle = StringTable.ButtonStyle(), HeaderStyle = StringTable.ButtonStyle(), FooterStyle = StringTable.ButtonStyle(), BorderStyle = StringTable.ButtonStyle(), Font = StringTable.DefaultFont(), TitleText = StringTable.GetString6143(), ScrollStyle = StringTable.ScrollStyle(), ActionKey = StringTable.GetString6060(), ActionText = StringTable.GetString6144(), ReturnKey = StringTable.ReturnId(), ActionHint = StringTable.GetString6064() };
+            Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 40f, BIy = 640f, BIZ = 440f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
             if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
@@ -2155,7 +2155,7 @@ namespace App.Screens
         /// Clears Host, Page and every widget field. The constructors call this before any context
         /// is applied. It drops the references only and does not remove widgets from a panel.
         /// </summary>
-        public override void ResetFields() 
+        public override void A() 
         {
             this.Host = null;
 

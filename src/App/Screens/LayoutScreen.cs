@@ -46,7 +46,7 @@ namespace App.Screens
 
 			// This runs before BindHost, so binding never sees controls left over from the base
 			// constructor.
-			this.ResetControls();
+			this.A();
 
 			if (e != null)
 			{
@@ -83,7 +83,7 @@ namespace App.Screens
 			// manager to pass.
 			DeviceProfile = null;
 
-			this.ResetControls();
+			this.A();
 
 			if (d != null)
 			{
@@ -177,7 +177,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override void OnData(object d)
+		public override void A(object d)
 		{
 
 		}
@@ -192,7 +192,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override void OnDetached()
+		public override void a()
 		{
 
 		}
@@ -211,7 +211,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override void OnOptionsChanged(Message d)
+		public override void A(Message d)
 		{
 
 		}
@@ -238,7 +238,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override bool OnElementEvent(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 		{
 			// Returning false leaves every element event for other handlers.
 			return false;
@@ -263,7 +263,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override bool Initialize(GuiManager d)
+		public override bool A(GuiManager d)
 		{
 			if (d == null)
 			{
@@ -1517,7 +1517,7 @@ namespace App.Screens
 		/// after a rebuild or a failed build. Both constructors call it before binding, so the
 		/// fields start cleared even when no context is given.
 		/// </summary>
-		public override void ResetControls()
+		public override void A()
 		{
 			// Core attributes
 			RootContainer = null;

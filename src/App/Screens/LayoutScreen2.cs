@@ -158,7 +158,7 @@ namespace App.Screens
 			Profile = null;
 			// ResetWidgets must run before Attach; Attach reads state that the reset would
 			// otherwise wipe.
-			ResetWidgets();
+			A();
 			if(e != null)
 			{
 				Attach(e);
@@ -175,7 +175,7 @@ namespace App.Screens
 		public LayoutScreen2(ScreenContext d) : base(d)
 		{
 			Profile = null;
-			ResetWidgets();
+			A();
 			if(d != null)
 			{
 				Attach(d);
@@ -217,29 +217,29 @@ namespace App.Screens
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override void HandleObject(object d)
+		public override void A(object d)
 		{
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override void Refresh()
+		public override void a()
 		{
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override void HandleNotice(Message d)
+		public override void A(Message d)
 		{	
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override bool HandleWidgetEvent(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 		{
 			// No widget event is consumed here; returning false lets the caller handle it.
 			return false;
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override bool Show(GuiManager d)
+		public override bool A(GuiManager d)
 		{
 			// With no manager there is no view factory or layout to build from, so showing fails
 			// at once.
@@ -4146,7 +4146,7 @@ namespace App.Screens
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override void ResetWidgets()
+		public override void A()
 		{
 			// Every widget field and both containers are cleared, including the ones that the
 			// per-layout builders leave untouched.

@@ -44,7 +44,7 @@ namespace App.Screens {
     /// </summary>
     public LayoutScreen3(GuiManager d, ScreenContext e):base(d, e) {
       this.ActiveProfile=null;
-      this.ResetFields();
+      this.A();
       if (e != null) {
         this.AttachContext(e);
       }
@@ -57,7 +57,7 @@ namespace App.Screens {
 
     public LayoutScreen3(ScreenContext d):base(d) {
       this.ActiveProfile=null;
-      this.ResetFields();
+      this.A();
       if (d != null) {
         this.AttachContext(d);
       }
@@ -91,19 +91,19 @@ namespace App.Screens {
       return d.Dispatch(e, this);
     }
 
-    public override void HandleSignal(object d) {
+    public override void A(object d) {
     }
 
-    public override void Reset() {
+    public override void a() {
     }
 
-    public override void HandleEvent(Message d) {
+    public override void A(Message d) {
     }
 
     /// <summary>
     /// Always returns false, so no widget request is consumed by this screen.
     /// </summary>
-    public override bool HandleWidgetEvent(TextBox2 d, TextBox2.PendingRequest e) {
+    public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
       return false;
     }
 
@@ -111,7 +111,7 @@ namespace App.Screens {
     /// Returns true only when a workspace was created. A page or widget failure inside the build is
     /// logged but does not make Show fail.
     /// </summary>
-    public override bool Show(GuiManager d) {
+    public override bool A(GuiManager d) {
       if (d == null) {
         Diagnostics2.Error(StringTable.MissingGuiManagerMessage());
         return false;
@@ -260,26 +260,26 @@ namespace App.Screens {
       // layout's page.
       this.CurrentPage=null;
       Panel.PageOptions e=new Panel.PageOptions();
-      e.Kind=Panel.PageKind.Standard;
-      e.X=0f;
-      e.Y=0f;
-      e.Width=640f;
-      e.Height=480f;
-      e.Mode=Panel.PageMode.Normal;
-      e.IsModal=false;
-      e.IsScrollable=false;
-      e.IsDraggable=false;
-      e.StyleName=StringTable.EmptyStyle();
-      e.OpenHandler=null;
-      e.CloseHandler=null;
-      e.FrameStyleName=StringTable.EmptyStyle();
-      e.BackgroundName=StringTable.PageBackground();
-      e.Owner=null;
-      e.HeaderText=null;
-      e.FooterText=null;
-      e.Icon=null;
-      e.OpenSound=null;
-      e.CloseSound=null;
+      e.BIX=Panel.PageKind.Standard;
+      e.BIx=0f;
+      e.BIY=0f;
+      e.BIy=640f;
+      e.BIZ=480f;
+      e.BIz=Panel.PageMode.Normal;
+      e.BiA=false;
+      e.Bia=false;
+      e.BiB=false;
+      e.BiC=StringTable.EmptyStyle();
+      e.BiF=null;
+      e.BiG=null;
+      e.Bic=StringTable.EmptyStyle();
+      e.BiD=StringTable.PageBackground();
+      e.Bib=null;
+      e.Bie=null;
+      e.Bif=null;
+      e.Big=null;
+      e.BiH=null;
+      e.Bih=null;
       // The workspace layout is set before AddPanel, so the panel is added under the desktop
       // layout.
       d.SetLayout(DeviceProfile.Layout.Desktop);
@@ -577,26 +577,26 @@ namespace App.Screens {
     public Panel BuildPhonePortraitPage(Workspace d) {
       this.CurrentPage=null;
       Panel.PageOptions e=new Panel.PageOptions();
-      e.Kind=Panel.PageKind.Standard;
-      e.X=0f;
-      e.Y=0f;
-      e.Width=640f;
-      e.Height=480f;
-      e.Mode=Panel.PageMode.Normal;
-      e.IsModal=false;
-      e.IsScrollable=false;
-      e.IsDraggable=false;
-      e.StyleName=StringTable.EmptyStyle();
-      e.OpenHandler=null;
-      e.CloseHandler=null;
-      e.FrameStyleName=StringTable.EmptyStyle();
-      e.BackgroundName=StringTable.PageBackground();
-      e.Owner=null;
-      e.HeaderText=null;
-      e.FooterText=null;
-      e.Icon=null;
-      e.OpenSound=null;
-      e.CloseSound=null;
+      e.BIX=Panel.PageKind.Standard;
+      e.BIx=0f;
+      e.BIY=0f;
+      e.BIy=640f;
+      e.BIZ=480f;
+      e.BIz=Panel.PageMode.Normal;
+      e.BiA=false;
+      e.Bia=false;
+      e.BiB=false;
+      e.BiC=StringTable.EmptyStyle();
+      e.BiF=null;
+      e.BiG=null;
+      e.Bic=StringTable.EmptyStyle();
+      e.BiD=StringTable.PageBackground();
+      e.Bib=null;
+      e.Bie=null;
+      e.Bif=null;
+      e.Big=null;
+      e.BiH=null;
+      e.Bih=null;
       d.SetLayout(DeviceProfile.Layout.PhonePortrait);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
@@ -842,26 +842,26 @@ namespace App.Screens {
     public Panel BuildPhoneLandscapePage(Workspace d) {
       this.CurrentPage=null;
       Panel.PageOptions e=new Panel.PageOptions();
-      e.Kind=Panel.PageKind.Standard;
-      e.X=0f;
-      e.Y=0f;
-      e.Width=640f;
-      e.Height=480f;
-      e.Mode=Panel.PageMode.Normal;
-      e.IsModal=false;
-      e.IsScrollable=false;
-      e.IsDraggable=false;
-      e.StyleName=StringTable.EmptyStyle();
-      e.OpenHandler=null;
-      e.CloseHandler=null;
-      e.FrameStyleName=StringTable.EmptyStyle();
-      e.BackgroundName=StringTable.PageBackground();
-      e.Owner=null;
-      e.HeaderText=null;
-      e.FooterText=null;
-      e.Icon=null;
-      e.OpenSound=null;
-      e.CloseSound=null;
+      e.BIX=Panel.PageKind.Standard;
+      e.BIx=0f;
+      e.BIY=0f;
+      e.BIy=640f;
+      e.BIZ=480f;
+      e.BIz=Panel.PageMode.Normal;
+      e.BiA=false;
+      e.Bia=false;
+      e.BiB=false;
+      e.BiC=StringTable.EmptyStyle();
+      e.BiF=null;
+      e.BiG=null;
+      e.Bic=StringTable.EmptyStyle();
+      e.BiD=StringTable.PageBackground();
+      e.Bib=null;
+      e.Bie=null;
+      e.Bif=null;
+      e.Big=null;
+      e.BiH=null;
+      e.Bih=null;
       d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
@@ -1094,26 +1094,26 @@ namespace App.Screens {
     public Panel BuildTabletPortraitPage(Workspace d) {
       this.CurrentPage=null;
       Panel.PageOptions e=new Panel.PageOptions();
-      e.Kind=Panel.PageKind.Standard;
-      e.X=0f;
-      e.Y=0f;
-      e.Width=640f;
-      e.Height=480f;
-      e.Mode=Panel.PageMode.Normal;
-      e.IsModal=false;
-      e.IsScrollable=false;
-      e.IsDraggable=false;
-      e.StyleName=StringTable.EmptyStyle();
-      e.OpenHandler=null;
-      e.CloseHandler=null;
-      e.FrameStyleName=StringTable.EmptyStyle();
-      e.BackgroundName=StringTable.PageBackground();
-      e.Owner=null;
-      e.HeaderText=null;
-      e.FooterText=null;
-      e.Icon=null;
-      e.OpenSound=null;
-      e.CloseSound=null;
+      e.BIX=Panel.PageKind.Standard;
+      e.BIx=0f;
+      e.BIY=0f;
+      e.BIy=640f;
+      e.BIZ=480f;
+      e.BIz=Panel.PageMode.Normal;
+      e.BiA=false;
+      e.Bia=false;
+      e.BiB=false;
+      e.BiC=StringTable.EmptyStyle();
+      e.BiF=null;
+      e.BiG=null;
+      e.Bic=StringTable.EmptyStyle();
+      e.BiD=StringTable.PageBackground();
+      e.Bib=null;
+      e.Bie=null;
+      e.Bif=null;
+      e.Big=null;
+      e.BiH=null;
+      e.Bih=null;
       d.SetLayout(DeviceProfile.Layout.TabletPortrait);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
@@ -1342,26 +1342,26 @@ namespace App.Screens {
     public Panel BuildTabletLandscapePage(Workspace d) {
       this.CurrentPage=null;
       Panel.PageOptions e=new Panel.PageOptions();
-      e.Kind=Panel.PageKind.Standard;
-      e.X=0f;
-      e.Y=0f;
-      e.Width=640f;
-      e.Height=480f;
-      e.Mode=Panel.PageMode.Normal;
-      e.IsModal=false;
-      e.IsScrollable=false;
-      e.IsDraggable=false;
-      e.StyleName=StringTable.EmptyStyle();
-      e.OpenHandler=null;
-      e.CloseHandler=null;
-      e.FrameStyleName=StringTable.EmptyStyle();
-      e.BackgroundName=StringTable.PageBackground();
-      e.Owner=null;
-      e.HeaderText=null;
-      e.FooterText=null;
-      e.Icon=null;
-      e.OpenSound=null;
-      e.CloseSound=null;
+      e.BIX=Panel.PageKind.Standard;
+      e.BIx=0f;
+      e.BIY=0f;
+      e.BIy=640f;
+      e.BIZ=480f;
+      e.BIz=Panel.PageMode.Normal;
+      e.BiA=false;
+      e.Bia=false;
+      e.BiB=false;
+      e.BiC=StringTable.EmptyStyle();
+      e.BiF=null;
+      e.BiG=null;
+      e.Bic=StringTable.EmptyStyle();
+      e.BiD=StringTable.PageBackground();
+      e.Bib=null;
+      e.Bie=null;
+      e.Bif=null;
+      e.Big=null;
+      e.BiH=null;
+      e.Bih=null;
       d.SetLayout(DeviceProfile.Layout.TabletLandscape);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
@@ -1585,7 +1585,7 @@ namespace App.Screens {
     /// Clears every widget field and both page references. The constructors call this before
     /// attaching a context, so no field holds a widget from an earlier page.
     /// </summary>
-    public override void ResetFields() {
+    public override void A() {
       this.PageBuilder=null;
       this.CurrentPage=null;
       this.MainPanel=null;

@@ -60,7 +60,7 @@ namespace App.Screens {
         /// </summary>
         public LayoutScreen4(GuiManager d, ScreenContext e) : base(d, e) {
             this.Profile = null;
-            ReleaseControls();
+            A();
             // A null context skips binding, because BindOptions asserts on a null context or a
             // context without a host.
             if ((e != null)) {
@@ -77,7 +77,7 @@ namespace App.Screens {
         /// </summary>
         public LayoutScreen4(ScreenContext d) : base(d) {
             this.Profile = null;
-            ReleaseControls();
+            A();
             if ((d != null)) {
                 BindOptions(d);
             }
@@ -107,16 +107,16 @@ namespace App.Screens {
             return d.DispatchInput(e, this);
         }
 
-        public override void OnStateRestored(object d) {
+        public override void A(object d) {
         }
 
-        public override void OnReset() {
+        public override void a() {
         }
 
-        public override void OnEvent(Message d) {
+        public override void A(Message d) {
         }
 
-        public override bool OnControlEvent(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
             return false;
         }
 
@@ -124,7 +124,7 @@ namespace App.Screens {
         /// Returns true only when a workspace and its panel page were created. A missing manager is
         /// logged here and gives false.
         /// </summary>
-        public override bool Load(GuiManager d) {
+        public override bool A(GuiManager d) {
             if ((d == null)) {
                 Diagnostics2.Error(Resources.StringTable.ManagerMissing());
                 return false;
@@ -272,7 +272,7 @@ namespace App.Screens {
             // Cleared first, so a failed AddPanel leaves RootScreen null instead of pointing at
             // the previous layout's panel.
             RootScreen = null;
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 0f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, ShowTitle = false, Modal = false, Scrollable = false, Background = Resources.StringTable.LabelStyle(), TitleBackground = null, TitleIcon = null, Border = Resources.StringTable.LabelStyle(), Font = Resources.StringTable.DesktopFont(), ScrollUpImage = null, ScrollDownImage = null, ScrollThumbImage = null, ScrollBarImage = null, Title = null, CloseImage = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = Resources.StringTable.LabelStyle(), BiF = null, BiG = null, Bic = Resources.StringTable.LabelStyle(), BiD = Resources.StringTable.DesktopFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             // The workspace layout is set before AddPanel, so the page is added under the desktop
             // layout.
             d.SetLayout(DeviceProfile.Layout.Desktop);
@@ -772,7 +772,7 @@ namespace App.Screens {
         /// </summary>
         public Panel BuildPhonePortraitScreen(Workspace d) {
             RootScreen = null;
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 50f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, ShowTitle = true, Modal = false, Scrollable = true, Background = Resources.StringTable.FieldStyle(), TitleBackground = Resources.StringTable.FieldStyle(), TitleIcon = null, Border = Resources.StringTable.FieldStyle(), Font = Resources.StringTable.ControlFont(), ScrollUpImage = Resources.StringTable.ScrollUpImage(), ScrollDownImage = Resources.StringTable.ScrollDownImage(), ScrollThumbImage = null, ScrollBarImage = Resources.StringTable.ScrollBarImage(), Title = Resources.StringTable.PanelTitle(), CloseImage = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 50f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = Resources.StringTable.FieldStyle(), BiF = Resources.StringTable.FieldStyle(), BiG = null, Bic = Resources.StringTable.FieldStyle(), BiD = Resources.StringTable.ControlFont(), Bib = Resources.StringTable.ScrollUpImage(), Bie = Resources.StringTable.ScrollDownImage(), Bif = null, Big = Resources.StringTable.ScrollBarImage(), BiH = Resources.StringTable.PanelTitle(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.PhonePortrait);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
@@ -1084,7 +1084,7 @@ namespace App.Screens {
         /// </summary>
         public Panel BuildPhoneLandscapeScreen(Workspace d) {
             RootScreen = null;
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 55f, Width = 640f, Height = 435f, Mode = Panel.PageMode.Normal, ShowTitle = true, Modal = false, Scrollable = true, Background = Resources.StringTable.FieldStyle(), TitleBackground = Resources.StringTable.FieldStyle(), TitleIcon = null, Border = Resources.StringTable.FieldStyle(), Font = Resources.StringTable.ControlFont(), ScrollUpImage = Resources.StringTable.ScrollUpImage(), ScrollDownImage = Resources.StringTable.ScrollDownImage(), ScrollThumbImage = null, ScrollBarImage = Resources.StringTable.ScrollBarImage(), Title = Resources.StringTable.PanelTitle(), CloseImage = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 55f, BIy = 640f, BIZ = 435f, BIz = Panel.PageMode.Normal, BiA = true, Bia = false, BiB = true, BiC = Resources.StringTable.FieldStyle(), BiF = Resources.StringTable.FieldStyle(), BiG = null, Bic = Resources.StringTable.FieldStyle(), BiD = Resources.StringTable.ControlFont(), Bib = Resources.StringTable.ScrollUpImage(), Bie = Resources.StringTable.ScrollDownImage(), Bif = null, Big = Resources.StringTable.ScrollBarImage(), BiH = Resources.StringTable.PanelTitle(), Bih = null };
             d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
@@ -1376,7 +1376,7 @@ namespace App.Screens {
         /// </summary>
         public Panel BuildTabletPortraitScreen(Workspace d) {
             RootScreen = null;
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 0f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, ShowTitle = false, Modal = false, Scrollable = false, Background = Resources.StringTable.LabelStyle(), TitleBackground = null, TitleIcon = null, Border = Resources.StringTable.LabelStyle(), Font = Resources.StringTable.DesktopFont(), ScrollUpImage = null, ScrollDownImage = null, ScrollThumbImage = null, ScrollBarImage = null, Title = null, CloseImage = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = Resources.StringTable.LabelStyle(), BiF = null, BiG = null, Bic = Resources.StringTable.LabelStyle(), BiD = Resources.StringTable.DesktopFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             d.SetLayout(DeviceProfile.Layout.TabletPortrait);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
@@ -1747,7 +1747,7 @@ namespace App.Screens {
         /// </summary>
         public Panel BuildTabletLandscapeScreen(Workspace d) {
             RootScreen = null;
-            Panel.PageOptions e = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 0f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, ShowTitle = false, Modal = false, Scrollable = false, Background = Resources.StringTable.LabelStyle(), TitleBackground = null, TitleIcon = null, Border = Resources.StringTable.LabelStyle(), Font = Resources.StringTable.DesktopFont(), ScrollUpImage = null, ScrollDownImage = null, ScrollThumbImage = null, ScrollBarImage = null, Title = null, CloseImage = null };
+            Panel.PageOptions e = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = Resources.StringTable.LabelStyle(), BiF = null, BiG = null, Bic = Resources.StringTable.LabelStyle(), BiD = Resources.StringTable.DesktopFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             d.SetLayout(DeviceProfile.Layout.TabletLandscape);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
@@ -2114,7 +2114,7 @@ namespace App.Screens {
         /// Afterwards no field points into a previously built page. It only clears references and
         /// does not remove controls from the panel.
         /// </summary>
-        public override void ReleaseControls() {
+        public override void A() {
             RootView = null;
             RootScreen = null;
             HeaderPanel = null;

@@ -32,7 +32,7 @@ namespace App.Screens {
         public LayoutScreen5(GuiManager manager, ScreenContext context) : base(manager, context) {
             ActiveProfile = null;
 
-            this.ClearState();
+            this.A();
 
             // A null context is allowed here and skips the assert in AttachContext. ActiveProfile
             // is then taken from whatever CurrentDevice the base already holds, and stays null if
@@ -52,7 +52,7 @@ namespace App.Screens {
         public LayoutScreen5(ScreenContext context) : base(context) {
             ActiveProfile = null;
 
-            this.ClearState();
+            this.A();
 
             if (context != null) {
                 this.AttachContext(context);
@@ -91,19 +91,19 @@ namespace App.Screens {
             return context.Navigate(inputEvent, this);
         }
 
-        public override void OnContentSet(object content) {
+        public override void A(object content) {
         }
 
-        public override void OnReset() {
+        public override void a() {
         }
 
-        public override void OnScreenEvent(Message message) {
+        public override void A(Message message) {
         }
 
         /// <summary>
         /// Returns false for every button, so this screen itself marks no button event as handled.
         /// </summary>
-        public override bool HandleButtonEvent(TextBox2 textBox, TextBox2.PendingRequest request) {
+        public override bool A(TextBox2 textBox, TextBox2.PendingRequest request) {
             return false;
         }
 
@@ -112,7 +112,7 @@ namespace App.Screens {
         /// buttons failed still counts as success, because BuildSurface returns the workspace
         /// anyway.
         /// </summary>
-        public override bool Initialize(GuiManager manager) {
+        public override bool A(GuiManager manager) {
             if (manager == null) {
                 Diagnostics2.Error(Resources.StringTable.ManagerMissing());
                 return false;
@@ -320,26 +320,26 @@ namespace App.Screens {
             MainCanvas = null;
 
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, 
-                X = 0, 
-                Y = 0, 
-                Width = 640, 
-                Height = 480, 
-                Mode = Panel.PageMode.Normal, 
-                CanClose = false, 
-                CanMove = false, 
-                CanResize = false, 
-                Title = Resources.StringTable.PageTitle(), // Title.
-                Icon = null, 
-                Background = null, 
-                Name = Resources.StringTable.PageTitle(), 
-                Size = Resources.StringTable.PageSize(), // Page size.
-                Header = null, 
-                Footer = null, 
-                Style = null, 
-                Theme = null, 
-                Parent = null, 
-                Tag = null
+                BIX = Panel.PageKind.Standard, 
+                BIx = 0, 
+                BIY = 0, 
+                BIy = 640, 
+                BIZ = 480, 
+                BIz = Panel.PageMode.Normal, 
+                BiA = false, 
+                Bia = false, 
+                BiB = false, 
+                BiC = Resources.StringTable.PageTitle(), // Title.
+                BiF = null, 
+                BiG = null, 
+                Bic = Resources.StringTable.PageTitle(), 
+                BiD = Resources.StringTable.PageSize(), // Page size.
+                Bib = null, 
+                Bie = null, 
+                Bif = null, 
+                Big = null, 
+                BiH = null, 
+                Bih = null
             };
 
             // Replaces the layout that BuildSurface set, so the workspace ends up with Desktop
@@ -431,26 +431,26 @@ namespace App.Screens {
 			MainCanvas = null;
 
 			Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, 
-                X = 0, 
-                Y = 0, 
-                Width = 640, 
-                Height = 480, 
-                Mode = Panel.PageMode.Normal, 
-                CanClose = false, 
-                CanMove = false, 
-                CanResize = false, 
-                Title = Resources.StringTable.PageTitle(), // Title.
-                Icon = null, 
-                Background = null, 
-                Name = Resources.StringTable.PageTitle(), 
-                Size = Resources.StringTable.PageSize(), // Page size.
-                Header = null, 
-                Footer = null, 
-                Style = null, 
-                Theme = null, 
-                Parent = null, 
-                Tag = null
+                BIX = Panel.PageKind.Standard, 
+                BIx = 0, 
+                BIY = 0, 
+                BIy = 640, 
+                BIZ = 480, 
+                BIz = Panel.PageMode.Normal, 
+                BiA = false, 
+                Bia = false, 
+                BiB = false, 
+                BiC = Resources.StringTable.PageTitle(), // Title.
+                BiF = null, 
+                BiG = null, 
+                Bic = Resources.StringTable.PageTitle(), 
+                BiD = Resources.StringTable.PageSize(), // Page size.
+                Bib = null, 
+                Bie = null, 
+                Bif = null, 
+                Big = null, 
+                BiH = null, 
+                Bih = null
 					};
 
 			workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
@@ -518,26 +518,26 @@ namespace App.Screens {
             MainCanvas = null;
 
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, 
-                X = 0, 
-                Y = 0, 
-                Width = 640, 
-                Height = 480, 
-                Mode = Panel.PageMode.Normal, 
-                CanClose = false, 
-                CanMove = false, 
-                CanResize = false, 
-                Title = Resources.StringTable.PageTitle(), // Title.
-                Icon = null, 
-                Background = null, 
-                Name = Resources.StringTable.PageTitle(), 
-                Size = Resources.StringTable.PageSize(), // Page size.
-                Header = null, 
-                Footer = null, 
-                Style = null, 
-                Theme = null, 
-                Parent = null, 
-                Tag = null
+                BIX = Panel.PageKind.Standard, 
+                BIx = 0, 
+                BIY = 0, 
+                BIy = 640, 
+                BIZ = 480, 
+                BIz = Panel.PageMode.Normal, 
+                BiA = false, 
+                Bia = false, 
+                BiB = false, 
+                BiC = Resources.StringTable.PageTitle(), // Title.
+                BiF = null, 
+                BiG = null, 
+                Bic = Resources.StringTable.PageTitle(), 
+                BiD = Resources.StringTable.PageSize(), // Page size.
+                Bib = null, 
+                Bie = null, 
+                Bif = null, 
+                Big = null, 
+                BiH = null, 
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
@@ -605,26 +605,26 @@ namespace App.Screens {
             MainCanvas = null;
 
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, 
-                X = 0, 
-                Y = 0, 
-                Width = 640, 
-                Height = 480, 
-                Mode = Panel.PageMode.Normal, 
-                CanClose = false, 
-                CanMove = false, 
-                CanResize = false, 
-                Title = Resources.StringTable.PageTitle(), // Title.
-                Icon = null, 
-                Background = null, 
-                Name = Resources.StringTable.PageTitle(), 
-                Size = Resources.StringTable.PageSize(), // Page size.
-                Header = null, 
-                Footer = null, 
-                Style = null, 
-                Theme = null, 
-                Parent = null, 
-                Tag = null
+                BIX = Panel.PageKind.Standard, 
+                BIx = 0, 
+                BIY = 0, 
+                BIy = 640, 
+                BIZ = 480, 
+                BIz = Panel.PageMode.Normal, 
+                BiA = false, 
+                Bia = false, 
+                BiB = false, 
+                BiC = Resources.StringTable.PageTitle(), // Title.
+                BiF = null, 
+                BiG = null, 
+                Bic = Resources.StringTable.PageTitle(), 
+                BiD = Resources.StringTable.PageSize(), // Page size.
+                Bib = null, 
+                Bie = null, 
+                Bif = null, 
+                Big = null, 
+                BiH = null, 
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
@@ -692,26 +692,26 @@ namespace App.Screens {
             MainCanvas = null;
 
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, 
-                X = 0, 
-                Y = 0, 
-                Width = 640, 
-                Height = 480, 
-                Mode = Panel.PageMode.Normal, 
-                CanClose = false, 
-                CanMove = false, 
-                CanResize = false, 
-                Title = Resources.StringTable.PageTitle(), // Title.
-                Icon = null, 
-                Background = null, 
-                Name = Resources.StringTable.PageTitle(), 
-                Size = Resources.StringTable.PageSize(), // Page size.
-                Header = null, 
-                Footer = null, 
-                Style = null, 
-                Theme = null, 
-                Parent = null, 
-                Tag = null
+                BIX = Panel.PageKind.Standard, 
+                BIx = 0, 
+                BIY = 0, 
+                BIy = 640, 
+                BIZ = 480, 
+                BIz = Panel.PageMode.Normal, 
+                BiA = false, 
+                Bia = false, 
+                BiB = false, 
+                BiC = Resources.StringTable.PageTitle(), // Title.
+                BiF = null, 
+                BiG = null, 
+                Bic = Resources.StringTable.PageTitle(), 
+                BiD = Resources.StringTable.PageSize(), // Page size.
+                Bib = null, 
+                Bie = null, 
+                Bif = null, 
+                Big = null, 
+                BiH = null, 
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
@@ -777,7 +777,7 @@ namespace App.Screens {
         /// Drops every reference to the built surface, page and buttons. ActiveProfile is left as
         /// it is; the constructors reset it separately before calling this.
         /// </summary>
-        public override void ClearState() {
+        public override void A() {
             ActiveSurface = null;
 
             MainCanvas = null;

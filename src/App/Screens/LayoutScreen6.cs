@@ -32,7 +32,7 @@ namespace App.Screens
             // Cleared before binding, so ActiveDisplay stays null if init is null or carries no
             // configuration.
             ActiveDisplay = null;
-            ClearControls();
+            A();
             // With a null init nothing is bound. Config then comes only from the base constructor,
             // and ActiveDisplay is set only if that Config exists.
             if (init != null)
@@ -51,7 +51,7 @@ namespace App.Screens
         {
             // Same sequence as the other constructor, without a GUI manager.
             ActiveDisplay = null;
-            ClearControls();
+            A();
             if (init != null)
             {
                 BindScreen(init);
@@ -88,21 +88,21 @@ namespace App.Screens
 
 
         //******************************************************
-        public override void OnDataChanged(object data){}
+        public override void A(object data){}
 
         //******************************************************
-        public override void OnShown(){}
+        public override void a(){}
 
         //******************************************************
-        public override void OnNotice(Message message){}
+        public override void A(Message message){}
 
         //******************************************************
-        public override bool OnChildGesture(TextBox2 sender, TextBox2.PendingRequest request){ return false; }
+        public override bool A(TextBox2 sender, TextBox2.PendingRequest request){ return false; }
 
 
         //******************************************************
         // Initializes this screen for the given GUI manager.
-        public override bool Initialize(GuiManager root)
+        public override bool A(GuiManager root)
         {
             // A null manager is logged and fails at once, before any workspace is built.
             if (root == null) {
@@ -272,11 +272,11 @@ namespace App.Screens
             // Every layout uses the same 640x480 page at origin 0,0. All control coordinates below
             // are in that space.
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard, X = 0, Y = 0, Width = 640, Height = 480, Mode = Panel.PageMode.Normal,
-                Modal = false, Scrollable = false, Draggable = false, Style = StringTable.HeaderStyle(),
-                Background = null, Foreground = null,
-                TitleStyle = StringTable.HeaderStyle(), Name = StringTable.PageName(),
-                Parent = null, OnOpen = null, OnClose = null, Tag = null, Icon = null, Cursor = null
+                BIX = Panel.PageKind.Standard, BIx = 0, BIY = 0, BIy = 640, BIZ = 480, BIz = Panel.PageMode.Normal,
+                BiA = false, Bia = false, BiB = false, BiC = StringTable.HeaderStyle(),
+                BiF = null, BiG = null,
+                Bic = StringTable.HeaderStyle(), BiD = StringTable.PageName(),
+                Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.Desktop);  // Template-specific create hook.
@@ -480,12 +480,12 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard, X = 0, Y = 0,
-                Width = 640, Height = 480, Mode = Panel.PageMode.Normal,
-                Modal = false, Scrollable = false, Draggable = false, Style = StringTable.HeaderStyle(),
-                Background = null, Foreground = null,
-                TitleStyle = StringTable.HeaderStyle(), Name = StringTable.PageName(),
-                Parent = null, OnOpen = null, OnClose = null, Tag = null, Icon = null, Cursor = null
+                BIX = Panel.PageKind.Standard, BIx = 0, BIY = 0,
+                BIy = 640, BIZ = 480, BIz = Panel.PageMode.Normal,
+                BiA = false, Bia = false, BiB = false, BiC = StringTable.HeaderStyle(),
+                BiF = null, BiG = null,
+                Bic = StringTable.HeaderStyle(), BiD = StringTable.PageName(),
+                Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);  // Template-specific create hook.
@@ -675,12 +675,12 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard, X = 0, Y = 0,
-                Width = 640, Height = 480, Mode = Panel.PageMode.Normal,
-                Modal = false, Scrollable = false, Draggable = false, Style = StringTable.HeaderStyle(),
-                Background = null, Foreground = null,
-                TitleStyle = StringTable.HeaderStyle(), Name = StringTable.PageName(),
-                Parent = null, OnOpen = null, OnClose = null, Tag = null, Icon = null, Cursor = null
+                BIX = Panel.PageKind.Standard, BIx = 0, BIY = 0,
+                BIy = 640, BIZ = 480, BIz = Panel.PageMode.Normal,
+                BiA = false, Bia = false, BiB = false, BiC = StringTable.HeaderStyle(),
+                BiF = null, BiG = null,
+                Bic = StringTable.HeaderStyle(), BiD = StringTable.PageName(),
+                Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);  // Template-specific create hook.
@@ -871,12 +871,12 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard, X = 0, Y = 0,
-                Width = 640, Height = 480, Mode = Panel.PageMode.Normal,
-                Modal = false, Scrollable = false, Draggable = false, Style = StringTable.HeaderStyle(),
-                Background = null, Foreground = null,
-                TitleStyle = StringTable.HeaderStyle(), Name = StringTable.PageName(),
-                Parent = null, OnOpen = null, OnClose = null, Tag = null, Icon = null, Cursor = null
+                BIX = Panel.PageKind.Standard, BIx = 0, BIY = 0,
+                BIy = 640, BIZ = 480, BIz = Panel.PageMode.Normal,
+                BiA = false, Bia = false, BiB = false, BiC = StringTable.HeaderStyle(),
+                BiF = null, BiG = null,
+                Bic = StringTable.HeaderStyle(), BiD = StringTable.PageName(),
+                Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);  // Template-specific create hook.
@@ -1067,12 +1067,12 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard, X = 0, Y = 0,
-                Width = 640, Height = 480, Mode = Panel.PageMode.Normal,
-                Modal = false, Scrollable = false, Draggable = false, Style = StringTable.HeaderStyle(),
-                Background = null, Foreground = null,
-                TitleStyle = StringTable.HeaderStyle(), Name = StringTable.PageName(),
-                Parent = null, OnOpen = null, OnClose = null, Tag = null, Icon = null, Cursor = null
+                BIX = Panel.PageKind.Standard, BIx = 0, BIY = 0,
+                BIy = 640, BIZ = 480, BIz = Panel.PageMode.Normal,
+                BiA = false, Bia = false, BiB = false, BiC = StringTable.HeaderStyle(),
+                BiF = null, BiG = null,
+                Bic = StringTable.HeaderStyle(), BiD = StringTable.PageName(),
+                Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);  // Template-specific create hook.
@@ -1265,7 +1265,7 @@ namespace App.Screens
 
         //******************************************************
         // Clears the references to the screen's panels and controls.
-        public override void ClearControls()
+        public override void A()
         { 
             // Every panel and control reference goes back to null, so a screen can be rebuilt
             // without holding controls from an earlier build. The constructors call this before

@@ -33,7 +33,7 @@ namespace App.Screens {
             ) {
             // The fields are cleared before the host is attached, so nothing set during base
             // construction survives into the new screen.
-            this.ClearControls();
+            this.A();
             if (
                 context != null
             ) {
@@ -54,7 +54,7 @@ namespace App.Screens {
             ): base(
                 context
             ) {
-            this.ClearControls();
+            this.A();
             if (
                 context != null
             ) {
@@ -108,13 +108,13 @@ namespace App.Screens {
         /// This screen ignores data changes, reset and state messages; its controls change only
         /// when a layout is built.
         /// </summary>
-        public override void OnDataChanged(
+        public override void A(
             object data
         ) {
         }
-        public override void Reset() {
+        public override void a() {
         }
-        public override void OnStateChanged(
+        public override void A(
                 Message message
             ) {
         }
@@ -122,7 +122,7 @@ namespace App.Screens {
         /// Every control event is reported as not handled, so the request is left for other
         /// handlers.
         /// </summary>
-        public override bool HandleControlEvent(
+        public override bool A(
                 TextBox2 control,
                 TextBox2.PendingRequest request
             ) {
@@ -132,7 +132,7 @@ namespace App.Screens {
         /// Returns true only when a root view was built. The manager's own factory is passed in, so
         /// BuildRootView's fallback to the manager is not needed on this path.
         /// </summary>
-        public override bool TryLoadPage(
+        public override bool A(
                 GuiManager manager
             ) {
             if (
@@ -344,26 +344,26 @@ namespace App.Screens {
             // previous layout's panel.
             this.Panel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 30.0f,
-                Width = 640.0f,
-                Height = 450.0f,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                Icon = null,
-                Background = StringTable.BackgroundName(),
-                Font = StringTable.FontName(),
-                ViewName = StringTable.RootViewName(),
-                Skin = StringTable.SkinName(),
-                Frame = null,
-                Overlay = StringTable.OverlayName(),
-                Music = StringTable.MusicName(),
-                Tooltip = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 30.0f,
+                BIy = 640.0f,
+                BIZ = 450.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.BackgroundName(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.RootViewName(),
+                Bie = StringTable.SkinName(),
+                Bif = null,
+                Big = StringTable.OverlayName(),
+                BiH = StringTable.MusicName(),
+                Bih = null
             };
             // The workspace layout is set before the panel is added, so the panel is created under
             // the layout it is built for. BuildRootView has already set the manager's layout; this
@@ -757,26 +757,26 @@ namespace App.Screens {
             ) {
             this.Panel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 50.0f,
-                Width = 640.0f,
-                Height = 430.0f,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                Icon = null,
-                Background = StringTable.EmptyText(),
-                Font = StringTable.FontName(),
-                ViewName = StringTable.RootViewName(),
-                Skin = StringTable.SkinName(),
-                Frame = null,
-                Overlay = null,
-                Music = null,
-                Tooltip = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 50.0f,
+                BIy = 640.0f,
+                BIZ = 430.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.RootViewName(),
+                Bie = StringTable.SkinName(),
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.Panel = workspace.AddPanel(
@@ -1137,26 +1137,26 @@ namespace App.Screens {
             ) {
             this.Panel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 55.0f,
-                Width = 640.0f,
-                Height = 425.0f,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                Icon = null,
-                Background = StringTable.EmptyText(),
-                Font = StringTable.FontName(),
-                ViewName = StringTable.RootViewName(),
-                Skin = StringTable.SkinName(),
-                Frame = null,
-                Overlay = null,
-                Music = null,
-                Tooltip = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 55.0f,
+                BIy = 640.0f,
+                BIZ = 425.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.RootViewName(),
+                Bie = StringTable.SkinName(),
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.Panel = workspace.AddPanel(
@@ -1518,26 +1518,26 @@ namespace App.Screens {
             ) {
             this.Panel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 35.0f,
-                Width = 640.0f,
-                Height = 445.0f,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                Icon = null,
-                Background = StringTable.EmptyText(),
-                Font = StringTable.FontName(),
-                ViewName = StringTable.RootViewName(),
-                Skin = StringTable.SkinName(),
-                Frame = null,
-                Overlay = null,
-                Music = null,
-                Tooltip = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 35.0f,
+                BIy = 640.0f,
+                BIZ = 445.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.RootViewName(),
+                Bie = StringTable.SkinName(),
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.Panel = workspace.AddPanel(
@@ -1893,26 +1893,26 @@ namespace App.Screens {
             ) {
             this.Panel = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 40.0f,
-                Width = 640.0f,
-                Height = 440.0f,
-                Mode = Panel.PageMode.Normal,
-                Visible = true,
-                Modal = false,
-                Enabled = true,
-                Title = StringTable.EmptyText(),
-                Subtitle = StringTable.EmptyText(),
-                Icon = null,
-                Background = StringTable.EmptyText(),
-                Font = StringTable.FontName(),
-                ViewName = StringTable.RootViewName(),
-                Skin = StringTable.SkinName(),
-                Frame = null,
-                Overlay = null,
-                Music = null,
-                Tooltip = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 40.0f,
+                BIy = 640.0f,
+                BIZ = 440.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.EmptyText(),
+                BiF = StringTable.EmptyText(),
+                BiG = null,
+                Bic = StringTable.EmptyText(),
+                BiD = StringTable.FontName(),
+                Bib = StringTable.RootViewName(),
+                Bie = StringTable.SkinName(),
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.Panel = workspace.AddPanel(
@@ -2263,7 +2263,7 @@ namespace App.Screens {
         /// methods leave alone. The constructors call this first, so a new screen starts with every
         /// field null before a host is attached.
         /// </summary>
-        public override void ClearControls() {
+        public override void A() {
             this.RootView = null;
             this.Panel = null;
             this.ItemList = null;

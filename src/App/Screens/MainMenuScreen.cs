@@ -22,7 +22,7 @@ public MainMenuScreen(GuiManager d, ScreenContext e) : base(d, e)
 {
   Host = null;
   // Controls are cleared before binding so a new screen never starts with leftover references.
-  this.ClearControls();
+  this.A();
   if (e != null)
   {
     this.Bind(e);
@@ -38,7 +38,7 @@ public MainMenuScreen(GuiManager d, ScreenContext e) : base(d, e)
 public MainMenuScreen(ScreenContext d) : base(d)
 {
   Host = null;
-  this.ClearControls();
+  this.A();
   if (d != null)
   {
     this.Bind(d);
@@ -68,24 +68,24 @@ public bool TryBind(ScreenContext d, InputEvent e)
   return d.A(e, this);
 }
 
-public override void OnMessage(object d)
+public override void A(object d)
 {
 }
 
-public override void OnUnload()
+public override void a()
 {
 }
 
-public override void OnEvent(Message d)
+public override void A(Message d)
 {
 }
 
-public override bool OnControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 {
   return false;
 }
 
-public override bool Open(GuiManager d)
+public override bool A(GuiManager d)
 {
   if (d == null)
   {
@@ -358,7 +358,7 @@ public bool CreateButtons(Panel d)
   return true;
 }
 
-public override void ClearControls()
+public override void A()
 {
   Window = null;
   Page = null;

@@ -28,13 +28,13 @@ namespace App.Screens
 		/// references. With a null context the display profile comes only from an existing Session.
 		/// </summary>
 		public MenuScreen (App.Toolkit.GuiManager manager, App.Screens2.ScreenContext context) : base (manager, context) {
-			this.ClearControls ();
+			this.A ();
 			if (context != null) this.BindHost (context);
 			if (Session != null) DisplayMode = Session.Profile;
 		}
 		
 		public MenuScreen (App.Screens2.ScreenContext context) : base (context) {
-			this.ClearControls ();
+			this.A ();
 			if (context != null) this.BindHost (context);
 			if (Session != null) DisplayMode = Session.Profile;
 		}
@@ -62,16 +62,16 @@ namespace App.Screens
 			return (context.Show (input, this));
 		}
 		
-		public override void OnStateChanged (object state) { }
-		public override void OnReset () { }
-		public override void OnMessage (App.Toolkit.Message message) { }
-		public override bool OnControlEvent (App.Toolkit.TextBox2 control, App.Toolkit.TextBox2.PendingRequest request) { return (false); }
+		public override void A (object state) { }
+		public override void a () { }
+		public override void A (App.Toolkit.Message message) { }
+		public override bool A (App.Toolkit.TextBox2 control, App.Toolkit.TextBox2.PendingRequest request) { return (false); }
 		
 		/// <summary>
 		/// Success here means only that the root workspace was created; a missing control inside it
 		/// does not make this return false.
 		/// </summary>
-		public override bool Start (App.Toolkit.GuiManager manager) {
+		public override bool A (App.Toolkit.GuiManager manager) {
 			if (manager == null) {
 				Core.Diagnostics2.Error (Resources.StringTable.NullManagerError ());
 				return (false);
@@ -166,7 +166,7 @@ namespace App.Screens
 			MainWindow = null;
 			
 			App.Screens2.Panel.PageOptions options = new App.Screens2.Panel.PageOptions () {
-				Kind = App.Screens2.Panel.PageKind.Standard, Left = 0, Top = 0, Width = 640, Height = 480, Mode = App.Screens2.Panel.PageMode.Normal, IsModal = false, IsMovable = false, IsClosable = false, Background = Resources.StringTable.BlankText (), Frame = null, Cursor = null, Style = Resources.StringTable.BlankText (), Caption = Resources.StringTable.PageCaption (), Icon = null, OnOpen = null, OnClose = null, OnFocus = null, OnBlur = null, OnResize = null
+				BIX = App.Screens2.Panel.PageKind.Standard, BIx = 0, BIY = 0, BIy = 640, BIZ = 480, BIz = App.Screens2.Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = Resources.StringTable.BlankText (), BiF = null, BiG = null, Bic = Resources.StringTable.BlankText (), BiD = Resources.StringTable.PageCaption (), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null
 			};
 			
 			// This runs after the workspace took the manager's layout in BuildRoot, so the Desktop
@@ -358,7 +358,7 @@ namespace App.Screens
 		/// <summary>
 		/// Only the references are dropped here; nothing is removed from a panel or workspace.
 		/// </summary>
-		public override void ClearControls () {
+		public override void A () {
 			RootPanel = null;
 			MainWindow = null;
 			

@@ -56,7 +56,7 @@ namespace App.Screens
             // control reference is dropped before any host is attached, so a screen built without
             // a context has no stale references.
             CurrentWindow = null;
-            ClearControls();
+            A();
 
             // A null context skips AttachHost, whose assertion would otherwise fire; the screen
             // then stays unbound until AttachHost is called.
@@ -82,7 +82,7 @@ namespace App.Screens
             // Same startup order as the two-argument constructor: clear first, then attach only a
             // non-null context, then copy the profile from xA if it exists.
             CurrentWindow = null;
-            ClearControls();
+            A();
 
             if (d != null)
             {
@@ -132,17 +132,17 @@ namespace App.Screens
             return d.A(e, this);
         }
 
-        public override void OnNotified(object d)
+        public override void A(object d)
         {
             // No thing to do.
         }
 
-        public override void OnReset()
+        public override void a()
         {
             // No thing to do.
         }
 
-        public override void OnMessage(Message d)
+        public override void A(Message d)
         {
             // No thing to do.
         }
@@ -150,7 +150,7 @@ namespace App.Screens
         /// <summary>
         /// Returning false reports every input as not handled by this screen.
         /// </summary>
-        public override bool HandleInput(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         {
             return false;
         }
@@ -160,7 +160,7 @@ namespace App.Screens
         /// or when BuildScene yields no workspace; a partly built control set still counts as
         /// success, because BuildCanvas only logs that failure.
         /// </summary>
-        public override bool Activate(GuiManager d)
+        public override bool A(GuiManager d)
         {
             // Validate the input.
             if (d == null)
@@ -1007,7 +1007,7 @@ namespace App.Screens
         /// BuildControls leaves alone. It only nulls the fields; the created objects stay with the
         /// panel that owns them.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             // Recover.
             ActiveScene = null;

@@ -90,7 +90,7 @@ namespace App.Screens
 			// Fields are reset before binding, so a failed assert in BindContext leaves no stale
 			// profile or control references.
 			RootContext = null;
-			this.ClearControls();
+			this.A();
 			if (e != null)
 			{
 				this.BindContext(e);
@@ -108,7 +108,7 @@ namespace App.Screens
 		public OptionsMenu(App.Screens2.ScreenContext d) : base(d)
 		{
 			RootContext = null;
-			this.ClearControls();
+			this.A();
 			if (d != null)
 			{
 				this.BindContext(d);
@@ -152,14 +152,14 @@ namespace App.Screens
 		/// Handles attachment.
 		/// </summary>
 		/// <param name="d">The input data.</param>
-		public override void OnAttached(object d)
+		public override void A(object d)
 		{
 		}
 
 		/// <summary>
 		/// Updates the state of this screen.
 		/// </summary>
-		public override void OnUpdate()
+		public override void a()
 		{
 		}
 
@@ -167,7 +167,7 @@ namespace App.Screens
 		/// Handles a message.
 		/// </summary>
 		/// <param name="d">The message.</param>
-		public override void OnMessage(App.Toolkit.Message d)
+		public override void A(App.Toolkit.Message d)
 		{
 		}
 
@@ -177,7 +177,7 @@ namespace App.Screens
 		/// <param name="d">The control.</param>
 		/// <param name="e">The pending request.</param>
 		/// <returns>True when handled, otherwise false.</returns>
-		public override bool OnControlEvent(App.Toolkit.TextBox2 d, App.Toolkit.TextBox2.PendingRequest e)
+		public override bool A(App.Toolkit.TextBox2 d, App.Toolkit.TextBox2.PendingRequest e)
 		{
 			// Every control event is reported as unhandled.
 			return false;
@@ -188,7 +188,7 @@ namespace App.Screens
 		/// </summary>
 		/// <param name="d">The GUI manager.</param>
 		/// <returns>True when successful, otherwise false.</returns>
-		public override bool InitializeHost(App.Toolkit.GuiManager d)
+		public override bool A(App.Toolkit.GuiManager d)
 		{
 			if (d == null)
 			{
@@ -303,26 +303,26 @@ namespace App.Screens
 			Panel = null;
 			App.Screens2.Panel.PageOptions e = new App.Screens2.Panel.PageOptions()
 			{
-				Kind = App.Screens2.Panel.PageKind.Standard,
-				X = 0f,
-				Y = 30f,
-				Width = 640f,
-				Height = 450f,
-				Mode = App.Screens2.Panel.PageMode.Normal,
-				IsVisible = true,
-				IsModal = false,
-				IsEnabled = true,
-				BackgroundStyle = Resources.StringTable.ButtonStyle(),
-				BorderStyle = Resources.StringTable.ButtonStyle(),
-				OverlayStyle = null,
-				TitleStyle = Resources.StringTable.LabelStyle(),
-				FontName = Resources.StringTable.FontName(),
-				Title = Resources.StringTable.OptionsTitle(),
-				BackgroundImage = Resources.StringTable.PanelBackground(),
-				OverlayImage = null,
-				Caption = Resources.StringTable.OptionsCaption(),
-				FrameImage = Resources.StringTable.PanelFrame(),
-				IconImage = null
+				BIX = App.Screens2.Panel.PageKind.Standard,
+				BIx = 0f,
+				BIY = 30f,
+				BIy = 640f,
+				BIZ = 450f,
+				BIz = App.Screens2.Panel.PageMode.Normal,
+				BiA = true,
+				Bia = false,
+				BiB = true,
+				BiC = Resources.StringTable.ButtonStyle(),
+				BiF = Resources.StringTable.ButtonStyle(),
+				BiG = null,
+				Bic = Resources.StringTable.LabelStyle(),
+				BiD = Resources.StringTable.FontName(),
+				Bib = Resources.StringTable.OptionsTitle(),
+				Bie = Resources.StringTable.PanelBackground(),
+				Bif = null,
+				Big = Resources.StringTable.OptionsCaption(),
+				BiH = Resources.StringTable.PanelFrame(),
+				Bih = null
 			};
 			// This forces the Desktop layout onto the workspace, replacing the layout CreateFrame
 			// took from the manager.
@@ -560,7 +560,7 @@ namespace App.Screens
 		/// <summary>
 		/// Releases the references to the workspace, the panel and the controls.
 		/// </summary>
-		public override void ClearControls()
+		public override void A()
 		{
 			// Only references are dropped here. The same fields are nulled again at the start of
 			// each BuildControls call.

@@ -47,7 +47,7 @@ namespace App.Screens
             : base(_infoCtor, _asbCtor)
         {
             this.Screen = null;
-            this.ClearControls();
+            this.A();
             if (_asbCtor != null)
             {
                 this.Attach(_asbCtor);
@@ -61,7 +61,7 @@ namespace App.Screens
         public PageLayoutBuilder(ScreenContext _asbCtor) : base(_asbCtor)
         {
             this.Screen = null;
-            this.ClearControls();
+            this.A();
             if (_asbCtor != null)
             {
                 this.Attach(_asbCtor);
@@ -100,22 +100,22 @@ namespace App.Screens
         /// Intentionally empty overrides: this screen keeps no state of its own to apply, reset or
         /// react to.
         /// </summary>
-        public override void ApplyState(object _asbData)
+        public override void A(object _asbData)
         {
         }
 
-        public override void Reset()
+        public override void a()
         {
         }
 
-        public override void ApplyEvent(Message _events)
+        public override void A(Message _events)
         {
         }
 
         /// <summary>
         /// Always reports the event as unhandled.
         /// </summary>
-        public override bool HandleControlEvent(TextBox2 _node, TextBox2.PendingRequest _eventType)
+        public override bool A(TextBox2 _node, TextBox2.PendingRequest _eventType)
         {
             return false;
         }
@@ -124,7 +124,7 @@ namespace App.Screens
         /// Succeeds only when a workspace was created. Control creation errors inside the page do
         /// not make this return false.
         /// </summary>
-        public override bool Initialize(GuiManager _infoMenu)
+        public override bool A(GuiManager _infoMenu)
         {
             if (_infoMenu == null)
             {
@@ -313,26 +313,26 @@ namespace App.Screens
             this.MainPage = null;
             Panel.PageOptions _infoLayoutDefault = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = false,
-                ShowFrame = false,
-                ShowFooter = false,
-                Skin = StringTable.NoSkin(),
-                TitleSkin = null,
-                FooterSkin = null,
-                FrameSkin = StringTable.NoSkin(),
-                Style = StringTable.DefaultStyle(),
-                Title = null,
-                Subtitle = null,
-                FooterLabel = null,
-                FooterIcon = null,
-                FooterName = null,
-                FooterAction = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.NoSkin(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.NoSkin(),
+                BiD = StringTable.DefaultStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // SetLayout runs before AddPanel, so the panel is added under this page's layout even
             // when this was reached through a fallback in BuildPanel.
@@ -697,26 +697,26 @@ namespace App.Screens
             this.MainPage = null;
             Panel.PageOptions _infoLayoutDefault = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 50f,
-                Width = 640f,
-                Height = 430f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                ShowFrame = true,
-                ShowFooter = true,
-                Skin = StringTable.ButtonSkin(),
-                TitleSkin = StringTable.ButtonSkin(),
-                FooterSkin = StringTable.ButtonSkin(),
-                FrameSkin = StringTable.ButtonSkin(),
-                Style = StringTable.StyleName(),
-                Title = StringTable.CaptionKey(),
-                Subtitle = StringTable.SubtitleKey(),
-                FooterLabel = StringTable.FooterLeftKey(),
-                FooterIcon = null,
-                FooterName = StringTable.FooterKey(),
-                FooterAction = StringTable.FooterLeftAction()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 50f,
+                BIy = 640f,
+                BIZ = 430f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.ButtonSkin(),
+                BiF = StringTable.ButtonSkin(),
+                BiG = StringTable.ButtonSkin(),
+                Bic = StringTable.ButtonSkin(),
+                BiD = StringTable.StyleName(),
+                Bib = StringTable.CaptionKey(),
+                Bie = StringTable.SubtitleKey(),
+                Bif = StringTable.FooterLeftKey(),
+                Big = null,
+                BiH = StringTable.FooterKey(),
+                Bih = StringTable.FooterLeftAction()
             };
             _infoMToAdopt.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.MainPage = _infoMToAdopt.AddPanel(StringTable.PageKey(), ref _infoLayoutDefault);
@@ -829,26 +829,26 @@ namespace App.Screens
             this.MainPage = null;
             Panel.PageOptions _infoLayoutDefault = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 55f,
-                Width = 640f,
-                Height = 425f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                ShowFrame = true,
-                ShowFooter = true,
-                Skin = StringTable.ButtonSkin(),
-                TitleSkin = StringTable.ButtonSkin(),
-                FooterSkin = StringTable.ButtonSkin(),
-                FrameSkin = StringTable.ButtonSkin(),
-                Style = StringTable.StyleName(),
-                Title = StringTable.CaptionKey(),
-                Subtitle = StringTable.SubtitleKey(),
-                FooterLabel = StringTable.FooterLeftKey(),
-                FooterIcon = null,
-                FooterName = StringTable.FooterKey(),
-                FooterAction = StringTable.FooterLeftAction()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 55f,
+                BIy = 640f,
+                BIZ = 425f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.ButtonSkin(),
+                BiF = StringTable.ButtonSkin(),
+                BiG = StringTable.ButtonSkin(),
+                Bic = StringTable.ButtonSkin(),
+                BiD = StringTable.StyleName(),
+                Bib = StringTable.CaptionKey(),
+                Bie = StringTable.SubtitleKey(),
+                Bif = StringTable.FooterLeftKey(),
+                Big = null,
+                BiH = StringTable.FooterKey(),
+                Bih = StringTable.FooterLeftAction()
             };
             _infoMToAdopt.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.MainPage = _infoMToAdopt.AddPanel(StringTable.PageKey(), ref _infoLayoutDefault);
@@ -956,26 +956,26 @@ namespace App.Screens
             this.MainPage = null;
             Panel.PageOptions _infoLayoutDefault = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 35f,
-                Width = 640f,
-                Height = 445f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                ShowFrame = true,
-                ShowFooter = true,
-                Skin = StringTable.ButtonSkin(),
-                TitleSkin = StringTable.ButtonSkin(),
-                FooterSkin = StringTable.ButtonSkin(),
-                FrameSkin = StringTable.ButtonSkin(),
-                Style = StringTable.StyleName(),
-                Title = StringTable.CaptionKey(),
-                Subtitle = StringTable.SubtitleKey(),
-                FooterLabel = StringTable.FooterLeftKey(),
-                FooterIcon = null,
-                FooterName = StringTable.FooterKey(),
-                FooterAction = StringTable.FooterLeftAction()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 35f,
+                BIy = 640f,
+                BIZ = 445f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.ButtonSkin(),
+                BiF = StringTable.ButtonSkin(),
+                BiG = StringTable.ButtonSkin(),
+                Bic = StringTable.ButtonSkin(),
+                BiD = StringTable.StyleName(),
+                Bib = StringTable.CaptionKey(),
+                Bie = StringTable.SubtitleKey(),
+                Bif = StringTable.FooterLeftKey(),
+                Big = null,
+                BiH = StringTable.FooterKey(),
+                Bih = StringTable.FooterLeftAction()
             };
             _infoMToAdopt.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.MainPage = _infoMToAdopt.AddPanel(StringTable.PageKey(), ref _infoLayoutDefault);
@@ -1112,26 +1112,26 @@ namespace App.Screens
             this.MainPage = null;
             Panel.PageOptions _infoLayoutDefault = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 40f,
-                Width = 640f,
-                Height = 440f,
-                Mode = Panel.PageMode.Normal,
-                ShowTitle = true,
-                ShowFrame = true,
-                ShowFooter = true,
-                Skin = StringTable.ButtonSkin(),
-                TitleSkin = StringTable.ButtonSkin(),
-                FooterSkin = StringTable.ButtonSkin(),
-                FrameSkin = StringTable.ButtonSkin(),
-                Style = StringTable.StyleName(),
-                Title = StringTable.CaptionKey(),
-                Subtitle = StringTable.SubtitleKey(),
-                FooterLabel = StringTable.FooterLeftKey(),
-                FooterIcon = null,
-                FooterName = StringTable.FooterKey(),
-                FooterAction = StringTable.FooterLeftAction()
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 40f,
+                BIy = 640f,
+                BIZ = 440f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = true,
+                BiB = true,
+                BiC = StringTable.ButtonSkin(),
+                BiF = StringTable.ButtonSkin(),
+                BiG = StringTable.ButtonSkin(),
+                Bic = StringTable.ButtonSkin(),
+                BiD = StringTable.StyleName(),
+                Bib = StringTable.CaptionKey(),
+                Bie = StringTable.SubtitleKey(),
+                Bif = StringTable.FooterLeftKey(),
+                Big = null,
+                BiH = StringTable.FooterKey(),
+                Bih = StringTable.FooterLeftAction()
             };
             _infoMToAdopt.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.MainPage = _infoMToAdopt.AddPanel(StringTable.PageKey(), ref _infoLayoutDefault);
@@ -1259,7 +1259,7 @@ namespace App.Screens
         /// <summary>
         /// Drops references only. It does not remove the controls from their panel or workspace.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             this.LayoutPanel = null;
             this.MainPage = null;

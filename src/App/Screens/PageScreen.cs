@@ -69,7 +69,7 @@ namespace App.Screens
         public PageScreen(GuiManager d, ScreenContext e) : base(d, e)
         {
             Host = null;
-            this.ClearControls();
+            this.A();
             if (e != null)
             {
                 this.Attach(e);
@@ -85,7 +85,7 @@ namespace App.Screens
         public PageScreen(ScreenContext d) : base(d)
         {
             Host = null;
-            this.ClearControls();
+            this.A();
             if (d != null)
             {
                 this.Attach(d);
@@ -124,17 +124,17 @@ namespace App.Screens
             return d.A(e, (ScreenBase)this);
         }
 
-        public override void HandleMessage(object d)
+        public override void A(object d)
         {
 
         }
 
-        public override void OnReset()
+        public override void a()
         {
 
         }
 
-        public override void HandleEvent(Message d)
+        public override void A(Message d)
         {
 
         }
@@ -143,7 +143,7 @@ namespace App.Screens
         /// Returns false for every control and request, so this screen never reports control input
         /// as handled.
         /// </summary>
-        public override bool HandleControlInput(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         {
             return false;
         }
@@ -152,7 +152,7 @@ namespace App.Screens
         /// A null manager is logged and returns false. Otherwise success means only that CreateRoot
         /// returned a workspace. A failed control build inside it does not make this return false.
         /// </summary>
-        public override bool Initialize(GuiManager d)
+        public override bool A(GuiManager d)
         {
             if (d == null)
             {
@@ -988,7 +988,7 @@ namespace App.Screens
         }
 
         // Cleans up the UI.
-        public override void ClearControls()
+        public override void A()
         {
             RootPanel = null;
 

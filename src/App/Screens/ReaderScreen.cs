@@ -43,7 +43,7 @@ namespace App.Screens {
     /// </summary>
     public ReaderScreen(GuiManager d, ScreenContext e) : base(d,e) {
       ActiveProfile = null;
-      ClearControls();
+      A();
       if (e != null) {
         BindModel(e);
       }
@@ -59,7 +59,7 @@ namespace App.Screens {
     /// </summary>
     public ReaderScreen(ScreenContext d) : base(d) {
       ActiveProfile = null;
-      ClearControls();
+      A();
       if (d != null) {
         BindModel(d);
       }
@@ -87,20 +87,20 @@ namespace App.Screens {
       BindModel(d);
       return d.A(e, this);
     }
-    public override void HandleObject(object d) {
+    public override void A(object d) {
     }
-    public override void OnDetach() {
+    public override void a() {
     }
-    public override void HandleHostEvent(Message d) {
+    public override void A(Message d) {
     }
-    public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e) {
+    public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
       return false;
     }
     /// <summary>
     /// A null manager is logged and gives false, with no page built. Otherwise the result only
     /// reports whether CreatePage returned a page.
     /// </summary>
-    public override bool TryLoadSource(GuiManager d) {
+    public override bool A(GuiManager d) {
       if (d == null) {
         Diagnostics2.e(StringTable.gP());
         return false;
@@ -1741,7 +1741,7 @@ namespace App.Screens {
     /// This nulls every control field, plus CurrentPage and LayoutRoot, including HeaderBar and the
     /// desktop-only buttons. It is the only reset that covers all of them.
     /// </summary>
-    public override void ClearControls() {
+    public override void A() {
       CurrentPage = null;
       LayoutRoot = null;
       TitleBar = null;

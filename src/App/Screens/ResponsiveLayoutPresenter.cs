@@ -37,7 +37,7 @@ namespace App.Screens {
         /// </summary>
         public ResponsiveLayoutPresenter(GuiManager manager, ScreenContext context) : base(manager, context) {
             CurrentProfile = null;
-            this.ClearControls();
+            this.A();
             if (context != null) {
                 this.BindHost(context);
             }
@@ -51,7 +51,7 @@ namespace App.Screens {
         /// </summary>
         public ResponsiveLayoutPresenter(ScreenContext context) : base(context) {
             CurrentProfile = null;
-            this.ClearControls();
+            this.A();
             if (context != null) {
                 this.BindHost(context);
             }
@@ -81,20 +81,20 @@ namespace App.Screens {
             return context.Attach(inputEvent, (ScreenBase) this);
         }
 
-        public override void OnNotify(object sender) {
+        public override void A(object sender) {
         }
 
-        public override void OnReset() {
+        public override void a() {
         }
 
-        public override void HandleEvent(Message message) {
+        public override void A(Message message) {
         }
 
         /// <summary>
         /// Returning false leaves every control event unhandled by this screen, so the caller can
         /// pass it on elsewhere.
         /// </summary>
-        public override bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest request) {
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
             return false;
         }
 
@@ -102,7 +102,7 @@ namespace App.Screens {
         /// Succeeds only if a workspace was built. The workspace is not returned here; CreatePanel
         /// keeps it in CurrentPanel.
         /// </summary>
-        public override bool TryLoad(GuiManager manager) {
+        public override bool A(GuiManager manager) {
             if (manager == null) {
                 Diagnostics2.Error(StringTable.GuiManagerMissing());
                 return false;
@@ -247,26 +247,26 @@ namespace App.Screens {
         public Panel CreateDesktopPage(Workspace workspace) {
             CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640,
-                Height = 480,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Scrollable = false,
-                Hidden = false,
-                Style = StringTable.DefaultStyle(),
-                Skin = StringTable.PageSkin(),
-                Icon = null,
-                FrameStyle = StringTable.DefaultStyle(),
-                OpenSound = null,
-                CloseSound = null,
-                Tag = null,
-                Tooltip = null,
-                HeaderText = null,
-                FooterText = null,
-                Data = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640,
+                BIZ = 480,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = StringTable.PageSkin(),
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = null,
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // The workspace layout is set again here, so calling this builder directly also tags
             // the workspace as desktop.
@@ -474,26 +474,26 @@ namespace App.Screens {
         public Panel CreatePhonePortraitPage(Workspace workspace) {
             CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640,
-                Height = 480,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Scrollable = false,
-                Hidden = false,
-                Style = StringTable.DefaultStyle(),
-                Skin = StringTable.PageSkin(),
-                Icon = null,
-                FrameStyle = StringTable.DefaultStyle(),
-                OpenSound = null,
-                CloseSound = null,
-                Tag = null,
-                Tooltip = null,
-                HeaderText = null,
-                FooterText = null,
-                Data = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640,
+                BIZ = 480,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = StringTable.PageSkin(),
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = null,
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
@@ -678,26 +678,26 @@ namespace App.Screens {
         public Panel CreatePhoneLandscapePage(Workspace workspace) {
             CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640f,
-                Height = 45.31f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Scrollable = false,
-                Hidden = false,
-                Style = StringTable.DefaultStyle(),
-                Skin = StringTable.PageSkin(),
-                Icon = null,
-                FrameStyle = StringTable.DefaultStyle(),
-                OpenSound = null,
-                CloseSound = null,
-                Tag = null,
-                Tooltip = null,
-                HeaderText = null,
-                FooterText = null,
-                Data = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640f,
+                BIZ = 45.31f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = StringTable.PageSkin(),
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = null,
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
@@ -854,26 +854,26 @@ namespace App.Screens {
         public Panel CreateTabletPortraitPage(Workspace workspace) {
             CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Scrollable = false,
-                Hidden = false,
-                Style = StringTable.DefaultStyle(),
-                Skin = StringTable.PageSkin(),
-                Icon = null,
-                FrameStyle = StringTable.DefaultStyle(),
-                OpenSound = null,
-                CloseSound = null,
-                Tag = null,
-                Tooltip = null,
-                HeaderText = null,
-                FooterText = null,
-                Data = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = StringTable.PageSkin(),
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = null,
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
@@ -1043,26 +1043,26 @@ namespace App.Screens {
         public Panel CreateTabletLandscapePage(Workspace workspace) {
             CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640f,
-                Height = 25.18f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Scrollable = false,
-                Hidden = false,
-                Style = StringTable.DefaultStyle(),
-                Skin = StringTable.PageSkin(),
-                Icon = null,
-                FrameStyle = StringTable.TabletLandscapeStyle(),
-                OpenSound = null,
-                CloseSound = null,
-                Tag = null,
-                Tooltip = null,
-                HeaderText = null,
-                FooterText = null,
-                Data = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640f,
+                BIZ = 25.18f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = StringTable.PageSkin(),
+                BiG = null,
+                Bic = StringTable.TabletLandscapeStyle(),
+                BiD = null,
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
@@ -1231,7 +1231,7 @@ namespace App.Screens {
         /// MenuButtonTwelve, which only the desktop builder assigns. The controls themselves are
         /// not removed from their panel here.
         /// </summary>
-        public override void ClearControls() {
+        public override void A() {
             CurrentPanel = null;
             CurrentPage = null;
             TitleBar = null;

@@ -41,7 +41,7 @@ namespace App.Screens
             // ResetFields runs before AttachSource so a new screen starts with no workspace, page
             // or element references.
             Display = null;
-            ResetFields();
+            A();
             // A null context skips attachment. Display then stays null unless ParentContext is
             // already non-null.
             if( context != null ) AttachSource( context );
@@ -53,7 +53,7 @@ namespace App.Screens
         public ResponsiveMenuScreen( ScreenContext context ) : base( context )
         {
             Display = null;
-            ResetFields();
+            A();
             if( context != null ) AttachSource( context );
             if( ParentContext != null )
                 Display = ParentContext.Display;
@@ -80,25 +80,25 @@ namespace App.Screens
             return context.Attach( input, this );
         }
 
-        public override void HandleObject( object value )
+        public override void A( object value )
         {
         }
 
-        public override void Activate()
+        public override void a()
         {
         }
 
-        public override void HandleMessage( Message message )
+        public override void A( Message message )
         {
         }
 
-        public override bool HandleInput( TextBox2 box, TextBox2.PendingRequest request )
+        public override bool A( TextBox2 box, TextBox2.PendingRequest request )
         {
             return false;
         }
 
         ///<summary>Initializes screen.</summary>
-        public override bool InitializeContext( GuiManager manager )
+        public override bool A( GuiManager manager )
         {
             if( manager == null )
             {
@@ -358,7 +358,7 @@ namespace App.Screens
         }
 
         ///<summary>Clears references to workspace, page and its elements.</summary>
-        public override void ResetFields()
+        public override void A()
         {
             // Unlike BeginWidgets, this also drops the workspace and the page.
             ActivePanel = null;
@@ -382,26 +382,26 @@ namespace App.Screens
             // on.
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsHidden = false,
-                Style = StringTable.DefaultStyle(),
-                OnOpen = null,
-                OnClose = null,
-                TitleStyle = StringTable.DefaultStyle(),
-                Texture = StringTable.DefaultTexture(),
-                Title = null,
-                OnShow = null,
-                OnHide = null,
-                OnFocus = null,
-                OnBlur = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyle(),
+                BiD = StringTable.DefaultTexture(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // The workspace layout is set before the panel is added, so the panel is added under
             // this page's layout.

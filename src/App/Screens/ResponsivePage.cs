@@ -32,7 +32,7 @@ namespace App.Screens {
             this.Profile = null;
             // Reset runs before AttachSource so every view field starts null whichever constructor
             // is used.
-            this.Reset();
+            this.A();
             if ((e != null)) {
                 this.AttachSource(e);
             }
@@ -47,7 +47,7 @@ namespace App.Screens {
             : 
                 base(d) {
             this.Profile = null;
-            this.Reset();
+            this.A();
             if ((d != null)) {
                 this.AttachSource(d);
             }
@@ -84,16 +84,16 @@ namespace App.Screens {
         /// The four handlers below take no action; OnControlEvent returns false for every control,
         /// so this screen reports no event as handled.
         /// </summary>
-        public override void OnMessage(object d) {
+        public override void A(object d) {
         }
         
-        public override void OnUpdate() {
+        public override void a() {
         }
         
-        public override void OnViewEvent(Message d) {
+        public override void A(Message d) {
         }
         
-        public override bool OnControlEvent(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
             return false;
         }
         
@@ -101,7 +101,7 @@ namespace App.Screens {
         /// Returns false when d is null or no root view can be made; on success the built view is
         /// kept in RootView.
         /// </summary>
-        public override bool Load(GuiManager d) {
+        public override bool A(GuiManager d) {
             if ((d == null)) {
                 Diagnostics2.e(Resources.StringTable.gP());
                 return false;
@@ -781,7 +781,7 @@ namespace App.Screens {
         /// Clears every built view reference; any view already added to a workspace is left as it
         /// is.
         /// </summary>
-        public override void Reset() {
+        public override void A() {
             this.RootView = null;
             this.ActiveScene = null;
             this.HeaderLabel = null;

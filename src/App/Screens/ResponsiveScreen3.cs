@@ -153,7 +153,7 @@ namespace App.Screens
         public ResponsiveScreen3(GuiManager manager, ScreenContext context) : base(manager, context)
         {
             Profile = null;
-            ResetFields();
+            A();
             if (context != null)
             {
                 BindContext(context);
@@ -169,7 +169,7 @@ namespace App.Screens
         public ResponsiveScreen3(ScreenContext context) : base(context)
         {
             Profile = null;
-            ResetFields();
+            A();
             if (context != null)
             {
                 BindContext(context);
@@ -205,22 +205,22 @@ namespace App.Screens
             return context.Show(inputEvent, this);
         }
 
-        public override void HandleData(object data)
+        public override void A(object data)
         {
         }
 
-        public override void Refresh()
+        public override void a()
         {
         }
 
-        public override void HandleEvent(Message message)
+        public override void A(Message message)
         {
         }
 
         /// <summary>
         /// Child events are never consumed here. Returning false lets the caller handle them.
         /// </summary>
-        public override bool HandleChildEvent(TextBox2 source, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 source, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -229,7 +229,7 @@ namespace App.Screens
         /// Succeeds whenever a workspace could be created. A control that fails to build is only
         /// logged inside the View builders, so it does not make this return false.
         /// </summary>
-        public override bool TryOpenView(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -396,7 +396,7 @@ namespace App.Screens
             LayoutView = null;
             // The page fills the fixed 640 by 480 design area from the origin, and it cannot be
             // moved or resized.
-            Panel.PageOptions options = new Panel.PageOptions() { Kind = Panel.PageKind.Standard, X = 0f, Y = 0f, Width = 640f, Height = 480f, Mode = Panel.PageMode.Normal, IsModal = false, IsDraggable = false, IsResizable = false, Style = StringTable.PlainStyle(), Title = null, IconName = null, FrameStyle = StringTable.PlainStyle(), BorderStyle = StringTable.PanelFrameStyle(), ParentName = null, OnOpen = null, OnClose = null, OnFocus = null, OnBlur = null, Tag = null };
+            Panel.PageOptions options = new Panel.PageOptions() { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = StringTable.PlainStyle(), BiF = null, BiG = null, Bic = StringTable.PlainStyle(), BiD = StringTable.PanelFrameStyle(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             workspace.SetLayout(DeviceProfile.Layout.Desktop);
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
@@ -1116,26 +1116,26 @@ namespace App.Screens
             LayoutView = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0,
-                Y = 0,
-                Width = 640,
-                Height = 480,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsDraggable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                Title = null,
-                IconName = null,
-                FrameStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PanelFrameStyle(),
-                ParentName = null,
-                OnOpen = null,
-                OnClose = null,
-                OnFocus = null,
-                OnBlur = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0,
+                BIY = 0,
+                BIy = 640,
+                BIZ = 480,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PanelFrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
@@ -1537,26 +1537,26 @@ namespace App.Screens
             LayoutView = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsDraggable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                Title = null,
-                IconName = null,
-                FrameStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PanelFrameStyle(),
-                ParentName = null,
-                OnOpen = null,
-                OnClose = null,
-                OnFocus = null,
-                OnBlur = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PanelFrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
@@ -1960,26 +1960,26 @@ namespace App.Screens
             LayoutView = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsDraggable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                Title = null,
-                IconName = null,
-                FrameStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PanelFrameStyle(),
-                ParentName = null,
-                OnOpen = null,
-                OnClose = null,
-                OnFocus = null,
-                OnBlur = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PanelFrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
@@ -2507,26 +2507,26 @@ namespace App.Screens
             LayoutView = null;
             Panel.PageOptions options = new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsDraggable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                Title = null,
-                IconName = null,
-                FrameStyle = StringTable.PlainStyle(),
-                BorderStyle = StringTable.PanelFrameStyle(),
-                ParentName = null,
-                OnOpen = null,
-                OnClose = null,
-                OnFocus = null,
-                OnBlur = null,
-                Tag = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PanelFrameStyle(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
@@ -3052,7 +3052,7 @@ namespace App.Screens
         /// Clears every control field, as well as RootLayout and LayoutView, so nothing from a
         /// previous build stays reachable. The constructors call it before binding.
         /// </summary>
-        public override void ResetFields()
+        public override void A()
         {
             RootLayout = null;
             LayoutView = null;

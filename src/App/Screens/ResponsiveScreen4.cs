@@ -45,7 +45,7 @@ namespace App.Screens
 		{
 			this.Device = null;
 			// ClearFields runs first so no control reference survives from before construction.
-			this.ClearFields ();
+			this.A ();
 			if (e != null) {
 				this.SetContext (e);
 			}
@@ -61,7 +61,7 @@ namespace App.Screens
 		public ResponsiveScreen4(ScreenContext d) : base(d)
 		{
 			this.Device = null;
-			this.ClearFields ();
+			this.A ();
 			if (d != null) {
 				this.SetContext (d);
 			}
@@ -95,22 +95,22 @@ namespace App.Screens
 			return d.A (e, this);
 		}
 
-		public override void HandleValue(object d)
+		public override void A(object d)
 		{
 		}
 
-		public override void Refresh()
+		public override void a()
 		{
 		}
 
-		public override void ApplyState(Message d)
+		public override void A(Message d)
 		{
 		}
 
 		/// <summary>
 		/// Always returns false, whatever control or request arrives.
 		/// </summary>
-		public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
 		{
 			return false;
 		}
@@ -119,7 +119,7 @@ namespace App.Screens
 		/// Loads the screen through the manager's own view factory. It returns false when the
 		/// manager is null or no workspace could be built.
 		/// </summary>
-		public override bool TryLoad(GuiManager d)
+		public override bool A(GuiManager d)
 		{
 			if (d == null) {
 				Diagnostics2.e (StringTable.gP ());
@@ -1648,7 +1648,7 @@ namespace App.Screens
 		/// Drops the host, the pane and every control reference. Nothing is disposed here; only the
 		/// references are cleared.
 		/// </summary>
-		public override void ClearFields()
+		public override void A()
 		{
 			this.Host = null;
 			this.Pane = null;

@@ -34,7 +34,7 @@ namespace App.Screens
         public ResponsiveScreen5(GuiManager d, ScreenContext e) : base(d, e)
         {
             Profile = null;
-            this.ClearWidgets();
+            this.A();
             if (e != null) {
                 this.Attach(e);
             }
@@ -48,7 +48,7 @@ namespace App.Screens
         public ResponsiveScreen5(ScreenContext d) : base(d)
         {
             Profile = null;
-            this.ClearWidgets();
+            this.A();
             if (d != null) {
                 this.Attach(d);
             }
@@ -80,22 +80,22 @@ namespace App.Screens
             return d.BindScreen(e, (ScreenBase)this);
         }
 
-        public override void NotifyChanged(object d)
+        public override void A(object d)
         {
         }
 
-        public override void OnLoad()
+        public override void a()
         {
         }
 
-        public override void HandleEvent(Message d)
+        public override void A(Message d)
         {
         }
 
         /// <summary>
         /// Always returns false, so no widget action is handled by this screen.
         /// </summary>
-        public override bool TryHandleWidgetAction(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
         {
             return false;
         }
@@ -104,7 +104,7 @@ namespace App.Screens
         /// Reports success once a workspace is built. A missing page or missing widgets inside it
         /// do not make this return false.
         /// </summary>
-        public override bool LoadScene(GuiManager d)
+        public override bool A(GuiManager d)
         {
             if (d == null) {
                 Diagnostics2.Error(StringTable.MissingManagerMessage());
@@ -252,26 +252,26 @@ namespace App.Screens
             CurrentPage = null;
             
             Panel.PageOptions e = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                ParentName = null,
-                GroupName = null,
-                HoverStyle = StringTable.PlainStyle(),
-                Background = StringTable.PageBackground(),
-                OpenSound = null,
-                CloseSound = null,
-                ShowAnimation = null,
-                HideAnimation = null,
-                Header = null,
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PageBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             
             // The workspace layout is set before the panel is added, so the panel is created under
@@ -547,26 +547,26 @@ namespace App.Screens
             CurrentPage = null;
             
             Panel.PageOptions e = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                ParentName = null,
-                GroupName = null,
-                HoverStyle = StringTable.PlainStyle(),
-                Background = StringTable.PageBackground(),
-                OpenSound = null,
-                CloseSound = null,
-                ShowAnimation = null,
-                HideAnimation = null,
-                Header = null,
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PageBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             
             // The layout is set before AddPanel so the panel belongs to the phone portrait layout.
@@ -811,26 +811,26 @@ namespace App.Screens
             CurrentPage = null;
             
             Panel.PageOptions e = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                ParentName = null,
-                GroupName = null,
-                HoverStyle = StringTable.PlainStyle(),
-                Background = StringTable.PageBackground(),
-                OpenSound = null,
-                CloseSound = null,
-                ShowAnimation = null,
-                HideAnimation = null,
-                Header = null,
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PageBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             
             d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
@@ -1071,26 +1071,26 @@ namespace App.Screens
             CurrentPage = null;
             
             Panel.PageOptions e = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                ParentName = null,
-                GroupName = null,
-                HoverStyle = StringTable.PlainStyle(),
-                Background = StringTable.PageBackground(),
-                OpenSound = null,
-                CloseSound = null,
-                ShowAnimation = null,
-                HideAnimation = null,
-                Header = null,
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PageBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             
             d.SetLayout(DeviceProfile.Layout.TabletPortrait);
@@ -1328,26 +1328,26 @@ namespace App.Screens
             CurrentPage = null;
             
             Panel.PageOptions e = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0f,
-                Y = 0f,
-                Width = 640f,
-                Height = 480f,
-                Mode = Panel.PageMode.Normal,
-                IsModal = false,
-                IsScrollable = false,
-                IsResizable = false,
-                Style = StringTable.PlainStyle(),
-                ParentName = null,
-                GroupName = null,
-                HoverStyle = StringTable.PlainStyle(),
-                Background = StringTable.PageBackground(),
-                OpenSound = null,
-                CloseSound = null,
-                ShowAnimation = null,
-                HideAnimation = null,
-                Header = null,
-                Footer = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0f,
+                BIY = 0f,
+                BIy = 640f,
+                BIZ = 480f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.PlainStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.PlainStyle(),
+                BiD = StringTable.PageBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             
             d.SetLayout(DeviceProfile.Layout.TabletLandscape);
@@ -1582,7 +1582,7 @@ namespace App.Screens
         /// Drops every reference this screen holds, including the scene and page. The constructors
         /// call this before attaching, so a new screen starts with all fields null.
         /// </summary>
-        public override void ClearWidgets()
+        public override void A()
         {
             CurrentScene = null;
             CurrentPage = null;

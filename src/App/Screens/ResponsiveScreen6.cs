@@ -51,7 +51,7 @@ namespace App.Screens
             Screen = null;
             // Runs before AttachSource so that a later attach starts from empty fields. The base
             // constructor has already run by this point.
-            this.ClearControls();
+            this.A();
 
             if (context != null)
             {
@@ -74,7 +74,7 @@ namespace App.Screens
             // 初始化
 
             Screen = null;
-            this.ClearControls();
+            this.A();
 
             if (context != null)
             {
@@ -117,24 +117,24 @@ namespace App.Screens
             return context.Attach(request, this);
         }
 
-        public override void OnNotify(object value)
+        public override void A(object value)
         {
         }
 
-        public override void OnStart()
+        public override void a()
         {
         }
 
-        public override void OnEvent(Message message)
+        public override void A(Message message)
         {
         }
 
-        public override bool HandleChildEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
 
-        public override bool TryInitialize(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -333,30 +333,30 @@ namespace App.Screens
             // 435 + 41 = 476.
             return new Panel.PageOptions()
             {
-                Kind = Panel.PageKind.Standard,
+                BIX = Panel.PageKind.Standard,
 
-                X = 0f,
-                Y = 0f,
+                BIx = 0f,
+                BIY = 0f,
 
-                Width = 640f,
-                Height = 480f,
+                BIy = 640f,
+                BIZ = 480f,
 
-                Mode = Panel.PageMode.Normal,
+                BIz = Panel.PageMode.Normal,
 
-                Modal = false,
-                Hidden = false,
-                Locked = false,
-                BackgroundImage = StringTable.EmptyImage(),
-                OnOpen = null,
-                OnClose = null,
-                BorderImage = StringTable.EmptyImage(),
-                FontName = StringTable.DefaultFont(),
-                Tag = null,
-                OnShow = null,
-                OnHide = null,
-                OnFocus = null,
-                OnBlur = null,
-                OnUpdate = null
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.EmptyImage(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.EmptyImage(),
+                BiD = StringTable.DefaultFont(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
         }
 
@@ -742,7 +742,7 @@ namespace App.Screens
         }
 
         /// 清空所有引用
-        public override void ClearControls()
+        public override void A()
         {
             Surface = null;
             PageView = null;

@@ -76,7 +76,7 @@ namespace App.Screens {
             // attached. A context that fails to attach therefore leaves no stale panel or control
             // from an earlier build.
             Surface = null;
-            ClearControls();
+            A();
             // A null context is allowed at construction. Attaching is skipped and the screen stays
             // empty until Attach or AttachWithRenderer is called.
             if (information != null) {
@@ -97,7 +97,7 @@ namespace App.Screens {
             // This does the same as the other constructor: it clears the state, then attaches only
             // when a context is given.
             Surface = null;
-            ClearControls();
+            A();
             // A null context leaves the screen unattached, with Surface null.
             if (information != null) {
                 Attach(information);
@@ -145,18 +145,18 @@ namespace App.Screens {
         /// Handles data
         /// </summary>
         /// <param name="delta_time">Data</param>
-        public override void HandleData(object delta_time) {}
+        public override void A(object delta_time) {}
 
         /// <summary>
         /// Called on reset
         /// </summary>
-        public override void OnReset() {}
+        public override void a() {}
 
         /// <summary>
         /// Handles a message
         /// </summary>
         /// <param name="key_event_args">Message</param>
-        public override void HandleEvents(Message key_event_args) { }
+        public override void A(Message key_event_args) { }
 
         /// <summary>
         /// Handles a control action
@@ -164,7 +164,7 @@ namespace App.Screens {
         /// <param name="control">Control</param>
         /// <param name="event">Request</param>
         /// <returns>Always false</returns>
-        public override bool HandleControlAction(TextBox2 control, TextBox2.PendingRequest @event) {
+        public override bool A(TextBox2 control, TextBox2.PendingRequest @event) {
             // No control action is handled by this screen. False tells the caller the action was
             // not consumed.
             return false;
@@ -175,7 +175,7 @@ namespace App.Screens {
         /// </summary>
         /// <param name="screen">GUI manager</param>
         /// <returns>Returns true if the page was built</returns>
-        public override bool Load(GuiManager screen) {
+        public override bool A(GuiManager screen) {
             // Without a manager there is no layout or view factory to build from, so loading fails
             // at once.
             if(screen == null) {
@@ -339,26 +339,26 @@ namespace App.Screens {
             // the panel of another layout.
             MainPanel = null;
             Panel.PageOptions board_argument = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                HasHeader = false,
-                IsModal = false,
-                HasBackButton = false,
-                FrameStyle = StringTable.DefaultStyleText(),
-                HeaderStyle = null,
-                FooterStyle = null,
-                BodyStyle = StringTable.DefaultStyleText(),
-                Font = StringTable.DefaultFontText(),
-                ParentName = null,
-                BackCommand = null,
-                BackIcon = null,
-                Title = null,
-                Subtitle = null,
-                Icon = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyleText(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyleText(),
+                BiD = StringTable.DefaultFontText(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // The workspace layout is set before the panel is added, so the panel is created under
             // the desktop layout.
@@ -660,26 +660,26 @@ namespace App.Screens {
             // This panel has a header and a back button. It starts at y 50 with height 365, so it
             // ends at 415.
             Panel.PageOptions board_argument = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 50.0f,
-                Width = 640.0f,
-                Height = 365.0f,
-                Mode = Panel.PageMode.Normal,
-                HasHeader = true,
-                IsModal = false,
-                HasBackButton = true,
-                FrameStyle = StringTable.ButtonStyleText(),
-                HeaderStyle = StringTable.ButtonStyleText(),
-                FooterStyle = null,
-                BodyStyle = StringTable.ButtonStyleText(),
-                Font = StringTable.FontText(),
-                ParentName = StringTable.PageNameText(),
-                BackCommand = StringTable.BackCommandText(),
-                BackIcon = null,
-                Title = StringTable.TitleText(),
-                Subtitle = StringTable.SubtitleText(),
-                Icon = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 50.0f,
+                BIy = 640.0f,
+                BIZ = 365.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyleText(),
+                BiF = StringTable.ButtonStyleText(),
+                BiG = null,
+                Bic = StringTable.ButtonStyleText(),
+                BiD = StringTable.FontText(),
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.BackCommandText(),
+                Bif = null,
+                Big = StringTable.TitleText(),
+                BiH = StringTable.SubtitleText(),
+                Bih = null
             };
             board.SetLayout(DeviceProfile.Layout.PhonePortrait);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
@@ -974,26 +974,26 @@ namespace App.Screens {
             // This panel has a header and a back button. It starts at y 55 with height 425, so it
             // ends at 480.
             Panel.PageOptions board_argument = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 55.0f,
-                Width = 640.0f,
-                Height = 425.0f,
-                Mode = Panel.PageMode.Normal,
-                HasHeader = true,
-                IsModal = false,
-                HasBackButton = true,
-                FrameStyle = StringTable.ButtonStyleText(),
-                HeaderStyle = StringTable.ButtonStyleText(),
-                FooterStyle = null,
-                BodyStyle = StringTable.ButtonStyleText(),
-                Font = StringTable.FontText(),
-                ParentName = StringTable.PageNameText(),
-                BackCommand = StringTable.BackCommandText(),
-                BackIcon = null,
-                Title = StringTable.TitleText(),
-                Subtitle = StringTable.SubtitleText(),
-                Icon = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 55.0f,
+                BIy = 640.0f,
+                BIZ = 425.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = true,
+                Bia = false,
+                BiB = true,
+                BiC = StringTable.ButtonStyleText(),
+                BiF = StringTable.ButtonStyleText(),
+                BiG = null,
+                Bic = StringTable.ButtonStyleText(),
+                BiD = StringTable.FontText(),
+                Bib = StringTable.PageNameText(),
+                Bie = StringTable.BackCommandText(),
+                Bif = null,
+                Big = StringTable.TitleText(),
+                BiH = StringTable.SubtitleText(),
+                Bih = null
             };
             board.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
@@ -1283,26 +1283,26 @@ namespace App.Screens {
             // The panel options match the desktop ones: full 640 by 480, with no header and no
             // back button.
             Panel.PageOptions board_argument = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                HasHeader = false,
-                IsModal = false,
-                HasBackButton = false,
-                FrameStyle = StringTable.DefaultStyleText(),
-                HeaderStyle = null,
-                FooterStyle = null,
-                BodyStyle = StringTable.DefaultStyleText(),
-                Font = StringTable.DefaultFontText(),
-                ParentName = null,
-                BackCommand = null,
-                BackIcon = null,
-                Title = null,
-                Subtitle = null,
-                Icon = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyleText(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyleText(),
+                BiD = StringTable.DefaultFontText(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             board.SetLayout(DeviceProfile.Layout.TabletPortrait);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
@@ -1589,26 +1589,26 @@ namespace App.Screens {
             // leaves it null.
             MainPanel = null;
             Panel.PageOptions board_argument = new Panel.PageOptions() {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                HasHeader = false,
-                IsModal = false,
-                HasBackButton = false,
-                FrameStyle = StringTable.DefaultStyleText(),
-                HeaderStyle = null,
-                FooterStyle = null,
-                BodyStyle = StringTable.DefaultStyleText(),
-                Font = StringTable.DefaultFontText(),
-                ParentName = null,
-                BackCommand = null,
-                BackIcon = null,
-                Title = null,
-                Subtitle = null,
-                Icon = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.DefaultStyleText(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.DefaultStyleText(),
+                BiD = StringTable.DefaultFontText(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             // The layout is set to TabletLandscape before the panel is added.
             board.SetLayout(DeviceProfile.Layout.TabletLandscape);
@@ -1889,7 +1889,7 @@ namespace App.Screens {
         /// <summary>
         /// Clear the component
         /// </summary>
-        public override void ClearControls() {
+        public override void A() {
             // Page and MainPanel are cleared along with the controls, so after this call the
             // screen holds no reference to any built page.
             Page = null;

@@ -54,7 +54,7 @@ namespace App.Screens
             // Initialize variables to defaults.
             CurrentDevice = null;
             // Initialize the interface.
-            this.ClearControls();
+            this.A();
             // Bind the screen context.
             if (context != null)
                 this.BindSource(context);
@@ -72,7 +72,7 @@ namespace App.Screens
             // Initialize variables to defaults.
             CurrentDevice = null;
             // Initialize the interface.
-            this.ClearControls();
+            this.A();
             // Bind the screen context.
             if (context != null)
                 this.BindSource(context);
@@ -107,24 +107,24 @@ namespace App.Screens
             // own.
             return context.A(input, this);
         }
-        public override void OnInit(object data)
+        public override void A(object data)
         {
         }
-        public override void OnActivate()
+        public override void a()
         {
         }
-        public override void OnEvent(Message message)
+        public override void A(Message message)
         {
         }
         /// <summary>
         /// Returns false for every control and request, so this screen reports no control event as
         /// handled.
         /// </summary>
-        public override bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
-        public override bool ApplyLayout(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -820,7 +820,7 @@ namespace App.Screens
         /// Clears control references only. CurrentDevice and xA are left as they are, so the
         /// constructors reset CurrentDevice separately.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             // Initialize the screen's controls.
             ActiveLayer = null;

@@ -39,7 +39,7 @@ namespace App.Screens
 		public ScreenController (GuiManager manager, ScreenContext context) : base(manager, context)
 		{
 			Screen = null;
-			ResetControls ();
+			A ();
 			if (context != null) {
 				Bind (context);
 			}
@@ -53,7 +53,7 @@ namespace App.Screens
 		public ScreenController (ScreenContext context) : base(context)
 		{
 			Screen = null;
-			ResetControls ();
+			A ();
 			if (context != null) {
 				Bind (context);
 			}
@@ -85,22 +85,22 @@ namespace App.Screens
 			return context.Attach (inputEvent, this);
 		}
 
-		public override void ApplyState (object state)
+		public override void A (object state)
 		{
 		}
 
-		public override void Refresh ()
+		public override void a ()
 		{
 		}
 
-		public override void HandleEvent (Message message)
+		public override void A (Message message)
 		{
 		}
 
 		/// <summary>
 		/// Always returns false, whatever the control or request.
 		/// </summary>
-		public override bool HandleControlInput (TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A (TextBox2 control, TextBox2.PendingRequest request)
 		{
 			return false;
 		}
@@ -111,7 +111,7 @@ namespace App.Screens
 		/// failures are only logged. The factory passed here may be null. BuildRoot then asks the
 		/// manager again and logs the missing factory.
 		/// </summary>
-		public override bool LoadFromContext (GuiManager manager)
+		public override bool A (GuiManager manager)
 		{
 			if (manager == null) {
 				Diagnostics2.Error (StringTable.MissingManagerText());
@@ -237,26 +237,26 @@ namespace App.Screens
 		{
 			CurrentPage = null;
 			Panel.PageOptions options = new Panel.PageOptions {
-				Kind = Panel.PageKind.Standard,
-				X = 0,
-				Y = 0,
-				Width = 640,
-				Height = 480,
-				Mode = Panel.PageMode.Normal,
-				Modal = false,
-				Draggable = false,
-				Resizable = false,
-				Style = StringTable.DefaultStyle(),
-				OpenSound = null,
-				CloseSound = null,
-				FocusStyle = StringTable.DefaultStyle(),
-				Background = StringTable.PageBackground(),
-				Icon = null,
-				Title = null,
-				Tooltip = null,
-				Tag = null,
-				OnOpen = null,
-				OnClose = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0,
+				BIY = 0,
+				BIy = 640,
+				BIZ = 480,
+				BIz = Panel.PageMode.Normal,
+				BiA = false,
+				Bia = false,
+				BiB = false,
+				BiC = StringTable.DefaultStyle(),
+				BiF = null,
+				BiG = null,
+				Bic = StringTable.DefaultStyle(),
+				BiD = StringTable.PageBackground(),
+				Bib = null,
+				Bie = null,
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 			// The layout is set even if AddPanel then fails, so the workspace keeps this layout
 			// with no page.
@@ -395,26 +395,26 @@ namespace App.Screens
 		{
 			CurrentPage = null;
 			Panel.PageOptions options = new Panel.PageOptions {
-				Kind = Panel.PageKind.Standard,
-				X = 0,
-				Y = 0,
-				Width = 640,
-				Height = 480,
-				Mode = Panel.PageMode.Normal,
-				Modal = false,
-				Draggable = false,
-				Resizable = false,
-				Style = StringTable.DefaultStyle(),
-				OpenSound = null,
-				CloseSound = null,
-				FocusStyle = StringTable.DefaultStyle(),
-				Background = StringTable.PageBackground(),
-				Icon = null,
-				Title = null,
-				Tooltip = null,
-				Tag = null,
-				OnOpen = null,
-				OnClose = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0,
+				BIY = 0,
+				BIy = 640,
+				BIZ = 480,
+				BIz = Panel.PageMode.Normal,
+				BiA = false,
+				Bia = false,
+				BiB = false,
+				BiC = StringTable.DefaultStyle(),
+				BiF = null,
+				BiG = null,
+				Bic = StringTable.DefaultStyle(),
+				BiD = StringTable.PageBackground(),
+				Bib = null,
+				Bie = null,
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 			workspace.SetLayout (DeviceProfile.Layout.PhonePortrait);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
@@ -549,26 +549,26 @@ namespace App.Screens
 		{
 			CurrentPage = null;
 			Panel.PageOptions options = new Panel.PageOptions {
-				Kind = Panel.PageKind.Standard,
-				X = 0,
-				Y = 0,
-				Width = 640,
-				Height = 480,
-				Mode = Panel.PageMode.Normal,
-				Modal = false,
-				Draggable = false,
-				Resizable = false,
-				Style = StringTable.DefaultStyle(),
-				OpenSound = null,
-				CloseSound = null,
-				FocusStyle = StringTable.DefaultStyle(),
-				Background = StringTable.PageBackground(),
-				Icon = null,
-				Title = null,
-				Tooltip = null,
-				Tag = null,
-				OnOpen = null,
-				OnClose = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0,
+				BIY = 0,
+				BIy = 640,
+				BIZ = 480,
+				BIz = Panel.PageMode.Normal,
+				BiA = false,
+				Bia = false,
+				BiB = false,
+				BiC = StringTable.DefaultStyle(),
+				BiF = null,
+				BiG = null,
+				Bic = StringTable.DefaultStyle(),
+				BiD = StringTable.PageBackground(),
+				Bib = null,
+				Bie = null,
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 			workspace.SetLayout (DeviceProfile.Layout.PhoneLandscape);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
@@ -706,26 +706,26 @@ namespace App.Screens
 		{
 			CurrentPage = null;
 			Panel.PageOptions options = new Panel.PageOptions {
-				Kind = Panel.PageKind.Standard,
-				X = 0,
-				Y = 0,
-				Width = 640,
-				Height = 480,
-				Mode = Panel.PageMode.Normal,
-				Modal = false,
-				Draggable = false,
-				Resizable = false,
-				Style = StringTable.DefaultStyle(),
-				OpenSound = null,
-				CloseSound = null,
-				FocusStyle = StringTable.DefaultStyle(),
-				Background = StringTable.PageBackground(),
-				Icon = null,
-				Title = null,
-				Tooltip = null,
-				Tag = null,
-				OnOpen = null,
-				OnClose = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0,
+				BIY = 0,
+				BIy = 640,
+				BIZ = 480,
+				BIz = Panel.PageMode.Normal,
+				BiA = false,
+				Bia = false,
+				BiB = false,
+				BiC = StringTable.DefaultStyle(),
+				BiF = null,
+				BiG = null,
+				Bic = StringTable.DefaultStyle(),
+				BiD = StringTable.PageBackground(),
+				Bib = null,
+				Bie = null,
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 			workspace.SetLayout (DeviceProfile.Layout.TabletPortrait);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
@@ -859,26 +859,26 @@ namespace App.Screens
 		{
 			CurrentPage = null;
 			Panel.PageOptions options = new Panel.PageOptions {
-				Kind = Panel.PageKind.Standard,
-				X = 0,
-				Y = 0,
-				Width = 640,
-				Height = 480,
-				Mode = Panel.PageMode.Normal,
-				Modal = false,
-				Draggable = false,
-				Resizable = false,
-				Style = StringTable.DefaultStyle(),
-				OpenSound = null,
-				CloseSound = null,
-				FocusStyle = StringTable.DefaultStyle(),
-				Background = StringTable.PageBackground(),
-				Icon = null,
-				Title = null,
-				Tooltip = null,
-				Tag = null,
-				OnOpen = null,
-				OnClose = null
+				BIX = Panel.PageKind.Standard,
+				BIx = 0,
+				BIY = 0,
+				BIy = 640,
+				BIZ = 480,
+				BIz = Panel.PageMode.Normal,
+				BiA = false,
+				Bia = false,
+				BiB = false,
+				BiC = StringTable.DefaultStyle(),
+				BiF = null,
+				BiG = null,
+				Bic = StringTable.DefaultStyle(),
+				BiD = StringTable.PageBackground(),
+				Bib = null,
+				Bie = null,
+				Bif = null,
+				Big = null,
+				BiH = null,
+				Bih = null
 			};
 			workspace.SetLayout (DeviceProfile.Layout.TabletLandscape);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
@@ -1011,7 +1011,7 @@ namespace App.Screens
 		/// Clears the root, the page and all seven controls. The constructors call it before
 		/// binding, so every field starts null.
 		/// </summary>
-		public override void ResetControls()
+		public override void A()
 		{
 			CurrentRoot = null;
 			CurrentPage = null;

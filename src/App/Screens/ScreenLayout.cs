@@ -47,7 +47,7 @@ namespace App.Screens
             // below assigns it.
             CurrentProfile = null;
 
-            ClearControls();
+            A();
 
             if (context != null)
             {
@@ -69,7 +69,7 @@ namespace App.Screens
         {
             CurrentProfile = null;
 
-            ClearControls();
+            A();
 
             if (context != null)
             {
@@ -118,7 +118,7 @@ namespace App.Screens
         /// <summary>
         /// This screen takes no action on state changes.
         /// </summary>
-        public override void HandleState(object state)
+        public override void A(object state)
         {
         }
 
@@ -126,21 +126,21 @@ namespace App.Screens
         /// Release does nothing here. Control references are dropped only by ClearControls or by
         /// the next Create call.
         /// </summary>
-        public override void Release()
+        public override void a()
         {
         }
 
         /// <summary>
         /// Messages are ignored by this screen.
         /// </summary>
-        public override void HandleEvent(Message message)
+        public override void A(Message message)
         {
         }
 
         /// <summary>
         /// Always false, for every widget and request.
         /// </summary>
-        public override bool ShouldRouteWidget(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -149,7 +149,7 @@ namespace App.Screens
         /// Returns true only when a host workspace was resolved and built. A null manager is logged
         /// and reported as false.
         /// </summary>
-        public override bool TryLoadRequest(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -2245,7 +2245,7 @@ namespace App.Screens
         /// call it before Attach, so a new screen never starts with values left from the base
         /// class.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             CurrentHost = null;
             RootPanel = null;

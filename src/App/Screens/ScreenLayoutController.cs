@@ -38,7 +38,7 @@ namespace App.Screens
 
             // This runs before Attach so that no references from the base construction survive
             // into the new screen.
-            this.ClearControls();
+            this.A();
 
             if (context != null)
             {
@@ -55,7 +55,7 @@ namespace App.Screens
         {
             this.LayoutSettings = null;
 
-            this.ClearControls();
+            this.A();
 
             if (context != null)
             {
@@ -87,16 +87,16 @@ namespace App.Screens
             Attach(context);
             return context.AttachScreen(inputEvent, this);
         }
-        public override void OnBind(Object data)
+        public override void A(Object data)
         {
         }
-        public override void OnReset()
+        public override void a()
         {
         }
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
         }
-        public override bool HandleControl(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             return false;
         }
@@ -105,7 +105,7 @@ namespace App.Screens
         /// manager's own factory is passed in, and BuildRoot asks the manager again if that factory
         /// is null.
         /// </summary>
-        public override bool Display(GuiManager manager)
+        public override bool A(GuiManager manager)
         {
             if (manager == null)
             {
@@ -221,26 +221,26 @@ namespace App.Screens
             this.CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Draggable = false,
-                Resizable = false,
-                Style = StringTable.BlankStyle(),
-                OnOpen = null,
-                OnClose = null,
-                BorderStyle = StringTable.BlankStyle(),
-                Background = StringTable.PanelBackground(),
-                Parent = null,
-                Tag = null,
-                Icon = null,
-                Tooltip = null,
-                OnShow = null,
-                OnHide = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.BlankStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.BlankStyle(),
+                BiD = StringTable.PanelBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             // The workspace is set to this layout before the panel is added, which keeps the
@@ -513,26 +513,26 @@ namespace App.Screens
             this.CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Draggable = false,
-                Resizable = false,
-                Style = StringTable.BlankStyle(),
-                OnOpen = null,
-                OnClose = null,
-                BorderStyle = StringTable.BlankStyle(),
-                Background = StringTable.PanelBackground(),
-                Parent = null,
-                Tag = null,
-                Icon = null,
-                Tooltip = null,
-                OnShow = null,
-                OnHide = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.BlankStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.BlankStyle(),
+                BiD = StringTable.PanelBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
@@ -797,26 +797,26 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Draggable = false,
-                Resizable = false,
-                Style = StringTable.BlankStyle(),
-                OnOpen = null,
-                OnClose = null,
-                BorderStyle = StringTable.BlankStyle(),
-                Background = StringTable.PanelBackground(),
-                Parent = null,
-                Tag = null,
-                Icon = null,
-                Tooltip = null,
-                OnShow = null,
-                OnHide = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.BlankStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.BlankStyle(),
+                BiD = StringTable.PanelBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
@@ -1074,26 +1074,26 @@ namespace App.Screens
 
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Draggable = false,
-                Resizable = false,
-                Style = StringTable.BlankStyle(),
-                OnOpen = null,
-                OnClose = null,
-                BorderStyle = StringTable.BlankStyle(),
-                Background = StringTable.PanelBackground(),
-                Parent = null,
-                Tag = null,
-                Icon = null,
-                Tooltip = null,
-                OnShow = null,
-                OnHide = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.BlankStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.BlankStyle(),
+                BiD = StringTable.PanelBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
 
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
@@ -1354,26 +1354,26 @@ namespace App.Screens
             this.CurrentPage = null;
             Panel.PageOptions options = new Panel.PageOptions
             {
-                Kind = Panel.PageKind.Standard,
-                X = 0.0f,
-                Y = 0.0f,
-                Width = 640.0f,
-                Height = 480.0f,
-                Mode = Panel.PageMode.Normal,
-                Modal = false,
-                Draggable = false,
-                Resizable = false,
-                Style = StringTable.BlankStyle(),
-                OnOpen = null,
-                OnClose = null,
-                BorderStyle = StringTable.BlankStyle(),
-                Background = StringTable.PanelBackground(),
-                Parent = null,
-                Tag = null,
-                Icon = null,
-                Tooltip = null,
-                OnShow = null,
-                OnHide = null
+                BIX = Panel.PageKind.Standard,
+                BIx = 0.0f,
+                BIY = 0.0f,
+                BIy = 640.0f,
+                BIZ = 480.0f,
+                BIz = Panel.PageMode.Normal,
+                BiA = false,
+                Bia = false,
+                BiB = false,
+                BiC = StringTable.BlankStyle(),
+                BiF = null,
+                BiG = null,
+                Bic = StringTable.BlankStyle(),
+                BiD = StringTable.PanelBackground(),
+                Bib = null,
+                Bie = null,
+                Bif = null,
+                Big = null,
+                BiH = null,
+                Bih = null
             };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
@@ -1622,7 +1622,7 @@ namespace App.Screens
         /// Drops every reference this screen holds, including the workspace and the page. It does
         /// not remove the controls from their page.
         /// </summary>
-        public override void ClearControls()
+        public override void A()
         {
             this.RootContainer = null;
             this.CurrentPage = null;

@@ -47,7 +47,7 @@ namespace App.Screens
 
 			// Fields are cleared before Bind so a constructed dialog never holds controls it did
 			// not build.
-			ClearFields();
+			A();
 
 			if (context != null)
 			{
@@ -65,7 +65,7 @@ namespace App.Screens
 		{
 			ActivePlatform = null;
 
-			ClearFields();
+			A();
 
 			if (context != null)
 			{
@@ -102,32 +102,32 @@ namespace App.Screens
 			return context.A(inputEvent, this);
 		}
 
-		public override void ApplyState(object state)
+		public override void A(object state)
 		{
 		}
 
 		// General - Constructors - Overrides
 	
-		public override void Detach()
+		public override void a()
 		{
 		}
 
 		// Core - Overrides
 
-		public override void OnMessage(Message message)
+		public override void A(Message message)
 		{
 		}
 
 		// Core - Events
 
-		public override bool HandleEvent(TextBox2 source, TextBox2.PendingRequest request)
+		public override bool A(TextBox2 source, TextBox2.PendingRequest request)
 		{
 			return false;
 		}
 
 		// Core - Scene
 
-		public override bool Activate(GuiManager guiManager)
+		public override bool A(GuiManager guiManager)
 		{
 			// Returns false on a null manager or when no page could be built. CurrentPage is then
 			// left null.
@@ -624,7 +624,7 @@ namespace App.Screens
 
 		// Core - Scene - Cleanup
 
-		public override void ClearFields()
+		public override void A()
 		{
 			// Unlike BuildControls, this also drops CurrentPage and MainWindow, so nothing from a
 			// previous activation stays reachable.

@@ -65,7 +65,7 @@ namespace App.Screens
             : base(screenMng, contMng)
         {
             this.Display = null;
-            ClearWidgets();
+            A();
             // A null context is allowed here. The screen is then built without attaching, and
             // Display stays null unless the base constructor already set this.xA.
             if (contMng != null)
@@ -86,7 +86,7 @@ namespace App.Screens
             : base(contMng)
         {
             this.Display = null;
-            ClearWidgets();
+            A();
             if (contMng != null)
             {
                 Attach(contMng);
@@ -127,22 +127,22 @@ namespace App.Screens
             return contMng.A(screen, (ScreenBase)this);
         }
 
-        public override void HandleMessage(object options)
+        public override void A(object options)
         {
         }
 
-        public override void OnShown()
+        public override void a()
         {
         }
 
-        public override void HandleViewEvent(Message gt)
+        public override void A(Message gt)
         {
         }
 
         /// <summary>
         /// Returning false reports every widget event as not handled by this screen.
         /// </summary>
-        public override bool HandleWidgetEvent(TextBox2 control, TextBox2.PendingRequest buttonState)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest buttonState)
         {
             return false;
         }
@@ -151,7 +151,7 @@ namespace App.Screens
         /// Open succeeds only if a window was created. It passes in the manager's own factory, so
         /// CreateWindow never needs its fallback on this path.
         /// </summary>
-        public override bool Open(GuiManager screenMng)
+        public override bool A(GuiManager screenMng)
         {
             if (screenMng == null)
             {
@@ -814,7 +814,7 @@ namespace App.Screens
         /// Window and Form are cleared here as well, unlike in BuildWidgets. After this call the
         /// screen holds no references to any GUI object it built. Display is left as it is.
         /// </summary>
-        public override void ClearWidgets()
+        public override void A()
         {
             this.Window = null;
             this.Form = null;

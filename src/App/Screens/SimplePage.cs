@@ -30,7 +30,7 @@ namespace App.Screens {
             : 
                 base(d, e) {
             this.Profile = null;
-            this.Reset();
+            this.A();
             if ((e != null)) {
                 this.AttachSource(e);
             }
@@ -45,7 +45,7 @@ namespace App.Screens {
             : 
                 base(d) {
             this.Profile = null;
-            this.Reset();
+            this.A();
             if ((d != null)) {
                 this.AttachSource(d);
             }
@@ -72,20 +72,20 @@ namespace App.Screens {
             return d.A(e, this);
         }
         
-        public override void OnMessage(object d) {
+        public override void A(object d) {
         }
         
-        public override void OnUpdate() {
+        public override void a() {
         }
         
-        public override void OnViewEvent(Message d) {
+        public override void A(Message d) {
         }
         
-        public override bool OnControlEvent(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
             return false;
         }
         
-        public override bool Load(GuiManager d) {
+        public override bool A(GuiManager d) {
             if ((d == null)) {
                 Diagnostics2.e(Resources.StringTable.gP());
                 return false;
@@ -287,7 +287,7 @@ namespace App.Screens {
         /// <summary>
         /// Clears every built view reference, including the picture.
         /// </summary>
-        public override void Reset() {
+        public override void A() {
             this.RootPanel = null;
             this.MainScene = null;
             this.TitleLabel = null;

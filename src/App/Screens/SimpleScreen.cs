@@ -48,7 +48,7 @@ namespace App.Screens {
       // Fields are reset before attaching so that a null context leaves the screen in its initial
       // state with no view.
       this.ActiveView = null;
-      ClearControls();
+      A();
       
       if(context != null) {
         // Attach asserts that the context and its C() are non-null, so a context is only passed in
@@ -72,7 +72,7 @@ namespace App.Screens {
       // Same start-up order as the two-argument constructor: reset, attach if possible, then take
       // the view from xA.
       this.ActiveView = null;
-      ClearControls();
+      A();
       
       if(context != null) {
         Attach(context);
@@ -127,14 +127,14 @@ namespace App.Screens {
      * 
      * @param  obj  Additional data that may be needed by this screen.
      */
-    public override void HandleMessage(object obj) {
+    public override void A(object obj) {
       // Do nothing.
     }
     
     /**
      * Method used to clean up this screen when being changed for another screen.
      */
-    public override void OnDeactivate() {
+    public override void a() {
       // Do nothing.
     }
     
@@ -143,7 +143,7 @@ namespace App.Screens {
      * 
      * @param  message  The message.
      */
-    public override void HandleNotice(Message message) {
+    public override void A(Message message) {
       // Do nothing.
     }
     
@@ -155,7 +155,7 @@ namespace App.Screens {
      * 
      * @return  false, the event is not handled here.
      */
-    public override bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
       // Control events are never consumed by this screen; it always reports them as not handled.
       return false;
     }
@@ -165,7 +165,7 @@ namespace App.Screens {
      * 
      * @return  true if successful; false otherwise.
      */
-    public override bool TryLoad(GuiManager manager) {
+    public override bool A(GuiManager manager) {
       // With no manager there is no factory to build from, so loading fails at once after logging.
       if(manager == null) {
         Diagnostics2.e(Resources.StringTable.gP());
@@ -657,7 +657,7 @@ namespace App.Screens {
     /**
      * Method to clean up this object and set it to its initial state.
      */
-    public override void ClearControls() {
+    public override void A() {
       // Called from both constructors before attaching, so every reference starts null. The view
       // reference is left to the constructors and Attach.
       this.RootPanel = null;
