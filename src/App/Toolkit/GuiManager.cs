@@ -189,8 +189,11 @@ namespace App.Toolkit
 
 		private static string[] BuildSpriteNames()
 		{
-			List<string> names = new List<string>(Enum.GetNames(typeof(Styles.Icons)));
-			names.AddRange(Enum.GetNames(typeof(Styles.SpriteSlot)));
+			List<string> names = new List<string>();
+			for (int n = 0; n < Styles.StateCount; n++)
+				names.Add(Enum.GetName(typeof(Styles.Icons), n));
+			for (int n = 0; n < Styles.SlotCount; n++)
+				names.Add(Enum.GetName(typeof(Styles.SpriteSlot), n));
 			return names.ToArray();
 		}
 
