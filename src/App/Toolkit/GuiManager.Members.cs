@@ -165,7 +165,6 @@ namespace App.Toolkit
 		public void A() { GoBack(); }
 		public void ClosePanel(int index) { CloseScreen(); }
 		public void Close() { CloseScreen(); }
-		public void Stop() { CloseAll(); }
 		public void Deactivate() { CloseAll(); }
 
 		public void Activate(bool show)
@@ -237,7 +236,99 @@ namespace App.Toolkit
 
 		#endregion
 
+		#region Menu sound
+
+		private MusicPlayer menuSound;
+
+		/// <summary>
+		/// Play the menu sound at a volume (looping when asked).
+		/// </summary>
+		public void PlaySound(MusicPlayer sound, float volume, bool loop)
+		{
+			if (sound == null)
+				return;
+			menuSound = sound;
+			sound.SetVolume(volume);
+			if (!sound.IsPlaying())
+				sound.Play(loop);
+		}
+
+		public bool IsPlaying() { return menuSound != null && menuSound.IsPlaying(); }
+
+		public bool G() { return IsPlaying(); }
+
+		public void Stop()
+		{
+			if (menuSound != null)
+				menuSound.Stop();
+		}
+
+		public void g() { Stop(); }
+
+		public void a(float volume)
+		{
+			if (menuSound != null)
+				menuSound.SetVolume(volume);
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The context whose screen shows (or null).
+		/// </summary>
+		public ScreenContext H() { return activeContext; }
+
 		#region Prompts
+
+		/// <summary>
+		/// A dialog: title, subtitle, text and button name, size, kind and buttons, and the handler
+		/// its result goes to.
+		/// </summary>
+		public void ShowDialog(string title, string subtitle, string text, string button, float width, float height, int kind, sbyte buttons, bool both, ResultHandler handler)
+		{
+			Prompt prompt = OpenPrompt(title, subtitle != null ? subtitle + StringTable.Text26() + text : text, handler, buttons != 0, both);
+			prompt.Width = width;
+			prompt.Height = height;
+		}
+
+		public void A(string title, string subtitle, string text, string button, float width, float height, int kind, sbyte buttons, bool both, ResultHandler handler) { ShowDialog(title, subtitle, text, button, width, height, kind, buttons, both, handler); }
+
+		/// <summary>
+		/// The widget the top prompt's text is laid out in (its line styles), or null.
+		/// </summary>
+		public Icon GetActiveDialog()
+		{
+			Prompt prompt = GetPrompt();
+			if (prompt == null)
+				return null;
+			if (prompt.Form == null)
+				prompt.Form = new Icon(null, null, null, 0f, 0f, prompt.Width, prompt.Height);
+			return prompt.Form;
+		}
+
+		public Icon af() { return GetActiveDialog(); }
+
+		/// <summary>
+		/// Size of the next prompts (width, height) and of its buttons.
+		/// </summary>
+		public void A(float width, float height, float buttonWidth)
+		{
+			promptWidth = width;
+			promptHeight = height;
+		}
+
+		/// <summary>
+		/// Opacity of the next prompt's backdrop (null: the default).
+		/// </summary>
+		public void A(float? fade) { promptFade = fade ?? 0.5f; }
+
+		public void SetPromptFade(float? fade) { A(fade); }
+
+		public void aI() { BeginPrompt(); }
+
+		public void aJ() { EndPrompt(); }
+
+		public void C(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 
 		public void ShowError(string text) { ShowPrompt(null, text, null); }
 		public void ShowInfo(TextSetting text) { ShowMessage(null, text); }
@@ -245,6 +336,25 @@ namespace App.Toolkit
 		public void ShowNotice(string text) { ShowToast(text, 3d); }
 		public void ShowTitle(string text) { ShowPrompt(text, null, null); }
 		public void ShowMessage(TextSetting text) { ShowMessage(null, text); }
+		public void ShowMessage(string text) { ShowPrompt(null, text, null); }
+		public void ShowInfo(string title, string text) { ShowPrompt(title, text, null); }
+		public void ShowTitle(string title, string text) { ShowPrompt(title, text, null); }
+
+		/// <summary>
+		/// Keyboard entry for the next text prompt: its filter and caret mode.
+		/// </summary>
+		public void A(TextBox2.InputFilter filter, bool fallback) { A(filter, fallback, false); }
+
+		/// <summary>
+		/// The progress (0 to 1) shown in the top prompt.
+		/// </summary>
+		public void A(double progress)
+		{
+			Prompt prompt = GetPrompt();
+			if (prompt == null)
+				prompt = OpenPrompt(null, null, null, false, false);
+			prompt.Progress = progress;
+		}
 		public void ShowMessage(string title, string text, double seconds, bool wait) { ShowToast(title != null ? title + StringTable.Text26() + text : text, seconds); }
 		public void ShowMessage(TextSetting title, TextSetting text, double seconds, bool wait) { ShowMessage(title != null ? title.Value() : null, text != null ? text.Value() : null, seconds, wait); }
 		public void ShowToast(TextSetting title, TextSetting text, double seconds, bool wait) { ShowMessage(title, text, seconds, wait); }
@@ -275,7 +385,14 @@ namespace App.Toolkit
 		/// <summary>
 		/// Close the progress toast.
 		/// </summary>
-		public void HideProgress() { FinishAnimation(); }
+		public void HideProgress()
+		{
+			for (int n = prompts.Count - 1; n >= 0; n--)
+			{
+				if (prompts[n].Progress.HasValue)
+					prompts.RemoveAt(n);
+			}
+		}
 
 		public void CloseDialog() { ClosePrompt(PromptResult.Cancel); }
 

@@ -176,6 +176,14 @@ namespace App.Toolkit
 			public double Timeout;
 
 			public double Opened;
+
+			public float Width = 400f;
+
+			public float Height = 160f;
+
+			public Icon Form;
+
+			public double? Progress;
 		}
 
 		#endregion
@@ -266,6 +274,12 @@ namespace App.Toolkit
 		private Texture2D pixel;
 
 		private bool drawing;
+
+		private float promptWidth;
+
+		private float promptHeight;
+
+		private float promptFade = 0.5f;
 
 		#endregion
 
@@ -486,6 +500,10 @@ namespace App.Toolkit
 			prompt.HasCancel = cancel;
 			prompt.HasNo = no;
 			prompt.Opened = vP != null ? vP.NX : 0d;
+			if (promptWidth > 0f)
+				prompt.Width = promptWidth;
+			if (promptHeight > 0f)
+				prompt.Height = promptHeight;
 			prompts.Add(prompt);
 			return prompt;
 		}
@@ -852,7 +870,13 @@ namespace App.Toolkit
 			DrawText(style, text, inner, TextBlock.HorizontalAlign.Left, colour, 1f, 1f, false);
 		}
 
-		private Engine.Dimension PromptArea() { return new Engine.Dimension(120f, 160f, 400f, 160f); }
+		private Engine.Dimension PromptArea()
+		{
+			Prompt prompt = GetPrompt();
+			float w = prompt != null ? prompt.Width : 400f;
+			float h = prompt != null ? prompt.Height : 160f;
+			return new Engine.Dimension((640f - w) / 2f, (480f - h) / 2f, w, h);
+		}
 
 		private PromptResult HitPromptButton(float x, float y)
 		{
@@ -874,7 +898,7 @@ namespace App.Toolkit
 			Prompt prompt = GetPrompt();
 			if (prompt == null)
 				return;
-			Dimmer.Fade(0.5f);
+			Dimmer.Fade(promptFade);
 			Engine.Dimension area = PromptArea();
 			if (!DrawFrame(TextStyles.Count > 0 ? TextStyles[0] : null, area, new Engine.ColourRGBA(1f, 1f, 1f, 1f)))
 				FillRect(area, new Color(0.1f, 0.1f, 0.15f, 0.95f));
@@ -882,6 +906,11 @@ namespace App.Toolkit
 			if (prompt.Title != null)
 				DrawText(0, new TextSetting(prompt.Title), new Engine.Dimension(area.X + 10f, area.Y + 5f, area.W - 20f, 30f), TextBlock.HorizontalAlign.Center, white, 1f, 1f, false);
 			string body = prompt.Input != null ? prompt.Text + StringTable.Text26() + prompt.Input.A() : prompt.Text;
+			if (prompt.Progress.HasValue)
+			{
+				FillRect(new Engine.Dimension(area.X + 10f, area.Y + area.H - 30f, area.W - 20f, 10f), new Color(1f, 1f, 1f, 0.2f));
+				FillRect(new Engine.Dimension(area.X + 10f, area.Y + area.H - 30f, (area.W - 20f) * (float)System.Math.Min(1d, prompt.Progress.Value), 10f), new Color(1f, 1f, 1f, 0.8f));
+			}
 			if (body != null)
 				DrawText(0, new TextSetting(body), new Engine.Dimension(area.X + 10f, area.Y + 35f, area.W - 20f, area.H - 80f), TextBlock.HorizontalAlign.Center, white, 1f, 1f, true);
 		}

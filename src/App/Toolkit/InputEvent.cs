@@ -38,6 +38,13 @@ namespace App.Toolkit
 			return id != 0u;
 		}
 
+		public bool a() { return IsValid(); }
+
+		/// <summary>
+		/// Whether a saved id number is a valid id.
+		/// </summary>
+		public static bool A(uint value, bool log) { return new InputEvent(value).IsValid(); }
+
 		public static explicit operator uint(InputEvent e) { return e.id; }
 
 		public static explicit operator InputEvent(uint value) { return new InputEvent(value); }

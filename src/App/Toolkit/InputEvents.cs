@@ -40,6 +40,8 @@ namespace App.Toolkit
 
 			public GameCommand Command;
 
+			public EventType Kind { get { return Type; } }
+
 			public InputEvent(EventType type, Vector2 position, sbyte button, bool pressed, GameCommand command)
 			{
 				Type = type;

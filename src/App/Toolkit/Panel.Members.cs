@@ -58,6 +58,20 @@ namespace App.Screens2
 
 		public Engine.Dimension Y() { return Bounds; }
 
+		public Engine.ColourRGBA w() { return Colour; }
+
+		/// <summary>
+		/// Drop the commands and key handlers of the widgets, before they are given again.
+		/// </summary>
+		public void BA()
+		{
+			foreach (TextBox2 widget in AllWidgets())
+			{
+				widget.Command = null;
+				widget.KeyHandler = null;
+			}
+		}
+
 		public Engine.Dimension GetBounds() { return Bounds; }
 
 		/// <summary>

@@ -108,9 +108,9 @@ namespace App.Screens2
 		public TextBox2 Pressed;
 
 		/// <summary>
-		/// The widget of the panel that is being edited, or null.
+		/// The workspace of the panel.
 		/// </summary>
-		public TextBox2 YF;
+		public Workspace YF { get { return Parent; } }
 
 		/// <summary>
 		/// The colour the panel tints its widgets' text with.

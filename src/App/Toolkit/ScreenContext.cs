@@ -154,6 +154,12 @@ namespace App.Screens2
 
 		public InputEvent GetActiveScreen() { return current; }
 		public InputEvent CurrentKey() { return current; }
+		public InputEvent GetCurrentState() { return current; }
+
+		/// <summary>
+		/// Show the screen registered under id with a number as its data.
+		/// </summary>
+		public bool SetState(InputEvent id, int value) { return A(id, (object)value); }
 		public InputEvent GetCurrentId() { return current; }
 		public bool HasCurrent() { return current.IsValid(); }
 		public bool HasKey(InputEvent id) { return screens.ContainsKey(id); }

@@ -278,10 +278,7 @@ namespace App.Toolkit
 		public void E()
 		{
 			if (ParentScreen != null)
-			{
 				ParentScreen.Focused = this;
-				ParentScreen.YF = this;
-			}
 		}
 
 		/// <summary>
@@ -290,8 +287,6 @@ namespace App.Toolkit
 		public void C()
 		{
 			StopEditingIfNeeded();
-			if (ParentScreen != null && ParentScreen.YF == this)
-				ParentScreen.YF = null;
 		}
 
 		/// <summary>
@@ -408,7 +403,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// A navigation event while focused: text editing takes it, a selector steps left/right.
 		/// </summary>
-		public bool HandlePointerEvent(GuiManager.PointerEvent ev)
+		public virtual bool HandlePointerEvent(GuiManager.PointerEvent ev)
 		{
 			if (IsEditing)
 				return HandlePointer(ev);

@@ -88,6 +88,16 @@ namespace App.Toolkit
 
 		public float Value;
 
+		public Core.CardPile Image;
+
+		public Engine.Dimension ImagePadding;
+
+		public Engine.ColourRGBA? TextTint;
+
+		private Engine.ColourRGBA savedColour;
+
+		private Engine.ColourRGBA savedBack;
+
 
 		#endregion
 
@@ -103,7 +113,6 @@ namespace App.Toolkit
 
 		public string ui { get { return av(); } }
 
-		public GuiManager Xr { get { return Host; } }
 
 		#endregion
 
@@ -151,6 +160,50 @@ namespace App.Toolkit
 		}
 
 		public void Invalidate() { TextValues[0].SetText(av()); }
+
+		public string Title { get { return av(); } }
+
+		/// <summary>
+		/// The longest text the field takes.
+		/// </summary>
+		public void b(int maxLength) { State.MaxLength = maxLength; }
+
+		/// <summary>
+		/// Empty the field.
+		/// </summary>
+		public void CO() { B(StringTable.Text29()); }
+
+		/// <summary>
+		/// The image shown in the widget (a texture), and its padding.
+		/// </summary>
+		public void A(Core.CardPile image, sbyte mode) { Image = image; }
+		public void SetImage(Core.CardPile image, sbyte mode) { A(image, mode); }
+		public void bZ() { Image = null; }
+		public void D(float left, float top, float right, float bottom) { ImagePadding = new Engine.Dimension(left, top, right, bottom); }
+
+		/// <summary>
+		/// Colour the whole text (null: back to the widget colour).
+		/// </summary>
+		public void A(ref Engine.ColourRGBA? colour) { TextTint = colour; }
+
+		/// <summary>
+		/// Bring the chosen row into view.
+		/// </summary>
+		public void bq()
+		{
+			if (Selection.Count > 0)
+				ScrollTo(Selection[0]);
+		}
+
+		public void EnableScrolling() { VisibleRows = VisibleRows > 0 ? VisibleRows : 1; }
+
+		public void aR() { Focus(); }
+
+		/// <summary>
+		/// Remember the look (Cg) and put it back (Bz).
+		/// </summary>
+		public void Cg() { savedColour = Colour; savedBack = BackColour; }
+		public void Bz() { Colour = savedColour; BackColour = savedBack; }
 
 		#endregion
 
@@ -272,7 +325,6 @@ namespace App.Toolkit
 		public void g(float right) { H(right); }
 
 		public Panel p() { return ParentScreen; }
-		public Panel GetParent() { return ParentScreen; }
 		public ScreenBase GetOwner() { return ParentScreen != null ? ParentScreen.Owner : null; }
 
 		/// <summary>

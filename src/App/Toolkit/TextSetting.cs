@@ -18,6 +18,7 @@ namespace App.Toolkit
 		public string Value() { return this.Text; }
 		public string GetText() { return this.Text; }
 		public string A() { return this.Text; }
+		public string ToText() { return this.Text; }
 		public TextSetting(string text)
 		{
 			this.Text = text;

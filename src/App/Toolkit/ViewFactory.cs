@@ -37,6 +37,12 @@ namespace App.Toolkit
 
 		public Workspace CreateWorkspace(string name) { return A(name); }
 
+		public GuiManager Xr { get { return Manager; } }
+
+		public Workspace a(string name) { return Find(name); }
+
+		public bool RemoveWorkspace(string name) { return Remove(Find(name)); }
+
 		public bool Remove(Workspace workspace)
 		{
 			if (workspace == null)

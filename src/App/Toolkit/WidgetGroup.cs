@@ -96,6 +96,16 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
+		/// Add a widget made elsewhere.
+		/// </summary>
+		public TextBox2 a(TextBox2 widget)
+		{
+			widget.ParentScreen = Parent;
+			widget.Host = Parent != null ? Parent.Manager : widget.Host;
+			return Add(widget);
+		}
+
+		/// <summary>
 		/// The last widget added, or null.
 		/// </summary>
 		public TextBox2 h()

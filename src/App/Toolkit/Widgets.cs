@@ -27,6 +27,24 @@ namespace App.Toolkit
 			: base(parent, name, style, text, x, y, w, h)
 		{
 		}
+
+		/// <summary>
+		/// The slider's value (0 to 1).
+		/// </summary>
+		public float J() { return Value; }
+
+		public override bool HandlePointerEvent(GuiManager.PointerEvent ev)
+		{
+			if (ItemCount <= 0 && ev.Flag && (ev.Kind == GuiManager.PointerAction.DragStart || ev.Kind == GuiManager.PointerAction.Drag))
+			{
+				Value = System.Math.Max(0f, System.Math.Min(1f, Value + (ev.Kind == GuiManager.PointerAction.Drag ? 0.1f : -0.1f)));
+				if (Changed != null)
+					Changed(this);
+				A(ba());
+				return true;
+			}
+			return base.HandlePointerEvent(ev);
+		}
 	}
 
 	/// <summary>
@@ -69,11 +87,28 @@ namespace App.Toolkit
 	/// </summary>
 	public class Icon : TextBox2
 	{
+		/// <summary>
+		/// Colour and scale of the text lines (by line number).
+		/// </summary>
+		public Dictionary<int, Engine.ColourRGBA> LineColours = new Dictionary<int, Engine.ColourRGBA>();
+
+		public Dictionary<int, Vector2> LineScales = new Dictionary<int, Vector2>();
+
+		public float LineSpacing = 1f;
+
 		public Icon(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
 		{
 			Clickable = false;
 		}
+
+		public void SetLineStyle(int line, Engine.ColourRGBA colour, float scaleX, float scaleY)
+		{
+			LineColours[line] = colour;
+			LineScales[line] = new Vector2(scaleX, scaleY);
+		}
+
+		public void SetLineSpacing(float spacing) { LineSpacing = spacing; }
 	}
 
 	/// <summary>
@@ -85,6 +120,16 @@ namespace App.Toolkit
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
 		{
 		}
+
+		/// <summary>
+		/// Opacity of the bar.
+		/// </summary>
+		public void J(float fade) { Fade = fade; }
+
+		/// <summary>
+		/// Move the bottom edge, keeping the top one.
+		/// </summary>
+		public void s(float bottom) { Bounds.H = bottom - Bounds.Y; }
 	}
 
 	/// <summary>
@@ -315,6 +360,13 @@ namespace App.Screens
 		}
 
 		public void B(int row) { ScrollTo(row); }
+
+		public void A(int row, Engine.ColourRGB colour) { RowColours[row] = new Engine.ColourRGBA(colour.R, colour.G, colour.B, 1f); }
+
+		/// <summary>
+		/// Move the right edge, keeping the left one.
+		/// </summary>
+		public void s(float right) { H(right); }
 
 		/// <summary>
 		/// The chosen row.

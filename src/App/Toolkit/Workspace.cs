@@ -805,6 +805,20 @@ namespace App.Toolkit
             }
         }
 
+        /// <summary>
+        /// Draw the panels (the name the HUD calls it under)
+        /// </summary>
+        internal void k() { DrawPanels(); }
+
+        /// <summary>
+        /// Drop the hover and press marks of the panels (a widget starts editing)
+        /// </summary>
+        internal void C() { UpdatePanels(); }
+
+        internal Panel a(Core.DeviceProfile.Layout layout) { return GetFirstPanelIn(layout); }
+
+        public GuiManager vH { get { return Context; } }
+
         internal void DisableInput()
         {
             inputEnabled = false;
