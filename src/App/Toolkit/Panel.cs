@@ -466,6 +466,8 @@ namespace App.Screens2
 					return ev.Flag ? MoveFocus(0, -1) : true;
 				case GuiManager.PointerAction.Leave:
 					return ev.Flag ? MoveFocus(0, 1) : true;
+				case GuiManager.PointerAction.Tap:
+					return ev.Flag || HandleAction(GameCommand.Back);
 				default:
 					return false;
 			}

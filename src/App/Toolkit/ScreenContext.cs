@@ -275,12 +275,13 @@ namespace App.Screens2
 		/// <summary>
 		/// The per-frame step of the context and of the screen that shows.
 		/// </summary>
-		public void Update()
+		public bool Update()
 		{
 			OnUpdate();
 			ScreenBase screen = GetCurrent();
 			if (screen != null)
 				screen.a();
+			return IsActive();
 		}
 
 		/// <summary>
