@@ -1562,6 +1562,11 @@ namespace App.Screens2
             Focused = 4,
             Home = Idle,
             Back = Hover,
+            Icon01 = Idle,
+            Icon02 = Hover,
+            Icon03 = Pressed,
+            Icon04 = Disabled,
+            Icon05 = Focused,
         }
 
         /// <summary>
