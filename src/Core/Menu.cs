@@ -1,3 +1,4 @@
+using Animator = Core.SpriteRenderer;
 using System.Collections.Generic;
 using App.Sessions;
 using App.Toolkit;

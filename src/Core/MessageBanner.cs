@@ -1,3 +1,4 @@
+using GameHost = Core.DeviceProfile;
 using System;
 using App.Sessions;
 using Microsoft.Xna.Framework;

@@ -1,3 +1,4 @@
+using AssetLoader = Core.CardPile;
 using App.Toolkit;
 using Engine;
 using Microsoft.Xna.Framework;

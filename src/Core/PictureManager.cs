@@ -1,3 +1,5 @@
+using GameHost = Core.DeviceProfile;
+using AssetLoader = Core.CardPile;
 using System;
 using System.Collections.Generic;
 using App.Sessions;

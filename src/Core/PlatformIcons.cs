@@ -1,3 +1,5 @@
+using GameHost = Core.DeviceProfile;
+using AssetLoader = Core.CardPile;
 using Engine;
 using ProfileKind = App.Toolkit.DeviceProfile.ProfileKind;
 

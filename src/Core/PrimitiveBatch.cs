@@ -1,3 +1,4 @@
+using Animator = Core.SpriteRenderer;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;

@@ -1,3 +1,7 @@
+using GameHost = Core.DeviceProfile;
+using AssetLoader = Core.CardPile;
+using aq = Core.VertexPositionNormalColor;
+using aQ = Core.VertexPositionNormalColorTexture;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;

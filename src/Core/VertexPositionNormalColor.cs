@@ -19,6 +19,10 @@ namespace Core
         public Color Color;
         public static readonly VertexDeclaration Declaration;
 
+        [System.Diagnostics.CodeAnalysis.UnscopedRef] public ref Vector3 qZ => ref Position;
+        [System.Diagnostics.CodeAnalysis.UnscopedRef] public ref Vector3 qz => ref Normal;
+        [System.Diagnostics.CodeAnalysis.UnscopedRef] public ref Color RA => ref Color;
+
         VertexDeclaration IVertexType.VertexDeclaration
         {
             get
