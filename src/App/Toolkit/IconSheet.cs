@@ -2,6 +2,7 @@ using Core;
 using App.Toolkit;
 using App.Sessions;
 using Resources;
+using CardPile = Core.CardPile;
 
 namespace App.Toolkit
 {
