@@ -22,7 +22,7 @@ namespace CardsCore
 			this.StackOffset = new Vector3(0.5f, 0.5f, 0.5f);
 			this.Position = new Vector3(1f);
 			this.FaceUp = false;
-			this.RenderMode = CardPile.LoadMode.aXx;
+			this.RenderMode = global::Core.CardPile.LoadMode.aXx;
 			this.Locked = false;
 			this.HandState = null;
 			this.PostMoveHandler = null;

@@ -6,6 +6,7 @@ using App.Toolkit;
 using Core;
 using Engine;
 using Resources;
+using CardPile = Core.CardPile;
 
 namespace CardsCore
 {
@@ -417,11 +418,11 @@ namespace CardsCore
             return true;
         }
 
-        private string FindImageFile(string basePath, bool logMissing, out CardPile.ImageFormat format)
+        private string FindImageFile(string basePath, bool logMissing, out global::Core.CardPile.ImageFormat format)
         {
             if (StringUtil.A(basePath))
             {
-                format = CardPile.ImageFormat.axd;
+                format = global::Core.CardPile.ImageFormat.axd;
                 return null;
             }
             // Fifteen name endings are probed in a fixed order and the first file that exists
@@ -432,98 +433,98 @@ namespace CardsCore
             text = basePath + StringTable.Text190();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axf;
+                format = global::Core.CardPile.ImageFormat.axf;
                 return text;
             }
             text = basePath + StringTable.du();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axf;
+                format = global::Core.CardPile.ImageFormat.axf;
                 return text;
             }
             text = basePath + StringTable.dS();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axf;
+                format = global::Core.CardPile.ImageFormat.axf;
                 return text;
             }
             text = basePath + StringTable.Text188();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axF;
+                format = global::Core.CardPile.ImageFormat.axF;
                 return text;
             }
             text = basePath + StringTable.dv();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axF;
+                format = global::Core.CardPile.ImageFormat.axF;
                 return text;
             }
             text = basePath + StringTable.dT();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axF;
+                format = global::Core.CardPile.ImageFormat.axF;
                 return text;
             }
             text = basePath + StringTable.Text189();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axe;
+                format = global::Core.CardPile.ImageFormat.axe;
                 return text;
             }
             text = basePath + StringTable.dV();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axe;
+                format = global::Core.CardPile.ImageFormat.axe;
                 return text;
             }
             text = basePath + StringTable.ds();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axe;
+                format = global::Core.CardPile.ImageFormat.axe;
                 return text;
             }
             text = basePath + StringTable.dR();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axE;
+                format = global::Core.CardPile.ImageFormat.axE;
                 return text;
             }
             text = basePath + StringTable.dW();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axE;
+                format = global::Core.CardPile.ImageFormat.axE;
                 return text;
             }
             text = basePath + StringTable.dt();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axE;
+                format = global::Core.CardPile.ImageFormat.axE;
                 return text;
             }
             text = basePath + StringTable.dr();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axG;
+                format = global::Core.CardPile.ImageFormat.axG;
                 return text;
             }
             text = basePath + StringTable.dw();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axG;
+                format = global::Core.CardPile.ImageFormat.axG;
                 return text;
             }
             text = basePath + StringTable.dU();
             if (StorageFile.FileExists(text, false))
             {
-                format = CardPile.ImageFormat.axG;
+                format = global::Core.CardPile.ImageFormat.axG;
                 return text;
             }
             if (logMissing)
             {
                 Diagnostics2.e(StringTable.Ed() + basePath);
             }
-            format = CardPile.ImageFormat.axd;
+            format = global::Core.CardPile.ImageFormat.axd;
             return null;
         }
 
@@ -557,7 +558,7 @@ namespace CardsCore
             slot.LabelAlign = 0;
             // This format is loaded straight from the file into the slot. A Transparency of 0 or
             // less counts as 1, and slot 0 never has it applied.
-            if (format == CardPile.ImageFormat.axe)
+            if (format == global::Core.CardPile.ImageFormat.axe)
             {
                 slot.LabelAlign = 1;
                 if (!slot.LabelFont.A(path, true))
@@ -583,19 +584,19 @@ namespace CardsCore
             {
                 loadMode = CardPile.LoadMode.aXy;
             }
-            if (format == CardPile.ImageFormat.axf)
+            if (format == global::Core.CardPile.ImageFormat.axf)
             {
                 slot.LabelAlign = 2;
                 loadMode = CardPile.LoadMode.aXY;
             }
-            if (format == CardPile.ImageFormat.axG)
+            if (format == global::Core.CardPile.ImageFormat.axG)
             {
                 slot.LabelAlign = 0;
                 scaleMode = Anchor.ScaleMode.axK;
             }
             var pile = new CardPile(Host, null, false);
             bool loaded;
-            if (format == CardPile.ImageFormat.axG)
+            if (format == global::Core.CardPile.ImageFormat.axG)
             {
                 loaded = pile.A(path, false, CardPile.LoadMode.axb);
             }
@@ -627,7 +628,7 @@ namespace CardsCore
             pile.e();
 
             // Only slots other than 0 in axF or axE format get B() here.
-            if ((index != 0) && (format != CardPile.ImageFormat.axf) && (format != CardPile.ImageFormat.axG))
+            if ((index != 0) && (format != global::Core.CardPile.ImageFormat.axf) && (format != global::Core.CardPile.ImageFormat.axG))
             {
                 slot.LabelFont.B();
             }
@@ -686,7 +687,7 @@ namespace CardsCore
                 return path;
             }
             bool flag;
-            if ((format == CardPile.ImageFormat.axf) || (format == CardPile.ImageFormat.axe))
+            if ((format == global::Core.CardPile.ImageFormat.axf) || (format == global::Core.CardPile.ImageFormat.axe))
             {
                 flag = pile.A(path, true, CardPile.LoadMode.aXY);
             }

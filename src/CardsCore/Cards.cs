@@ -3,7 +3,6 @@ using Engine;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace CardsCore
 {

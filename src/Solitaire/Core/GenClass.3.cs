@@ -10,6 +10,8 @@ using CardsCore;
 using Core;
 using Resources;
 using DeviceProfile = App.Toolkit.DeviceProfile;
+using Animator = Core.SpriteRenderer;
+using CardPile = App.Sessions.CardPile;
 namespace Solitaire.Core {
 	public partial class GenClass {
 	/// <summary>

@@ -6,6 +6,7 @@ using Core;
 using Resources;
 using CardsCore;
 using Microsoft.Xna.Framework;
+using CardPile = App.Sessions.CardPile;
 
 namespace Solitaire.Core
 {
@@ -937,7 +938,7 @@ namespace Solitaire.Core
             genCompact.Tableaus = new CardsCore.CardGroup.Compact[state.BkG.A()];
             genCompact.Fans = new CardsCore.CardGroup.Compact[state.Bkg.A()];
             genCompact.Cells = new CardsCore.CardGroup.Compact[state.BkH.A()];
-            genCompact.Deal = new GenClass.Deal(state.Bkh);
+            genCompact.Deal = new GenClass.DealRecord(state.Bkh);
             genCompact.Selection = state.BkI.A();
             // Capacities go into Vars so that loading can rebuild groups of the same size.
             genCompact.Vars.ReservesMaxGroups = state.BkF.a();

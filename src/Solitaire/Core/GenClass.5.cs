@@ -822,7 +822,7 @@ namespace Solitaire.Core
 			int start = 0;
 			int pile = 0;
 			int nextPile = 1;
-			Deal deal = CurrentGame.DealInfo;
+			DealRecord deal = CurrentGame.DealInfo;
 			CardGroupView deck = CurrentGame.Deck;
 			// No assignment is made unless the deal is ready and holds at least one card.
 			if (!CurrentGame.IsDealReady || deal.Cards.Length <= 0)
@@ -910,7 +910,7 @@ namespace Solitaire.Core
 		public bool DealStockPiles(int from, int to, sbyte option)
 		{
 			int pile = 0;
-			Deal deal = CurrentGame.DealInfo;
+			DealRecord deal = CurrentGame.DealInfo;
 			if (!CurrentGame.IsDealReady || deal.Cards.Length <= 0)
 			{
 				return false;

@@ -9,6 +9,8 @@ using Core;
 using ProtoBuf;
 using Resources;
 using Rank = CardsCore.Cards.Rank;
+using CardPile = App.Sessions.CardPile;
+using GameRules = Solitaire.Core.GenClass.GenVars;
 
 namespace Solitaire.Core
 {
@@ -304,7 +306,7 @@ namespace Solitaire.Core
 				Presenter.GetLayout().RefreshGroup(target.Group, false);
 		}
 
-		public void CopyDeal(Deal target, [In] [Tracked] ref Deal src)
+		public void CopyDeal(DealRecord target, [In] [Tracked] ref DealRecord src)
 		{
 			if (target == null || src == null)
 			{
@@ -791,6 +793,8 @@ namespace Solitaire.Core
 
 				CurrentUndo = other.CurrentUndo;
 			}
+
+			public void A(GenSaveFileUndoData other) { SetFrom(other); }
 		}
 
 		public class LabeledText
@@ -973,9 +977,9 @@ namespace Solitaire.Core
 		}
 
 		[ProtoContract]
-		public partial class Deal
+		public partial class DealRecord
 		{
-			public Deal(CardsCore.Cards cards)
+			public DealRecord(CardsCore.Cards cards)
 			{
 				Cards = new CardFacedBasicGroup(0);
 				// Room for 156 entries, which is three full decks, the largest total the layout
@@ -983,7 +987,7 @@ namespace Solitaire.Core
 				Place = new int[156];
 			}
 
-			public Deal()
+			public DealRecord()
 			{
 				Cards = new CardFacedBasicGroup(0);
 				Place = new int[156];

@@ -1,0 +1,202 @@
+using Microsoft.Xna.Framework;
+using ProtoBuf;
+
+namespace CardsCore
+{
+	/// <summary>
+	/// One card: its face (suit, rank, deck), whether it shows its face, and where it is drawn
+	/// relative to its group. The short names are the ones the obfuscated callers use.
+	/// </summary>
+	public class Card
+	{
+		public Cards.Suit Suit;
+		public Cards.Rank Rank;
+		public sbyte DeckNum;
+		public bool FaceUp;
+		/// <summary>Position relative to the group.</summary>
+		public Vector3 Position;
+		public Vector3 Rotation;
+		public Vector3 Origin;
+		/// <summary>Table position: the group's position plus Position, set when the group arranges.</summary>
+		public Vector3 World;
+		public float Depth;
+		public bool IsHidden;
+		public bool IsFlipping;
+		public bool Highlighted;
+		public bool HasAction;
+		public short FaceIndex;
+		public sbyte BackIndex;
+		public Matrix Transform = Matrix.Identity;
+		internal Cards cards;
+
+		public Card()
+		{
+			Rank = Cards.Rank.Unset;
+		}
+
+		public Card(Cards cards) : this()
+		{
+			this.cards = cards;
+		}
+
+		public Card(Card other, bool keepCards) : this()
+		{
+			if (other != null)
+				CopyFrom(other);
+		}
+
+		public Card(Cards.Suit suit, Cards.Rank rank, sbyte deckNum, bool faceUp) : this()
+		{
+			Suit = suit;
+			Rank = rank;
+			DeckNum = deckNum;
+			FaceUp = faceUp;
+		}
+
+		public bool IsFaceUp { get { return FaceUp; } set { FaceUp = value; } }
+		public Vector3 Offset { get { return Position; } set { Position = value; } }
+		public Cards.Suit bvu { get { return Suit; } set { Suit = value; } }
+		public Cards.Rank bvv { get { return Rank; } set { Rank = value; } }
+		public sbyte bvw { get { return DeckNum; } set { DeckNum = value; } }
+		public bool bvx { get { return FaceUp; } set { FaceUp = value; } }
+		public bool bvy { get { return IsFlipping; } set { IsFlipping = value; } }
+		public bool bwo { get { return Highlighted; } set { Highlighted = value; } }
+		public ref Vector3 bwa { get { return ref Position; } }
+		public ref Vector3 bwd { get { return ref Rotation; } }
+
+		public void CopyFrom(Card other)
+		{
+			Suit = other.Suit;
+			Rank = other.Rank;
+			DeckNum = other.DeckNum;
+			FaceUp = other.FaceUp;
+			Position = other.Position;
+			Rotation = other.Rotation;
+			Origin = other.Origin;
+			World = other.World;
+			Depth = other.Depth;
+			IsHidden = other.IsHidden;
+			IsFlipping = other.IsFlipping;
+			Highlighted = other.Highlighted;
+			HasAction = other.HasAction;
+			FaceIndex = other.FaceIndex;
+			BackIndex = other.BackIndex;
+			Transform = other.Transform;
+			if (other.cards != null)
+				cards = other.cards;
+		}
+
+		/// <summary>
+		/// Clears the card back to no card.
+		/// </summary>
+		public void Reset()
+		{
+			Suit = Cards.Suit.Hearts;
+			Rank = Cards.Rank.Unset;
+			DeckNum = 0;
+			FaceUp = false;
+			Position = Vector3.Zero;
+			Rotation = Vector3.Zero;
+			Origin = Vector3.Zero;
+			Depth = 0f;
+			IsHidden = false;
+			IsFlipping = false;
+			Highlighted = false;
+			HasAction = false;
+			Transform = Matrix.Identity;
+		}
+
+		public void k()
+		{
+			Reset();
+		}
+
+		public Vector3 o()
+		{
+			return World;
+		}
+
+		/// <summary>
+		/// True when the point lies on the card at its table position.
+		/// </summary>
+		public bool A(float x, float y)
+		{
+			float halfWidth = cards != null ? cards.Width * 0.5f : 0f;
+			float halfHeight = cards != null ? cards.Height * 0.5f : 0f;
+			return x >= World.X - halfWidth && x <= World.X + halfWidth && y >= World.Y - halfHeight && y <= World.Y + halfHeight;
+		}
+
+		public void SetPose(Vector3 position, Vector3 rotation)
+		{
+			Position = position;
+			Rotation = rotation;
+		}
+
+		public bool IsRed()
+		{
+			return Suit == Cards.Suit.Hearts || Suit == Cards.Suit.Diamonds;
+		}
+
+		public int SuitIndex()
+		{
+			return (int)Suit;
+		}
+
+		/// <summary>
+		/// 1 for an ace (high or low) up to 13 for a king.
+		/// </summary>
+		public int RankValue()
+		{
+			if (Rank == Cards.Rank.AceHigh)
+				return 1;
+			return (int)Rank;
+		}
+
+		public Cards.Suit d()
+		{
+			return Suit;
+		}
+
+		public Cards.Rank E()
+		{
+			return Rank;
+		}
+
+		/// <summary>
+		/// The colour: true for red.
+		/// </summary>
+		public bool F()
+		{
+			return IsRed();
+		}
+
+		public override string ToString()
+		{
+			return Rank.ToString() + Suit.ToString();
+		}
+
+		/// <summary>
+		/// The face of a card only, as stored in a deal record.
+		/// </summary>
+		[ProtoContract]
+		public class Tiny
+		{
+			[ProtoMember(1)] public Cards.Suit Suit;
+			[ProtoMember(2)] public Cards.Rank Rank;
+			[ProtoMember(3)] public sbyte DeckNum;
+			[ProtoMember(4)] public bool FaceUp;
+
+			public Tiny()
+			{
+			}
+
+			public Tiny(Tiny other)
+			{
+				Suit = other.Suit;
+				Rank = other.Rank;
+				DeckNum = other.DeckNum;
+				FaceUp = other.FaceUp;
+			}
+		}
+	}
+}

@@ -1,0 +1,106 @@
+namespace CardsCore
+{
+	/// <summary>
+	/// A pip layout: the cells a card face's pips sit in.
+	/// </summary>
+	public class CardSlot2
+	{
+		public LayoutCell[] Cells;
+	}
+
+	/// <summary>
+	/// One pip position in card-relative units (0..1 across and down); Flag 1 draws the pip
+	/// upside down.
+	/// </summary>
+	public struct LayoutCell
+	{
+		public float X;
+		public float Y;
+		public int Flag;
+
+		public LayoutCell(float x, float y, int flag)
+		{
+			X = x;
+			Y = y;
+			Flag = flag;
+		}
+	}
+
+	/// <summary>
+	/// Pip columns across the card face, in card-relative units.
+	/// </summary>
+	public static class Column
+	{
+		public const float FarLeft = 0.2f;
+		public const float OuterLeft = 0.22f;
+		public const float WideLeft = 0.25f;
+		public const float Left = 0.28f;
+		public const float NearLeft = 0.3f;
+		public const float InnerLeft = 0.33f;
+		public const float MidLeft = 0.36f;
+		public const float CenterLeft = 0.4f;
+		public const float Center = 0.5f;
+		public const float CenterRight = 0.6f;
+		public const float MidRight = 0.64f;
+		public const float InnerRight = 0.67f;
+		public const float NearRight = 0.7f;
+		public const float Right = 0.72f;
+		public const float WideRight = 0.75f;
+		public const float FarRight = 0.8f;
+	}
+
+	/// <summary>
+	/// Pip rows down the card face, in card-relative units.
+	/// </summary>
+	public static class Row
+	{
+		public const float Top = 0.17f;
+		public const float NearTop = 0.27f;
+		public const float FirstQuarter = 0.28f;
+		public const float SevenTop = 0.3f;
+		public const float TenUpper = 0.34f;
+		public const float UpperCenter = 0.34f;
+		public const float SecondQuarter = 0.39f;
+		public const float SevenMiddle = 0.4f;
+		public const float Middle = 0.5f;
+		public const float MiddleBand = 0.5f;
+		public const float ThirdQuarter = 0.61f;
+		public const float LowerCenter = 0.66f;
+		public const float TenLower = 0.66f;
+		public const float SevenBottom = 0.7f;
+		public const float FourthQuarter = 0.72f;
+		public const float NearBottom = 0.73f;
+		public const float Bottom = 0.83f;
+	}
+
+	/// <summary>
+	/// One deck-design layer folder: the names found in it.
+	/// </summary>
+	public class CardGroup2
+	{
+		public int Count;
+		public CardItem[] Items;
+
+		public CardGroup2()
+		{
+			Items = new CardItem[50];
+			for (int i = 0; i < Items.Length; i++)
+				Items[i] = new CardItem();
+		}
+
+		public int EntryCount { get { return Count; } set { Count = value; } }
+		public CardItem[] Entries { get { return Items; } }
+	}
+
+	public class CardItem
+	{
+		public string Name;
+		public int Stage;
+
+		public void CopyFrom(CardItem other)
+		{
+			Name = other.Name;
+			Stage = other.Stage;
+		}
+	}
+}
