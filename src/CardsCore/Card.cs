@@ -19,6 +19,8 @@ namespace CardsCore
 		public Vector3 Origin;
 		/// <summary>Table position: the group's position plus Position, set when the group arranges.</summary>
 		public Vector3 World;
+		/// <summary>Half the width and height the point test A(x, y) uses.</summary>
+		public Vector2 HitSize;
 		public float Depth;
 		public bool IsHidden;
 		public bool IsFlipping;
@@ -74,6 +76,7 @@ namespace CardsCore
 			Rotation = other.Rotation;
 			Origin = other.Origin;
 			World = other.World;
+			HitSize = other.HitSize;
 			Depth = other.Depth;
 			IsHidden = other.IsHidden;
 			IsFlipping = other.IsFlipping;
@@ -121,9 +124,7 @@ namespace CardsCore
 		/// </summary>
 		public bool A(float x, float y)
 		{
-			float halfWidth = cards != null ? cards.Width * 0.5f : 0f;
-			float halfHeight = cards != null ? cards.Height * 0.5f : 0f;
-			return x >= World.X - halfWidth && x <= World.X + halfWidth && y >= World.Y - halfHeight && y <= World.Y + halfHeight;
+			return x >= World.X - HitSize.X && x <= World.X + HitSize.X && y >= World.Y - HitSize.Y && y <= World.Y + HitSize.Y;
 		}
 
 		public void SetPose(Vector3 position, Vector3 rotation)

@@ -48,7 +48,7 @@ namespace Solitaire.Core
 					entry.Suit = (sbyte)card.Suit;
 					entry.Rank = (sbyte)card.Rank;
 					entry.FaceUp = card.FaceUp;
-					entry.Pos = new Engine.SerializableVector3(card.Position);
+					entry.Pos = ToSerializable(card.Position);
 					entry.GroupWhere = place.Key;
 					entry.GroupPos = i;
 					if (card.FaceUp)
@@ -60,12 +60,17 @@ namespace Solitaire.Core
 			return details;
 		}
 
+		private static Engine.SerializableVector3 ToSerializable(Vector3 value)
+		{
+			return new Engine.SerializableVector3 { X = value.X, Y = value.Y, Z = value.Z };
+		}
+
 		private static GenUndoCardGroup UndoGroup(CardGroup group)
 		{
 			GenUndoCardGroup entry = new GenUndoCardGroup();
 			entry.MaxCards = group.w.MaxCards;
 			entry.NumCards = group.w.NumCards;
-			entry.Pos = new Engine.SerializableVector3(group.w.Pos);
+			entry.Pos = ToSerializable(group.w.Pos);
 			return entry;
 		}
 

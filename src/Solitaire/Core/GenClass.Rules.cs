@@ -1333,6 +1333,8 @@ namespace Solitaire.Core
 				CardGroupSlot slot = new CardGroupSlot();
 				slot.Bkp = place.Value;
 				slot.BkQ = new Card(cardPool);
+				slot.BkQ.World = place.Value.w.Pos;
+				slot.BkQ.HitSize = new Vector2(Scale.hC, Scale.hc);
 				slot.BkN = a(place.Key);
 				slot.Bkn = (short)(place.Key - slot.BkN);
 				slot.BkO = false;
