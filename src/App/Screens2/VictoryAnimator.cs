@@ -7,6 +7,8 @@ using Microsoft.Xna.Framework;
 using Resources;
 using Solitaire.Core;
 using System;
+using TextAnimation = App.Sessions.TextBox;
+using TextAnimationStep = App.Sessions.CharTrack;
 
 namespace App.Screens2
 {

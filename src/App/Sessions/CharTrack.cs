@@ -221,7 +221,7 @@ namespace App.Sessions
             SetScaleAxes(false, false, false, false, 0f, 0f, false, false);
             SetShake(0, 0f);
             SetActive(false);
-            SetTimings(0.0, 0.0, 0.0);
+            SetTiming(0.0, 0.0, 0.0);
             SetRepeat(false);
             Scale = 0f;
             ScalePhase = 0f;
@@ -229,7 +229,7 @@ namespace App.Sessions
             state = 0;
         }
 
-        public void SetTimings(double delaySeconds, double holdSeconds, double exitSeconds)
+        public void SetTiming(double delaySeconds, double holdSeconds, double exitSeconds)
         {
             SetDelay(delaySeconds);
             SetHold(holdSeconds);

@@ -33,7 +33,7 @@ namespace App.Sessions
         public const float MediumScale = 0.5f;
         public const float FullScale = 1f;
 
-        private CardPile sheet;
+        private global::Core.CardPile sheet;
         public float OffsetX;
         public float OffsetY;
 
@@ -342,12 +342,12 @@ namespace App.Sessions
             // only when none exists.
             if (this.sheet == null)
             {
-                this.sheet = new CardPile(this.device, StringTable.pR(), false);
+                this.sheet = new global::Core.CardPile(this.device, StringTable.pR(), false);
             }
 
             // On a failed load the sheet is dropped. The next call then starts over with a new
             // CardPile instead of keeping a half-loaded one.
-            if (!this.sheet.A(this.GetFlagPath(), true, CardPile.LoadMode.aXY))
+            if (!this.sheet.A(this.GetFlagPath(), true, global::Core.CardPile.LoadMode.aXY))
             {
                 this.sheet = null;
                 justLoaded = false;
@@ -929,7 +929,7 @@ namespace App.Sessions
             return true;
         }
 
-        public CardPile GetFlagSheet()
+        public global::Core.CardPile GetFlagSheet()
         {
             if (this.sheet == null)
             {

@@ -495,7 +495,7 @@ namespace App.Sessions {
                 dealer.IsCardLayoutReady();
 
                 if (cards.GetDeckSide() != null) {
-                    cards.GetDeckSide().A(0, dealer.GetTextureFilename(device, cards, CardsCore.Cards.TextureFilenameType.DeckSide, false), false, CardPile.LoadMode.aXX, true);
+                    cards.GetDeckSide().A(0, dealer.GetTextureFilename(device, cards, CardsCore.Cards.TextureFilenameType.DeckSide, false), false, global::Core.CardPile.LoadMode.aXX, true);
                 }
 
                 if ((updateWithNeither && M3d != null && M3d.O()) & wasNull) {

@@ -151,7 +151,7 @@ namespace App.Sessions
         /// loaded and waiting to be shown.
         /// </summary>
         private sbyte previewState;
-        private CardPile preview;
+        private global::Core.CardPile preview;
         private bool handlePanelKeys;
 
         private object userData;
@@ -2881,9 +2881,9 @@ namespace App.Sessions
                 {
                     string path=GetFullPath();
 
-                    preview=new CardPile(device, null, false);
+                    preview=new global::Core.CardPile(device, null, false);
 
-                    if(preview.A(path, true, CardPile.LoadMode.axb))
+                    if(preview.A(path, true, global::Core.CardPile.LoadMode.axb))
                     {
                         previewState=3;
                     }

@@ -3,6 +3,7 @@ using App.Toolkit;
 using Core;
 using Engine;
 using Microsoft.Xna.Framework;
+using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Sessions
 {
@@ -88,10 +89,10 @@ namespace App.Sessions
             scale = new Vector3(1f, 1f, 1f);
             hasScale = false;
             // layout must not be null here, since the matrix reads its settings and transform.
-            UpdateMatrix();
+            RecalcMatrix();
         }
 
-        public void Attach(TextLayout layout, TextBox box)
+        public void ChangeParent(TextLayout layout, TextBox box)
         {
             // A layout that does not belong to the box is refused and the old pair kept.
             if (layout == null || box == null || layout.settings != box)
@@ -103,7 +104,7 @@ namespace App.Sessions
             this.box = box;
         }
 
-        public void SetIndex(int position, int count)
+        public void SetCharIndex(int position, int count)
         {
             index = position;
             // Maps positions to -0.5..0.5 and the phase to 0..1 along the line. Example: count 5,
@@ -117,7 +118,7 @@ namespace App.Sessions
             phase = relativeIndex + 0.5f;
         }
 
-        public void SetWidth(float value)
+        public void SetCharWidth(float value)
         {
             width = value;
             // Size uses box scale and textHeight at call time, so call again after either changes.
@@ -137,13 +138,13 @@ namespace App.Sessions
             texCoords.Set(left, top, right, bottom);
         }
 
-        public void SetCharacter(char value)
+        public void SetChar(char value)
         {
             character = value;
             text.SetText(Convert.ToString(value));
         }
 
-        public void UpdateMatrix()
+        public void RecalcMatrix()
         {
             if (layout.settings != box)
             {
@@ -173,7 +174,7 @@ namespace App.Sessions
             world = Matrix.Multiply(layout.transform, local);
         }
 
-        public void ApplyTracks()
+        public void Apply()
         {
             // Flags are cleared every call so effects from tracks that left the window stop. The
             // matrix is rebuilt only when a rotation, scale or shake track applied.
@@ -326,7 +327,7 @@ namespace App.Sessions
             }
             if (changed)
             {
-                UpdateMatrix();
+                RecalcMatrix();
             }
         }
 

@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Sessions
 {
@@ -44,11 +45,11 @@ namespace App.Sessions
 
 		private string particleFile;
 
-		private CardPile[] pictures;
+		private global::Core.CardPile[] pictures;
 
-		private CardPile logo;
+		private global::Core.CardPile logo;
 
-		private CardPile background;
+		private global::Core.CardPile background;
 
 		private int particleCount;
 
@@ -110,7 +111,7 @@ namespace App.Sessions
 			device = deviceProfile;
 			screens = screenController;
 			pictureFiles = new string[] { StringTable.Text29(), StringTable.Text29(), StringTable.Text29(), StringTable.Text29() };
-			pictures = new CardPile[4];
+			pictures = new global::Core.CardPile[4];
 			textScaleX = 1.3f;
 			textScaleY = 1.2f;
 			particleCount = 5;
@@ -124,10 +125,10 @@ namespace App.Sessions
 			};
 			for (int i = 0; i < 4; i++)
 			{
-				pictures[i] = new CardPile(device, null, false);
+				pictures[i] = new global::Core.CardPile(device, null, false);
 			}
-			logo = new CardPile(device, null, false);
-			background = new CardPile(device, null, false);
+			logo = new global::Core.CardPile(device, null, false);
+			background = new global::Core.CardPile(device, null, false);
 			movie = new PictureManager(device);
 			touch = new TouchHandler(device);
 		}
@@ -372,47 +373,47 @@ namespace App.Sessions
 			}
 			else if (blended)
 			{
-				if (!pictures[0].g() && !pictures[0].A(pictureFiles[0], true, CardPile.LoadMode.Blended))
+				if (!pictures[0].g() && !pictures[0].A(pictureFiles[0], true, global::Core.CardPile.LoadMode.Blended))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[1]) && !pictures[1].g() && !pictures[1].A(pictureFiles[1], true, CardPile.LoadMode.Blended))
+				if (StringUtil.a(pictureFiles[1]) && !pictures[1].g() && !pictures[1].A(pictureFiles[1], true, global::Core.CardPile.LoadMode.Blended))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[2]) && !pictures[2].g() && !pictures[2].A(pictureFiles[2], true, CardPile.LoadMode.Blended))
+				if (StringUtil.a(pictureFiles[2]) && !pictures[2].g() && !pictures[2].A(pictureFiles[2], true, global::Core.CardPile.LoadMode.Blended))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[3]) && !pictures[3].g() && !pictures[3].A(pictureFiles[3], true, CardPile.LoadMode.Blended))
+				if (StringUtil.a(pictureFiles[3]) && !pictures[3].g() && !pictures[3].A(pictureFiles[3], true, global::Core.CardPile.LoadMode.Blended))
 				{
 					return false;
 				}
 			}
 			else
 			{
-				if (!pictures[0].g() && !pictures[0].A(pictureFiles[0], false, CardPile.LoadMode.Opaque))
+				if (!pictures[0].g() && !pictures[0].A(pictureFiles[0], false, global::Core.CardPile.LoadMode.Opaque))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[1]) && !pictures[1].g() && !pictures[1].A(pictureFiles[1], false, CardPile.LoadMode.Opaque))
+				if (StringUtil.a(pictureFiles[1]) && !pictures[1].g() && !pictures[1].A(pictureFiles[1], false, global::Core.CardPile.LoadMode.Opaque))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[2]) && !pictures[2].g() && !pictures[2].A(pictureFiles[2], false, CardPile.LoadMode.Opaque))
+				if (StringUtil.a(pictureFiles[2]) && !pictures[2].g() && !pictures[2].A(pictureFiles[2], false, global::Core.CardPile.LoadMode.Opaque))
 				{
 					return false;
 				}
-				if (StringUtil.a(pictureFiles[3]) && !pictures[3].g() && !pictures[3].A(pictureFiles[3], false, CardPile.LoadMode.Opaque))
+				if (StringUtil.a(pictureFiles[3]) && !pictures[3].g() && !pictures[3].A(pictureFiles[3], false, global::Core.CardPile.LoadMode.Opaque))
 				{
 					return false;
 				}
 			}
-			if (StringUtil.a(logoFile) && !logo.g() && !logo.A(logoFile, true, CardPile.LoadMode.Blended))
+			if (StringUtil.a(logoFile) && !logo.g() && !logo.A(logoFile, true, global::Core.CardPile.LoadMode.Blended))
 			{
 				return false;
 			}
-			if (hasBackground && !background.g() && !background.A(backgroundFile, false, CardPile.LoadMode.Opaque))
+			if (hasBackground && !background.g() && !background.A(backgroundFile, false, global::Core.CardPile.LoadMode.Opaque))
 			{
 				return false;
 			}

@@ -55,8 +55,8 @@ namespace App.Sessions
         private ItemKind m_defaultKind;
         private bool m_enableHighCategory;
         private InputEvent m_shareEvent;
-        private CardPile m_primaryRequest;
-        private CardPile m_secondaryRequest;
+        private global::Core.CardPile m_primaryRequest;
+        private global::Core.CardPile m_secondaryRequest;
         private bool m_interactive;
         private IntHolder m_indexHolder;
         private ShortHolder m_shortIndexHolder;
@@ -752,17 +752,17 @@ namespace App.Sessions
             }
 
             bool loadToMemory = false;
-            CardPile.LoadMode loadMode = CardPile.LoadMode.aXX;
-            CardPile.bkt check = CardPile.A(path, CardPile.bkt.axF);
+            global::Core.CardPile.LoadMode loadMode = global::Core.CardPile.LoadMode.aXX;
+            global::Core.CardPile.bkt check = global::Core.CardPile.A(path, global::Core.CardPile.bkt.axF);
             // For these two check results the asset is loaded into memory with the other load
             // mode. The same choice is recorded on the current item in IsSecondary.
-            if (check == CardPile.bkt.axf || check == CardPile.bkt.axG)
+            if (check == global::Core.CardPile.bkt.axf || check == global::Core.CardPile.bkt.axG)
             {
                 loadToMemory = true;
-                loadMode = CardPile.LoadMode.axb;
+                loadMode = global::Core.CardPile.LoadMode.axb;
             }
 
-            m_primaryRequest = new CardPile(m_device, null, false);
+            m_primaryRequest = new global::Core.CardPile(m_device, null, false);
 
             if (!m_primaryRequest.A(path, loadToMemory, loadMode))
             {
@@ -784,7 +784,7 @@ namespace App.Sessions
                     return true;
                 }
 
-                m_secondaryRequest = new CardPile(m_device, null, false);
+                m_secondaryRequest = new global::Core.CardPile(m_device, null, false);
 
                 if (!m_secondaryRequest.A(altPath, loadToMemory, loadMode))
                 {
@@ -796,12 +796,12 @@ namespace App.Sessions
             return true;
         }
 
-        public CardPile GetPrimaryRequest()
+        public global::Core.CardPile GetPrimaryRequest()
         {
             return m_primaryRequest;
         }
 
-        public CardPile GetSecondaryRequest()
+        public global::Core.CardPile GetSecondaryRequest()
         {
             return m_secondaryRequest;
         }

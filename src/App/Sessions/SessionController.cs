@@ -3,6 +3,7 @@ namespace App.Sessions {
     using App.Toolkit;
     using App.Screens2;
     using Resources;
+    using DeviceProfile = Core.DeviceProfile;
     
     
     public class SessionController {
@@ -79,7 +80,7 @@ namespace App.Sessions {
             }
             isOpen = true;
             binding = new ConnectionBinding(gui, null);
-            workspace = binding.CreateWorkspace(gui, gui.GetDesktop());
+            workspace = binding.BuildLayout(gui, gui.GetDesktop());
             if (workspace == null) {
                 Diagnostics2.Error(StringTable.WorkspaceFailed());
                 Close();
@@ -89,20 +90,20 @@ namespace App.Sessions {
             if (!CreateBrowser()) {
                 return false;
             }
-            if (!browser.Attach(binding.confirmButton, binding.headerLabel, binding.leftPanel, binding.rightPanel, binding.cancelButton, binding.backButton, binding.sideButton, null)) {
+            if (!browser.SetWidgets(binding.confirmButton, binding.headerLabel, binding.leftPanel, binding.rightPanel, binding.cancelButton, binding.backButton, binding.sideButton, null)) {
                 Close();
                 return false;
             }
             statusHandler = handler;
-            browser.SetInitialPath(initialPath);
-            browser.SetFileName(fileName);
-            browser.SetSaveMode(saveMode);
-            browser.SetFolderMode(folderMode);
+            browser.SetPath(initialPath);
+            browser.SetTitle(fileName);
+            browser.SetMultiSelect(!saveMode);
+            browser.SetSelectDirectories(folderMode);
             // OnBrowserAction is static and gets this instance back through the user data, so this
             // call must come before any action can fire.
             browser.SetUserData(this);
             browser.SetActionHandler(new FileBrowser.ActionHandler(OnBrowserAction));
-            browser.SetFilters(filters);
+            browser.SetExtensions(filters);
             if (!browser.Open()) {
                 Close();
                 return false;
@@ -223,16 +224,16 @@ namespace App.Sessions {
             ~ConnectionBinding() {
             }
             
-            public override void HandleMessage(Message message) {
+            public override void A(Message message) {
             }
             
-            public override void SetData(object data) {
+            public override void A(object data) {
             }
             
-            public override void Update() {
+            public override void a() {
             }
             
-            public override bool HandleTextRequest(TextBox2 textBox, TextBox2.PendingRequest request) {
+            public override bool A(TextBox2 textBox, TextBox2.PendingRequest request) {
                 return false;
             }
         }

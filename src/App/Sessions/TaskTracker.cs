@@ -215,8 +215,8 @@ namespace App.Sessions
 		private RowAnchor anchor;
 		private TaskTracker.UnlockCheckHandler unlockCheck;
 		private TaskTracker.ChangeHandler changeHandler;
-		private CardPile panelBatch;
-		private CardPile overlayBatch;
+		private global::Core.CardPile panelBatch;
+		private global::Core.CardPile overlayBatch;
 		private ColourRGBA fadeColour;
 		private TexCoords fadedFrameUv;
 		private TexCoords frameUv;
@@ -981,16 +981,16 @@ namespace App.Sessions
 		{
 			bool result = true;
 			this.ReleasePanelBatches();
-			this.panelBatch = new CardPile(this.device, null, false);
-			if (!this.panelBatch.A(TaskTracker.PanelTexturePath, true, CardPile.LoadMode.aXY))
+			this.panelBatch = new global::Core.CardPile(this.device, null, false);
+			if (!this.panelBatch.A(TaskTracker.PanelTexturePath, true, global::Core.CardPile.LoadMode.aXY))
 			{
 				this.panelBatch = null;
 				result = false;
 			}
 			if (StringUtil.a(this.overlayPath))
 			{
-				this.overlayBatch = new CardPile(this.device, null, false);
-				if (!this.overlayBatch.A(this.overlayPath, true, CardPile.LoadMode.aXY))
+				this.overlayBatch = new global::Core.CardPile(this.device, null, false);
+				if (!this.overlayBatch.A(this.overlayPath, true, global::Core.CardPile.LoadMode.aXY))
 				{
 					this.overlayBatch = null;
 					result = false;

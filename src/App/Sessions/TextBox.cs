@@ -5,6 +5,7 @@ using Engine;
 using Microsoft.Xna.Framework;
 using Resources;
 using CurveKind = Core.CursorTools.Pulse.CurveKind;
+using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Sessions
 {
@@ -24,7 +25,7 @@ namespace App.Sessions
 
         internal TextBlock font;
 
-        internal CardPile renderer;
+        internal global::Core.CardPile renderer;
 
         private Camera camera;
 
@@ -143,7 +144,7 @@ namespace App.Sessions
         /// A null font is rejected and the current font kept. Existing lines are laid out again
         /// because glyph widths and the line height come from the font.
         /// </summary>
-        public bool SetFont(TextBlock value)
+        public bool Configure(TextBlock value)
         {
             if (value == null)
             {
@@ -163,7 +164,7 @@ namespace App.Sessions
         /// Letter positions are recomputed for existing lines. The shadow offset keeps the scale it
         /// was given, so call SetShadow after this.
         /// </summary>
-        public void SetScale(float x, float y, float uniform = 1f)
+        public void SetSize(float x, float y, float uniform = 1f)
         {
             this.scale = new Vector2(x, y);
             this.uniformScale = uniform;
@@ -175,10 +176,10 @@ namespace App.Sessions
 
         public void SetScale(in Vector2 scale, float uniform = 1f)
         {
-            this.SetScale(scale.X, scale.Y, uniform);
+            this.SetSize(scale.X, scale.Y, uniform);
         }
 
-        public bool SetRenderer(CardPile value)
+        public bool SetRenderer(global::Core.CardPile value)
         {
             if (value == null)
             {
@@ -314,7 +315,7 @@ namespace App.Sessions
             return true;
         }
 
-        public void SetPosition(float x, float y, float z = 0f)
+        public void SetOffset(float x, float y, float z = 0f)
         {
             this.position = new Vector3(x, y, z);
             this.RefreshLines();
@@ -390,7 +391,7 @@ namespace App.Sessions
         /// Start makes the track leave its running state on its first Advance, so it completes
         /// about duration seconds later through the exit delay.
         /// </summary>
-        public CharTrack AddTimedTrack(double duration)
+        public CharTrack AddDelay(double duration)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -398,7 +399,7 @@ namespace App.Sessions
                 return null;
             }
             track.Start();
-            track.SetTimings(0.0, 0.0, duration);
+            track.SetTiming(0.0, 0.0, duration);
             return track;
         }
 
@@ -428,7 +429,7 @@ namespace App.Sessions
             return track;
         }
 
-        public CharTrack AddFade(float rate = 1f, bool smooth = false)
+        public CharTrack AddFadeIn(float rate = 1f, bool smooth = false)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -471,7 +472,7 @@ namespace App.Sessions
             return track;
         }
 
-        public CharTrack AddColourTrack(ColourRGBA colour)
+        public CharTrack AddColour(ColourRGBA colour)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -482,7 +483,7 @@ namespace App.Sessions
             return track;
         }
 
-        public CharTrack AddColourFadeTrack(ColourRGBA from, ColourRGBA to, double minInterval, double maxInterval, float speed)
+        public CharTrack AddColourCycle(ColourRGBA from, ColourRGBA to, double minInterval, double maxInterval, float speed)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -493,7 +494,7 @@ namespace App.Sessions
             return track;
         }
 
-        public CharTrack AddPopIn(float rate = 1f, float size = 1f)
+        public CharTrack AddPulse(float rate = 1f, float size = 1f)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -538,7 +539,7 @@ namespace App.Sessions
             return track;
         }
 
-        public CharTrack AddPresetEffect(sbyte preset, sbyte shakeKind, float rate = 1f, float shakeAmount = 1f)
+        public CharTrack AddWobble(sbyte preset, sbyte shakeKind, float rate = 1f, float shakeAmount = 1f)
         {
             CharTrack track = this.AddTrack();
             if (track == null)
@@ -567,7 +568,7 @@ namespace App.Sessions
             return track;
         }
 
-        public void ClearTracks()
+        public void ClearSteps()
         {
             this.charTracks.Clear();
             this.FirstActive = 0;

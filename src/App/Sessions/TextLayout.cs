@@ -7,6 +7,8 @@ using Microsoft.Xna.Framework.Graphics;
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
+using TextSettings = App.Sessions.TextBox;
 
 namespace App.Sessions
 {
