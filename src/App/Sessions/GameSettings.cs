@@ -63,11 +63,14 @@ namespace App.Sessions
             public string LanguageName;
             public bool LanguageWasSet;
             public sbyte CardTexQuality;
+            public sbyte BoardTexQuality;
             public App.Toolkit.DeviceProfile.HybridMode HybridMode;
             public RotationSetting StartupRotationSettingMobile;
             public int JustRegistered;
             public string Extra1;
             public string Extra2;
+            public GameDate LastVersionCheckDate;
+            public bool InternetCheckedFreePC;
         }
 
         private const int FileVersion = 1;

@@ -25,6 +25,8 @@ public class ScreenController {
 
   public GameSettings Stage;
 
+  public GameSettings il => Stage;
+
   public ProfileStorage Overlay;
 
   public CountryFlagSet Background;
@@ -480,7 +482,7 @@ public class ScreenController {
 
   public enum PanelMode {
 
-    PanelNone, PanelBasic, PanelWide, PanelTall, PanelFull
+    PanelNone, PanelBasic, PanelWide, PanelTall, PanelFull, Wide = PanelWide, Compact = PanelBasic
 
   }
 
