@@ -6,40 +6,12 @@ using Resources;
 namespace App.Sessions
 {
     /// <summary>
-    /// What the host needs before any profile loads: the phone rotation lock and the hybrid
-    /// mode, as GameSettings last saved them.
-    /// </summary>
-    public struct StartupSettings
-    {
-        public GameSettings.RotationSetting Rotation;
-        public App.Toolkit.DeviceProfile.HybridMode HybridMode;
-    }
-
-    /// <summary>
     /// The program's own settings, read before any profile loads (ScreenController.Stage): sound,
-    /// music, language, window and unlock values in one file in the game folder, stored through
+    /// music, language, rotation, quality and unlock values in one file in the game folder, stored through
     /// the CryptoStore. It also holds the view config and the result of the update check.
     /// </summary>
-    public class GameSettings
+    public partial class GameSettings
     {
-        public enum RotationSetting
-        {
-            Auto,
-            PortraitOnly,
-            LandscapeOnly
-        }
-
-        public static class RotationLock
-        {
-            public const RotationSetting PortraitOnly = RotationSetting.PortraitOnly;
-            public const RotationSetting LandscapeOnly = RotationSetting.LandscapeOnly;
-        }
-
-        public static class bgn
-        {
-            public const RotationSetting aQX = RotationSetting.Auto;
-        }
-
         public struct ViewConfigData
         {
             public UpdateChecker.UpdateEdition UpdateEdition;

@@ -10,6 +10,7 @@ using SpriteFontPlus;
 using App.Toolkit;
 using Core;
 using Resources;
+using Animator = Core.SpriteRenderer;
 using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Sessions
