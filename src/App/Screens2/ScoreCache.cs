@@ -362,12 +362,7 @@ namespace App.Screens2
 			year = date.Year == now.Year;
 			month = year && date.Month == now.Month;
 			day = month && date.Day == now.Day;
-			week = false;
-			if (date.Month >= 1 && date.Month <= 12 && date.Day >= 1 && date.Day <= DateTime.DaysInMonth(date.Year, date.Month) && now.Month >= 1 && now.Month <= 12 && now.Day >= 1 && now.Day <= DateTime.DaysInMonth(now.Year, now.Month))
-			{
-				double days = (new DateTime(now.Year, now.Month, now.Day) - new DateTime(date.Year, date.Month, date.Day)).TotalDays;
-				week = days >= 0 && days < 7;
-			}
+			week = date <= now && date >= now.a(-6);
 		}
 
 		private Request NewRequest(RequestKind kind, ScoreEntry entry)
