@@ -6,6 +6,7 @@ namespace App.Screens2
 	using App.Screens2;
 	using App.Screens;
 	using App.Options;
+	using DeviceProfile = Core.DeviceProfile;
 
 	/// <summary>
 	/// Dialog screen whose panel and four controls (content box, backdrop, action button, dismiss

@@ -3,6 +3,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using CardsCore;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {

@@ -14,6 +14,7 @@ using CoreDevice = Core.DeviceProfile;
 using DeviceProfile = App.Toolkit.DeviceProfile;
 using GameScreen = App.Screens.GameScreen;
 using ScreenController = App.Sessions.ScreenController;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {

@@ -5,6 +5,7 @@ namespace App.Screens2
     using App.Toolkit ;
     using Core ;
     using Resources ;
+    using DeviceProfile = Core.DeviceProfile ;
 
     public class LayoutBuilder : ScreenBase
     {

@@ -7,6 +7,7 @@ using Resources;
 using App.Sessions;
 using App.Toolkit;
 using App.Screens;
+using DeviceProfile = Core.DeviceProfile;
 namespace App.Screens2
 {
 	public class OptionsPanel : ScreenBase

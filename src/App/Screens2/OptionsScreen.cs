@@ -5,6 +5,7 @@ using App.Screens;
 using Microsoft.Xna.Framework;
 using App.Screens2;
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
 
 namespace App.Screens2
 {

@@ -2,6 +2,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
 namespace App.Screens2
 {
     /// <summary>

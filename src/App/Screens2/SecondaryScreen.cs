@@ -7,6 +7,7 @@ using App.Toolkit;
 using Core;
 
 using Resources;
+using DeviceProfile = Core.DeviceProfile;
 
 #endregion
 

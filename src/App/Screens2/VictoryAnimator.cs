@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework;
 using Resources;
 using Solitaire.Core;
 using System;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {
