@@ -347,6 +347,8 @@ namespace App.Screens2
       PlaceGroupOptionally(cg, false);
     }
 
+    public void SetZoom(float x, float y, global::Core.DeviceProfile.Layout Layout) { LayoutBoard(x, y, Layout); }
+
     public void AddGroup(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
 
     public void RefreshGroup(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }

@@ -323,6 +323,10 @@ namespace App.Screens2
         /// <summary>
         /// Undo and Redo do nothing while cards move or autoplay runs.
         /// </summary>
+        public void A(uint? seed) { StartNewGame(seed); }
+
+        public void b() { ShowTextMessage(); }
+
         public void Undo()
         {
             if (controller.GetGameCore().SolState.IsMoving)

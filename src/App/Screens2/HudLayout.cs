@@ -101,6 +101,20 @@ namespace App.Screens2
 			return ref HudViewport;
 		}
 
+		public Viewport aHh { get { return HudViewport; } }
+
+		public void ShowFadeLayer() { ApplyMenuViewport(); }
+
+		public void ShowBoardLayer() { EndDraw(); }
+
+		public void DrawFadeLayer() { Draw(); }
+
+		public void UpdateMenuLayout() { Relayout(); }
+
+		public void UpdateMenuVisibility() { Refresh(); }
+
+		public void C() { ApplyLayout(); }
+
 		public HudLayout(GameController controller)
 		{
 			this.controller = controller;

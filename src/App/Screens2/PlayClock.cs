@@ -160,6 +160,9 @@ namespace App.Screens2 {
 		public TextSetting E()	{ return GetTimeText(); }
 		public void UpdateScore(bool force)	{ UpdateClock(force); }
 		public TextSetting A(int deciSecs, bool showTenths)	{ return FormatTime(deciSecs, showTenths); }
+		public void Hide()	{ Stop(); }
+		public void ResetDisplay()	{ Refresh(); }
+		public void UpdateTime(bool force)	{ UpdateClock(force); }
 
 		public void Lock() {
 			// A second lock is logged and ignored so the first lock time is kept.

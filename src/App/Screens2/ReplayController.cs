@@ -1508,6 +1508,8 @@ namespace App.Screens2
 
         public sbyte i() { return GetPlaybackState(); }
 
+        public bool IsBusy() { return IsNavigating(); }
+
         public sbyte GetPlaybackState()
         {
             return playbackState;

@@ -268,6 +268,8 @@ namespace App.Screens2
 		}
 		
 		public TextSetting GetScoreDisplay() { return scoreText; }
+		public void ApplyLinesLayout() { CalculateScore(); }
+		
 		public TextSetting C() { return GetScoreDisplay(); }
 		
 		public void UpdateScoreDisplay()

@@ -315,6 +315,10 @@ namespace App.Screens2
 				soundBank.Play( soundIds[e], false );
 		}
 
+		public void PlayCardSound( int e ) { PlaySoundSlot( e ); }
+
+		public void StopSounds( bool e ) { StopGameMusic( e ); }
+
 		public void PlayRankSound( CardsCore.Cards.Rank e )
 		{
 			if( !controller.GetOptions().Stage.Settings.SoundOn )

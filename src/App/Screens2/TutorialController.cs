@@ -261,6 +261,12 @@ namespace App.Screens2
 
 		public void A(TextSetting m, float n) { ScrollView(m, n); }
 
+		public bool IsEnabled() { return IsInteractive(); }
+
+		public bool IsEnabled(bool m) { return CanProceed(m); }
+
+		public Core.CardPile aGk { get { return Renderer; } }
+
 		public void Stop()
 		{
 			this.running = false;

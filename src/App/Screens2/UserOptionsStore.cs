@@ -1042,6 +1042,8 @@ namespace App.Screens2
             return (float)result / 1000f;
         }
 
+        public void NewSeed() { UpdateLastGameSeed(); }
+
         public void UpdateLastGameSeed()
         {
             // A seed of 0 is never stored, so the last real deal is kept when the current game has
