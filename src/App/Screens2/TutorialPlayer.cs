@@ -128,6 +128,14 @@ public bool IsEnabled()
 	return true;
 }
 
+public bool a() { return IsTutorialActive(); }
+public bool B() { return IsEnabled(); }
+public void C() { Start(); }
+public void F() { ComputeHints(); }
+public void b() { ClearHints(); }
+public void e() { Update(); }
+public void f() { Draw(); }
+
 public void OnHidden()
 {
 }
