@@ -3,6 +3,7 @@ using App.Toolkit;
 using Core;
 using Engine;
 using Resources;
+using ColorRole = App.Screens2.Styles.QuadPart;
 
 namespace App.Screens2
 {
@@ -13,6 +14,48 @@ namespace App.Screens2
 	/// </summary>
 	public static class ButtonSkinBuilder
 	{
+        /// <summary>
+        /// The older one-based slot names: Slot01 is sprite slot 0.
+        /// </summary>
+        private static class SkinSlots
+        {
+            internal const Styles.SpriteSlot Slot01 = Styles.SpriteSlot.Slot0;
+            internal const Styles.SpriteSlot Slot02 = Styles.SpriteSlot.Slot1;
+            internal const Styles.SpriteSlot Slot03 = Styles.SpriteSlot.Slot2;
+            internal const Styles.SpriteSlot Slot04 = Styles.SpriteSlot.Slot3;
+            internal const Styles.SpriteSlot Slot05 = Styles.SpriteSlot.Slot4;
+            internal const Styles.SpriteSlot Slot06 = Styles.SpriteSlot.Slot5;
+            internal const Styles.SpriteSlot Slot07 = Styles.SpriteSlot.Slot6;
+            internal const Styles.SpriteSlot Slot08 = Styles.SpriteSlot.Slot7;
+            internal const Styles.SpriteSlot Slot09 = Styles.SpriteSlot.Slot8;
+            internal const Styles.SpriteSlot Slot10 = Styles.SpriteSlot.Slot9;
+            internal const Styles.SpriteSlot Slot11 = Styles.SpriteSlot.Slot10;
+            internal const Styles.SpriteSlot Slot12 = Styles.SpriteSlot.Slot11;
+            internal const Styles.SpriteSlot Slot13 = Styles.SpriteSlot.Slot12;
+            internal const Styles.SpriteSlot Slot14 = Styles.SpriteSlot.Slot13;
+            internal const Styles.SpriteSlot Slot15 = Styles.SpriteSlot.Slot14;
+            internal const Styles.SpriteSlot Slot16 = Styles.SpriteSlot.Slot15;
+            internal const Styles.SpriteSlot Slot17 = Styles.SpriteSlot.Slot16;
+            internal const Styles.SpriteSlot Slot18 = Styles.SpriteSlot.Slot17;
+            internal const Styles.SpriteSlot Slot19 = Styles.SpriteSlot.Slot18;
+            internal const Styles.SpriteSlot Slot20 = Styles.SpriteSlot.Slot19;
+            internal const Styles.SpriteSlot Slot21 = Styles.SpriteSlot.Slot20;
+            internal const Styles.SpriteSlot Slot22 = Styles.SpriteSlot.Slot21;
+            internal const Styles.SpriteSlot Slot23 = Styles.SpriteSlot.Slot22;
+            internal const Styles.SpriteSlot Slot24 = Styles.SpriteSlot.Slot23;
+            internal const Styles.SpriteSlot Slot25 = Styles.SpriteSlot.Slot24;
+            internal const Styles.SpriteSlot Slot26 = Styles.SpriteSlot.Slot25;
+            internal const Styles.SpriteSlot Slot27 = Styles.SpriteSlot.Slot26;
+            internal const Styles.SpriteSlot Slot28 = Styles.SpriteSlot.Slot27;
+            internal const Styles.SpriteSlot Slot29 = Styles.SpriteSlot.Slot28;
+            internal const Styles.SpriteSlot Slot30 = Styles.SpriteSlot.Slot29;
+            internal const Styles.SpriteSlot Slot31 = Styles.SpriteSlot.Slot30;
+            internal const Styles.SpriteSlot Slot32 = Styles.SpriteSlot.Slot31;
+            internal const Styles.SpriteSlot Slot33 = Styles.SpriteSlot.Slot32;
+            internal const Styles.SpriteSlot Slot34 = Styles.SpriteSlot.Slot33;
+            internal const Styles.SpriteSlot Slot35 = Styles.SpriteSlot.Slot34;
+        }
+
         #region Methods
 
         /// <summary>

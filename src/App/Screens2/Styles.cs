@@ -1524,6 +1524,20 @@ namespace App.Screens2
         }
         #endregion
 
+        #region Older names (GuiManager.Skins callers)
+        public bool LoadTexture(string texKey, string texName, bool texGradient, CardPile.LoadMode texDataType) { return AddImage(texKey, texName, texGradient, texDataType); }
+        public Sprite CreateSkin(string key, string txtKey, Engine.TexCoords texCoords, string up, Engine.TexCoords upTxt, string down, Engine.TexCoords downTxt, string focus, Engine.TexCoords focusTxt) { return AddSprite(key, txtKey, texCoords, up, upTxt, down, downTxt, focus, focusTxt); }
+        public bool SetBorder(string spriteKey, int horizontalSlices, float horizontalCenter, float horizontalBorder, int verticalSlices, float verticalCenter, float verticalBorder) { return SetTiling(spriteKey, horizontalSlices, horizontalCenter, horizontalBorder, verticalSlices, verticalCenter, verticalBorder); }
+        public bool SetMetrics(string spriteKey, float paddingX, float paddingY, float paddingBottom) { return SetOffset(spriteKey, paddingX, paddingY, paddingBottom); }
+        public bool ResetSlot(SpriteSlot slot) { return ClearSlot(slot); }
+        public bool ResetSlot(Icons state) { return ClearState(state); }
+        internal bool BindSkin(SpriteSlot slot, string spriteKey, string txtKey, Engine.TexCoords txtUV, string upKey, Engine.TexCoords upUV, string downKey, Engine.TexCoords downUV, string focusKey, Engine.TexCoords focusUV) { return AddSlotSprite(slot, spriteKey, txtKey, txtUV, upKey, upUV, downKey, downUV, focusKey, focusUV); }
+        internal bool BindSkin(Icons state, string spriteKey, string txtKey, Engine.TexCoords txtUV, string upKey, Engine.TexCoords upUV, string downKey, Engine.TexCoords downUV, string focusKey, Engine.TexCoords focusUV) { return AddStateSprite(state, spriteKey, txtKey, txtUV, upKey, upUV, downKey, downUV, focusKey, focusUV); }
+        internal bool SetColor(string key, QuadPart part, float r, float g, float b, float a) { return SetQuadTint(key, part, r, g, b, a); }
+        internal bool SetColor(SpriteSlot slot, QuadPart part, float r, float g, float b, float a) { return SetQuadTint(slot, part, r, g, b, a); }
+        internal bool SetColor(Icons state, QuadPart part, float r, float g, float b, float a) { return SetQuadTint(state, part, r, g, b, a); }
+        #endregion
+
         #region Types - Public
         #region Enum - Public
         /// <summary>
@@ -1538,6 +1552,10 @@ namespace App.Screens2
             Secondary = 1,
             Tertiary = 2,
             Quaternary = 3,
+            Normal = Primary,
+            Hover = Secondary,
+            Pressed = Tertiary,
+            Disabled = Quaternary,
         }
 
         /// <summary>
@@ -1552,6 +1570,11 @@ namespace App.Screens2
             Focused = 4,
             Home = Idle,
             Back = Hover,
+            Icon01 = Idle,
+            Icon02 = Hover,
+            Icon03 = Pressed,
+            Icon04 = Disabled,
+            Icon05 = Focused,
         }
 
         /// <summary>
