@@ -42,11 +42,14 @@ namespace Core
 		public class BackgroundSettings
 		{
 			public sbyte Mode;
-			public Engine.ColourRGBA Colour = new Engine.ColourRGBA(1f, 1f, 1f, 1f);
+			public Engine.ColourRGB Colour = new Engine.ColourRGB(1f, 1f, 1f);
 
+			/// <summary>
+			/// The clear colour has no alpha, so a is not kept.
+			/// </summary>
 			public void SetRgba(float r, float g, float b, float a)
 			{
-				Colour = new Engine.ColourRGBA(r, g, b, a);
+				Colour = new Engine.ColourRGB(r, g, b);
 			}
 		}
 
