@@ -42,7 +42,10 @@ namespace Core
 		public class BackgroundSettings
 		{
 			public sbyte Mode;
-			public Engine.ColourRGB Colour = new Engine.ColourRGB(1f, 1f, 1f);
+			/// <summary>
+			/// Starts as the table colour GameSession clears to.
+			/// </summary>
+			public Engine.ColourRGB Colour = new Engine.ColourRGB(0.23538f, 0.344663f, 0.319444f);
 
 			/// <summary>
 			/// The clear colour has no alpha, so a is not kept.
