@@ -75,7 +75,7 @@ namespace App.Screens2
         private BatteryMeter m_Battery;
         private bool m_StatsBarForced;
         private sbyte m_BackStep;
-        public MainMenuScreen MainMenu2;
+        public App.Screens.MenuScreen MainMenu2;
         public ActionPanel Actions;
         public CardPile PrimaryDialog;
         public CardPile TopBanner;
@@ -817,7 +817,7 @@ namespace App.Screens2
 
             this.SetGameState(GameState.UserMenus);
             ((ScreenContext)m_AllMenus).ShowUserMenus();
-            m_AllMenus.GetRoundController().GetMainMenu(false).SetClosedHandler(new MainMenuScreen.ClosedHandler(m_AllMenus.GetSideBetControl().Refresh));
+            m_AllMenus.GetRoundController().GetMainMenu(false).SetClosedHandler(new App.Screens.MenuScreen.ClosedHandler(m_AllMenus.GetSideBetControl().Refresh));
             m_AllMenus.GetSeatsPanel().Reset();
 
             return true;
