@@ -9,6 +9,7 @@ using Solitaire.Core;
 using System;
 using TextAnimation = App.Sessions.TextBox;
 using TextAnimationStep = App.Sessions.CharTrack;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {
