@@ -2,7 +2,9 @@ using App.Sessions;
 using App.Screens2;
 using App.Toolkit;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using Resources;
+using HorizontalAlign = App.Sessions.TextBlock.HorizontalAlign;
 
 namespace App.Screens {
     /// <summary>

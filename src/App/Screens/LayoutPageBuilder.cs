@@ -4,6 +4,7 @@ namespace App.Screens
     using App.Toolkit;
     using App.Screens2;
     using Core;
+    using DeviceProfile = Core.DeviceProfile;
     using Resources;
 
     /// <summary>

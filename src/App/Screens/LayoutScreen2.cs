@@ -1,4 +1,5 @@
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using App.Toolkit;
 using App.Screens2;
 using App.Sessions;

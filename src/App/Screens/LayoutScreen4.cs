@@ -1,5 +1,6 @@
 namespace App.Screens {
     using Core;
+    using DeviceProfile = Core.DeviceProfile;
     using App.Screens2;
     using App.Sessions;
     using App.Toolkit;

@@ -4,6 +4,7 @@ namespace App.Screens {
     using App.Screens2;
     using App.Toolkit;
     using Core;
+    using DeviceProfile = Core.DeviceProfile;
 
     /// <summary>
     /// Start screen that builds one page for the current layout. The desktop layout adds two

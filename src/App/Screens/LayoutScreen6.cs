@@ -1,5 +1,6 @@
 using App.Sessions;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using App.Screens2;
 using App.Toolkit;
 using Resources;

@@ -1,6 +1,7 @@
  namespace App.Screens
  {
    using Core;
+   using DeviceProfile = Core.DeviceProfile;
    using App.Screens2;
    using App.Toolkit;
    using App.Sessions;

@@ -2,6 +2,7 @@ using App.Toolkit;
 using App.Screens2;
 using App.Sessions;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using Resources;
 namespace App.Screens
 {

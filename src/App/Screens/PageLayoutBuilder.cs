@@ -1,4 +1,5 @@
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using App.Toolkit;
 using App.Sessions;
 using App.Screens2;

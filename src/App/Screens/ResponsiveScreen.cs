@@ -1,6 +1,7 @@
 using App.Sessions;
 using App.Toolkit;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using App.Screens2;
 
 namespace App.Screens {

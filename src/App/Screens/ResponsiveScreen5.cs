@@ -2,6 +2,7 @@ using App.Sessions;
 using App.Toolkit;
 using App.Screens2;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using Resources;
 
 namespace App.Screens

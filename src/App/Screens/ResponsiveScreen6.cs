@@ -1,6 +1,7 @@
 namespace App.Screens
 {
     using Core;
+    using DeviceProfile = Core.DeviceProfile;
     using Resources;
     using App.Sessions;
     using App.Toolkit;

@@ -2,6 +2,7 @@ using App.Sessions;
 using App.Screens2;
 using App.Toolkit;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using Resources;
 
 namespace App.Screens {

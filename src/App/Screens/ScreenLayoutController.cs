@@ -3,6 +3,7 @@ using System;
 using App.Sessions;
 
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using App.Screens2;
 using App.Toolkit;
 

@@ -2,6 +2,7 @@ namespace App.Screens {
     using App.Screens2;
     using App.Toolkit;
     using Core;
+    using DeviceProfile = Core.DeviceProfile;
     using App.Sessions;
 
     /// <summary>

@@ -5,6 +5,8 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using GamepadController = App.Sessions.RecommendWrapper;
+using HudLayout = App.Options.HudLayout;
 
 namespace App.Screens
 {
@@ -117,7 +119,7 @@ namespace App.Screens
 		/// and StatusView already built.
 		/// </summary>
 		public TableScreen( GameScreen screen, ScreenController screens, GameController gameController, GuiManager gui,
-			SidePanel.OpenCallback openCallback, SidePanel.CloseCallback closeCallback )
+			TableHooks.CommandHandler openCallback, SidePanel.CloseCallback closeCallback )
 			: base( screen, gui, false )
 		{
 			defaultHandlers = new TableScreen.DefaultHandlers();
@@ -130,7 +132,7 @@ namespace App.Screens
 			ChipControl = new SettingsScreen( gameController, gui, this );
 			HandControl = new GraphsScreen( gameController, this );
 			TableCards = new ScoreboardScreen( gameController, this );
-			SeatLayout = new AwardsScreen( this, gameController.GetDisplayManager().GetCurrent() );
+			SeatLayout = new AwardsScreen( this, gameController.GetDisplayManager().GetAwardTracker() );
 			PotDisplay = new GameMenuScreen( gameController, this );
 			DealerChip = new SelectGameScreen( gameController, gui, this );
 			BlindControl = new PlayScreen( gameController, gui, this );
@@ -222,8 +224,8 @@ namespace App.Screens
 					gameController.ResetPanel();
 					return true;
 				},
-				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
-				() => gameController?.GetCurrentGame( true )?.DisplayName,
+				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
+				() => gameController?.GetCurrentGame( true )?.CountryCode,
 				true, true,
 				LanguageManager.GetPhraseAlias( StringTable.Text5412() )?.GetText(),
 				( deck, cards ) =>
@@ -237,7 +239,7 @@ namespace App.Screens
 			// The screen's own loading indicator is passed in here, while SessionTimer uses the
 			// host's indicator.
 			Bankroll = new GamepadController( this, SessionTimer,
-				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
+				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
 			// These three entries expose AnteControl, SideBetControl and StatusView through
@@ -334,7 +336,7 @@ namespace App.Screens
 				result = false;
 			if( !TableRules.BindStates() )
 				result = false;
-			if( !Bankroll.Initialize() )
+			if( !Bankroll.Open() )
 				result = false;
 			if( !SessionTimer.Start() )
 				result = false;

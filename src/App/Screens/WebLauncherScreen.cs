@@ -2,11 +2,12 @@ using App.Sessions;
 using App.Toolkit;
 using App.Screens2;
 using Core;
+using DeviceProfile = Core.DeviceProfile;
 using Resources;
 
 namespace App.Screens
 {
-	public class ScreenController : ScreenBase
+	public class WebLauncherScreen : ScreenBase
 	{
 		/// <summary>
 		/// Profile of the bound host; null until a host is known.
@@ -36,7 +37,7 @@ namespace App.Screens
 		/// is still filled when Host was already set without a context, and stays null when neither
 		/// is there.
 		/// </summary>
-		public ScreenController (GuiManager manager, ScreenContext context) : base(manager, context)
+		public WebLauncherScreen (GuiManager manager, ScreenContext context) : base(manager, context)
 		{
 			Screen = null;
 			A ();
@@ -50,7 +51,7 @@ namespace App.Screens
 		/// <summary>
 		/// Same steps as the constructor above, without a manager.
 		/// </summary>
-		public ScreenController (ScreenContext context) : base(context)
+		public WebLauncherScreen (ScreenContext context) : base(context)
 		{
 			Screen = null;
 			A ();
@@ -59,6 +60,23 @@ namespace App.Screens
 			}
 			if (Host != null) {
 				Screen = Host.Profile;
+			}
+		}
+
+		/// <summary>
+		/// The launcher screen of the table's registry.
+		/// </summary>
+		public WebLauncherScreen (App.Screens2.GameController gameController, ScreenContext context) : this(context)
+		{
+		}
+
+		/// <summary>
+		/// The pointer moved over the launcher: the primary button takes the focus.
+		/// </summary>
+		public void Hover ()
+		{
+			if (PrimaryButton != null && PrimaryButton.IsVisible()) {
+				PrimaryButton.Focus();
 			}
 		}
 
