@@ -355,6 +355,38 @@ namespace App.Screens
 			return (true);
 		}
 		
+		public delegate void ClosedHandler ();
+
+		private ClosedHandler closedHandler;
+
+		/// <summary>
+		/// The handler runs each time the built page is dropped for a rebuild.
+		/// </summary>
+		public void SetClosedHandler (ClosedHandler handler) {
+			closedHandler = handler;
+		}
+
+		/// <summary>
+		/// Drops the page built for the previous layout and builds it again for the current one.
+		/// </summary>
+		public void Refresh () {
+			if (RootPanel != null) {
+				A ();
+				if (closedHandler != null) closedHandler ();
+			}
+			if (xA != null) A (xA);
+		}
+
+		/// <summary>
+		/// Draws the page behind the menus; false when no page is built, so the caller draws its
+		/// own background.
+		/// </summary>
+		public bool Draw (bool overlay) {
+			if (RootPanel == null) return (false);
+			RootPanel.DrawPanels ();
+			return (true);
+		}
+
 		/// <summary>
 		/// Only the references are dropped here; nothing is removed from a panel or workspace.
 		/// </summary>
