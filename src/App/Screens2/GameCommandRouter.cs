@@ -1,5 +1,5 @@
 using System;
-using CardsCore.Cards;
+using static CardsCore.Cards;
 using Core;
 using App.Sessions;
 using App.Screens;
@@ -452,7 +452,7 @@ namespace App.Screens2
                 controller.GetScreenManager(false).GetTimerView().Refresh(true, null, false);
             }
             controller.GetCursorController().Reset();
-            controller.GetScoreTracker().Stop(true);
+            controller.GetScoreTracker().Stop();
             // The save happens after score tracking stops and before hints and selection are
             // cleared.
             if (save)
