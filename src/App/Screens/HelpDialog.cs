@@ -31,8 +31,8 @@ namespace App.Screens
 
 			public string GetLine()
 			{
-				string label = Label != null ? Label.Value : null;
-				string text = Text != null ? Text.Value : null;
+				string label = Label != null ? Label.Value() : null;
+				string text = Text != null ? Text.Value() : null;
 				if (string.IsNullOrEmpty(text))
 					return label;
 				return label + Resources.StringTable.Text72() + text;

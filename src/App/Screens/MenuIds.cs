@@ -18,7 +18,7 @@ namespace App.Screens
 		public static readonly InputEvent Options = new InputEvent(nameof(Options));
 		public static readonly InputEvent Settings = Options;
 		public static readonly InputEvent SettingsMenu = Options;
-		public static readonly InputEvent iz = Options;
+		public static readonly InputEvent iz = TableScreen.ExitAction;
 		public static readonly InputEvent Rules = new InputEvent(nameof(Rules));
 		public static readonly InputEvent RulesMenu = Rules;
 		public static readonly InputEvent HelpMenu = new InputEvent(nameof(HelpMenu));
@@ -26,7 +26,7 @@ namespace App.Screens
 		public static readonly InputEvent Statistics = TableScreen.RaiseAction;
 		public static readonly InputEvent About = TableScreen.BetAction;
 		public static readonly InputEvent CreditsMenu = About;
-		public static readonly InputEvent QuitMenu = TableScreen.ExitAction;
+		public static readonly InputEvent QuitMenu = iz;
 		public static readonly InputEvent CameraMenu = new InputEvent(nameof(CameraMenu));
 		public static readonly InputEvent CardSetMenu = new InputEvent(nameof(CardSetMenu));
 

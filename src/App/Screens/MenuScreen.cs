@@ -1,3 +1,5 @@
+using App.Toolkit;
+
 namespace App.Screens
 {
 	/// <summary>

@@ -29,7 +29,7 @@ namespace App.Screens
 
 			public string GetText()
 			{
-				return LanguageManager.GetPhraseOrDefaultAlias(Key, Default, false)?.Value;
+				return LanguageManager.GetPhraseOrDefaultAlias(Key, Default, false)?.Value();
 			}
 		}
 

@@ -123,6 +123,7 @@ namespace App.Screens
 			: base( screen, gui, false )
 		{
 			defaultHandlers = new TableScreen.DefaultHandlers();
+			InputState.GetInstance().Attach( gui );
 			gameScreen = screen;
 			Diagnostics2.Assert( gameScreen is object, StringTable.Text126() );
 			controller = gameController;

@@ -1,0 +1,36 @@
+using App.Screens2;
+using App.Toolkit;
+
+namespace App.Screens
+{
+	/// <summary>
+	/// The pause page of the table's registry: a message to the player with a button to go on.
+	/// </summary>
+	public class MessagesScreen : ResponsiveScreen9
+	{
+		private GameController game;
+
+		public MessagesScreen(GameController gameController, ScreenContext context) : base(context)
+		{
+			game = gameController;
+		}
+
+		/// <summary>
+		/// Leaves the pause page and goes on with the game.
+		/// </summary>
+		public void Resume()
+		{
+			game.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Resume);
+		}
+
+		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		{
+			if ((object)control == (object)PrimaryButton || (object)control == (object)CloseButton)
+			{
+				Resume();
+				return true;
+			}
+			return false;
+		}
+	}
+}

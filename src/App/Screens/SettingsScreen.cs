@@ -1,0 +1,105 @@
+using App.Screens2;
+using App.Toolkit;
+
+namespace App.Screens
+{
+	/// <summary>
+	/// The menu bar screen the table shows between games: it keeps the game chosen to play and
+	/// the page of the menu, starts the chosen game, and leads on to the exit screen and back to
+	/// the main menu window.
+	/// </summary>
+	public class SettingsScreen : ResponsiveLayoutPresenter
+	{
+		private GameController game;
+		private int selectedGame;
+		private sbyte page;
+
+		public SettingsScreen(GameController gameController, GuiManager gui, ScreenContext context) : base(gui, context)
+		{
+			game = gameController;
+			selectedGame = -1;
+			page = 0;
+		}
+
+		public bool Open()
+		{
+			return xA != null && xA.ShowScreen(TableScreen.CheckAction, null);
+		}
+
+		/// <summary>
+		/// The game chosen to play: the game core's current one until another is chosen, or its
+		/// default game when none is current.
+		/// </summary>
+		public int GetSelectedGame()
+		{
+			if (selectedGame < 0 && game.GetGameCore() != null)
+			{
+				selectedGame = game.GetGameCore().CurrentGameIndex >= 0 ? game.GetGameCore().CurrentGameIndex : game.GetGameCore().DefaultGameIndex;
+			}
+			return selectedGame;
+		}
+
+		/// <summary>
+		/// Shows the given page of the menu: the page is rebuilt for it.
+		/// </summary>
+		public void SetPage(sbyte index)
+		{
+			page = index;
+			if (xA != null && xA.GetCurrentScreen() == TableScreen.CheckAction)
+			{
+				A();
+				A(xA);
+			}
+		}
+
+		/// <summary>
+		/// The camera zoom of the menu's table view: none of its own, the camera keeps its zoom.
+		/// </summary>
+		public float? GetZoom()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Plays the chosen game: it becomes the game core's game and a deal starts.
+		/// </summary>
+		public void Continue()
+		{
+			if (game.GetGameCore() == null)
+				return;
+			game.GetGameCore().SelectGame(GetSelectedGame());
+			game.GetHints().StartNewGame();
+		}
+
+		public void ShowExit()
+		{
+			if (xA != null)
+				xA.ShowScreen(TableScreen.ExitAction, null);
+		}
+
+		/// <summary>
+		/// Back goes to the first page, and from the first page to the main menu window.
+		/// </summary>
+		public void GoBack()
+		{
+			if (page > 0)
+			{
+				SetPage(0);
+				return;
+			}
+			if (xA != null)
+				xA.ShowScreen(TableScreen.CallAction, null);
+		}
+
+		public void Update()
+		{
+			a();
+		}
+
+		public void Reset()
+		{
+			selectedGame = -1;
+			page = 0;
+		}
+	}
+}
