@@ -37,7 +37,7 @@ public class CardActivationScreen : FormScreen
 		accIndex = -1;
 	}
 
-	override public void ApplyValue(object par)
+	override public void A(object par)
 	{
 		if(par == null || par.GetType() != typeof(sbyte))
 		{
@@ -72,12 +72,12 @@ public class CardActivationScreen : FormScreen
 		PinField.Bind(pinCode, PIN_CODE_LEN);
 	}
 
-	override public void Refresh()
+	override public void a()
 	{
 
 	}
 
-	override public bool HandleInput(TextBox2 obj, TextBox2.PendingRequest par)
+	override public bool A(TextBox2 obj, TextBox2.PendingRequest par)
 	{
 		if(Header != null && Header.Contains(obj))
 		{
@@ -235,7 +235,7 @@ public class CardActivationScreen : FormScreen
 												int year, month, day;
 												if (!int.TryParse(m1.Groups[1].Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out year)
 												 || !int.TryParse(m1.Groups[2].Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out month)
-												 || !int.TryParse(m1.Groups[2].Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out day)
+												 || !int.TryParse(m1.Groups[3].Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out day)
 												 || year < 2000
 												 || month < 1 || month > 12
 												 || day < 1 || day > 31)
@@ -347,7 +347,7 @@ public class CardActivationScreen : FormScreen
 		PinField.SetValue(pinCode.Get(), false);
 	}
 
-	override public void HandleMessage(Message par)
+	override public void A(Message par)
 	{
 
 	}

@@ -134,7 +134,7 @@ public class CardDeckSelector : LayoutPage
         deckFace = null;
     }
 
-	override public void ApplyData(object par)
+	override public void A(object par)
     {
         LoadDeck();
 
@@ -201,17 +201,17 @@ public class CardDeckSelector : LayoutPage
         }
     }
 
-	override public void ClearState()
+	override public void a()
 	{
 
 	}
 
-	override public void OnViewEvent(Message par)
+	override public void A(Message par)
 	{
 
 	}
 
-    override public bool HandleControlEvent(TextBox2 cwO, TextBox2.PendingRequest par)
+    override public bool A(TextBox2 cwO, TextBox2.PendingRequest par)
     {
         if (MainPanel != null && MainPanel.Contains(cwO))
         {

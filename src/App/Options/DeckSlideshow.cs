@@ -40,7 +40,7 @@ public class DeckSlideshow : PreviewScreen
         holderForWidth = new IntHolder(0);
     }
 
-    override public void HandleMessage(Message par)
+    override public void A(Message par)
 	{
 
 	}
@@ -65,7 +65,7 @@ public class DeckSlideshow : PreviewScreen
         Gui.Open(TableScreen.TipAction, null);
     }
 
-    override public void OnEnter(object par)
+    override public void A(object par)
     {
         HelpButton.SetPhrase(StringTable.BackLabelKey());
         ExitButton.SetPhrase(StringTable.ResetLabelKey());
@@ -88,7 +88,7 @@ public class DeckSlideshow : PreviewScreen
 
         psc.Delay = 5d;
 
-        Tick();
+        a();
 
         UpdateHeading();
 
@@ -100,7 +100,7 @@ public class DeckSlideshow : PreviewScreen
         UpdatePreview();
     }
 
-    override public bool HandleInput(TextBox2 obj, TextBox2.PendingRequest par)
+    override public bool A(TextBox2 obj, TextBox2.PendingRequest par)
     {
         if (obj == PrevButton)
         {
@@ -245,7 +245,7 @@ public class DeckSlideshow : PreviewScreen
         }
     }
 
-    override public void Tick()
+    override public void a()
     {
         if(hasContract && HeadingLabel != null)
         {

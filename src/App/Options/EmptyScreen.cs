@@ -19,14 +19,14 @@ namespace App.Options
 		public void OnShown()
 		{
 		}
-		public override void HandleMessage(object _data = null) {
+		public override void A(object _data = null) {
 		}
-		public override bool HandleControlInput(TextBox2 _source, TextBox2.PendingRequest _event) {
+		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event) {
 			return false;
 		}
-		public override void OnReset() {
+		public override void a() {
 		}
-		public override void HandleEvent(Message _menu) {
+		public override void A(Message _menu) {
 		}
 	}
 }

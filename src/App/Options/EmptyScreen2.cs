@@ -14,23 +14,23 @@ public class EmptyScreen2 : ResponsiveScreen2
 
 	}
 
-	override public void OnAttached(object par)
+	override public void A(object par)
 	{
 		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
 		Gui.GoBack();
 	}
 
-	override public bool HandleControlEvent(TextBox2 control, TextBox2.PendingRequest par)
+	override public bool A(TextBox2 control, TextBox2.PendingRequest par)
 	{
 		return false;
 	}
 
-	override public void Shutdown()
+	override public void a()
 	{
 
 	}
 
-	override public void HandleEvent(Message par)
+	override public void A(Message par)
 	{
 
 	}

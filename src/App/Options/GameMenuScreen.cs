@@ -29,10 +29,10 @@ namespace App.Options
 			this.infoText = null;
 			this.helpText = null;
 		}
-		public override void OnMessage(Message _menu)
+		public override void A(Message _menu)
 		{
 		}
-		public override void OnBind(object _data)
+		public override void A(object _data)
 		{
 			// The updating flag guards against re-entry while this bind is still running; a nested
 			// bind skips the state check and goes straight to refreshing the text.
@@ -182,7 +182,7 @@ namespace App.Options
 		/// <summary>
 		/// Runs the update indicator animation only where the update checker is supported.
 		/// </summary>
-		public override void OnReset()
+		public override void a()
 		{
 			if (UpdateChecker.IsSupported())
 			{
@@ -193,7 +193,7 @@ namespace App.Options
 		/// Returns true when the event was handled here and false so that other handlers can
 		/// process it.
 		/// </summary>
-		public override bool OnWidgetEvent(TextBox2 _source, TextBox2.PendingRequest _event)
+		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event)
 		{
 			if (this.MainPanel != null && this.MainPanel.Contains(_source))
 			{

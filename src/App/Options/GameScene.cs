@@ -17,7 +17,7 @@ namespace App.Options
     /// </summary>
     public class GameScene : MainMenuScreen
     {
-        public override void OnEvent(Message j)
+        public override void A(Message j)
         {
         }
 
@@ -31,7 +31,7 @@ namespace App.Options
         /// Runs when the screen opens: fills the status line, refreshes the two toggle captions,
         /// resets the fade, and decides whether the last score is a new record.
         /// </summary>
-        public override void OnMessage(object stateParam)
+        public override void A(object stateParam)
         {
             if (!_game.GetResolutionSettings().SoundOn)
             {
@@ -102,7 +102,7 @@ namespace App.Options
         /// Per-frame update. It runs the record-prompt stages first, and while any prompt is open
         /// it returns early so the screen fade stays frozen.
         /// </summary>
-        public override void OnUnload()
+        public override void a()
         {
             if (BackButton == null)
             {
@@ -238,7 +238,7 @@ namespace App.Options
             }
         }
 
-        public override bool OnControlEvent(TextBox2 batch, TextBox2.PendingRequest data)
+        public override bool A(TextBox2 batch, TextBox2.PendingRequest data)
         {
             return HandleButton(data, 0, 0);
         }

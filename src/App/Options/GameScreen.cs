@@ -27,7 +27,7 @@ namespace App.Options
             firstShow = true;
         }
 
-        public override void OnBindData(object data)
+        public override void A(object data)
         {
             // The edition is set before layout, because the button captions below depend on the
             // active profile.
@@ -95,8 +95,8 @@ namespace App.Options
 
             ActiveProfile.No.ar();
             HeroImage.ap();
-            // Called here so the quit check in OnDispose also runs each time the menu is bound.
-            OnDispose();
+            // Called here so the quit check in a() also runs each time the menu is bound.
+            a();
 
             // The first button is marked in red when this check fails.
             if (!BinaryHelper.A(true))
@@ -134,7 +134,7 @@ namespace App.Options
             controller.GetScreenManager(false).N().B().d();
         }
 
-        public override bool OnWidgetInput(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
         {
             if (widget == FirstOptionButton)
             {
@@ -207,7 +207,7 @@ namespace App.Options
             cT.a(controller);
         }
 
-        public override void OnDispose()
+        public override void a()
         {
             cT.A(controller, TitleLabel);
             // In default mode with this command enabled, quit runs unless focus sits on a control
@@ -223,7 +223,7 @@ namespace App.Options
             }
         }
 
-        public override void OnEvent(Message message)
+        public override void A(Message message)
         {
             // Only XZ is handled; it restores the saved viewport and refreshes input and the
             // screen layer.

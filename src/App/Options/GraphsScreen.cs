@@ -96,11 +96,11 @@ namespace App.Options
 			this.dayCount = 0;
 		}
 
-		public override void OnReset()
+		public override void a()
 		{
 		}
 
-		public override void OnNotify(Message message)
+		public override void A(Message message)
 		{
 		}
 
@@ -108,7 +108,7 @@ namespace App.Options
 		/// Rebuilds the whole page, so it runs after a stats reset as well as on entry. dayCount is
 		/// re-read from the stats converter here, and LoadGraph depends on it being current.
 		/// </summary>
-		public override void OnRefresh(object data = null)
+		public override void A(object data = null)
 		{
 			if (this.BtM == null)
 			{
@@ -245,7 +245,7 @@ namespace App.Options
 		/// Returns true only for senders this page handles, so any other event can go to other
 		/// handlers.
 		/// </summary>
-		public override bool OnWidgetEvent(TextBox2 sender, TextBox2.PendingRequest request)
+		public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
 		{
 			if (sender == null)
 			{
@@ -930,7 +930,7 @@ namespace App.Options
 			if (result == GuiManager.PromptResult.Confirm)
 			{
 				this.controller.GetStatsConverter().b();
-				this.OnRefresh((object) null);
+				this.A((object) null);
 			}
 			else if (result == GuiManager.PromptResult.Cancel)
 			{
@@ -946,7 +946,7 @@ namespace App.Options
 			}
 
 			this.controller.GetStatsConverter().B();
-			this.OnRefresh((object) null);
+			this.A((object) null);
 		}
 
 		public void CloseStats()

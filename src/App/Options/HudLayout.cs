@@ -29,20 +29,20 @@ namespace App.Options
             currentPanel = null;
         }
 
-        public override void OnDispose()
+        public override void a()
         {
         }
 
-        public override bool OnWidgetInput(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
         {
             return false;
         }
 
-        public override void OnEvent(Message message)
+        public override void A(Message message)
         {
         }
 
-        public override void OnBindData(object data = null)
+        public override void A(object data = null)
         {
             // The bar is built only on phone-family devices; elsewhere this logs and returns.
             if (!DeviceProfile.IsPhoneFamily())

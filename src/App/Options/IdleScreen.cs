@@ -13,23 +13,23 @@ public class IdleScreen : ResponsiveScreen6
 
 	}
 
-	override public void OnNotify(object par)
+	override public void A(object par)
 	{
 		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
 		Gui.GoBack();
 	}
 
-	override public bool HandleChildEvent(TextBox2 control, TextBox2.PendingRequest par)
+	override public bool A(TextBox2 control, TextBox2.PendingRequest par)
 	{
 		return false;
 	}
 
-	override public void OnStart()
+	override public void a()
 	{
 
 	}
 
-	override public void OnEvent(Message par)
+	override public void A(Message par)
 	{
 
 	}

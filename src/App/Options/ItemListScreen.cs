@@ -35,7 +35,7 @@ namespace App.Options {
 		/// A pending refresh after the editor closes is handled separately and skips reloading the
 		/// book.
 		/// </summary>
-		public override void ApplyData(object e) {
+		public override void A(object e) {
 			if (refreshPending) {
 				refreshPending = false;
 				xa.e();
@@ -120,10 +120,10 @@ namespace App.Options {
 			confirmButton?.A(f > 0);
 		}
 
-		public override void Reset() {
+		public override void a() {
 		}
 
-		public override bool HandleWidgetEvent(TextBox2 e, TextBox2.PendingRequest f) {
+		public override bool A(TextBox2 e, TextBox2.PendingRequest f) {
 			if (e == confirmButton) {
 				Confirm();
 			} else if (e.aT()) {
@@ -229,7 +229,7 @@ namespace App.Options {
 					}
 
 					if (f) {
-						owner.ApplyData(null);
+						owner.A((object)null);
 					}
 				}
 			}

@@ -26,10 +26,10 @@ namespace App.Options
 		private bool menuHintShown;
 		private System.DateTime nextTitleBarTip = System.DateTime.MinValue;
 		private bool batteryTipShown = false;
-		public override void Refresh()
+		public override void a()
 		{
 		}
-		public override void HandleNotice(Message _message)
+		public override void A(Message _message)
 		{
 		}
 		public float GetOverallBrightness()
@@ -57,7 +57,7 @@ namespace App.Options
 			this.cardsBrightness = 1.0f;
 			this.backgroundBrightness = 1.0f;
 		}
-		public override void HandleObject(object _data)
+		public override void A(object _data)
 		{
 			// Off phone-family devices this row is a two-choice toggle for the menu button; on
 			// phone-family devices it is rebound further down as a three-choice control.
@@ -441,7 +441,7 @@ namespace App.Options
 		/// Routes control changes to their refresh actions; returns false for controls not handled
 		/// here.
 		/// </summary>
-		public override bool HandleWidgetEvent(TextBox2 _source, TextBox2.PendingRequest _event)
+		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event)
 		{
 			if (_source == this.DesktopRow4Value)
 			{

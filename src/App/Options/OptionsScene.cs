@@ -13,11 +13,11 @@ namespace App.Options
     /* Settings page */
     public class OptionsScene : LayoutScreen4
     {
-        public override void OnReset()
+        public override void a()
         {
         }
 
-        public override void OnEvent(Message j)
+        public override void A(Message j)
         {
         }
 
@@ -31,7 +31,7 @@ namespace App.Options
         /// Fills every control from the current options. Controls can be null depending on the
         /// layout, so each one is checked before use.
         /// </summary>
-        public override void OnStateRestored(object stateParam)
+        public override void A(object stateParam)
         {
             if (NameValue != null)
             {
@@ -300,7 +300,7 @@ namespace App.Options
         /// Routes control events. Anything else inside RootScreen applies the settings and closes
         /// the page.
         /// </summary>
-        public override bool OnControlEvent(TextBox2 batch, TextBox2.PendingRequest data)
+        public override bool A(TextBox2 batch, TextBox2.PendingRequest data)
         {
             if (batch == NameValue)
             {

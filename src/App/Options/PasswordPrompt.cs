@@ -19,7 +19,7 @@ namespace App.Options {
 		/// The labels are only prefixed or suffixed when they don't already carry the marker, so
 		/// repeated refreshes don't stack the decoration.
 		/// </summary>
-		public override void Refresh(object d) {
+		public override void A(object d) {
 			if (d != null) {
 				try {
 					contactBook = d as ContactBook;
@@ -60,9 +60,9 @@ namespace App.Options {
 			SecondValue.b(50);
 		}
 
-		public override void OnLoad() { }
+		public override void a() { }
 
-		public override bool HandleControlEvent(TextBox2 d, TextBox2.PendingRequest e) {
+		public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
 			if (d == ActionButton) {
 				PasteText();
 			} else if (d == TitleLabel) {

@@ -55,7 +55,7 @@ namespace App.Options
         /// Runs each time the screen is signalled. The autoplay flags must be rebuilt before the
         /// options list, because UpdateAutoplayOptions sizes its list from them.
         /// </summary>
-        public override void HandleSignal(object signal = null)
+        public override void A(object signal = null)
         {
             if (MainPanel != null)
             {
@@ -195,7 +195,7 @@ namespace App.Options
         /// Returns true only for widgets this screen handles. The detail boxes count as handled
         /// even on non-phone devices, where they do nothing.
         /// </summary>
-        public override bool HandleWidgetEvent(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
         {
             if (widget == FooterNoteBox)
             {
@@ -807,7 +807,7 @@ namespace App.Options
             viewport.MaxDepth = 1f;
         }
 
-        public override void Reset()
+        public override void a()
         {
         }
 
@@ -848,7 +848,7 @@ namespace App.Options
         /// On render, the snapshot is drawn inside the preview viewport, and then the full viewport
         /// is restored.
         /// </summary>
-        public override void HandleEvent(Message message)
+        public override void A(Message message)
         {
             if (message != Message.Render)
             {

@@ -76,7 +76,7 @@ namespace App.Options
             return dealer;
         }
 
-        public override void OnDataChanged(object data)
+        public override void A(object data)
         {
             PrintCardsCommand.PrintCardsBinder binder = new PrintCardsCommand.PrintCardsBinder();
             CardsCore.Cards cards = this.GetCards();
@@ -111,7 +111,7 @@ namespace App.Options
         /// message has turned the pending flag to true. Both values are cleared before RunPrint, so
         /// the print fires only once.
         /// </summary>
-        public override void OnLoad()
+        public override void a()
         {
             if (!this.printDueTime.HasValue)
                 return;
@@ -127,13 +127,13 @@ namespace App.Options
         /// Any message arms a print that is already pending. A null flag means no print was
         /// requested, and it stays null.
         /// </summary>
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
             if (this.printPending.HasValue)
                 this.printPending = new bool?(true);
         }
 
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             if ((object) control == (object) this.FirstNameButton)
                 this.ShowPrintNotice();

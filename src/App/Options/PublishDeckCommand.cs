@@ -105,7 +105,7 @@ namespace App.Options
             return str;
         }
 
-        public override void OnDataChanged(object data)
+        public override void A(object data)
         {
             PublishDeckCommand.PublishBinder binder = new PublishDeckCommand.PublishBinder();
             binder.owner = this;
@@ -159,15 +159,15 @@ namespace App.Options
             }
         }
 
-        public override void OnLoad()
+        public override void a()
         {
         }
 
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
         }
 
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             if (control != null && control.GetOwner() != null && control.GetOwner().IsCloseControl(control))
                 this.ShowError();

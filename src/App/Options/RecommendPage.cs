@@ -52,7 +52,7 @@ namespace App.Options
         /// Called with the caller's RecommendInput when the screen opens, and with null after a
         /// verify or remove to rebuild the table from the current contact book.
         /// </summary>
-        public override void HandleData(Object p0)
+        public override void A(Object p0)
         {
             // Without a session manager the verifier cannot be opened, so the screen stops here
             // before any contact book is created.
@@ -276,14 +276,14 @@ namespace App.Options
         
         #region UI events
         
-        public override void OnCleared()
+        public override void a()
         {
         }
         
         /// <summary>
         /// Returns false for inputs this page does not recognise so they can be handled elsewhere.
         /// </summary>
-        public override Boolean TryHandleInput(TextBox2 p0, TextBox2.PendingRequest p1)
+        public override Boolean A(TextBox2 p0, TextBox2.PendingRequest p1)
         {
             if(p0.aT())
             {
@@ -416,7 +416,7 @@ namespace App.Options
             this.contacts.Save();
             // Rebuilds the table and restarts the contact book with the current fields, because no
             // new input is given.
-            this.HandleData(null);
+            this.A((object)null);
             this.xA.A(global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.BJX(), Resources.StringTable.BJx(), false));
         }
         
@@ -480,7 +480,7 @@ namespace App.Options
             
             // Removal shifts later indices down, so the table must be rebuilt before another row
             // button is used.
-            this.HandleData(null);
+            this.A((object)null);
         }
 
         /// <summary>

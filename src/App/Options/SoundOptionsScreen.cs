@@ -54,11 +54,11 @@ namespace App.Options
             Diagnostics2.B(this.controller != null, StringTable.aec());
         }
 
-        public override void HandleEvents(Message message)
+        public override void A(Message message)
         {
         }
 
-        public override void HandleData(object data)
+        public override void A(object data)
         {
             // Bails out before any option is touched, because every step below dereferences these
             // objects.
@@ -203,7 +203,7 @@ namespace App.Options
         /// Runs repeatedly; it picks up music option changes and stops the preview once its time is
         /// up.
         /// </summary>
-        public override void OnReset()
+        public override void a()
         {
             if (controller.GetUserOptions(true) == null)
             {
@@ -250,7 +250,7 @@ namespace App.Options
             }
         }
 
-        public override bool HandleControlAction(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             if (control == ToggleOne)
             {

@@ -17,7 +17,7 @@ namespace App.Options
 
 		private StringHolder emptyText;
 
-		public override void OnStateChanged(Message message)
+		public override void A(Message message)
 		{
 		}
 
@@ -37,7 +37,7 @@ namespace App.Options
 			this.emptyText = new StringHolder(null);
 		}
 
-		public override void OnDataChanged(object data)
+		public override void A(object data)
 		{
 			this.controller.GetUserOptions(false).ClickedVideoButton = 0;
 			
@@ -139,7 +139,7 @@ namespace App.Options
 			}
 		}
 
-		public override bool HandleControlEvent(TextBox2 sender, TextBox2.PendingRequest request)
+		public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
 		{
 			if (this.Panel != null && this.Panel.A(sender))
 			{
@@ -169,7 +169,7 @@ namespace App.Options
 			return true;
 		}
 
-		public override void Reset()
+		public override void a()
 		{
 		}
 
