@@ -45,7 +45,7 @@ public class DeckSlideshow : PreviewScreen
 
 	}
 
-    public void SelectDeck(string fileContract = null)
+    public void Show(string fileContract = null)
     {
         if (fileContract != null && StringUtil.IsNotEmpty(fileContract))
         {
@@ -347,6 +347,10 @@ public class DeckSlideshow : PreviewScreen
 		Installer.OpenLink(CurrentScreen, Gui, null, StringTable.HelpAddress(), Installer.LinkKind.Web, Installer.LinkTarget.External);
 		return 1;
 	}
+
+	public void Close() { Reset(); }
+
+	public void Refresh() { UpdatePreview(); }
 
 	public void Reset()
 	{

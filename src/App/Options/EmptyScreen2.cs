@@ -60,6 +60,8 @@ public class EmptyScreen2 : ResponsiveScreen2
 		return true;
 	}
 
+	public void Save() { OnLeave(); }
+
 	public void OnLeave()
 	{
 

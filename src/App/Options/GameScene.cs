@@ -259,6 +259,8 @@ namespace App.Options
             }, -1, -1);
         }
 
+        public void Hover() { OnPress(); }
+
         /// <summary>
         /// A press starts the screen fade. In default mode a pointer that moved less than 10 units
         /// from the stored position is ignored; for example, a move of (6, 8) is a distance of
@@ -284,6 +286,8 @@ namespace App.Options
             _fadeStartTime = Host.TotalTime;
             Host.MarkActivity();
         }
+
+        public void Update() { CheckGameOver(); }
 
         /// <summary>
         /// Runs the configured game-over action (0 close, 1 load, 2 help) once the screen position
@@ -399,6 +403,8 @@ namespace App.Options
             }
             return true;
         }
+
+        public void SetEnabled(bool gamesLost) { ResetState(gamesLost); }
 
         /// <summary>
         /// Stores the reset time only when gamesLost is true, and always clears the record stage so

@@ -621,6 +621,8 @@ namespace App.Options
 		{
 			this.UpdateStatsVisibility();
 		}
+		public void Attach(TextBox2.PendingRequest _event, bool _force) { LayoutBattery(_event, _force); }
+
 		public void LayoutBattery(TextBox2.PendingRequest _event, bool _force)
 		{
 			BatteryMeter _fuelGauge = this.game.GetHelpOverlay();

@@ -475,7 +475,7 @@ namespace App.Options
             Gui.ShowMessage(LanguageManager.GetPhraseAlias(StringTable.CursorSpeedHelpText()));
         }
 
-        public void OnDialogClosed(GuiManager aChildPage, TextBox2.PendingRequest clickedButtonData, int selectedItemArrayIndex, int selectedItemListIndex)
+        public void Attach(GuiManager aChildPage, TextBox2.PendingRequest clickedButtonData, int selectedItemArrayIndex, int selectedItemListIndex)
         {
             OnDialogDismissed();
         }

@@ -623,7 +623,7 @@ namespace App.Options
         /// available level. For example, with levels {0,2} and current 2, the next level is 0.
         /// Returns false with a message when no level is available.
         /// </summary>
-        public bool TryGetAutoplayMessage(out string message)
+        public bool GetMessage(out string message)
         {
             int count = 0;
             message = null;
@@ -781,7 +781,7 @@ namespace App.Options
             {
                 return;
             }
-            GameScreen host = controller.GetHost();
+            App.Screens.GameScreen host = controller.GetHost();
             Dimension bounds = panel.GetScreenBounds();
             int left = (int)bounds.X;
             int top = (int)bounds.Y;

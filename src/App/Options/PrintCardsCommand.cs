@@ -4,6 +4,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using CardPile = Core.CardPile;
 
 namespace App.Options
 {
@@ -503,12 +504,12 @@ namespace App.Options
                 return;
             if (StringUtil.IsEmpty(cards.GetImageFolder()))
                 return;
-            DirectoryWalker walker = new DirectoryWalker();
-            if (!walker.Open(cards.GetImageFolder(), (DirectoryWalker.EntryFilter) null, true))
+            LineReader walker = new LineReader();
+            if (!walker.Open(cards.GetImageFolder(), (LineReader.LineHandler) null, true))
                 return;
-            if (!walker.HasEntries())
+            if (!walker.StartIteration())
             {
-                walker.Close();
+                walker.Reset();
             }
             else
             {
@@ -518,10 +519,10 @@ namespace App.Options
                 {
                     entry = walker.NextEntry();
                     if (StringUtil.HasText(entry))
-                        StorageFile.DeleteFile(walker.GetFullPath(entry), true);
+                        StorageFile.DeleteFile(walker.GetChildPath(entry), true);
                 } while (entry != null && StringUtil.HasText(entry));
-                walker.Finish();
-                walker.Close();
+                walker.EndIteration();
+                walker.Reset();
                 StorageFile.DeleteDirectory(cards.GetImageFolder());
             }
         }

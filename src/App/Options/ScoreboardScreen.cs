@@ -73,6 +73,7 @@ namespace App.Options
 		/// </summary>
 		public String				GetCellValue(int sender,	int i)																																	{ if (sender < 0 || sender >= rowCount || entries == null) { return null; } ScoreCache.ScoreEntry T; T = entries[rowMap[sender]]; if (i == rankColumn) { return (sender + 1).ToString() + StringTable.Text34(); } if (i == dateColumn) { if (controller.GetUserOptions(false).Scores.Which != 0 && (int) controller.GetUserOptions(false).Scores.Range > 0) { if (controller.GetModulesOptions().DateFormat == ScreenController.DateFormat.RestOfWorld) { return T.Date.Day.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Month.ToString(format: StringTable.zJ()); } return T.Date.Month.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Day.ToString(format: StringTable.zJ()); } if (T.Date.Year >= 2000 && T.Date.Year < 3000) { int sYear; sYear = T.Date.Year - 2000; if (controller.GetModulesOptions().DateFormat == ScreenController.DateFormat.RestOfWorld) { return T.Date.Day.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Month.ToString(format: StringTable.zJ()) + StringTable.Text196() + sYear.ToString(format: StringTable.zJ()); } return T.Date.Month.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Day.ToString(format: StringTable.zJ()) + StringTable.Text196() + sYear.ToString(format: StringTable.zJ()); } else { if (controller.GetModulesOptions().DateFormat == ScreenController.DateFormat.RestOfWorld) { return T.Date.Day.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Month.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Year.ToString(format: StringTable.zi()); } return T.Date.Month.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Day.ToString(format: StringTable.zJ()) + StringTable.Text196() + T.Date.Year.ToString(format: StringTable.zi()); } } else if (i == nameColumn) { String sText; if (maxNameLength <= 4) { sText = T.Name; } else if (T.Name.Length > maxNameLength) { sText = T.Name.Substring(startIndex: 0, length: maxNameLength - 4) + StringTable.xu(); } else { sText = T.Name; } return controller.GetEngineConfig().C(sText); } else if (i == scoreColumn) { return controller.GetScoreTracker().A(RefAccessors.RefCountInt(T), true).A(); } else if (i == levelColumn) { return RefAccessors.RefLevelInt(T).ToString(); } return StringTable.Text29(); }
 		private bool				IsValidEntry(int sender,	ScoreCache.ScoreEntry			D)																												{ if (D == null) { Diagnostics2.e(sender.ToString() + StringTable.BOi()); return false; } if (D.Date.A(2000, true) == false) { Diagnostics2.e(sender.ToString() + StringTable.BOJ() + D.Date.ToString() + StringTable.Text38()); return false; } if (StringUtil.A(D.Name) == true) { Diagnostics2.e(sender.ToString() + StringTable.BOj()); return false; } return true; }
+		public void Select(int i) { RebuildTable(i); }
 		/// <summary>
 		/// Entries with a missing date or name are only logged when one is found; two or more bad
 		/// entries empty the whole table, so a single bad row still shows.
@@ -96,11 +97,11 @@ namespace App.Options
 		/// Confirm clears only the matching scores. Cancel opens a second prompt, and confirming
 		/// that one removes every score for the game.
 		/// </summary>
-		public void					OnClearConfirmed(GuiManager.PromptResult				i)																																{ if (i == GuiManager.PromptResult.Confirm) { scores.RemoveMatchingScores(); HandleValue(null); } else if (i == GuiManager.PromptResult.Cancel) { xA.B(LanguageManager.GetPhraseAlias(StringTable.BOr())?.A(), LanguageManager.GetPhraseAlias(StringTable.BOS())?.A(), new GuiManager.ResultHandler(OnDeleteConfirmed)); } }
-		public void					OnDeleteConfirmed(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } scores.RemoveAllGameScores(); HandleValue(null); }
+		public void					OnClearConfirmed(GuiManager.PromptResult				i)																																{ if (i == GuiManager.PromptResult.Confirm) { scores.RemoveMatchingScores(); A((object)null); } else if (i == GuiManager.PromptResult.Cancel) { xA.B(LanguageManager.GetPhraseAlias(StringTable.BOr())?.A(), LanguageManager.GetPhraseAlias(StringTable.BOS())?.A(), new GuiManager.ResultHandler(OnDeleteConfirmed)); } }
+		public void					OnDeleteConfirmed(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } scores.RemoveAllGameScores(); A((object)null); }
 		public void					RestartGame()																																						{ controller.FinalizeSession(false, false); ReloadStore(); }
 		public void					ReloadStore()																																						{ scores = controller.GetStats(); scores.ShowLatestScore(); refreshState = 2; refreshTime = DateTime.Now; }
-		public void					OnResetConfirmed(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } scores.ShowLatestScore(); refreshState = 2; refreshTime = DateTime.Now; }
+		public void					OnHighScoreChoice(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } scores.ShowLatestScore(); refreshState = 2; refreshTime = DateTime.Now; }
 		public void					FlushStore(bool					i)																																{ if (i == false) { return; } scores.RefreshAllRanges(); }
 		/// <summary>
 		/// Returns early without a NavLinkOne. The refresh button is enabled only outside the local
@@ -109,7 +110,7 @@ namespace App.Options
 		public void					ClearSelection()																																						{ if (NavLinkOne == null) { return; } selectedRow = -1; ownWorldRow = -1; ownLocalRow = -1; if (Grid != null) { Grid.h(); } entryCount = 0; entries = null; rowCount = 0; if (NavLinkOne != null) { ActionTwo.A(NavLinkOne.BQ() != 0); ToggleOne.A(NavLinkOne.BQ() == 0); if (Pane != null && Pane.g() != null) { Pane.g().A(NavLinkOne.BQ() == 0); } } ResetRows(); if ((int) controller.GetUserOptions(false).Scores.Which != 0) { ScrollToSelection(); } }
 		/// <summary>
 		/// A request marked as last is only logged and changes nothing. The stored range is set to
-		/// the menu position plus one, matching how HandleValue fills the menu.
+		/// the menu position plus one, matching how A(object) fills the menu.
 		/// </summary>
 		public void					ChangeRange(GuiManager					lastXA,			TextBox2.PendingRequest	sender,		int						kPrev,			int		kNext)													{ if (sender != null && sender.IsLast == true) { Diagnostics2.c(StringTable.BOs() + sender.FocusIndex); return; } if (NavLinkTwo == null) { return; } controller.GetUserOptions(false).Scores.Range = (ScoreCache.Range) (NavLinkTwo.BQ() + 1); selectedRow = -1; ownWorldRow = -1; ownLocalRow = -1; if (Grid != null) { Grid.h(); } entryCount = 0; entries = null; rowCount = 0; ResetRows(); if ((int) controller.GetUserOptions(false).Scores.Which != 0) { ScrollToSelection(); } }
 		private void				ChangeDevices(TextBox2.PendingRequest p)																																			{ if (p != null && p.IsLast == true) { Diagnostics2.c(StringTable.BOs() + p.FocusIndex); return; } if (NavLinkThree == null) { return; } controller.GetUserOptions(false).Scores.Devices = NavLinkThree.BR(); RebuildTable(-1); }
@@ -128,10 +129,10 @@ namespace App.Options
 		/// </summary>
 		public void					OnRetryConfirmed(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } controller.GetScreenManager(false).c().A((sbyte) -1); speedChanged = true; xA.A(LanguageManager.GetPhraseAtAlias(StringTable.BNb(), 0)?.A(), LanguageManager.GetPhraseAtAlias(StringTable.BNb(), 1)?.A()); xA.B((string) null, LanguageManager.GetPhraseAlias(StringTable.BOV())?.A(), new GuiManager.ResultHandler(OnSpeedChosen)); }
 		/// <summary>
-		/// Confirm picks speed 0 and any other answer picks 1; HandleValue then relabels the speed
+		/// Confirm picks speed 0 and any other answer picks 1; A(object) then relabels the speed
 		/// button.
 		/// </summary>
-		public void					OnSpeedChosen(GuiManager.PromptResult				i)																																{ if (i == GuiManager.PromptResult.Confirm) { controller.GetUserOptions(false).GameSpeed = 0; } else { controller.GetUserOptions(false).GameSpeed = 1; } HandleValue(null); }
+		public void					OnSpeedChosen(GuiManager.PromptResult				i)																																{ if (i == GuiManager.PromptResult.Confirm) { controller.GetUserOptions(false).GameSpeed = 0; } else { controller.GetUserOptions(false).GameSpeed = 1; } A((object)null); }
 		/// <summary>
 		/// Keeps firstRow within 0..rowCount-1; on an empty table that gives 0.
 		/// </summary>
