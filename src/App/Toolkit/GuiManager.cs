@@ -299,7 +299,7 @@ namespace App.Toolkit
 
 		public Core.DeviceProfile Game { get { return vP; } }
 
-		public DisplayScaler Scaler { get { return vP != null ? vP.Scaler : null; } }
+		public DisplayScaler Scaler { get { return vP != null ? vP.NO : null; } }
 
 		public SpriteRenderer Renderer { get { return vP != null ? vP.Renderer : null; } }
 
