@@ -732,8 +732,22 @@ namespace App.Toolkit
 			}
 			if (TopWorkspace == null)
 				return false;
-			if (command == GameCommand.lU)
-				return HandlePointerEvent(new PointerEvent(PointerAction.Move, false));
+			if (IsTyping())
+				return TopWorkspace.HandleInput(command);
+			switch (command)
+			{
+				case GameCommand.lU:
+				case GameCommand.Select:
+					return HandlePointerEvent(new PointerEvent(PointerAction.Move, false));
+				case GameCommand.Left:
+					return HandlePointerEvent(new PointerEvent(PointerAction.DragStart, true));
+				case GameCommand.Right:
+					return HandlePointerEvent(new PointerEvent(PointerAction.Drag, true));
+				case GameCommand.Up:
+					return HandlePointerEvent(new PointerEvent(PointerAction.Hover, true));
+				case GameCommand.Down:
+					return HandlePointerEvent(new PointerEvent(PointerAction.Leave, true));
+			}
 			return TopWorkspace.HandleInput(command) || TopWorkspace.HandleAction(command);
 		}
 
