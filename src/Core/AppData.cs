@@ -1,3 +1,4 @@
+using VertexBuffer = Core.PrimitiveBatch;
 #region Using Statements
 using System;
 using System.Threading;
@@ -774,6 +775,24 @@ namespace Core {
 
         }
 
+        public Engine.ISize A() { return this.GetDesignSize(); }
+        public Engine.ISize GetSize() { return this.GetDesignSize(); }
+        public Microsoft.Xna.Framework.Vector2 Rc { get { return this.Scale; } }
+        public Microsoft.Xna.Framework.Vector2 ViewScale { get { return this.Scale; } }
+        public Microsoft.Xna.Framework.Vector2 FontScale { get { return this.InverseScale; } }
+        public Microsoft.Xna.Framework.Vector2 Aspect { get { return new Microsoft.Xna.Framework.Vector2(this.TargetAspect, this.InverseAspect); } }
+        public float AspectX { get { return this.CorrectionX; } }
+        public float AspectY { get { return this.CorrectionY; } }
+        public float RD { get { return this.CorrectionX; } }
+        public float RE { get { return this.CorrectionY; } }
+        public float UnitWidth { get { return this.CorrectionX; } }
+        public float UnitHeight { get { return this.CorrectionY; } }
+        public float Re { get { return this.AspectFactor; } }
+        public float FullGameSizeRatio { get { return this.FitFactor; } }
+        /// <summary>The window's long side over its short side.</summary>
+        public float Rf { get { return this.TargetAspect >= 1f ? this.TargetAspect : this.InverseAspect; } }
+        public bool Rb { get { return this.Active; } }
+
         public delegate void ScalerChangedHandler(DisplayScaler scaler);
 
         public delegate void MouseMovedHandler(int x, int y);
@@ -870,6 +889,7 @@ namespace Core {
         {
             public Engine.ColourRGBA Ambient;
             public Engine.ColourRGBA Tint;
+            [System.Diagnostics.CodeAnalysis.UnscopedRef] public ref Engine.ColourRGBA Diffuse => ref Tint;
             public Engine.ColourRGBA Specular;
             public float Shininess;
             public Engine.ColourRGBA Emissive;

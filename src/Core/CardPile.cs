@@ -45,6 +45,12 @@ namespace Core
 			aYc,
 		}
 
+		/// <summary>How SetCorners places the quad.</summary>
+		public enum Placement
+		{
+			Corners,
+		}
+
 		private readonly DeviceProfile host;
 		private Texture2D texture;
 		private string path;
@@ -52,6 +58,10 @@ namespace Core
 		private Engine.Dimension destination = new Engine.Dimension(0f, 0f, 640f, 480f);
 		private Engine.TexCoords uvs = new Engine.TexCoords(0f, 0f, 1f, 1f);
 		private Color tint = Color.White;
+		private bool worldQuad;
+		private Vector3 cornerA;
+		private Vector3 cornerB;
+		private Vector3 normal = Vector3.Backward;
 		private readonly VertexPositionColorTexture[] vertices = new VertexPositionColorTexture[4];
 		private static readonly short[] indices = { 0, 1, 2, 2, 1, 3 };
 
@@ -157,6 +167,89 @@ namespace Core
 			Unload();
 		}
 
+		public void Release()
+		{
+			Unload();
+		}
+
+		public void Dispose()
+		{
+			Unload();
+		}
+
+		public int F()
+		{
+			return Width;
+		}
+
+		public int f()
+		{
+			return Height;
+		}
+
+		/// <summary>Copies a region of another loaded texture into this one (a -1 size means the whole source).</summary>
+		public bool Blit(CardPile source, float x, float y, float width, float height, float sourceX, float sourceY, float sourceWidth, float sourceHeight, bool blend, Engine.ColourRGB? colour)
+		{
+			if (!IsLoaded() || source == null || !source.IsLoaded())
+				return false;
+			int sw = sourceWidth < 0f ? source.Width : (int)sourceWidth;
+			int sh = sourceHeight < 0f ? source.Height : (int)sourceHeight;
+			int dw = width < 0f ? Width : (int)width;
+			int dh = height < 0f ? Height : (int)height;
+			Color[] from = new Color[source.Width * source.Height];
+			source.texture.GetData(from);
+			Color[] to = new Color[Width * Height];
+			texture.GetData(to);
+			for (int row = 0; row < dh; row++)
+			{
+				int ty = (int)y + row;
+				if (ty < 0 || ty >= Height)
+					continue;
+				int sy = (int)sourceY + row * sh / Math.Max(1, dh);
+				if (sy < 0 || sy >= source.Height)
+					continue;
+				for (int column = 0; column < dw; column++)
+				{
+					int tx = (int)x + column;
+					int sx = (int)sourceX + column * sw / Math.Max(1, dw);
+					if (tx < 0 || tx >= Width || sx < 0 || sx >= source.Width)
+						continue;
+					Color c = from[sy * source.Width + sx];
+					if (colour.HasValue)
+						c = new Color((byte)(c.R * colour.Value.R), (byte)(c.G * colour.Value.G), (byte)(c.B * colour.Value.B), c.A);
+					if (blend)
+					{
+						Color d = to[ty * Width + tx];
+						float a = c.A / 255f;
+						c = new Color((byte)(c.R * a + d.R * (1f - a)), (byte)(c.G * a + d.G * (1f - a)), (byte)(c.B * a + d.B * (1f - a)), (byte)Math.Max(c.A, d.A));
+					}
+					to[ty * Width + tx] = c;
+				}
+			}
+			texture.SetData(to);
+			return true;
+		}
+
+		/// <summary>Writes the texture to a PNG file.</summary>
+		public bool SaveTo(string file)
+		{
+			if (!IsLoaded())
+				return false;
+			try
+			{
+				using (FileStream stream = File.Create(file))
+				{
+					texture.SaveAsPng(stream, texture.Width, texture.Height);
+				}
+				return true;
+			}
+			catch (Exception ex)
+			{
+				Diagnostics2.Exception(ex, file);
+				return false;
+			}
+		}
+
 		public Texture2D GetTexture()
 		{
 			return texture;
@@ -184,11 +277,56 @@ namespace Core
 		public void SetDestination(in Engine.Dimension area)
 		{
 			destination = area;
+			worldQuad = false;
 		}
 
 		public void B(float x, float y, float width, float height)
 		{
 			destination = new Engine.Dimension(x, y, width, height);
+			worldQuad = false;
+		}
+
+		public void a(float x, float y, float width, float height)
+		{
+			B(x, y, width, height);
+		}
+
+		public void SetBounds(float x, float y, float width, float height)
+		{
+			B(x, y, width, height);
+		}
+
+		/// <summary>The whole texture over the whole 640x480 screen.</summary>
+		public void H()
+		{
+			B(0f, 0f, 640f, 480f);
+			uvs = new Engine.TexCoords(0f, 0f, 1f, 1f);
+		}
+
+		/// <summary>The part of the texture to draw, in pixels.</summary>
+		public void SetSourceRect(float x, float y, float width, float height)
+		{
+			if (Width == 0 || Height == 0)
+				return;
+			uvs = new Engine.TexCoords(x / Width, y / Height, (x + width) / Width, (y + height) / Height);
+		}
+
+		/// <summary>Places the quad in world space between two opposite corners.</summary>
+		public void SetCorners(Placement placement, ref Vector3 topLeft, ref Vector3 bottomRight)
+		{
+			cornerA = topLeft;
+			cornerB = bottomRight;
+			worldQuad = true;
+		}
+
+		public void SetNormal(ref Vector3 value)
+		{
+			normal = value;
+		}
+
+		public void a(ref Engine.TexCoords coords, bool mirror)
+		{
+			uvs = mirror ? new Engine.TexCoords(coords.TU2, coords.TV1, coords.TU1, coords.TV2) : coords;
 		}
 
 		public void SetUvs(float u1, float v1, float u2, float v2)
@@ -206,6 +344,11 @@ namespace Core
 			tint = new Color(r, g, b, alpha);
 		}
 
+		public void A(float r, float g, float b, float alpha)
+		{
+			SetTint(r, g, b, alpha);
+		}
+
 		/// <summary>Sets the opacity of the tint.</summary>
 		public void A(float alpha)
 		{
@@ -215,18 +358,72 @@ namespace Core
 		/// <summary>Draws the texture at the destination with the current render state.</summary>
 		public void h()
 		{
-			Blit();
+			Draw();
 		}
 
-		public void Blit()
+		public void Draw()
 		{
 			Draw(destination, uvs, tint);
 		}
 
-		/// <summary>Draws one region (texture coordinates) of the texture at the destination.</summary>
-		public void DrawRegion(float u1, float v1, float u2, float v2, float r, float g, float b, float alpha, bool keepTint)
+		/// <summary>Draws with the tint.</summary>
+		public void a(ref Engine.ColourRGBA colour)
 		{
-			Draw(destination, new Engine.TexCoords(u1, v1, u2, v2), keepTint ? tint : new Color(r, g, b, alpha));
+			Draw(destination, uvs, new Color(colour.R, colour.G, colour.B, colour.Alpha));
+		}
+
+		public void a(float u1, float v1, float u2, float v2, bool mirror)
+		{
+			Draw(destination, Region(u1, v1, u2, v2, mirror), tint);
+		}
+
+		public void A(float u1, float v1, float u2, float v2, bool mirror)
+		{
+			a(u1, v1, u2, v2, mirror);
+		}
+
+		public void A(float u1, float v1, float u2, float v2, ref Engine.ColourRGBA? colour, bool mirror)
+		{
+			Draw(destination, Region(u1, v1, u2, v2, mirror), colour.HasValue ? new Color(colour.Value.R, colour.Value.G, colour.Value.B, colour.Value.Alpha) : tint);
+		}
+
+		public void A(float u1, float v1, float u2, float v2, float r, float g, float b, float alpha, bool mirror)
+		{
+			DrawRegion(u1, v1, u2, v2, r, g, b, alpha, mirror);
+		}
+
+		private static Engine.TexCoords Region(float u1, float v1, float u2, float v2, bool mirror)
+		{
+			return mirror ? new Engine.TexCoords(u2, v1, u1, v2) : new Engine.TexCoords(u1, v1, u2, v2);
+		}
+
+		/// <summary>
+		/// Draws the texture as a frame over the area: corners of the given size stay unscaled,
+		/// edges and centre stretch (uvBorder is the corner's share of the texture).
+		/// </summary>
+		public void A(ref Engine.Dimension area, float border, float uvBorder, bool drawEdges, bool drawCentre)
+		{
+			float[] xs = { area.X, area.X + border, area.X + area.W - border, area.X + area.W };
+			float[] ys = { area.Y, area.Y + border, area.Y + area.H - border, area.Y + area.H };
+			float[] us = { 0f, uvBorder, 1f - uvBorder, 1f };
+			for (int row = 0; row < 3; row++)
+			{
+				for (int column = 0; column < 3; column++)
+				{
+					bool centre = row == 1 && column == 1;
+					bool edge = !centre && (row == 1 || column == 1);
+					if ((centre && !drawCentre) || (edge && !drawEdges))
+						continue;
+					Engine.Dimension cell = new Engine.Dimension(xs[column], ys[row], xs[column + 1] - xs[column], ys[row + 1] - ys[row]);
+					Draw(cell, new Engine.TexCoords(us[column], us[row], us[column + 1], us[row + 1]), tint);
+				}
+			}
+		}
+
+		/// <summary>Draws one region (texture coordinates) of the texture at the destination.</summary>
+		public void DrawRegion(float u1, float v1, float u2, float v2, float r, float g, float b, float alpha, bool mirror)
+		{
+			Draw(destination, Region(u1, v1, u2, v2, mirror), new Color(r, g, b, alpha));
 		}
 
 		private void Draw(Engine.Dimension area, Engine.TexCoords coords, Color colour)
@@ -235,13 +432,24 @@ namespace Core
 			if (!IsLoaded() || renderer == null || renderer.kU == null || host.GraphicsDevice == null)
 				return;
 			// In the 640x480 mode y grows downward; in clip and world space it grows upward.
-			bool yDown = renderer.Q().Ortho;
+			bool yDown = !renderer.p();
 			float top = yDown ? coords.TV1 : coords.TV2;
 			float bottom = yDown ? coords.TV2 : coords.TV1;
-			vertices[0] = new VertexPositionColorTexture(new Vector3(area.X, area.Y, 0f), colour, new Vector2(coords.TU1, top));
-			vertices[1] = new VertexPositionColorTexture(new Vector3(area.X + area.W, area.Y, 0f), colour, new Vector2(coords.TU2, top));
-			vertices[2] = new VertexPositionColorTexture(new Vector3(area.X, area.Y + area.H, 0f), colour, new Vector2(coords.TU1, bottom));
-			vertices[3] = new VertexPositionColorTexture(new Vector3(area.X + area.W, area.Y + area.H, 0f), colour, new Vector2(coords.TU2, bottom));
+			if (worldQuad)
+			{
+				// Corners in world space: the first corner is the top left, y grows upward.
+				vertices[0] = new VertexPositionColorTexture(new Vector3(cornerA.X, cornerA.Y, cornerA.Z), colour, new Vector2(coords.TU1, coords.TV1));
+				vertices[1] = new VertexPositionColorTexture(new Vector3(cornerB.X, cornerA.Y, cornerA.Z), colour, new Vector2(coords.TU2, coords.TV1));
+				vertices[2] = new VertexPositionColorTexture(new Vector3(cornerA.X, cornerB.Y, cornerB.Z), colour, new Vector2(coords.TU1, coords.TV2));
+				vertices[3] = new VertexPositionColorTexture(new Vector3(cornerB.X, cornerB.Y, cornerB.Z), colour, new Vector2(coords.TU2, coords.TV2));
+			}
+			else
+			{
+				vertices[0] = new VertexPositionColorTexture(new Vector3(area.X, area.Y, 0f), colour, new Vector2(coords.TU1, top));
+				vertices[1] = new VertexPositionColorTexture(new Vector3(area.X + area.W, area.Y, 0f), colour, new Vector2(coords.TU2, top));
+				vertices[2] = new VertexPositionColorTexture(new Vector3(area.X, area.Y + area.H, 0f), colour, new Vector2(coords.TU1, bottom));
+				vertices[3] = new VertexPositionColorTexture(new Vector3(area.X + area.W, area.Y + area.H, 0f), colour, new Vector2(coords.TU2, bottom));
+			}
 			bool lighting = renderer.kU.LightingEnabled;
 			renderer.kU.LightingEnabled = false;
 			renderer.kU.VertexColorEnabled = true;

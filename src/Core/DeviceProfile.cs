@@ -102,6 +102,9 @@ namespace Core
 		}
 
 		private static int? exitCode;
+
+		/// <summary>The host last created (the running game).</summary>
+		public static DeviceProfile Current;
 		private static readonly List<DeviceProfile> instances = new List<DeviceProfile>();
 
 		public GraphicsDeviceManager nK;
@@ -109,6 +112,8 @@ namespace Core
 		public DisplayScaler NO;
 		public PlatformInfo Platform = new PlatformInfo();
 		public float TimeScale = 1f;
+		/// <summary>The program's own settings (ScreenController.BuildStage sets them).</summary>
+		public App.Sessions.GameSettings NW;
 		public Action ExitRequested;
 
 		private readonly List<DeviceResetHandler> resetHandlers = new List<DeviceResetHandler>();
@@ -125,6 +130,7 @@ namespace Core
 		private bool fullScreen;
 		private DrawLayer overlay;
 		private MessageBanner statusBanner;
+		private App.Sessions.TextBlock defaultFont;
 		private bool started;
 		private bool contentLoaded;
 		private double totalSeconds;
@@ -162,6 +168,7 @@ namespace Core
 			NO = new DisplayScaler(this);
 			No = new SpriteRenderer(this);
 			instances.Add(this);
+			Current = this;
 		}
 
 		#region Hooks
@@ -241,7 +248,7 @@ namespace Core
 
 		protected override void Initialize()
 		{
-			No.A();
+			No.Init();
 			NO.RefreshWindow();
 			if (!StartGame())
 			{
@@ -262,6 +269,8 @@ namespace Core
 		protected override void LoadContent()
 		{
 			base.LoadContent();
+			if (!TextBlock.LoadFont())
+				Diagnostics2.Error(Resources.StringTable.FontName());
 			foreach (LoadContentHandler handler in loadHandlers.ToArray())
 			{
 				if (!handler())
@@ -342,6 +351,8 @@ namespace Core
 				statusBanner?.Dispose();
 				statusBanner = null;
 				instances.Remove(this);
+				if (Current == this)
+					Current = null;
 			}
 			base.Dispose(disposing);
 		}
@@ -731,6 +742,31 @@ namespace Core
 		public ContentManager GetContentManager()
 		{
 			return Content;
+		}
+
+		public ContentManager Q()
+		{
+			return Content;
+		}
+
+		/// <summary>The default font, the program's TrueType font baked at load.</summary>
+		public App.Sessions.TextBlock TextBlock
+		{
+			get
+			{
+				if (defaultFont == null)
+				{
+					App.Sessions.TextBlock.TextOptions options = new App.Sessions.TextBlock.TextOptions(Resources.StringTable.FontName());
+					options.Source = App.Sessions.TextBlock.FontSource.Procedural;
+					defaultFont = new App.Sessions.TextBlock(this, options);
+				}
+				return defaultFont;
+			}
+		}
+
+		public App.Sessions.TextBlock NN
+		{
+			get { return TextBlock; }
 		}
 
 		/// <summary>The content folder on disk.</summary>

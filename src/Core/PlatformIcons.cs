@@ -54,7 +54,7 @@ namespace Core
 			if (sheet== null || !sheet.IsLoaded()) return;
 			sheet.SetDestination( in a_dim);
 			switch (a_kind) {
-			case ProfileKind.Standard:
+			case ProfileKind.Medium:
 				// The sheet is a 4x4 grid of 0.25-wide cells. Each region is inset by 0.01 on
 				// every side, so sampling stays inside its own cell.
 				sheet.DrawRegion( 0.01f, 0.01f, 0.24f, 0.24f, 1f, 1f, 1f, a_alpha, false);
@@ -105,7 +105,7 @@ namespace Core
 			case ProfileKind.Mini:
 				// Alias kinds reuse another icon's cell through a recursive call. That call
 				// already resets the tint.
-				DrawPlatformButton( ProfileKind.Standard, in a_dim, a_alpha);
+				DrawPlatformButton( ProfileKind.Medium, in a_dim, a_alpha);
 				break;
 			case ProfileKind.Square:
 				DrawPlatformButton( ProfileKind.Rounded, in a_dim, a_alpha);

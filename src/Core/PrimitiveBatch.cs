@@ -30,6 +30,21 @@ namespace Core
             PositionNormalColorTexture,
         }
 
+        public static class BufferKind
+        {
+            public const VertexFormat axw = VertexFormat.PositionNormalColor;
+            public const VertexFormat axX = VertexFormat.PositionNormalColorTexture;
+        }
+
+        public void a(int vertex, ref Vector3 pos0, ref Vector3 pos1, ref Vector3 pos2) { SetTrianglePositions(vertex, ref pos0, ref pos1, ref pos2); }
+        public void B(int vertex, ref Vector3 n0, ref Vector3 n1, ref Vector3 n2) { SetNormals(vertex, ref n0, ref n1, ref n2); }
+        public void A(int vertex, Vector2 uv0, Vector2 uv1, Vector2 uv2) { SetTextureCoordinates(vertex, uv0, uv1, uv2); }
+        public void A(int vertex, ref ColourRGBA col) { SetColor(vertex, ref col); }
+        public CardPile B() { return GetTexture(); }
+        public void A(CardPile content) { SetTexture(content); }
+        public void D() { Draw(); }
+        public void d() { Clear(); }
+
         // Engine.
         private DeviceProfile engine;
         private DisplayScaler scaler;

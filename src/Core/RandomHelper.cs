@@ -46,6 +46,8 @@ namespace Core
         {
             return RandomHelper.generator.NextFloatInRange(min, max, allowNegative);
         }
+        public static float A(float min, float max, bool allowNegative) { return NextFloatInRange(min, max, allowNegative); }
+        public static float A(ref float phase, float step, out bool wrapped) { return CursorTools.AdvanceWave(ref phase, step, out wrapped); }
         public static int NextIntBelow(int bound)
         {
             return RandomHelper.generator.NextIntBelow(bound);

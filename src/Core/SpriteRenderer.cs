@@ -76,13 +76,19 @@ namespace Core
 			private readonly SpriteRenderer renderer;
 			private readonly bool restore;
 
-			public SpriteScope(SpriteRenderer renderer, bool ortho, bool blend, bool depth)
+			/// <summary>clipSpace: identity matrices, so positions are in clip space (-1..1).</summary>
+			public SpriteScope(SpriteRenderer renderer, bool clipSpace, bool blend, bool depth)
 			{
 				this.renderer = renderer;
 				renderer.PushState();
 				restore = true;
-				if (ortho)
-					renderer.SetOrtho(true);
+				if (clipSpace)
+				{
+					renderer.state.Ortho = false;
+					renderer.state.World = Matrix.Identity;
+					renderer.state.View = Matrix.Identity;
+					renderer.state.Projection = Matrix.Identity;
+				}
 				renderer.SetBlending(blend);
 				renderer.SetDepthTest(depth);
 			}
@@ -103,6 +109,12 @@ namespace Core
 		private float farPlane = 1000f;
 		private float fieldOfView = MathHelper.PiOver4;
 		private bool viewportSet;
+		private SpriteBatch batch;
+		private bool batchOpen;
+		private bool batchPixelSpace = true;
+		private bool textureEnabled = true;
+		private BlendState savedBlend;
+		private readonly Stack<bool> suspendedBatches = new Stack<bool>();
 
 		public RenderEffect kU;
 
@@ -126,8 +138,8 @@ namespace Core
 			get { return host.GraphicsDevice; }
 		}
 
-		/// <summary>Creates the effect once the graphics device exists.</summary>
-		public void A()
+		/// <summary>Creates the effect and the sprite batch once the graphics device exists.</summary>
+		internal void Init()
 		{
 			if (Device == null)
 				return;
@@ -137,7 +149,17 @@ namespace Core
 				kU.TextureEnabled = false;
 				kU.VertexColorEnabled = true;
 			}
+			if (batch == null)
+				batch = new SpriteBatch(Device);
 			aR();
+		}
+
+		/// <summary>The sprite batch text and sprites are drawn with.</summary>
+		public SpriteBatch A()
+		{
+			if (batch == null)
+				Init();
+			return batch;
 		}
 
 		public bool IsReady()
@@ -177,8 +199,11 @@ namespace Core
 			if (Device == null)
 				return;
 			if (kU == null)
-				A();
+				Init();
+			if (batchOpen)
+				P();
 			states.Clear();
+			textureEnabled = true;
 			state.Ortho = false;
 			state.World = Matrix.Identity;
 			state.Blend = defaultBlend;
@@ -191,7 +216,10 @@ namespace Core
 
 		internal void EndFrame()
 		{
+			if (batchOpen)
+				P();
 			states.Clear();
+			suspendedBatches.Clear();
 		}
 
 		public void Clear()
@@ -223,6 +251,11 @@ namespace Core
 			clearColour = new Color(colour.R, colour.G, colour.B);
 		}
 
+		public void C(ref Engine.ColourRGBA colour)
+		{
+			clearColour = new Color(colour.R, colour.G, colour.B, colour.Alpha);
+		}
+
 		#endregion
 
 		#region State stack
@@ -238,11 +271,6 @@ namespace Core
 				return;
 			state = states.Pop();
 			ApplyDeviceState();
-		}
-
-		public RenderState Q()
-		{
-			return state;
 		}
 
 		private void ApplyDeviceState()
@@ -265,7 +293,7 @@ namespace Core
 			kU.View = state.View;
 			kU.Projection = state.Projection;
 			kU.Texture = state.Texture;
-			kU.TextureEnabled = state.Texture != null;
+			kU.TextureEnabled = textureEnabled && state.Texture != null;
 			ApplyDeviceState();
 		}
 
@@ -279,15 +307,19 @@ namespace Core
 		#region 2D mode
 
 		/// <summary>
-		/// Switches to 2D drawing in the 640x480 design space (y down, no depth). Returns true
-		/// when the state changed, and the caller then puts it back with ak().
+		/// Closes an open sprite batch and, with ortho set, switches to 2D drawing in the 640x480
+		/// design space (y down, no depth). Returns true when something changed, and the caller
+		/// then puts it back with ak().
 		/// </summary>
 		public bool G(bool ortho)
 		{
-			if (state.Ortho == ortho)
+			bool wasOpen = at();
+			if (!wasOpen && (!ortho || state.Ortho))
 				return false;
+			suspendedBatches.Push(wasOpen);
 			PushState();
-			SetOrtho(ortho);
+			if (ortho)
+				SetOrtho(true);
 			return true;
 		}
 
@@ -296,10 +328,18 @@ namespace Core
 			return G(ortho);
 		}
 
-		/// <summary>Puts back the state G saved.</summary>
+		/// <summary>Puts back the state G saved, reopening the sprite batch it closed.</summary>
 		public void ak()
 		{
 			PopState();
+			if (suspendedBatches.Count > 0 && suspendedBatches.Pop())
+				aU();
+		}
+
+		/// <summary>Drawing in world (3D) space rather than the 2D design space.</summary>
+		public bool p()
+		{
+			return !state.Ortho;
 		}
 
 		public void SetOrtho(bool ortho)
@@ -320,10 +360,11 @@ namespace Core
 			ApplyDeviceState();
 		}
 
-		/// <summary>Starts drawing in clip space (-1..1): identity view and projection.</summary>
+		/// <summary>Starts drawing in clip space (-1..1, y up): identity view and projection.</summary>
 		public void aN()
 		{
 			PushState();
+			state.Ortho = false;
 			state.View = Matrix.Identity;
 			state.Projection = Matrix.Identity;
 		}
@@ -348,9 +389,60 @@ namespace Core
 			B(ref world);
 		}
 
+		public void A(Matrix world)
+		{
+			state.World = world;
+		}
+
+		/// <summary>World matrix: rotated by the angles (radians about X, Y, Z), then moved to the position.</summary>
+		public void A(ref Vector3 position, ref Vector3 rotation)
+		{
+			state.World = Matrix.CreateRotationX(rotation.X) * Matrix.CreateRotationY(rotation.Y) * Matrix.CreateRotationZ(rotation.Z) * Matrix.CreateTranslation(position);
+		}
+
 		public void ResetTransform()
 		{
 			state.World = Matrix.Identity;
+		}
+
+		public void aO()
+		{
+			ResetTransform();
+		}
+
+		public Matrix af()
+		{
+			return state.World;
+		}
+
+		/// <summary>Design (640x480) units to window pixels.</summary>
+		public Vector2 Lz
+		{
+			get { return host.NO.Scale; }
+		}
+
+		/// <summary>
+		/// The world point under a 640x480 design position on the plane z = depth, seen through
+		/// the viewport (the current one when null). False when the view ray misses the plane.
+		/// </summary>
+		public bool A(ref Viewport? viewport, ref Vector2 position, float depth, ref Vector3 result)
+		{
+			Viewport view = viewport ?? state.Viewport;
+			Vector2 pixel = new Vector2(position.X * host.NO.Scale.X, position.Y * host.NO.Scale.Y);
+			Vector3 near = view.Unproject(new Vector3(pixel, 0f), state.Projection, state.View, Matrix.Identity);
+			Vector3 far = view.Unproject(new Vector3(pixel, 1f), state.Projection, state.View, Matrix.Identity);
+			Vector3 direction = far - near;
+			if (Math.Abs(direction.Z) < 1e-6f)
+				return false;
+			float t = (depth - near.Z) / direction.Z;
+			result = near + direction * t;
+			return true;
+		}
+
+		public void A(ref Vector2 position, float depth, ref Vector3 result)
+		{
+			Viewport? viewport = null;
+			A(ref viewport, ref position, depth, ref result);
 		}
 
 		public Matrix ad()
@@ -416,6 +508,46 @@ namespace Core
 		public Viewport GetViewport()
 		{
 			return aT();
+		}
+
+		/// <summary>The viewport over the whole back buffer.</summary>
+		public Viewport aS()
+		{
+			return Device != null ? FullViewport() : state.Viewport;
+		}
+
+		/// <summary>A viewport in window pixels.</summary>
+		public static Viewport C(int x, int y, int width, int height)
+		{
+			return new Viewport(x, y, Math.Max(1, width), Math.Max(1, height));
+		}
+
+		public void A(in Engine.IDimension area)
+		{
+			Viewport viewport = C(area.X, area.Y, area.W, area.H);
+			A(ref viewport);
+		}
+
+		public void A(Engine.Dimension area)
+		{
+			A(ref area);
+		}
+
+		public void A(float x, float y, float width, float height)
+		{
+			Engine.Dimension area = new Engine.Dimension(x, y, width, height);
+			A(ref area);
+		}
+
+		public void a(Engine.Dimension area)
+		{
+			a(ref area);
+		}
+
+		public void a(float x, float y, float width, float height)
+		{
+			Engine.Dimension area = new Engine.Dimension(x, y, width, height);
+			a(ref area);
 		}
 
 		public void A(ref Viewport viewport)
@@ -572,18 +704,131 @@ namespace Core
 			PopState();
 		}
 
-		/// <summary>Depth test and write on or off.</summary>
-		public void d(bool enabled)
+		/// <summary>
+		/// Opens the sprite batch (closing an open one first): in window pixels, or with the
+		/// effect's current matrices when pixelSpace is false.
+		/// </summary>
+		public void d(bool pixelSpace)
 		{
-			PushState();
-			state.Depth = enabled ? DepthStencilState.Default : DepthStencilState.None;
+			if (batchOpen)
+				P();
+			if (A() == null)
+				return;
+			batchPixelSpace = pixelSpace;
+			if (pixelSpace)
+			{
+				batch.Begin(SpriteSortMode.Deferred, state.Blend, SamplerState.LinearClamp, state.Depth, RasterizerState.CullNone);
+			}
+			else
+			{
+				E();
+				kU.TextureEnabled = true;
+				kU.VertexColorEnabled = true;
+				batch.Begin(SpriteSortMode.Deferred, state.Blend, SamplerState.LinearClamp, state.Depth, RasterizerState.CullNone, kU);
+			}
+			batchOpen = true;
+		}
+
+		/// <summary>Closes (draws) the sprite batch.</summary>
+		public void P()
+		{
+			if (!batchOpen)
+				return;
+			batchOpen = false;
+			batch.End();
 			ApplyDeviceState();
 		}
 
-		/// <summary>Puts back the depth state d(bool) changed.</summary>
-		public void P()
+		/// <summary>The sprite batch is open.</summary>
+		public bool Q()
 		{
+			return batchOpen;
+		}
+
+		/// <summary>Closes an open sprite batch; true when one was open (aU opens it again).</summary>
+		public bool at()
+		{
+			if (!batchOpen)
+				return false;
+			P();
+			return true;
+		}
+
+		public void aU()
+		{
+			d(batchPixelSpace);
+		}
+
+		public void BeginBatch()
+		{
+			d(true);
+		}
+
+		public bool EndBatch(bool flush = true)
+		{
+			return at();
+		}
+
+		public bool SuspendBatch()
+		{
+			return at();
+		}
+
+		public void BeginUiBatch()
+		{
+			d(true);
+		}
+
+		public void EndUiBatch()
+		{
+			P();
+		}
+
+		public void BeginPanel(bool worldSpace)
+		{
+			d(!worldSpace);
+		}
+
+		public void EndPanel()
+		{
+			P();
+		}
+
+		public void BeginSprites()
+		{
+			PushState();
+			d(true);
+		}
+
+		public void EndSprites()
+		{
+			P();
 			PopState();
+		}
+
+		public void Flush()
+		{
+			if (batchOpen)
+			{
+				P();
+				d(batchPixelSpace);
+			}
+		}
+
+		/// <summary>Blending on, keeping the blend state to put back with b(false).</summary>
+		public void b(bool enabled)
+		{
+			if (enabled)
+			{
+				savedBlend = state.Blend;
+				state.Blend = defaultBlend;
+			}
+			else
+			{
+				state.Blend = savedBlend ?? defaultBlend;
+				savedBlend = null;
+			}
+			ApplyDeviceState();
 		}
 
 		public void SetDepthTest(bool enabled)
@@ -630,10 +875,22 @@ namespace Core
 			d();
 		}
 
-		/// <summary>A texture is bound.</summary>
+		/// <summary>Texturing on; true when a texture is bound.</summary>
 		public bool v()
 		{
+			textureEnabled = true;
 			return state.Texture != null;
+		}
+
+		public void u()
+		{
+			textureEnabled = true;
+		}
+
+		/// <summary>Texturing off.</summary>
+		public void U()
+		{
+			textureEnabled = false;
 		}
 
 		public void ResetState()
