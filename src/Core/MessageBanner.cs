@@ -121,10 +121,10 @@ namespace Core
 			float tc= opacity+ 0.2f;
 			// tint
 			if (tc> 1f) tc= 1f;
-			backgroundColour= ColourConverter.ToXnaColour( Colour.Black)* tc;
-			textColour= ColourConverter.ToXnaColour( Colour.White)* tc;
-			secondTextColour= ColourConverter.ToXnaColour( Colour.Beige)* tc;
-			borderColour= ColourConverter.ToXnaColour( Colour.Gray2.Brighten( 0.1f))* tc;
+			backgroundColour= ColourConverter.ToColor( Colour.Black)* tc;
+			textColour= ColourConverter.ToColor( Colour.White)* tc;
+			secondTextColour= ColourConverter.ToColor( Colour.Beige)* tc;
+			borderColour= ColourConverter.ToColor( Colour.Gray2.Brighten( 0.1f))* tc;
 			// Dispose removes these four handlers again. Without that, the game would keep calling
 			// back into a disposed panel.
 			game.AddHandler( new GameHost.DeviceResetHandler( RebuildPanel));

@@ -16,7 +16,7 @@ namespace App.Screens
     {
         private static readonly string LanguageFile = string.Concat(Toolkit.DeviceProfile.KeyPrefix, StringTable.LanguageFileName());
 
-        private ScreenController screens;
+        private Sessions.ScreenController screens;
         private GameController controller;
         private GuiManager gui;
         internal InputRouter touchInput;
@@ -87,16 +87,16 @@ namespace App.Screens
 
         private void CreateScreens()
         {
-            screens = new ScreenController(this, StringTable.ScreenTitle(), 7.84f, key => key == default(ScreenController.TextKey) ? StringTable.DefaultLabel() : null);
-            ScreenController.ModuleData data = new ScreenController.ModuleData()
+            screens = new Sessions.ScreenController(this, StringTable.ScreenTitle(), 7.84f, key => key == default(Sessions.ScreenController.TextKey) ? StringTable.DefaultLabel() : null);
+            Sessions.ScreenController.ModuleData data = new Sessions.ScreenController.ModuleData()
             {
-                TitleAnchor = ScreenController.AnchorMode.Centre,
+                TitleAnchor = Sessions.ScreenController.AnchorMode.Centre,
                 TitleVisible = true,
                 ButtonEnabled = true,
-                SubtitleAnchor = ScreenController.AnchorMode.Right,
+                SubtitleAnchor = Sessions.ScreenController.AnchorMode.Right,
                 ButtonVisible = true,
                 BackVisible = true,
-                PanelStyle = Toolkit.DeviceProfile.IsDefaultMode() ? ScreenController.PanelMode.Wide : ScreenController.PanelMode.Compact
+                PanelStyle = Toolkit.DeviceProfile.IsDefaultMode() ? Sessions.ScreenController.PanelMode.Wide : Sessions.ScreenController.PanelMode.Compact
             };
             screens.CreateOverlay(7f, 2, loadingIndicator, null, typeof(UserOptionsStore.UserExtraData), null, null, null, null, ref data);
             screens.RegisterHandler((name, key) =>
