@@ -7,6 +7,9 @@ using Microsoft.Xna.Framework;
 using Resources;
 using Solitaire.Core;
 using System;
+using TextAnimation = App.Sessions.TextBox;
+using TextAnimationStep = App.Sessions.CharTrack;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {
