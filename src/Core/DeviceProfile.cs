@@ -112,6 +112,12 @@ namespace Core
 		public DisplayScaler NO;
 		public PlatformInfo Platform = new PlatformInfo();
 		public float TimeScale = 1f;
+		/// <summary>The scene camera.</summary>
+		public Camera Camera;
+		/// <summary>The position the scene camera goes back to.</summary>
+		public Vector3 CameraResetPosition;
+		/// <summary>The store the game's records are read from and written to (GameScreen sets it).</summary>
+		public App.Toolkit.CryptoStore BLW;
 		/// <summary>The program's own settings (ScreenController.BuildStage sets them).</summary>
 		public App.Sessions.GameSettings NW;
 		public Action ExitRequested;
@@ -136,6 +142,7 @@ namespace Core
 		private double totalSeconds;
 		private float frameSeconds;
 		private bool resetFrameTimer;
+		private bool redrawRequested = true;
 		private ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		private bjc rotation = bjc.aUU;
 		private MouseState lastMouse;
@@ -167,6 +174,7 @@ namespace Core
 
 			NO = new DisplayScaler(this);
 			No = new SpriteRenderer(this);
+			Camera = new Camera(No);
 			instances.Add(this);
 			Current = this;
 		}
@@ -307,6 +315,15 @@ namespace Core
 			if (HandleBackPressed())
 				PollInput();
 			base.Update(gameTime);
+		}
+
+		protected override bool BeginDraw()
+		{
+			// An inactive window is drawn only when asked to.
+			if (!IsActive && !redrawRequested)
+				return false;
+			redrawRequested = false;
+			return base.BeginDraw();
 		}
 
 		protected override void Draw(GameTime gameTime)
@@ -737,6 +754,70 @@ namespace Core
 
 		#endregion
 
+		#region Scene
+
+		/// <summary>The host as the game whose scene the camera shows.</summary>
+		public DeviceProfile Game
+		{
+			get { return this; }
+		}
+
+		/// <summary>Angle of view in degrees.</summary>
+		public void SetFieldOfView(double degrees)
+		{
+			Camera.SetAngleOfView((float)degrees, true);
+		}
+
+		/// <summary>Angle of view in degrees, with the far and near clip planes.</summary>
+		public void SetFieldOfView(double degrees, double far, double near)
+		{
+			Camera.SetClipPlanes((float)near, (float)far, false);
+			Camera.SetAngleOfView((float)degrees, true);
+		}
+
+		public bool IsCursorVisible()
+		{
+			return IsMouseVisible;
+		}
+
+		public void ShowCursor()
+		{
+			IsMouseVisible = true;
+		}
+
+		/// <summary>Menu mode: the Alt key is held.</summary>
+		public bool IsMenuMode()
+		{
+			KeyboardState keys = Keyboard.GetState();
+			return keys.IsKeyDown(Keys.LeftAlt) || keys.IsKeyDown(Keys.RightAlt);
+		}
+
+		/// <summary>Edit mode: the Control key is held.</summary>
+		public bool IsEditMode()
+		{
+			KeyboardState keys = Keyboard.GetState();
+			return keys.IsKeyDown(Keys.LeftControl) || keys.IsKeyDown(Keys.RightControl);
+		}
+
+		/// <summary>Asks for the next frame to be drawn even when the game skips drawing.</summary>
+		public void RequestRedraw()
+		{
+			redrawRequested = true;
+		}
+
+		/// <summary>A long load ended: the next frame counts as taking no time.</summary>
+		public void u()
+		{
+			ResetFrameTimer();
+		}
+
+		public void U()
+		{
+			ResetFrameTimer();
+		}
+
+		#endregion
+
 		#region Content and files
 
 		public ContentManager GetContentManager()
@@ -767,6 +848,57 @@ namespace Core
 		public App.Sessions.TextBlock NN
 		{
 			get { return TextBlock; }
+		}
+
+		/// <summary>A folder in the game's folder (made when create is set).</summary>
+		public string a(string name, bool create)
+		{
+			return SystemPaths.CombineWithGameFolder(name, create);
+		}
+
+		public string CombinePath(string name, bool create)
+		{
+			return a(name, create);
+		}
+
+		/// <summary>A folder for temporary files (made when create is set).</summary>
+		public string GetTempFolder(string name, bool create)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), name);
+			if (create)
+				Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>The game's folder exists, or is made when create is set.</summary>
+		public bool IsPathAvailable(bool create)
+		{
+			string folder = SystemPaths.GetGameFolderPath(create);
+			return folder != null && Directory.Exists(folder);
+		}
+
+		public bool HasDefaultPath()
+		{
+			return IsPathAvailable(false);
+		}
+
+		/// <summary>The user's documents folder is there to keep files in.</summary>
+		public bool Y()
+		{
+			string folder = SystemPaths.GetDocumentsPath(false);
+			return folder != null && Directory.Exists(folder);
+		}
+
+		/// <summary>The game's folder in the user's documents.</summary>
+		public string C(bool create)
+		{
+			return SystemPaths.GetDocumentsPath(Resources.StringTable.GameFolderName(), create);
+		}
+
+		/// <summary>The game's folder in the application data.</summary>
+		public string b(bool create)
+		{
+			return SystemPaths.GetGameFolderPath(create);
 		}
 
 		/// <summary>The content folder on disk.</summary>

@@ -108,6 +108,7 @@ namespace Core
 		private float nearPlane = 1f;
 		private float farPlane = 1000f;
 		private float fieldOfView = MathHelper.PiOver4;
+		private float? aspectRatio;
 		private bool viewportSet;
 		private SpriteBatch batch;
 		private bool batchOpen;
@@ -187,7 +188,7 @@ namespace Core
 
 		private Matrix PerspectiveProjection()
 		{
-			float aspect = state.Viewport.Height > 0 ? (float)state.Viewport.Width / state.Viewport.Height : 4f / 3f;
+			float aspect = aspectRatio ?? (state.Viewport.Height > 0 ? (float)state.Viewport.Width / state.Viewport.Height : 4f / 3f);
 			return Matrix.CreatePerspectiveFieldOfView(fieldOfView, aspect, nearPlane, farPlane);
 		}
 
@@ -326,6 +327,15 @@ namespace Core
 		public bool g(bool ortho)
 		{
 			return G(ortho);
+		}
+
+		/// <summary>Like G, but always saves the state, to be put back with ak().</summary>
+		public void F(bool ortho)
+		{
+			suspendedBatches.Push(at());
+			PushState();
+			if (ortho)
+				SetOrtho(true);
 		}
 
 		/// <summary>Puts back the state G saved, reopening the sprite batch it closed.</summary>
@@ -468,9 +478,10 @@ namespace Core
 				state.Projection = PerspectiveProjection();
 		}
 
-		public void SetFieldOfView(float radians)
+		public void SetFieldOfView(float radians, float? aspect = null)
 		{
 			fieldOfView = radians;
+			aspectRatio = aspect;
 			if (!state.Ortho)
 				state.Projection = PerspectiveProjection();
 		}

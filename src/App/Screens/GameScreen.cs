@@ -25,7 +25,7 @@ namespace App.Screens
         /// </summary>
         internal int? countdownStep;
         internal DateTime? countdownDeadline;
-        public CryptoStore loadingIndicator;
+        public CryptoStore loadingIndicator { get { return BLW; } set { BLW = value; } }
 
         public GameScreen(bool fullScreen, ScreenSize? windowSize, string title, string contentPath, bool resizable, ScreenSize? fullScreenSize, string iconPath, bool timedRun)
             : base(fullScreen, windowSize, title, contentPath, resizable, fullScreenSize, iconPath, ScreenFlags.Default)
