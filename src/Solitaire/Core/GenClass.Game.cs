@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using App.Screens2;
 using App.Toolkit;
+using Core;
 using CardsCore;
 using Microsoft.Xna.Framework;
 using CardPile = App.Sessions.CardPile;

@@ -363,6 +363,8 @@ namespace Solitaire.Core
 			}
 			ResetSelection();
 			ResetState(CurrentGame);
+			CurrentGame.IsFinished = false;
+			CurrentGame.IsWon = false;
 			if (!SetupGame(game))
 				return false;
 			uint shuffleSeed = seed.HasValue ? seed.Value : new RandomGenerator().NextUInt();
@@ -1157,7 +1159,9 @@ namespace Solitaire.Core
 							bool toFoundation = a(to.Key) == BaseCardId || ((ab() || CurrentGameIndex == DefaultGameIndex) && (a(to.Key) == 600 || a(to.Key) == 500));
 							if (to.Key == from.Key || (pass == 0) != toFoundation)
 								continue;
-							if (first == 0 && to.Value.w.NumCards == 0 && a(to.Key) == a(from.Key))
+							// A whole pile onto an empty pile of the same kind changes nothing, except in
+							// the Gaps grid where every card moves alone.
+							if (first == 0 && to.Value.w.NumCards == 0 && a(to.Key) == a(from.Key) && CurrentGame.Vars.SelDropRule.TableauSpaceRule != DropRule.NextInRow)
 								continue;
 							if (CanPlace(to.Key))
 							{

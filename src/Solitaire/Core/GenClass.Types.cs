@@ -188,7 +188,7 @@ namespace Solitaire.Core
 			{
 				Index = 0;
 				Order.Reset();
-				Group.Reset(true);
+				Group.Clear();
 			}
 		}
 
