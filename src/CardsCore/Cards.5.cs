@@ -7,6 +7,8 @@ using App.Toolkit;
 using Core;
 using Resources;
 
+using CardKind = CardsCore.Cards.CardSource;
+
 namespace CardsCore
 {
     public partial class Cards
@@ -917,27 +919,27 @@ namespace CardsCore
                     && !ParseFloatValue(line, StringTable.Text236(), ref CardPile.BackBounds.X)
                     && !ParseFloatValue(line, StringTable.Text237(), ref CardPile.BackBounds.Y)
                     && !ParseFloatValue(line, StringTable.Text238(), ref CardPile.BorderScale)
-                    && !ParseStringValue(line, StringTable.Text239(), ref CardPile.BackLayer)
-                    && !ParseIntValue(line, StringTable.Text240(), ref CardPile.BackIndex)
-                    && !ParseStringValue(line, StringTable.Text241(), ref CardPile.BorderLayer)
+                    && !ParseSByteValue(line, StringTable.Text239(), ref CardPile.BackLayer)
+                    && !ParseSByteValue(line, StringTable.Text240(), ref CardPile.BackIndex)
+                    && !ParseSByteValue(line, StringTable.Text241(), ref CardPile.BorderLayer)
                     && !ParseFloatValue(line, StringTable.Text242(), ref CardPile.BorderBounds.X)
                     && !ParseFloatValue(line, StringTable.Text243(), ref CardPile.BorderBounds.Y)
                     && !ParseFloatValue(line, StringTable.Text244(), ref CardPile.BorderBounds.W)
                     && !ParseFloatValue(line, StringTable.Text245(), ref CardPile.BorderBounds.H)
                     && !ParseIntValue(line, StringTable.Text246(), ref CardPile.Order)
-                    && !ParseStringValue(line, StringTable.Text247(), ref CardPile.ShadowLayer)
+                    && !ParseSByteValue(line, StringTable.Text247(), ref CardPile.ShadowLayer)
                     && !ParseColourValue(line, StringTable.Text248(), ref CardPile.HeartsColour)
                     && !ParseColourValue(line, StringTable.Text249(), ref CardPile.DiamondsColour)
                     && !ParseColourValue(line, StringTable.Text250(), ref CardPile.SpadesColour)
                     && !ParseColourValue(line, StringTable.Text251(), ref CardPile.ClubsColour)
-                    && !ParseStringValue(line, StringTable.Text252(), ref CardPile.RankLayer)
+                    && !ParseSByteValue(line, StringTable.Text252(), ref CardPile.RankLayer)
                     && !ParseBoolValue(line, StringTable.Text253(), ref CardPile.ShowRank)
-                    && !ParseStringValue(line, StringTable.Text254(), ref CardPile.SuitLayer)
+                    && !ParseSByteValue(line, StringTable.Text254(), ref CardPile.SuitLayer)
                     && !ParseFloatValue(line, StringTable.Text255(), ref CardPile.RankBounds.X)
                     && !ParseFloatValue(line, StringTable.Text256(), ref CardPile.RankBounds.Y)
                     && !ParseFloatValue(line, StringTable.Text257(), ref CardPile.RankBounds.W)
                     && !ParseFloatValue(line, StringTable.Text258(), ref CardPile.RankBounds.H)
-                    && !ParseStringValue(line, StringTable.Text259(), ref CardPile.CornerLayer)
+                    && !ParseSByteValue(line, StringTable.Text259(), ref CardPile.CornerLayer)
                     && !ParseFloatValue(line, StringTable.Text260(), ref CardPile.CornerSpacing))
                 {
                     // The corner style is parsed into a local sbyte and then cast to CardPhase, so
@@ -952,7 +954,7 @@ namespace CardsCore
                         && !ParseFloatValue(line, StringTable.Text265(), ref CardPile.IndexBounds.H)
                         && !ParseFloatValue(line, StringTable.Text266(), ref CardPile.IndexBounds.X)
                         && !ParseFloatValue(line, StringTable.Text267(), ref CardPile.IndexBounds.Y)
-                        && !ParseStringValue(line, StringTable.Text268(), ref CardPile.IndexLayer)
+                        && !ParseSByteValue(line, StringTable.Text268(), ref CardPile.IndexLayer)
                         && !ParseFloatValue(line, StringTable.Text269(), ref CardPile.PipBounds.X)
                         && !ParseFloatValue(line, StringTable.Text270(), ref CardPile.PipBounds.Y)
                         && !ParseFloatValue(line, StringTable.Text271(), ref CardPile.PipBounds.W)

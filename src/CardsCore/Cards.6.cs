@@ -1073,12 +1073,12 @@ namespace CardsCore
      return true;
    }
 
-   // Only ranks 1 to 12 are tested for existence here. After the loop, constraint holds the last
-   // path built (suit 3, rank 12), and that one image stands in for the size check of the whole
-   // set.
+   // Ranks 1 to 13 are tested for existence here, as ValidateAll builds them. After the loop,
+   // constraint holds the last path built (suit 3, rank 13), and that one image stands in for the
+   // size check of the whole set.
    for(int s = 0; s < 4; ++s)
    {
-    for(int r = 1; r < 13; ++r)
+    for(int r = 1; r <= 13; ++r)
     {
      constraint = Caption + Resources.StringTable.Text196() + this.GetFaceName((Suit)s, (Rank)r) + Resources.StringTable.Text189();
 

@@ -873,9 +873,11 @@ namespace CardsCore {
 		}
 		public void FlashBackPile(CardGroup group, int index, [App.Sessions.Tracked] ref Microsoft.Xna.Framework.Vector3 pos, sbyte backIndex) {
 			BackPile.SetUvs(1f, 1f, 0f, 0f, false);
+			BackPile.Draw();
 		}
 		public void FlashShadowPile(CardGroup group, int index, [App.Sessions.Tracked] ref Microsoft.Xna.Framework.Vector3 pos, sbyte backIndex) {
 			Border.SetUvs(1f, 1f, 0f, 0f, false);
+			Border.Draw();
 		}
 		public void RedrawDeckSide(CardGroup group) {
 			DeckSideModel?.RefreshAll();

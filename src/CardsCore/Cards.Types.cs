@@ -18,7 +18,10 @@ namespace CardsCore
 
 		public enum CardPhase : sbyte { Default }
 
-		public enum CardSource : sbyte { None, Dlc }
+		/// <summary>
+		/// Where a deck comes from: the free ones (Primary) or the add-on ones (Dlc).
+		/// </summary>
+		public enum CardSource : sbyte { None, Primary, Dlc, Secondary = Dlc }
 
 		public delegate void ActiveSequence(int slot);
 		public delegate void PendingSequence(int slot);
@@ -28,8 +31,8 @@ namespace CardsCore
 		public delegate void CardMoveHandler(Card card);
 		public delegate void Phase2(Card card);
 		public delegate void CardLayoutHandler(Card card);
-		public delegate bool CardFilter(string name, CardKind kind);
-		public delegate bool CardLoadFilter(string name, CardKind kind, out bool enabled);
+		public delegate bool DropCardHandler(string name, CardSource kind);
+		public delegate bool AllowCardHandler(string name, CardSource kind, out bool enabled);
 		public delegate string StyleInfo(XFileType type);
 		public delegate string LayoutInfo(PathType type);
 
@@ -50,6 +53,4 @@ namespace CardsCore
 		None = 0, Move, Flip, Swap, Insert, Accepted,
 		aiT = Move, ait = Flip, aiU = Swap, aiu = Insert, aiV = Accepted
 	}
-
-	public enum CardKind : sbyte { None, Primary, Secondary }
 }

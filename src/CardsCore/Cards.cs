@@ -4,6 +4,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
 
+using CardFilter = CardsCore.Cards.DropCardHandler;
+using CardLoadFilter = CardsCore.Cards.AllowCardHandler;
+
 namespace CardsCore
 {
     public partial class Cards

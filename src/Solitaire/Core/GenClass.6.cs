@@ -122,9 +122,7 @@ namespace Solitaire.Core
 
 		public bool IsCurrentSlotValid()
 		{
-			// An index equal to SlotCount passes this test. The array access below then relies on
-			// SlotArray holding at least SlotCount + 1 entries.
-			if (CurrentGameIndex < 0 || CurrentGameIndex > SlotCount)
+			if (CurrentGameIndex < 0 || CurrentGameIndex >= SlotCount)
 			{
 				Diagnostics2.ReportError(StringTable.SlotIndexOutOfRangeText() + CurrentGameIndex.ToString() + StringTable.Text27() + SlotCount.ToString() + StringTable.Text28());
 				return false;
@@ -440,8 +438,7 @@ namespace Solitaire.Core
 			string text = null;
 			// Slot ids are coded by range: BaseCardId is foundations, 100 cells, 200 tableaus, 300
 			// fans, 400 deck, 500 waste, 600 reserves. The base id alone names the place type, and
-			// base + n names the nth pile. For example, 203 is tableau 3. The upper bounds for
-			// tableau, fan and reserve ids are taken from the cell count.
+			// base + n names the nth pile. For example, 203 is tableau 3.
 			if (slot == BaseCardId)
 				text = StringTable.FoundationText();
 			else if (slot > BaseCardId && slot < BaseCardId + CurrentGame.Foundations.Count())
@@ -452,11 +449,11 @@ namespace Solitaire.Core
 				text = StringTable.CellNumberText() + (slot - 100).ToString();
 			else if (slot == 200)
 				text = StringTable.TableauText();
-			else if (slot > 200 && slot < 200 + CurrentGame.Cells.Count())
+			else if (slot > 200 && slot < 200 + CurrentGame.Tableaus.Count())
 				text = StringTable.TableauNumberText() + (slot - 200).ToString();
 			else if (slot == 300)
 				text = StringTable.FanText();
-			else if (slot > 300 && slot < 300 + CurrentGame.Cells.Count())
+			else if (slot > 300 && slot < 300 + CurrentGame.Fans.Count())
 				text = StringTable.FanNumberText() + (slot - 300).ToString();
 			else if (slot == 400)
 				text = StringTable.DeckText();
@@ -464,7 +461,7 @@ namespace Solitaire.Core
 				text = StringTable.WasteText();
 			else if (slot == 600)
 				text = StringTable.ReserveText();
-			else if (slot > 600 && slot < 600 + CurrentGame.Cells.Count())
+			else if (slot > 600 && slot < 600 + CurrentGame.Reserves.Count())
 				text = StringTable.ReserveNumberText() + (slot - 600).ToString();
 
 			// Any id outside the known ranges is described with its raw number rather than
