@@ -4,6 +4,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using CardPile = Core.CardPile;
 
 namespace App.Options
 {
@@ -76,7 +77,7 @@ namespace App.Options
             return dealer;
         }
 
-        public override void OnDataChanged(object data)
+        public override void A(object data)
         {
             PrintCardsCommand.PrintCardsBinder binder = new PrintCardsCommand.PrintCardsBinder();
             CardsCore.Cards cards = this.GetCards();
@@ -111,7 +112,7 @@ namespace App.Options
         /// message has turned the pending flag to true. Both values are cleared before RunPrint, so
         /// the print fires only once.
         /// </summary>
-        public override void OnLoad()
+        public override void a()
         {
             if (!this.printDueTime.HasValue)
                 return;
@@ -127,13 +128,13 @@ namespace App.Options
         /// Any message arms a print that is already pending. A null flag means no print was
         /// requested, and it stays null.
         /// </summary>
-        public override void OnMessage(Message message)
+        public override void A(Message message)
         {
             if (this.printPending.HasValue)
                 this.printPending = new bool?(true);
         }
 
-        public override bool OnControlEvent(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
         {
             if ((object) control == (object) this.FirstNameButton)
                 this.ShowPrintNotice();
@@ -503,12 +504,12 @@ namespace App.Options
                 return;
             if (StringUtil.IsEmpty(cards.GetImageFolder()))
                 return;
-            DirectoryWalker walker = new DirectoryWalker();
-            if (!walker.Open(cards.GetImageFolder(), (DirectoryWalker.EntryFilter) null, true))
+            LineReader walker = new LineReader();
+            if (!walker.Open(cards.GetImageFolder(), (LineReader.LineHandler) null, true))
                 return;
-            if (!walker.HasEntries())
+            if (!walker.StartIteration())
             {
-                walker.Close();
+                walker.Reset();
             }
             else
             {
@@ -518,10 +519,10 @@ namespace App.Options
                 {
                     entry = walker.NextEntry();
                     if (StringUtil.HasText(entry))
-                        StorageFile.DeleteFile(walker.GetFullPath(entry), true);
+                        StorageFile.DeleteFile(walker.GetChildPath(entry), true);
                 } while (entry != null && StringUtil.HasText(entry));
-                walker.Finish();
-                walker.Close();
+                walker.EndIteration();
+                walker.Reset();
                 StorageFile.DeleteDirectory(cards.GetImageFolder());
             }
         }

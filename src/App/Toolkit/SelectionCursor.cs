@@ -1,5 +1,6 @@
 using System;
 using Resources;
+using CardPile = Core.CardPile;
 using Core;
 using App.Toolkit;
 using App.Sessions;
