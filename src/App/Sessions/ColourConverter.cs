@@ -4,7 +4,7 @@ namespace App.Sessions
 	public static class ColourConverter
 	{
 	    ///<summary>Creates a color.</summary>
-	    public static Microsoft.Xna.Framework.Color ToXnaColour( this Engine.ColourRGB colour )
+	    public static Microsoft.Xna.Framework.Color ToColor( this Engine.ColourRGB colour )
         {	return XnaColourFactory.Create( colour.R, colour.G, colour.B );	}
 	    ///<summary>Creates a color.</summary>
 	    public static Engine.ColourRGBA ToColourRGBA( this Engine.ColourRGB colour )

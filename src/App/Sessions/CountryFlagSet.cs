@@ -929,6 +929,17 @@ namespace App.Sessions
             return true;
         }
 
+        public bool Load() => EnsureLoaded();
+        public void Unload() => UnloadSheet();
+        public string c() => GetCurrentCode();
+        public string A(string name) => GetCodeForName(name);
+        public int A(string code, bool resolveFallback) => IndexOfCode(code, resolveFallback);
+        public int FindCountryIndex(string code, bool resolveFallback) => IndexOfCode(code, resolveFallback);
+        public void A(int id, ref Dimension dim, float alpha) => DrawFlagFaded(id, ref dim, alpha);
+        public int GetCountries() => GetCount();
+        public string GetCountryName(int id, TextBox2 box, object tag) => GetNameAt(id, box, tag);
+        public string GetCountryCode(int id) => GetCodeAt(id);
+
         public global::Core.CardPile GetFlagSheet()
         {
             if (this.sheet == null)
