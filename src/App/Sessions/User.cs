@@ -40,6 +40,16 @@ namespace App.Sessions
 
 		public bool IsInitialized;
 
+		public bool Ko => IsInitialized;
+
+		public bool SupportsBrightness => IsInitialized;
+
+		public string Km => CountryCode;
+
+		public ProfileStorage Kk => Store;
+
+		public string DisplayName => GetDisplayName(false);
+
 		/// <summary>
 		/// Get the user ID.
 		/// </summary>
@@ -47,6 +57,16 @@ namespace App.Sessions
 		{
 			return userId;
 		}
+
+		public ushort A() => GetUserId();
+
+		public ushort GetId() => GetUserId();
+
+		public string A(bool PreferDisplayName) => GetDisplayName(PreferDisplayName);
+
+		public string GetTitle(bool PreferDisplayName) => GetDisplayName(PreferDisplayName);
+
+		public string B() => GetName();
 
 		private void SetUserId(ushort value)
 		{
@@ -833,6 +853,12 @@ namespace App.Sessions
 				return this.GetUsersFolder(DataStoreTemplate, OverrideToLocal) + StringTable.Text196() + UserToFind + StringTable.Sh();
 			}
 		}
+
+		public string A(string UserToFind, string FileExtension, bool DataStoreTemplate, bool OverrideToLocal) => GetProfilePath(UserToFind, FileExtension, DataStoreTemplate, OverrideToLocal);
+
+		public string BuildFilePath(string UserToFind, string FileExtension, bool DataStoreTemplate, bool OverrideToLocal) => GetProfilePath(UserToFind, FileExtension, DataStoreTemplate, OverrideToLocal);
+
+		public bool SaveUser(UserProfile UserToSave, bool UpdateGameVersion, bool SaveToDisk) => SaveProfile(UserToSave, UpdateGameVersion, SaveToDisk);
 
 		private string GetUsersFolder(bool DataStoreTemplate, bool OverrideToLocal = false)
 		{
