@@ -21,6 +21,7 @@ namespace App.Sessions
 		public enum Level
 		{
 			Locked,
+			Armadillo = Locked,
 			Unlocked,
 			Bronze,
 			Silver,
@@ -1071,6 +1072,11 @@ namespace App.Sessions
 				}
 			}
 		}
+		public bool Start() => LoadPanelBatches();
+		public void Stop() => ReleasePanelBatches();
+		public void Update() => AdvanceRows();
+		public void Draw() => DrawRows();
+		public void SetMusic(MusicPlayer music) => SetStatsSource(music);
 		public static ColourRGB GetLevelColour(TaskTracker.Level level)
 		{
 			switch (level)
