@@ -58,6 +58,10 @@ namespace App.Sessions {
 
         public DecksOptions Options = null; // Options used just for the card decks.
 
+        public ref DecksOptions CurrentOptions => ref Options;
+        public DecksOptions Hv => Options;
+        public DecksOptions Asset => Options;
+
         ValidityCheck captureComplete = null;
 
         public delegate bool ValidityCheck();
@@ -139,6 +143,8 @@ namespace App.Sessions {
             /// Back entries are copied one by one into this object's own array. o must have at
             /// least CardBackSlot (10) entries.
             /// </summary>
+            public void Assign(ref DecksOptions o, bool loadExtraUserDeckLocations) => CopyFrom(ref o, loadExtraUserDeckLocations);
+
             public void CopyFrom([In] [Tracked] ref DecksOptions o, bool loadExtraUserDeckLocations) {
                 BinaryHelper.A(this, o);
                 for (int i = 0; i < CardBackSlot; i++) {
@@ -383,6 +389,8 @@ namespace App.Sessions {
             return new DecksOptions(cards, true);
         }
 
+        public static DecksOptions CreateDefaultOptions(CardsCore.Cards cards) => CreateOptions(cards);
+
         public short? FindDeckSlot(string file) { // returns NULL if not found; returns index, if found
             if (StringUtil.A(file)) {
                 Diagnostics2.B((Diagnostics2.LogEntry)null);
@@ -603,6 +611,16 @@ namespace App.Sessions {
         public float HalfWidth; // Half the card's width.
 
         public float HalfHeight; // Half the card's height.
+
+        public float CardWidth => ScaledWidth;
+        public float CardHeight => ScaledHeight;
+        public float CardThickness => ScaledDepth;
+        public float RestHeight => ScaledDepth;
+        public float hA => ScaledWidth;
+        public float ha => ScaledHeight;
+        public float hC => HalfWidth;
+        public float hc => HalfHeight;
+        public Vector3 DefaultScale => CardScale;
 
         static readonly float ThicknessRatio = 0.01309f;
 
