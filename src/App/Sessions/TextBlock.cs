@@ -737,6 +737,12 @@ namespace App.Sessions
 		{
 			DrawInternal (x, y, HorizontalAlign.Center, VerticalAlign.Middle, text, 0f, shadow);
 		}
+		public void a (sbyte scissorMode) => Begin (scissorMode);
+		public void A (float x, float y) => SetScale (x, y);
+		public void A (float r, float g, float b, float a) => SetColour (r, g, b, a);
+		public void A (float x, float y, TextSetting text, bool shadow) => DrawAligned (x, y, text, shadow);
+		public void h () => End ();
+		public string C (string text) => ApplySubstitutions (text);
 		public void DrawFragment (float x, float y, TextFragment text, bool shadow)
 		{
 			if (text == null) {
