@@ -61,6 +61,7 @@ namespace App.Sessions {
         public ref DecksOptions CurrentOptions => ref Options;
         public DecksOptions Hv => Options;
         public DecksOptions Asset => Options;
+        public DecksOptions Settings => Options;
 
         ValidityCheck captureComplete = null;
 
