@@ -484,7 +484,7 @@ namespace App.Screens2
 			return controller.GetUserOptions(false).Misc.HideTypeMobile == 0;
 		}
 
-		public bool IsHitInStatsBar([In][Tracked] ref Vector2 pos)
+		public bool IsHitInStatsBar([Tracked] in Vector2 pos)
 		{
 			if (!DeviceProfile.IsPhoneFamily())
 			{
@@ -495,7 +495,8 @@ namespace App.Screens2
 				return false;
 			}
 			// Converts to virtual 640x480 coordinates before testing against the bar heights.
-			Vector2 vector = screen.A(ref pos);
+			Vector2 point = pos;
+			Vector2 vector = screen.A(ref point);
 			if (IsMenuAtTop())
 			{
 				if (vector.Y >= 480f - (menuHeight + scoreHeight + scoreInset))

@@ -204,7 +204,7 @@ namespace Core
 				return;
 			}
 			Engine.Dimension area = areas[(int)host.GetLayout(DeviceProfile.Layout.Unset)];
-			BackgroundImage.SetBounds(area.X, area.Y, area.W, area.H);
+			BackgroundImage.SetDestination(in area);
 		}
 
 		/// <summary>
@@ -214,7 +214,7 @@ namespace Core
 		{
 			if (Background.Mode != 0 && BackgroundImage != null && BackgroundImage.IsLoaded())
 			{
-				BackgroundImage.Draw();
+				BackgroundImage.Blit();
 			}
 		}
 

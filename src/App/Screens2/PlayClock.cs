@@ -3,6 +3,7 @@
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 #endregion
 

@@ -6,6 +6,7 @@ using Core;
 using Newtonsoft.Json;
 using Resources;
 using Solitaire.Core;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Screens2
 {

@@ -5,6 +5,7 @@ using CardsCore;
 using Core;
 using App.Toolkit;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Screens2
 {

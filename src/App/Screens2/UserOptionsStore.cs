@@ -9,6 +9,7 @@ using Core;
 using Engine;
 using Resources;
 using Solitaire.Core;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Screens2
 {
@@ -385,6 +386,8 @@ namespace App.Screens2
             {
                 GameVersion_1000 = 7840.ToString();
             }
+
+            public void Update() { SetCurrentVersion(); }
 
             public string GameVersion_1000;
 
