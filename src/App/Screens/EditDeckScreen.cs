@@ -1,9 +1,10 @@
+using App.Screens;
 using App.Screens2;
 using App.Sessions;
 using App.Toolkit;
 using CardsCore;
 
-namespace App.Screens
+namespace App.Screens2
 {
 	/// <summary>
 	/// The deck page of the menus: it shows the deck in use and hands the deck picked on it to the

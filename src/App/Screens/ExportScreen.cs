@@ -1,8 +1,9 @@
+using App.Screens;
 using App.Screens2;
 using App.Sessions;
 using App.Toolkit;
 
-namespace App.Screens
+namespace App.Screens2
 {
 	/// <summary>
 	/// The deck export page of the menus: it works while there is a deck to export, and tells the

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using App.Screens;
 using App.Screens2;
 using App.Sessions;
 using App.Toolkit;
 using Core;
 
-namespace App.Screens
+namespace App.Screens2
 {
 	/// <summary>
 	/// The menus controller of the table: the ids of its menus, the options menu (the registry of
@@ -41,9 +42,9 @@ namespace App.Screens
 		private ScreenContext context;
 		private HelpItemsBuilder helpItems;
 		private Hook mouseHelp;
-		private ScreenRegistry registry;
+		private MenuPanel registry;
 		private HelpDialog help;
-		private MenuScreen mainMenu;
+		private App.Screens.MenuScreen mainMenu;
 
 		public MenuIds(GameScreen screen, ScreenController screens, ScreenContext context, GuiManager gui, SidePanel sidePanel,
 			PersistenceStore persistence, InputRouter input,
@@ -57,9 +58,9 @@ namespace App.Screens
 			this.context = context;
 			this.helpItems = helpItems;
 			this.mouseHelp = mouseHelp;
-			this.registry = new ScreenRegistry(context);
+			this.registry = new MenuPanel(context);
 			this.help = new HelpDialog(context, this);
-			this.mainMenu = new MenuScreen(context);
+			this.mainMenu = new App.Screens.MenuScreen(context);
 		}
 
 		/// <summary>
@@ -71,7 +72,7 @@ namespace App.Screens
 			bool result = true;
 			if (!context.RegisterScreen(Options, registry))
 				result = false;
-			foreach (ScreenRegistry.Entry entry in registry.GetEntries())
+			foreach (MenuPanel.Entry entry in registry.GetEntries())
 			{
 				ScreenBase tab = entry.Show != null ? entry.Show.Target as ScreenBase : null;
 				if (tab != null && !context.RegisterScreen(entry.Id, tab))
@@ -110,20 +111,20 @@ namespace App.Screens
 				mouseHelp();
 		}
 
-		public ScreenRegistry GetRegistry(bool quiet)
+		public MenuPanel GetRegistry(bool quiet)
 		{
 			if (!quiet)
 				Diagnostics2.Assert(registry != null, Resources.StringTable.Text29());
 			return registry;
 		}
 
-		public ScreenRegistry GetMenu(bool quiet) { return GetRegistry(quiet); }
+		public MenuPanel GetMenu(bool quiet) { return GetRegistry(quiet); }
 
-		public ScreenRegistry GetOptions(bool quiet) { return GetRegistry(quiet); }
+		public MenuPanel GetOptions(bool quiet) { return GetRegistry(quiet); }
 
-		public ScreenRegistry GetView(bool quiet) { return GetRegistry(quiet); }
+		public MenuPanel GetView(bool quiet) { return GetRegistry(quiet); }
 
-		public MenuScreen GetMainMenu(bool quiet)
+		public App.Screens.MenuScreen GetMainMenu(bool quiet)
 		{
 			if (!quiet)
 				Diagnostics2.Assert(mainMenu != null, Resources.StringTable.Text29());

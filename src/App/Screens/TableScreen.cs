@@ -7,6 +7,7 @@ using Core;
 using Resources;
 using GamepadController = App.Sessions.RecommendWrapper;
 using HudLayout = App.Options.HudLayout;
+using ScreenRegistry = App.Screens2.MenuPanel;
 
 namespace App.Screens
 {

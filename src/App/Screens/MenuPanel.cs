@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using App.Toolkit;
-using App.Screens2;
+using App.Screens;
 using Core;
 
-namespace App.Screens
+namespace App.Screens2
 {
 	/// <summary>
 	/// The options menu of the menus controller: one entry per options tab, each with its title
@@ -11,7 +11,7 @@ namespace App.Screens
 	/// resetting, hiding, applying and taking data. Its page is the menu panel layout: title,
 	/// subtitle, description, confirm and cancel.
 	/// </summary>
-	public class ScreenRegistry : ResponsiveMenuScreen
+	public class MenuPanel : ResponsiveMenuScreen
 	{
 		/// <summary>
 		/// A phrase key with the text used while the language has no phrase for it.
@@ -66,7 +66,7 @@ namespace App.Screens
 		private int current = -1;
 		private int selected = 0;
 
-		public ScreenRegistry(ScreenContext context) : base(context)
+		public MenuPanel(ScreenContext context) : base(context)
 		{
 		}
 
