@@ -215,14 +215,14 @@ namespace App.Screens
                 InputEvent[] previousIds = new InputEvent[this.tasks.Count];
                 for (int i = 0; i < this.tasks.Count; i++)
                 {
-                    previousIds[i] = new InputEvent((uint)this.tasks[i].Id());
+                    previousIds[i] = new InputEvent((uint)this.tasks[i].Id);
                 }
                 this.tasks = this.tracker.GetSortedTasks();
                 if (previousCount == this.tasks.Count)
                 {
                     for (int i = 0; i < this.tasks.Count; i++)
                     {
-                        if (this.tasks[i].Id() != previousIds[i])
+                        if (this.tasks[i].Id != previousIds[i])
                         {
                             changed = true;
                             break;
@@ -295,17 +295,17 @@ namespace App.Screens
             // Returns null when current text is asked for and the threshold for the entry's level
             // is not above zero, and also for an Armadillo entry that is not hidden. Gold entries
             // always get the current text, even when the next text is asked for.
-            if (!current || entry.Thresholds()[(int)entry.Status()] > 0)
+            if (!current || entry.Thresholds[(int)entry.Status] > 0)
             {
-                if (entry.Status() != TaskTracker.Level.Armadillo || entry.IsHidden())
+                if (entry.Status != TaskTracker.Level.Locked || entry.IsHidden)
                 {
-                    if (current || entry.Status() == TaskTracker.Level.Gold)
+                    if (current || entry.Status == TaskTracker.Level.Gold)
                     {
-                        return (entry.CurrentText());
+                        return (entry.CurrentText);
                     }
                     else
                     {
-                        return (entry.NextText());
+                        return (entry.NextText);
                     }
                 }
             }
@@ -340,7 +340,7 @@ namespace App.Screens
                         // Gold rows use the pulsing gold colour; other rows use the highlight or
                         // plain text colour, depending on showCurrent, with their alpha scaled by
                         // alpha.
-                        if (entry.Status() == TaskTracker.Level.Gold)
+                        if (entry.Status == TaskTracker.Level.Gold)
                         {
                             this.Items.SetCellColour(i, (int)this.progressColumn, this.goldBlend);
                         }
@@ -376,7 +376,7 @@ namespace App.Screens
 
                     if (this.nameColumn >= 0)
                     {
-                        if (entry.Status() == TaskTracker.Level.Gold)
+                        if (entry.Status == TaskTracker.Level.Gold)
                         {
                             this.Items.SetCellColour(i, (int)this.nameColumn, this.goldBlend);
                         }
@@ -387,7 +387,7 @@ namespace App.Screens
                             this.Items.SetCellColour(
                                 i,
                                 (int)this.nameColumn,
-                                TaskTracker.GetLevelColour(entry.Status()));
+                                TaskTracker.GetLevelColour(entry.Status));
                         }
                     }
                 }
@@ -433,11 +433,11 @@ namespace App.Screens
                     {
                         // A negative progress means no progress frame is drawn for this task,
                         // though its badge can still be drawn.
-                        if (entry.Progress() >= 0)
+                        if (entry.Progress >= 0)
                         {
                             int percent;
                             ColourRGBA colour;
-                            if (entry.Status() == TaskTracker.Level.Gold)
+                            if (entry.Status == TaskTracker.Level.Gold)
                             {
                                 // Gold always draws a full bar, whatever the task's progress value
                                 // is.
@@ -446,8 +446,8 @@ namespace App.Screens
                             }
                             else
                             {
-                                percent = entry.Progress();
-                                colour = (ColourRGBA)TaskTracker.GetLevelColour(entry.Status());
+                                percent = entry.Progress;
+                                colour = (ColourRGBA)TaskTracker.GetLevelColour(entry.Status);
                             }
                             Dimension nameCell, progressCell, frame;
                             if (this.progressColumn >= 0)
@@ -486,14 +486,14 @@ namespace App.Screens
                         }
                         // An Armadillo entry that is not hidden gets its badge in the progress
                         // cell, using the separate hidden badge sizes.
-                        if (entry.Status() == TaskTracker.Level.Armadillo)
+                        if (entry.Status == TaskTracker.Level.Locked)
                         {
-                            if (!entry.IsHidden())
+                            if (!entry.IsHidden)
                             {
                                 if (this.Items.TryGetCellArea(i, (int)this.progressColumn, out Dimension hiddenArea))
                                 {
                                     this.tracker.DrawLevelBadge(
-                                    entry.Status(),
+                                    entry.Status,
                                     hiddenArea.CenterX,
                                     hiddenArea.CenterY,
                                         HiddenBadgeSizes[(int)this.Profile.ResolveLayout(global::Core.DeviceProfile.Layout.Unset)],
@@ -503,19 +503,19 @@ namespace App.Screens
                                 }
                             }
                         }
-                        else if ((int)entry.Status() > 1)
+                        else if ((int)entry.Status > 1)
                         {
                             if (this.Items.TryGetCellArea(i, (int)this.badgeColumn, out Dimension badgeArea))
                             {
                                 float brightness;
-                                if (entry.Status() == TaskTracker.Level.Gold)
+                                if (entry.Status == TaskTracker.Level.Gold)
                                 {
                                     // Gold brightness is 0.9 plus a tenth of the pulse value,
                                     // Silver is 0.85 plus a twentieth, and other levels stay at a
                                     // fixed 0.8.
                                     brightness = 0.9f + this.pulse.Value * 0.1f;
                                 }
-                                else if (entry.Status() == TaskTracker.Level.Silver)
+                                else if (entry.Status == TaskTracker.Level.Silver)
                                 {
                                     brightness = 0.85f + this.pulse.Value * 0.05f;
                                 }
@@ -524,7 +524,7 @@ namespace App.Screens
                                     brightness = 0.8f;
                                 }
                                 this.tracker.DrawLevelBadge(
-                                    entry.Status(),
+                                    entry.Status,
                                     badgeArea.CenterX,
                                     badgeArea.CenterY,
                                     BadgeSizes[(int)this.Profile.ResolveLayout(global::Core.DeviceProfile.Layout.Unset)],
@@ -645,14 +645,14 @@ namespace App.Screens
                     {
                         // When there is progress, trailing periods are removed from the next text
                         // before the formatted progress value is added.
-                        if (entry.Progress() > 0)
+                        if (entry.Progress > 0)
                         {
                             nextText = LanguageManager.GetPhraseOrDefaultAlias(
                                 StringTable.GetString6176(),
                                 StringTable.GetString6177(),
                                 false)?.Value()
                                 + StringTable.GetString6182()
-                                + next.TrimEnd('.') + string.Format(StringTable.GetString6183(), entry.Progress());
+                                + next.TrimEnd('.') + string.Format(StringTable.GetString6183(), entry.Progress);
                         }
                         else
                         {
@@ -665,7 +665,7 @@ namespace App.Screens
 
                     // A Gold entry shows only its current text, because its next text is the
                     // current text as well.
-                    if (entry.Status() == TaskTracker.Level.Gold)
+                    if (entry.Status == TaskTracker.Level.Gold)
                     {
                         this.xA.ShowMessage(entry.ResolveName(), currentText);
                     }
