@@ -387,7 +387,7 @@ namespace App.Screens
                             this.Items.SetCellColour(
                                 i,
                                 (int)this.nameColumn,
-                                TaskTracker.GetLevelColour(entry.Status));
+                                (ColourRGBA)TaskTracker.GetLevelColour(entry.Status));
                         }
                     }
                 }
@@ -402,7 +402,7 @@ namespace App.Screens
         /// <param name="mode">Drawing mode.</param>
         /// <param name="row">Index of the row being drawn.</param>
         private void DrawRow
-            (TextBox2 sender, [System.Runtime.InteropServices.In] [Tracked] ref Dimension area, App.Screens2.Styles.DrawMode mode, int row)
+            (TextBox2 sender, in Dimension area, App.Screens2.Styles.DrawMode mode, int row)
         {
             if (this.Items == null)
             {

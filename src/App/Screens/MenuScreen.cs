@@ -286,7 +286,7 @@ namespace App.Screens
 			} else { success = false; }
 			// The slider starts at y 230.37, just below the emblem bar (207 + 21 = 228), and its
 			// 53 height ends near 283, before the name row at 295.
-			VolumeSlider = panel.GetControls ().AddSlider (Resources.StringTable.VolumeSliderName (), Resources.StringTable.BlankText (), Resources.StringTable.Text26 (), 30, 230.37f, 270, 53);
+			VolumeSlider = panel.GetControls ().b (Resources.StringTable.VolumeSliderName (), Resources.StringTable.BlankText (), Resources.StringTable.Text26 (), 30, 230.37f, 270, 53);
 			if (VolumeSlider != null) {
 				VolumeSlider.SetFont (Resources.StringTable.ControlFont ());
 				VolumeSlider.SetColour (1, 1, 1, 0.7f);

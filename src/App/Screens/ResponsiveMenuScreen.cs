@@ -47,7 +47,7 @@ namespace App.Screens
             // already non-null.
             if( context != null ) AttachSource( context );
             if( ParentContext != null )
-                Display = ParentContext.Display;
+                Display = ParentContext.vP;
         }
 
         ///<summary>Creates menu screen.</summary>
@@ -57,7 +57,7 @@ namespace App.Screens
             A();
             if( context != null ) AttachSource( context );
             if( ParentContext != null )
-                Display = ParentContext.Display;
+                Display = ParentContext.vP;
         }
 
         ///<summary>Sets screen parameters.</summary>
@@ -68,7 +68,7 @@ namespace App.Screens
             Diagnostics2.Assert( context != null && context.GetParent() != null, StringTable.Text29() );
             base.AttachSource( context );
             ParentContext = context.GetParent();
-            Display = ParentContext.Display;
+            Display = ParentContext.vP;
         }
 
         ///<summary>Sets screen parameters and attaches the screen to its context.</summary>

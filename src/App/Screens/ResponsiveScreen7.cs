@@ -86,7 +86,7 @@ namespace App.Screens {
             // Host may still be null when no context was attached, so Surface stays null in that
             // case.
             if (Host != null) {
-                Surface = Host.Surface;
+                Surface = Host.vP;
             }
         }
 
@@ -106,7 +106,7 @@ namespace App.Screens {
             // Surface is copied only when a host exists, so it stays null for a screen built
             // without a context.
             if (Host != null) {
-                Surface = Host.Surface;
+                Surface = Host.vP;
             }
         }
 
@@ -122,7 +122,7 @@ namespace App.Screens {
             // Host is set from the context before Surface is read, so Surface always comes from
             // the host attached here rather than from an earlier one.
             Host = information.GetHost();
-            Surface = Host.Surface;
+            Surface = Host.vP;
         }
 
         /// <summary>

@@ -169,7 +169,7 @@ namespace App.Screens
 				() => gameController.GetModulesOptions(),
 				() => gameController != null && gameController.GetGameState() == GameController.GameState.MainMenu,
 				() => App.Toolkit.DeviceProfile.IsOverridden(),
-				() => this.controller?.GetGameCore()?.Refresh(),
+				() => this.controller?.GetGameCore()?.Relayout( true ),
 				() =>
 				{
 					if( gameController == null )
@@ -254,10 +254,10 @@ namespace App.Screens
 				Description = new ScreenRegistry.Caption( StringTable.Text5414(), StringTable.Text5415() ),
 				BeforeClose = AnteControl.OnBeforeClose,
 				Show = ( (ScreenBase)AnteControl ).Show,
-				Reset = AnteControl.OnReset,
+				Reset = AnteControl.a,
 				Hide = ( (ScreenBase)AnteControl ).Hide,
 				Apply = AnteControl.ApplyAndRefresh,
-				Data = AnteControl.OnStateRestored
+				Data = AnteControl.A
 			} );
 			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
 			{
@@ -266,10 +266,10 @@ namespace App.Screens
 				Description = new ScreenRegistry.Caption( StringTable.Text5418(), StringTable.Text5419() ),
 				BeforeClose = SideBetControl.TryAllow,
 				Show = ( (ScreenBase)SideBetControl ).Show,
-				Reset = SideBetControl.Refresh,
+				Reset = SideBetControl.a,
 				Hide = ( (ScreenBase)SideBetControl ).Hide,
 				Apply = SideBetControl.ShowTitleBarTip,
-				Data = SideBetControl.HandleObject
+				Data = SideBetControl.A
 			} );
 			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
 			{
@@ -278,10 +278,10 @@ namespace App.Screens
 				Description = new ScreenRegistry.Caption( StringTable.Text5420(), StringTable.Text5422() ),
 				BeforeClose = StatusView.TryExit,
 				Show = ( (ScreenBase)StatusView ).Show,
-				Reset = StatusView.OnReset,
+				Reset = StatusView.a,
 				Hide = ( (ScreenBase)StatusView ).Hide,
 				Apply = StatusView.CloseSoundOptions,
-				Data = StatusView.HandleData
+				Data = StatusView.A
 			} );
 		}
 
