@@ -3,6 +3,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using CardsCore;
+using CardPile = Core.CardPile;
 
 namespace App.Screens2
 {
@@ -345,6 +346,8 @@ namespace App.Screens2
     {
       PlaceGroupOptionally(cg, false);
     }
+
+    public void SetZoom(float x, float y, global::Core.DeviceProfile.Layout Layout) { LayoutBoard(x, y, Layout); }
 
     public void AddGroup(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
 
