@@ -159,9 +159,9 @@ namespace App.Toolkit
 		/// <summary>
 		/// The image as a PNG file in the temporary folder, loaded as a texture of the host.
 		/// </summary>
-		public Core.CardPile Encode(GuiManager host)
+		public Core.CardPile Encode(Core.DeviceProfile host)
 		{
-			if (pixels == null || host == null || host.vP == null)
+			if (pixels == null || host == null)
 			{
 				Core.Diagnostics2.e((Core.Diagnostics2.LogEntry)null);
 				return null;
@@ -169,7 +169,7 @@ namespace App.Toolkit
 			try
 			{
 				string file = Path.GetTempFileName();
-				using (Texture2D texture = new Texture2D(host.vP.GraphicsDevice, width, height, false, SurfaceFormat.Color))
+				using (Texture2D texture = new Texture2D(host.GraphicsDevice, width, height, false, SurfaceFormat.Color))
 				{
 					texture.SetData(pixels);
 					using (FileStream stream = File.Create(file))
@@ -177,7 +177,7 @@ namespace App.Toolkit
 						texture.SaveAsPng(stream, width, height);
 					}
 				}
-				return new Core.CardPile(host.vP, file, true);
+				return new Core.CardPile(host, file, true);
 			}
 			catch (Exception ex)
 			{

@@ -7,6 +7,8 @@ using App.Screens;
 using App.Screens2;
 using Resources;
 using CardsCore;
+using DeviceProfile = App.Toolkit.DeviceProfile;
+using CardPile = Core.CardPile;
 
 namespace App.Options
 {

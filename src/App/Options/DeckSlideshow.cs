@@ -6,6 +6,7 @@ using App.Screens2;
 using Resources;
 using CardsCore;
 using Engine;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {

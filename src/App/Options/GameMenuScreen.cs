@@ -4,6 +4,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {

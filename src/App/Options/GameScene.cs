@@ -8,6 +8,7 @@ using Core;
 using Engine;
 using Microsoft.Xna.Framework;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {
@@ -15,7 +16,7 @@ namespace App.Options
     /// Screen shown after a game ends: reports score and time, offers to save a new high score,
     /// toggles music and the show-text option, and routes the next action.
     /// </summary>
-    public class GameScene : MainMenuScreen
+    public class GameScene : App.Screens.MainMenuScreen
     {
         public override void A(Message j)
         {

@@ -9,6 +9,7 @@ namespace App.Options
     using Engine;
     using Microsoft.Xna.Framework.Graphics;
     using Resources;
+    using DeviceProfile = App.Toolkit.DeviceProfile;
 
     // The window which shows in the main menu
     public class GameScreen : DesktopScreen2
@@ -198,7 +199,7 @@ namespace App.Options
 
         private void ChooseGame()
         {
-            ResetControls();
+            A();
             cT.A(controller);
         }
 

@@ -6,6 +6,7 @@ namespace App.Options
 	using Core;
 	using Engine;
 	using Solitaire.Core;
+	using DeviceProfile = App.Toolkit.DeviceProfile;
 
 	/// <summary>
 	/// Options page with a won/lost pie for a chosen period and a daily graph of either win

@@ -8,6 +8,7 @@ namespace App.Options
     using Core;
     using Engine;
     using Resources;
+    using DeviceProfile = App.Toolkit.DeviceProfile;
 
     /// <summary>
     /// Phone-family in-game bar showing time, clock, score and battery.

@@ -16,17 +16,17 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// Shows the text under the title with the given buttons; the GUI's prompt has no icons.
+		/// Shows the text under the title with the given buttons through the GUI of the device; the
+		/// GUI's prompt has no icons.
 		/// </summary>
-		public static void Show(GuiManager device, GuiManager gui, string title, string text, ButtonSet buttons, IconKind icon)
+		public static void Show(Core.DeviceProfile device, GuiManager gui, string title, string text, ButtonSet buttons, IconKind icon)
 		{
-			GuiManager target = gui != null ? gui : device;
-			if (target == null)
+			if (gui == null)
 			{
 				Core.Diagnostics2.ReportNull(null);
 				return;
 			}
-			target.ShowMessage(title, text);
+			gui.ShowMessage(title, text);
 		}
 	}
 }

@@ -5,6 +5,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {
@@ -12,7 +13,7 @@ namespace App.Options
 	/// Options page for menu, status bar, card layout, brightness, clock, score and battery
 	/// settings; phone-family devices get their own controls and layout.
 	/// </summary>
-	public class MobileOptionsScreen : LayoutScreen2
+	public class MobileOptionsScreen : App.Screens.LayoutScreen2
 	{
 		private GameController game;
 		/// <summary>

@@ -7,6 +7,7 @@ using App.Toolkit;
 using Core;
 using Engine;
 using Resources;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {

@@ -10,7 +10,7 @@ namespace App.Options {
 	/// Dialog that adds one contact to a ContactBook from three text fields, with a paste action
 	/// that fills the third field.
 	/// </summary>
-	public class PasswordPrompt : ResponsivePage {
+	public class PasswordPrompt : App.Screens2.ResponsivePage {
 		private ContactBook contactBook;
 
 		public PasswordPrompt(ScreenContext d) : base(d) { }

@@ -7,6 +7,7 @@ namespace App.Options
     using App.Toolkit;
     using Core;
     using Resources;
+    using DeviceProfile = App.Toolkit.DeviceProfile;
 
     // Implements options commands.
     public class SoundOptionsScreen : ResponsiveScreen7
