@@ -111,7 +111,7 @@ namespace App.Options
 		/// </summary>
 		public override void A(object data = null)
 		{
-			if (this.BtM == null)
+			if (this.SectionFrame == null)
 			{
 				Diagnostics2.c((Diagnostics2.LogEntry)null);
 				return;
@@ -148,7 +148,7 @@ namespace App.Options
 				this.ScrollBar.i(0.5f);
 
 				Dimension bounds;
-				bounds = this.BtM.t();
+				bounds = this.SectionFrame.t();
 				ColourSet graph;
 				graph = this.ScrollBar;
 				Dimension graphBounds;
@@ -230,16 +230,16 @@ namespace App.Options
 			}
 
 			float footerOffset;
-			footerOffset = this.FooterBar.aB() - this.BtM.aC();
+			footerOffset = this.FooterBar.aB() - this.SectionFrame.aC();
 			float graphBottomOffset;
-			graphBottomOffset = this.BtM.aC() - this.ScrollBar.aC();
+			graphBottomOffset = this.SectionFrame.aC() - this.ScrollBar.aC();
 			float graphTopOffset;
-			graphTopOffset = this.ScrollBar.aB() - this.BtM.aB();
+			graphTopOffset = this.ScrollBar.aB() - this.SectionFrame.aB();
 			this.FooterBar.H(anchor.aC() - offset);
-			this.BtM.s(this.FooterBar.aB() - footerOffset);
+			this.SectionFrame.s(this.FooterBar.aB() - footerOffset);
 
-			this.ScrollBar.E(this.BtM.Z() + graphTopOffset);
-			this.ScrollBar.s(this.BtM.aC() - graphBottomOffset);
+			this.ScrollBar.E(this.SectionFrame.Z() + graphTopOffset);
+			this.ScrollBar.s(this.SectionFrame.aC() - graphBottomOffset);
 		}
 
 		/// <summary>
@@ -262,7 +262,7 @@ namespace App.Options
 			{
 				this.ShowGraph();
 			}
-			else if (sender == this.Btn)
+			else if (sender == this.CloseButton)
 			{
 				this.OpenStats();
 			}
@@ -291,7 +291,7 @@ namespace App.Options
 		}
 
 		/// <summary>
-		/// Hides every row from LogoImage through Btk, then fetches totals for the period chosen by
+		/// Hides every row from LogoImage through TotalValue, then fetches totals for the period chosen by
 		/// ScPieSet and lays them out.
 		/// </summary>
 		public void LoadPieChart()
@@ -300,11 +300,11 @@ namespace App.Options
 			int won = 0;
 
 			TextBox2 row;
-			for (row = this.LogoImage; row != this.Btk.BL(); row = row.BL())
+			for (row = this.LogoImage; row != this.TotalValue.BL(); row = row.BL())
 			{
 				row.L();
 			}
-			this.BtO.ap();
+			this.InfoHeader.ap();
 
 			// The day arguments passed on are -1 for all time, then 0, 7, 30 and 365. Any value
 			// above 3 falls through to 365.
@@ -329,7 +329,7 @@ namespace App.Options
 				this.controller.GetStatsConverter().A(this.gameCore.CurrentGameIndex, 365, out total, out won);
 			}
 
-			this.LayoutBars(this.LogoImage, this.Bte, this.BtH, this.Bth, this.Bti, this.BtJ, this.Btk, total, won);
+			this.LayoutBars(this.LogoImage, this.InfoFrame, this.RowOneValue, this.RowOneExtra, this.RowTwoValue, this.RowTwoExtra, this.TotalValue, total, won);
 		}
 
 		/// <summary>
@@ -414,7 +414,7 @@ namespace App.Options
 			string endLabel;
 			endLabel = today.Day + Resources.StringTable.Text26() + LanguageManager.GetPhraseAtAlias(Resources.StringTable.BOx(), (int) today.Month) + Resources.StringTable.BLJ() + GameDate.b(today.Year);
 			((TextBox2)this.ScrollBar).L();
-			this.Bto.ap();
+			this.SectionHeader.ap();
 
 			int days;
 			days = 0;
@@ -878,7 +878,7 @@ namespace App.Options
 		}
 
 		/// <summary>
-		/// Clears the graph to a blank 0 to 1 axis with no labels, hides it, and shows Bto in its
+		/// Clears the graph to a blank 0 to 1 axis with no labels, hides it, and shows SectionHeader in its
 		/// place.
 		/// </summary>
 		public void ClearGraph()
@@ -887,7 +887,7 @@ namespace App.Options
 			this.ScrollBar.A((string)null, (string)null, (string)null, (string)null);
 			this.ScrollBar.A(decimal.Zero, decimal.One, 2, decimal.Zero, decimal.One, true);
 			this.ScrollBar.ap();
-			this.Bto.L();
+			this.SectionHeader.L();
 		}
 
 		public void ShowPie()
@@ -903,14 +903,14 @@ namespace App.Options
 		public void SetPieMode()
 		{
 			this.controller.GetUserOptions(false).Menus.ScGraphType = 0;
-			this.Btl.C(Resources.StringTable.BOZ());
+			this.SectionLabel.C(Resources.StringTable.BOZ());
 			this.LoadGraph();
 		}
 
 		public void SetGraphMode()
 		{
 			this.controller.GetUserOptions(false).Menus.ScGraphType = 1;
-			this.Btl.C(Resources.StringTable.BOz());
+			this.SectionLabel.C(Resources.StringTable.BOz());
 			this.LoadGraph();
 		}
 

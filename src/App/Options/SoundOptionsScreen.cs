@@ -120,11 +120,11 @@ namespace App.Options
                 ToggleFour.A<float>(controller.GetUserOptions(false).Sounds.MenuSoundsVol,
                     new Slider.bqw(OnMenuVolumeSlid), false);
             }
-            if (BTN != null)
+            if (ToggleThree != null)
             {
-                BTN.A(true, 1f);
-                BTN.A(0f, 1f, 0f, 0f);
-                BTN.A<float>(controller.GetUserOptions(false).Sounds.AwardsSoundsVol,
+                ToggleThree.A(true, 1f);
+                ToggleThree.A(0f, 1f, 0f, 0f);
+                ToggleThree.A<float>(controller.GetUserOptions(false).Sounds.AwardsSoundsVol,
                     new Slider.bqw(OnAwardsVolumeSlid), false);
             }
             if (ToggleTwo != null)
@@ -177,7 +177,7 @@ namespace App.Options
             rows.Add(new Panel.bsd());
             rows.Add(new Panel.bsd(CaptionOne, (TextBox2)ToggleTwo));
             rows.Add(new Panel.bsd());
-            rows.Add(new Panel.bsd(CaptionTwo, (TextBox2)BTN));
+            rows.Add(new Panel.bsd(CaptionTwo, (TextBox2)ToggleThree));
 
             Panel panel = ToggleOne.ParentScreen;
             if (panel == null)
@@ -265,7 +265,7 @@ namespace App.Options
             {
                 OnMenuSoundChanged(request);
             }
-            else if (control == BTN)
+            else if (control == ToggleThree)
             {
                 OnAwardsSoundChanged(request);
             }
@@ -422,7 +422,7 @@ namespace App.Options
                 controller.ResumeGame();
             }
 
-            BTN.B(FormatVolume(controller.GetUserOptions(false).Sounds.AwardsSoundsVol));
+            ToggleThree.B(FormatVolume(controller.GetUserOptions(false).Sounds.AwardsSoundsVol));
 
             // The awards call runs only for requests that are not user actions; a null request
             // returns before it.
