@@ -143,7 +143,7 @@ namespace App.Options
             else if ((object) control == (object) this.ThirdNameButton)
                 this.ShowSizeNotice();
             else if ((object) control == (object) this.SubmitButton)
-                this.DoNothing();
+                this.RequestPrint();
             else if (control != null && control.GetOwner() != null && control.GetOwner().IsCloseControl(control))
                 this.ShowPrintError();
             else
@@ -166,8 +166,14 @@ namespace App.Options
             Gui.ShowMessage(LanguageManager.GetPhraseAlias(StringTable.GetString6280()), LanguageManager.GetPhraseAlias(StringTable.GetString6281()));
         }
 
-        public void DoNothing()
+        /// <summary>
+        /// Asks for the print: the next message arms it, and the next step after the due time
+        /// runs it.
+        /// </summary>
+        public void RequestPrint()
         {
+            this.printDueTime = DateTime.Now;
+            this.printPending = false;
         }
 
         /// <summary>
