@@ -157,7 +157,7 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// The image as a PNG file in the temporary folder, loaded as a texture of the host.
+		/// The image as a texture of the host (passed through a PNG in the temporary folder).
 		/// </summary>
 		public Core.CardPile Encode(Core.DeviceProfile host)
 		{
@@ -177,7 +177,9 @@ namespace App.Toolkit
 						texture.SaveAsPng(stream, width, height);
 					}
 				}
-				return new Core.CardPile(host, file, true);
+				Core.CardPile encoded = new Core.CardPile(host, file, true);
+				File.Delete(file);
+				return encoded;
 			}
 			catch (Exception ex)
 			{
