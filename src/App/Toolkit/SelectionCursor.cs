@@ -1,6 +1,7 @@
 using System;
 using Resources;
 using CardPile = Core.CardPile;
+using Animator = Core.SpriteRenderer;
 using Core;
 using App.Toolkit;
 using App.Sessions;
@@ -124,7 +125,7 @@ namespace App.Toolkit
 				{
 					// With a language section present, each name is replaced by the phrase at the
 					// same index, or by null if that phrase is missing.
-					this.Names[i] = LanguageManager.GetPhraseAtAlias(StringTable.aAZ(), i)?.Value;
+					this.Names[i] = LanguageManager.GetPhraseAtAlias(StringTable.aAZ(), i)?.Value();
 				}
 			}
 			this.languageName = LanguageManager.GetCurrentLanguageAuthor();

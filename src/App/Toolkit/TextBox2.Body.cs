@@ -450,6 +450,16 @@ namespace App.Toolkit
 				tint = new Engine.ColourRGBA(Colour.R * 0.5f, Colour.G * 0.5f, Colour.B * 0.5f, Colour.Alpha);
 			if (!Host.DrawFrame(Style, Bounds, tint) && (focused || Hover) && Clickable)
 				Host.FillRect(Bounds, new Color(1f, 1f, 1f, 0.15f));
+			if (Image != null)
+			{
+				Engine.Dimension area = new Engine.Dimension(Bounds.X + ImagePadding.X, Bounds.Y + ImagePadding.Y, Bounds.W - ImagePadding.X - ImagePadding.W, Bounds.H - ImagePadding.Y - ImagePadding.H);
+				if (Host.Scaler != null)
+					area = Host.Scaler.ScaleDimension(area);
+				if (HasImageCoords)
+					Image.A(ref ImageCoords);
+				Image.a(area.X, area.Y, area.W, area.H);
+				Image.h();
+			}
 			BE();
 			if (IsEditing)
 				DrawCaret();

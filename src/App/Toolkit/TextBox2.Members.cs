@@ -92,6 +92,10 @@ namespace App.Toolkit
 
 		public Engine.Dimension ImagePadding;
 
+		public Engine.TexCoords ImageCoords;
+
+		public bool HasImageCoords;
+
 		public Engine.ColourRGBA? TextTint;
 
 		private Engine.ColourRGBA savedColour;
@@ -179,6 +183,11 @@ namespace App.Toolkit
 		public void A(Core.CardPile image, sbyte mode) { Image = image; }
 		public void SetImage(Core.CardPile image, sbyte mode) { A(image, mode); }
 		public void bZ() { Image = null; }
+
+		/// <summary>
+		/// The part of the image texture shown.
+		/// </summary>
+		public void A(ref Engine.TexCoords coords) { ImageCoords = coords; HasImageCoords = true; }
 		public void D(float left, float top, float right, float bottom) { ImagePadding = new Engine.Dimension(left, top, right, bottom); }
 
 		/// <summary>
