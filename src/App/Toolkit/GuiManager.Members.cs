@@ -398,6 +398,16 @@ namespace App.Toolkit
 
 		public bool IsPromptOpen() { return HasPrompt(); }
 
+		public bool IsBusy() { return HasPrompt() || IsTyping(); }
+
+		public void ShowFailure(string title, string text) { ShowPrompt(title, text, null); }
+
+		public void PreparePrompt() { BeginPrompt(); }
+
+		public Icon GetPromptWindow() { return GetActiveDialog(); }
+
+		public int GetLayoutIndex() { return (int)B(); }
+
 		/// <summary>
 		/// Header and buttons of the next prompt, between BeginPrompt and EndPrompt.
 		/// </summary>

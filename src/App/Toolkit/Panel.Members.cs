@@ -120,6 +120,25 @@ namespace App.Screens2
 
 		public void Focus() { ao(); }
 
+		public void Show() { SetVisible(true); }
+
+		public void Hide() { SetVisible(false); }
+
+		public void Invalidate(bool widgets, bool focus) { Relayout(widgets, focus, false); }
+
+		/// <summary>
+		/// The panel's scroll bar, or null.
+		/// </summary>
+		public ScrollBar GetScroller()
+		{
+			foreach (TextBox2 widget in AllWidgets())
+			{
+				if (widget is ScrollBar)
+					return (ScrollBar)widget;
+			}
+			return null;
+		}
+
 		public void Clear()
 		{
 			foreach (WidgetGroup group in Groups)

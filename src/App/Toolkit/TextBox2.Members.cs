@@ -126,6 +126,15 @@ namespace App.Toolkit
 		public void SetText(string text) { B(text); }
 		public void SetText(TextSetting text) { A(text); }
 		public void SetRawText(string text) { B(text); }
+		public void SetValue(string text, bool notify) { a(text, notify); }
+		public void ClearLines() { B(StringTable.Text29()); }
+		public void UpdateLayout() { Invalidate(); }
+
+		/// <summary>
+		/// Show the phrase of a key.
+		/// </summary>
+		public void SetPhrase(string key) { A(LanguageManager.GetPhraseAlias(key)); }
+		public void SetTextKey(string key) { SetPhrase(key); }
 		public void SetCaption(string text) { B(text); }
 		public void SetTitle(string text) { B(text); }
 		public void b(string text) { B(text); }
@@ -334,7 +343,7 @@ namespace App.Toolkit
 		public void g(float right) { H(right); }
 
 		public Panel p() { return ParentScreen; }
-		public ScreenBase GetOwner() { return ParentScreen != null ? ParentScreen.Owner : null; }
+		public Panel GetOwner() { return ParentScreen; }
 
 		/// <summary>
 		/// The widget after this one in its panel, or null.
@@ -355,6 +364,34 @@ namespace App.Toolkit
 		}
 
 		public TextBox2 GetNext() { return BL(); }
+		public TextBox2 Next() { return BL(); }
+		public Engine.Dimension GetAbsoluteBounds() { return ai(); }
+		public bool Contains(TextBox2 widget) { return widget == this; }
+		public float GetWidth() { return Bounds.W; }
+		public float GetLeft() { return Bounds.X; }
+		public float GetRight() { return Bounds.X + Bounds.W; }
+		public void SetLeft(float x) { Bounds.W += Bounds.X - x; Bounds.X = x; }
+		public void SetRight(float right) { H(right); }
+		public void SetTopEdge(float y) { Bounds.H += Bounds.Y - y; Bounds.Y = y; }
+
+		/// <summary>
+		/// Move the bottom edge, keeping the top one.
+		/// </summary>
+		public void s(float bottom) { Bounds.H = bottom - Bounds.Y; }
+
+		/// <summary>
+		/// Draw this widget over the others of its group.
+		/// </summary>
+		public void BringToFront()
+		{
+			if (ParentScreen == null)
+				return;
+			foreach (WidgetGroup group in ParentScreen.Groups)
+			{
+				if (group.Widgets.Remove(this))
+					group.Widgets.Add(this);
+			}
+		}
 
 		#endregion
 

@@ -126,10 +126,7 @@ namespace App.Toolkit
 		/// </summary>
 		public void J(float fade) { Fade = fade; }
 
-		/// <summary>
-		/// Move the bottom edge, keeping the top one.
-		/// </summary>
-		public void s(float bottom) { Bounds.H = bottom - Bounds.Y; }
+		public bool IsActive() { return Visible && Enabled; }
 	}
 
 	/// <summary>
