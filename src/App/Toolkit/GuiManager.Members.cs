@@ -134,6 +134,7 @@ namespace App.Toolkit
 		public InputEvent I() { return GetCurrentScreen(); }
 		public InputEvent GetCurrentPanel() { return GetCurrentScreen(); }
 		public InputEvent GetCurrentAction() { return GetCurrentScreen(); }
+		public InputEvent CurrentAction() { return GetCurrentScreen(); }
 
 		public bool A(InputEvent id, object data) { return ShowScreen(id, data); }
 		public bool A(InputEvent id) { return ShowScreen(id, null); }
@@ -381,6 +382,12 @@ namespace App.Toolkit
 		public void SetStatus(string title, TextSetting text) { ShowMessage(title, text != null ? text.Value() : null, 2d, false); }
 		public void SetStatus(string title, string text) { ShowMessage(title, text, 2d, false); }
 		public void B(string text) { ShowToast(text, 2d); }
+		public void ShowStatus(string title, TextSetting text) { SetStatus(title, text); }
+
+		/// <summary>
+		/// A prompt with a text field bound to a string holder.
+		/// </summary>
+		public void ShowInput(string title, string text, Engine.StringHolder input, ResultHandler handler, int? maxLength, TextValidator validator, TextBox2.InputFilter? filter, int? mode) { A(title, text, input, handler, maxLength, validator, filter, mode); }
 
 		/// <summary>
 		/// Close the progress toast.

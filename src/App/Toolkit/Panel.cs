@@ -498,6 +498,8 @@ namespace App.Screens2
 				if (widget.CanTakeFocus() && widget.HitTest(x, y))
 					hit = widget;
 			}
+			if (Focused != null && Focused.ListOpen)
+				hit = Focused;
 			if (pressed)
 			{
 				Pressed = hit;
@@ -550,6 +552,8 @@ namespace App.Screens2
 				if (widget.IsShown())
 					widget.Draw(widget == Focused && active);
 			}
+			if (Focused != null && Focused.ListOpen)
+				Focused.DrawList();
 		}
 
 		public bool Reload()

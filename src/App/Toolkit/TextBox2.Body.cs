@@ -344,7 +344,22 @@ namespace App.Toolkit
 			}
 			if (Checkable)
 				Checked = !Checked;
-			if (IsSelector())
+			if (DropDown && IsSelector())
+			{
+				if (!ListOpen)
+				{
+					ListOpen = true;
+					return true;
+				}
+				ListOpen = false;
+				for (int n = 0; n < ItemCount; n++)
+				{
+					Engine.Dimension row = ListRow(n);
+					if (Host.A(ref row, null))
+						Select(n, false);
+				}
+			}
+			else if (IsSelector())
 				Select(SelectedIndex + 1, false);
 			PendingRequest request = ba();
 			if (Action != null)

@@ -88,6 +88,10 @@ namespace App.Toolkit
 
 		public float Value;
 
+		public bool DropDown;
+
+		public bool ListOpen;
+
 		public Core.CardPile Image;
 
 		public Engine.Dimension ImagePadding;
@@ -560,6 +564,43 @@ namespace App.Toolkit
 		public void SetupOptions(int count, string key) { a(count, key); }
 		public void SetupList(int count, string key) { a(count, key); }
 		public void SetupChoices(int count, string key) { a(count, key); }
+		public void SetChoices(int count, string key) { a(count, key); }
+		public void SetSpinChoices(int count, string key) { a(count, key); }
+		public void SetChoiceList(int count, string[] texts) { SetItems(count, texts); }
+		public void BindSpin<T>(T value, ControlEventHandler handler) { A(value, handler, false); }
+		public void SetLooping(bool value) { WrapAround = value; }
+		public TextBlock.HorizontalAlign GetAlignment() { return Align; }
+		public void SetWidth(float w) { Bounds.W = w; }
+		public void SetX(float x) { Bounds.X = x; }
+		public void SelectItem(int index, bool notify) { Select(index, notify); }
+		public void ClearItems() { Clear(); }
+
+		/// <summary>
+		/// Make the selector a drop-down list: a press opens the list of its values.
+		/// </summary>
+		public void EnableList() { DropDown = true; }
+
+		public bool IsListOpen() { return ListOpen; }
+
+		/// <summary>
+		/// Row n of the open list, under the widget.
+		/// </summary>
+		public Engine.Dimension ListRow(int n) { return new Engine.Dimension(Bounds.X, Bounds.Y + Bounds.H * (n + 1), Bounds.W, Bounds.H); }
+
+		/// <summary>
+		/// Draw the open list over the screen.
+		/// </summary>
+		public void DrawList()
+		{
+			if (!ListOpen || Host == null)
+				return;
+			for (int n = 0; n < ItemCount; n++)
+			{
+				Engine.Dimension row = ListRow(n);
+				Host.FillRect(row, n == SelectedIndex ? new Microsoft.Xna.Framework.Color(0.3f, 0.3f, 0.4f, 0.95f) : new Microsoft.Xna.Framework.Color(0.1f, 0.1f, 0.15f, 0.95f));
+				Host.DrawText(FontStyle, new TextSetting(ItemText(n)), row, Align, Colour, ScaleX, ScaleY, false);
+			}
+		}
 
 		/// <summary>
 		/// A selector of count values named by a formatter.
@@ -694,10 +735,10 @@ namespace App.Toolkit
 			Checked = index != 0;
 		}
 
-		public void Bind<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindSelection<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindValue<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindList<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
+		public void Bind<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindSelection<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindValue<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindList<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
 
 		public void A(bool enabled, float value)
 		{

@@ -33,11 +33,28 @@ namespace App.Toolkit
 		/// </summary>
 		public float J() { return Value; }
 
+		public float MinValue;
+
+		public float MaxValue = 1f;
+
+		/// <summary>
+		/// The value range: the slider moves between min and max by step (0: a tenth of it).
+		/// </summary>
+		public void SetRange(float min, float max, float value, float step)
+		{
+			MinValue = min;
+			MaxValue = max;
+			Value = value < min ? min : (value > max ? max : value);
+			Step = step > 0f ? step : (max - min) / 10f;
+		}
+
+		public float Step = 0.1f;
+
 		public override bool HandlePointerEvent(GuiManager.PointerEvent ev)
 		{
 			if (ItemCount <= 0 && ev.Flag && (ev.Kind == GuiManager.PointerAction.DragStart || ev.Kind == GuiManager.PointerAction.Drag))
 			{
-				Value = System.Math.Max(0f, System.Math.Min(1f, Value + (ev.Kind == GuiManager.PointerAction.Drag ? 0.1f : -0.1f)));
+				Value = System.Math.Max(MinValue, System.Math.Min(MaxValue, Value + (ev.Kind == GuiManager.PointerAction.Drag ? Step : -Step)));
 				if (Changed != null)
 					Changed(this);
 				A(ba());
