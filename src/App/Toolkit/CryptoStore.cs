@@ -631,6 +631,16 @@ namespace App.Toolkit
 			return (true);
 		}
 
+		public bool A<TStruct>(StorageFile file, ref TStruct result) where TStruct : struct { return LoadStructFromHandle(file, ref result); }
+		public bool A<TStruct>(StorageFile file, TStruct value) where TStruct : struct { return SaveStructToHandle(file, value); }
+		public TClassObject A<TClassObject>(string inputFile, out bool isSuccess) { return LoadSerialized<TClassObject>(inputFile, out isSuccess); }
+		public TClassObject A<TClassObject>(string name, string inputFile, out bool isSuccess) { return LoadSerializedNamed<TClassObject>(name, inputFile, out isSuccess); }
+		public TClassObject A<TClassObject>(string name, string inputFile) { return LoadObjectNamed<TClassObject>(name, inputFile); }
+		public bool A<TClassObject>(string name, string outputFile, TClassObject value) { return SaveObjectNamed(name, outputFile, value); }
+		public TClassObject B<TClassObject>(string inputFile) { return LoadObject<TClassObject>(inputFile); }
+		public bool B<TClassObject>(string outputFile, TClassObject value) { return SaveSerialized(outputFile, value); }
+		public Task<bool> B<TClassObject>(string name, string outputFile, TClassObject value) { return SaveSerializedNamedAsync(name, outputFile, value); }
+
 		public TClassObject LoadObject<TClassObject>(string inputFile)
 		{
 			if(StringUtil.IsNullOrEmpty(inputFile))

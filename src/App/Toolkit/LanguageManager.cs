@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Core;
 using App.Toolkit;
 using Resources;
+using FileEnumerator = App.Toolkit.LineReader;
 namespace App.Toolkit
 {
     public static partial class LanguageManager
@@ -131,7 +132,7 @@ namespace App.Toolkit
             FileEnumerator enumerator = new FileEnumerator();
             // The filter only lets through names longer than four characters that end with the
             // language file extension. That is what makes the four-character cut below safe.
-            if (!enumerator.Open(folder, new FileEnumerator.FileFilter(LanguageManager.IsLanguageFileName), true))
+            if (!enumerator.Open(folder, new FileEnumerator.LineHandler(LanguageManager.IsLanguageFileName), true))
             {
                 Diagnostics2.Error(StringTable.Text2676());
                 // finalize

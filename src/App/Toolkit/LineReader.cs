@@ -264,6 +264,26 @@ namespace App.Toolkit
             return true;
         }
 
+        public bool Begin() { return StartIteration(); }
+
+        public string Next() { return NextEntry(); }
+
+        public void Close() { EndIteration(); }
+
+        public void Release() { Reset(); }
+
+        public bool IsOpen() { return state != STATE_NONE; }
+
+        public string NextLine() { return NextEntry(); }
+
+        public void Finish() { EndIteration(); }
+
+        public bool BeginRead() { return StartIteration(); }
+
+        public void EndRead() { EndIteration(); }
+
+        public string GetValue(string name) { return GetChildPath(name); }
+
         //获取下一个文件或目录名，为null时表示已无文件和目录。
         public string NextEntry()
         {
