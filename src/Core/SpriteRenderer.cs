@@ -740,6 +740,16 @@ namespace Core
 			batchOpen = true;
 		}
 
+		public void Begin(bool pixelSpace)
+		{
+			d(pixelSpace);
+		}
+
+		public void End()
+		{
+			P();
+		}
+
 		/// <summary>Closes (draws) the sprite batch.</summary>
 		public void P()
 		{
