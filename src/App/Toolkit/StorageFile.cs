@@ -1,3 +1,4 @@
+#pragma warning disable SYSLIB0011 // BinaryFormatter is obsolete in .NET 5 and later
 using System;
 using System.Globalization;
 using System.IO;
