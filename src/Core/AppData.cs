@@ -1457,6 +1457,8 @@ namespace Core {
 
 			}
 
+        public bool A(int index, string path, bool flag, CardPile.LoadMode mode, bool skipEmpty) { return this.LoadMaterial(index, path, flag, mode, skipEmpty); }
+
         public void RefreshAll() {
 
 		if(this.Parts.Length == 0) {

@@ -10,6 +10,8 @@ namespace Core
 	public class Camera
 	{
 		private readonly SpriteRenderer renderer;
+		private float zoom = 1f;
+		private bool begun;
 		private Vector3 position = new Vector3(0f, -10f, 10f);
 		private Vector3 target = Vector3.Zero;
 		private Vector3 resetPosition;
@@ -18,9 +20,9 @@ namespace Core
 		private float nearPlane = 1f;
 		private float farPlane = 1000f;
 
-		public Camera(SpriteRenderer renderer)
+		public Camera(DeviceProfile host)
 		{
-			this.renderer = renderer;
+			this.renderer = host.No;
 		}
 
 		public bool HasFarPlane()
@@ -48,7 +50,7 @@ namespace Core
 				Apply();
 		}
 
-		public void SetClipPlanes(float near, float far, bool apply)
+		public void SetClipPlanes(float near, float far, bool apply = false)
 		{
 			nearPlane = near;
 			farPlane = far;
@@ -67,6 +69,48 @@ namespace Core
 			}
 		}
 
+		/// <summary>Zoom factor: 2 halves the angle of view.</summary>
+		public void SetZoom(float value)
+		{
+			zoom = value > 0f ? value : 1f;
+		}
+
+		public void SetPosition(float x, float y, float z)
+		{
+			position = new Vector3(x, y, z);
+		}
+
+		public void SetTarget(float x, float y, float z)
+		{
+			target = new Vector3(x, y, z);
+		}
+
+		/// <summary>Hands the current view to the render state.</summary>
+		public void Update()
+		{
+			Apply();
+		}
+
+		/// <summary>Draws from this camera until End: the render state is saved and the view applied.</summary>
+		public bool Begin()
+		{
+			if (begun || !renderer.IsReady())
+				return false;
+			renderer.PushState();
+			renderer.SetOrtho(false);
+			Apply();
+			begun = true;
+			return true;
+		}
+
+		public void End()
+		{
+			if (!begun)
+				return;
+			begun = false;
+			renderer.PopState();
+		}
+
 		public void SetCameraPosition(ref Vector3 from, ref Vector3 at)
 		{
 			position = from;
@@ -83,7 +127,7 @@ namespace Core
 			Matrix view = Matrix.CreateLookAt(position, target, up);
 			renderer.SetView(ref view);
 			renderer.SetClipRange(nearPlane, farPlane, false);
-			renderer.SetFieldOfView(MathHelper.ToRadians(MathHelper.Clamp(angleOfView, 1f, 179f)), aspectRatio);
+			renderer.SetFieldOfView(MathHelper.ToRadians(MathHelper.Clamp(angleOfView / zoom, 1f, 179f)), aspectRatio);
 		}
 	}
 }

@@ -349,6 +349,52 @@ namespace Core
 			SetTint(r, g, b, alpha);
 		}
 
+		public void SetColour(float r, float g, float b, float alpha)
+		{
+			SetTint(r, g, b, alpha);
+		}
+
+		public void SetColour(ref Engine.ColourRGBA colour)
+		{
+			SetTint(colour.R, colour.G, colour.B, colour.Alpha);
+		}
+
+		public void SetTexCoords(ref Engine.TexCoords coords)
+		{
+			uvs = coords;
+		}
+
+		public void SetDimension(ref Engine.Dimension area)
+		{
+			SetDestination(in area);
+		}
+
+		public void A(ref Engine.Dimension area)
+		{
+			SetDestination(in area);
+		}
+
+		/// <summary>Loaded, so Prepare can show it.</summary>
+		public bool IsReady()
+		{
+			return IsLoaded();
+		}
+
+		/// <summary>Back to the start: the whole texture over the whole screen.</summary>
+		public void Rewind()
+		{
+			H();
+		}
+
+		/// <summary>Draws the texture in the 640x480 design space, below what is drawn next.</summary>
+		public void Prepare()
+		{
+			bool restore = host.No.G(true);
+			Draw();
+			if (restore)
+				host.No.ak();
+		}
+
 		/// <summary>Sets the opacity of the tint.</summary>
 		public void A(float alpha)
 		{

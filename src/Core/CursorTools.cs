@@ -133,6 +133,11 @@ namespace Core
 			}
 		}
 
+		public static bool a(string path)
+		{
+			return OpenFile(path);
+		}
+
 		#endregion
 
 		#region Random values

@@ -174,7 +174,7 @@ namespace Core
 
 			NO = new DisplayScaler(this);
 			No = new SpriteRenderer(this);
-			Camera = new Camera(No);
+			Camera = new Camera(this);
 			instances.Add(this);
 			Current = this;
 		}
@@ -527,6 +527,26 @@ namespace Core
 			get { return NO; }
 		}
 
+		public DisplayScaler Scaler
+		{
+			get { return NO; }
+		}
+
+		/// <summary>The country of the machine's region settings (two letters).</summary>
+		public string NZ
+		{
+			get { return System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName; }
+		}
+
+		/// <summary>The area of the screen the window is on, in pixels.</summary>
+		public static Engine.Dimension? ah()
+		{
+			DisplayMode mode = GraphicsAdapter.DefaultAdapter == null ? null : GraphicsAdapter.DefaultAdapter.CurrentDisplayMode;
+			if (mode == null)
+				return null;
+			return new Engine.Dimension(0f, 0f, mode.Width, mode.Height);
+		}
+
 		/// <summary>Ends the constructor's setup: the window shows the title and icon.</summary>
 		public void CompleteInitialization()
 		{
@@ -652,6 +672,7 @@ namespace Core
 		public float NY { get { return frameSeconds; } }
 		public float FrameDelta { get { return frameSeconds; } }
 		public float DeltaTime { get { return frameSeconds; } }
+		public float Elapsed { get { return frameSeconds; } }
 
 		/// <summary>The next frame counts as taking no time (after a long load).</summary>
 		public void ResetFrameTimer()
@@ -803,6 +824,11 @@ namespace Core
 		public void RequestRedraw()
 		{
 			redrawRequested = true;
+		}
+
+		public void X()
+		{
+			RequestRedraw();
 		}
 
 		/// <summary>A long load ended: the next frame counts as taking no time.</summary>

@@ -533,6 +533,11 @@ namespace Core
 			return new Viewport(x, y, Math.Max(1, width), Math.Max(1, height));
 		}
 
+		public static Viewport ToViewport(int x, int y, int width, int height)
+		{
+			return C(x, y, width, height);
+		}
+
 		public void A(in Engine.IDimension area)
 		{
 			Viewport viewport = C(area.X, area.Y, area.W, area.H);
