@@ -533,6 +533,11 @@ namespace Core
 			return new Viewport(x, y, Math.Max(1, width), Math.Max(1, height));
 		}
 
+		public static Viewport ToViewport(int x, int y, int width, int height)
+		{
+			return C(x, y, width, height);
+		}
+
 		public void A(in Engine.IDimension area)
 		{
 			Viewport viewport = C(area.X, area.Y, area.W, area.H);
@@ -738,6 +743,16 @@ namespace Core
 				batch.Begin(SpriteSortMode.Deferred, state.Blend, SamplerState.LinearClamp, state.Depth, RasterizerState.CullNone, kU);
 			}
 			batchOpen = true;
+		}
+
+		public void Begin(bool pixelSpace)
+		{
+			d(pixelSpace);
+		}
+
+		public void End()
+		{
+			P();
 		}
 
 		/// <summary>Closes (draws) the sprite batch.</summary>
