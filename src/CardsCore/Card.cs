@@ -29,6 +29,12 @@ namespace CardsCore
 		public short FaceIndex;
 		public sbyte BackIndex;
 		public Matrix Transform = Matrix.Identity;
+		public Vector3 Velocity;
+		public float Width;
+		public float Height;
+		public float Scale = 1f;
+		/// <summary>Marks a card lifted from the middle of a pile, removed when its move ends.</summary>
+		public bool Lifted;
 		internal Cards cards;
 
 		public Card()
@@ -55,7 +61,12 @@ namespace CardsCore
 			FaceUp = faceUp;
 		}
 
+		/// <summary>1 draws the card from its move's arc, 0 from its group.</summary>
+		public short DrawMode;
+
 		public bool IsFaceUp { get { return FaceUp; } set { FaceUp = value; } }
+		public bool Hidden { get { return IsHidden; } set { IsHidden = value; } }
+		public bool Flipping { get { return IsFlipping; } set { IsFlipping = value; } }
 		public Vector3 Offset { get { return Position; } set { Position = value; } }
 		public Cards.Suit bvu { get { return Suit; } set { Suit = value; } }
 		public Cards.Rank bvv { get { return Rank; } set { Rank = value; } }
@@ -65,6 +76,11 @@ namespace CardsCore
 		public bool bwo { get { return Highlighted; } set { Highlighted = value; } }
 		public ref Vector3 bwa { get { return ref Position; } }
 		public ref Vector3 bwd { get { return ref Rotation; } }
+		public ref Vector3 bwc { get { return ref Origin; } }
+		public ref float bvz { get { return ref Scale; } }
+		public ref float bwh { get { return ref Width; } }
+		public ref float bwi { get { return ref Height; } }
+		public ref bool bwn { get { return ref Lifted; } }
 
 		public void CopyFrom(Card other)
 		{
@@ -72,6 +88,7 @@ namespace CardsCore
 			Rank = other.Rank;
 			DeckNum = other.DeckNum;
 			FaceUp = other.FaceUp;
+			DrawMode = other.DrawMode;
 			Position = other.Position;
 			Rotation = other.Rotation;
 			Origin = other.Origin;
@@ -85,6 +102,11 @@ namespace CardsCore
 			FaceIndex = other.FaceIndex;
 			BackIndex = other.BackIndex;
 			Transform = other.Transform;
+			Velocity = other.Velocity;
+			Width = other.Width;
+			Height = other.Height;
+			Scale = other.Scale;
+			Lifted = other.Lifted;
 			if (other.cards != null)
 				cards = other.cards;
 		}
@@ -112,6 +134,77 @@ namespace CardsCore
 		public void k()
 		{
 			Reset();
+		}
+
+		/// <summary>
+		/// Copies another card: its face always, its face side with withFace, its pose (position,
+		/// rotation, origin) with withPose.
+		/// </summary>
+		public void CopyFrom(ref Card other, bool withMarks, bool withFace, bool withPose)
+		{
+			Suit = other.Suit;
+			Rank = other.Rank;
+			DeckNum = other.DeckNum;
+			FaceIndex = other.FaceIndex;
+			BackIndex = other.BackIndex;
+			HasAction = other.HasAction;
+			if (withMarks)
+			{
+				Lifted = other.Lifted;
+				Highlighted = other.Highlighted;
+			}
+			if (withFace)
+			{
+				FaceUp = other.FaceUp;
+				IsHidden = other.IsHidden;
+			}
+			if (withPose)
+			{
+				Position = other.Position;
+				Rotation = other.Rotation;
+				Origin = other.Origin;
+				Scale = other.Scale;
+				Width = other.Width;
+				Height = other.Height;
+				Refresh();
+			}
+		}
+
+		public void A(ref Card other, bool withMarks, bool withFace, bool withPose)
+		{
+			CopyFrom(ref other, withMarks, withFace, withPose);
+		}
+
+		/// <summary>
+		/// The card's own transform from its scale, rotation and position.
+		/// </summary>
+		public void Refresh()
+		{
+			Transform = Matrix.CreateScale(Scale) * Matrix.CreateRotationX(Rotation.X) * Matrix.CreateRotationY(Rotation.Y) * Matrix.CreateRotationZ(Rotation.Z) * Matrix.CreateTranslation(Position);
+		}
+
+		public void M()
+		{
+			Refresh();
+		}
+
+		/// <summary>
+		/// Sets the parts of the pose given; a null part stays as it is.
+		/// </summary>
+		public void SetPose(ref Vector3? position, ref Vector3? rotation)
+		{
+			if (position.HasValue)
+				Position = position.Value;
+			if (rotation.HasValue)
+				Rotation = rotation.Value;
+			Refresh();
+		}
+
+		public void SetPose(ref Vector3? position, ref Vector3? rotation, ref Vector3? velocity)
+		{
+			if (velocity.HasValue)
+				Velocity = velocity.Value;
+			SetPose(ref position, ref rotation);
 		}
 
 		public Vector3 o()
@@ -182,8 +275,8 @@ namespace CardsCore
 		[ProtoContract]
 		public class Tiny
 		{
-			[ProtoMember(1)] public Cards.Suit Suit;
-			[ProtoMember(2)] public Cards.Rank Rank;
+			[ProtoMember(1)] public sbyte Suit;
+			[ProtoMember(2)] public sbyte Rank;
 			[ProtoMember(3)] public sbyte DeckNum;
 			[ProtoMember(4)] public bool FaceUp;
 

@@ -61,6 +61,11 @@ namespace CardsCore
 		}
 
 		public Vars Info;
+		/// <summary>The group's transform on the table, from its position and angle.</summary>
+		public Matrix World = Matrix.Identity;
+		/// <summary>The picture of the group's empty space and its frame.</summary>
+		public Core.CardPile SpacePile;
+		public sbyte SpaceIndex;
 		private Card[] cards = new Card[0];
 		private Cards owner;
 		private object parent;
@@ -91,6 +96,7 @@ namespace CardsCore
 		public ref Vars w { get { return ref Info; } }
 		public ref Vars Faces { get { return ref Info; } }
 		public short NumCards { get { return Info.NumCards; } }
+		public Card[] CardList { get { return cards; } }
 
 		/// <summary>
 		/// Sets the group up: its owner, name, capacity and place, and how its cards are spread.
@@ -105,6 +111,7 @@ namespace CardsCore
 			Info.Render = render;
 			Info.Visible = visible;
 			Info.Pos = new Vector3(x, y, z);
+			UpdateWorld();
 			Info.RotateReverse = rotateReverse;
 			Info.Align = align;
 			Info.StackHeight = stackHeight;
@@ -217,6 +224,28 @@ namespace CardsCore
 			return true;
 		}
 
+		/// <summary>
+		/// Takes the card at index out and, with rearrange, lays the rest out again.
+		/// </summary>
+		public bool RemoveAt(int index, bool rearrange)
+		{
+			if (!RemoveAt(index))
+				return false;
+			if (rearrange)
+				Rearrange();
+			return true;
+		}
+
+		public bool RemoveLast()
+		{
+			return RemoveAt(Info.NumCards - 1);
+		}
+
+		public bool RemoveTop(bool rearrange)
+		{
+			return RemoveAt(Info.NumCards - 1, rearrange);
+		}
+
 		public bool RemoveTop(int count = 1)
 		{
 			if (count > Info.NumCards)
@@ -288,6 +317,32 @@ namespace CardsCore
 			Arrange(0, false, 0f, 0f, 0f, 0f, false);
 		}
 
+		/// <summary>
+		/// The world transform from the group's position and angle.
+		/// </summary>
+		public void UpdateWorld()
+		{
+			World = Matrix.CreateRotationZ(Info.Angle) * Matrix.CreateTranslation(Info.Pos);
+		}
+
+		/// <summary>
+		/// Sets the group's rotation and the time into its turn (the angle grows with time).
+		/// </summary>
+		public void SetTransform(ref Vector3 rotation, float time)
+		{
+			World = Matrix.CreateRotationX(rotation.X * time) * Matrix.CreateRotationY(rotation.Y * time) * Matrix.CreateRotationZ(rotation.Z * time + Info.Angle) * Matrix.CreateTranslation(Info.Pos);
+		}
+
+		public bool IsVisible()
+		{
+			return Info.Visible && Info.Render;
+		}
+
+		public AlignType GetAlign()
+		{
+			return Info.Align;
+		}
+
 		public void SetRender(bool render)
 		{
 			Info.Render = render;
@@ -308,6 +363,7 @@ namespace CardsCore
 		public void SetPosition(float x, float y, float z)
 		{
 			Info.Pos = new Vector3(x, y, z);
+			UpdateWorld();
 		}
 
 		/// <summary>
@@ -459,7 +515,14 @@ namespace CardsCore
 		public short f() { return Info.NumCards; }
 		public short R() { return Info.MaxCards; }
 		public Card A(int index) { return GetCard(index); }
-		public Card A(int index, bool anySlot) { return GetCard(index, anySlot); }
+		public Card A(int index, bool keep)
+		{
+			Card card = GetCard(index, true);
+			if (!keep)
+				RemoveAt(index);
+			return card;
+		}
+		public void B(bool rearrange) { if (rearrange) Rearrange(); }
 		public Card B(int index) { return GetCard(index); }
 		public Card C(bool fromBottom) { return TopCard(fromBottom); }
 		public AlignType A() { return Info.Align; }

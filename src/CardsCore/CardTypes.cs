@@ -76,6 +76,52 @@ namespace CardsCore
 	/// <summary>
 	/// One deck-design layer folder: the names found in it.
 	/// </summary>
+	/// <summary>
+	/// The layout of a deck design: the hidden flag and the symbol chosen for each of the eight
+	/// layers. Cards.6 calls the same fields by other names (Option1..6 and Style for the hidden
+	/// flags, SlotNIndex for the symbols, ShadowMode for Extra).
+	/// </summary>
+	public struct CardAttributes
+	{
+		public sbyte Slot1Hidden;
+		public sbyte Slot2Hidden;
+		public sbyte Slot3Hidden;
+		public sbyte Slot4Hidden;
+		public sbyte Slot5Hidden;
+		public sbyte Slot6Hidden;
+		public sbyte Slot7Hidden;
+		public short Slot0Symbol;
+		public short Slot1Symbol;
+		public short Slot2Symbol;
+		public short Slot3Symbol;
+		public short Slot4Symbol;
+		public short Slot5Symbol;
+		public short Slot6Symbol;
+		public short Slot7Symbol;
+		public sbyte Extra;
+		public float HeartsOffset;
+		public float SpadesOffset;
+		public float DiamondsOffset;
+		public float ClubsOffset;
+
+		public sbyte Option1 { get { return Slot1Hidden; } }
+		public sbyte Option2 { get { return Slot2Hidden; } }
+		public sbyte Option3 { get { return Slot3Hidden; } }
+		public sbyte Style { get { return Slot4Hidden; } }
+		public sbyte Option4 { get { return Slot5Hidden; } }
+		public sbyte Option5 { get { return Slot6Hidden; } }
+		public sbyte Option6 { get { return Slot7Hidden; } }
+		public short Slot0Index { get { return Slot0Symbol; } }
+		public short Slot1Index { get { return Slot1Symbol; } }
+		public short Slot2Index { get { return Slot2Symbol; } }
+		public short Slot3Index { get { return Slot3Symbol; } }
+		public short Slot4Index { get { return Slot4Symbol; } }
+		public short Slot5Index { get { return Slot5Symbol; } }
+		public short Slot6Index { get { return Slot6Symbol; } }
+		public short Slot7Index { get { return Slot7Symbol; } }
+		public sbyte ShadowMode { get { return Extra; } }
+	}
+
 	public class CardGroup2
 	{
 		public int Count;
@@ -96,6 +142,8 @@ namespace CardsCore
 	{
 		public string Name;
 		public int Stage;
+
+		public string Value { get { return Name; } }
 
 		public void CopyFrom(CardItem other)
 		{

@@ -8,6 +8,7 @@ using Core;
 using Resources;
 
 using CardKind = CardsCore.Cards.CardSource;
+using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace CardsCore
 {

@@ -578,16 +578,16 @@ namespace CardsCore
             }
             // Slot 0 uses its own load mode unless the file is axf, which overrides it with aXY.
             // axG ignores loadMode and always loads with axb.
-            CardPile.LoadMode loadMode = CardPile.LoadMode.axA;
+            CardPile.LoadMode loadMode = global::Core.CardPile.LoadMode.axA;
             Anchor.ScaleMode scaleMode = Anchor.ScaleMode.axj;
             if (index == 0)
             {
-                loadMode = CardPile.LoadMode.aXy;
+                loadMode = global::Core.CardPile.LoadMode.aXy;
             }
             if (format == global::Core.CardPile.ImageFormat.axf)
             {
                 slot.LabelAlign = 2;
-                loadMode = CardPile.LoadMode.aXY;
+                loadMode = global::Core.CardPile.LoadMode.aXY;
             }
             if (format == global::Core.CardPile.ImageFormat.axG)
             {
@@ -598,7 +598,7 @@ namespace CardsCore
             bool loaded;
             if (format == global::Core.CardPile.ImageFormat.axG)
             {
-                loaded = pile.A(path, false, CardPile.LoadMode.axb);
+                loaded = pile.A(path, false, global::Core.CardPile.LoadMode.axb);
             }
             else
             {
@@ -689,11 +689,11 @@ namespace CardsCore
             bool flag;
             if ((format == global::Core.CardPile.ImageFormat.axf) || (format == global::Core.CardPile.ImageFormat.axe))
             {
-                flag = pile.A(path, true, CardPile.LoadMode.aXY);
+                flag = pile.A(path, true, global::Core.CardPile.LoadMode.aXY);
             }
             else
             {
-                flag = pile.A(path, false, CardPile.LoadMode.axb);
+                flag = pile.A(path, false, global::Core.CardPile.LoadMode.axb);
             }
             if (!flag)
             {

@@ -70,6 +70,47 @@ namespace CardsCore
 
 		public CardDeck GetDeck(string name) { return GetCard(name); }
 
+		/// <summary>
+		/// The settings the constructor starts from.
+		/// </summary>
+		private void NewGame() { ResetDefaults(); }
+
+		/// <summary>
+		/// Makes the layer holders, which marks the object initialised for BuildLayout.
+		/// </summary>
+		private void SetUndoStacksLimit() { Update(); }
+
+		/// <summary>
+		/// The texture and model settings of Cards.8 back to their start: full-size models, no
+		/// compact face sheet and no glow.
+		/// </summary>
+		public void ResetState4()
+		{
+			IsCompact = false;
+			CardSize = 1f;
+			Brightness = 1f;
+			Friction = 1f;
+			DepthScale = 1f;
+			glowEffect = null;
+		}
+
+		/// <summary>
+		/// Compact mode draws every face from one sheet: the shared Icon shows the face's part.
+		/// </summary>
+		public void PrepareCompactFace(int faceIndex)
+		{
+			if (faceIndex >= 0 && faceIndex < Uvs.Length)
+				Icon.SetTexCoords(ref Uvs[faceIndex]);
+		}
+
+		/// <summary>
+		/// User decks are read only when there is a folder for them.
+		/// </summary>
+		public bool UserCardsDisabled()
+		{
+			return App.Toolkit.StringUtil.IsEmpty(GetPath(false, false));
+		}
+
 		public int GetDeckCount() { return CardList.Count; }
 	}
 }

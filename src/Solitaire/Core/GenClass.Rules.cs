@@ -394,8 +394,8 @@ namespace Solitaire.Core
 			{
 				Card card = CurrentGame.Deck.GetCard(CurrentGame.Deck.w.NumCards - 1 - i);
 				Card.Tiny tiny = new Card.Tiny();
-				tiny.Suit = card.Suit;
-				tiny.Rank = card.Rank;
+				tiny.Suit = (sbyte)card.Suit;
+				tiny.Rank = (sbyte)card.Rank;
 				tiny.DeckNum = card.DeckNum;
 				deal.Cards.Items.Add(tiny);
 			}
