@@ -9,7 +9,7 @@ namespace CardsCore
 	/// first NumCards are in use, its position and how its cards are spread (Align). Callers use
 	/// both a readable and a short name for most members; the short ones call the readable ones.
 	/// </summary>
-	public class CardGroup
+	public partial class CardGroup
 	{
 		public enum AlignType : sbyte { Stacked, VertFromTop, HorzFromLeft, VertFromBottom, HorzFromRight }
 
@@ -63,9 +63,6 @@ namespace CardsCore
 		public Vars Info;
 		/// <summary>The group's transform on the table, from its position and angle.</summary>
 		public Matrix World = Matrix.Identity;
-		/// <summary>The picture of the group's empty space and its frame.</summary>
-		public Core.CardPile SpacePile;
-		public sbyte SpaceIndex;
 		private Card[] cards = new Card[0];
 		private Cards owner;
 		private object parent;
