@@ -29,7 +29,8 @@ namespace CardsCore
 		public short FaceIndex;
 		public sbyte BackIndex;
 		public Matrix Transform = Matrix.Identity;
-		public Vector3 Velocity;
+		/// <summary>Scale on each axis, for cards drawn stretched in flight.</summary>
+		public Vector3 Stretch = Vector3.One;
 		public float Width;
 		public float Height;
 		public float Scale = 1f;
@@ -102,7 +103,7 @@ namespace CardsCore
 			FaceIndex = other.FaceIndex;
 			BackIndex = other.BackIndex;
 			Transform = other.Transform;
-			Velocity = other.Velocity;
+			Stretch = other.Stretch;
 			Width = other.Width;
 			Height = other.Height;
 			Scale = other.Scale;
@@ -180,7 +181,7 @@ namespace CardsCore
 		/// </summary>
 		public void Refresh()
 		{
-			Transform = Matrix.CreateScale(Scale) * Matrix.CreateRotationX(Rotation.X) * Matrix.CreateRotationY(Rotation.Y) * Matrix.CreateRotationZ(Rotation.Z) * Matrix.CreateTranslation(Position);
+			Transform = Matrix.CreateScale(Stretch * Scale) * Matrix.CreateRotationX(Rotation.X) * Matrix.CreateRotationY(Rotation.Y) * Matrix.CreateRotationZ(Rotation.Z) * Matrix.CreateTranslation(Position);
 		}
 
 		public void M()
@@ -200,11 +201,20 @@ namespace CardsCore
 			Refresh();
 		}
 
-		public void SetPose(ref Vector3? position, ref Vector3? rotation, ref Vector3? velocity)
+		public void SetPose(ref Vector3? position, ref Vector3? rotation, ref Vector3? stretch)
 		{
-			if (velocity.HasValue)
-				Velocity = velocity.Value;
+			if (stretch.HasValue)
+				Stretch = stretch.Value;
 			SetPose(ref position, ref rotation);
+		}
+
+		/// <summary>
+		/// Gives the card a face: suit 0 to 3 and rank 1 (ace) to 13 (king).
+		/// </summary>
+		public void SetCard(int suit, int rank)
+		{
+			Suit = (Cards.Suit)suit;
+			Rank = (Cards.Rank)rank;
 		}
 
 		public Vector3 o()

@@ -7,6 +7,7 @@ namespace CardsCore
 	using Microsoft.Xna.Framework.Graphics;
 	using Resources;
 	using System;
+	using CardMove = CardsCore.Cards.CardSprite;
 
 	public partial class Cards
 	{

@@ -7,6 +7,8 @@ using System;
 using System.IO;
 using System.Linq;
 
+using CardMove = CardsCore.Cards.CardSprite;
+
 namespace CardsCore
 {
     public partial class Cards

@@ -1071,7 +1071,7 @@ namespace CardsCore {
 			public bool LabelVisible;
 			public sbyte LabelAlign;
 		}
-		public class CardMove {
+		public partial class CardSprite {
 			public CardGroup SourceGroup;
 			public CardGroup TargetGroup;
 			public Microsoft.Xna.Framework.Vector3 StartPosition;

@@ -1,4 +1,5 @@
 using Engine;
+using CardMove = CardsCore.Cards.CardSprite;
 
 namespace CardsCore
 {
@@ -9,7 +10,15 @@ namespace CardsCore
 	{
 		public delegate void CardSoundHandler(int sound);
 
-		public CardCategory[] SpriteGroups { get { return Categories; } }
+		public CardSpriteGroup[] SpriteGroups { get { return Categories; } }
+
+		/// <summary>
+		/// A slot whose cards the callbacks move, as SetupSlot starts it.
+		/// </summary>
+		public bool StartAnimation(int count, float speed, PendingSequence onStart, PendingSequence onEnd, SlotCardCallback onInit, SlotCardCallback onUpdate, ActiveSequence onComplete, bool unused)
+		{
+			return SetupSlot(count, speed, onStart, onEnd, onInit, onUpdate, onComplete, unused);
+		}
 
 		public void StopSlot(int slot, bool invokeCallbacks) { ClearSlot(slot, invokeCallbacks); }
 
