@@ -256,6 +256,11 @@ namespace CardsCore
 			return (int)Rank;
 		}
 
+		public int n()
+		{
+			return RankValue();
+		}
+
 		public Cards.Suit d()
 		{
 			return Suit;

@@ -10,6 +10,27 @@ namespace CardsCore
 	{
 		public delegate void CardSoundHandler(int sound);
 
+		/// <summary>
+		/// The design of the deck loaded, as a deck upload sends it.
+		/// </summary>
+		public class CardsInfoData
+		{
+			public string Name;
+			public Deck Design;
+		}
+
+		/// <summary>
+		/// The layer choices of the deck loaded, as a deck upload sends them.
+		/// </summary>
+		public class StatsData
+		{
+			public CardAttributes Attributes;
+		}
+
+		public CardsInfoData CardsInfo { get { return new CardsInfoData { Name = ActiveFileName, Design = CardPile }; } }
+
+		public StatsData Stats { get { return new StatsData { Attributes = Attributes }; } }
+
 		public CardSpriteGroup[] SpriteGroups { get { return Categories; } }
 
 		/// <summary>

@@ -371,7 +371,7 @@ namespace Solitaire.Core
 
 		private GuiManager Layout { get { return Presenter.GetTable(true); } }
 
-		private Dealer Scale { get { return Presenter.CardDealer; } }
+		private TableScale Scale { get { return new TableScale(Presenter.CardDealer); } }
 
 		private float HorizontalSpacing { get { return faceUpSpacing; } }
 
@@ -391,6 +391,35 @@ namespace Solitaire.Core
 			public float Right;
 			public float WideRight;
 			public float Top;
+		}
+
+		/// <summary>
+		/// The card sizes of the dealer as the layouts use them: the card's width and height, the
+		/// steps between cards (hA, ha) and the half sizes (hC, hc). The table is laid out around
+		/// the origin, so the centre offsets are zero.
+		/// </summary>
+		private struct TableScale
+		{
+			public float CardWidth;
+			public float CardHeight;
+			public float hA;
+			public float ha;
+			public float hC;
+			public float hc;
+			public float CenterOffsetX;
+			public float CenterOffsetY;
+
+			public TableScale(Dealer dealer)
+			{
+				CardWidth = dealer.CardWidth;
+				CardHeight = dealer.CardHeight;
+				hA = dealer.hA;
+				ha = dealer.ha;
+				hC = dealer.hC;
+				hc = dealer.hc;
+				CenterOffsetX = 0f;
+				CenterOffsetY = 0f;
+			}
 		}
 
 		/// <summary>

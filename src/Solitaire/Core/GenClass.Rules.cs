@@ -586,12 +586,69 @@ namespace Solitaire.Core
 			return CurrentGameIndex >= 0 && CurrentGameIndex < SlotCount && MapGameIndex(CurrentGameIndex) == SlotScor;
 		}
 
+		private bool IsFamily(int baseSlot)
+		{
+			return baseSlot >= 0 && CurrentGameIndex >= 0 && CurrentGameIndex < SlotCount && MapGameIndex(CurrentGameIndex) == baseSlot;
+		}
+
 		/// <summary>
-		/// True for the Pyramid family, where cards also pair off onto the waste.
+		/// True for the Pyramid family, where cards pair off to thirteen.
+		/// </summary>
+		public bool @as()
+		{
+			return IsFamily(SlotPyra);
+		}
+
+		/// <summary>
+		/// True for the games that also play onto the waste: the Golf and Pyramid families.
 		/// </summary>
 		public bool ab()
 		{
-			return CurrentGameIndex >= 0 && CurrentGameIndex < SlotCount && MapGameIndex(CurrentGameIndex) == SlotPyra;
+			return IsFamily(SlotGolf) || @as();
+		}
+
+		/// <summary>
+		/// True for the Scorpion family; without anyVariant only for Scorpion itself.
+		/// </summary>
+		public bool A(bool anyVariant, bool unused, bool unused2)
+		{
+			return anyVariant ? IsFamily(SlotScor) : CurrentGameIndex == SlotScor && SlotScor >= 0;
+		}
+
+		/// <summary>
+		/// True for the Spider family; without anyVariant only for Spider itself.
+		/// </summary>
+		public bool a(bool anyVariant)
+		{
+			return anyVariant ? IsFamily(SlotSpid) || IsFamily(SlotSptt) : CurrentGameIndex == SlotSpid && SlotSpid >= 0;
+		}
+
+		/// <summary>
+		/// True for the Klondike family (drawCount -1 for any variant).
+		/// </summary>
+		public bool b(int drawCount)
+		{
+			return drawCount < 0 ? IsFamily(CanfieldGameId) : CurrentGameIndex == CanfieldGameId && CanfieldGameId >= 0;
+		}
+
+		/// <summary>
+		/// True when tableau index starts a row of the Gaps grid.
+		/// </summary>
+		public bool A(int index)
+		{
+			return index % 13 == 0;
+		}
+
+		/// <summary>
+		/// Whether card may go from tableau source into the space at tableau target.
+		/// </summary>
+		public bool A(int source, Card card, int target, bool quiet)
+		{
+			if (card == null || source == target || target < 0 || target >= CurrentGame.Tableaus.Count())
+				return false;
+			if (CurrentGame.Tableaus[target].w.NumCards > 0)
+				return false;
+			return CanPlaceOnSpace(CurrentGame.Vars.SelDropRule.TableauSpaceRule, CurrentGame.Vars.TableauSpaceRank, target, card, 1);
 		}
 
 		/// <summary>

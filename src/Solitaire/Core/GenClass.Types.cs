@@ -97,7 +97,7 @@ namespace Solitaire.Core
 			[ProtoMember(17)] public bool QuickCheckFoundationsFirst;
 			[ProtoMember(18)] public short NumDealtOrig;
 			[ProtoMember(19)] public bool GameStartedWithSeed;
-			[ProtoMember(20)] public Cards.CardSpaceType DeckSpaceType;
+			[ProtoMember(20)] public sbyte DeckSpaceType;
 			[ProtoMember(21)] public bool AcesHigh;
 			[ProtoMember(22)] public int UndoNumNormals;
 			[ProtoMember(23)] public int UndoNumCheats;
