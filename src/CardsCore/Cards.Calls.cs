@@ -1,4 +1,5 @@
 using Engine;
+using CardMove = CardsCore.Cards.CardSprite;
 
 namespace CardsCore
 {
@@ -9,7 +10,36 @@ namespace CardsCore
 	{
 		public delegate void CardSoundHandler(int sound);
 
-		public CardCategory[] SpriteGroups { get { return Categories; } }
+		/// <summary>
+		/// The design of the deck loaded, as a deck upload sends it.
+		/// </summary>
+		public class CardsInfoData
+		{
+			public string Name;
+			public Deck Design;
+		}
+
+		/// <summary>
+		/// The layer choices of the deck loaded, as a deck upload sends them.
+		/// </summary>
+		public class StatsData
+		{
+			public CardAttributes Attributes;
+		}
+
+		public CardsInfoData CardsInfo { get { return new CardsInfoData { Name = ActiveFileName, Design = CardPile }; } }
+
+		public StatsData Stats { get { return new StatsData { Attributes = Attributes }; } }
+
+		public CardSpriteGroup[] SpriteGroups { get { return Categories; } }
+
+		/// <summary>
+		/// A slot whose cards the callbacks move, as SetupSlot starts it.
+		/// </summary>
+		public bool StartAnimation(int count, float speed, PendingSequence onStart, PendingSequence onEnd, SlotCardCallback onInit, SlotCardCallback onUpdate, ActiveSequence onComplete, bool unused)
+		{
+			return SetupSlot(count, speed, onStart, onEnd, onInit, onUpdate, onComplete, unused);
+		}
 
 		public void StopSlot(int slot, bool invokeCallbacks) { ClearSlot(slot, invokeCallbacks); }
 
@@ -69,6 +99,47 @@ namespace CardsCore
 		public void SetHandler(DropCardHandler handler) { SetWager(handler); }
 
 		public CardDeck GetDeck(string name) { return GetCard(name); }
+
+		/// <summary>
+		/// The settings the constructor starts from.
+		/// </summary>
+		private void NewGame() { ResetDefaults(); }
+
+		/// <summary>
+		/// Makes the layer holders, which marks the object initialised for BuildLayout.
+		/// </summary>
+		private void SetUndoStacksLimit() { Update(); }
+
+		/// <summary>
+		/// The texture and model settings of Cards.8 back to their start: full-size models, no
+		/// compact face sheet and no glow.
+		/// </summary>
+		public void ResetState4()
+		{
+			IsCompact = false;
+			CardSize = 1f;
+			Brightness = 1f;
+			Friction = 1f;
+			DepthScale = 1f;
+			glowEffect = null;
+		}
+
+		/// <summary>
+		/// Compact mode draws every face from one sheet: the shared Icon shows the face's part.
+		/// </summary>
+		public void PrepareCompactFace(int faceIndex)
+		{
+			if (faceIndex >= 0 && faceIndex < Uvs.Length)
+				Icon.SetTexCoords(ref Uvs[faceIndex]);
+		}
+
+		/// <summary>
+		/// User decks are read only when there is a folder for them.
+		/// </summary>
+		public bool UserCardsDisabled()
+		{
+			return App.Toolkit.StringUtil.IsEmpty(GetPath(false, false));
+		}
 
 		public int GetDeckCount() { return CardList.Count; }
 	}
