@@ -5527,5 +5527,11 @@ namespace Resources
         public static string zN() { return nameof(zN); }
         public static string zc() { return nameof(zc); }
         public static string zi() { return nameof(zi); }
+        public static string @and() { return nameof(@and); }
+        public static string @do() { return nameof(@do); }
+        public static string @if() { return nameof(@if); }
+        public static string @in() { return nameof(@in); }
+        public static string @is() { return nameof(@is); }
+        public static string @or() { return nameof(@or); }
     }
 }

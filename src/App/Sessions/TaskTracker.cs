@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework;
 using App.Toolkit;
 using Core;
 using Resources;
+using Animator = Core.SpriteRenderer;
 namespace App.Sessions
 {
 	public class TaskTracker
@@ -69,7 +70,7 @@ namespace App.Sessions
 			public int? StatValue;
 			public LevelStyle(TextSetting caption, ColourRGBA tint, TexCoords uv, float sizeFactor, float alphaFactor)
 			{
-				this.Caption = ((caption != null) ? caption.Value : null);
+				this.Caption = ((caption != null) ? caption.Value() : null);
 				this.Tint = tint;
 				this.Uv = uv;
 				this.SizeFactor = sizeFactor;
@@ -136,10 +137,10 @@ namespace App.Sessions
 				if (this.nameKey == null)
 				{
 					TextSetting phrase = LanguageManager.GetPhraseAlias(this.nameSection);
-					return (phrase == null) ? null : phrase.Value;
+					return (phrase == null) ? null : phrase.Value();
 				}
 				TextSetting phrase2 = LanguageManager.GetPhraseOrDefaultAlias(this.nameSection, this.nameKey, true);
-				return (phrase2 == null) ? null : phrase2.Value;
+				return (phrase2 == null) ? null : phrase2.Value();
 			}
 			public string FormatText(long amount)
 			{
@@ -150,10 +151,10 @@ namespace App.Sessions
 				if (this.textKey == null)
 				{
 					TextSetting phrase = LanguageManager.GetPhraseAlias(this.textSection);
-					return TaskEntry.InsertAmount((phrase == null) ? null : phrase.Value, amount);
+					return TaskEntry.InsertAmount((phrase == null) ? null : phrase.Value(), amount);
 				}
 				TextSetting phrase2 = LanguageManager.GetPhraseOrDefaultAlias(this.textSection, this.textKey, true);
-				return TaskEntry.InsertAmount((phrase2 == null) ? null : phrase2.Value, amount);
+				return TaskEntry.InsertAmount((phrase2 == null) ? null : phrase2.Value(), amount);
 			}
 			/// <summary>
 			/// An empty template yields just the number. Otherwise every match is replaced in turn,
@@ -778,12 +779,12 @@ namespace App.Sessions
 			}
 			text.SetDpiScale(ref metrics.Origin);
 			text.SetColour(1f, 1f, 1f, 1f);
-			float num = text.MeasureText(row.TitleText.Value, true);
+			float num = text.MeasureText(row.TitleText.Value(), true);
 			if (num <= 0f)
 			{
 				Diagnostics2.e(StringTable.KQ());
 			}
-			float num2 = text.MeasureText(row.CaptionText.Value, true);
+			float num2 = text.MeasureText(row.CaptionText.Value(), true);
 			if (num2 <= 0f)
 			{
 				Diagnostics2.e(StringTable.Kq());

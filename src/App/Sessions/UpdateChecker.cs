@@ -787,9 +787,9 @@ namespace App.Sessions
 
                 downloadedFilePath = target;
 
-                string message = StringTable.Text4497() + fileName + StringTable.Text4498() + folderName + StringTable.Text4499();
+                string resultText = StringTable.Text4497() + fileName + StringTable.Text4498() + folderName + StringTable.Text4499();
 
-                onComplete?.Invoke(true, message);
+                onComplete?.Invoke(true, resultText);
             }, 512000L, 1800d);
 
             return true;
