@@ -102,6 +102,9 @@ namespace Core
 		}
 
 		private static int? exitCode;
+
+		/// <summary>The host last created (the running game).</summary>
+		public static DeviceProfile Current;
 		private static readonly List<DeviceProfile> instances = new List<DeviceProfile>();
 
 		public GraphicsDeviceManager nK;
@@ -109,6 +112,14 @@ namespace Core
 		public DisplayScaler NO;
 		public PlatformInfo Platform = new PlatformInfo();
 		public float TimeScale = 1f;
+		/// <summary>The scene camera.</summary>
+		public Camera Camera;
+		/// <summary>The position the scene camera goes back to.</summary>
+		public Vector3 CameraResetPosition;
+		/// <summary>The store the game's records are read from and written to (GameScreen sets it).</summary>
+		public App.Toolkit.CryptoStore BLW;
+		/// <summary>The program's own settings (ScreenController.BuildStage sets them).</summary>
+		public App.Sessions.GameSettings NW;
 		public Action ExitRequested;
 
 		private readonly List<DeviceResetHandler> resetHandlers = new List<DeviceResetHandler>();
@@ -125,11 +136,13 @@ namespace Core
 		private bool fullScreen;
 		private DrawLayer overlay;
 		private MessageBanner statusBanner;
+		private App.Sessions.TextBlock defaultFont;
 		private bool started;
 		private bool contentLoaded;
 		private double totalSeconds;
 		private float frameSeconds;
 		private bool resetFrameTimer;
+		private bool redrawRequested = true;
 		private ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		private bjc rotation = bjc.aUU;
 		private MouseState lastMouse;
@@ -161,7 +174,9 @@ namespace Core
 
 			NO = new DisplayScaler(this);
 			No = new SpriteRenderer(this);
+			Camera = new Camera(No);
 			instances.Add(this);
+			Current = this;
 		}
 
 		#region Hooks
@@ -241,7 +256,7 @@ namespace Core
 
 		protected override void Initialize()
 		{
-			No.A();
+			No.Init();
 			NO.RefreshWindow();
 			if (!StartGame())
 			{
@@ -262,6 +277,8 @@ namespace Core
 		protected override void LoadContent()
 		{
 			base.LoadContent();
+			if (!TextBlock.LoadFont())
+				Diagnostics2.Error(Resources.StringTable.FontName());
 			foreach (LoadContentHandler handler in loadHandlers.ToArray())
 			{
 				if (!handler())
@@ -298,6 +315,15 @@ namespace Core
 			if (HandleBackPressed())
 				PollInput();
 			base.Update(gameTime);
+		}
+
+		protected override bool BeginDraw()
+		{
+			// An inactive window is drawn only when asked to.
+			if (!IsActive && !redrawRequested)
+				return false;
+			redrawRequested = false;
+			return base.BeginDraw();
 		}
 
 		protected override void Draw(GameTime gameTime)
@@ -342,6 +368,8 @@ namespace Core
 				statusBanner?.Dispose();
 				statusBanner = null;
 				instances.Remove(this);
+				if (Current == this)
+					Current = null;
 			}
 			base.Dispose(disposing);
 		}
@@ -726,11 +754,151 @@ namespace Core
 
 		#endregion
 
+		#region Scene
+
+		/// <summary>The host as the game whose scene the camera shows.</summary>
+		public DeviceProfile Game
+		{
+			get { return this; }
+		}
+
+		/// <summary>Angle of view in degrees.</summary>
+		public void SetFieldOfView(double degrees)
+		{
+			Camera.SetAngleOfView((float)degrees, true);
+		}
+
+		/// <summary>Angle of view in degrees, with the far and near clip planes.</summary>
+		public void SetFieldOfView(double degrees, double far, double near)
+		{
+			Camera.SetClipPlanes((float)near, (float)far, false);
+			Camera.SetAngleOfView((float)degrees, true);
+		}
+
+		public bool IsCursorVisible()
+		{
+			return IsMouseVisible;
+		}
+
+		public void ShowCursor()
+		{
+			IsMouseVisible = true;
+		}
+
+		/// <summary>Menu mode: the Alt key is held.</summary>
+		public bool IsMenuMode()
+		{
+			KeyboardState keys = Keyboard.GetState();
+			return keys.IsKeyDown(Keys.LeftAlt) || keys.IsKeyDown(Keys.RightAlt);
+		}
+
+		/// <summary>Edit mode: the Control key is held.</summary>
+		public bool IsEditMode()
+		{
+			KeyboardState keys = Keyboard.GetState();
+			return keys.IsKeyDown(Keys.LeftControl) || keys.IsKeyDown(Keys.RightControl);
+		}
+
+		/// <summary>Asks for the next frame to be drawn even when the game skips drawing.</summary>
+		public void RequestRedraw()
+		{
+			redrawRequested = true;
+		}
+
+		/// <summary>A long load ended: the next frame counts as taking no time.</summary>
+		public void u()
+		{
+			ResetFrameTimer();
+		}
+
+		public void U()
+		{
+			ResetFrameTimer();
+		}
+
+		#endregion
+
 		#region Content and files
 
 		public ContentManager GetContentManager()
 		{
 			return Content;
+		}
+
+		public ContentManager Q()
+		{
+			return Content;
+		}
+
+		/// <summary>The default font, the program's TrueType font baked at load.</summary>
+		public App.Sessions.TextBlock TextBlock
+		{
+			get
+			{
+				if (defaultFont == null)
+				{
+					App.Sessions.TextBlock.TextOptions options = new App.Sessions.TextBlock.TextOptions(Resources.StringTable.FontName());
+					options.Source = App.Sessions.TextBlock.FontSource.Procedural;
+					defaultFont = new App.Sessions.TextBlock(this, options);
+				}
+				return defaultFont;
+			}
+		}
+
+		public App.Sessions.TextBlock NN
+		{
+			get { return TextBlock; }
+		}
+
+		/// <summary>A folder in the game's folder (made when create is set).</summary>
+		public string a(string name, bool create)
+		{
+			return SystemPaths.CombineWithGameFolder(name, create);
+		}
+
+		public string CombinePath(string name, bool create)
+		{
+			return a(name, create);
+		}
+
+		/// <summary>A folder for temporary files (made when create is set).</summary>
+		public string GetTempFolder(string name, bool create)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), name);
+			if (create)
+				Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>The game's folder exists, or is made when create is set.</summary>
+		public bool IsPathAvailable(bool create)
+		{
+			string folder = SystemPaths.GetGameFolderPath(create);
+			return folder != null && Directory.Exists(folder);
+		}
+
+		public bool HasDefaultPath()
+		{
+			return IsPathAvailable(false);
+		}
+
+		/// <summary>The user's documents folder is there to keep files in.</summary>
+		public bool Y()
+		{
+			string folder = SystemPaths.GetDocumentsPath(false);
+			return folder != null && Directory.Exists(folder);
+		}
+
+		/// <summary>The game's folder in the user's documents.</summary>
+		public string C(bool create)
+		{
+			return SystemPaths.GetDocumentsPath(Resources.StringTable.GameFolderName(), create);
+		}
+
+		/// <summary>The game's folder in the application data.</summary>
+		public string b(bool create)
+		{
+			return SystemPaths.GetGameFolderPath(create);
 		}
 
 		/// <summary>The content folder on disk.</summary>
