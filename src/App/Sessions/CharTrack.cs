@@ -521,7 +521,7 @@ namespace App.Sessions
             {
                 if (nextGradientTime == 0)
                 {
-                    nextGradientTime = device.Time + CursorTools.RandomRange(gradientMinInterval, gradientMaxInterval, false);
+                    nextGradientTime = device.Time + CursorTools.RandomRange((float)gradientMinInterval, (float)gradientMaxInterval, false);
                 }
                 if (device.Time >= nextGradientTime)
                 {

@@ -35,6 +35,10 @@ namespace App.Sessions
 
         internal float Advance;
 
+        internal float relativePosition => Offset;
+
+        internal float offsetX { get => Advance; set => Advance = value; }
+
         /// <summary>
         /// -99 marks no track alpha this frame; any other value multiplies the colour's alpha when
         /// drawing.
@@ -132,6 +136,8 @@ namespace App.Sessions
         {
             Offset = value;
         }
+
+        public void SetPosition(float value) => SetOffset(value);
 
         public void SetTexCoords(float left, float top, float right, float bottom)
         {
@@ -330,6 +336,8 @@ namespace App.Sessions
                 RecalcMatrix();
             }
         }
+
+        public void Refresh() => Draw();
 
         public void Draw()
         {

@@ -738,6 +738,8 @@ namespace App.Sessions
 			DrawInternal (x, y, HorizontalAlign.Center, VerticalAlign.Middle, text, 0f, shadow);
 		}
 		public void a (sbyte scissorMode) => Begin (scissorMode);
+		public void SetSize (float x, float y) => SetScale (x, y);
+		public float GetCharWidth (char c) => GetCharAdvance (c);
 		public void A (float x, float y) => SetScale (x, y);
 		public void A (float r, float g, float b, float a) => SetColour (r, g, b, a);
 		public void A (float x, float y, TextSetting text, bool shadow) => DrawAligned (x, y, text, shadow);

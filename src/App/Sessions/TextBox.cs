@@ -57,6 +57,18 @@ namespace App.Sessions
 
         internal List<CharTrack> charTracks;
 
+        internal TextBlock fontTexture => font;
+
+        internal global::Core.CardPile fontTextureCharSizes => renderer;
+
+        internal Vector2 localScale => scale;
+
+        internal float symbolOffset => textScale;
+
+        internal float lineHeight => textHeight;
+
+        internal Vector3 localPosition => position;
+
         /// <summary>
         /// Index of the oldest track still advanced; tracks before it have completed and are
         /// skipped.
