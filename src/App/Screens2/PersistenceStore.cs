@@ -214,7 +214,7 @@ namespace Core
 		{
 			if (Background.Mode != 0 && BackgroundImage != null && BackgroundImage.IsLoaded())
 			{
-				BackgroundImage.Blit();
+				BackgroundImage.Draw();
 			}
 		}
 
