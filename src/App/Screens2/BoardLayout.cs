@@ -359,6 +359,12 @@ namespace App.Screens2
 
     public void A(sbyte Typ) { SetDeckSpaceType(Typ); }
 
+    public void SetSpacing(short SpcRank, short Typ) { SetSpaceRule(SpcRank, Typ); }
+
+    public void SetSpacing(CardsCore.Cards.Rank SpcRank, short Typ) { SetSpaceRuleFromRank(SpcRank, Typ); }
+
+    public void SetDeckSpace(sbyte Typ) { SetDeckSpaceType(Typ); }
+
     /// <summary>
     /// Translates a card group into a position type.
     /// </summary>
