@@ -46,7 +46,7 @@ namespace App.Screens2
 		private HelpDialog help;
 		private App.Screens.MenuScreen mainMenu;
 
-		public MenuIds(GameScreen screen, ScreenController screens, ScreenContext context, GuiManager gui, SidePanel sidePanel,
+		public MenuIds(GameScreen screen, ScreenController screens, ScreenContext context, GuiManager gui, ChannelHost sidePanel,
 			PersistenceStore persistence, InputRouter input,
 			bool b0, bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, bool b7, bool b8, bool b9, bool b10, bool b11, bool b12, bool b13,
 			ModulesOptionsGetter modulesOptions, Condition isMainMenu, Condition isOverridden, Hook refreshGame, Condition resetPanel,

@@ -1,4 +1,4 @@
-using App.Screens2;
+using App.Sessions;
 
 namespace App.Screens
 {
@@ -8,8 +8,8 @@ namespace App.Screens
 	public static class TableHooks
 	{
 		/// <summary>
-		/// A command button of the menus was pressed or released; true if the game took it.
+		/// A profile was chosen on the profile pages: the game loads it; true if it did.
 		/// </summary>
-		public delegate bool CommandHandler(GameCommand command, bool pressed);
+		public delegate bool CommandHandler(UserProfile profile, bool quiet, bool skip);
 	}
 }

@@ -8,6 +8,7 @@ using Resources;
 using GamepadController = App.Sessions.RecommendWrapper;
 using HudLayout = App.Options.HudLayout;
 using ScreenRegistry = App.Screens2.MenuPanel;
+using SidePanel = App.Sessions.ChannelHost;
 
 namespace App.Screens
 {
@@ -120,7 +121,7 @@ namespace App.Screens
 		/// and StatusView already built.
 		/// </summary>
 		public TableScreen( GameScreen screen, ScreenController screens, GameController gameController, GuiManager gui,
-			TableHooks.CommandHandler openCallback, SidePanel.CloseCallback closeCallback )
+			TableHooks.CommandHandler openCallback, SidePanel.StatusCallback closeCallback )
 			: base( screen, gui, false )
 		{
 			defaultHandlers = new TableScreen.DefaultHandlers();
@@ -155,7 +156,7 @@ namespace App.Screens
 			ReplayView = new IdleScreen( gameController, this );
 			RebuyView = new MusicBoxScreen( screen, null, this );
 
-			SeatsPanel = new SidePanel( screen, screens, this, gui, openCallback, closeCallback,
+			SeatsPanel = new SidePanel( screen, screens, this, gui, openCallback != null ? new SidePanel.RequestHandler( openCallback ) : null, closeCallback,
 				LanguageManager.GetPhraseAlias( StringTable.Text5411() )?.GetText(), true );
 
 			bool notPhoneFamily = !App.Toolkit.DeviceProfile.IsPhoneFamily();
@@ -332,7 +333,7 @@ namespace App.Screens
 				result = false;
 			// The panels and controllers start only after all screens are registered, and they
 			// start in the same order they were constructed.
-			if( !SeatsPanel.Initialize( true ) )
+			if( !SeatsPanel.RegisterChannels( true ) )
 				result = false;
 			if( !RoundController.Initialize() )
 				result = false;
@@ -429,7 +430,7 @@ namespace App.Screens
 			bool result = true;
 			// Every check runs without returning early; result only turns false, so one pending
 			// part still lets the others update.
-			if( SeatsPanel != null && !SeatsPanel.IsReady() )
+			if( SeatsPanel != null && !SeatsPanel.CanStart() )
 				result = false;
 			if( RoundController != null && !RoundController.IsReady() )
 				result = false;
@@ -454,7 +455,7 @@ namespace App.Screens
 		public void ResetAll()
 		{
 			if( SeatsPanel != null )
-				SeatsPanel.Reset();
+				SeatsPanel.Shutdown();
 			if( RoundController != null )
 				RoundController.Reset();
 			if( TableRules != null )

@@ -1,15 +1,16 @@
+using App.Screens;
 using App.Screens2;
-using App.Sessions;
 using App.Toolkit;
 using Core;
 
-namespace App.Screens
+namespace App.Sessions
 {
 	/// <summary>
-	/// The country picker: the page lists the country names of the flag set; a row click selects
-	/// one and the confirm button hands its code to the handler given to Open.
+	/// The country page of the profile channels (the country picker): the page lists the country
+	/// names of the flag set; a row click selects one and the confirm button hands its code to the
+	/// handler given to Open.
 	/// </summary>
-	public class CountryPanel : SimplePage
+	public class PageChannel : SimplePage
 	{
 		public delegate void SelectedHandler(string countryCode);
 
@@ -18,16 +19,11 @@ namespace App.Screens
 		private SelectedHandler selected;
 		private int selectedRow;
 
-		public CountryPanel(ScreenContext context, CountryFlagSet countries, string title) : base(context)
+		public PageChannel(GuiManager gui, ScreenContext context, CountryFlagSet countries, string title, bool enabled) : base(gui, context)
 		{
 			this.countries = countries;
 			this.title = title;
 			this.selectedRow = -1;
-		}
-
-		public bool IsOpen()
-		{
-			return selected != null;
 		}
 
 		/// <summary>
@@ -43,17 +39,6 @@ namespace App.Screens
 				return false;
 			}
 			return true;
-		}
-
-		/// <summary>
-		/// Closes the picker with no choice made.
-		/// </summary>
-		public void Cancel()
-		{
-			if (selected == null)
-				return;
-			selected = null;
-			Hide();
 		}
 
 		/// <summary>
