@@ -227,7 +227,7 @@ namespace App.Screens
 					gameController.ResetPanel();
 					return true;
 				},
-				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
+				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				() => gameController?.GetCurrentGame( true )?.CountryCode,
 				true, true,
 				LanguageManager.GetPhraseAlias( StringTable.Text5412() )?.GetText(),
@@ -242,7 +242,7 @@ namespace App.Screens
 			// The screen's own loading indicator is passed in here, while SessionTimer uses the
 			// host's indicator.
 			Bankroll = new GamepadController( this, SessionTimer,
-				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
+				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
 			// These three entries expose AnteControl, SideBetControl and StatusView through
