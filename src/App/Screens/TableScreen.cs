@@ -455,7 +455,7 @@ namespace App.Screens
 		public void ResetAll()
 		{
 			if( SeatsPanel != null )
-				SeatsPanel.Shutdown();
+				SeatsPanel.SetKeyState();
 			if( RoundController != null )
 				RoundController.Reset();
 			if( TableRules != null )
