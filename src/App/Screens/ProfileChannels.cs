@@ -81,7 +81,7 @@ namespace App.Sessions
 	/// The message page of the profile channels: it shows the text it is given, and its button
 	/// goes back to the profile page.
 	/// </summary>
-	public class ErrorChannel : ResponsivePage
+	public class ErrorChannel : App.Screens.ResponsivePage
 	{
 		private ChannelHost host;
 
