@@ -39,6 +39,23 @@ namespace App.Screens
 			return selectedGame;
 		}
 
+		public int H() { return GetSelectedGame(); }
+
+		/// <summary>
+		/// Deals the given game with the given seed: it becomes the chosen game and the game
+		/// core's game.
+		/// </summary>
+		public void A(int gameIndex, bool quiet, uint seed)
+		{
+			selectedGame = gameIndex;
+			if (game.GetGameCore() == null)
+				return;
+			game.GetGameCore().SelectGame(gameIndex);
+			game.GetHints().StartNewGame(seed);
+		}
+
+		public void A(bool quiet, uint seed, bool keep, int gameIndex) { A(gameIndex, quiet, seed); }
+
 		/// <summary>
 		/// Shows the given page of the menu: the page is rebuilt for it.
 		/// </summary>

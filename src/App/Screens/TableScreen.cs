@@ -61,6 +61,8 @@ namespace App.Screens
 
 		public SettingsScreen GetChipControl() { Diagnostics2.Assert( ChipControl != null, "options screen is null" ); return ChipControl; }
 
+		public SettingsScreen c() { return GetChipControl(); }
+
 		public GraphsScreen GetHandControl() { Diagnostics2.Assert( HandControl != null, "game scoreboard widget is null" ); return HandControl; }
 
 		public ScoreboardScreen GetTableCards() { Diagnostics2.Assert( TableCards != null, "pause screen is null" ); return TableCards; }
