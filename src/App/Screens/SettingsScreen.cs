@@ -69,6 +69,8 @@ namespace App.Screens
 			}
 		}
 
+		public void A(sbyte index) { SetPage(index); }
+
 		/// <summary>
 		/// The camera zoom of the menu's table view: none of its own, the camera keeps its zoom.
 		/// </summary>
