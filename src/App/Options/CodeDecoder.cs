@@ -1,29 +1,30 @@
 using System;
+using System.Text;
 
 namespace App.Toolkit
 {
 	/// <summary>
-	/// Reads an activation code: URL-safe Base64 text of an encrypted block (16-byte IV, then the
-	/// data), decrypted with the project's AES store under the given key.
+	/// Reads an activation code: URL-safe Base64 of the data mixed with the repeated key bytes, the
+	/// encoding Be writes.
 	/// </summary>
 	public static class CodeDecoder
 	{
 		/// <summary>
-		/// The data the code holds, decrypted with the key; null when the code isn't readable.
+		/// The data the code holds, unmixed with the key; null when the code isn't readable.
 		/// </summary>
 		public static byte[] DecodeBytes(string key, string code)
 		{
 			byte[] data = ReadCode(code);
-			if (data == null)
+			if (data == null || StringUtil.A(key))
 			{
 				return null;
 			}
-			CryptoStore store = new CryptoStore(key, false);
-			if (!store.HasKey())
+			byte[] keyBytes = Encoding.UTF8.GetBytes(key);
+			for (int i = 0; i < data.Length; i++)
 			{
-				return null;
+				data[i] = (byte)(data[i] ^ keyBytes[i % keyBytes.Length]);
 			}
-			return store.Decrypt(data);
+			return data;
 		}
 
 		/// <summary>
