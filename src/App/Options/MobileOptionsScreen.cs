@@ -30,6 +30,8 @@ namespace App.Options
 		public override void a()
 		{
 		}
+		public void Refresh() { a(); }
+		public void HandleObject(object _data) { A(_data); }
 		public override void A(Message _message)
 		{
 		}

@@ -18,6 +18,10 @@ namespace App.Options
         {
         }
 
+        public void OnReset() { a(); }
+
+        public void OnStateRestored(object stateParam) { A(stateParam); }
+
         public override void A(Message j)
         {
         }
