@@ -36,16 +36,6 @@ namespace CardsCore
 		public delegate string StyleInfo(XFileType type);
 		public delegate string LayoutInfo(PathType type);
 
-		/// <summary>
-		/// One deck design of the catalogue: built in, or a user deck in its own folder.
-		/// </summary>
-		public class CardDeck
-		{
-		}
-	}
-
-	public struct CardAttributes
-	{
 	}
 
 	public enum MoveKind : sbyte

@@ -8,6 +8,7 @@ using Resources;
 using GamepadController = App.Sessions.RecommendWrapper;
 using HudLayout = App.Options.HudLayout;
 using ScreenRegistry = App.Screens2.MenuPanel;
+using SidePanel = App.Sessions.ChannelHost;
 
 namespace App.Screens
 {
@@ -59,6 +60,8 @@ namespace App.Screens
 		public App.Options.GameScreen GetBetControl() { Diagnostics2.Assert( BetControl != null, "Main menu control is null" ); return BetControl; }
 
 		public SettingsScreen GetChipControl() { Diagnostics2.Assert( ChipControl != null, "options screen is null" ); return ChipControl; }
+
+		public SettingsScreen c() { return GetChipControl(); }
 
 		public GraphsScreen GetHandControl() { Diagnostics2.Assert( HandControl != null, "game scoreboard widget is null" ); return HandControl; }
 
@@ -120,7 +123,7 @@ namespace App.Screens
 		/// and StatusView already built.
 		/// </summary>
 		public TableScreen( GameScreen screen, ScreenController screens, GameController gameController, GuiManager gui,
-			TableHooks.CommandHandler openCallback, SidePanel.CloseCallback closeCallback )
+			TableHooks.CommandHandler openCallback, SidePanel.StatusCallback closeCallback )
 			: base( screen, gui, false )
 		{
 			defaultHandlers = new TableScreen.DefaultHandlers();
@@ -155,7 +158,7 @@ namespace App.Screens
 			ReplayView = new IdleScreen( gameController, this );
 			RebuyView = new MusicBoxScreen( screen, null, this );
 
-			SeatsPanel = new SidePanel( screen, screens, this, gui, openCallback, closeCallback,
+			SeatsPanel = new SidePanel( screen, screens, this, gui, openCallback != null ? new SidePanel.RequestHandler( openCallback ) : null, closeCallback,
 				LanguageManager.GetPhraseAlias( StringTable.Text5411() )?.GetText(), true );
 
 			bool notPhoneFamily = !App.Toolkit.DeviceProfile.IsPhoneFamily();
@@ -226,7 +229,7 @@ namespace App.Screens
 					gameController.ResetPanel();
 					return true;
 				},
-				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
+				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				() => gameController?.GetCurrentGame( true )?.CountryCode,
 				true, true,
 				LanguageManager.GetPhraseAlias( StringTable.Text5412() )?.GetText(),
@@ -241,7 +244,7 @@ namespace App.Screens
 			// The screen's own loading indicator is passed in here, while SessionTimer uses the
 			// host's indicator.
 			Bankroll = new GamepadController( this, SessionTimer,
-				() => gameController?.GetCurrentGame( true )?.GetDisplayName( true ),
+				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
 			// These three entries expose AnteControl, SideBetControl and StatusView through
@@ -332,7 +335,7 @@ namespace App.Screens
 				result = false;
 			// The panels and controllers start only after all screens are registered, and they
 			// start in the same order they were constructed.
-			if( !SeatsPanel.Initialize( true ) )
+			if( !SeatsPanel.RegisterChannels( true ) )
 				result = false;
 			if( !RoundController.Initialize() )
 				result = false;
@@ -429,7 +432,7 @@ namespace App.Screens
 			bool result = true;
 			// Every check runs without returning early; result only turns false, so one pending
 			// part still lets the others update.
-			if( SeatsPanel != null && !SeatsPanel.IsReady() )
+			if( SeatsPanel != null && !SeatsPanel.CanStart() )
 				result = false;
 			if( RoundController != null && !RoundController.IsReady() )
 				result = false;
@@ -454,7 +457,7 @@ namespace App.Screens
 		public void ResetAll()
 		{
 			if( SeatsPanel != null )
-				SeatsPanel.Reset();
+				SeatsPanel.SetKeyState();
 			if( RoundController != null )
 				RoundController.Reset();
 			if( TableRules != null )
