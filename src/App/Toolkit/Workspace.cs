@@ -167,7 +167,7 @@ namespace App.Toolkit
             // Viewport
             ScreenViewport = new Microsoft.Xna.Framework.Graphics.Viewport(0, 0, Context.Game.Scaler.GetTargetSize().W, Context.Game.Scaler.GetTargetSize().H, 0, 1);
             CameraViewport = new Microsoft.Xna.Framework.Graphics.Viewport(0, 0, Context.Game.Scaler.GetTargetSize().W, Context.Game.Scaler.GetTargetSize().H, 0, 1);
-            Bounds.Set(0f, 0f, (float)Context.Game.Scaler.GetTargetSize().W, (float)Context.Game.Scaler.GetTargetSize().H);
+            Bounds = new Engine.Dimension(0f, 0f, (float)Context.Game.Scaler.GetTargetSize().W, (float)Context.Game.Scaler.GetTargetSize().H);
             IsShown = true;
 
             Title = title;
@@ -226,7 +226,7 @@ namespace App.Toolkit
 
             Panel panel = Layers[(byte)currentLayout][0];
 
-            Bounds.Set(ref panel.Bounds);
+            Bounds.A(ref panel.Bounds);
 
             HasBounds = true;
             return true;
@@ -1294,7 +1294,7 @@ namespace App.Toolkit
                 return;
 
             DisplayScaler scaler = Context.Scaler;
-            Microsoft.Xna.Framework.Vector2 middle = panel.Bounds.Center;
+            Microsoft.Xna.Framework.Vector2 middle = new Microsoft.Xna.Framework.Vector2(panel.Bounds.CenterX, panel.Bounds.CenterY);
             scaler.SetMouseScaled(ref middle);
         }
 
