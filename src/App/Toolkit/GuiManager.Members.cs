@@ -114,6 +114,26 @@ namespace App.Toolkit
 
 		public GuiStyle GetStyle() { return style; }
 
+		/// <summary>
+		/// Clipping of what the GUI draws next.
+		/// </summary>
+		public class GuiCanvas
+		{
+			private GuiManager gui;
+
+			public GuiCanvas(GuiManager gui) { this.gui = gui; }
+
+			public void SetClip(Engine.Dimension area)
+			{
+				if (gui.vP == null || gui.vP.GraphicsDevice == null)
+					return;
+				Engine.Dimension screen = gui.Scaler != null ? gui.Scaler.ScaleDimension(area) : area;
+				gui.vP.GraphicsDevice.ScissorRectangle = new Rectangle((int)screen.X, (int)screen.Y, (int)screen.W, (int)screen.H);
+			}
+		}
+
+		public GuiCanvas Canvas { get { return new GuiCanvas(this); } }
+
 		public ThemeSettings GetTheme() { return Theme; }
 
 		public ViewFactory Root { get { return views; } }
@@ -204,6 +224,11 @@ namespace App.Toolkit
 		/// A prompt or an open screen takes the input.
 		/// </summary>
 		public bool IsBlocking() { return HasPrompt() || IsOpen(); }
+
+		/// <summary>
+		/// A screen was closed during this frame.
+		/// </summary>
+		public bool IsClosing() { return closing; }
 
 		/// <summary>
 		/// Close toasts that are still showing; true if there was one.
@@ -383,6 +408,7 @@ namespace App.Toolkit
 		public void SetStatus(string title, string text) { ShowMessage(title, text, 2d, false); }
 		public void B(string text) { ShowToast(text, 2d); }
 		public void ShowStatus(string title, TextSetting text) { SetStatus(title, text); }
+		public void ShowStatus(string title, string text) { SetStatus(title, text); }
 
 		/// <summary>
 		/// A prompt with a text field bound to a string holder.

@@ -275,6 +275,11 @@ namespace App.Toolkit
 
 		private bool drawing;
 
+		/// <summary>
+		/// A screen was closed this frame.
+		/// </summary>
+		private bool closing;
+
 		private float promptWidth;
 
 		private float promptHeight;
@@ -464,6 +469,7 @@ namespace App.Toolkit
 
 		public void CloseScreen()
 		{
+			closing = true;
 			if (activeContext != null)
 				activeContext.Close();
 			TopWorkspace = null;
@@ -471,6 +477,7 @@ namespace App.Toolkit
 
 		public void CloseAll()
 		{
+			closing = true;
 			prompts.Clear();
 			foreach (ScreenContext context in contexts)
 				context.Close();
@@ -775,6 +782,7 @@ namespace App.Toolkit
 		/// </summary>
 		public void Update()
 		{
+			closing = false;
 			Prompt prompt = GetPrompt();
 			if (prompt != null && prompt.Timeout > 0d && vP != null && vP.NX - prompt.Opened >= prompt.Timeout)
 				ClosePrompt(PromptResult.None);

@@ -21,6 +21,107 @@ namespace App.Screens2
 		public PanelSettings Settings = new PanelSettings();
 
 		/// <summary>
+		/// One row of widgets in the panel's arrangement; an empty row is a gap.
+		/// </summary>
+		public class Row
+		{
+			public List<TextBox2> Widgets;
+
+			public Row(params TextBox2[] widgets) { Widgets = new List<TextBox2>(widgets); }
+		}
+
+		public class bsd : Row
+		{
+			public bsd(params TextBox2[] widgets) : base(widgets) { }
+		}
+
+		/// <summary>
+		/// A key command for the panel; true if it was taken.
+		/// </summary>
+		public delegate bool bru(GameCommand command, Panel source);
+
+		public bru KeyHandler;
+
+		/// <summary>
+		/// The rows the focus moves through: up and down between rows, left and right in one.
+		/// </summary>
+		public List<Row> Rows = new List<Row>();
+
+		public void A(bru handler) { KeyHandler = handler; }
+
+		public void Arrange(List<Row> rows)
+		{
+			Rows = new List<Row>(rows);
+			List<TextBox2> order = new List<TextBox2>();
+			foreach (Row row in Rows)
+			{
+				foreach (TextBox2 widget in row.Widgets)
+				{
+					if (widget != null)
+						order.Add(widget);
+				}
+			}
+			FocusOrder = order;
+		}
+
+		public void AddRows(List<Row> rows)
+		{
+			List<Row> all = new List<Row>(Rows);
+			all.AddRange(rows);
+			Arrange(all);
+		}
+
+		public void A(List<bsd> rows) { AddRows(new List<Row>(rows)); }
+
+		/// <summary>
+		/// Drop the row arrangement.
+		/// </summary>
+		public void aj()
+		{
+			Rows.Clear();
+			FocusOrder = null;
+		}
+
+		/// <summary>
+		/// Move the focus through the rows; false when there is no row arrangement to follow.
+		/// </summary>
+		public bool MoveInRows(int dx, int dy)
+		{
+			if (Focused == null || Rows.Count == 0)
+				return false;
+			int rowIndex = Rows.FindIndex(r => r.Widgets.Contains(Focused));
+			if (rowIndex < 0)
+				return false;
+			int column = Rows[rowIndex].Widgets.IndexOf(Focused);
+			if (dx != 0)
+			{
+				for (int c = column + dx; c >= 0 && c < Rows[rowIndex].Widgets.Count; c += dx)
+				{
+					TextBox2 widget = Rows[rowIndex].Widgets[c];
+					if (widget != null && widget.CanTakeFocus())
+					{
+						Focused = widget;
+						return true;
+					}
+				}
+				return true;
+			}
+			for (int r = rowIndex + dy; r >= 0 && r < Rows.Count; r += dy)
+			{
+				List<TextBox2> widgets = Rows[r].Widgets;
+				for (int c = System.Math.Min(column, widgets.Count - 1); c >= 0; c--)
+				{
+					if (widgets[c] != null && widgets[c].CanTakeFocus())
+					{
+						Focused = widgets[c];
+						return true;
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// The widgets in the order the focus moves through them, when set.
 		/// </summary>
 		public List<TextBox2> FocusOrder;

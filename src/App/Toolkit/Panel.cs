@@ -379,6 +379,8 @@ namespace App.Screens2
 		/// </summary>
 		public bool MoveFocus(int dx, int dy)
 		{
+			if ((dx != 0 || dy != 0) && MoveInRows(dx, dy))
+				return true;
 			TextBox2 best = null;
 			float bestDistance = float.MaxValue;
 			float cx = Focused != null ? Focused.Bounds.X + Focused.Bounds.W / 2f : Bounds.X;
@@ -429,6 +431,8 @@ namespace App.Screens2
 		/// </summary>
 		public bool HandleInput(GameCommand command)
 		{
+			if (KeyHandler != null && KeyHandler(command, this))
+				return true;
 			if (Focused != null && Focused.HandleCommand(command))
 				return true;
 			return HandleAction(command);

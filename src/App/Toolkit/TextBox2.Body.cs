@@ -121,6 +121,15 @@ namespace App.Toolkit
 			TextValues[0].SetText(text);
 		}
 
+		/// <summary>
+		/// A widget of the GUI that a list or another widget places itself (parent may be null).
+		/// </summary>
+		public TextBox2(GuiManager host, string name, Panel parent, CommandCode code, string style, string text, float x, float y, float w, float h)
+			: this(parent, name, code, style, text, x, y, w, h)
+		{
+			Host = host;
+		}
+
 		#region Text
 
 		/// <summary>

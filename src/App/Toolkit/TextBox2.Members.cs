@@ -168,6 +168,8 @@ namespace App.Toolkit
 				B(holder.A());
 		}
 
+		public void Bind(Engine.StringHolder holder, int maxLength) { BindText(holder, null, maxLength); }
+
 		public void MakeReadOnly()
 		{
 			Bindings.TextBinding = null;
@@ -233,6 +235,7 @@ namespace App.Toolkit
 
 		public void SetScale(float x, float y) { B(x, y); }
 		public void SetTextScale(float x, float y) { B(x, y); }
+		public void SetScale(float scale) { B(scale, scale); }
 		public void SetColour(float r, float g, float b, float a) { B(r, g, b, a); }
 		public void SetTextColour(float r, float g, float b, float a) { B(r, g, b, a); }
 		public void SetTextColour(Engine.ColourRGBA colour) { Colour = colour; }

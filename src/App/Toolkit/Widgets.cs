@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using App.Screens2;
 using App.Sessions;
@@ -32,6 +33,23 @@ namespace App.Toolkit
 		/// The slider's value (0 to 1).
 		/// </summary>
 		public float J() { return Value; }
+
+		public float K() { return Value; }
+
+		public delegate void bqw(Slider slider);
+
+		/// <summary>
+		/// Bind the slider to a value; the handler runs when the user moves it.
+		/// </summary>
+		public void A<T>(T value, bqw handler, bool notify)
+		{
+			Value = Convert.ToSingle(value);
+			Changed = handler != null ? new ControlEventHandler(w => handler(this)) : null;
+			if (notify && handler != null)
+				handler(this);
+		}
+
+		public void Bind<T>(T value, bqw handler, bool notify = false) { A(value, handler, notify); }
 
 		public float MinValue;
 
