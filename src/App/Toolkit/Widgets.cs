@@ -17,24 +17,17 @@ namespace App.Toolkit
 			: base(parent, name, CommandCode.One, style, text, x, y, w, h)
 		{
 		}
-	}
 
-	/// <summary>
-	/// A button that steps through a list of values (a selector).
-	/// </summary>
-	public class Slider : ButtonControl
-	{
-		public Slider(Panel parent, string name, string style, string text, float x, float y, float w, float h)
-			: base(parent, name, style, text, x, y, w, h)
-		{
-		}
 
 		/// <summary>
 		/// The slider's value (0 to 1).
 		/// </summary>
 		public float J() { return Value; }
 
-		public float K() { return Value; }
+		/// <summary>
+		/// The value as a whole number (a 0 to 100 range).
+		/// </summary>
+		public byte K() { return (byte)Math.Round(Value); }
 
 		public delegate void bqw(Slider slider);
 
@@ -44,9 +37,9 @@ namespace App.Toolkit
 		public void A<T>(T value, bqw handler, bool notify)
 		{
 			Value = Convert.ToSingle(value);
-			Changed = handler != null ? new ControlEventHandler(w => handler(this)) : null;
+			Changed = handler != null ? new ControlEventHandler(w => handler((Slider)this)) : null;
 			if (notify && handler != null)
-				handler(this);
+				handler((Slider)this);
 		}
 
 		public void Bind<T>(T value, bqw handler, bool notify = false) { A(value, handler, notify); }
@@ -79,6 +72,17 @@ namespace App.Toolkit
 				return true;
 			}
 			return base.HandlePointerEvent(ev);
+		}
+		}
+
+	/// <summary>
+	/// A button that steps through a list of values (a selector).
+	/// </summary>
+	public class Slider : ButtonControl
+	{
+		public Slider(Panel parent, string name, string style, string text, float x, float y, float w, float h)
+			: base(parent, name, style, text, x, y, w, h)
+		{
 		}
 	}
 
