@@ -146,6 +146,29 @@ namespace Core
 		private ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		private bjc rotation = bjc.aUU;
 		private MouseState lastMouse;
+		private KeyboardState lastKeys;
+
+		/// <summary>
+		/// The keys that stand for a command, as the text fields read them (KeyMap's characters,
+		/// TextBox2's editing keys).
+		/// </summary>
+		private static readonly Dictionary<Keys, App.Screens2.GameCommand> keyCommands = new Dictionary<Keys, App.Screens2.GameCommand>
+		{
+			{ Keys.Enter, App.Screens2.GameCommand.lU },
+			{ Keys.Escape, App.Screens2.GameCommand.lV },
+			{ Keys.Left, App.Screens2.GameCommand.MR },
+			{ Keys.Right, App.Screens2.GameCommand.mr },
+			{ Keys.Home, App.Screens2.GameCommand.Mk },
+			{ Keys.End, App.Screens2.GameCommand.lt },
+			{ Keys.Back, App.Screens2.GameCommand.lF },
+			{ Keys.Space, App.Screens2.GameCommand.mX },
+			{ Keys.OemMinus, App.Screens2.GameCommand.mh },
+			{ Keys.Subtract, App.Screens2.GameCommand.mh },
+			{ Keys.OemPeriod, App.Screens2.GameCommand.mi },
+			{ Keys.Decimal, App.Screens2.GameCommand.mi },
+			{ Keys.C, App.Screens2.GameCommand.lJ },
+			{ Keys.V, App.Screens2.GameCommand.NA },
+		};
 
 		public DeviceProfile(bool fullScreen, ScreenSize? windowSize, string contentFolder, string windowTitle, bool resizable, ScreenSize? fullScreenSize, string iconPath, ScreenFlags flags)
 		{
@@ -416,7 +439,7 @@ namespace Core
 		}
 
 		/// <summary>
-		/// Turns the mouse and touch changes of this frame into input events, in
+		/// Turns the mouse, touch and command-key changes of this frame into input events, in
 		/// 640x480 design coordinates, and hands each to HandleInput.
 		/// </summary>
 		private void PollInput()
@@ -461,6 +484,44 @@ namespace Core
 				e = NewEvent(type, touchPosition);
 				HandleInput(ref e);
 			}
+
+			KeyboardState keys = Keyboard.GetState();
+			foreach (Keys key in keys.GetPressedKeys())
+			{
+				App.Screens2.GameCommand command;
+				if (!TryGetCommand(key, out command))
+					continue;
+				e = NewEvent(lastKeys.IsKeyDown(key) ? App.Toolkit.InputEvents.EventType.CommandRepeat : App.Toolkit.InputEvents.EventType.Command, position);
+				e.Command = command;
+				e.Pressed = true;
+				HandleInput(ref e);
+			}
+			foreach (Keys key in lastKeys.GetPressedKeys())
+			{
+				App.Screens2.GameCommand command;
+				if (keys.IsKeyDown(key) || !TryGetCommand(key, out command))
+					continue;
+				e = NewEvent(App.Toolkit.InputEvents.EventType.Command, position);
+				e.Command = command;
+				e.Pressed = false;
+				HandleInput(ref e);
+			}
+			lastKeys = keys;
+		}
+
+		private static bool TryGetCommand(Keys key, out App.Screens2.GameCommand command)
+		{
+			if (key >= Keys.D0 && key <= Keys.D9)
+			{
+				command = App.Screens2.GameCommand.Digit0 + (key - Keys.D0);
+				return true;
+			}
+			if (key >= Keys.NumPad0 && key <= Keys.NumPad9)
+			{
+				command = App.Screens2.GameCommand.Digit0 + (key - Keys.NumPad0);
+				return true;
+			}
+			return keyCommands.TryGetValue(key, out command);
 		}
 
 		private static App.Toolkit.InputEvents.InputEvent NewEvent(App.Toolkit.InputEvents.EventType type, Vector2 position)
