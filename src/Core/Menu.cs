@@ -2255,6 +2255,10 @@ namespace Core
 			return state.TopInset;
 		}
 
+		public bool HasMargin() { return GetTopInset() > 0; }
+
+		public int GetMargin() { return GetTopInset(); }
+
 		public Microsoft.Xna.Framework.Graphics.Viewport GetViewport()
 		{
 			if (!state.IsActive || state.TopInset <= 0)
