@@ -208,6 +208,11 @@ namespace CardsCore
 			SetPose(ref position, ref rotation);
 		}
 
+		public void SetTransform(ref Vector3? position, ref Vector3? rotation, ref Vector3? stretch)
+		{
+			SetPose(ref position, ref rotation, ref stretch);
+		}
+
 		/// <summary>
 		/// Gives the card a face: suit 0 to 3 and rank 1 (ace) to 13 (king).
 		/// </summary>

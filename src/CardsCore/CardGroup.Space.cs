@@ -5,5 +5,16 @@ namespace CardsCore
 		/// <summary>The picture of the group's empty space and its frame.</summary>
 		public Core.CardPile SpacePile;
 		public sbyte SpaceIndex;
+
+		public ref Core.CardPile x { get { return ref SpacePile; } }
+
+		/// <summary>
+		/// Draws the group with the cards that own it.
+		/// </summary>
+		public void Draw()
+		{
+			if (owner != null)
+				owner.DrawGroup(this);
+		}
 	}
 }

@@ -11,7 +11,7 @@ namespace CardsCore
 	/// </summary>
 	public partial class CardGroup
 	{
-		public enum AlignType : sbyte { Stacked, VertFromTop, HorzFromLeft, VertFromBottom, HorzFromRight }
+		public enum AlignType : sbyte { Stacked, VertFromTop, HorzFromLeft, VertFromBottom, HorzFromRight, HorzSpreadFan1 }
 
 		/// <summary>
 		/// The settings of a group.
@@ -36,6 +36,10 @@ namespace CardsCore
 			public short UserData;
 			public sbyte DeckIndex;
 			public string Name;
+			public Vector2 Scale;
+
+			/// <summary>The place code the group was set up with (see Init).</summary>
+			public short UserData1 { get { return UserData; } set { UserData = value; } }
 		}
 
 		/// <summary>
@@ -73,6 +77,7 @@ namespace CardsCore
 			Info.Name = name;
 			Info.Render = true;
 			Info.Visible = true;
+			Info.Scale = Vector2.One;
 		}
 
 		public CardGroup(Cards cards, ref Compact compact, string name) : this(cards, name)
@@ -91,6 +96,7 @@ namespace CardsCore
 		}
 
 		public ref Vars w { get { return ref Info; } }
+		public ref Vars Definition { get { return ref Info; } }
 		public ref Vars Faces { get { return ref Info; } }
 		public short NumCards { get { return Info.NumCards; } }
 		public Card[] CardList { get { return cards; } }
@@ -120,6 +126,45 @@ namespace CardsCore
 			Info.Angle = angle;
 			Resize(maxCards);
 			Info.NumCards = 0;
+		}
+
+		public void Setup(Cards cards, string name, short maxCards, short deckIndex, bool render, bool visible, float x, float y, float z, bool rotateReverse, AlignType align, short unused, float stackHeight, float stepY, float stepX, float compactStepY, bool renderSpaceIfEmpty, short userData, short angle)
+		{
+			Init(cards, name, maxCards, (sbyte)deckIndex, render, visible, x, y, z, rotateReverse, align, (sbyte)unused, stackHeight, stepY, stepX, compactStepY, renderSpaceIfEmpty, userData, angle);
+		}
+
+		/// <summary>
+		/// Hands the group to cards and lays its cards out.
+		/// </summary>
+		public void Finish(Cards cards)
+		{
+			SetOwner(cards);
+			Rearrange();
+		}
+
+		/// <summary>
+		/// Stretches the group (with cards, its cards too) across and down.
+		/// </summary>
+		public void SetScale(float x, float y, bool cards)
+		{
+			Info.Scale = new Vector2(x, y);
+			UpdateWorld();
+			if (cards)
+			{
+				foreach (Card card in this.cards)
+				{
+					card.Stretch = new Vector3(x, y, 1f);
+					card.Refresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Puts a new card of the face given on top.
+		/// </summary>
+		public bool AddCard(bool faceUp, Cards.Suit suit, Cards.Rank rank, sbyte deckNum, bool arrange)
+		{
+			return Add(new Card(suit, rank, deckNum, faceUp), true, faceUp, arrange);
 		}
 
 		private void Resize(int capacity)
@@ -283,6 +328,13 @@ namespace CardsCore
 				Vector3 pos = Vector3.Zero;
 				switch (Info.Align)
 				{
+					case AlignType.HorzSpreadFan1:
+						// A hand of cards: spread across around the centre, each turned a little.
+						float offset = i - (count - 1) * 0.5f;
+						pos.X = stepX * offset;
+						if (!keepRotation)
+							card.Rotation = new Vector3(0f, 0f, Info.Angle - offset * 0.1f);
+						break;
 					case AlignType.VertFromTop:
 						pos.Y = -stepY * i;
 						break;
@@ -299,7 +351,7 @@ namespace CardsCore
 				pos.Z = stepZ * i;
 				card.Position = pos;
 				card.World = Info.Pos + pos;
-				if (!keepRotation)
+				if (!keepRotation && Info.Align != AlignType.HorzSpreadFan1)
 					card.Rotation = new Vector3(0f, 0f, Info.Angle);
 			}
 		}
@@ -319,7 +371,8 @@ namespace CardsCore
 		/// </summary>
 		public void UpdateWorld()
 		{
-			World = Matrix.CreateRotationZ(Info.Angle) * Matrix.CreateTranslation(Info.Pos);
+			Vector2 scale = Info.Scale == Vector2.Zero ? Vector2.One : Info.Scale;
+			World = Matrix.CreateScale(scale.X, scale.Y, 1f) * Matrix.CreateRotationZ(Info.Angle) * Matrix.CreateTranslation(Info.Pos);
 		}
 
 		/// <summary>
@@ -328,6 +381,11 @@ namespace CardsCore
 		public void SetTransform(ref Vector3 rotation, float time)
 		{
 			World = Matrix.CreateRotationX(rotation.X * time) * Matrix.CreateRotationY(rotation.Y * time) * Matrix.CreateRotationZ(rotation.Z * time + Info.Angle) * Matrix.CreateTranslation(Info.Pos);
+		}
+
+		public bool IsEmpty()
+		{
+			return Info.NumCards == 0;
 		}
 
 		public bool IsVisible()
@@ -510,6 +568,10 @@ namespace CardsCore
 
 		// Short names used by the obfuscated callers.
 		public short f() { return Info.NumCards; }
+		/// <summary>Sets how many cards count as in the group, for a check on part of it.</summary>
+		public void c(short count) { Info.NumCards = count; }
+		public string G() { return Info.Name; }
+		public bool S() { return IsEmpty(); }
 		public short R() { return Info.MaxCards; }
 		public Card A(int index) { return GetCard(index); }
 		public Card A(int index, bool keep)

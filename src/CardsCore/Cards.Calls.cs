@@ -20,16 +20,22 @@ namespace CardsCore
 		}
 
 		/// <summary>
-		/// The layer choices of the deck loaded, as a deck upload sends them.
+		/// The games dealt and won with these cards, as a deck upload sends them.
 		/// </summary>
 		public class StatsData
 		{
-			public CardAttributes Attributes;
+			public int GamesPlayed;
+			public int GamesWon;
 		}
+
+		public StatsData Stats = new StatsData();
+
+		public void PlayNewGame() { Stats.GamesPlayed++; }
+
+		public void PlayWin() { Stats.GamesWon++; }
 
 		public CardsInfoData CardsInfo { get { return new CardsInfoData { Name = ActiveFileName, Design = CardPile }; } }
 
-		public StatsData Stats { get { return new StatsData { Attributes = Attributes }; } }
 
 		public CardSpriteGroup[] SpriteGroups { get { return Categories; } }
 
@@ -42,6 +48,13 @@ namespace CardsCore
 		}
 
 		public void StopSlot(int slot, bool invokeCallbacks) { ClearSlot(slot, invokeCallbacks); }
+
+		public static bool SwapFaces(Card first, Card second, bool keepState) { return TrySwapCards(first, second, keepState); }
+
+		/// <summary>
+		/// Ends the slot animation that runs, with its callbacks when invokeCallbacks is set.
+		/// </summary>
+		public void StopAnimation(bool invokeCallbacks) { ClearSlot(ActiveSlot, invokeCallbacks); }
 
 		public void StopAll(bool invokeCallbacks)
 		{
@@ -99,6 +112,36 @@ namespace CardsCore
 		public void SetHandler(DropCardHandler handler) { SetWager(handler); }
 
 		public CardDeck GetDeck(string name) { return GetCard(name); }
+
+		/// <summary>
+		/// The faces of the deck are all built.
+		/// </summary>
+		public bool y() { return !NeedsRebuild(); }
+
+		/// <summary>
+		/// Loads the back, shadow, space, highlight and outline pictures through the path
+		/// resolvers set before.
+		/// </summary>
+		public bool z()
+		{
+			bool loaded = LoadBackTexture();
+			loaded &= LoadShadowTexture();
+			loaded &= LoadSpacesTexture();
+			loaded &= LoadHighlight();
+			loaded &= LoadOutline();
+			return loaded;
+		}
+
+		/// <summary>
+		/// The model scale on each axis and the card size it is multiplied by.
+		/// </summary>
+		public bool a(float scaleX, float scaleY, float scaleZ, float cardSize)
+		{
+			CardSize = cardSize;
+			return SetScale(scaleX, scaleY, scaleZ);
+		}
+
+		public bool a(Suit suit, Rank rank) { return CheckCard((int)suit, (int)rank); }
 
 		/// <summary>
 		/// The settings the constructor starts from.

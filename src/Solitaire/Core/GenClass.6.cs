@@ -601,6 +601,9 @@ namespace Solitaire.Core
 			public bool[] Flags = new bool[4];
 			public short[] Limits = new short[16];
 
+			public GameCode GameCode { get { return Code; } }
+			public bool[] AutoplayFlags { get { return Flags; } }
+
 			public GameDefinition()
 			{
 			}

@@ -68,10 +68,10 @@ namespace Solitaire.Core
 
 		// Pointer, selection and drag state.
 		/// <summary>0 idle, 1 picking up for a trial, 2 trial moves running.</summary>
-		private int add;
+		public int add;
 		public Vector3 DragPosition;
 		public short CurrentPlace;
-		private short SavedPlaceCode;
+		public short SavedPlaceCode;
 		private short PlaceBackup;
 		public int SelectedGroupIndex = -1;
 		private bool hoveredGroupFaceDown;
@@ -88,10 +88,10 @@ namespace Solitaire.Core
 		private float accumulatedPush;
 		private float pushDivisor;
 		private Vector2 pushVelocity;
-		private float LayoutOffset;
-		private float LayoutScale;
+		public float LayoutOffset;
+		public float LayoutScale;
 		private float LayoutDepth;
-		private DragState Drag = new DragState();
+		public DragState Drag;
 
 		// Spacing of the current layout.
 		private float faceUpSpacing;
@@ -234,6 +234,7 @@ namespace Solitaire.Core
 			SavedState = new GameState(cardPool);
 			GameBackup = new GameState(cardPool);
 			LiveState = new StockState(cardPool);
+			Drag = new DragState(this);
 			for (int i = 0; i < draggedCards.Length; i++)
 				draggedCards[i] = new DraggedCard();
 			Slots = new List<GameDefinition>
@@ -423,13 +424,33 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// The drag in progress: the object dragged (Bkm) and whether a finished move is shown at
-		/// once instead of animated (Bkk).
+		/// The drag in progress: the object dragged (Bkm), whether a finished move is shown at
+		/// once instead of animated (Bkk), and the pick-up and placement checks at the keyboard
+		/// place (BkK) the tutorial asks.
 		/// </summary>
-		private class DragState
+		public class DragState
 		{
 			public object Bkm;
 			public bool Bkk;
+			/// <summary>
+			/// With pickUp, whether the cards at the keyboard place (from cardIndex) can be picked
+			/// up; otherwise whether the held cards may go on the keyboard place.
+			/// </summary>
+			public System.Func<int, bool, sbyte, bool> BkK;
+			private readonly GenClass game;
+
+			public DragState(GenClass game)
+			{
+				this.game = game;
+				BkK = Check;
+			}
+
+			private bool Check(int cardIndex, bool pickUp, sbyte mode)
+			{
+				if (pickUp)
+					return game.a(cardIndex, false, mode, game.a(game.CurrentPlace));
+				return game.A(cardIndex, false, mode, game.a(game.CurrentPlace), false) != 0;
+			}
 		}
 	}
 }

@@ -123,11 +123,15 @@ namespace Solitaire.Core
 			float w = Scale.CardWidth;
 			float h = Scale.CardHeight;
 			float gap = defaultSpacing;
+			// The table size comes from the board layout; until it is set, the table is taken as
+			// wide as ten cards and as high as five.
+			float halfWidth = adK > 0f ? adK : 5.5f * (w + gap);
+			float halfHeight = adk > 0f ? adk : 2.8f * h;
+			Positions.WideLeft = -halfWidth + w * 0.5f;
+			Positions.WideRight = halfWidth - w * 0.5f;
 			Positions.Left = -3f * (w + gap);
-			Positions.WideLeft = -5f * (w + gap);
 			Positions.Right = 3f * (w + gap);
-			Positions.WideRight = 5f * (w + gap);
-			Positions.Top = 2.2f * h;
+			Positions.Top = halfHeight - h * 0.6f;
 			switch (game)
 			{
 				case GameCode.SCOR:
@@ -1252,6 +1256,9 @@ namespace Solitaire.Core
 			}
 			hintSource = source;
 			hintTarget = dest;
+			adE.Clear();
+			adE.Add(source);
+			adE.Add(dest);
 			CurrentPlace = source;
 			e(false);
 			return true;
@@ -1261,6 +1268,7 @@ namespace Solitaire.Core
 		{
 			hintSource = -1;
 			hintTarget = -1;
+			adE.Clear();
 			e(false);
 		}
 
@@ -1306,7 +1314,7 @@ namespace Solitaire.Core
 		/// atCurrentPlace) or deals from the deck; a release drops the held cards on the group
 		/// under the pointer, and a click without a drag sends the clicked cards where they fit.
 		/// </summary>
-		public bool A(sbyte button, bool pressed, bool atCurrentPlace, bool isDrop, bool unused, object unused2, bool unused3, bool exact)
+		public bool A(sbyte button, bool pressed, bool atCurrentPlace, bool isDrop, bool unused, object unused2, bool unused3 = false, bool exact = false)
 		{
 			if (!CurrentGame.IsDealt || CurrentGame.IsFinished)
 				return false;

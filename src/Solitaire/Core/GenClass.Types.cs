@@ -179,6 +179,11 @@ namespace Solitaire.Core
 				return Group.w.NumCards > 0;
 			}
 
+			public bool B()
+			{
+				return a();
+			}
+
 			public CardGroup.Compact A()
 			{
 				return Group.D(true);
@@ -248,6 +253,22 @@ namespace Solitaire.Core
 			public ref bool Bkc { get { return ref IsDealt; } }
 			public ref bool BkD { get { return ref IsFinished; } }
 			public GameState Board { get { return this; } }
+			public PileInfo Piles { get { return new PileInfo(this); } }
+		}
+
+		/// <summary>
+		/// The deck's settings under the name the victory animation reads them by (Stock).
+		/// </summary>
+		public class PileInfo
+		{
+			private readonly GameState state;
+
+			public PileInfo(GameState state)
+			{
+				this.state = state;
+			}
+
+			public ref CardGroup.Vars Stock { get { return ref state.Deck.Info; } }
 		}
 
 		[ProtoContract]
