@@ -88,9 +88,17 @@ namespace App.Toolkit
 
 		public float Value;
 
+		public bool DropDown;
+
+		public bool ListOpen;
+
 		public Core.CardPile Image;
 
 		public Engine.Dimension ImagePadding;
+
+		public Engine.TexCoords ImageCoords;
+
+		public bool HasImageCoords;
 
 		public Engine.ColourRGBA? TextTint;
 
@@ -122,6 +130,15 @@ namespace App.Toolkit
 		public void SetText(string text) { B(text); }
 		public void SetText(TextSetting text) { A(text); }
 		public void SetRawText(string text) { B(text); }
+		public void SetValue(string text, bool notify) { a(text, notify); }
+		public void ClearLines() { B(StringTable.Text29()); }
+		public void UpdateLayout() { Invalidate(); }
+
+		/// <summary>
+		/// Show the phrase of a key.
+		/// </summary>
+		public void SetPhrase(string key) { A(LanguageManager.GetPhraseAlias(key)); }
+		public void SetTextKey(string key) { SetPhrase(key); }
 		public void SetCaption(string text) { B(text); }
 		public void SetTitle(string text) { B(text); }
 		public void b(string text) { B(text); }
@@ -179,6 +196,11 @@ namespace App.Toolkit
 		public void A(Core.CardPile image, sbyte mode) { Image = image; }
 		public void SetImage(Core.CardPile image, sbyte mode) { A(image, mode); }
 		public void bZ() { Image = null; }
+
+		/// <summary>
+		/// The part of the image texture shown.
+		/// </summary>
+		public void A(ref Engine.TexCoords coords) { ImageCoords = coords; HasImageCoords = true; }
 		public void D(float left, float top, float right, float bottom) { ImagePadding = new Engine.Dimension(left, top, right, bottom); }
 
 		/// <summary>
@@ -325,7 +347,7 @@ namespace App.Toolkit
 		public void g(float right) { H(right); }
 
 		public Panel p() { return ParentScreen; }
-		public ScreenBase GetOwner() { return ParentScreen != null ? ParentScreen.Owner : null; }
+		public Panel GetOwner() { return ParentScreen; }
 
 		/// <summary>
 		/// The widget after this one in its panel, or null.
@@ -346,6 +368,34 @@ namespace App.Toolkit
 		}
 
 		public TextBox2 GetNext() { return BL(); }
+		public TextBox2 Next() { return BL(); }
+		public Engine.Dimension GetAbsoluteBounds() { return ai(); }
+		public bool Contains(TextBox2 widget) { return widget == this; }
+		public float GetWidth() { return Bounds.W; }
+		public float GetLeft() { return Bounds.X; }
+		public float GetRight() { return Bounds.X + Bounds.W; }
+		public void SetLeft(float x) { Bounds.W += Bounds.X - x; Bounds.X = x; }
+		public void SetRight(float right) { H(right); }
+		public void SetTopEdge(float y) { Bounds.H += Bounds.Y - y; Bounds.Y = y; }
+
+		/// <summary>
+		/// Move the bottom edge, keeping the top one.
+		/// </summary>
+		public void s(float bottom) { Bounds.H = bottom - Bounds.Y; }
+
+		/// <summary>
+		/// Draw this widget over the others of its group.
+		/// </summary>
+		public void BringToFront()
+		{
+			if (ParentScreen == null)
+				return;
+			foreach (WidgetGroup group in ParentScreen.Groups)
+			{
+				if (group.Widgets.Remove(this))
+					group.Widgets.Add(this);
+			}
+		}
 
 		#endregion
 
@@ -514,6 +564,43 @@ namespace App.Toolkit
 		public void SetupOptions(int count, string key) { a(count, key); }
 		public void SetupList(int count, string key) { a(count, key); }
 		public void SetupChoices(int count, string key) { a(count, key); }
+		public void SetChoices(int count, string key) { a(count, key); }
+		public void SetSpinChoices(int count, string key) { a(count, key); }
+		public void SetChoiceList(int count, string[] texts) { SetItems(count, texts); }
+		public void BindSpin<T>(T value, ControlEventHandler handler) { A(value, handler, false); }
+		public void SetLooping(bool value) { WrapAround = value; }
+		public TextBlock.HorizontalAlign GetAlignment() { return Align; }
+		public void SetWidth(float w) { Bounds.W = w; }
+		public void SetX(float x) { Bounds.X = x; }
+		public void SelectItem(int index, bool notify) { Select(index, notify); }
+		public void ClearItems() { Clear(); }
+
+		/// <summary>
+		/// Make the selector a drop-down list: a press opens the list of its values.
+		/// </summary>
+		public void EnableList() { DropDown = true; }
+
+		public bool IsListOpen() { return ListOpen; }
+
+		/// <summary>
+		/// Row n of the open list, under the widget.
+		/// </summary>
+		public Engine.Dimension ListRow(int n) { return new Engine.Dimension(Bounds.X, Bounds.Y + Bounds.H * (n + 1), Bounds.W, Bounds.H); }
+
+		/// <summary>
+		/// Draw the open list over the screen.
+		/// </summary>
+		public void DrawList()
+		{
+			if (!ListOpen || Host == null)
+				return;
+			for (int n = 0; n < ItemCount; n++)
+			{
+				Engine.Dimension row = ListRow(n);
+				Host.FillRect(row, n == SelectedIndex ? new Microsoft.Xna.Framework.Color(0.3f, 0.3f, 0.4f, 0.95f) : new Microsoft.Xna.Framework.Color(0.1f, 0.1f, 0.15f, 0.95f));
+				Host.DrawText(FontStyle, new TextSetting(ItemText(n)), row, Align, Colour, ScaleX, ScaleY, false);
+			}
+		}
 
 		/// <summary>
 		/// A selector of count values named by a formatter.
@@ -648,10 +735,10 @@ namespace App.Toolkit
 			Checked = index != 0;
 		}
 
-		public void Bind<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindSelection<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindValue<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
-		public void BindList<T>(T value, ControlEventHandler handler, bool notify) { A(value, handler, notify); }
+		public void Bind<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindSelection<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindValue<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
+		public void BindList<T>(T value, ControlEventHandler handler, bool notify = false) { A(value, handler, notify); }
 
 		public void A(bool enabled, float value)
 		{
