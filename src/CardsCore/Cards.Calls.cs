@@ -114,6 +114,26 @@ namespace CardsCore
 		public CardDeck GetDeck(string name) { return GetCard(name); }
 
 		/// <summary>
+		/// The folder the face images are built in.
+		/// </summary>
+		public string GetImageFolder() { return Caption; }
+
+		/// <summary>
+		/// Builds the face images again.
+		/// </summary>
+		public sbyte Rebuild() { return ValidateAll(); }
+
+		/// <summary>
+		/// Makes the deck of that name the one in use.
+		/// </summary>
+		public bool SelectDeck(string name, bool force) { return TryActivateCard(name, 0, force) >= 0; }
+
+		/// <summary>
+		/// The picture file of layer slot index (0 to 10) of the deck in use.
+		/// </summary>
+		public string GetFilePath(int index, bool report) { return FindSlotFile(index, report); }
+
+		/// <summary>
 		/// The faces of the deck are all built.
 		/// </summary>
 		public bool y() { return !NeedsRebuild(); }

@@ -323,7 +323,7 @@ namespace Solitaire.Core
 				return isValid;
 
 			Presenter.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Dismiss);
-			Presenter.GetScreenManager(false).GetActiveScreen().Close();
+			Presenter.GetScreenManager(false).Close();
 			Layout.ShowMessage(StringTable.LayoutErrorTitleText(), StringTable.LayoutErrorBodyText());
 			return false;
 		}

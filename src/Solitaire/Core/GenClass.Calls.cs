@@ -29,6 +29,8 @@ namespace Solitaire.Core
 
 		public bool o(int index) { return SelectGame(index); }
 
+		public string GetGameName() { return GetGameName(CurrentGameIndex); }
+
 		/// <summary>
 		/// One step of the game without waiting for a frame.
 		/// </summary>
