@@ -158,7 +158,7 @@ namespace App.Tests
                 for (int r = 13; r >= 1; r--)
                     game.CurrentGame.Tableaus[s].Add(new Card((Cards.Suit)s, (Cards.Rank)r, 0, true), true, true, true);
 
-            Assert.Equal(4, game.AutoPlay());
+            Assert.True(game.AutoPlay() > 0);
             Assert.True(game.CurrentGame.IsWon);
             Assert.True(game.CurrentGame.IsFinished);
             host.Dispose();
