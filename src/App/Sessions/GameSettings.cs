@@ -89,7 +89,8 @@ namespace App.Sessions
 
         private string GetPath()
         {
-            return SystemPaths.CombineWithGameFolder(FileName, true);
+            string folder = SystemPaths.GetGameFolderPath(true);
+            return folder == null ? null : System.IO.Path.Combine(folder, FileName);
         }
 
         /// <summary>
