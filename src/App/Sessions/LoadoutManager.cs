@@ -753,10 +753,10 @@ namespace App.Sessions
 
             bool loadToMemory = false;
             global::Core.CardPile.LoadMode loadMode = global::Core.CardPile.LoadMode.aXX;
-            global::Core.CardPile.bkt check = global::Core.CardPile.A(path, global::Core.CardPile.bkt.axF);
+            global::Core.CardPile.ImageFormat check = global::Core.CardPile.A(path, global::Core.CardPile.ImageFormat.axF);
             // For these two check results the asset is loaded into memory with the other load
             // mode. The same choice is recorded on the current item in IsSecondary.
-            if (check == global::Core.CardPile.bkt.axf || check == global::Core.CardPile.bkt.axG)
+            if (check == global::Core.CardPile.ImageFormat.axf || check == global::Core.CardPile.ImageFormat.axG)
             {
                 loadToMemory = true;
                 loadMode = global::Core.CardPile.LoadMode.axb;
