@@ -83,6 +83,8 @@ namespace App.Screens
 
 		public ActionPanel GetTimerView() { Diagnostics2.Assert( TimerView != null, "credits screen is null" ); return TimerView; }
 
+		public new ActionPanel h() { return GetTimerView(); }
+
 		public VideosScreen GetRaiseControl() { Diagnostics2.Assert( RaiseControl != null, "techniques screen is null" ); return RaiseControl; }
 
 		public WebLauncherScreen GetChatView() { Diagnostics2.Assert( ChatView != null, "web launcher screen is null" ); return ChatView; }
@@ -102,6 +104,8 @@ namespace App.Screens
 		public MusicBoxScreen GetRebuyView() { Diagnostics2.Assert( RebuyView != null, "music box screen is null" ); return RebuyView; }
 
 		public HudLayout GetTipControl() { Diagnostics2.Assert( TipControl != null, "language changes in game menu is null" ); return TipControl; }
+
+		public HudLayout m() { return GetTipControl(); }
 
 		public SidePanel GetSeatsPanel() { Diagnostics2.Assert( SeatsPanel != null, "accessibility controller is null" ); return SeatsPanel; }
 
