@@ -119,6 +119,52 @@ namespace CardsCore
 		public string GetImageFolder() { return Caption; }
 
 		/// <summary>
+		/// The face images of the 52 cards found in the image folder; -1 without the folder.
+		/// </summary>
+		public int GetImageCount()
+		{
+			if (App.Toolkit.StringUtil.IsEmpty(Caption) || !System.IO.Directory.Exists(Caption))
+				return -1;
+			int count = 0;
+			for (int s = 0; s < 4; s++)
+			{
+				for (int r = 1; r <= 13; r++)
+				{
+					if (System.IO.File.Exists(Caption + Resources.StringTable.Text196() + GetFaceName((Suit)s, (Rank)r) + Resources.StringTable.Text189()))
+						count++;
+				}
+			}
+			return count;
+		}
+
+		/// <summary>
+		/// Points the face images at folder/name, which is made with create and emptied with clear;
+		/// Rebuild then builds them there.
+		/// </summary>
+		public bool ExportImages(string folder, string name, bool create, bool clear)
+		{
+			if (App.Toolkit.StringUtil.IsEmpty(folder) || App.Toolkit.StringUtil.IsEmpty(name))
+				return false;
+			string path = folder + Resources.StringTable.Text196() + name;
+			if (clear && System.IO.Directory.Exists(path))
+				System.IO.Directory.Delete(path, true);
+			if (create)
+				System.IO.Directory.CreateDirectory(path);
+			if (!System.IO.Directory.Exists(path))
+				return false;
+			Caption = path;
+			MarkDirty();
+			return true;
+		}
+
+		/// <summary>
+		/// The drawing between the two keeps the renderer's state around it.
+		/// </summary>
+		public void BeginOverlay() { Host.Renderer.PushState(); }
+
+		public void EndOverlay() { Host.Renderer.PopState(); }
+
+		/// <summary>
 		/// Builds the face images again.
 		/// </summary>
 		public sbyte Rebuild() { return ValidateAll(); }
