@@ -20,16 +20,22 @@ namespace CardsCore
 		}
 
 		/// <summary>
-		/// The layer choices of the deck loaded, as a deck upload sends them.
+		/// The games dealt and won with these cards, as a deck upload sends them.
 		/// </summary>
 		public class StatsData
 		{
-			public CardAttributes Attributes;
+			public int GamesPlayed;
+			public int GamesWon;
 		}
+
+		public StatsData Stats = new StatsData();
+
+		public void PlayNewGame() { Stats.GamesPlayed++; }
+
+		public void PlayWin() { Stats.GamesWon++; }
 
 		public CardsInfoData CardsInfo { get { return new CardsInfoData { Name = ActiveFileName, Design = CardPile }; } }
 
-		public StatsData Stats { get { return new StatsData { Attributes = Attributes }; } }
 
 		public CardSpriteGroup[] SpriteGroups { get { return Categories; } }
 
@@ -42,6 +48,13 @@ namespace CardsCore
 		}
 
 		public void StopSlot(int slot, bool invokeCallbacks) { ClearSlot(slot, invokeCallbacks); }
+
+		public static bool SwapFaces(Card first, Card second, bool keepState) { return TrySwapCards(first, second, keepState); }
+
+		/// <summary>
+		/// Ends the slot animation that runs, with its callbacks when invokeCallbacks is set.
+		/// </summary>
+		public void StopAnimation(bool invokeCallbacks) { ClearSlot(ActiveSlot, invokeCallbacks); }
 
 		public void StopAll(bool invokeCallbacks)
 		{
@@ -99,6 +112,102 @@ namespace CardsCore
 		public void SetHandler(DropCardHandler handler) { SetWager(handler); }
 
 		public CardDeck GetDeck(string name) { return GetCard(name); }
+
+		/// <summary>
+		/// The folder the face images are built in.
+		/// </summary>
+		public string GetImageFolder() { return Caption; }
+
+		/// <summary>
+		/// The face images of the 52 cards found in the image folder; -1 without the folder.
+		/// </summary>
+		public int GetImageCount()
+		{
+			if (App.Toolkit.StringUtil.IsEmpty(Caption) || !System.IO.Directory.Exists(Caption))
+				return -1;
+			int count = 0;
+			for (int s = 0; s < 4; s++)
+			{
+				for (int r = 1; r <= 13; r++)
+				{
+					if (System.IO.File.Exists(Caption + Resources.StringTable.Text196() + GetFaceName((Suit)s, (Rank)r) + Resources.StringTable.Text189()))
+						count++;
+				}
+			}
+			return count;
+		}
+
+		/// <summary>
+		/// Points the face images at folder/name, which is made with create and emptied with clear;
+		/// Rebuild then builds them there.
+		/// </summary>
+		public bool ExportImages(string folder, string name, bool create, bool clear)
+		{
+			if (App.Toolkit.StringUtil.IsEmpty(folder) || App.Toolkit.StringUtil.IsEmpty(name))
+				return false;
+			string path = folder + Resources.StringTable.Text196() + name;
+			if (clear && System.IO.Directory.Exists(path))
+				System.IO.Directory.Delete(path, true);
+			if (create)
+				System.IO.Directory.CreateDirectory(path);
+			if (!System.IO.Directory.Exists(path))
+				return false;
+			Caption = path;
+			MarkDirty();
+			return true;
+		}
+
+		/// <summary>
+		/// The drawing between the two keeps the renderer's state around it.
+		/// </summary>
+		public void BeginOverlay() { Host.Renderer.PushState(); }
+
+		public void EndOverlay() { Host.Renderer.PopState(); }
+
+		/// <summary>
+		/// Builds the face images again.
+		/// </summary>
+		public sbyte Rebuild() { return ValidateAll(); }
+
+		/// <summary>
+		/// Makes the deck of that name the one in use.
+		/// </summary>
+		public bool SelectDeck(string name, bool force) { return TryActivateCard(name, 0, force) >= 0; }
+
+		/// <summary>
+		/// The picture file of layer slot index (0 to 10) of the deck in use.
+		/// </summary>
+		public string GetFilePath(int index, bool report) { return FindSlotFile(index, report); }
+
+		/// <summary>
+		/// The faces of the deck are all built.
+		/// </summary>
+		public bool y() { return !NeedsRebuild(); }
+
+		/// <summary>
+		/// Loads the back, shadow, space, highlight and outline pictures through the path
+		/// resolvers set before.
+		/// </summary>
+		public bool z()
+		{
+			bool loaded = LoadBackTexture();
+			loaded &= LoadShadowTexture();
+			loaded &= LoadSpacesTexture();
+			loaded &= LoadHighlight();
+			loaded &= LoadOutline();
+			return loaded;
+		}
+
+		/// <summary>
+		/// The model scale on each axis and the card size it is multiplied by.
+		/// </summary>
+		public bool a(float scaleX, float scaleY, float scaleZ, float cardSize)
+		{
+			CardSize = cardSize;
+			return SetScale(scaleX, scaleY, scaleZ);
+		}
+
+		public bool a(Suit suit, Rank rank) { return CheckCard((int)suit, (int)rank); }
 
 		/// <summary>
 		/// The settings the constructor starts from.

@@ -1,9 +1,9 @@
+using FileEnumerator = App.Toolkit.LineReader;
 using System;
 using System.Collections.Generic;
 using Core;
 using App.Toolkit;
 using Resources;
-using FileEnumerator = App.Toolkit.LineReader;
 namespace App.Toolkit
 {
     public static partial class LanguageManager
