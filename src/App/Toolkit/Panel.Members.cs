@@ -221,6 +221,13 @@ namespace App.Screens2
 
 		public void Focus() { ao(); }
 
+		public TextBox2 GetActionButton() { return ActionButton; }
+		public TextBox2 GetOkButton() { return ActionButton; }
+		public TextBox2 GetBackButton() { return BackButton; }
+		public bool IsActionButton(TextBox2 widget) { return widget != null && widget == ActionButton; }
+		public bool IsCloseButton(TextBox2 widget) { return widget != null && widget == CloseButton; }
+		public bool IsCloseControl(TextBox2 widget) { return widget != null && (widget == CloseButton || widget == BackButton); }
+
 		public void Show() { SetVisible(true); }
 
 		public void Hide() { SetVisible(false); }

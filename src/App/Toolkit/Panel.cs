@@ -139,7 +139,31 @@ namespace App.Screens2
 			Bounds = new Engine.Dimension(options.BIx, options.BIY, options.BIy, options.BIZ);
 			Colour = new Engine.ColourRGBA(1f, 1f, 1f, 1f);
 			Groups.Add(new WidgetGroup(this));
+			// The three flags give the page its own buttons along the bottom edge: close, action
+			// and back, named and labelled by the page's strings.
+			float x = Bounds.W - 110f;
+			if (options.BiA)
+			{
+				CloseButton = ax().A(options.Bie ?? name, options.BiC, options.Bie, x, Bounds.H - 30f, 100f, 25f);
+				x -= 110f;
+			}
+			if (options.Bia)
+			{
+				ActionButton = ax().A(options.Bif ?? name, options.BiC, options.Bif, x, Bounds.H - 30f, 100f, 25f);
+				x -= 110f;
+			}
+			if (options.BiB)
+				BackButton = ax().A(options.Big ?? name, options.BiC, options.Big, x, Bounds.H - 30f, 100f, 25f);
 		}
+
+		/// <summary>
+		/// The page's own buttons (null when its options leave them out).
+		/// </summary>
+		public TextBox2 CloseButton;
+
+		public TextBox2 ActionButton;
+
+		public TextBox2 BackButton;
 
 		#region State
 

@@ -117,7 +117,8 @@ namespace App.Toolkit
 			Name = name;
 			Code = code;
 			Style = style;
-			Bounds = new Engine.Dimension(x, y, w, h);
+			// The rectangle is given inside the panel; it is kept in design units of the screen.
+			Bounds = parent != null ? new Engine.Dimension(parent.Bounds.X + x, parent.Bounds.Y + y, w, h) : new Engine.Dimension(x, y, w, h);
 			TextValues[0].SetText(text);
 		}
 

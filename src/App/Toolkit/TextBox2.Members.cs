@@ -170,6 +170,8 @@ namespace App.Toolkit
 
 		public void Bind(Engine.StringHolder holder, int maxLength) { BindText(holder, null, maxLength); }
 
+		public void BindText(string text, ControlEventHandler handler, int? maxLength) { BindText(new Engine.StringHolder(text), handler, maxLength); }
+
 		public void MakeReadOnly()
 		{
 			Bindings.TextBinding = null;
