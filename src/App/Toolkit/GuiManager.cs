@@ -288,8 +288,16 @@ namespace App.Toolkit
 
 		#endregion
 
+		/// <summary>
+		/// Every GUI made, so a screen id can reach the GUI that shows it.
+		/// </summary>
+		public static readonly List<GuiManager> All = new List<GuiManager>();
+
 		public GuiManager(Core.DeviceProfile game)
 		{
+			All.Add(this);
+			InputEvent.Closer = CloseEverywhere;
+			InputEvent.StackCheck = IsStackedAnywhere;
 			vP = game;
 			views = new ViewFactory(this);
 			WB = new FontList(this);
@@ -455,6 +463,25 @@ namespace App.Toolkit
 		public InputEvent GetCurrentScreen()
 		{
 			return activeContext != null ? activeContext.GetCurrentScreen() : InputEvent.None;
+		}
+
+		private static void CloseEverywhere(InputEvent id)
+		{
+			foreach (GuiManager gui in All)
+			{
+				if (gui.GetCurrentScreen() == id)
+					gui.CloseScreen();
+			}
+		}
+
+		private static bool IsStackedAnywhere(InputEvent id)
+		{
+			foreach (GuiManager gui in All)
+			{
+				if (gui.activeContext != null && gui.activeContext.IsStacked(id))
+					return true;
+			}
+			return false;
 		}
 
 		public ScreenBase GetScreen()

@@ -148,6 +148,11 @@ namespace App.Screens2
 		public bool HasScreen(InputEvent id) { return screens.ContainsKey(id); }
 
 		/// <summary>
+		/// Whether the screen shows or was shown before the one that shows (Back returns to it).
+		/// </summary>
+		public bool IsStacked(InputEvent id) { return id.IsValid() && (id == current || id == previous); }
+
+		/// <summary>
 		/// The id of the screen that shows, or None.
 		/// </summary>
 		public InputEvent GetCurrentScreen() { return current; }
