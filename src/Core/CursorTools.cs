@@ -102,7 +102,7 @@ namespace Core
 			if (host == null)
 				return;
 			if (options != null && options.Action != null)
-				host.ExitRequested += options.Action;
+				host.AfterExit += options.Action;
 			if (delay > 0)
 				Thread.Sleep(delay);
 			host.Exit();

@@ -120,7 +120,10 @@ namespace Core
 		public App.Toolkit.CryptoStore BLW;
 		/// <summary>The program's own settings (ScreenController.BuildStage sets them).</summary>
 		public App.Sessions.GameSettings NW;
+		/// <summary>Ends the game (the exit prompt calls it).</summary>
 		public Action ExitRequested;
+		/// <summary>What runs once the game ends (CursorTools.Navigate adds to it).</summary>
+		internal Action AfterExit;
 
 		private readonly List<DeviceResetHandler> resetHandlers = new List<DeviceResetHandler>();
 		private readonly List<LoadContentHandler> loadHandlers = new List<LoadContentHandler>();
@@ -188,6 +191,7 @@ namespace Core
 			nK.DeviceReset += (sender, args) => OnDeviceReset();
 
 			Content.RootDirectory = contentFolder ?? "Content";
+			ExitRequested = Exit;
 			IsMouseVisible = true;
 			Window.AllowUserResizing = resizable;
 			if (windowTitle != null)
@@ -373,13 +377,10 @@ namespace Core
 
 		protected override void OnExiting(object sender, ExitingEventArgs args)
 		{
-			ExitRequested?.Invoke();
 			base.OnExiting(sender, args);
-		}
-
-		protected override void EndRun()
-		{
-			base.EndRun();
+			Action after = AfterExit;
+			AfterExit = null;
+			after?.Invoke();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -679,12 +680,6 @@ namespace Core
 			MessageBanner banner = new MessageBanner(this, TextBlock, text, null, anchor, scale);
 			banner.Show();
 			banner.DismissAfter(3d);
-		}
-
-		/// <summary>Sets the code the program ends with.</summary>
-		public static void SetExitCode(int code)
-		{
-			exitCode = code;
 		}
 
 		public static int? ExitCode
