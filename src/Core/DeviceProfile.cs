@@ -757,8 +757,9 @@ namespace Core
 			return new Vector2(position.X * NO.Scale.X, position.Y * NO.Scale.Y);
 		}
 
-		public Vector2 ToWorld(ref Vector2 position) { return A(ref position); }
-		public Vector2 ToScreen(ref Vector2 position) { return a(ref position); }
+		/// <summary>Window pixels to 640x480 design coordinates.</summary>
+		public Vector2 ToWorld(in Vector2 position) { Vector2 value = position; return A(ref value); }
+		public Vector2 ToScreen(in Vector2 position) { Vector2 value = position; return A(ref value); }
 
 		/// <summary>The window is taller than wide.</summary>
 		public bool al()

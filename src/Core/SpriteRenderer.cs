@@ -236,6 +236,12 @@ namespace Core
 				Device.Clear(ClearOptions.Target | ClearOptions.DepthBuffer, Color.Black, 1f, 0);
 		}
 
+		/// <summary>Clears the depth buffer only (the second pass of a frame).</summary>
+		public void g()
+		{
+			ClearDepth();
+		}
+
 		public void ClearDepth()
 		{
 			if (Device != null)
@@ -577,6 +583,13 @@ namespace Core
 		public void SetViewport(ref Viewport viewport)
 		{
 			A(ref viewport);
+		}
+
+		/// <summary>Sets the viewport to an area of the 640x480 design space.</summary>
+		public void SetViewport(in Engine.Dimension area)
+		{
+			Engine.Dimension value = area;
+			a(ref value);
 		}
 
 		/// <summary>Sets the viewport to an area in window pixels.</summary>
