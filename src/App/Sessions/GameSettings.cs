@@ -39,6 +39,7 @@ namespace App.Sessions
             public App.Toolkit.DeviceProfile.HybridMode HybridMode;
             public RotationSetting StartupRotationSettingMobile;
             public int JustRegistered;
+            public bool HideTitleBarMobile;
             public string Extra1;
             public string Extra2;
             public GameDate LastVersionCheckDate;

@@ -27,6 +27,8 @@ public class ScreenController {
 
   public GameSettings il => Stage;
 
+  public GameSettings Window => Stage;
+
   public ProfileStorage Overlay;
 
   public CountryFlagSet Background;
@@ -321,6 +323,8 @@ public class ScreenController {
     width = width * scaleX;
     height = height * scaleY;
   }
+
+  public void A(PersistenceStore store, CameraController camera, out float width, out float height, out float offset, Core.DeviceProfile.Layout layout = Core.DeviceProfile.Layout.Unset, float? widthScale = null, float? heightScale = null) => ApplyLayout(store, camera, out width, out height, out offset, layout, widthScale, heightScale);
 
   /// <summary>
   /// Scaling happens only when Rf is below the limit for the layout. The factor is Rf divided by
