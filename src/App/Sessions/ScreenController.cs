@@ -202,6 +202,10 @@ public class ScreenController {
     }
   }
 
+  public void Update() => ShowMenu();
+
+  public void Draw(GuiManager gui) => HandleInput(gui);
+
   public void ShowMenu() {
     if (pictureManager != null) {
       pictureManager.UpdateAnimations(1.0f);
