@@ -323,7 +323,7 @@ namespace Solitaire.Core
 				return isValid;
 
 			Presenter.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Dismiss);
-			Presenter.GetScreenManager(false).GetActiveScreen().Close();
+			Presenter.GetScreenManager(false).Close();
 			Layout.ShowMessage(StringTable.LayoutErrorTitleText(), StringTable.LayoutErrorBodyText());
 			return false;
 		}
@@ -600,6 +600,9 @@ namespace Solitaire.Core
 			public bool IsAvailable;
 			public bool[] Flags = new bool[4];
 			public short[] Limits = new short[16];
+
+			public GameCode GameCode { get { return Code; } }
+			public bool[] AutoplayFlags { get { return Flags; } }
 
 			public GameDefinition()
 			{
