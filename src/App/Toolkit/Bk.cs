@@ -1,113 +1,20 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-
 namespace App.Toolkit
 {
     /// <summary>
-    /// Lists the entries of one folder: A(path, filter, withFolders) opens it, B() starts the
-    /// listing and tells whether there is an entry, b() hands out the names one by one (null at
-    /// the end), C() ends the listing and c() closes the folder. A(true) adds the parent entry
-    /// ".." to the listings that follow.
+    /// The directory scanner (LineReader) under the short names its callers use: A(path, filter,
+    /// checkExists) opens, B() starts the listing, b() gives the next name (null at the end),
+    /// A(name) the full path, C() ends the listing, c() resets, A(bool) lists the dot entries too.
     /// </summary>
-    public class Bk
+    public class Bk : LineReader
     {
-        /// <summary>
-        /// Returns true for an entry that is to be listed.
-        /// </summary>
-        public delegate bool bmi(int index, string fileName, string folderPath);
+        public delegate bool bmi(int index, string name, string rootPath);
 
-        private string folder;
-        private bmi filter;
-        private bool withFolders;
-        private bool withParent;
-        private List<string> names;
-        private int next;
-
-        public void A(bool includeParent)
-        {
-            withParent = includeParent;
-        }
-
-        public bool A(string path, bmi filter, bool includeFolders)
-        {
-            c();
-            if (StringUtil.A(path) || !Directory.Exists(path))
-            {
-                return false;
-            }
-            folder = path;
-            this.filter = filter;
-            withFolders = includeFolders;
-            return true;
-        }
-
-        public bool B()
-        {
-            names = new List<string>();
-            next = 0;
-            if (folder == null)
-            {
-                return false;
-            }
-            try
-            {
-                if (withParent && withFolders && Directory.GetParent(Path.GetFullPath(folder)) != null)
-                {
-                    names.Add("..");
-                }
-                if (withFolders)
-                {
-                    foreach (string dir in Directory.GetDirectories(folder))
-                    {
-                        Add(Path.GetFileName(dir));
-                    }
-                }
-                foreach (string file in Directory.GetFiles(folder))
-                {
-                    Add(Path.GetFileName(file));
-                }
-            }
-            catch (Exception ex)
-            {
-                Core.Diagnostics2.A(ex);
-            }
-            return names.Count > 0;
-        }
-
-        private void Add(string name)
-        {
-            if (filter == null || filter(names.Count, name, folder))
-            {
-                names.Add(name);
-            }
-        }
-
-        public string b()
-        {
-            if (names == null || next >= names.Count)
-            {
-                return null;
-            }
-            return names[next++];
-        }
-
-        public string A(string name)
-        {
-            return Path.Combine(folder, name);
-        }
-
-        public void C()
-        {
-            names = null;
-            next = 0;
-        }
-
-        public void c()
-        {
-            C();
-            folder = null;
-            filter = null;
-        }
+        public bool A(string root, bmi filter, bool checkExists) => Open(root, filter == null ? null : new LineHandler(filter), checkExists);
+        public void A(bool includeDotEntries) => SetIncludeDotEntries(includeDotEntries);
+        public bool B() => StartIteration();
+        public string b() => NextEntry();
+        public string A(string name) => GetChildPath(name);
+        public void C() => EndIteration();
+        public void c() => Reset();
     }
 }
