@@ -27,6 +27,8 @@ public class ScreenController {
 
   public GameSettings il => Stage;
 
+  public GameSettings Window => Stage;
+
   public ProfileStorage Overlay;
 
   public CountryFlagSet Background;
@@ -200,6 +202,10 @@ public class ScreenController {
     }
   }
 
+  public void Update() => ShowMenu();
+
+  public void Draw(GuiManager gui) => HandleInput(gui);
+
   public void ShowMenu() {
     if (pictureManager != null) {
       pictureManager.UpdateAnimations(1.0f);
@@ -321,6 +327,8 @@ public class ScreenController {
     width = width * scaleX;
     height = height * scaleY;
   }
+
+  public void A(PersistenceStore store, CameraController camera, out float width, out float height, out float offset, Core.DeviceProfile.Layout layout = Core.DeviceProfile.Layout.Unset, float? widthScale = null, float? heightScale = null) => ApplyLayout(store, camera, out width, out height, out offset, layout, widthScale, heightScale);
 
   /// <summary>
   /// Scaling happens only when Rf is below the limit for the layout. The factor is Rf divided by
