@@ -1083,11 +1083,11 @@ namespace App.Screens2
                 if (!quad.HasTint)
                 {
                     colour = tint.Value;
-                    textures.A(ref quad.Coords, ref colour, true);
+                    textures.A(quad.Coords.TU1, quad.Coords.TV1, quad.Coords.TU2, quad.Coords.TV2, ref colour, true);
                 }
                 else
                 {
-                    textures.A(ref quad.Coords, (quad.Tint.R * tint.Value.R), (quad.Tint.G * tint.Value.G), (quad.Tint.bya * tint.Value.bya), (quad.Tint.byb * tint.Value.byb), true);
+                    textures.A(quad.Coords.TU1, quad.Coords.TV1, quad.Coords.TU2, quad.Coords.TV2, (quad.Tint.R * tint.Value.R), (quad.Tint.G * tint.Value.G), (quad.Tint.bya * tint.Value.bya), (quad.Tint.byb * tint.Value.byb), true);
                 }
             }
             else
@@ -1095,12 +1095,12 @@ namespace App.Screens2
                 if (!quad.HasTint)
                 {
                     colour = null;
-                    textures.A(ref quad.Coords, ref colour, true);
+                    textures.A(quad.Coords.TU1, quad.Coords.TV1, quad.Coords.TU2, quad.Coords.TV2, ref colour, true);
                 }
                 else
                 {
                     colour = quad.Tint;
-                    textures.A(ref quad.Coords, ref colour, true);
+                    textures.A(quad.Coords.TU1, quad.Coords.TV1, quad.Coords.TU2, quad.Coords.TV2, ref colour, true);
                 }
             }
         }
