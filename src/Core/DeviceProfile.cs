@@ -120,7 +120,10 @@ namespace Core
 		public App.Toolkit.CryptoStore BLW;
 		/// <summary>The program's own settings (ScreenController.BuildStage sets them).</summary>
 		public App.Sessions.GameSettings NW;
+		/// <summary>Ends the game (the exit prompt calls it).</summary>
 		public Action ExitRequested;
+		/// <summary>What runs once the game ends (CursorTools.Navigate adds to it).</summary>
+		internal Action AfterExit;
 
 		private readonly List<DeviceResetHandler> resetHandlers = new List<DeviceResetHandler>();
 		private readonly List<LoadContentHandler> loadHandlers = new List<LoadContentHandler>();
@@ -188,6 +191,7 @@ namespace Core
 			nK.DeviceReset += (sender, args) => OnDeviceReset();
 
 			Content.RootDirectory = contentFolder ?? "Content";
+			ExitRequested = Exit;
 			IsMouseVisible = true;
 			Window.AllowUserResizing = resizable;
 			if (windowTitle != null)
@@ -373,13 +377,10 @@ namespace Core
 
 		protected override void OnExiting(object sender, ExitingEventArgs args)
 		{
-			ExitRequested?.Invoke();
 			base.OnExiting(sender, args);
-		}
-
-		protected override void EndRun()
-		{
-			base.EndRun();
+			Action after = AfterExit;
+			AfterExit = null;
+			after?.Invoke();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -681,12 +682,6 @@ namespace Core
 			banner.DismissAfter(3d);
 		}
 
-		/// <summary>Sets the code the program ends with.</summary>
-		public static void SetExitCode(int code)
-		{
-			exitCode = code;
-		}
-
 		public static int? ExitCode
 		{
 			get { return exitCode; }
@@ -762,8 +757,9 @@ namespace Core
 			return new Vector2(position.X * NO.Scale.X, position.Y * NO.Scale.Y);
 		}
 
-		public Vector2 ToWorld(ref Vector2 position) { return A(ref position); }
-		public Vector2 ToScreen(ref Vector2 position) { return a(ref position); }
+		/// <summary>Window pixels to 640x480 design coordinates.</summary>
+		public Vector2 ToWorld(in Vector2 position) { Vector2 value = position; return A(ref value); }
+		public Vector2 ToScreen(in Vector2 position) { Vector2 value = position; return A(ref value); }
 
 		/// <summary>The window is taller than wide.</summary>
 		public bool al()
