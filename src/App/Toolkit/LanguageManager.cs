@@ -1,4 +1,3 @@
-using FileEnumerator = App.Toolkit.LineReader;
 using System;
 using System.Collections.Generic;
 using Core;

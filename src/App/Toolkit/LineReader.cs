@@ -19,13 +19,6 @@ namespace App.Toolkit
         /// entry's position in the scanned list.
         /// </summary>
         public delegate bool LineHandler(int index, string name, string rootPath); //用于指示是否获取某个文件或目录名的委托。
-        public delegate bool FileFilter(int index, string name, string rootPath);
-
-        public bool Open(string root, FileFilter filter, bool checkExists) { return Open(root, filter == null ? null : new LineHandler(filter), checkExists); }
-        public bool Begin() { return StartIteration(); }
-        public string Next() { return NextEntry(); }
-        public void Close() { EndIteration(); }
-        public void Release() { Reset(); }
 
         /// <summary>
         /// Lifecycle: Open moves NONE to INIT, StartIteration moves INIT to SCAN, EndIteration
