@@ -460,7 +460,7 @@ namespace App.Screens2
             DeckSetup = new DeckManager(Host, _screenController, CardDeck, CardDealer, new DeckManager.SlotCheck(_sol.IsCurrentSlotValid));
             m_BoardLayout = new BoardLayout(this);
             m_Statistics = new StatisticsTracker(this);
-            m_AllMenus = new TableScreen(Host, _screenController, this, _guiManager, new TableHooks.CommandHandler(this.HandleButtonPress), null);
+            m_AllMenus = new TableScreen(Host, _screenController, this, _guiManager, new TableHooks.CommandHandler(this.LoadGame), null);
             m_CommandRouter = new GameCommandRouter(this);
             m_PlayClock = new PlayClock(this);
             m_Tutorial = new TutorialController(this);
