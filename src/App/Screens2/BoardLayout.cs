@@ -675,7 +675,7 @@ namespace App.Screens2
       if (App.Toolkit.DeviceProfile.IsPhoneFamily())
         _baseGame.No.k();
       else
-        _baseGame.No.a(global::Core.Animator.BlendMode.att);
+        _baseGame.No.a(global::Core.SpriteRenderer.BlendMode.att);
 
       _baseGame.No.d(false);
 

@@ -8,6 +8,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
+using Animator = Core.SpriteRenderer;
 
 namespace App.Screens2
 {
