@@ -8,6 +8,9 @@ namespace CardsCore
 
 		public ref Core.CardPile x { get { return ref SpacePile; } }
 
+		/// <summary>The space picture the board layout gives the group; null until it is placed.</summary>
+		public Core.CardPile Layout { get { return SpacePile; } set { SpacePile = value; } }
+
 		/// <summary>
 		/// Draws the group with the cards that own it.
 		/// </summary>

@@ -640,7 +640,7 @@ namespace CardsCore
    StateCode = 0;
    sizeFactor = 0;
    CardOptions = new Deck(true);
-   IsAnimating = false;
+   IsDirty = false;
    Phase = -1;
    IsVisible2 = false;
    Priority = 0;
@@ -1051,7 +1051,7 @@ namespace CardsCore
 
   public void MarkDirty()
   {
-   IsAnimating = true;
+   IsDirty = true;
   }
 
   /// <summary>
@@ -1060,7 +1060,7 @@ namespace CardsCore
   /// </summary>
   public bool NeedsRebuild()
   {
-   if(IsAnimating)
+   if(IsDirty)
     return true;
 
    string constraint = null;
@@ -1126,7 +1126,7 @@ namespace CardsCore
 
   /// <summary>
   /// Returns -1 when BuildLayout fails, 0 on phone-family devices or when any check fails, and 1
-  /// only when every check passes. IsAnimating is cleared only on a full run, so a failed layout or
+  /// only when every check passes. IsDirty is cleared only on a full run, so a failed layout or
   /// a phone device leaves a pending MarkDirty in place.
   /// </summary>
   public sbyte ValidateAll()
@@ -1165,7 +1165,7 @@ namespace CardsCore
 
    FinishValidation();
 
-   IsAnimating = false;
+   IsDirty = false;
    return nam;
   }
  }

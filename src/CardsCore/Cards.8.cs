@@ -707,7 +707,7 @@ namespace CardsCore {
 					if (!card.IsFaceUp) {
 						Host.Renderer.SetWorld(ref world);
 					}
-					CardActionHandler(card);
+					CardActionHandler(group);
 					return;
 				}
 			} else {
@@ -721,7 +721,7 @@ namespace CardsCore {
 					FlashBackPile(group, index, ref card.Position, card.BackIndex);
 				}
 				if (card.HasAction && CardActionHandler != null) {
-					CardActionHandler(card);
+					CardActionHandler(group);
 				}
 			}
 		}

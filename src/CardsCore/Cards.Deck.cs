@@ -8,6 +8,7 @@ namespace CardsCore
 		public class CardDeck
 		{
 			public string Name;
+			public string ajS { get { return Name; } }
 			/// <summary>The folder a user deck lies in; null for a deck of the built-in list.</summary>
 			public string Folder;
 			public bool IsBuiltIn;

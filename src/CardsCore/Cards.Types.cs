@@ -30,7 +30,7 @@ namespace CardsCore
 		public delegate void CardStatusHandler(uint status);
 		public delegate void CardMoveHandler(Card card);
 		public delegate void Phase2(Card card);
-		public delegate void CardLayoutHandler(Card card);
+		public delegate void CardLayoutHandler(CardGroup group);
 		public delegate bool DropCardHandler(string name, CardSource kind);
 		public delegate bool AllowCardHandler(string name, CardSource kind, out bool enabled);
 		public delegate string StyleInfo(XFileType type);

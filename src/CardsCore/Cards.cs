@@ -161,7 +161,7 @@ namespace CardsCore
         public CardPile Frame;
         public CardPile Cursor;
         private bool hasBeenLoaded;
-        internal bool IsAnimating;
+        internal bool IsDirty;
         internal bool IsVisible2;
         internal float Friction;
         internal float CardSize;

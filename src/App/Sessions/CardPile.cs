@@ -6,7 +6,7 @@ using Core;
 
 namespace App.Sessions
 {
-    public class CardPile : IEnumerable<CardGroup>, IEnumerable
+    public partial class CardPile : IEnumerable<CardGroup>, IEnumerable
     {
         public CardPile(int capacity, Cards cards = null)
         {
