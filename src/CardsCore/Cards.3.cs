@@ -886,21 +886,21 @@ namespace CardsCore
 				{
 					move.StartPosition = move.SourceGroup.w.Pos;
 					move.TargetPosition = move.TargetGroup.w.Pos;
-					move.StartTime = move.SourceGroup.w.Angle;
+					move.StartAngle = move.SourceGroup.w.Angle;
 					move.Duration = move.TargetGroup.w.Angle;
 				}
 				else if (move.SourceGroup != null)
 				{
 					move.StartPosition = move.SourceGroup.w.Pos;
 					move.TargetPosition = move.SourceGroup.w.Pos;
-					move.StartTime = move.SourceGroup.w.Angle;
+					move.StartAngle = move.SourceGroup.w.Angle;
 					move.Duration = move.SourceGroup.w.Angle;
 				}
 				else
 				{
 					move.StartPosition = Vector3.Zero;
 					move.TargetPosition = Vector3.Zero;
-					move.StartTime = 0;
+					move.StartAngle = 0;
 					move.Duration = 0;
 				}
 				move.StartRotation.X = move.TargetPosition.X - move.StartPosition.X;
@@ -909,16 +909,16 @@ namespace CardsCore
 				// Keeps the turn between -π and π so that cards rotate the short way. Going from
 				// 170° (2.967) to -170° (-2.967) gives -5.934. Adding 2π to Duration makes it
 				// 3.316 and Progress 0.349, which is a 20° turn.
-				move.Progress = move.Duration - move.StartTime;
+				move.Progress = move.Duration - move.StartAngle;
 				if (move.Progress > (float)Math.PI)
 				{
 					move.Duration -= (float)(Math.PI * 2);
-					move.Progress = move.Duration - move.StartTime;
+					move.Progress = move.Duration - move.StartAngle;
 				}
 				if (move.Progress < -(float)Math.PI)
 				{
 					move.Duration += (float)(Math.PI * 2);
-					move.Progress = move.Duration - move.StartTime;
+					move.Progress = move.Duration - move.StartAngle;
 				}
 				move.MoveDirection = 0;
 				move.Speed = 0f;

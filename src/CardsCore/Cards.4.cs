@@ -1022,7 +1022,7 @@ namespace CardsCore
             move.EndRotation.X = move.StartRotation.X * move.Speed + move.StartPosition.X;
             move.EndRotation.Y = move.StartRotation.Y * move.Speed + move.StartPosition.Y;
             move.EndRotation.Z = move.StartRotation.Z * move.Speed + move.StartPosition.Z;
-            move.ElapsedTime = move.Progress * move.Speed + move.StartTime;
+            move.ElapsedTime = move.Progress * move.Speed + move.StartAngle;
 
             move.ArcPoint.X = move.MinBounds.X * move.Speed + move.Velocity.X;
             move.ArcPoint.Y = move.MinBounds.Y * move.Speed + move.Velocity.Y;

@@ -1077,7 +1077,7 @@ namespace CardsCore {
 			public Microsoft.Xna.Framework.Vector3 StartPosition;
 			public Microsoft.Xna.Framework.Vector3 TargetPosition;
 			public Microsoft.Xna.Framework.Vector3 StartRotation;
-			public float StartTime;
+			public float StartAngle;
 			public float Duration;
 			public float Progress;
 			public Microsoft.Xna.Framework.Vector3 EndRotation;

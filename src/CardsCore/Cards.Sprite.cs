@@ -33,6 +33,8 @@ namespace CardsCore
 			public ref sbyte SpinZ { get { return ref SlotIndex; } }
 			/// <summary>The sound to play, one more than its index (0 for none), as slot events count.</summary>
 			public ref int SoundIndex { get { return ref RepeatCount; } }
+			/// <summary>The time the card set off, in the host's seconds.</summary>
+			public ref double StartTime { get { return ref TotalTime; } }
 		}
 	}
 }

@@ -1352,6 +1352,23 @@ namespace Solitaire.Core
 			return A(button, pressed, atCurrentPlace, isDrop, unused, unused2, unused3, exact);
 		}
 
+		/// <summary>
+		/// A selection of count cards, as a replay plays it back: a press takes the top count cards
+		/// of the place (with count 0, or at the deck, the pointer's pick); anything else goes as a
+		/// pointer event.
+		/// </summary>
+		public bool A(sbyte button, bool pressed, bool atCurrentPlace, byte count, bool unused, object unused2)
+		{
+			if (!pressed || count == 0 || !CurrentGame.IsDealt || CurrentGame.IsFinished)
+				return A(button, pressed, atCurrentPlace, false, unused, unused2);
+			short place = atCurrentPlace ? CurrentPlace : PlaceUnderPointer();
+			if (place <= 0 || a(place) == 400)
+				return A(button, pressed, atCurrentPlace, false, unused, unused2);
+			CurrentPlace = place;
+			CardGroup group = GroupAtPlace(CurrentGame, place);
+			return group != null && PickUp(place, group.w.NumCards - count);
+		}
+
 		private short PlaceUnderHover()
 		{
 			if (SelectedGroupIndex < 0 || SelectedGroupIndex >= cardGroupSlots.Count)
