@@ -707,7 +707,7 @@ namespace CardsCore {
 					if (!card.IsFaceUp) {
 						Host.Renderer.SetWorld(ref world);
 					}
-					CardActionHandler(card);
+					CardActionHandler(group);
 					return;
 				}
 			} else {
@@ -721,7 +721,7 @@ namespace CardsCore {
 					FlashBackPile(group, index, ref card.Position, card.BackIndex);
 				}
 				if (card.HasAction && CardActionHandler != null) {
-					CardActionHandler(card);
+					CardActionHandler(group);
 				}
 			}
 		}
@@ -1077,7 +1077,7 @@ namespace CardsCore {
 			public Microsoft.Xna.Framework.Vector3 StartPosition;
 			public Microsoft.Xna.Framework.Vector3 TargetPosition;
 			public Microsoft.Xna.Framework.Vector3 StartRotation;
-			public float StartTime;
+			public float StartAngle;
 			public float Duration;
 			public float Progress;
 			public Microsoft.Xna.Framework.Vector3 EndRotation;
