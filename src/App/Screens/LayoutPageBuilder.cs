@@ -64,7 +64,7 @@ namespace App.Screens
         public TextBox2 SectionFrame;
 
 
-        public ScrollBar ScrollBar;
+        public ColourSet ScrollBar;
         public TextBox2 FooterBar;
 
         public TextBox2 CloseButton;
@@ -568,10 +568,8 @@ namespace App.Screens
 
 
 
-            // AddScrollBar returns a ScrollBar. Its scale and alignment are set through a cast to
-            // TextBox2, which is possible because the field is a ScrollBar that the code treats as
-            // a TextBox2.
-            this.ScrollBar = panel.GetWidgets().AddScrollBar(StringTable.GetString6130(), StringTable.PlainStyle(), 288.96f, 300f, 282.02f, 63f);
+            // The graph (a ColourSet) has its scale and alignment set through a cast to TextBox2.
+            this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 288.96f, 300f, 282.02f, 63f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
@@ -939,7 +937,7 @@ namespace App.Screens
 
             // The scroll area is drawn at 0.7 scale, while most other widgets in this layout use
             // 0.9.
-            this.ScrollBar = panel.GetWidgets().AddScrollBar(StringTable.GetString6130(), StringTable.PlainStyle(), 109f, 249f, 343f, 96f);
+            this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 109f, 249f, 343f, 96f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
@@ -1310,7 +1308,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.ScrollBar = panel.GetWidgets().AddScrollBar(StringTable.GetString6130(), StringTable.PlainStyle(), 133f, 261f, 391f, 84f);
+            this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 133f, 261f, 391f, 84f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
@@ -1679,7 +1677,7 @@ namespace App.Screens
 
 
 
-            this.ScrollBar = panel.GetWidgets().AddScrollBar(StringTable.GetString6130(), StringTable.PlainStyle(), 103.76f, 270f, 360.66f, 94.07f);
+            this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 103.76f, 270f, 360.66f, 94.07f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
@@ -2052,7 +2050,7 @@ namespace App.Screens
 
 
 
-            this.ScrollBar = panel.GetWidgets().AddScrollBar(StringTable.GetString6130(), StringTable.PlainStyle(), 148.38f, 270f, 370.62f, 79f);
+            this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 148.38f, 270f, 370.62f, 79f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());

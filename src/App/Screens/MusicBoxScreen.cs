@@ -23,6 +23,8 @@ namespace App.Screens
 			return !closing;
 		}
 
+		public void f() { Show(); }
+
 		public void Close()
 		{
 			closing = true;

@@ -70,6 +70,7 @@ namespace App.Screens
 		}
 
 		public void A(sbyte index) { SetPage(index); }
+		public void SetSelection(int index) { SetPage((sbyte)index); }
 
 		/// <summary>
 		/// The camera zoom of the menu's table view: none of its own, the camera keeps its zoom.
@@ -114,6 +115,10 @@ namespace App.Screens
 		{
 			a();
 		}
+
+		public void t() { Update(); }
+		public void b(bool quiet) { Continue(); }
+		public void N() { Open(); }
 
 		public void Reset()
 		{

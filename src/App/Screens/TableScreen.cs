@@ -118,6 +118,27 @@ namespace App.Screens
 		public GamepadController GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
+
+		// The short names other parts call the getters by (their declaration order).
+		public ScoreboardScreen d() { return GetTableCards(); }
+		public SelectGameScreen e() { return GetDealerChip(); }
+		public PlayScreen f() { return GetBlindControl(); }
+		public MobileOptionsScreen g() { return GetSideBetControl(); }
+		public OptionsScene G() { return GetAnteControl(); }
+		public WebLauncherScreen i() { return GetChatView(); }
+		public EmptyScreen2 l() { return GetLobbyView(); }
+		public MusicBoxScreen L() { return GetRebuyView(); }
+		public DeckController N() { return GetTableRules(); }
+		public SettingsScreen GetMenuBar() { return GetChipControl(); }
+		public HudLayout GetOptions() { return GetTipControl(); }
+		public GuiManager GetBoard() { return GetGuiManager(); }
+		public GuiManager GetActiveMenu() { return GetGuiManager(); }
+		public GuiManager GetNavigator() { return GetGuiManager(); }
+
+		/// <summary>
+		/// The screen that shows leaves (on leaving the splash screen, before the menus are laid out again).
+		/// </summary>
+		public void SetMode( sbyte mode ) { Leave(); }
 		#endregion Set and Get
 
 		/// <summary>

@@ -73,6 +73,8 @@ namespace App.Screens
 		/// <summary>
 		/// The pointer moved over the launcher: the primary button takes the focus.
 		/// </summary>
+		public void E () { Hide (); }
+
 		public void Hover ()
 		{
 			if (PrimaryButton != null && PrimaryButton.IsVisible()) {

@@ -460,7 +460,7 @@ namespace App.Screens2
             DeckSetup = new DeckManager(Host, _screenController, CardDeck, CardDealer, new DeckManager.SlotCheck(_sol.IsCurrentSlotValid));
             m_BoardLayout = new BoardLayout(this);
             m_Statistics = new StatisticsTracker(this);
-            m_AllMenus = new TableScreen(Host, _screenController, this, _guiManager, new TableHooks.CommandHandler(this.HandleButtonPress), null);
+            m_AllMenus = new TableScreen(Host, _screenController, this, _guiManager, new TableHooks.CommandHandler(this.LoadGame), null);
             m_CommandRouter = new GameCommandRouter(this);
             m_PlayClock = new PlayClock(this);
             m_Tutorial = new TutorialController(this);
@@ -1364,7 +1364,7 @@ namespace App.Screens2
             // compatibility fixes for this load.
             if (_screenController.Background.IndexOfCode(m_User.CountryCode, true) < 0)
             {
-                GetScreenManager(false).GetSeatsPanel().GetCountryPanel().Open(new CountryPanel.SelectedHandler(this.SetPlayerName));
+                GetScreenManager(false).GetSeatsPanel().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
                 _guiManager.ShowPrompt((string)null, StringTable.ChooseCountryPrompt(), new GuiManager.ResultHandler(this.OnMenuChoice));
                 return true;
             }

@@ -153,6 +153,8 @@ namespace App.Sessions {
             this.context.SetState(this.GetCurrentKey(), -1);
         }
 
+        public void Reset() { SetKeyState(); }
+
         //////////////////////////////////////////
         //////////////////////////////////////////
 
