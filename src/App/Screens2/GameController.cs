@@ -1364,7 +1364,7 @@ namespace App.Screens2
             // compatibility fixes for this load.
             if (_screenController.Background.IndexOfCode(m_User.CountryCode, true) < 0)
             {
-                GetScreenManager(false).GetSeatsPanel().GetCountryPanel().Open(new CountryPanel.SelectedHandler(this.SetPlayerName));
+                GetScreenManager(false).GetSeatsPanel().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
                 _guiManager.ShowPrompt((string)null, StringTable.ChooseCountryPrompt(), new GuiManager.ResultHandler(this.OnMenuChoice));
                 return true;
             }
