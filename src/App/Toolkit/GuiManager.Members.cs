@@ -393,6 +393,8 @@ namespace App.Toolkit
 		public void A(string title, string text, ResultHandler handler) { ShowPrompt(title, text, handler); }
 		public void B(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 		public void b(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
+		public void b(string title, string text) { ShowPrompt(title, text, null); }
+		public void b(string text) { ShowPrompt(null, text, null); }
 		public void AskQuestion(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 		public void Ask(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 

@@ -107,7 +107,18 @@ namespace App.Toolkit
 
 			public Vector2 Position;
 
+			internal GuiManager Gui;
+
 			public void A(float x, float y) { Position = new Vector2(x, y); }
+
+			/// <summary>
+			/// The area the overlay is laid over: the whole GUI space.
+			/// </summary>
+			public Engine.Dimension a()
+			{
+				Engine.ISize size = Gui != null ? Gui.GetSize() : new Engine.ISize(640, 480);
+				return new Engine.Dimension(0f, 0f, (float)size.W, (float)size.H);
+			}
 		}
 
 		/// <summary>
@@ -299,6 +310,7 @@ namespace App.Toolkit
 			InputEvent.Closer = CloseEverywhere;
 			InputEvent.StackCheck = IsStackedAnywhere;
 			vP = game;
+			vp.Gui = this;
 			views = new ViewFactory(this);
 			WB = new FontList(this);
 			Dimmer = new ScreenDimmer(this);
@@ -604,6 +616,8 @@ namespace App.Toolkit
 		}
 
 		public void ClosePrompt() { ClosePrompt(PromptResult.None); }
+
+		public void am() { ClosePrompt(); }
 
 		#endregion
 

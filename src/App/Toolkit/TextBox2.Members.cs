@@ -144,7 +144,7 @@ namespace App.Toolkit
 		public void b(string text) { B(text); }
 		public string q() { return av(); }
 		public string BA() { return av(); }
-		public int CP() { return Cp(); }
+		public string CP() { return av(); }
 
 		/// <summary>
 		/// Masked (password) text entry on or off, and the filter of typed keys.
