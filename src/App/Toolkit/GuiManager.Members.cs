@@ -402,6 +402,7 @@ namespace App.Toolkit
 		/// A toast for some seconds.
 		/// </summary>
 		public void A(string text, double seconds, bool wait) { ShowToast(text, seconds); }
+		public void A(object title, string text, double seconds, bool wait) { ShowMessage(title is TextSetting ? ((TextSetting)title).Value() : (string)title, text, seconds, wait); }
 
 		/// <summary>
 		/// A status line (a toast until replaced).
@@ -442,6 +443,21 @@ namespace App.Toolkit
 		public Icon GetPromptWindow() { return GetActiveDialog(); }
 
 		public int GetLayoutIndex() { return (int)B(); }
+
+		/// <summary>
+		/// The display brightness: the overall factor of the table's display options (1 before
+		/// they exist).
+		/// </summary>
+		public float GetBrightness()
+		{
+			foreach (ScreenContext context in contexts)
+			{
+				App.Screens.TableScreen table = context as App.Screens.TableScreen;
+				if (table != null && table.SideBetControl != null)
+					return table.SideBetControl.GetOverallBrightness();
+			}
+			return 1f;
+		}
 
 		/// <summary>
 		/// Header and buttons of the next prompt, between BeginPrompt and EndPrompt.

@@ -49,6 +49,11 @@ namespace App.Screens2
 
 		public void A(bru handler) { KeyHandler = handler; }
 
+		/// <summary>
+		/// The object whose key handler the panel runs (null without one).
+		/// </summary>
+		public object a(bool quiet) { return KeyHandler != null ? KeyHandler.Target : null; }
+
 		public void Arrange(List<Row> rows)
 		{
 			Rows = new List<Row>(rows);

@@ -117,7 +117,7 @@ namespace App.Toolkit
 
 		public string uS { get { return FontName; } }
 
-		public Engine.Dimension ul { get { return Bounds; } }
+		public ref Engine.Dimension ul { get { return ref Bounds; } }
 
 		public string ui { get { return av(); } }
 
@@ -211,6 +211,7 @@ namespace App.Toolkit
 		/// Colour the whole text (null: back to the widget colour).
 		/// </summary>
 		public void A(ref Engine.ColourRGBA? colour) { TextTint = colour; }
+		public void A(ref Microsoft.Xna.Framework.Vector2? scale) { B(scale.HasValue ? scale.Value.X : 1f, scale.HasValue ? scale.Value.Y : 1f); }
 
 		/// <summary>
 		/// Bring the chosen row into view.
@@ -664,6 +665,22 @@ namespace App.Toolkit
 		public void A(int index, sbyte scroll, bool add, sbyte mode) { A(index, scroll); }
 		public void SelectIndex(int index, sbyte scroll) { A(index, scroll); }
 		public void SetSelectedIndex(int index) { A(index, (sbyte)0); }
+
+		/// <summary>
+		/// Choose the row whose text is the name; false if there is none.
+		/// </summary>
+		public bool d(string name)
+		{
+			for (int n = 0; n < ItemCount; n++)
+			{
+				if (ItemText(n) == name)
+				{
+					A(n, (sbyte)0);
+					return true;
+				}
+			}
+			return false;
+		}
 		public void SetDefaultIndex(int index) { DefaultIndex = index; }
 
 		public int GetSelectedIndex() { return SelectedIndex; }

@@ -240,6 +240,23 @@ namespace App.Screens
 
 		private bool overlay;
 
+		/// <summary>
+		/// Text scale and colour of the header row, and of the rows by kind (0 plain, 1 chosen);
+		/// null keeps the widget's own.
+		/// </summary>
+		public Vector2? HeaderScale;
+
+		public Engine.ColourRGBA? HeaderColour;
+
+		public Vector2?[] KindScales = new Vector2?[2];
+
+		public Engine.ColourRGBA?[] KindColours = new Engine.ColourRGBA?[2];
+
+		/// <summary>
+		/// How far the header row sits above the list's top.
+		/// </summary>
+		public float HeaderUp;
+
 		public Backdrop(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
 		{
@@ -249,6 +266,47 @@ namespace App.Screens
 		private static long Key(int row, int column) { return ((long)row << 16) | (uint)column; }
 
 		public void SetListOptions(ItemListOptions options) { ListOptions = options ?? new ItemListOptions(); }
+
+		/// <summary>
+		/// The list's options; a null argument keeps that option as it is.
+		/// </summary>
+		public void A(bool? headers, bool? lines, bool? selection, bool? scrolling, sbyte? selectMode, bool? frame, float? headerUp)
+		{
+			if (headers.HasValue)
+				ListOptions.UseHeaders = headers.Value;
+			if (lines.HasValue)
+				ListOptions.UseLines = lines.Value;
+			if (selection.HasValue)
+				ListOptions.UseSelection = selection.Value;
+			if (scrolling.HasValue)
+				ListOptions.UseScrolling = Scrolling = scrolling.Value;
+			if (selectMode.HasValue)
+				g(selectMode.Value);
+			if (frame.HasValue)
+				FrameEnabled = frame.Value;
+			if (headerUp.HasValue)
+				HeaderUp = headerUp.Value;
+		}
+
+		/// <summary>
+		/// Text scale and colour of the header row.
+		/// </summary>
+		public void A(float scaleX, float scaleY, float r, float g, float b, float a)
+		{
+			HeaderScale = new Vector2(scaleX, scaleY);
+			HeaderColour = new Engine.ColourRGBA(r, g, b, a);
+		}
+
+		/// <summary>
+		/// Text scale and colour of the rows of a kind (0 plain, 1 chosen).
+		/// </summary>
+		public void A(sbyte kind, float scaleX, float scaleY, float r, float g, float b, float a)
+		{
+			if (kind < 0 || kind >= KindColours.Length)
+				return;
+			KindScales[kind] = new Vector2(scaleX, scaleY);
+			KindColours[kind] = new Engine.ColourRGBA(r, g, b, a);
+		}
 
 		public Engine.Dimension GetArea() { return Bounds; }
 
@@ -326,6 +384,8 @@ namespace App.Screens
 				System.Array.Resize(ref Headers, column + 1);
 			Headers[column] = header;
 		}
+
+		public void a(string[] headers) { A(headers); }
 
 		public void A(string[] headers)
 		{
@@ -486,8 +546,9 @@ namespace App.Screens
 				for (int column = 0; column < ColumnWidths.Length; column++)
 				{
 					float w = Bounds.W * ColumnWidths[column] / 100f;
+					Vector2 headerScale = HeaderScale ?? new Vector2(ScaleX, ScaleY);
 					if (column < Headers.Length && Headers[column] != null)
-						Host.DrawText(FontStyle, Headers[column], new Engine.Dimension(x, Bounds.Y, w, height), ColumnAligns[column], Colour, ScaleX, ScaleY, false);
+						Host.DrawText(FontStyle, Headers[column], new Engine.Dimension(x, Bounds.Y - HeaderUp, w, height), ColumnAligns[column], HeaderColour ?? Colour, headerScale.X, headerScale.Y, false);
 					x += w;
 				}
 			}
@@ -502,11 +563,12 @@ namespace App.Screens
 					Engine.Dimension cell;
 					TryGetCellArea(row, column, out cell);
 					Engine.ColourRGBA colour;
+					int kind = Selection.Contains(row) ? 1 : 0;
 					if (!CellColours.TryGetValue(Key(row, column), out colour) && !RowColours.TryGetValue(row, out colour))
-						colour = Colour;
+						colour = KindColours[kind] ?? Colour;
 					Vector2 scale;
 					if (!CellScales.TryGetValue(Key(row, column), out scale))
-						scale = new Vector2(ScaleX, ScaleY);
+						scale = KindScales[kind] ?? new Vector2(ScaleX, ScaleY);
 					if (Rows[row][column] != null)
 						Host.DrawText(FontStyle, new TextSetting(Rows[row][column]), cell, ColumnAligns[column], colour, scale.X, scale.Y, false);
 				}
