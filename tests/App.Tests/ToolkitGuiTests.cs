@@ -97,11 +97,13 @@ namespace App.Tests
 
             Vector2 on = new Vector2(gui.Scaler.ScaleWidth(270f), gui.Scaler.ScaleHeight(422f));
             Vector2 off = new Vector2(gui.Scaler.ScaleWidth(20f), gui.Scaler.ScaleHeight(20f));
+            InputEvents.InputEvent moveOn = new InputEvents.InputEvent(InputEvents.EventType.PointerMove, on, 0, false, default(GameCommand));
             InputEvents.InputEvent press = new InputEvents.InputEvent(InputEvents.EventType.PointerButton, on, 0, true, default(GameCommand));
-            InputEvents.InputEvent move = new InputEvents.InputEvent(InputEvents.EventType.PointerMove, off, 0, false, default(GameCommand));
+            InputEvents.InputEvent moveOff = new InputEvents.InputEvent(InputEvents.EventType.PointerMove, off, 0, false, default(GameCommand));
             InputEvents.InputEvent release = new InputEvents.InputEvent(InputEvents.EventType.PointerButton, off, 0, false, default(GameCommand));
-            gui.HandleInput(in move);
+            gui.HandleInput(in moveOn);
             gui.HandleInput(in press);
+            gui.HandleInput(in moveOff);
             gui.HandleInput(in release);
 
             Assert.Equal(0, ran);
