@@ -195,6 +195,13 @@ namespace App.Toolkit
 			public Icon Form;
 
 			public double? Progress;
+
+			/// <summary>
+			/// The rows of a list prompt and the holder that takes the chosen item.
+			/// </summary>
+			public App.Screens.Backdrop List;
+
+			public Core.aa<int> Chosen;
 		}
 
 		#endregion
@@ -594,6 +601,43 @@ namespace App.Toolkit
 			prompt.Validator = validator;
 		}
 
+		/// <summary>
+		/// A prompt with a list of count items named by the formatter (or provider), sorted by
+		/// name until SetSortable(false); the item chosen on Confirm goes to the holder.
+		/// </summary>
+		public void ShowList(string title, string text, int count, int selected, float width, float height, ItemFormatter formatter, bool multiSelect, bool cancel, Core.aa<int> chosen, ResultHandler handler, ItemProvider provider, ClosedHandler closed)
+		{
+			ResultHandler done = handler;
+			if (closed != null)
+				done = result => { if (handler != null) handler(result); closed(); };
+			Prompt prompt = OpenPrompt(title, text, done, cancel, false);
+			prompt.Width = width;
+			prompt.Height = height;
+			Engine.Dimension area = PromptArea();
+			App.Screens.Backdrop list = new App.Screens.Backdrop(null, null, null, area.X + 10f, area.Y + 35f, area.W - 20f, area.H - 80f);
+			list.Host = this;
+			list.Formatter = formatter;
+			list.Provider = provider;
+			list.D(multiSelect);
+			list.SetColumnCount(1);
+			for (int n = 0; n < count; n++)
+				list.AddRow(new[] { list.ItemText(n) });
+			list.A(App.Screens.Backdrop.SizeKey.VisibleRows, (int?)null);
+			list.Scrolling = true;
+			list.ListOptions.UseSelection = true;
+			list.SetSortable(true);
+			if (selected >= 0)
+				list.A(list.RowItems.IndexOf(selected), (sbyte)0);
+			prompt.List = list;
+			prompt.Chosen = chosen;
+		}
+
+		public App.Screens.Backdrop GetActiveList()
+		{
+			Prompt prompt = GetPrompt();
+			return prompt != null ? prompt.List : null;
+		}
+
 		public bool HasPrompt() { return prompts.Count > 0; }
 
 		public bool ah() { return HasPrompt(); }
@@ -611,6 +655,8 @@ namespace App.Toolkit
 			if (result == PromptResult.Confirm && prompt.Input != null && prompt.Validator != null && !prompt.Validator(prompt.Input.A()))
 				return;
 			prompts.Remove(prompt);
+			if (result == PromptResult.Confirm && prompt.List != null && prompt.Chosen != null && prompt.List.bL() >= 0)
+				prompt.Chosen.A(prompt.List.RowItems[prompt.List.bL()]);
 			if (prompt.Handler != null)
 				prompt.Handler(result);
 		}
@@ -739,7 +785,13 @@ namespace App.Toolkit
 		{
 			if (HasPrompt())
 			{
-				if (!pressed)
+				App.Screens.Backdrop list = GetPrompt().List;
+				if (list != null && Inside(list.Bounds, new Vector2(x, y)))
+				{
+					if (pressed)
+						list.Press();
+				}
+				else if (!pressed)
 					ClosePrompt(HitPromptButton(x, y));
 				return true;
 			}
@@ -974,7 +1026,9 @@ namespace App.Toolkit
 				FillRect(new Engine.Dimension(area.X + 10f, area.Y + area.H - 30f, area.W - 20f, 10f), new Color(1f, 1f, 1f, 0.2f));
 				FillRect(new Engine.Dimension(area.X + 10f, area.Y + area.H - 30f, (area.W - 20f) * (float)System.Math.Min(1d, prompt.Progress.Value), 10f), new Color(1f, 1f, 1f, 0.8f));
 			}
-			if (body != null)
+			if (prompt.List != null)
+				prompt.List.Draw(false);
+			else if (body != null)
 				DrawText(0, new TextSetting(body), new Engine.Dimension(area.X + 10f, area.Y + 35f, area.W - 20f, area.H - 80f), TextBlock.HorizontalAlign.Center, white, 1f, 1f, true);
 		}
 

@@ -400,6 +400,7 @@ namespace App.Screens
 		public void ClearRows()
 		{
 			Rows.Clear();
+			RowItems.Clear();
 			CellColours.Clear();
 			CellScales.Clear();
 			Selection.Clear();
@@ -411,7 +412,35 @@ namespace App.Screens
 		public void AddRow(string[] cells)
 		{
 			Rows.Add(cells ?? new string[ColumnWidths.Length]);
+			RowItems.Add(Rows.Count - 1);
 			ItemCount = Rows.Count;
+		}
+
+		/// <summary>
+		/// The item each row shows (rows move when the list is sorted).
+		/// </summary>
+		public List<int> RowItems = new List<int>();
+
+		/// <summary>
+		/// Show the rows sorted by their first cell, or in item order.
+		/// </summary>
+		public void SetSortable(bool sorted)
+		{
+			int[] order = new int[Rows.Count];
+			for (int n = 0; n < order.Length; n++)
+				order[n] = n;
+			if (sorted)
+				System.Array.Sort(order, (p, q) => string.Compare(Rows[p].Length > 0 ? Rows[p][0] : null, Rows[q].Length > 0 ? Rows[q][0] : null, System.StringComparison.CurrentCulture));
+			else
+				System.Array.Sort(order, (p, q) => RowItems[p].CompareTo(RowItems[q]));
+			int chosen = bL() >= 0 && bL() < RowItems.Count ? RowItems[bL()] : -1;
+			List<string[]> rows = Rows;
+			List<int> items = RowItems;
+			Rows = new List<int>(order).ConvertAll(n => rows[n]);
+			RowItems = new List<int>(order).ConvertAll(n => items[n]);
+			Selection.Clear();
+			if (chosen >= 0)
+				Selection.Add(RowItems.IndexOf(chosen));
 		}
 
 		/// <summary>
