@@ -120,5 +120,11 @@ namespace App.Toolkit
 		/// Clear the references to the built controls.
 		/// </summary>
 		public virtual void A() { }
+
+		public void OnMessage() { Show(); }
+
+		public void OnControlEvent() { Hide(); }
+
+		public void ReleaseControls() { A(); }
 	}
 }

@@ -87,6 +87,7 @@ namespace App.Toolkit
 			// CachedWidth.
 			this.ReadScale(block);
 		}
+		public string Resolve() { return GetDisplayText(); }
 		public string GetDisplayText()
 		{
 			if (this.substituted != null)

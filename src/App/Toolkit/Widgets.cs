@@ -527,6 +527,16 @@ namespace App.Screens
 		public bool a(int row, int column, out Engine.Dimension area) { return TryGetCellArea(row, column, out area); }
 
 		/// <summary>
+		/// Lay a widget over a cell, inset by the margin; it shows while the cell does.
+		/// </summary>
+		public void A(int row, int column, App.Toolkit.TextBox2 widget, Vector2 margin)
+		{
+			Engine.Dimension cell;
+			widget.d(TryGetCellArea(row, column, out cell));
+			widget.A(cell.X + margin.X, cell.Y + margin.Y, cell.W - 2f * margin.X, cell.H - 2f * margin.Y);
+		}
+
+		/// <summary>
 		/// Drawing over the rows between BeginOverlay and EndOverlay (the layout callback's pass).
 		/// </summary>
 		public void BeginOverlay(bool clip) { overlay = true; }
