@@ -940,6 +940,31 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
+		/// Draw a pie in a rectangle of the design space: clockwise from the top, the share in the
+		/// first colour and the rest in the second, with a ring in the outline colour.
+		/// </summary>
+		public void DrawPie(Engine.Dimension area, float share, Engine.ColourRGBA first, Engine.ColourRGBA rest, Engine.ColourRGBA outline, float alpha)
+		{
+			if (batch == null || !drawing)
+				return;
+			Engine.Dimension screen = Scaler != null ? Scaler.ScaleDimension(area) : area;
+			float radius = Math.Min(screen.W, screen.H) / 2f;
+			Vector2 centre = new Vector2(screen.X + screen.W / 2f, screen.Y + screen.H / 2f);
+			int steps = Math.Max(16, (int)(radius * 8f));
+			batch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
+			for (int n = 0; n < steps; n++)
+			{
+				float angle = MathHelper.TwoPi * n / steps - MathHelper.PiOver2;
+				Engine.ColourRGBA c = (float)n / steps < share ? first : rest;
+				Color colour = new Color(c.R, c.G, c.B, c.Alpha * alpha);
+				Color ring = new Color(outline.R, outline.G, outline.B, outline.Alpha * alpha);
+				batch.Draw(pixel, centre, null, colour, angle, new Vector2(0f, 0.5f), new Vector2(radius, 2f), SpriteEffects.None, 0f);
+				batch.Draw(pixel, centre + radius * new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), null, ring, angle + MathHelper.PiOver2, new Vector2(0.5f, 0.5f), new Vector2(MathHelper.TwoPi * radius / steps + 1f, 2f), SpriteEffects.None, 0f);
+			}
+			batch.End();
+		}
+
+		/// <summary>
 		/// Draw a skin sprite by name over a rectangle of the design space; false if the skin has
 		/// no such sprite.
 		/// </summary>

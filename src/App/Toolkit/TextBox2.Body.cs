@@ -485,6 +485,8 @@ namespace App.Toolkit
 				Image.a(area.X, area.Y, area.W, area.H);
 				Image.h();
 			}
+			if (PieShare.HasValue && PieColours != null)
+				Host.DrawPie(Bounds, PieShare.Value, PieColours[0], PieColours[1], PieColours[2], Fade);
 			BE();
 			if (IsEditing)
 				DrawCaret();

@@ -312,6 +312,22 @@ namespace App.Toolkit
 		public void SetFade(float value) { Fade = value; }
 
 		/// <summary>
+		/// A pie: the share part/whole in the first colour, the rest in the second, ringed in the
+		/// third; p(size) makes the widget a square of that size.
+		/// </summary>
+		public float? PieShare;
+
+		public Engine.ColourRGBA[] PieColours;
+
+		public void C(float part, float whole) { PieShare = whole > 0f ? part / whole : 0f; }
+
+		public void CC() { PieShare = null; }
+
+		public void A(Engine.ColourRGBA share, Engine.ColourRGBA rest, Engine.ColourRGBA outline) { PieColours = new[] { share, rest, outline }; }
+
+		public void p(float size) { Bounds.W = size; Bounds.H = size; }
+
+		/// <summary>
 		/// Width of the selector's items relative to the widget.
 		/// </summary>
 		public void K(float value) { ItemWidth = value; }
