@@ -498,6 +498,11 @@ namespace App.Screens
 		/// </summary>
 		public new int k() { return bL(); }
 
+		/// <summary>
+		/// The chosen rows, in the order they were chosen.
+		/// </summary>
+		public new List<int> L() { return new List<int>(Selection); }
+
 		private float RowHeight()
 		{
 			int rows = VisibleRows + (ListOptions.UseHeaders ? 1 : 0);
