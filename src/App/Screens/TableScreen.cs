@@ -74,7 +74,6 @@ namespace App.Screens
 		public GameMenuScreen GetPotDisplay() { Diagnostics2.Assert( PotDisplay != null, "game changes in game menu is null" ); return PotDisplay; }
 
 		public PlayScreen GetBlindControl() { Diagnostics2.Assert( BlindControl != null, "audio controller is null" ); return BlindControl; }
-		public PlayScreen f() { return GetBlindControl(); }
 
 		public GameScene GetShowdownView() { Diagnostics2.Assert( ShowdownView != null, "hint screen is null" ); return ShowdownView; }
 
