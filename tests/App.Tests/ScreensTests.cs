@@ -1,0 +1,66 @@
+#if APP_IN_BUILD
+// These run once the App cycle (GameController, TableScreen, the option screens) is in the
+// build: define APP_IN_BUILD in App.Tests.csproj, or remove this #if.
+using System.Linq;
+using App.Screens;
+using App.Screens2;
+using App.Toolkit;
+using Xunit;
+
+namespace App.Tests
+{
+    public class ScreensTests
+    {
+        // The table screen as GameController builds it when the host starts.
+        private static TableScreen StartTable(out GameScreen host, out GameController controller)
+        {
+            host = new GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            host.RunOneFrame();
+            controller = (GameController)typeof(GameScreen)
+                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+            return controller.GetScreenManager(false);
+        }
+
+        // The awards screen lists the award tracker's tasks, one row each, in the tracker's order.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void AwardsScreenListsTheTrackersTasks()
+        {
+            GameScreen host;
+            GameController controller;
+            TableScreen table = StartTable(out host, out controller);
+
+            Assert.True(table.Show(TableScreen.DoubleAction));
+
+            string[] expected = controller.GetDisplayManager().GetAwardTracker().GetSortedTasks().Select(t => t.ResolveName()).ToArray();
+            Assert.NotEmpty(expected);
+            Assert.Equal(expected, table.GetSeatLayout().Items.Rows.Select(r => r[0]).ToArray());
+            host.Dispose();
+        }
+
+        // The first options tab shows the interface style of the user options: hidden icons is
+        // choice 2, and the legacy interface (choice 0) wins over it.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void OptionsTabShowsTheInterfaceStyleOfTheUserOptions()
+        {
+            GameScreen host;
+            GameController controller;
+            TableScreen table = StartTable(out host, out controller);
+            MenuPanel registry = table.GetRoundController().GetRegistry(false);
+            int tab = registry.GetEntries().FindIndex(e => e.Id == TableScreen.BlindAction);
+
+            controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
+            controller.GetUserOptions(false).Misc.HideInterfaceIcons = true;
+            Assert.True(registry.Open(tab));
+            Assert.Equal(2, table.GetAnteControl().NameValue.GetSelectedIndex());
+            Assert.True(registry.Close(false, false));
+
+            controller.GetUserOptions(false).Misc.UseLegacyInterface = true;
+            Assert.True(registry.Open(tab));
+            Assert.Equal(0, table.GetAnteControl().NameValue.GetSelectedIndex());
+            host.Dispose();
+        }
+    }
+}
+#endif
