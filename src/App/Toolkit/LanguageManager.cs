@@ -1,3 +1,4 @@
+using FileEnumerator = App.Toolkit.LineReader;
 using System;
 using System.Collections.Generic;
 using Core;

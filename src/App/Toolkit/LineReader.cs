@@ -264,6 +264,14 @@ namespace App.Toolkit
             return true;
         }
 
+        public bool Begin() { return StartIteration(); }
+
+        public string Next() { return NextEntry(); }
+
+        public void Close() { EndIteration(); }
+
+        public void Release() { Reset(); }
+
         public bool IsOpen() { return state != STATE_NONE; }
 
         public string NextLine() { return NextEntry(); }
