@@ -5,14 +5,10 @@ using App.Toolkit;
 using Resources;
 using Xunit;
 
-// The classes these tests drive (ProfileStorage, ContactBook, TaskTracker, DeckManager,
-// GameSettings) wait in the Remove list for the toolkit's GuiManager/TextBox2 and the host's
-// CardPile/SpriteRenderer members; define SESSIONS_IN_BUILD in App.Tests.csproj, or remove this
-// #if, once they are in.
-#if SESSIONS_IN_BUILD
 namespace App.Tests
 {
-    public class SessionsTests
+    [Collection("Graphics")]
+    public partial class SessionsTests
     {
         private static readonly CryptoStore Store = new CryptoStore(StringTable.StoreName(), true);
 
@@ -26,6 +22,42 @@ namespace App.Tests
             return prefix + new Random().Next(10000, 99999).ToString();
         }
 
+        [Fact]
+        public void ContactIsAddedAndReadBackFromItsFile()
+        {
+            using (Core.DeviceProfile device = NewDevice())
+            {
+                string email = UniqueName("ann") + "@example.com";
+                ContactBook book = new ContactBook(device, Store);
+                string error;
+                int index = book.AddContact("Ann", "Lee", email, false, true, out error);
+                Assert.True(index >= 0, error);
+
+                ContactBook again = new ContactBook(device, Store);
+                int found = -1;
+                for (int i = 0; i < again.GetCount(); i++)
+                {
+                    if (again.GetContact(i).Email == email)
+                        found = i;
+                }
+                Assert.True(found >= 0);
+                Assert.Equal("Ann", again.GetContact(found).FirstName);
+
+                Assert.True(again.RemoveContact(found));
+            }
+        }
+    }
+}
+
+// The classes the tests below drive (ProfileStorage, TaskTracker, DeckManager, GameSettings) wait
+// in the Remove list for the toolkit's GuiManager/TextBox2, the host's CardPile/SpriteRenderer
+// members and the cards' Cards members; define SESSIONS_IN_BUILD in App.Tests.csproj, or remove
+// this #if, once they are in.
+#if SESSIONS_IN_BUILD
+namespace App.Tests
+{
+    public partial class SessionsTests
+    {
         [Fact]
         public void ProfileIsCreatedSavedLoadedAndDeleted()
         {
@@ -62,31 +94,6 @@ namespace App.Tests
 
                 Assert.Null(profiles.CreateProfile("Ann -Lee", null, "GB"));
                 Assert.False(profiles.ProfileExists("Ann -Lee"));
-            }
-        }
-
-        [Fact]
-        public void ContactIsAddedAndReadBackFromItsFile()
-        {
-            using (Core.DeviceProfile device = NewDevice())
-            {
-                string email = UniqueName("ann") + "@example.com";
-                ContactBook book = new ContactBook(device, Store);
-                string error;
-                int index = book.AddContact("Ann", "Lee", email, false, true, out error);
-                Assert.True(index >= 0, error);
-
-                ContactBook again = new ContactBook(device, Store);
-                int found = -1;
-                for (int i = 0; i < again.GetCount(); i++)
-                {
-                    if (again.GetContact(i).Email == email)
-                        found = i;
-                }
-                Assert.True(found >= 0);
-                Assert.Equal("Ann", again.GetContact(found).FirstName);
-
-                Assert.True(again.RemoveContact(found));
             }
         }
 
