@@ -282,14 +282,6 @@ namespace App.Toolkit
 
         public void EndRead() { EndIteration(); }
 
-        public bool Begin() { return StartIteration(); }
-
-        public string Next() { return NextEntry(); }
-
-        public void Close() { EndIteration(); }
-
-        public void Release() { Reset(); }
-
         public string GetValue(string name) { return GetChildPath(name); }
 
         //获取下一个文件或目录名，为null时表示已无文件和目录。
