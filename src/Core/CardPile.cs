@@ -124,6 +124,47 @@ namespace Core
 			return Load(file, reload, loadMode);
 		}
 
+		/// <summary>The image format of a file, read from its first bytes; the fallback when the
+		/// file can't be read or is none of the known ones.</summary>
+		public static ImageFormat A(string file, ImageFormat fallback)
+		{
+			byte[] head = new byte[4];
+			try
+			{
+				string path = File.Exists(file) || DeviceProfile.Current == null ? file : System.IO.Path.Combine(DeviceProfile.Current.ContentFolder, file);
+				using (FileStream stream = File.OpenRead(path))
+				{
+					if (stream.Read(head, 0, 4) < 4)
+						return fallback;
+				}
+			}
+			catch (Exception)
+			{
+				return fallback;
+			}
+			if (head[0] == 0x89 && head[1] == (byte)'P' && head[2] == (byte)'N' && head[3] == (byte)'G')
+				return ImageFormat.axf;
+			if (head[0] == 0xFF && head[1] == 0xD8)
+				return ImageFormat.axE;
+			if (head[0] == (byte)'B' && head[1] == (byte)'M')
+				return ImageFormat.axe;
+			if (head[0] == (byte)'G' && head[1] == (byte)'I' && head[2] == (byte)'F')
+				return ImageFormat.axd;
+			if (head[0] == (byte)'D' && head[1] == (byte)'D' && head[2] == (byte)'S')
+				return ImageFormat.axG;
+			return fallback;
+		}
+
+		/// <summary>Whether the file holds an image with an alpha channel (PNG or DDS), which is
+		/// loaded blended; <paramref name="log"/> logs a file that can't be read.</summary>
+		public static bool A(string file, bool log)
+		{
+			ImageFormat format = A(file, ImageFormat.axF);
+			if (log && format == ImageFormat.axF)
+				Diagnostics2.Warn(file);
+			return format == ImageFormat.axf || format == ImageFormat.axG;
+		}
+
 		/// <summary>The file on disk: the path as given, under the content folder, or under the program folder.</summary>
 		private string Resolve(string file)
 		{
