@@ -391,6 +391,7 @@ namespace App.Toolkit
 
 		public TextBox2 GetNext() { return BL(); }
 		public TextBox2 Next() { return BL(); }
+		public TextBox2 GetParent() { return BL(); }
 		public Engine.Dimension GetAbsoluteBounds() { return ai(); }
 		public bool Contains(TextBox2 widget) { return widget == this; }
 		public float GetWidth() { return Bounds.W; }
