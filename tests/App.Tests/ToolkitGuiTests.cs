@@ -1,6 +1,6 @@
-// The GUI toolkit (GuiManager, Panel, TextBox2, Workspace) builds once App.Screens2.Styles does;
-// Styles waits for three Core.CardPile overloads (see the toolkit report). Until then these tests
-// are left out by TOOLKIT_GUI; remove the #if when the toolkit is in the build.
+// The GUI toolkit (GuiManager, Panel, TextBox2, Workspace) builds with the App's one dependency
+// cycle (GameController, TableScreen, the screens ...). Until that is in the build these tests are
+// left out by TOOLKIT_GUI; remove the #if when the toolkit is in the build.
 #if TOOLKIT_GUI
 using System.Linq;
 using App.Screens2;
