@@ -48,6 +48,21 @@ namespace App.Tests
             Assert.Equal((6, 1, 10), (second.Kind, second.Sub, second.Delay));
         }
 
+        // A picture background whose set cannot be loaded (no set pictures here) falls back to
+        // the plain colour, and saving keeps that choice in the options of this device kind.
+        [Fact]
+        public void PictureBackgroundWithoutSetsFallsBackToColour()
+        {
+            PersistenceStore store = new PersistenceStore(null, nameof(PictureBackgroundWithoutSetsFallsBackToColour));
+            store.CurrentSets.WhichDesktop = 1;
+            store.a();
+            Assert.Equal(0, store.Background.Mode);
+            Assert.Null(store.BackgroundImage);
+
+            store.Save();
+            Assert.Equal(0, store.CurrentSets.WhichDesktop);
+        }
+
         // Payloads read from a byte buffer report a short buffer through failed.
         [Fact]
         public void ShortReplayPayloadIsReportedAsFailed()
