@@ -35,6 +35,7 @@ namespace App.Options
 		public override void A(Message _message)
 		{
 		}
+		public float B() { return GetOverallBrightness(); }
 		public float GetOverallBrightness()
 		{
 			return this.overallBrightness;
