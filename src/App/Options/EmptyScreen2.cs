@@ -40,6 +40,10 @@ public class EmptyScreen2 : ResponsiveScreen2
 
 	}
 
+	public bool b() { return IsBusy(); }
+
+	public string c() { return GetTitle(); }
+
 	public bool IsBusy()
 	{
 		return false;

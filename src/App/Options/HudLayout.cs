@@ -209,6 +209,8 @@ namespace App.Options
             }
         }
 
+        public void ShowTimeText(TextSetting text) { SetMainLabel(text); }
+
         public void SetMainLabel(TextSetting text)
         {
             if (TitleLabel == null)
@@ -265,6 +267,8 @@ namespace App.Options
             }
             SubtitleLabel.A(text);
         }
+
+        public void b(TextSetting text) { SetScoreLabel(text); }
 
         public void SetScoreLabel(TextSetting text)
         {

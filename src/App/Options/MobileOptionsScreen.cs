@@ -36,6 +36,7 @@ namespace App.Options
 		{
 		}
 		public float B() { return GetOverallBrightness(); }
+		public float GetBrightness() { return GetOverallBrightness(); }
 		public float GetOverallBrightness()
 		{
 			return this.overallBrightness;

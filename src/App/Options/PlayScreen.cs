@@ -269,6 +269,12 @@ namespace App.Options
             FifthArrow.SetBounds(ref bounds);
         }
 
+        public void b() { ResetGameState(); }
+
+        public void C() { LoadSavedGame(); }
+
+        public void A(bool force) { RebuildPiles(force); }
+
         /// <summary>
         /// Copies the live game into the snapshot and writes it to the snapshot path. The snapshot
         /// object is created on first use and reused after that.
