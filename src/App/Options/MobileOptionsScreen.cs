@@ -35,6 +35,8 @@ namespace App.Options
 		public override void A(Message _message)
 		{
 		}
+		public float B() { return GetOverallBrightness(); }
+		public float GetBrightness() { return GetOverallBrightness(); }
 		public float GetOverallBrightness()
 		{
 			return this.overallBrightness;
