@@ -136,9 +136,10 @@ namespace App.Screens
 		public GuiManager GetNavigator() { return GetGuiManager(); }
 
 		/// <summary>
-		/// The screen that shows leaves (on leaving the splash screen, before the menus are laid out again).
+		/// The screen that shows is built again in the new layout (on leaving the splash screen;
+		/// ResetAndRefresh then skips its own reopen).
 		/// </summary>
-		public void SetMode( sbyte mode ) { Leave(); }
+		public void SetMode( sbyte mode ) { Reopen(); }
 		#endregion Set and Get
 
 		/// <summary>
