@@ -83,8 +83,8 @@ namespace App.Options
 				// Line styles 1 to 3 are set before SetText, so the styles are in place when the
 				// text is laid out.
 				this.Message.SetLineStyle(1, Engine.Colour.FernGreen.Darken(0.8f).WithAlpha(0.3f), 0.8f, 0.8f);
-				this.Message.SetLineStyle(2, Engine.Colour.White, 1.0f, 1.0f);
-				this.Message.SetLineStyle(3, Engine.Colour.LightGoldenrodYellow.Lighten(0.2f), 0.8f, 0.8f);
+				this.Message.SetLineStyle(2, (Engine.ColourRGBA)Engine.Colour.White, 1.0f, 1.0f);
+				this.Message.SetLineStyle(3, (Engine.ColourRGBA)Engine.Colour.LightGoldenrodYellow.Lighten(0.2f), 0.8f, 0.8f);
 				this.infoText = StringTable.Text29();
 				this.infoText += StringTable.GetString6603();
 				this.infoText += StringTable.GetString6604();
@@ -361,10 +361,10 @@ namespace App.Options
 			Icon _form = Gui.GetActiveDialog();
 			if (_form != null)
 			{
-				_form.SetLineStyle(1, Engine.Colour.White, 0.8f, 0.72f);
-				_form.SetLineStyle(2, Engine.Colour.White, 0.64f, 0.8f);
-				_form.SetLineStyle(3, Engine.Colour.RedA, 0.72f, 0.72f);
-				_form.SetLineStyle(4, Engine.Colour.White, 0.64f, 0.72f);
+				_form.SetLineStyle(1, (Engine.ColourRGBA)Engine.Colour.White, 0.8f, 0.72f);
+				_form.SetLineStyle(2, (Engine.ColourRGBA)Engine.Colour.White, 0.64f, 0.8f);
+				_form.SetLineStyle(3, (Engine.ColourRGBA)Engine.Colour.RedA, 0.72f, 0.72f);
+				_form.SetLineStyle(4, (Engine.ColourRGBA)Engine.Colour.White, 0.64f, 0.72f);
 			}
 		}
 		/// <summary>

@@ -70,7 +70,7 @@ namespace App.Options
             {
                 return;
             }
-            var bestScore = _game.GetStats().GetBestScore(true);
+            var bestScore = _game.GetStats().GetPendingScore(true);
             // The best stored score must equal the score just played; if not, this game did not
             // produce it and no record is flagged.
             if (bestScore == null || RefAccessors.RefLevelInt(bestScore) != _game.GetUserProfile(false).GetLastGame().GameScore)
@@ -113,7 +113,7 @@ namespace App.Options
             // it from opening a second time.
             if (_isNewRecord && _recordStage == 0 && _game.GetOverlay().IsActive() && !Gui.IsPromptOpen())
             {
-                var bestScore = _game.GetStats().GetBestScore(true);
+                var bestScore = _game.GetStats().GetPendingScore(true);
                 if (bestScore != null && RefAccessors.RefLevelInt(bestScore) == _game.GetUserProfile(false).GetLastGame().GameScore)
                 {
                     // The message is built from the range label, the score and the game name. An
@@ -351,11 +351,11 @@ namespace App.Options
                     _game.GetUserOptions(false).Sounds.GameMusicOn = !_game.GetUserOptions(false).Sounds.GameMusicOn;
                     if (!_game.GetUserOptions(false).Sounds.GameMusicOn)
                     {
-                        _game.GetSessionSaver().StopMusic(false);
+                        _game.GetSessionSaver().StopGameMusic(false);
                     }
                     else
                     {
-                        _game.GetSessionSaver().StartMusic();
+                        _game.GetSessionSaver().StartGameMusic();
                     }
                 }
                 BackButton.SetText(LanguageManager.GetPhraseAlias(StringTable.MusicCaption())?.ToText() + StringTable.Text72() + LanguageManager.GetPhraseAt(StringTable.GetString6257(), _game.GetUserOptions(false).Sounds.GameMusicOn ? 1 : 0)?.ToText());

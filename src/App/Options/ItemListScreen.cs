@@ -38,7 +38,7 @@ namespace App.Options {
 		public override void A(object e) {
 			if (refreshPending) {
 				refreshPending = false;
-				xa.e();
+				xA.GoBack();
 				return;
 			}
 
@@ -145,7 +145,7 @@ namespace App.Options {
 		}
 
 		private void OpenEditor() {
-			xa.A(SessionManager.SecondaryChannel, contactBook);
+			xA.A(SessionManager.SecondaryChannel, contactBook);
 		}
 
 		private void ConfirmDelete() {

@@ -96,10 +96,10 @@ namespace App.Options
 						_rowSize.X = this.SharedItem08.GetBounds().X;
 						_rowSize.W = this.SharedItem08.GetBounds().W;
 						this.DesktopRow4Value.SetBounds(ref _rowSize);
-						this.SharedItem10?.SetAlignment(this.SharedItem06?.GetAlignment());
-						this.SharedItem11?.SetAlignment(this.DesktopRow4Value?.GetAlignment());
-						this.SharedItem14?.SetAlignment(this.SharedItem07?.GetAlignment());
-						this.SharedItem15?.SetAlignment(this.SharedItem08?.GetAlignment());
+						this.SharedItem10?.SetAlignment(this.SharedItem06.GetAlignment());
+						this.SharedItem11?.SetAlignment(this.DesktopRow4Value.GetAlignment());
+						this.SharedItem14?.SetAlignment(this.SharedItem07.GetAlignment());
+						this.SharedItem15?.SetAlignment(this.SharedItem08.GetAlignment());
 					} else {
 						// Otherwise every control after row 5 moves up by the gap between row 5
 						// and the next control, and the title frame shrinks by the same amount.
@@ -706,11 +706,11 @@ namespace App.Options
 		}
 		private void OnHideMenuMobileChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.HideMenuMobile = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.HideMenuMobile = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnMenuSizeMobileChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.MenuSizeMobile = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.MenuSizeMobile = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnHideStatsbarMobileChanged(TextBox2 _control)
 		{
@@ -718,11 +718,11 @@ namespace App.Options
 		}
 		private void OnHideTypeMobileChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.HideTypeMobile = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.HideTypeMobile = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnMenuPosMobileChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.MenuPosMobile = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.MenuPosMobile = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnOverallBrightnessChanged(Slider _control)
 		{
@@ -742,11 +742,11 @@ namespace App.Options
 		}
 		private void OnCardAlignChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.CardAlign = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.CardAlign = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnCardSpacingChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.CardSpacing = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.CardSpacing = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnShowDeckNumCardsChanged(TextBox2 _control)
 		{
@@ -758,7 +758,7 @@ namespace App.Options
 		}
 		private void OnShowTimeFormatChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.ShowTimeFormat = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.ShowTimeFormat = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnShowScoreChanged(TextBox2 _control)
 		{
@@ -778,7 +778,7 @@ namespace App.Options
 		}
 		private void OnBatteryPosChanged(TextBox2 _control)
 		{
-			this.game.GetUserOptions(false).Misc.BatteryPos = _control.GetSelectedIndex();
+			this.game.GetUserOptions(false).Misc.BatteryPos = (sbyte)_control.GetSelectedIndex();
 		}
 		private void OnBatteryThrobPercChanged(Slider _control)
 		{

@@ -424,7 +424,7 @@ namespace App.Options
                     return;
                 }
                 _game.GetScreenManager(false).GetMenuBar().SetSelection(-1);
-                _game.GetUserOptions(false).GameSpeed = speed;
+                _game.GetUserOptions(false).GameSpeed = (sbyte)speed;
                 if (!_speedNoticeShown)
                 {
                     ShowSpeedNotice();
@@ -433,7 +433,7 @@ namespace App.Options
             }
             else
             {
-                _game.GetUserOptions(false).GameSpeed = speed;
+                _game.GetUserOptions(false).GameSpeed = (sbyte)speed;
                 // With no game in progress, the move history is cleared when the speed changes.
                 _game.GetMoveHistory().Reset();
                 if (!_speedNoticeShown)
@@ -535,7 +535,7 @@ namespace App.Options
 
         private void UndoLevelSelected(TextBox2 batch)
         {
-            _game.GetUserOptions(false).Misc.UndoLevel = batch.GetValue();
+            _game.GetUserOptions(false).Misc.UndoLevel = (sbyte)batch.GetValue();
         }
 
         private void ScoreWarningToggled(TextBox2 batch)
@@ -560,7 +560,7 @@ namespace App.Options
 
         private void FoundationEffectsMobileSelected(TextBox2 batch)
         {
-            _game.GetUserOptions(false).Misc.FoundationEffects = batch.GetValue();
+            _game.GetUserOptions(false).Misc.FoundationEffects = (sbyte)batch.GetValue();
         }
 
         private void SwapMouseButtonsToggled(TextBox2 batch)
@@ -570,7 +570,7 @@ namespace App.Options
 
         private void CursorSpeedSelected(TextBox2 batch)
         {
-            _game.GetUserOptions(false).Misc.CursorSpeed = batch.GetValue();
+            _game.GetUserOptions(false).Misc.CursorSpeed = (sbyte)batch.GetValue();
         }
 
         private void DateFormatSelected(TextBox2 batch)

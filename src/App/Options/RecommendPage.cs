@@ -177,16 +177,16 @@ namespace App.Options
                     // The row number is appended to the button name so each row's buttons have
                     // distinct names.
                     this.sendButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6365() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), nameClean, 0f, 0f, 1f, 1f);
-                    this.sendButtons[row].A(this.SubmitRecommendation, row);
+                    this.sendButtons[row].A(this.SubmitRecommendation, row, 0, false);
                     
                     this.removeButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6366() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text2(), 0f, 0f, 1f, 1f);
-                    this.removeButtons[row].A(this.ConfirmRemove, row);
+                    this.removeButtons[row].A(this.ConfirmRemove, row, 0, false);
                     
                     if(this.showDetails)
                     {
                         var lbl2 = global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.GetString6368(), Resources.StringTable.GetString6369(), false);
                         this.verifyButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6367() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), lbl2?.A(), 0f, 0f, 1f, 1f);
-                        this.verifyButtons[row].A(this.ForceVerify, row);
+                        this.verifyButtons[row].A(this.ForceVerify, row, 0, false);
                     }
                     
                     // Button k=0 is send in column 2, k=1 is remove in column 0, and k=2 is verify
