@@ -105,8 +105,8 @@ namespace App.Options
                 TextBox2 first = FirstOptionButton;
                 if (first != null)
                 {
-                    ColourRGB? colour = Colour.Red;
-                    first.a(ref colour);
+                    ColourRGBA? colour = (ColourRGBA)Colour.Red;
+                    first.A(ref colour);
                 }
             }
 

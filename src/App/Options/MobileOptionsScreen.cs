@@ -187,7 +187,7 @@ namespace App.Options
 				{
 					// Without a battery-capable overlay the battery option is forced off and
 					// disabled before binding, so the control shows off.
-					if (this.game.GetHelpOverlay() != null && this.game.GetHelpOverlay().GetState().HasBattery)
+					if (this.game.GetHelpOverlay() != null && this.game.GetHelpOverlay().GetState().isPresent)
 					{
 						this.SharedItem09.Enable();
 						if (this.DesktopRow10Label != null)
