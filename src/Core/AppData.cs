@@ -789,6 +789,7 @@ namespace Core {
         public float UnitHeight { get { return this.CorrectionY; } }
         public float Re { get { return this.AspectFactor; } }
         public float FullGameSizeRatio { get { return this.FitFactor; } }
+        public float Rd { get { return this.FitFactor; } }
         /// <summary>The window's long side over its short side.</summary>
         public float Rf { get { return this.TargetAspect >= 1f ? this.TargetAspect : this.InverseAspect; } }
         public bool Rb { get { return this.Active; } }

@@ -400,6 +400,11 @@ namespace Core
 			SetTint(colour.R, colour.G, colour.B, colour.Alpha);
 		}
 
+		public void A(ref Engine.ColourRGBA colour)
+		{
+			SetColour(ref colour);
+		}
+
 		public void SetTexCoords(ref Engine.TexCoords coords)
 		{
 			uvs = coords;
@@ -479,6 +484,37 @@ namespace Core
 			DrawRegion(u1, v1, u2, v2, r, g, b, alpha, mirror);
 		}
 
+		/// <summary>A quad: the two ends of one side, then of the other side, with texture coordinates and colour.</summary>
+		public class bku
+		{
+			public Vector3[] axg;
+			public Vector2[] axH;
+			public Color axI;
+		}
+
+		/// <summary>Draws the quad with the texture, with the current render state.</summary>
+		public void A(bku quad)
+		{
+			SpriteRenderer renderer = host.No;
+			if (!IsLoaded() || renderer == null || renderer.kU == null || host.GraphicsDevice == null)
+				return;
+			for (int corner = 0; corner < 4; corner++)
+				vertices[corner] = new VertexPositionColorTexture(quad.axg[corner], quad.axI, quad.axH[corner]);
+			DrawVertices(renderer);
+		}
+
+		/// <summary>Ends a run of drawing: the tint goes back to white.</summary>
+		public void i()
+		{
+			tint = Color.White;
+		}
+
+		/// <summary>Draws the texture at its destination (the whole screen unless set).</summary>
+		public void I()
+		{
+			Draw();
+		}
+
 		private static Engine.TexCoords Region(float u1, float v1, float u2, float v2, bool mirror)
 		{
 			return mirror ? new Engine.TexCoords(u2, v1, u1, v2) : new Engine.TexCoords(u1, v1, u2, v2);
@@ -490,9 +526,16 @@ namespace Core
 		/// </summary>
 		public void A(ref Engine.Dimension area, float border, float uvBorder, bool drawEdges, bool drawCentre)
 		{
-			float[] xs = { area.X, area.X + border, area.X + area.W - border, area.X + area.W };
-			float[] ys = { area.Y, area.Y + border, area.Y + area.H - border, area.Y + area.H };
-			float[] us = { 0f, uvBorder, 1f - uvBorder, 1f };
+			A(ref area, border, border, uvBorder, uvBorder, drawEdges, drawCentre);
+		}
+
+		/// <summary>As the frame above, with separate corner sizes across and down.</summary>
+		public void A(ref Engine.Dimension area, float borderX, float borderY, float uvBorderX, float uvBorderY, bool drawEdges, bool drawCentre)
+		{
+			float[] xs = { area.X, area.X + borderX, area.X + area.W - borderX, area.X + area.W };
+			float[] ys = { area.Y, area.Y + borderY, area.Y + area.H - borderY, area.Y + area.H };
+			float[] us = { 0f, uvBorderX, 1f - uvBorderX, 1f };
+			float[] vs = { 0f, uvBorderY, 1f - uvBorderY, 1f };
 			for (int row = 0; row < 3; row++)
 			{
 				for (int column = 0; column < 3; column++)
@@ -502,7 +545,7 @@ namespace Core
 					if ((centre && !drawCentre) || (edge && !drawEdges))
 						continue;
 					Engine.Dimension cell = new Engine.Dimension(xs[column], ys[row], xs[column + 1] - xs[column], ys[row + 1] - ys[row]);
-					Draw(cell, new Engine.TexCoords(us[column], us[row], us[column + 1], us[row + 1]), tint);
+					Draw(cell, new Engine.TexCoords(us[column], vs[row], us[column + 1], vs[row + 1]), tint);
 				}
 			}
 		}
@@ -537,6 +580,11 @@ namespace Core
 				vertices[2] = new VertexPositionColorTexture(new Vector3(area.X, area.Y + area.H, 0f), colour, new Vector2(coords.TU1, bottom));
 				vertices[3] = new VertexPositionColorTexture(new Vector3(area.X + area.W, area.Y + area.H, 0f), colour, new Vector2(coords.TU2, bottom));
 			}
+			DrawVertices(renderer);
+		}
+
+		private void DrawVertices(SpriteRenderer renderer)
+		{
 			bool lighting = renderer.kU.LightingEnabled;
 			renderer.kU.LightingEnabled = false;
 			renderer.kU.VertexColorEnabled = true;

@@ -769,6 +769,7 @@ namespace Core
 
 		public bool IsPortrait() { return al(); }
 		public bool IsLandscape() { return !al(); }
+		public bool aM() { return IsLandscape(); }
 
 		public ScreenOrientation GetOrientation()
 		{
@@ -829,6 +830,11 @@ namespace Core
 
 		public bool ShouldBeLandscape(Layout layout = Layout.Unset) { return C(layout); }
 		public bool ShouldBeRotated(Layout layout = Layout.Unset) { return B(layout); }
+		public bool HasWideLayout() { return C(); }
+		public bool IsWideLayout() { return C(); }
+		public bool HasRowLayout() { return B(); }
+		public bool UsesRowLayout() { return B(); }
+		public bool IsCompactLayout() { return B(); }
 
 		#endregion
 
@@ -988,6 +994,106 @@ namespace Core
 		public string ContentFolder
 		{
 			get { return Path.Combine(AppContext.BaseDirectory, Content.RootDirectory); }
+		}
+
+		#endregion
+		#region Frames, activity and pointer
+
+		/// <summary>Reads the pointer in 640x480 design coordinates.</summary>
+		public class PointerInput
+		{
+			private readonly DeviceProfile host;
+
+			internal PointerInput(DeviceProfile host)
+			{
+				this.host = host;
+			}
+
+			public Vector2 GetPosition()
+			{
+				MouseState mouse = Mouse.GetState();
+				Vector2 position = new Vector2(mouse.X, mouse.Y);
+				return host.A(ref position);
+			}
+		}
+
+		private PointerInput pointer;
+		private int modalFrames;
+
+		public PointerInput Pointer
+		{
+			get
+			{
+				if (pointer == null)
+					pointer = new PointerInput(this);
+				return pointer;
+			}
+		}
+
+		public double TotalTime { get { return totalSeconds; } }
+		public float ElapsedSeconds { get { return frameSeconds; } }
+
+		/// <summary>The user did something: the window is redrawn even when inactive.</summary>
+		public void ResetActivity()
+		{
+			redrawRequested = true;
+		}
+
+		public void MarkActivity() { ResetActivity(); }
+
+		/// <summary>Draws one frame now, while the caller blocks the game loop.</summary>
+		public void Present()
+		{
+			if (GraphicsDevice == null)
+				return;
+			redrawRequested = true;
+			if (BeginDraw())
+			{
+				Draw(new GameTime(TimeSpan.FromSeconds(totalSeconds), TimeSpan.Zero));
+				EndDraw();
+			}
+		}
+
+		public void Update() { Present(); }
+
+		/// <summary>Starts a blocking loop that draws its own frames; returns its token.</summary>
+		public int PushFrame()
+		{
+			return ++modalFrames;
+		}
+
+		/// <summary>Draws a frame for the innermost blocking loop.</summary>
+		public void DrawFrame(int frame)
+		{
+			if (frame == modalFrames)
+				Present();
+		}
+
+		public void A(int frame) { DrawFrame(frame); }
+
+		/// <summary>Ends the blocking loop; its time does not count as one frame.</summary>
+		public void PopFrame(int frame)
+		{
+			modalFrames = frame - 1;
+			ResetFrameTimer();
+		}
+
+		/// <summary>A key for the command is down in this frame.</summary>
+		public bool A(App.Screens2.GameCommand command)
+		{
+			foreach (Keys key in lastKeys.GetPressedKeys())
+			{
+				App.Screens2.GameCommand value;
+				if (TryGetCommand(key, out value) && value == command)
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>Shows the text as the window title.</summary>
+		public void a(string title)
+		{
+			Window.Title = title;
 		}
 
 		#endregion

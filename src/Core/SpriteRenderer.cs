@@ -100,6 +100,13 @@ namespace Core
 			}
 		}
 
+		public class RenderScope : SpriteScope
+		{
+			public RenderScope(SpriteRenderer renderer, bool clipSpace, bool blend, bool depth) : base(renderer, clipSpace, blend, depth)
+			{
+			}
+		}
+
 		private readonly DeviceProfile host;
 		private readonly Stack<RenderState> states = new Stack<RenderState>();
 		private RenderState state;
@@ -261,6 +268,11 @@ namespace Core
 		public void C(ref Engine.ColourRGBA colour)
 		{
 			clearColour = new Color(colour.R, colour.G, colour.B, colour.Alpha);
+		}
+
+		public void C(ref Vector3 colour)
+		{
+			clearColour = new Color(colour);
 		}
 
 		#endregion
@@ -585,6 +597,16 @@ namespace Core
 			A(ref viewport);
 		}
 
+		public void B(ref Viewport viewport)
+		{
+			A(ref viewport);
+		}
+
+		public void a(ref Viewport viewport)
+		{
+			A(ref viewport);
+		}
+
 		/// <summary>Sets the viewport to an area of the 640x480 design space.</summary>
 		public void SetViewport(in Engine.Dimension area)
 		{
@@ -616,6 +638,12 @@ namespace Core
 		public Viewport CreateViewport(int x, int y, int width, int height)
 		{
 			return c(x, y, width, height);
+		}
+
+		/// <summary>A viewport for an area of the 640x480 design space of the running game.</summary>
+		public static Viewport b(Engine.Dimension area)
+		{
+			return DeviceProfile.Current.No.c((int)area.X, (int)area.Y, (int)area.W, (int)area.H);
 		}
 
 		/// <summary>The viewport covers the whole back buffer again.</summary>
