@@ -120,6 +120,27 @@ namespace App.Screens
 		public void b(bool quiet) { Continue(); }
 		public void N() { Open(); }
 
+		/// <summary>The play clock of the game the menu bar starts.</summary>
+		public PlayClock Timer { get { return game.GetScoreTracker(); } }
+
+		public GuiManager.OverlayState Overlay { get { return xA != null ? xA.Overlay : null; } }
+
+		public float? GetStatus() { return GetZoom(); }
+		public void NewGame(int gameIndex, bool quiet, uint seed) { A(gameIndex, quiet, seed); }
+		public void StartWithSeed(uint seed) { A(GetSelectedGame(), false, seed); }
+
+		/// <summary>Whether the menu bar's table view shows.</summary>
+		public bool HasViewport()
+		{
+			return xA != null && xA.GetCurrentScreen() == TableScreen.CheckAction;
+		}
+
+		/// <summary>Saves the game in play.</summary>
+		public bool Save()
+		{
+			return game.GetGameCore() != null && game.GetGameCore().SaveGame();
+		}
+
 		public void Reset()
 		{
 			selectedGame = -1;

@@ -130,6 +130,7 @@ namespace App.Screens
 		public MusicBoxScreen L() { return GetRebuyView(); }
 		public DeckController N() { return GetTableRules(); }
 		public SettingsScreen GetMenuBar() { return GetChipControl(); }
+		public new SettingsScreen GetSession() { return GetChipControl(); }
 		public HudLayout GetOptions() { return GetTipControl(); }
 		public GuiManager GetBoard() { return GetGuiManager(); }
 		public GuiManager GetActiveMenu() { return GetGuiManager(); }

@@ -178,6 +178,29 @@ namespace App.Screens2 {
 
 		public void Stop()	{ isActive = false; }
 
+		/// <summary>The game time in deciseconds, read now.</summary>
+		public int GetTicks() {
+			UpdateClock(true);
+			return controller.GetUserProfile(false).GetMetaData().GameTimeDeciSecs;
+		}
+
+		/// <summary>The seconds counted since the clock started.</summary>
+		public double GetElapsed() {
+			return isActive ? (isPaused ? pauseSecs : controller.GetHost().NowNumSecs) - startSecs : 0.0;
+		}
+
+		/// <summary>Puts the game time back to the given deciseconds and counts on from there.</summary>
+		public void Restore(int deciSecs, int plays, int unused) {
+			controller.GetUserProfile(false).GetMetaData().GameTimeDeciSecs = deciSecs;
+			Resume();
+		}
+
+		/// <summary>Backdates the start so that the given seconds have been counted.</summary>
+		public void SetElapsed(int secs) {
+			startSecs = controller.GetHost().NowNumSecs - secs;
+			UpdateClock(true);
+		}
+
 		public TextSetting GetTimeText() {
 			if (! isActive) {
 				return timeText;
