@@ -71,14 +71,28 @@ namespace App.Tests
         // These run once GameController (and with it GenClass) is in the build: define
         // GENCLASS_IN_BUILD in App.Tests.csproj, or remove this #if.
 
+        // The table starts without a profile: one is loaded as the profile page's name prompt
+        // loads it (an existing one first, else a new one).
+        private static void LoadProfile(App.Screens2.GameController controller)
+        {
+            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+            string country;
+            bool shown, template;
+            App.Sessions.UserProfile profile;
+            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+            Assert.True(controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false));
+        }
+
         private static Solitaire.Core.GenClass StartGame(out App.Screens.GameScreen host)
         {
             host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
             host.RunOneFrame();
             App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
                 .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+            LoadProfile(controller);
             controller.GetUserExtraData(false).AlgerianPatienceUnlocked = (Engine.BoolOneByte)true;
-            Solitaire.Core.GenClass game = controller.GetGameCore();
+            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
+                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
             game.BuildGameList();
             return game;
         }

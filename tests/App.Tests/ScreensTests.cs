@@ -18,7 +18,27 @@ namespace App.Tests
             host.RunOneFrame();
             controller = (GameController)typeof(GameScreen)
                 .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+            LoadProfile(controller);
             return controller.GetScreenManager(false);
+        }
+
+        // The table starts without a profile: one is loaded as the profile page's name prompt
+        // loads it (an existing one first, else a new one).
+        private static void LoadProfile(App.Screens2.GameController controller)
+        {
+            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+            string country;
+            bool shown, template;
+            App.Sessions.UserProfile profile;
+            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+            Assert.True(controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false));
+        }
+
+        // GetDisplayManager and its class are internal to the program.
+        private static App.Sessions.TaskTracker AwardTracker(GameController controller)
+        {
+            object stats = typeof(GameController).GetMethod("GetDisplayManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+            return (App.Sessions.TaskTracker)stats.GetType().GetMethod("GetAwardTracker").Invoke(stats, null);
         }
 
         // The awards screen lists the award tracker's tasks, one row each, in the tracker's order.
@@ -32,7 +52,7 @@ namespace App.Tests
 
             Assert.True(table.Show(TableScreen.DoubleAction));
 
-            string[] expected = controller.GetDisplayManager().GetAwardTracker().GetSortedTasks().Select(t => t.ResolveName()).ToArray();
+            string[] expected = AwardTracker(controller).GetSortedTasks().Select(t => t.ResolveName()).ToArray();
             Assert.NotEmpty(expected);
             Assert.Equal(expected, table.GetSeatLayout().Items.Rows.Select(r => r[0]).ToArray());
             host.Dispose();

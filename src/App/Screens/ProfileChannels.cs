@@ -51,7 +51,7 @@ namespace App.Sessions
 			UserProfile profile;
 			profiles.TryLoadProfile(profileName, profileName, true, out countryCode, out messageShown, out template, out profile);
 			if (profile == null)
-				profile = profiles.CreateProfile(profileName, profileName, countryCode);
+				profile = profiles.CreateProfile(profileName, profileName, string.Empty);
 			if (profile == null)
 			{
 				ShowError(profileName);
