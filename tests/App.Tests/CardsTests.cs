@@ -9,6 +9,7 @@ namespace App.Tests
     /// Cards and the rules engine: piles of card groups as the game copies them, and (once the
     /// game controller is in the build) GenClass as GameController creates and calls it.
     /// </summary>
+    [Collection("Graphics")]
     public class CardsTests
     {
         private static CardGroup Column(Cards.Suit suit, int count)

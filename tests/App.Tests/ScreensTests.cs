@@ -9,6 +9,7 @@ using Xunit;
 
 namespace App.Tests
 {
+    [Collection("Graphics")]
     public class ScreensTests
     {
         // The table screen as GameController builds it when the host starts.
