@@ -1861,9 +1861,9 @@ namespace App.Screens2
 			sbyte result = scoreCache.ReadSlot(ComputeGameSeed(false), out status, out message, out oldversion);
 			
 			if (oldversion)
-				gameController.GetScreenManager(false).d().A(LanguageManager.GetPhraseAlias(StringTable.IE())?.Value(), false);
+				gameController.GetScreenManager(false).d().SetStatusMessage(LanguageManager.GetPhraseAlias(StringTable.IE())?.Value(), false);
 			else if (StringUtil.a(message))
-				gameController.GetScreenManager(false).d().A(message, status == TimedDownloader.DownloadStatus.Failed);
+				gameController.GetScreenManager(false).d().SetStatusMessage(message, status == TimedDownloader.DownloadStatus.Failed);
 			
 			// After a successful read, online entries are flagged so they are not treated as
 			// local: offset -1, and mark and index cleared.

@@ -465,6 +465,7 @@ namespace App.Toolkit
 		public void BeginPrompt() { header = null; buttons = null; }
 
 		public void SetHeader(string text) { header = text; }
+		public void SetHeader(string text, string subtitle) { header = text; }
 
 		public void SetButtons(params string[] names) { buttons = names; }
 

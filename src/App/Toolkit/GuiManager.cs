@@ -547,6 +547,7 @@ namespace App.Toolkit
 		public Prompt OpenPrompt(string title, string text, ResultHandler handler, bool cancel, bool no)
 		{
 			Prompt prompt = new Prompt();
+			if (title == null) { title = header; header = null; }
 			prompt.Title = title;
 			prompt.Text = text;
 			prompt.Handler = handler;

@@ -81,7 +81,7 @@ namespace Solitaire.Core
 			[ProtoMember(1)] public short TotalCards;
 			[ProtoMember(2)] public sbyte FoundationShowSpaces;
 			[ProtoMember(3)] public Rank FoundationRank;
-			[ProtoMember(4)] public bool AddedToStats;
+			[ProtoMember(4)] public int AddedToStats;
 			[ProtoMember(5)] public SelDrop SelDropRule;
 			[ProtoMember(6)] public uint ShuffleSeed;
 			[ProtoMember(7)] public int NumPlays;
