@@ -457,7 +457,7 @@ namespace App.Screens2
             // _sol must exist before DeckSetup, which binds to _sol.IsCurrentSlotValid. m_AllMenus
             // must exist before MainMenu2 and Actions are read from it.
             _sol = new GenClass(this);
-            DeckSetup = new DeckManager(Host, _screenController, CardDeck, CardDealer, new DeckManager.SlotCheck(_sol.IsCurrentSlotValid));
+            DeckSetup = new DeckManager(Host, _screenController, CardDeck, CardDealer, new DeckManager.ValidityCheck(_sol.IsCurrentSlotValid));
             m_BoardLayout = new BoardLayout(this);
             m_Statistics = new StatisticsTracker(this);
             m_AllMenus = new TableScreen(Host, _screenController, this, _guiManager, new TableHooks.CommandHandler(this.LoadGame), null);
@@ -1654,7 +1654,7 @@ namespace App.Screens2
             {
                 GetPersistence().Decks.Reset();
                 DeckManager.DecksOptions current = GetDeckManager().Options;
-                DeckManager.DecksOptions defaults = DeckManager.GetDefaults(GetCards());
+                DeckManager.DecksOptions defaults = DeckManager.CreateDefaultOptions(GetCards());
                 current.CopyFrom(ref defaults, true);
             }
             if (_uOptions.ParseGameVersion() < 6f)

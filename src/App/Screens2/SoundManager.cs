@@ -210,7 +210,7 @@ namespace App.Screens2
 		public void UpdateVolumes()
 		{
 			if( controller.GetCurrentGame( true ) == null ||
-				   !controller.GetCurrentGame( false ).IsRunning )
+				   !controller.GetCurrentGame( false ).IsInitialized )
 				return;
 
 			if( !controller.GetOptions().Stage.Settings.SoundOn )
