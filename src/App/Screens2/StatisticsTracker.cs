@@ -48,7 +48,7 @@ if (restoreState) { screen.No.ak(); } }
 /// The clock text is rebuilt at most once every 60 seconds of screen time; hours above 12 are
 /// turned into 12-hour form, so noon stays 12 and midnight reads 0.
 /// </summary>
-public App.Toolkit.TextSetting GetClockLabel() { if (clockUpdatedAt != null) { if (screen.NX - clockUpdatedAt.Value < 60d) { return clockLabel; } } App.Toolkit.ClockTime now; now = App.Toolkit.ClockTime.a(); if (now.Hour > 12) { now.Hour -= 12; } if (clockLabel == null) { clockLabel = new App.Toolkit.TextSetting(global::Resources.StringTable.Text29()); } clockLabel.SetText(now.Hour.ToString() + global::Resources.StringTable.EO() + now.Minute.ToString(global::Resources.StringTable.zJ())); clockUpdatedAt = new Nullable<double>(screen.NX); if (App.Toolkit.DeviceProfile.IsPhoneFamily()) { controller.GetScreenManager(false).m().a(clockLabel); } return clockLabel; }
+public App.Toolkit.TextSetting GetClockLabel() { if (clockUpdatedAt != null) { if (screen.NX - clockUpdatedAt.Value < 60d) { return clockLabel; } } App.Toolkit.ClockTime now; now = App.Toolkit.ClockTime.a(); if (now.Hour > 12) { now.Hour -= 12; } if (clockLabel == null) { clockLabel = new App.Toolkit.TextSetting(global::Resources.StringTable.Text29()); } clockLabel.SetText(now.Hour.ToString() + global::Resources.StringTable.EO() + now.Minute.ToString(global::Resources.StringTable.zJ())); clockUpdatedAt = new Nullable<double>(screen.NX); if (App.Toolkit.DeviceProfile.IsPhoneFamily()) { controller.GetScreenManager(false).m().SetSecondLabel(clockLabel); } return clockLabel; }
 /// <summary>
 /// Requests within half a second of the screen manager's stored time are ignored. Showing now sets
 /// full alpha at once; otherwise the label fades in and hints wait.
