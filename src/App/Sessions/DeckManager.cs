@@ -695,7 +695,7 @@ namespace App.Sessions {
 
         public static readonly float CardDepthBase = 0.05f;
 
-        public delegate bool SpaceRefreshHandler();
+        public delegate bool SpaceRefreshHandler(int id);
 
         public enum LayoutVariant : int {
             Primary = 0,
@@ -947,7 +947,7 @@ namespace App.Sessions {
             if (spaceRefresh == null) {
                 return false;
             }
-            return spaceRefresh();
+            return spaceRefresh(-1);
         }
 
         public bool SetTextureQuality(sbyte texQualityIndex) {
@@ -1274,6 +1274,19 @@ namespace App.Sessions {
             }
             return rank;
         }
+
+        // The short names the board and game controller call these by.
+        public void A(SpaceRefreshHandler captureDelegate, Core.DeviceProfile.Layout layout) { Setup(captureDelegate, layout); }
+        public void A(float cardSectionWidth, float cardSectionHeight, Core.DeviceProfile.Layout layout) { ApplyLayout(cardSectionWidth, cardSectionHeight, layout); }
+        public sbyte Prepare(bool isScreenShot, sbyte desktopDefaultTexQuality, bool updateWithNeither) { return PrepareDeck(isScreenShot, desktopDefaultTexQuality, updateWithNeither); }
+        public bool a(DeckManager mainClass) { return Rebuild(mainClass); }
+        public void c() { ReleaseCards(); }
+        public static CardsCore.Cards.Rank A(CardsCore.Cards.Rank rank) { return NormalizeRank(rank); }
+        public static string hg => LettersPicsPath;
+        public static string hh => CardBackPicPath;
+        public static string hr => BackgroundRoot;
+        public static string hS => DeckFileRoot;
+        public static float LiftHeight => CardHeightBase;
     }
 
 }
