@@ -37,6 +37,14 @@ namespace App.Screens2
     public CardPile wastePile;
 
     /// <summary>
+    /// The tint of the layout's own card pictures: the waste pile and the eight space pictures.
+    /// </summary>
+    public CardsCore.Cards.PileTint CardColour
+    {
+      get { return new CardsCore.Cards.PileTint(new[] { wastePile, _tmp1, _tmp2, _tmp3, _tmp4, _tmp5, _tmp6, _tmp7, _tmp8 }); }
+    }
+
+    /// <summary>
     /// The card spaces tmp space types.
     /// </summary>
     private CardsCore.Cards.CardSpaceType 
