@@ -86,5 +86,9 @@ namespace App.Screens2
 		{
 			A();
 		}
+
+		public void C() { Reload(); }
+
+		public void d() { Hide(); }
 	}
 }

@@ -20,6 +20,8 @@ namespace App.Sessions
         public static readonly InputEvent PublishState = new InputEvent(StringTable.Text1093());
         public static readonly InputEvent MenuState = new InputEvent(StringTable.Text1094());
 
+        public EditDeckScreen B() => GetEditDeckCommand();
+
         public EditDeckScreen GetEditDeckCommand()
         {
             Diagnostics2.Assert(this.EditDeckCommand != null, StringTable.Text29());

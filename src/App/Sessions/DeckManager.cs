@@ -58,6 +58,42 @@ namespace App.Sessions {
 
         public DecksOptions Options = null; // Options used just for the card decks.
 
+        bool printMode = false; // While printing, a shape change is not kept as the player's choice.
+
+        /// <summary>
+        /// The chosen deck's index in the cards' deck list, -1 when it is not there.
+        /// </summary>
+        public int GetSelectedIndex() {
+            short? slot = FindDeckSlot(Options.CurDeckNameDesktop);
+            return slot ?? -1;
+        }
+
+        public void SetPrintMode(bool on) {
+            printMode = on;
+        }
+
+        /// <summary>
+        /// Sets every card face to the shape. Outside print mode it also becomes the current shape.
+        /// </summary>
+        public bool PrepareShape(sbyte shape) {
+            if (!printMode) {
+                Options.CurrentCardShape = shape;
+            }
+            Options.CardShapeToUseDesktop = shape;
+            return dealer.CheckAllCards(-1);
+        }
+
+        public void SelectPage(sbyte page) {
+            Options.DeckControlMenuCurrentSet = page;
+        }
+
+        /// <summary>
+        /// The first entry of the selected page.
+        /// </summary>
+        public string GetDescription() {
+            return cards.GetEntry(Options.DeckControlMenuCurrentSet, 0);
+        }
+
         public ref DecksOptions CurrentOptions => ref Options;
         public DecksOptions Hv => Options;
         public DecksOptions Asset => Options;
@@ -600,6 +636,35 @@ namespace App.Sessions {
         SpaceRefreshHandler spaceRefresh = null;
 
         bool loadBacks = false;
+
+        sbyte blurMode = 0; // 0 off, 1 no blur, 2 blur.
+
+        /// <summary>
+        /// 0 turns the print blur off, 1 prints without blur (no soft card shadow), 2 with blur.
+        /// </summary>
+        public bool SetBlurMode(sbyte mode) {
+            if (mode < 0 || mode > 2) {
+                Diagnostics2.e(StringTable.Text29());
+                return false;
+            }
+            blurMode = mode;
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the print mode and blur mode back and, when asked, rebuilds the cards with the
+        /// current shape.
+        /// </summary>
+        public void Reset(bool printMode, sbyte mode, bool rebuild) {
+            if (GetDeckManager() == null) {
+                return;
+            }
+            deckManager.SetPrintMode(printMode);
+            SetBlurMode(mode);
+            if (rebuild) {
+                Rebuild(deckManager);
+            }
+        }
 
         public float ScaledWidth;
 
@@ -1180,7 +1245,7 @@ namespace App.Sessions {
                 }
                 return Dealer.FallbackCardBackPath;
             case CardsCore.Cards.TextureFilenameType.CardShadow:
-                return Dealer.CardShadowPath;
+                return blurMode == 1 ? null : Dealer.CardShadowPath;
             case CardsCore.Cards.TextureFilenameType.CardOutline:
                 return Dealer.CardOutlinePath;
             case CardsCore.Cards.TextureFilenameType.DeckSide:
