@@ -637,6 +637,16 @@ namespace App.Toolkit
 
 		public void SetItems(int count, GuiManager.ItemFormatter formatter) { A(count, formatter); }
 
+		/// <summary>
+		/// Where value n of the selector sits across the widget: the values share its width
+		/// equally.
+		/// </summary>
+		public void A(int item, out float left, out float width)
+		{
+			width = Bounds.W / (ItemCount > 0 ? ItemCount : 1);
+			left = Bounds.X + item * width;
+		}
+
 		public void SetItems(int count, string[] texts)
 		{
 			ItemCount = count;

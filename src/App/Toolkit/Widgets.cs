@@ -84,6 +84,29 @@ namespace App.Toolkit
 			: base(parent, name, style, text, x, y, w, h)
 		{
 		}
+
+		/// <summary>
+		/// The slider shows its value as its text.
+		/// </summary>
+		public bool ShowValue;
+
+		/// <summary>
+		/// Show the value as the text, let stepping past an end wrap to the other, and let the
+		/// slider take key focus.
+		/// </summary>
+		public void Configure(bool showValue, bool wrap, bool focusable)
+		{
+			ShowValue = showValue;
+			WrapAround = wrap;
+			Clickable = focusable;
+		}
+
+		public override void Draw(bool focused)
+		{
+			if (ShowValue)
+				B(K().ToString());
+			base.Draw(focused);
+		}
 	}
 
 	/// <summary>
@@ -289,6 +312,29 @@ namespace App.Screens
 		}
 
 		/// <summary>
+		/// The list's options with their settings: the header row (how far above the top, its
+		/// text scale), the selection (the chosen rows' text scale), scrolling (rows a step
+		/// moves) and the frame (its opacity). A negative number keeps that setting as it is.
+		/// </summary>
+		public void A(bool headers, float headerUp, float headerScaleX, float headerScaleY, bool selection, float chosenScaleX, float chosenScaleY, bool scrolling, float scrollRows, bool frame, float fade)
+		{
+			A(headers, null, selection, scrolling, null, frame, headerUp >= 0f ? headerUp : (float?)null);
+			if (headerScaleX >= 0f && headerScaleY >= 0f)
+				HeaderScale = new Vector2(headerScaleX, headerScaleY);
+			if (chosenScaleX >= 0f && chosenScaleY >= 0f)
+				KindScales[1] = new Vector2(chosenScaleX, chosenScaleY);
+			if (scrollRows >= 0f)
+				ScrollRows = System.Math.Max(1, (int)scrollRows);
+			if (fade >= 0f)
+				Fade = fade;
+		}
+
+		/// <summary>
+		/// Rows one scroll step moves.
+		/// </summary>
+		public int ScrollRows = 1;
+
+		/// <summary>
 		/// Text scale and colour of the header row.
 		/// </summary>
 		public void A(float scaleX, float scaleY, float r, float g, float b, float a)
@@ -385,15 +431,15 @@ namespace App.Screens
 			Headers[column] = header;
 		}
 
-		public void a(string[] headers) { A(headers); }
-
-		public void A(string[] headers)
+		public void a(string[] headers)
 		{
 			TextSetting[] list = new TextSetting[headers.Length];
 			for (int n = 0; n < headers.Length; n++)
 				list[n] = new TextSetting(headers[n]);
 			SetHeaders(list);
 		}
+
+		public void A(string[] cells) { AddRow(cells); }
 
 		public int RowCount() { return Rows.Count; }
 
@@ -404,6 +450,7 @@ namespace App.Screens
 			CellColours.Clear();
 			CellScales.Clear();
 			Selection.Clear();
+			Overlays.Clear();
 			ItemCount = 0;
 		}
 
@@ -536,10 +583,47 @@ namespace App.Screens
 		/// </summary>
 		public void A(int row, int column, App.Toolkit.TextBox2 widget, Vector2 margin)
 		{
-			Engine.Dimension cell;
-			widget.d(TryGetCellArea(row, column, out cell));
-			widget.A(cell.X + margin.X, cell.Y + margin.Y, cell.W - 2f * margin.X, cell.H - 2f * margin.Y);
+			Overlays.Remove(Overlays.Find(o => o.Widget == widget));
+			Overlays.Add(new Overlay { Row = row, Column = column, Widget = widget, Margin = margin });
+			LayOver(Overlays[Overlays.Count - 1]);
 		}
+
+		private class Overlay
+		{
+			public int Row;
+
+			public int Column;
+
+			public App.Toolkit.TextBox2 Widget;
+
+			public Vector2 Margin;
+		}
+
+		private List<Overlay> Overlays = new List<Overlay>();
+
+		private void LayOver(Overlay overlay)
+		{
+			Engine.Dimension cell;
+			overlay.Widget.d(TryGetCellArea(overlay.Row, overlay.Column, out cell));
+			overlay.Widget.A(cell.X + overlay.Margin.X, cell.Y + overlay.Margin.Y, cell.W - 2f * overlay.Margin.X, cell.H - 2f * overlay.Margin.Y);
+		}
+
+		/// <summary>
+		/// Redo the list after its rows changed: the scroll position and the chosen rows are kept
+		/// within the rows, and the widgets laid over cells move to their cells (or hide).
+		/// </summary>
+		public void Refresh()
+		{
+			ItemCount = Rows.Count;
+			FirstRow = System.Math.Max(0, System.Math.Min(FirstRow, Rows.Count - VisibleRows));
+			Selection.RemoveAll(row => row >= Rows.Count);
+			foreach (Overlay overlay in Overlays)
+				LayOver(overlay);
+		}
+
+		public void a() { Refresh(); }
+
+		public void o() { Refresh(); }
 
 		/// <summary>
 		/// Drawing over the rows between BeginOverlay and EndOverlay (the layout callback's pass).
@@ -574,7 +658,8 @@ namespace App.Screens
 		{
 			if (!Scrolling)
 				return false;
-			ScrollTo(FirstRow + (amount > 0f ? 1 : -1));
+			ScrollTo(FirstRow + (amount > 0f ? ScrollRows : -ScrollRows));
+			Refresh();
 			return true;
 		}
 
