@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using App.Options;
 using App.Toolkit;
+using Engine;
 using Resources;
 using Xunit;
 
@@ -36,6 +38,31 @@ namespace App.Tests
                 if (Directory.Exists(folder))
                     Directory.Delete(folder, true);
             }
+        }
+
+        private sealed class FormContext : App.Screens2.ScreenContext
+        {
+            public FormContext(GuiManager gui) : base(null, gui, false) { }
+        }
+
+        // An activation code is entered and refused: the failure is shown and no deck slot is
+        // stored, so the decks stay locked.
+        [Fact]
+        public void ActivationCodeIsRefused()
+        {
+            GuiManager gui = new GuiManager(null);
+            CardActivationScreen screen = new CardActivationScreen(null, new FormContext(gui));
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(CardActivationScreen).GetField("accIndex", flags).SetValue(screen, (sbyte)0);
+            ((StringHolder)typeof(CardActivationScreen).GetField("accName", flags).GetValue(screen)).Set("Ann");
+            ((StringHolder)typeof(CardActivationScreen).GetField("dlcPass", flags).GetValue(screen)).Set("Bee");
+            ((StringHolder)typeof(CardActivationScreen).GetField("pinCode", flags).GetValue(screen)).Set("QUJDREVGR0hJSktMTU4");
+
+            screen.Submit();
+
+            Assert.True(gui.HasPrompt());
+            Assert.StartsWith(StringTable.ActivationErrorPrefix(), gui.GetPrompt().Title);
+            Assert.Null(Prefs.Get(StringTable.PrefsName(), StringTable.DeckSection(), StringTable.DeckPathPrefix() + 'A', false, false));
         }
     }
 }
