@@ -1,6 +1,3 @@
-#if GAMESCREEN_IN_BUILD
-// Runs once GameScreen (with GameController) is in the build: define GAMESCREEN_IN_BUILD in
-// App.Tests.csproj, or remove this #if.
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -60,4 +57,4 @@ namespace App.Tests
         }
     }
 }
-#endif
+

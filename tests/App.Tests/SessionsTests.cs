@@ -49,11 +49,6 @@ namespace App.Tests
     }
 }
 
-// The classes the tests below drive (ProfileStorage, TaskTracker, DeckManager, GameSettings) wait
-// in the Remove list for the toolkit's GuiManager/TextBox2, the host's CardPile/SpriteRenderer
-// members and the cards' Cards members; define SESSIONS_IN_BUILD in App.Tests.csproj, or remove
-// this #if, once they are in.
-#if SESSIONS_IN_BUILD
 namespace App.Tests
 {
     public partial class SessionsTests
@@ -169,4 +164,3 @@ namespace App.Tests
         }
     }
 }
-#endif

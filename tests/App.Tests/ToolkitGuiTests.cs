@@ -1,7 +1,3 @@
-// The GUI toolkit (GuiManager, Panel, TextBox2, Workspace) builds with the App's one dependency
-// cycle (GameController, TableScreen, the screens ...). Until that is in the build these tests are
-// left out by TOOLKIT_GUI; remove the #if when the toolkit is in the build.
-#if TOOLKIT_GUI
 using System.Linq;
 using App.Screens2;
 using App.Toolkit;
@@ -128,4 +124,3 @@ namespace App.Tests
         }
     }
 }
-#endif
