@@ -125,6 +125,7 @@ namespace App.Tests
                 Assert.Equal(first, Position(game));
             }
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
 
         [Fact]
@@ -160,6 +161,7 @@ namespace App.Tests
             Assert.True(game.Undo());
             Assert.Equal(before, Position(game));
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
 
         [Fact]
@@ -181,6 +183,7 @@ namespace App.Tests
             Assert.True(game.CurrentGame.IsWon);
             Assert.True(game.CurrentGame.IsFinished);
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
 
         [Fact]
@@ -200,6 +203,7 @@ namespace App.Tests
             Assert.Equal(saved, Position(game));
             game.CopySaveFiles();
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
 #endif
     }

@@ -61,6 +61,7 @@ namespace App.Tests
             Assert.NotEmpty(expected);
             Assert.Equal(expected, table.GetSeatLayout().Items.Rows.Select(r => r[0]).ToArray());
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
 
         // The first options tab shows the interface style of the user options: hidden icons is
@@ -85,6 +86,7 @@ namespace App.Tests
             Assert.True(registry.Open(tab));
             Assert.Equal(0, table.GetAnteControl().NameValue.GetSelectedIndex());
             host.Dispose();
+            Core.DeviceProfile.Finish();
         }
     }
 }
