@@ -68,10 +68,6 @@ namespace App.Tests
             Assert.Equal(0, target.GetPosition());
         }
 
-#if GENCLASS_IN_BUILD
-        // These run once GameController (and with it GenClass) is in the build: define
-        // GENCLASS_IN_BUILD in App.Tests.csproj, or remove this #if.
-
         // The table starts without a profile: one is loaded as the profile page's name prompt
         // loads it (an existing one first, else a new one).
         private static void LoadProfile(App.Screens2.GameController controller)
@@ -205,6 +201,5 @@ namespace App.Tests
             host.Dispose();
             Core.DeviceProfile.Finish();
         }
-#endif
     }
 }

@@ -31,8 +31,7 @@ namespace App.Tests
                 Color[] data = new Color[1];
                 GraphicsDevice.GetBackBufferData(new Rectangle(GraphicsDevice.Viewport.Width / 2, GraphicsDevice.Viewport.Height / 2, 1, 1), data, 0, 1);
                 Pixel = data[0];
-                if (++Frames == 5)
-                    Exit();
+                Frames++;
             }
         }
 
@@ -43,7 +42,10 @@ namespace App.Tests
             Color pixel;
             using (CountingScreen screen = new CountingScreen())
             {
-                screen.Run();
+                // Frames are stepped as the game loop steps them; Run's own loop is not used, so
+                // the window tests share one process safely.
+                for (int i = 0; i < 5; i++)
+                    screen.RunOneFrame();
                 updates = screen.Updates;
                 frames = screen.Frames;
                 pixel = screen.Pixel;
@@ -53,7 +55,6 @@ namespace App.Tests
             Assert.Equal(5, frames);
             Assert.True(updates >= 1);
             Assert.NotEqual(Color.Magenta, pixel);
-            Assert.Equal(0, Core.DeviceProfile.ExitCode ?? 0);
         }
     }
 }

@@ -1,6 +1,3 @@
-#if APP_IN_BUILD
-// These run once the App cycle (GameController, TableScreen, the option screens) is in the
-// build: define APP_IN_BUILD in App.Tests.csproj, or remove this #if.
 using System.Linq;
 using App.Screens;
 using App.Screens2;
@@ -90,4 +87,3 @@ namespace App.Tests
         }
     }
 }
-#endif
