@@ -64,5 +64,103 @@ namespace App.Tests
             Assert.StartsWith(StringTable.ActivationErrorPrefix(), gui.GetPrompt().Title);
             Assert.Null(Prefs.Get(StringTable.PrefsName(), StringTable.DeckSection(), StringTable.DeckPathPrefix() + 'A', false, false));
         }
+
+        // The tell-a-friend request goes to a key-named address: the send fails, so the page
+        // shows its failure and nothing is marked as sent.
+        [Fact]
+        public void RecommendationToTheKeyNamedAddressFails()
+        {
+            Assert.True(App.Sessions.RecommendSender.SetSender("ann@example.com", null, false));
+            Assert.False(App.Sessions.RecommendSender.SendRecommendation(StringTable.Text29(), null, "bee@example.com", "Bee", "Bee", "1234"));
+            Assert.False(App.Sessions.RecommendSender.WasSent());
+        }
+    }
+
+    [Collection("Graphics")]
+    public class OptionsScreenTests
+    {
+        private static App.Screens2.GameController Start(out App.Screens.GameScreen host, out App.Sessions.UserProfile profile)
+        {
+            host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            host.RunOneFrame();
+            App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
+                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+            string country;
+            bool shown, template;
+            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+            profile = profile ?? profiles.CreateProfile("t", "t", string.Empty);
+            controller.LoadGame(profile, true, false);
+            return controller;
+        }
+
+        // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
+        // writes its pages (Canvas encoded through the host, then saved).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void CardSheetPageIsWrittenAsPng()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            Start(out host, out profile);
+            string file = Path.Combine(Path.GetTempPath(), "OptionsTests" + Guid.NewGuid().ToString("N") + ".png");
+            try
+            {
+                Canvas page = new Canvas();
+                Assert.True(page.Create(30, 20, 32, Engine.Colour.White));
+                Assert.True(page.Fill(0, 0, 10, 10, 1f, 0f, 0f, 1f));
+                Core.CardPile encoded = page.Encode(host);
+                Assert.NotNull(encoded);
+                Assert.True(encoded.SaveTo(file));
+                encoded.Release();
+
+                StbImageSharp.ImageResult image;
+                using (FileStream stream = File.OpenRead(file))
+                    image = StbImageSharp.ImageResult.FromStream(stream, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+                Assert.Equal(30, image.Width);
+                Assert.Equal(20, image.Height);
+                Assert.Equal(new byte[] { 255, 0, 0, 255 }, new[] { image.Data[0], image.Data[1], image.Data[2], image.Data[3] });
+                Assert.Equal(new byte[] { 255, 255, 255, 255 }, new[] { image.Data[(19 * 30 + 29) * 4], image.Data[(19 * 30 + 29) * 4 + 1], image.Data[(19 * 30 + 29) * 4 + 2], image.Data[(19 * 30 + 29) * 4 + 3] });
+            }
+            finally
+            {
+                File.Delete(file);
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
+        // The interface style is changed on the options tab; ending the game saves the options,
+        // and a store started afresh for the profile reads the new choice back.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void OptionChangedOnTheTabIsKeptAfterRestart()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                App.Screens2.MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
+                controller.GetUserOptions(false).Misc.HideInterfaceIcons = false;
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+
+                table.GetAnteControl().NameValue.SetSelectedIndex(2);
+                table.GetAnteControl().OnInterfaceStyleChanged();
+                controller.EndCurrentGame();
+
+                App.Screens2.UserOptionsStore restarted = new App.Screens2.UserOptionsStore(controller, profile);
+                Assert.True(restarted.LoadUserOptions(false, false));
+                Assert.False(restarted.GetUserOptions().Misc.UseLegacyInterface);
+                Assert.True(restarted.GetUserOptions().Misc.HideInterfaceIcons);
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }
