@@ -162,5 +162,36 @@ namespace App.Tests
                 Core.DeviceProfile.Finish();
             }
         }
+
+        // A won game recorded in the statistics file is drawn on the graphs tab: the pie's labels
+        // show the won, lost and total counts read back from the file.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void GraphsTabShowsTheRecordedGames()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                App.Screens2.StatsRecorder stats = (App.Screens2.StatsRecorder)typeof(App.Screens2.GameController)
+                    .GetMethod("GetStatsConverter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                stats.DeleteSaved();
+                stats.ApplyResult(true, false, 10);
+                controller.GetUserOptions(false).Menus.ScPieSet = 0;
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+
+                Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
+                Assert.Equal("0", table.GetHandControl().RowTwoValue.GetText());
+                Assert.Equal("1", table.GetHandControl().TotalValue.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }

@@ -1,10 +1,12 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace App.Toolkit
 {
     /// <summary>
     /// A calendar day (year, month 1-12, day 1-31) as the statistics, scores and options store it.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct GameDate
     {
         public int Year;

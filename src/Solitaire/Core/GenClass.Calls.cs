@@ -15,8 +15,8 @@ namespace Solitaire.Core
 		/// <summary>Half the table's width and height.</summary>
 		public float adK;
 		public float adk;
-		/// <summary>The players of a game: one, in solitaire.</summary>
-		public int adL = 1;
+		/// <summary>The games in the list: the statistics take the game's index as the player.</summary>
+		public int adL { get { return SlotCount; } }
 		/// <summary>The places of the hint shown (source, destination); empty without a hint.</summary>
 		public List<int> adE = new List<int>();
 		/// <summary>On while the tutorial runs a drop check.</summary>
