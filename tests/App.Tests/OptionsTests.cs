@@ -193,5 +193,51 @@ namespace App.Tests
                 Core.DeviceProfile.Finish();
             }
         }
+
+        // The world list kept in the score cache's file is listed on the scoreboard: the cache
+        // saves its list, and the screen lists what is read back, in the cached order.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void ScoreboardListsTheCachedWorldScores()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                controller.GetUserOptions(false).Scores.Which = App.Screens2.UserOptionsStore.ScoresWhich.World;
+                controller.GetUserOptions(false).Scores.Devices = 0;
+                controller.GetUserOptions(false).Scores.Range = App.Screens2.ScoreCache.Range.Year;
+                App.Screens2.ScoreManager scores = controller.GetStats();
+                scores.GetCurrentRank();
+                App.Screens2.ScoreCache cache = scores.GetScoreTable();
+                Assert.True(cache.IsOpen());
+                typeof(App.Screens2.ScoreCache).GetField("scores", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(cache, new System.Collections.Generic.List<App.Screens2.ScoreCache.ScoreEntry>
+                {
+                    new App.Screens2.ScoreCache.ScoreEntry { Date = App.Toolkit.GameDate.f(), Name = "Ann", Value1 = 30 },
+                    new App.Screens2.ScoreCache.ScoreEntry { Date = App.Toolkit.GameDate.f(), Name = "Bee", Value1 = 20 },
+                });
+                cache.ResetExpiry();
+                cache.Close();
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.AllInAction));
+                // The refresh reopens the list (its cached copy is read; asking the key-named
+                // server fails to start); the table is then rebuilt as GameController's rotation
+                // refresh rebuilds it.
+                table.GetTableCards().RequestRefresh(false);
+                table.GetTableCards().Select(-1);
+
+                Assert.Equal(2, cache.GetCount());
+                Assert.Contains("Ann", table.GetTableCards().GetCellValue(0, 1));
+                Assert.Contains("Bee", table.GetTableCards().GetCellValue(1, 1));
+                Assert.Null(table.GetTableCards().GetCellValue(2, 1));
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }
