@@ -198,8 +198,8 @@ namespace App.Options
 		{
 			if (this.MainPanel != null && this.MainPanel.Contains(_source))
 			{
-				// Outside the Playing state a main-panel click opens the check screen instead of
-				// closing the menu.
+				// Outside the Playing state the page's close button opens the check screen instead
+				// of closing the menu.
 				if (this.game.GetGameState() != GameController.GameState.Playing)
 				{
 					Gui.ShowScreen(TableScreen.CheckAction, null);

@@ -30,6 +30,9 @@ namespace App.Options
 
         public override void A(object data)
         {
+            // ChooseGame dropped the controls (A()) when it left for the game choice: built again.
+            if (HeroImage == null)
+                xA.BuildScreen(this);
             // The edition is set before layout, because the button captions below depend on the
             // active profile.
             ActiveProfile.a(AppConstants.GetEdition());

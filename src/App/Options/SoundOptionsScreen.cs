@@ -279,7 +279,7 @@ namespace App.Options
             }
             else if (MainPanel != null && MainPanel.A(control))
             {
-                // Any other control in the main panel closes the screen and returns to the menu.
+                // The page's close or back button closes the screen and returns to the menu.
                 CloseSoundOptions(true);
             }
             else

@@ -19,7 +19,5 @@ namespace App.Screens
 		{
 			A();
 		}
-
-		public void C() { Show(); }
 	}
 }

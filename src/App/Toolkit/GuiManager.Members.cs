@@ -185,7 +185,7 @@ namespace App.Toolkit
 
 		public void A() { GoBack(); }
 		public void ClosePanel(int index) { CloseScreen(); }
-		public void Close() { CloseScreen(); }
+		public void Close() { GoBack(); }
 		public void Deactivate() { CloseAll(); }
 
 		public void Activate(bool show)

@@ -300,14 +300,13 @@ namespace App.Screens2
 			return null;
 		}
 
+		/// <summary>
+		/// Whether the widget is the page's own close or back button (the screens check it before
+		/// their other controls, and close on it).
+		/// </summary>
 		public bool Contains(TextBox2 widget)
 		{
-			foreach (TextBox2 w in AllWidgets())
-			{
-				if (w == widget)
-					return true;
-			}
-			return false;
+			return IsCloseControl(widget);
 		}
 
 		/// <summary>

@@ -83,12 +83,12 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// Close this screen if it is the one showing.
+		/// Close this screen if it is the one showing: back to the screen shown before it, or none.
 		/// </summary>
 		public void Hide()
 		{
 			if (xA != null && xA.GetCurrentScreen() == Id)
-				xA.CloseScreen();
+				xA.GoBack();
 		}
 
 		/// <summary>

@@ -24,7 +24,10 @@ namespace App.Screens2
 
 		private InputEvent current = InputEvent.None;
 
-		private InputEvent previous = InputEvent.None;
+		/// <summary>
+		/// The screens left for the one that shows, the last one on top (Back returns to it).
+		/// </summary>
+		private List<InputEvent> previous = new List<InputEvent>();
 
 		private bool active;
 
@@ -117,7 +120,6 @@ namespace App.Screens2
 		public bool AddScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Dispatch(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Run(InputEvent id, ScreenBase screen) { return A(id, screen); }
-		public bool ShowScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Bind(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool AttachScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool HandleInput(InputEvent id, ScreenBase screen) { return A(id, screen); }
@@ -150,7 +152,7 @@ namespace App.Screens2
 		/// <summary>
 		/// Whether the screen shows or was shown before the one that shows (Back returns to it).
 		/// </summary>
-		public bool IsStacked(InputEvent id) { return id.IsValid() && (id == current || id == previous); }
+		public bool IsStacked(InputEvent id) { return id.IsValid() && (id == current || previous.Contains(id)); }
 
 		/// <summary>
 		/// The id of the screen that shows, or None.
@@ -188,10 +190,14 @@ namespace App.Screens2
 				return false;
 			if (current.IsValid() && current != id)
 				Leave();
+			// Showing a screen left before goes back to it: the ones left since drop off.
+			if (previous.Contains(id))
+				previous.RemoveRange(previous.IndexOf(id), previous.Count - previous.IndexOf(id));
 			bool entering = current != id;
 			current = id;
 			if (!active)
 			{
+				previous.Clear();
 				active = true;
 				OnActivated();
 			}
@@ -214,7 +220,7 @@ namespace App.Screens2
 				return;
 			InputEvent left = current;
 			ScreenBase screen = GetScreen(left);
-			previous = left;
+			previous.Add(left);
 			current = InputEvent.None;
 			if (gui != null && screen != null)
 				gui.DeactivateScreen(screen);
@@ -235,9 +241,9 @@ namespace App.Screens2
 		/// </summary>
 		public bool Navigate()
 		{
-			if (!previous.IsValid())
+			if (previous.Count == 0)
 				return false;
-			return Show(previous, null);
+			return Show(previous[previous.Count - 1], null);
 		}
 
 		/// <summary>
@@ -264,7 +270,7 @@ namespace App.Screens2
 		public void Reset()
 		{
 			Close();
-			previous = InputEvent.None;
+			previous.Clear();
 		}
 
 		/// <summary>
