@@ -61,6 +61,63 @@ namespace App.Tests
             Core.DeviceProfile.Finish();
         }
 
+        // Each screen TableScreen registers opens from the entry the program reaches it by (a main
+        // menu button, a key command, another screen's button) and its close or Back brings back
+        // the screen it was opened from (none: the table).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void EachRegisteredScreenOpensFromItsEntryAndClosesBack()
+        {
+            GameScreen host;
+            GameController controller;
+            TableScreen table = StartTable(out host, out controller);
+            try
+            {
+                GuiManager gui = table.GetGuiManager();
+                App.Options.GameScreen menu = table.GetBetControl();
+                MenuPanel options = table.GetRoundController().GetRegistry(false);
+                System.Action back = () => controller.HandleBackAction();
+                System.Func<InputEvent, System.Action> tab = id => () => { options.A((object)id); options.A(options.ConfirmButton, null); };
+                var entries = new (InputEvent from, InputEvent id, System.Action open, System.Action close)[]
+                {
+                    (TableScreen.CheckAction, TableScreen.CallAction, back, () => menu.A(menu.FirstOptionButton, null)),
+                    (TableScreen.CallAction, TableScreen.CheckAction, () => menu.A(menu.FirstOptionButton, null), back),
+                    (TableScreen.CallAction, TableScreen.BetAction, () => menu.A(menu.TenthOptionButton, null), back),
+                    (TableScreen.CallAction, TableScreen.RebuyAction, () => menu.A(menu.ThirdOptionButton, null), back),
+                    (TableScreen.CallAction, TableScreen.ExitAction, () => menu.A(menu.SecondOptionButton, null), back),
+                    (TableScreen.CallAction, TableScreen.InsureAction, () => menu.A(menu.NinthOptionButton, null), back),
+                    (TableScreen.CallAction, TableScreen.DoubleAction, () => menu.A(menu.FourthOptionButton, null), () => table.GetSeatLayout().A(table.GetSeatLayout().MainDialog.CloseButton, null)),
+                    (TableScreen.CallAction, TableScreen.AllInAction, () => controller.GetHints().RequestRestart(), back),
+                    (TableScreen.CallAction, TableScreen.RaiseAction, () => table.GetBlindControl().ShowCreditsPage(), back),
+                    (TableScreen.CallAction, TableScreen.TipAction, () => table.GetHistoryView().Show(null), () => table.GetHistoryView().Close()),
+                    (TableScreen.BetAction, MenuIds.Options, () => table.GetPotDisplay().A(table.GetPotDisplay().ButtonE, null), () => options.A(options.CancelButton, null)),
+                    (MenuIds.Options, TableScreen.BlindAction, tab(TableScreen.BlindAction), () => options.Close(false, false)),
+                    (MenuIds.Options, TableScreen.SideBetAction, tab(TableScreen.SideBetAction), () => options.Close(false, false)),
+                    (MenuIds.Options, TableScreen.AnteAction, tab(TableScreen.AnteAction), () => options.Close(false, false)),
+                    (TableScreen.CheckAction, TableScreen.ReturnAction, () => DecksScreen.Open(controller), () => table.GetHelpView().Close()),
+                    (TableScreen.ReturnAction, TableScreen.LeaveAction, () => table.GetHelpView().Activate(), () => table.GetScoreView().A(table.GetScoreView().Header, null)),
+                    (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetRaiseControl().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
+                    (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMenuControl().A(table.GetMenuControl().PrimaryButton, null)),
+                };
+                foreach (var entry in entries)
+                {
+                    if (entry.from.IsValid())
+                        Assert.True(gui.ShowScreen(entry.from, null));
+                    else
+                        gui.CloseAll();
+                    entry.open();
+                    Assert.True(gui.GetCurrentScreen() == entry.id, entry.id + " opens");
+                    entry.close();
+                    Assert.True(gui.GetCurrentScreen() == entry.from, entry.id + " closes back to " + entry.from);
+                }
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
         // The first options tab shows the interface style of the user options: hidden icons is
         // choice 2, and the legacy interface (choice 0) wins over it.
         [Fact]

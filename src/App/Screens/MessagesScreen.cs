@@ -16,11 +16,12 @@ namespace App.Screens
 		}
 
 		/// <summary>
-		/// Leaves the pause page and goes on with the game.
+		/// Leaves the pause page and goes on with the game: its clock runs again.
 		/// </summary>
 		public void Resume()
 		{
-			game.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Resume);
+			Hide();
+			game.GetScoreTracker().Unpause();
 		}
 
 		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
