@@ -21,8 +21,14 @@ namespace App.Screens
 			page = 0;
 		}
 
+		/// <summary>
+		/// Shows the menu bar, unless a page of the user menus (the profile channels) shows: the
+		/// menu bar then comes once the profile is loaded.
+		/// </summary>
 		public bool Open()
 		{
+			if (game.GetScreenManager(false).GetSeatsPanel().IsKeyActive())
+				return true;
 			return xA != null && xA.ShowScreen(TableScreen.CheckAction, null);
 		}
 

@@ -32,6 +32,13 @@ namespace App.Screens2
 
 		private bool keepOpen;
 
+		/// <summary>
+		/// A show request made before Initialize registered the screens; Initialize carries it out.
+		/// </summary>
+		private InputEvent pending = InputEvent.None;
+
+		private object pendingData;
+
 		protected ScreenContext(Core.DeviceProfile host, GuiManager gui, bool keepOpen)
 		{
 			this.host = host;
@@ -86,7 +93,11 @@ namespace App.Screens2
 			if (initialized)
 				return true;
 			initialized = true;
-			return InitializeScreens();
+			bool result = InitializeScreens();
+			if (pending.IsValid())
+				A(pending, pendingData);
+			pending = InputEvent.None;
+			return result;
 		}
 
 		/// <summary>
@@ -128,10 +139,16 @@ namespace App.Screens2
 
 		/// <summary>
 		/// Show the screen registered under id, handing it data (through the GUI, so the screen
-		/// of another context closes).
+		/// of another context closes); before Initialize, the last request waits for it.
 		/// </summary>
 		public bool A(InputEvent id, object data)
 		{
+			if (!initialized)
+			{
+				pending = id;
+				pendingData = data;
+				return true;
+			}
 			if (gui != null)
 				return gui.ShowScreen(id, data);
 			return Show(id, data);
