@@ -13,6 +13,13 @@ namespace App.Tests
     [Collection("Graphics")]
     public class StartTests
     {
+        /// <summary>An input event as GameScreen.HandleInput hands it to the controller.</summary>
+        private static void Send(GameController controller, InputEvents.EventType type, Vector2 at, bool pressed, GameCommand command)
+        {
+            InputEvents.InputEvent e = new InputEvents.InputEvent(type, at, 0, pressed, command);
+            controller.HandleInputEvent(in e);
+        }
+
         [Fact]
         [Trait("Category", "Graphics")]
         public void ProfilePageShowsAtStartAndANameEnteredThereLoadsTheProfile()
@@ -27,21 +34,16 @@ namespace App.Tests
                 Assert.Equal(App.Sessions.ChannelHost.OutputKey, gui.GetCurrentScreen());
                 Assert.Null(controller.GetUserExtraData(true));
 
-                // A click on the name field (108.6, 215, 273 x 22) opens its text prompt; the name
-                // is typed into it and confirmed.
-                App.Sessions.OutputChannel page = (App.Sessions.OutputChannel)gui.GetScreen();
+                // A click on the name field (108.6, 215, 273 x 22) starts typing into it; the
+                // name is typed with the keys and ended with Enter.
                 Vector2 at = new Vector2(gui.Scaler.ScaleWidth(245f), gui.Scaler.ScaleHeight(226f));
-                InputEvents.InputEvent press = new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(GameCommand));
-                InputEvents.InputEvent release = new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(GameCommand));
-                InputEvents.InputEvent move = new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(GameCommand));
-                gui.HandleInput(in move);
-                gui.HandleInput(in press);
-                gui.HandleInput(in release);
-                Assert.True(gui.HasPrompt());
-                gui.GetPrompt().Input.Set("start");
-                InputEvents.InputEvent confirm = new InputEvents.InputEvent(InputEvents.EventType.Command, Vector2.Zero, 0, true, GameCommand.lU);
-                gui.HandleInput(in confirm);
+                Send(controller, InputEvents.EventType.PointerMove, at, true, default(GameCommand));
+                Send(controller, InputEvents.EventType.PointerButton, at, true, default(GameCommand));
+                Send(controller, InputEvents.EventType.PointerButton, at, false, default(GameCommand));
+                foreach (GameCommand key in new[] { GameCommand.Digit2, GameCommand.Digit6, GameCommand.lJ, GameCommand.NA, GameCommand.lU })
+                    Send(controller, InputEvents.EventType.Command, Vector2.Zero, true, key);
 
+                Assert.Equal("26cv", ((App.Sessions.OutputChannel)gui.GetScreen()).NameField.GetText());
                 Assert.NotNull(controller.GetUserExtraData(false));
             }
             finally

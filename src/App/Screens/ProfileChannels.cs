@@ -6,10 +6,10 @@ using Engine;
 namespace App.Sessions
 {
 	/// <summary>
-	/// The profile page of the profile channels on desktops: its name field and next button ask
-	/// for the profile name; the profile of that name is loaded, or made when there is none, and
-	/// handed to the host's request handler (the game loads it). A refused name goes to the error
-	/// page.
+	/// The profile page of the profile channels on desktops: its name field is typed into, and
+	/// Enter in it or the next button takes the name; the profile of that name is loaded, or made
+	/// when there is none, and handed to the host's request handler (the game loads it). A refused
+	/// name goes to the error page.
 	/// </summary>
 	public class OutputChannel : ResponsiveScreen
 	{
@@ -21,22 +21,31 @@ namespace App.Sessions
 		public OutputChannel(GuiManager gui, ScreenContext context, ChannelHost host) : base(gui, context)
 		{
 			this.host = host;
-			this.name = new StringHolder(null);
+			this.name = new StringHolder(string.Empty);
+		}
+
+		public override bool A(GuiManager manager)
+		{
+			if (!base.A(manager))
+				return false;
+			if (NameField != null)
+				NameField.Bind(name, NameLength);
+			return true;
 		}
 
 		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
 		{
-			if ((object)control != (object)NameField && (object)control != (object)NextButton)
-				return false;
-			if (xA != null)
-				xA.A(HeaderLabel != null ? HeaderLabel.GetText() : null, null, name, new GuiManager.ResultHandler(OnNameEntered), NameLength, null, null, null);
-			return true;
+			// The name field ends its typing with a commit: 1 is Enter, other ends only keep the text.
+			if ((object)control == (object)NameField && request.CommitReason == 1 || (object)control == (object)NextButton)
+			{
+				LoadNamedProfile();
+				return true;
+			}
+			return false;
 		}
 
-		private void OnNameEntered(GuiManager.PromptResult result)
+		private void LoadNamedProfile()
 		{
-			if (result != GuiManager.PromptResult.Confirm)
-				return;
 			string profileName = name.Get();
 			bool tooLong;
 			ProfileStorage profiles = host.RequireSessionState().Overlay;
