@@ -713,7 +713,7 @@ namespace App.Toolkit
 		public int GetSelectedIndex() { return SelectedIndex; }
 		public int GetValue() { return SelectedIndex; }
 		public int GetListIndex() { return SelectedIndex; }
-		public int GetIntValue() { return SelectedIndex; }
+		public int GetIntValue() { return (int)Math.Round(Value); }
 		public sbyte GetChoice() { return (sbyte)SelectedIndex; }
 		public sbyte GetOption() { return (sbyte)SelectedIndex; }
 		public sbyte GetListValue() { return (sbyte)SelectedIndex; }

@@ -91,10 +91,10 @@ namespace App.Toolkit
 		public bool ShowValue;
 
 		/// <summary>
-		/// Show the value as the text, let stepping past an end wrap to the other, and let the
-		/// slider take key focus.
+		/// Let the slider take focus (and presses), let stepping past an end wrap to the other, and
+		/// show the value as the text.
 		/// </summary>
-		public void Configure(bool showValue, bool wrap, bool focusable)
+		public void Configure(bool focusable, bool wrap, bool showValue)
 		{
 			ShowValue = showValue;
 			WrapAround = wrap;
