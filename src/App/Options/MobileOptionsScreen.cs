@@ -36,7 +36,6 @@ namespace App.Options
 		{
 		}
 		public float B() { return GetOverallBrightness(); }
-		public float GetBrightness() { return GetOverallBrightness(); }
 		public float GetOverallBrightness()
 		{
 			return this.overallBrightness;
