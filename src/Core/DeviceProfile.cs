@@ -522,7 +522,14 @@ namespace Core
 				command = App.Screens2.GameCommand.Digit0 + (key - Keys.NumPad0);
 				return true;
 			}
-			return keyCommands.TryGetValue(key, out command);
+			if (keyCommands.TryGetValue(key, out command))
+				return true;
+			if (key >= Keys.A && key <= Keys.Z)
+			{
+				command = App.Screens2.GameCommand.LetterA + (key - Keys.A);
+				return true;
+			}
+			return false;
 		}
 
 		private static App.Toolkit.InputEvents.InputEvent NewEvent(App.Toolkit.InputEvents.EventType type, Vector2 position)

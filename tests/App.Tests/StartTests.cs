@@ -40,10 +40,10 @@ namespace App.Tests
                 Send(controller, InputEvents.EventType.PointerMove, at, true, default(GameCommand));
                 Send(controller, InputEvents.EventType.PointerButton, at, true, default(GameCommand));
                 Send(controller, InputEvents.EventType.PointerButton, at, false, default(GameCommand));
-                foreach (GameCommand key in new[] { GameCommand.Digit2, GameCommand.Digit6, GameCommand.lJ, GameCommand.NA, GameCommand.lU })
+                foreach (GameCommand key in new[] { GameCommand.Digit2, GameCommand.LetterT, GameCommand.lJ, GameCommand.NA, GameCommand.lU })
                     Send(controller, InputEvents.EventType.Command, Vector2.Zero, true, key);
 
-                Assert.Equal("26cv", ((App.Sessions.OutputChannel)gui.GetScreen()).NameField.GetText());
+                Assert.Equal("2tcv", ((App.Sessions.OutputChannel)gui.GetScreen()).NameField.GetText());
                 Assert.NotNull(controller.GetUserExtraData(false));
             }
             finally

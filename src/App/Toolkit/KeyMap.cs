@@ -9,19 +9,22 @@ namespace App.Toolkit
 	public static class KeyMap
 	{
 		/// <summary>
-		/// The character a key command types, or null; shifted gives the upper-case form.
+		/// The character a key command types, or null; letters come upper-case (the text box lowers them
+		/// when shift is not held).
 		/// </summary>
 		public static char? A(GameCommand key, bool shifted)
 		{
 			if (key >= GameCommand.Digit0 && key <= GameCommand.Digit9)
 				return (char)('0' + (key - GameCommand.Digit0));
+			if (key >= GameCommand.LetterA && key <= GameCommand.LetterZ)
+				return (char)('A' + (key - GameCommand.LetterA));
 			switch (key)
 			{
 				case GameCommand.mh: return '-';
 				case GameCommand.mi: return '.';
 				case GameCommand.mX: return ' ';
-				case GameCommand.lJ: return shifted ? 'C' : 'c';
-				case GameCommand.NA: return shifted ? 'V' : 'v';
+				case GameCommand.lJ: return 'C';
+				case GameCommand.NA: return 'V';
 				default: return null;
 			}
 		}
