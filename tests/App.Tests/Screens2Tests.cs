@@ -73,3 +73,134 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using App.Screens2;
+    using Solitaire.Core;
+    using Xunit;
+
+    [Collection("Graphics")]
+    public class ReplayPlaybackTests
+    {
+        private static string Position(GenClass game)
+        {
+            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
+        }
+
+        private static void Add(List<string> seen, string position)
+        {
+            if (seen.Count == 0 || seen[seen.Count - 1] != position)
+                seen.Add(position);
+        }
+
+        private static byte[] Bytes<T>(T record) where T : struct
+        {
+            return App.Toolkit.BinaryHelper.StructToBytes(record);
+        }
+
+        // The replay file's step: its 4-byte record and the payload of its kind.
+        private static IEnumerable<byte> Step(ReplayController.ActionKind kind, byte[] payload)
+        {
+            ReplayController.MoveRecord record = new ReplayController.MoveRecord { ActionType = (sbyte)kind };
+            return Bytes(record).Concat(payload ?? new byte[0]);
+        }
+
+        // A game of Twenty is played with the pointer on the table. The program has no recorder
+        // (ReplayController's recording members are empty in the first commit), so the moves are
+        // written here in the packed records the replay reader maps: the pointer's place, then
+        // the press or release there. The videos screen plays the file as it plays a listed video
+        // (its folder scan can't list key-named files, so the entry is the one GameFileList
+        // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame once
+        // started; here startup stops at TryStartGame, so the test calls it), and it goes through
+        // the same positions in order.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void ReplayOfAPlayedGamePlaysTheSameMoves()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            string file = null;
+            try
+            {
+                host.RunOneFrame();
+                GameController controller = (GameController)typeof(App.Screens.GameScreen).GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+                string country;
+                bool shown, template;
+                App.Sessions.UserProfile profile;
+                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
+                GenClass game = (GenClass)typeof(GameController).GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                game.BuildGameList();
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                table.c().A(false, 9u, false, game.FindGameIndex(GenClass.GameCode.TWEN));
+
+                // Played: two moves of a card onto the next higher one, each a press and a release.
+                List<string> played = new List<string>();
+                List<byte> steps = new List<byte>(Step(ReplayController.ActionKind.Deal, null));
+                int count = 1;
+                Add(played, Position(game));
+                for (int move = 0; move < 2; move++)
+                {
+                    App.Sessions.CardPile t = game.CurrentGame.Tableaus;
+                    int from = -1, to = -1;
+                    for (int i = 0; i < t.Count() && to < 0; i++)
+                        for (int j = 0; j < t.Count() && to < 0; j++)
+                            if (i != j && t[i].w.NumCards > 0 && t[j].w.NumCards > 0 && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+                    Assert.True(to >= 0);
+                    foreach (int pile in new[] { from, to })
+                    {
+                        bool press = pile == from;
+                        ReplayController.CardLocation at = new ReplayController.CardLocation { Pile = (byte)(60 + pile), Index = 0 };
+                        steps.AddRange(Step(ReplayController.ActionKind.Single, Bytes(new ReplayController.SingleMove { Location = at })));
+                        steps.AddRange(Step(ReplayController.ActionKind.Stack, Bytes(new ReplayController.StackMove { Flag1 = press, Flag3 = !press, Origin = at })));
+                        count += 2;
+                        game.DragPosition = t[pile].GetCard(0).World;
+                        game.HandleClick(0, press, false, !press, false, null, false, false);
+                        Add(played, Position(game));
+                    }
+                }
+                Assert.Equal(3, played.Count);
+
+                ReplayController replay = controller.GetDragHandler();
+                string name = game.GetCardName(game.FindCardIndex(GenClass.GameCode.TWEN));
+                // Seed only marks a loaded header; SeedValue is the deal's seed.
+                ReplayController.ReplayHeader header = new ReplayController.ReplayHeader { Version = 7f, Seed = 1u, SeedValue = 9u, MoveCount = count, Level = -1, Speed = controller.GetUserOptions(false).Misc.CardAlign, Pace = controller.GetUserOptions(false).Misc.CardSpacing };
+                header.SetGameName(name);
+                header.SetTag(null);
+                header.SetDescription(null);
+                header.SetComment(null);
+                header.SetAuthor("TWEN");
+                header.SetExtra(null);
+                file = replay.BuildCardLabel(name, ReplayController.ReplayMode.Standard, 0, true);
+                System.IO.File.WriteAllBytes(file, Bytes(header).Concat(steps).ToArray());
+
+                Assert.True(controller.GetTable(false).ShowScreen(App.Screens.TableScreen.RebuyAction, null));
+                List<ReplayController.ReplayRequest> listed = (List<ReplayController.ReplayRequest>)typeof(GameFileList).GetField("games", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(controller.GetTimerService());
+                listed.Add(new ReplayController.ReplayRequest { Mode = ReplayController.ReplayMode.Standard, GameName = name, ExpectedName = "TWEN", Note = string.Empty });
+                table.GetRaiseControl().PlaySelectedVideo();
+                Assert.True(replay.IsActive());
+
+                List<string> replayed = new List<string>();
+                Add(replayed, Position(game));
+                for (int frame = 0; frame < 600 && replay.GetCurrentMoveIndex() < count - 1; frame++)
+                {
+                    host.RunOneFrame();
+                    controller.UpdateInput();
+                    Add(replayed, Position(game));
+                }
+                Assert.Equal(count - 1, replay.GetCurrentMoveIndex());
+                Assert.Equal(played, replayed);
+            }
+            finally
+            {
+                if (file != null)
+                    System.IO.File.Delete(file);
+                host.Dispose();
+                global::Core.DeviceProfile.Finish();
+            }
+        }
+    }
+}

@@ -182,10 +182,12 @@ namespace Solitaire.Core
 		#region Frame and drawing
 
 		/// <summary>
-		/// Per frame: the game clock, the card animations, the queued drags and the win test.
+		/// Per frame: the replay's next step, the game clock, the card animations, the queued drags
+		/// and the win test.
 		/// </summary>
 		public void Update()
 		{
+			Presenter.GetDragHandler().StepPlayback();
 			if (!CurrentGame.IsDealt)
 				return;
 			if (!CurrentGame.IsFinished)
