@@ -111,7 +111,7 @@ namespace App.Tests
         // A game of Twenty is played with the pointer on the table. The program has no recorder
         // (ReplayController's recording members are empty in the first commit), so the moves are
         // written here in the packed records the replay reader maps: the pointer's place, then
-        // the press or release there. The videos screen plays the file as it plays a listed video
+        // the press or release there (the second press as a selection of one card). The videos screen plays the file as it plays a listed video
         // (its folder scan can't list key-named files, so the entry is the one GameFileList
         // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame once
         // started; here startup stops at TryStartGame, so the test calls it), and it goes through
@@ -155,7 +155,10 @@ namespace App.Tests
                         bool press = pile == from;
                         ReplayController.CardLocation at = new ReplayController.CardLocation { Pile = (byte)(60 + pile), Index = 0 };
                         steps.AddRange(Step(ReplayController.ActionKind.Single, Bytes(new ReplayController.SingleMove { Location = at })));
-                        steps.AddRange(Step(ReplayController.ActionKind.Stack, Bytes(new ReplayController.StackMove { Flag1 = press, Flag3 = !press, Origin = at })));
+                        if (press && move == 1)
+                            steps.AddRange(Step(ReplayController.ActionKind.Select, Bytes(new ReplayController.SelectionMove { FlagA = true, Count = 1 })));
+                        else
+                            steps.AddRange(Step(ReplayController.ActionKind.Stack, Bytes(new ReplayController.StackMove { Flag1 = press, Flag3 = !press, Origin = at })));
                         count += 2;
                         game.DragPosition = t[pile].GetCard(0).World;
                         game.HandleClick(0, press, false, !press, false, null, false, false);
@@ -193,6 +196,11 @@ namespace App.Tests
                 }
                 Assert.Equal(count - 1, replay.GetCurrentMoveIndex());
                 Assert.Equal(played, replayed);
+
+                // Back ends a replay started from the videos screen and goes back to its list.
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.Back));
+                Assert.False(replay.IsActive());
+                Assert.Equal(App.Screens.TableScreen.RebuyAction, controller.GetTable(false).GetCurrentScreen());
             }
             finally
             {

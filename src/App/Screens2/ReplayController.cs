@@ -1341,6 +1341,7 @@ namespace App.Screens2
                     break;
 
                 case ActionKind.Select:
+                    ApplySelectionMove(selectionMoves[step.ItemIndex]);
                     break;
 
                 default:
