@@ -97,6 +97,7 @@ namespace App.Tests
                     (TableScreen.CheckAction, TableScreen.ReturnAction, () => DecksScreen.Open(controller), () => table.GetHelpView().Close()),
                     (TableScreen.ReturnAction, TableScreen.LeaveAction, () => table.GetHelpView().Activate(), () => table.GetScoreView().A(table.GetScoreView().Header, null)),
                     (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetRaiseControl().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
+                    (InputEvent.None, MenuIds.HelpMenu, () => controller.GetHints().RequestHelp(), () => ((HelpDialog)gui.GetScreen()).A(((HelpDialog)gui.GetScreen()).CloseButton, null)),
                     (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMenuControl().A(table.GetMenuControl().PrimaryButton, null)),
                 };
                 foreach (var entry in entries)
