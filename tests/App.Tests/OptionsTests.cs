@@ -194,6 +194,48 @@ namespace App.Tests
             }
         }
 
+        // A game won on the table ends, on the next frame, in the game-over screen: the won game
+        // is recorded, and the screen shows its score.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void WonGameEndsInTheGameOverScreen()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
+                    .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+                game.BuildGameList();
+                game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+                // A profile that has played before, so the game starts without the tutorial.
+                controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
+                controller.GetHints().StartNewGame(5u);
+                for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                    game.CurrentGame.Tableaus[i].Clear();
+                game.CurrentGame.Deck.Clear();
+                for (int s = 0; s < 4; s++)
+                    for (int r = 13; r >= 1; r--)
+                        game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+                controller.GetUserProfile(false).GetLastGame().GameScore = 118;
+                controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 600;
+                Assert.True(game.AutoPlay() > 0);
+
+                controller.UpdateInput();
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
+                Assert.Equal(118, controller.GetStats().GetPendingScore(false).Value1);
+                Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
         // The world list kept in the score cache's file is listed on the scoreboard: the cache
         // saves its list, and the screen lists what is read back, in the cached order.
         [Fact]

@@ -3311,6 +3311,13 @@ namespace App.Screens2
                     m_PlayClock.Refresh();
                     m_Tutorial.Update();
                     m_HudLayout.UpdateFade();
+                    // A won game, its last cards landed, is recorded and the game-over screen
+                    // shows (phones record it on the next tap, and show the scores).
+                    if (_sol.CurrentGame.IsWon && !DeviceProfile.IsPhoneFamily() && !m_MoveHistory.IsAnimating() && !m_Replay.IsActive() && !m_Tutorial.IsRunning())
+                    {
+                        m_ScoreManager.RecordFinishedGame();
+                        _guiManager.ShowScreen(TableScreen.ReplayAction, (object)null);
+                    }
                     // A redraw is requested only while something is moving or animating.
                     if (touched || m_MoveHistory.IsAnimating() || m_VictoryAnimator.IsVictoryRunning() || m_Tutorial.IsRunning())
                     {
