@@ -94,6 +94,19 @@ namespace App.Tests
             return controller;
         }
 
+        // A new game of Scorpion as the player starts it, for a profile that has played before
+        // (the first game of a new profile starts the tutorial).
+        private static Solitaire.Core.GenClass NewGame(App.Screens2.GameController controller, uint seed)
+        {
+            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
+                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+            game.BuildGameList();
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
+            controller.GetHints().StartNewGame(seed);
+            return game;
+        }
+
         // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
         // writes its pages (Canvas encoded through the host, then saved).
         [Fact]
@@ -205,13 +218,7 @@ namespace App.Tests
             App.Screens2.GameController controller = Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
-                    .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-                game.BuildGameList();
-                game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
-                // A profile that has played before, so the game starts without the tutorial.
-                controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
-                controller.GetHints().StartNewGame(5u);
+                Solitaire.Core.GenClass game = NewGame(controller, 5u);
                 for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
                     game.CurrentGame.Tableaus[i].Clear();
                 game.CurrentGame.Deck.Clear();
@@ -228,6 +235,39 @@ namespace App.Tests
                 Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
                 Assert.Equal(118, controller.GetStats().GetPendingScore(false).Value1);
                 Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
+        // The game in play is saved as the player leaves it for the menus; the main menu window
+        // then previews the saved game: its preview holds the saved position.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MainMenuPreviewsTheSavedGame()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                Solitaire.Core.GenClass game = NewGame(controller, 9u);
+                string snapshot = game.BuildPath(Solitaire.Core.GenClass.PathMode.Snapshot, false).Body;
+                if (File.Exists(snapshot))
+                    File.Delete(snapshot);
+                Assert.True(controller.GetHints().NavigateTo(App.Screens2.GameCommandRouter.NavigationTarget.Save));
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+
+                Solitaire.Core.GenClass.GameState preview = (Solitaire.Core.GenClass.GameState)typeof(PlayScreen)
+                    .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetBlindControl());
+                System.Func<Solitaire.Core.GenClass.GameState, string> position = state => string.Join(",", System.Linq.Enumerable.Select(game.MakeUndoDetails(state).Cards, c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank));
+                Assert.NotNull(preview);
+                Assert.Equal(position(game.CurrentGame), position(preview));
             }
             finally
             {
