@@ -276,6 +276,37 @@ namespace App.Tests
             }
         }
 
+        // The main menu window's help button, clicked, opens the about screen, which shows the
+        // program's edition (its version line is a format key: a hidden string).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MainMenuHelpButtonOpensTheAboutScreen()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                GuiManager gui = controller.GetTable(false);
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+
+                Engine.Dimension button = table.GetBetControl().TenthOptionButton.GetScreenBounds();
+                Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(button.X + button.W / 2), gui.Scaler.ScaleHeight(button.Y + button.H / 2));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(App.Screens2.GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(App.Screens2.GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(App.Screens2.GameCommand)));
+
+                Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetPotDisplay().Title.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
         // The world list kept in the score cache's file is listed on the scoreboard: the cache
         // saves its list, and the screen lists what is read back, in the cached order.
         [Fact]
