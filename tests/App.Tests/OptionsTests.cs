@@ -107,6 +107,16 @@ namespace App.Tests
             return game;
         }
 
+        // A click at the centre of a button: the pointer moves there, presses and releases.
+        private static void Click(GuiManager gui, TextBox2 button)
+        {
+            Engine.Dimension bounds = button.GetScreenBounds();
+            Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W / 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(App.Screens2.GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(App.Screens2.GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(App.Screens2.GameCommand)));
+        }
+
         // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
         // writes its pages (Canvas encoded through the host, then saved).
         [Fact]
@@ -208,7 +218,7 @@ namespace App.Tests
         }
 
         // A game won on the table ends, on the next frame, in the game-over screen: the won game
-        // is recorded, and the screen shows its score.
+        // is recorded, the screen shows its score, and its close button leads to the menus.
         [Fact]
         [Trait("Category", "Graphics")]
         public void WonGameEndsInTheGameOverScreen()
@@ -235,6 +245,11 @@ namespace App.Tests
                 Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
                 Assert.Equal(118, controller.GetStats().GetPendingScore(false).Value1);
                 Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
+
+                // Its close button leaves the game for the menus.
+                Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
+                Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
+                Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
             }
             finally
             {
@@ -288,14 +303,9 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                GuiManager gui = controller.GetTable(false);
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction));
 
-                Engine.Dimension button = table.GetBetControl().TenthOptionButton.GetScreenBounds();
-                Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(button.X + button.W / 2), gui.Scaler.ScaleHeight(button.Y + button.H / 2));
-                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(App.Screens2.GameCommand)));
-                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(App.Screens2.GameCommand)));
-                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(App.Screens2.GameCommand)));
+                Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
 
                 Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
                 Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetPotDisplay().Title.GetText());
