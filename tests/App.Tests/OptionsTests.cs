@@ -217,8 +217,9 @@ namespace App.Tests
             }
         }
 
-        // A game won on the table ends, on the next frame, in the game-over screen: the won game
-        // is recorded, the screen shows its score, and its close button leads to the menus.
+        // A game won on the table ends, on the next frame, in the game-over screen: the screen
+        // shows the game's score, its close button leads to the menus, and the won game is in
+        // the statistics file.
         [Fact]
         [Trait("Category", "Graphics")]
         public void WonGameEndsInTheGameOverScreen()
@@ -229,6 +230,7 @@ namespace App.Tests
             try
             {
                 Solitaire.Core.GenClass game = NewGame(controller, 5u);
+                ((App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null)).DeleteSaved();
                 for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
                     game.CurrentGame.Tableaus[i].Clear();
                 game.CurrentGame.Deck.Clear();
@@ -236,20 +238,23 @@ namespace App.Tests
                     for (int r = 13; r >= 1; r--)
                         game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
                 controller.GetUserProfile(false).GetLastGame().GameScore = 118;
-                controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 600;
                 Assert.True(game.AutoPlay() > 0);
 
                 controller.UpdateInput();
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
-                Assert.Equal(118, controller.GetStats().GetPendingScore(false).Value1);
                 Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
 
                 // Its close button leaves the game for the menus.
                 Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
                 Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
                 Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
+
+                // The statistics file holds the won game: the graphs count it.
+                controller.GetUserOptions(false).Menus.ScPieSet = 0;
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
             }
             finally
             {

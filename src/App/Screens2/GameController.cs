@@ -2541,6 +2541,7 @@ namespace App.Screens2
                     else if (!m_Tutorial.IsRunning())
                     {
                         m_ScoreManager.RecordFinishedGame();
+                        _uStatsManager.ApplyResult(_sol.CurrentGame.IsWon, !_sol.CurrentGame.IsWon);
                         bool newHighScore = false;
                         int rangeIndex = 0;
                         UserOptionsStore.UserSingleGameOptions gameOptions = _uOptions.GetCurrentGameOptions();
@@ -3311,11 +3312,13 @@ namespace App.Screens2
                     m_PlayClock.Refresh();
                     m_Tutorial.Update();
                     m_HudLayout.UpdateFade();
-                    // A won game, its last cards landed, is recorded and the game-over screen
-                    // shows (phones record it on the next tap, and show the scores).
+                    // A won game, its last cards landed, is recorded (scores and statistics) and
+                    // the game-over screen shows (phones record it on the next tap, and show the
+                    // scores).
                     if (_sol.CurrentGame.IsWon && !DeviceProfile.IsPhoneFamily() && !m_MoveHistory.IsAnimating() && !m_Replay.IsActive() && !m_Tutorial.IsRunning())
                     {
                         m_ScoreManager.RecordFinishedGame();
+                        _uStatsManager.ApplyResult(true, false);
                         _guiManager.ShowScreen(TableScreen.ReplayAction, (object)null);
                     }
                     // A redraw is requested only while something is moving or animating.
