@@ -94,6 +94,29 @@ namespace App.Tests
             return controller;
         }
 
+        // A new game of Scorpion as the player starts it, for a profile that has played before
+        // (the first game of a new profile starts the tutorial).
+        private static Solitaire.Core.GenClass NewGame(App.Screens2.GameController controller, uint seed)
+        {
+            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
+                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+            game.BuildGameList();
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
+            controller.GetHints().StartNewGame(seed);
+            return game;
+        }
+
+        // A click at the centre of a button: the pointer moves there, presses and releases.
+        private static void Click(GuiManager gui, TextBox2 button)
+        {
+            Engine.Dimension bounds = button.GetScreenBounds();
+            Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W / 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(App.Screens2.GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(App.Screens2.GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(App.Screens2.GameCommand)));
+        }
+
         // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
         // writes its pages (Canvas encoded through the host, then saved).
         [Fact]
@@ -186,6 +209,111 @@ namespace App.Tests
                 Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
                 Assert.Equal("0", table.GetHandControl().RowTwoValue.GetText());
                 Assert.Equal("1", table.GetHandControl().TotalValue.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
+        // A game won on the table ends, on the next frame, in the game-over screen: the screen
+        // shows the game's score, its close button leads to the menus, and the won game is in
+        // the statistics file.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void WonGameEndsInTheGameOverScreen()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                Solitaire.Core.GenClass game = NewGame(controller, 5u);
+                ((App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null)).DeleteSaved();
+                for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                    game.CurrentGame.Tableaus[i].Clear();
+                game.CurrentGame.Deck.Clear();
+                for (int s = 0; s < 4; s++)
+                    for (int r = 13; r >= 1; r--)
+                        game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+                controller.GetUserProfile(false).GetLastGame().GameScore = 118;
+                Assert.True(game.AutoPlay() > 0);
+
+                controller.UpdateInput();
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
+                Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
+
+                // Its close button leaves the game for the menus.
+                Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
+                Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
+                Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
+
+                // The statistics file holds the won game: the graphs count it.
+                controller.GetUserOptions(false).Menus.ScPieSet = 0;
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
+        // The game in play is saved as the player leaves it for the menus; the main menu window
+        // then previews the saved game: its preview holds the saved position.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MainMenuPreviewsTheSavedGame()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                Solitaire.Core.GenClass game = NewGame(controller, 9u);
+                string snapshot = game.BuildPath(Solitaire.Core.GenClass.PathMode.Snapshot, false).Body;
+                if (File.Exists(snapshot))
+                    File.Delete(snapshot);
+                Assert.True(controller.GetHints().NavigateTo(App.Screens2.GameCommandRouter.NavigationTarget.Save));
+
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+
+                Solitaire.Core.GenClass.GameState preview = (Solitaire.Core.GenClass.GameState)typeof(PlayScreen)
+                    .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetBlindControl());
+                System.Func<Solitaire.Core.GenClass.GameState, string> position = state => string.Join(",", System.Linq.Enumerable.Select(game.MakeUndoDetails(state).Cards, c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank));
+                Assert.NotNull(preview);
+                Assert.Equal(position(game.CurrentGame), position(preview));
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
+
+        // The main menu window's help button, clicked, opens the about screen, which shows the
+        // program's edition (its version line is a format key: a hidden string).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MainMenuHelpButtonOpensTheAboutScreen()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = Start(out host, out profile);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+
+                Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
+
+                Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetPotDisplay().Title.GetText());
             }
             finally
             {
