@@ -36,6 +36,18 @@ namespace App.Tests
             Assert.NotNull(controller.GetUserExtraData(false));
         }
 
+        // A game dealt and in play, the undo popup on at undo level 1 (GetGameCore is internal).
+        private static void Deal(GameController controller)
+        {
+            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(GameController).GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
+            game.BuildGameList();
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
+            game.Deal(false, 9u);
+            controller.SetGameState(GameController.GameState.Playing);
+            controller.GetUserOptions(false).Misc.UndoLevel = 1;
+            controller.GetUserOptions(false).Misc.ShowUndoPopup = true;
+        }
+
         // GetDisplayManager and its class are internal to the program.
         private static App.Sessions.TaskTracker AwardTracker(GameController controller)
         {
@@ -99,6 +111,8 @@ namespace App.Tests
                     (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetRaiseControl().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
                     (InputEvent.None, MenuIds.HelpMenu, () => controller.GetHints().RequestHelp(), () => ((HelpDialog)gui.GetScreen()).A(((HelpDialog)gui.GetScreen()).CloseButton, null)),
                     (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMenuControl().A(table.GetMenuControl().PrimaryButton, null)),
+                    // Undo with nothing to undo in a dealt game offers the surrender page.
+                    (InputEvent.None, TableScreen.SurrenderAction, () => { Deal(controller); controller.GetHints().Undo(); }, () => table.GetMenuButtons().A(table.GetMenuButtons().PrimaryButton, null)),
                 };
                 foreach (var entry in entries)
                 {
