@@ -119,7 +119,7 @@ namespace App.Screens
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
-		// The short names other parts call the getters by (their declaration order).
+		// The short names other parts call the getters by.
 		public ScoreboardScreen d() { return GetTableCards(); }
 		public SettingsScreen e() { return GetChipControl(); }
 		public PlayScreen f() { return GetBlindControl(); }
