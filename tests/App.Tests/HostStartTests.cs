@@ -35,6 +35,40 @@ namespace App.Tests
             }
         }
 
+        // Reads back the column at the right of the 640x480 window where the start menu's entries stand.
+        private class MenuColumnScreen : App.Screens.GameScreen
+        {
+            public Color[] Column = new Color[76 * 366];
+
+            public MenuColumnScreen()
+                : base(false, new ScreenSize(640, 480), null, Resources.StringTable.WindowTitle(), false, default(ScreenSize?), null, false)
+            {
+            }
+
+            protected override void Refresh()
+            {
+                base.Refresh();
+                GraphicsDevice.GetBackBufferData(new Rectangle(564, 0, 76, 366), Column, 0, Column.Length);
+            }
+        }
+
+        // The menu the program opens at start shows its entries' text (skin art is key-named and
+        // missing, so the text, in the GUI's font, is what shows over the cleared frame).
+        [Fact]
+        public void StartMenuShowsItsEntriesText()
+        {
+            Color[] column;
+            using (MenuColumnScreen screen = new MenuColumnScreen())
+            {
+                for (int i = 0; i < 3; i++)
+                    screen.RunOneFrame();
+                column = screen.Column;
+            }
+            Core.DeviceProfile.Finish();
+
+            Assert.Contains(column, c => c.R > 100);
+        }
+
         [Fact]
         public void GameScreenStartsUpdatesAndDrawsFrames()
         {

@@ -156,7 +156,11 @@ namespace App.Toolkit
 				TextBlock block;
 				if (!blocks.TryGetValue(index, out block))
 				{
-					block = new TextBlock(gui.vP, new TextBlock.TextOptions(gui.TextStyles[index]));
+					// Made as the host's default font is: the TrueType file of the style's name, baked.
+					TextBlock.TextOptions options = new TextBlock.TextOptions(gui.TextStyles[index]);
+					options.Source = TextBlock.FontSource.Procedural;
+					block = new TextBlock(gui.vP, options);
+					block.LoadFont();
 					blocks[index] = block;
 				}
 				return block;
