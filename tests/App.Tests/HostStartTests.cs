@@ -35,12 +35,12 @@ namespace App.Tests
             }
         }
 
-        // Reads back the column at the right of the 640x480 window where the start menu's entries stand.
-        private class MenuColumnScreen : App.Screens.GameScreen
+        // Reads back the frame of a 640x480 window.
+        private class FrameScreen : App.Screens.GameScreen
         {
-            public Color[] Column = new Color[76 * 366];
+            public Color[] Frame = new Color[640 * 480];
 
-            public MenuColumnScreen()
+            public FrameScreen()
                 : base(false, new ScreenSize(640, 480), null, Resources.StringTable.WindowTitle(), false, default(ScreenSize?), null, false)
             {
             }
@@ -48,25 +48,25 @@ namespace App.Tests
             protected override void Refresh()
             {
                 base.Refresh();
-                GraphicsDevice.GetBackBufferData(new Rectangle(564, 0, 76, 366), Column, 0, Column.Length);
+                GraphicsDevice.GetBackBufferData(Frame);
             }
         }
 
-        // The menu the program opens at start shows its entries' text (skin art is key-named and
-        // missing, so the text, in the GUI's font, is what shows over the cleared frame).
+        // The page the program opens at start shows its text in the GUI's font (the skin art is
+        // key-named and missing, so the text and the field highlight are what shows).
         [Fact]
-        public void StartMenuShowsItsEntriesText()
+        public void StartPageShowsItsText()
         {
-            Color[] column;
-            using (MenuColumnScreen screen = new MenuColumnScreen())
+            Color[] frame;
+            using (FrameScreen screen = new FrameScreen())
             {
                 for (int i = 0; i < 3; i++)
                     screen.RunOneFrame();
-                column = screen.Column;
+                frame = screen.Frame;
             }
             Core.DeviceProfile.Finish();
 
-            Assert.Contains(column, c => c.R > 100);
+            Assert.Contains(frame, c => c.R > 100);
         }
 
         [Fact]
