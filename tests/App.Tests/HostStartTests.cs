@@ -35,6 +35,40 @@ namespace App.Tests
             }
         }
 
+        // Reads back the frame of a 640x480 window.
+        private class FrameScreen : App.Screens.GameScreen
+        {
+            public Color[] Frame = new Color[640 * 480];
+
+            public FrameScreen()
+                : base(false, new ScreenSize(640, 480), null, Resources.StringTable.WindowTitle(), false, default(ScreenSize?), null, false)
+            {
+            }
+
+            protected override void Refresh()
+            {
+                base.Refresh();
+                GraphicsDevice.GetBackBufferData(Frame);
+            }
+        }
+
+        // The page the program opens at start shows its text in the GUI's font (the skin art is
+        // key-named and missing, so the text and the field highlight are what shows).
+        [Fact]
+        public void StartPageShowsItsText()
+        {
+            Color[] frame;
+            using (FrameScreen screen = new FrameScreen())
+            {
+                for (int i = 0; i < 3; i++)
+                    screen.RunOneFrame();
+                frame = screen.Frame;
+            }
+            Core.DeviceProfile.Finish();
+
+            Assert.Contains(frame, c => c.R > 100);
+        }
+
         [Fact]
         public void GameScreenStartsUpdatesAndDrawsFrames()
         {
