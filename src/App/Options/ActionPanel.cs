@@ -8,9 +8,11 @@ namespace App.Options
 	/// <summary>
 	/// The screen shown while a game is played: the table takes the input while it shows. Its
 	/// workspace holds the action bar, a panel that Back and the menu gesture toggle and that the
-	/// pointer at the table's edge shows.
+	/// pointer at the table's edge shows. The bar is the menu bar view ResponsiveLayoutPresenter:
+	/// a hidden workspace with a column of buttons at the right edge on the desktop and a bar of
+	/// the phone menu's heights across the top on phones and tablets.
 	/// </summary>
-	public class ActionPanel : ScreenBase
+	public class ActionPanel : App.Screens.ResponsiveLayoutPresenter
 	{
 		private GameController controller;
 
@@ -33,40 +35,23 @@ namespace App.Options
 
 		public override bool A(GuiManager gui)
 		{
-			if (gui == null)
-			{
-				Diagnostics2.Error(StringTable.GuiManagerMissing());
-				return false;
-			}
-			Panel = gui.GetViewFactory().CreateWorkspace(nameof(ActionPanel));
-			if (Panel == null)
+			if (!base.A(gui))
 			{
 				return false;
 			}
-			Panel.SetLayout(gui.GetLayout());
-			App.Screens2.Panel.PageOptions options = new App.Screens2.Panel.PageOptions
-			{
-				BIX = App.Screens2.Panel.PageKind.Standard,
-				BIx = 0f,
-				BIY = 0f,
-				BIy = 640f,
-				BIZ = 480f,
-				BIz = App.Screens2.Panel.PageMode.Normal,
-				BiC = StringTable.DefaultStyle(),
-				Bic = StringTable.DefaultStyle()
-			};
-			Bry = Panel.AddPanel(nameof(Bry), in options);
+			Panel = CurrentPanel;
+			Bry = CurrentPage;
 			if (Bry == null)
 			{
 				return false;
 			}
-			Bry.SetHandler(this);
 			D();
 			return true;
 		}
 
 		public override void A()
 		{
+			base.A();
 			Panel = null;
 			Bry = null;
 		}

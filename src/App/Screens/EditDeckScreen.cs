@@ -60,6 +60,18 @@ namespace App.Screens2
 				source = (Cards.CardSource)data;
 		}
 
+		/// <summary>
+		/// The row of three buttons opens the deck's other pages, in the order DeckController
+		/// builds and registers them: export, print, publish. Each goes back here when it closes.
+		/// </summary>
+		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		{
+			InputEvent page = (object)control == (object)SecondaryButton ? DeckController.ExportState
+				: (object)control == (object)TertiaryButton ? DeckController.PrintState
+				: (object)control == (object)QuaternaryButton ? DeckController.PublishState : InputEvent.None;
+			return page.IsValid() && xA != null && xA.ShowScreen(page, null);
+		}
+
 		public void Select()
 		{
 			Reload();
@@ -80,6 +92,8 @@ namespace App.Screens2
 		public void Reload()
 		{
 			A();
+			if (xA != null)
+				xA.BuildScreen(this);
 		}
 
 		public void ReleaseControls()
