@@ -61,7 +61,7 @@ namespace App.Tests
                 // The print and publish buttons open their pages the same way, but both pages
                 // go straight back here: no deck can be listed in this build (hidden-string limit).
 
-                // The gamepad's Back in a game: the router opens the game screen and the bar opens.
+                // As the gamepad's Back does in a game: the router opens the game screen, then the bar.
                 gui.CloseAll();
                 controller.GetHints().ToggleMainMenu();
                 table.GetTimerView().Open();
