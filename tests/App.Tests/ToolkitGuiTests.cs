@@ -38,6 +38,46 @@ namespace App.Tests
             return screen;
         }
 
+        // An 800x480 window: the frame of the program's start page.
+        private class FrameScreen : App.Screens.GameScreen
+        {
+            public Color[] Frame = new Color[800 * 480];
+
+            public FrameScreen()
+                : base(false, new ScreenSize(800, 480), null, Resources.StringTable.WindowTitle(), false, default(ScreenSize?), null, false)
+            {
+            }
+
+            protected override void Refresh()
+            {
+                base.Refresh();
+                GraphicsDevice.GetBackBufferData(Frame);
+            }
+        }
+
+        // In a window wider than the design space, the start page's name field (101, 200, 438 x 55)
+        // is highlighted where the window scale its text draws with maps it, not in the top-left 640x480.
+        [Fact]
+        public void TheHoveredFieldsHighlightLiesWhereTheWindowScaleMapsIt()
+        {
+            Color[] frame;
+            Vector2 scale;
+            using (FrameScreen screen = new FrameScreen())
+            {
+                screen.RunOneFrame();
+                InputEvents.InputEvent move = new InputEvents.InputEvent(InputEvents.EventType.PointerMove, new Vector2(520f, 250f), 0, false, default(GameCommand));
+                GuiManager.All.Last().HandleInput(in move);
+                screen.RunOneFrame();
+                frame = screen.Frame;
+                scale = screen.NO.Scale;
+            }
+            global::Core.DeviceProfile.Finish();
+
+            Assert.Equal(1.25f, scale.X);
+            Assert.True(frame[250 * 800 + (int)(530f * scale.X)].R > 20);
+            Assert.True(frame[250 * 800 + (int)(545f * scale.X)].R < 5);
+        }
+
         [Fact]
         public void RegisteringMenuScreenBuildsItsWindowAndControls()
         {

@@ -10,7 +10,7 @@ namespace App.Screens
 	{
 		public static void Apply(Core.DeviceProfile host, GuiManager gui)
 		{
-			host.NO.SetDesignSize(new Engine.ISize(640, 480), true);
+			host.NO.SetTargetSize(640, 480, false);
 		}
 	}
 }

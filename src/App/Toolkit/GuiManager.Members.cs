@@ -127,7 +127,7 @@ namespace App.Toolkit
 			{
 				if (gui.vP == null || gui.vP.GraphicsDevice == null)
 					return;
-				Engine.Dimension screen = gui.Scaler != null ? gui.Scaler.ScaleDimension(area) : area;
+				Engine.Dimension screen = gui.ToScreen(area);
 				gui.vP.GraphicsDevice.ScissorRectangle = new Rectangle((int)screen.X, (int)screen.Y, (int)screen.W, (int)screen.H);
 			}
 		}

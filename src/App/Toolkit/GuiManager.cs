@@ -281,6 +281,11 @@ namespace App.Toolkit
 
 		private ScreenBase building;
 
+		/// <summary>
+		/// The skin sprite of each style name, looked up once (-1: the skin has none).
+		/// </summary>
+		private Dictionary<string, int> styleIndices = new Dictionary<string, int>();
+
 		private Dictionary<ScreenBase, List<Workspace>> screenWorkspaces = new Dictionary<ScreenBase, List<Workspace>>();
 
 		private List<Prompt> prompts = new List<Prompt>();
@@ -364,6 +369,9 @@ namespace App.Toolkit
 		{
 			loaded = true;
 			bool result = true;
+			// The skin images registered since Setup are loaded now; a missing one is logged.
+			if (Skins != null)
+				Skins.Build();
 			foreach (ScreenContext context in contexts.ToArray())
 			{
 				if (!context.Initialize())
@@ -380,6 +388,7 @@ namespace App.Toolkit
 			if (rebuild && Skins != null)
 				Skins.Clear();
 			WB.Clear();
+			styleIndices.Clear();
 		}
 
 		public void Release()
@@ -938,7 +947,7 @@ namespace App.Toolkit
 		{
 			if (batch == null || !drawing)
 				return;
-			Engine.Dimension screen = Scaler != null ? Scaler.ScaleDimension(area) : area;
+			Engine.Dimension screen = ToScreen(area);
 			batch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 			batch.Draw(pixel, new Rectangle((int)screen.X, (int)screen.Y, (int)screen.W, (int)screen.H), colour);
 			batch.End();
@@ -952,7 +961,7 @@ namespace App.Toolkit
 		{
 			if (batch == null || !drawing)
 				return;
-			Engine.Dimension screen = Scaler != null ? Scaler.ScaleDimension(area) : area;
+			Engine.Dimension screen = ToScreen(area);
 			float radius = Math.Min(screen.W, screen.H) / 2f;
 			Vector2 centre = new Vector2(screen.X + screen.W / 2f, screen.Y + screen.H / 2f);
 			int steps = Math.Max(16, (int)(radius * 8f));
@@ -977,11 +986,26 @@ namespace App.Toolkit
 		{
 			if (Skins == null || string.IsNullOrEmpty(style) || !drawing)
 				return false;
-			int index = Skins.FindSpriteIndex(style);
+			int index;
+			if (!styleIndices.TryGetValue(style, out index))
+				styleIndices[style] = index = Skins.FindSpriteIndex(style);
 			if (index < 0)
 				return false;
-			Engine.Dimension screen = Scaler != null ? Scaler.ScaleDimension(area) : area;
-			return Skins.DrawSprite(index, Styles.QuadPart.Primary, screen, tint);
+			// The skin's quads draw in the renderer's 640x480 design space (as CardPile.Prepare does).
+			bool restore = Renderer.G(true);
+			bool drawn = Skins.DrawSprite(index, Styles.QuadPart.Primary, area, tint);
+			if (restore)
+				Renderer.ak();
+			return drawn;
+		}
+
+		/// <summary>
+		/// A rectangle of the design space in window pixels, by the window scale the text draws with.
+		/// </summary>
+		private Engine.Dimension ToScreen(Engine.Dimension area)
+		{
+			Vector2 scale = Scaler != null ? Scaler.Scale : Vector2.One;
+			return new Engine.Dimension(area.X * scale.X, area.Y * scale.Y, area.W * scale.X, area.H * scale.Y);
 		}
 
 		/// <summary>

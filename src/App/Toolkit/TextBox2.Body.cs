@@ -478,12 +478,10 @@ namespace App.Toolkit
 			if (Image != null)
 			{
 				Engine.Dimension area = new Engine.Dimension(Bounds.X + ImagePadding.X, Bounds.Y + ImagePadding.Y, Bounds.W - ImagePadding.X - ImagePadding.W, Bounds.H - ImagePadding.Y - ImagePadding.H);
-				if (Host.Scaler != null)
-					area = Host.Scaler.ScaleDimension(area);
 				if (HasImageCoords)
 					Image.A(ref ImageCoords);
 				Image.a(area.X, area.Y, area.W, area.H);
-				Image.h();
+				Image.Prepare();
 			}
 			if (PieShare.HasValue && PieColours != null)
 				Host.DrawPie(Bounds, PieShare.Value, PieColours[0], PieColours[1], PieColours[2], Fade);
