@@ -119,9 +119,9 @@ namespace App.Screens
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
-		// The short names other parts call the getters by (their declaration order).
+		// The short names other parts call the getters by.
 		public ScoreboardScreen d() { return GetTableCards(); }
-		public SelectGameScreen e() { return GetDealerChip(); }
+		public SettingsScreen e() { return GetChipControl(); }
 		public PlayScreen f() { return GetBlindControl(); }
 		public MobileOptionsScreen g() { return GetSideBetControl(); }
 		public OptionsScene G() { return GetAnteControl(); }
