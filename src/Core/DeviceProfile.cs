@@ -304,6 +304,8 @@ namespace Core
 		protected override void LoadContent()
 		{
 			base.LoadContent();
+			// The window took its size in base.Initialize, and no resize event follows.
+			OnClientSizeChanged();
 			if (!TextBlock.LoadFont())
 				Diagnostics2.Error(Resources.StringTable.FontName());
 			foreach (LoadContentHandler handler in loadHandlers.ToArray())

@@ -30,5 +30,24 @@ namespace App.Tests
             }
             Core.DeviceProfile.Finish();
         }
+
+        // The window takes its size while the host starts (after the device exists): the design
+        // space then maps onto the whole window.
+        [Fact]
+        public void DesignSpaceFillsTheWindowAfterStart()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(1280, 960), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                Vector2 corner = new Vector2(640f, 480f);
+                Assert.Equal(new Vector2(1280f, 960f), host.a(ref corner));
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }
