@@ -49,5 +49,26 @@ namespace App.Tests
                 Core.DeviceProfile.Finish();
             }
         }
+
+        // A prompt's body (wrapped text) draws in the frame without a sprite batch error in the log.
+        [Fact]
+        public void PromptBodyDrawsInsideATextPass()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
+                    .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+                controller.GetTable(false).ShowMessage("t", "t");
+                host.RunOneFrame();
+                Assert.DoesNotContain("Begin has not", System.IO.File.ReadAllText(Core.Diagnostics2.LogPath));
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }

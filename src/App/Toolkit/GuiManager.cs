@@ -1022,7 +1022,14 @@ namespace App.Toolkit
 			block.SetColour(colour);
 			block.SetScale(scaleX, scaleY);
 			if (wrap)
+			{
+				// The wrapped lines draw without a pass of their own (as the non-wrapped shadow text opens).
+				bool opened;
+				block.TryBegin2(1, out opened);
 				block.DrawWrapped(screen.X, screen.Y, screen.W, screen.H, align, TextBlock.VerticalAlign.Middle, text, true, 0);
+				if (opened)
+					block.End();
+			}
 			else
 			{
 				float x = align == TextBlock.HorizontalAlign.Left ? screen.X : (align == TextBlock.HorizontalAlign.Right ? screen.X + screen.W : screen.X + screen.W / 2f);
