@@ -70,5 +70,36 @@ namespace App.Tests
                 Core.DeviceProfile.Finish();
             }
         }
+
+        // A desktop has no battery meter: the display tab's battery sliders stay disabled once the
+        // tab shows (its panels are rearranged after the screen disabled them).
+        [Fact]
+        public void DisplayTabKeepsTheBatterySlidersDisabled()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
+                    .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+                string country;
+                bool shown, template;
+                App.Sessions.UserProfile profile;
+                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                App.Screens2.MenuPanel registry = table.GetRoundController().GetRegistry(false);
+
+                Assert.Null(controller.GetHelpOverlay());
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SideBetAction)));
+                Assert.False(table.GetSideBetControl().DesktopRow13Value.Enabled);
+            }
+            finally
+            {
+                host.Dispose();
+                Core.DeviceProfile.Finish();
+            }
+        }
     }
 }

@@ -232,14 +232,13 @@ namespace App.Screens2
 			Deactivate();
 		}
 
+		/// <summary>
+		/// The panel's own state; its widgets keep theirs (a screen disables some before its panels
+		/// are rearranged).
+		/// </summary>
 		public void SetEnabled(bool value, bool widgets, bool log)
 		{
 			enabled = value;
-			if (widgets)
-			{
-				foreach (TextBox2 widget in AllWidgets())
-					widget.SetEnabled(value);
-			}
 		}
 
 		public void SetHighlighted(bool value) { highlighted = value; }
