@@ -68,39 +68,12 @@ namespace App.Tests
             Assert.Equal(0, target.GetPosition());
         }
 
-        // The table starts without a profile: one is loaded as the profile page's name prompt
-        // loads it (an existing one first, else a new one).
-        private static void LoadProfile(App.Screens2.GameController controller)
-        {
-            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-            string country;
-            bool shown, template;
-            App.Sessions.UserProfile profile;
-            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-            // LoadGame keeps the profile before it sets up the board; the board setup then fails in
-            // this build (no deck can be listed: Cards.HasCardExtension compares a file's last four
-            // characters with the key-named extension Text195), so its result is not asserted.
-            controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-            Assert.NotNull(controller.GetUserExtraData(false));
-        }
-
+        // GenClass as GameController creates it, with every game of the list unlocked.
         private static Solitaire.Core.GenClass StartGame(out App.Screens.GameScreen host)
         {
-            host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
-            host.RunOneFrame();
-            App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
-                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-            LoadProfile(controller);
+            App.Screens2.GameController controller = TestGame.Start(out host);
             controller.GetUserExtraData(false).AlgerianPatienceUnlocked = (Engine.BoolOneByte)true;
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
-                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-            game.BuildGameList();
-            return game;
-        }
-
-        private static string Position(Solitaire.Core.GenClass game)
-        {
-            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
+            return TestGame.GameCore(controller);
         }
 
         [Fact]
@@ -114,14 +87,13 @@ namespace App.Tests
             {
                 Assert.True(game.SelectGame(i));
                 Assert.True(game.Deal(false, 77u));
-                string first = Position(game);
+                string first = TestGame.Position(game);
                 Assert.True(game.ValidateLayout("test"));
                 Assert.Equal(game.CurrentGame.Vars.TotalCards, game.MakeUndoDetails(game.CurrentGame).Cards.Length);
                 game.Deal(false, 77u);
-                Assert.Equal(first, Position(game));
+                Assert.Equal(first, TestGame.Position(game));
             }
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
 
         [Fact]
@@ -133,7 +105,7 @@ namespace App.Tests
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
             game.Deal(false, 9u);
             App.Sessions.CardPile t = game.CurrentGame.Tableaus;
-            string before = Position(game);
+            string before = TestGame.Position(game);
             int from = -1;
             int to = -1;
             for (int i = 0; i < 20 && to < 0; i++)
@@ -145,7 +117,7 @@ namespace App.Tests
             game.HandleClick(0, true, false, false, false, null, false, false);
             game.DragPosition = t[wrong].GetCard(0).World;
             Assert.False(game.HandleClick(0, false, false, true, false, null, false, false));
-            Assert.Equal(before, Position(game));
+            Assert.Equal(before, TestGame.Position(game));
 
             game.DragPosition = t[from].GetCard(0).World;
             game.HandleClick(0, true, false, false, false, null, false, false);
@@ -155,9 +127,8 @@ namespace App.Tests
             Assert.Equal(0, t[from].w.NumCards);
 
             Assert.True(game.Undo());
-            Assert.Equal(before, Position(game));
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            Assert.Equal(before, TestGame.Position(game));
+            TestGame.Finish(host);
         }
 
         [Fact]
@@ -178,8 +149,7 @@ namespace App.Tests
             Assert.True(game.AutoPlay() > 0);
             Assert.True(game.CurrentGame.IsWon);
             Assert.True(game.CurrentGame.IsFinished);
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
 
         [Fact]
@@ -190,16 +160,15 @@ namespace App.Tests
             Solitaire.Core.GenClass game = StartGame(out host);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.PYRA));
             game.Deal(false, 3u);
-            string saved = Position(game);
+            string saved = TestGame.Position(game);
             Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
             game.Deal(false, 4u);
-            Assert.NotEqual(saved, Position(game));
+            Assert.NotEqual(saved, TestGame.Position(game));
 
             Assert.True(game.ApplyLoadedGame(false, true));
-            Assert.Equal(saved, Position(game));
+            Assert.Equal(saved, TestGame.Position(game));
             game.CopySaveFiles();
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
     }
 }

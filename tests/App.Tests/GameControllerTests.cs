@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace App.Tests
@@ -11,42 +10,6 @@ namespace App.Tests
     [Collection("Graphics")]
     public class GameControllerTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static App.Screens2.GameController Start(out App.Screens.GameScreen host)
-        {
-            host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
-            host.RunOneFrame();
-            App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", Any).GetValue(host);
-            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-            string country;
-            bool shown, template;
-            App.Sessions.UserProfile profile;
-            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-            // The board setup inside LoadGame fails in this build (no deck can be listed), so its
-            // result is not asserted; the profile and its options are kept before it.
-            controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-            return controller;
-        }
-
-        private static Solitaire.Core.GenClass Core(App.Screens2.GameController controller)
-        {
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController).GetMethod("GetGameCore", Any).Invoke(controller, null);
-            game.BuildGameList();
-            return game;
-        }
-
-        private static string Position(Solitaire.Core.GenClass game)
-        {
-            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
-        }
-
-        private static void Finish(App.Screens.GameScreen host)
-        {
-            host.Dispose();
-            global::Core.DeviceProfile.Finish();
-        }
-
         /// <summary>
         /// A move taken on the table is undone and made again through the command router.
         /// </summary>
@@ -55,12 +18,12 @@ namespace App.Tests
         public void RouterUndoesAndRedoesAMove()
         {
             App.Screens.GameScreen host;
-            App.Screens2.GameController controller = Start(out host);
-            Solitaire.Core.GenClass game = Core(controller);
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
             game.Deal(false, 9u);
             App.Sessions.CardPile t = game.CurrentGame.Tableaus;
-            string before = Position(game);
+            string before = TestGame.Position(game);
             int from = -1;
             int to = -1;
             for (int i = 0; i < 20 && to < 0; i++)
@@ -70,14 +33,14 @@ namespace App.Tests
             game.HandleClick(0, true, false, false, false, null, false, false);
             game.DragPosition = t[to].GetCard(0).World;
             Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
-            string after = Position(game);
+            string after = TestGame.Position(game);
 
             App.Screens2.GameCommandRouter router = controller.GetHints();
             router.Undo();
-            Assert.Equal(before, Position(game));
+            Assert.Equal(before, TestGame.Position(game));
             router.Redo();
-            Assert.Equal(after, Position(game));
-            Finish(host);
+            Assert.Equal(after, TestGame.Position(game));
+            TestGame.Finish(host);
         }
 
         /// <summary>
@@ -89,14 +52,14 @@ namespace App.Tests
         public void WonGameStatisticsAreWrittenAndReadBack()
         {
             App.Screens.GameScreen host;
-            App.Screens2.GameController controller = Start(out host);
-            Solitaire.Core.GenClass game = Core(controller);
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
             game.Deal(false, 5u);
-            object stats = typeof(App.Screens2.GameController).GetMethod("GetDisplayManager", Any).Invoke(controller, null);
+            object stats = typeof(App.Screens2.GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
             System.Type type = stats.GetType();
             type.GetMethod("LoadStats").Invoke(stats, null);
-            System.Func<int> won = () => (int)type.GetField("data", Any).GetValue(stats).GetType().GetField("NumGamesWon").GetValue(type.GetField("data", Any).GetValue(stats));
+            System.Func<int> won = () => (int)type.GetField("data", TestGame.Any).GetValue(stats).GetType().GetField("NumGamesWon").GetValue(type.GetField("data", TestGame.Any).GetValue(stats));
             int start = won();
 
             type.GetMethod("RecordGameWon").Invoke(stats, new object[] { Solitaire.Core.GenClass.GameCode.SCOR, 1234 });
@@ -106,7 +69,7 @@ namespace App.Tests
 
             type.GetMethod("LoadStats").Invoke(stats, null);
             Assert.Equal(start + 1, won());
-            Finish(host);
+            TestGame.Finish(host);
         }
 
         /// <summary>
@@ -117,7 +80,7 @@ namespace App.Tests
         public void SavedOptionsAreReadBack()
         {
             App.Screens.GameScreen host;
-            App.Screens2.GameController controller = Start(out host);
+            App.Screens2.GameController controller = TestGame.Start(out host);
             App.Screens2.UserOptionsStore store = controller.GetUserProfile(false);
             bool shown = controller.GetUserOptions(false).Misc.ShowScore;
             controller.GetUserOptions(false).Misc.ShowScore = !shown;
@@ -126,7 +89,7 @@ namespace App.Tests
 
             Assert.True(store.LoadUserOptions(false, false));
             Assert.Equal(!shown, controller.GetUserOptions(false).Misc.ShowScore);
-            Finish(host);
+            TestGame.Finish(host);
         }
     }
 }

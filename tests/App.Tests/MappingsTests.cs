@@ -13,18 +13,10 @@ namespace App.Tests
         [Trait("Category", "Graphics")]
         public void SliderStepOnTheDisplayTabStoresItsValue()
         {
-            GameScreen host = new GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
             try
             {
-                host.RunOneFrame();
-                GameController controller = (GameController)typeof(GameScreen)
-                    .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-                string country;
-                bool shown, template;
-                App.Sessions.UserProfile profile;
-                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
                 TableScreen table = controller.GetScreenManager(false);
                 MenuPanel registry = table.GetRoundController().GetRegistry(false);
 
@@ -35,8 +27,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
     }

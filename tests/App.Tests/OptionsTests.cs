@@ -79,42 +79,15 @@ namespace App.Tests
     [Collection("Graphics")]
     public class OptionsScreenTests
     {
-        private static App.Screens2.GameController Start(out App.Screens.GameScreen host, out App.Sessions.UserProfile profile)
-        {
-            host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
-            host.RunOneFrame();
-            App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
-                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-            string country;
-            bool shown, template;
-            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-            profile = profile ?? profiles.CreateProfile("t", "t", string.Empty);
-            controller.LoadGame(profile, true, false);
-            return controller;
-        }
-
         // A new game of Scorpion as the player starts it, for a profile that has played before
         // (the first game of a new profile starts the tutorial).
         private static Solitaire.Core.GenClass NewGame(App.Screens2.GameController controller, uint seed)
         {
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
-                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-            game.BuildGameList();
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
             controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
             controller.GetHints().StartNewGame(seed);
             return game;
-        }
-
-        // A click at the centre of a button: the pointer moves there, presses and releases.
-        private static void Click(GuiManager gui, TextBox2 button)
-        {
-            Engine.Dimension bounds = button.GetScreenBounds();
-            Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W / 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2));
-            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(App.Screens2.GameCommand)));
-            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(App.Screens2.GameCommand)));
-            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(App.Screens2.GameCommand)));
         }
 
         // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
@@ -125,7 +98,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            Start(out host, out profile);
+            TestGame.Start(out host, out profile);
             string file = Path.Combine(Path.GetTempPath(), "OptionsTests" + Guid.NewGuid().ToString("N") + ".png");
             try
             {
@@ -148,8 +121,7 @@ namespace App.Tests
             finally
             {
                 File.Delete(file);
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -161,7 +133,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
@@ -181,8 +153,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -194,7 +165,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 App.Screens2.StatsRecorder stats = (App.Screens2.StatsRecorder)typeof(App.Screens2.GameController)
@@ -212,8 +183,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -226,7 +196,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 Solitaire.Core.GenClass game = NewGame(controller, 5u);
@@ -247,7 +217,7 @@ namespace App.Tests
                 Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
 
                 // Its close button leaves the game for the menus.
-                Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
+                TestGame.Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
                 Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
                 Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
 
@@ -258,8 +228,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -271,7 +240,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 Solitaire.Core.GenClass game = NewGame(controller, 9u);
@@ -291,8 +260,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -304,21 +272,20 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction));
 
-                Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
+                TestGame.Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
 
                 Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
                 Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetPotDisplay().Title.GetText());
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -330,7 +297,7 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Sessions.UserProfile profile;
-            App.Screens2.GameController controller = Start(out host, out profile);
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
                 controller.GetUserOptions(false).Scores.Which = App.Screens2.UserOptionsStore.ScoresWhich.World;
@@ -363,8 +330,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
     }

@@ -85,11 +85,6 @@ namespace App.Tests
     [Collection("Graphics")]
     public class ReplayPlaybackTests
     {
-        private static string Position(GenClass game)
-        {
-            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
-        }
-
         private static void Add(List<string> seen, string position)
         {
             if (seen.Count == 0 || seen[seen.Count - 1] != position)
@@ -120,20 +115,12 @@ namespace App.Tests
         [Trait("Category", "Graphics")]
         public void ReplayOfAPlayedGamePlaysTheSameMoves()
         {
-            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
             string file = null;
             try
             {
-                host.RunOneFrame();
-                GameController controller = (GameController)typeof(App.Screens.GameScreen).GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-                string country;
-                bool shown, template;
-                App.Sessions.UserProfile profile;
-                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-                GenClass game = (GenClass)typeof(GameController).GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-                game.BuildGameList();
+                GenClass game = TestGame.GameCore(controller);
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 table.c().A(false, 9u, false, game.FindGameIndex(GenClass.GameCode.TWEN));
 
@@ -141,7 +128,7 @@ namespace App.Tests
                 List<string> played = new List<string>();
                 List<byte> steps = new List<byte>(Step(ReplayController.ActionKind.Deal, null));
                 int count = 1;
-                Add(played, Position(game));
+                Add(played, TestGame.Position(game));
                 for (int move = 0; move < 2; move++)
                 {
                     App.Sessions.CardPile t = game.CurrentGame.Tableaus;
@@ -162,7 +149,7 @@ namespace App.Tests
                         count += 2;
                         game.DragPosition = t[pile].GetCard(0).World;
                         game.HandleClick(0, press, false, !press, false, null, false, false);
-                        Add(played, Position(game));
+                        Add(played, TestGame.Position(game));
                     }
                 }
                 Assert.Equal(3, played.Count);
@@ -187,12 +174,12 @@ namespace App.Tests
                 Assert.True(replay.IsActive());
 
                 List<string> replayed = new List<string>();
-                Add(replayed, Position(game));
+                Add(replayed, TestGame.Position(game));
                 for (int frame = 0; frame < 600 && replay.GetCurrentMoveIndex() < count - 1; frame++)
                 {
                     host.RunOneFrame();
                     controller.UpdateInput();
-                    Add(replayed, Position(game));
+                    Add(replayed, TestGame.Position(game));
                 }
                 Assert.Equal(count - 1, replay.GetCurrentMoveIndex());
                 Assert.Equal(played, replayed);
@@ -206,8 +193,7 @@ namespace App.Tests
             {
                 if (file != null)
                     System.IO.File.Delete(file);
-                host.Dispose();
-                global::Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
     }

@@ -12,35 +12,14 @@ namespace App.Tests
         // The table screen as GameController builds it when the host starts.
         private static TableScreen StartTable(out GameScreen host, out GameController controller)
         {
-            host = new GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
-            host.RunOneFrame();
-            controller = (GameController)typeof(GameScreen)
-                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-            LoadProfile(controller);
+            controller = TestGame.Start(out host);
             return controller.GetScreenManager(false);
         }
 
-        // The table starts without a profile: one is loaded as the profile page's name prompt
-        // loads it (an existing one first, else a new one).
-        private static void LoadProfile(App.Screens2.GameController controller)
-        {
-            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-            string country;
-            bool shown, template;
-            App.Sessions.UserProfile profile;
-            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-            // LoadGame keeps the profile before it sets up the board; the board setup then fails in
-            // this build (no deck can be listed: Cards.HasCardExtension compares a file's last four
-            // characters with the key-named extension Text195), so its result is not asserted.
-            controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-            Assert.NotNull(controller.GetUserExtraData(false));
-        }
-
-        // A game dealt and in play, the undo popup on at undo level 1 (GetGameCore is internal).
+        // A game dealt and in play, the undo popup on at undo level 1.
         private static void Deal(GameController controller)
         {
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(GameController).GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-            game.BuildGameList();
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
             game.Deal(false, 9u);
             controller.SetGameState(GameController.GameState.Playing);
@@ -69,8 +48,7 @@ namespace App.Tests
             string[] expected = AwardTracker(controller).GetSortedTasks().Select(t => t.ResolveName()).ToArray();
             Assert.NotEmpty(expected);
             Assert.Equal(expected, table.GetSeatLayout().Items.Rows.Select(r => r[0]).ToArray());
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
 
         // Each screen TableScreen registers opens from the entry the program reaches it by (a main
@@ -128,8 +106,7 @@ namespace App.Tests
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -154,8 +131,7 @@ namespace App.Tests
             controller.GetUserOptions(false).Misc.UseLegacyInterface = true;
             Assert.True(registry.Open(tab));
             Assert.Equal(0, table.GetAnteControl().NameValue.GetSelectedIndex());
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
     }
 }

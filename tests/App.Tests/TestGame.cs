@@ -1,0 +1,80 @@
+using System.Linq;
+using System.Reflection;
+using App.Screens;
+using App.Screens2;
+using App.Sessions;
+using App.Toolkit;
+
+namespace App.Tests
+{
+    /// <summary>
+    /// The program as the window tests start it: GameScreen in a 640x480 window, one frame run,
+    /// its GameController with a profile loaded as the profile page loads it.
+    /// </summary>
+    internal static class TestGame
+    {
+        internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static GameController Start(out GameScreen host)
+        {
+            UserProfile profile;
+            return Start(out host, out profile);
+        }
+
+        public static GameController Start(out GameScreen host, out UserProfile profile)
+        {
+            host = new GameScreen(false, new global::Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            host.RunOneFrame();
+            GameController controller = (GameController)typeof(GameScreen).GetField("controller", Any).GetValue(host);
+            profile = LoadProfile(controller);
+            return controller;
+        }
+
+        // The table starts without a profile: one is loaded as the profile page loads it (an
+        // existing one first, else a new one). LoadGame keeps the profile before it sets up the
+        // board; the board setup then fails in this build (no deck can be listed:
+        // Cards.HasCardExtension compares a file's last four characters with the key-named
+        // extension Text195), so its result is not asserted.
+        public static UserProfile LoadProfile(GameController controller)
+        {
+            ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+            string country;
+            bool shown, template;
+            UserProfile profile;
+            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
+            profile = profile ?? profiles.CreateProfile("t", "t", string.Empty);
+            controller.LoadGame(profile, true, false);
+            return profile;
+        }
+
+        // The rules engine (GetGameCore is internal), its game list built.
+        public static Solitaire.Core.GenClass GameCore(GameController controller)
+        {
+            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(GameController).GetMethod("GetGameCore", Any).Invoke(controller, null);
+            game.BuildGameList();
+            return game;
+        }
+
+        // Where each card lies, and its face, in the order of the undo details.
+        public static string Position(Solitaire.Core.GenClass game)
+        {
+            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
+        }
+
+        // A click at the centre of a button: the pointer moves there, presses and releases.
+        public static void Click(GuiManager gui, TextBox2 button)
+        {
+            Engine.Dimension bounds = button.GetScreenBounds();
+            Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W / 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(GameCommand)));
+            gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(GameCommand)));
+        }
+
+        public static void Finish(GameScreen host)
+        {
+            host.Dispose();
+            global::Core.DeviceProfile.Finish();
+        }
+    }
+}
