@@ -98,19 +98,17 @@ namespace App.Tests
 
         [Fact]
         [Trait("Category", "Graphics")]
-        public void LegalMoveIsTakenIllegalOneRefusedAndUndoPutsItBack()
+        public void LegalMoveIsTakenIllegalOneRefusedAndTheRouterUndoesAndRedoesIt()
         {
             App.Screens.GameScreen host;
-            Solitaire.Core.GenClass game = StartGame(out host);
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
             game.Deal(false, 9u);
             App.Sessions.CardPile t = game.CurrentGame.Tableaus;
             string before = TestGame.Position(game);
-            int from = -1;
-            int to = -1;
-            for (int i = 0; i < 20 && to < 0; i++)
-                for (int j = 0; j < 20 && to < 0; j++)
-                    if (i != j && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+            int from, to;
+            TestGame.FindMove(t, out from, out to);
             int wrong = Enumerable.Range(0, 20).First(j => j != from && (int)t[from].GetCard(0).Rank != (int)t[j].GetCard(0).Rank - 1);
 
             game.DragPosition = t[from].GetCard(0).World;
@@ -125,9 +123,13 @@ namespace App.Tests
             Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
             Assert.Equal(2, t[to].w.NumCards);
             Assert.Equal(0, t[from].w.NumCards);
+            string after = TestGame.Position(game);
 
-            Assert.True(game.Undo());
+            App.Screens2.GameCommandRouter router = controller.GetHints();
+            router.Undo();
             Assert.Equal(before, TestGame.Position(game));
+            router.Redo();
+            Assert.Equal(after, TestGame.Position(game));
             TestGame.Finish(host);
         }
 

@@ -132,10 +132,8 @@ namespace App.Tests
                 for (int move = 0; move < 2; move++)
                 {
                     App.Sessions.CardPile t = game.CurrentGame.Tableaus;
-                    int from = -1, to = -1;
-                    for (int i = 0; i < t.Count() && to < 0; i++)
-                        for (int j = 0; j < t.Count() && to < 0; j++)
-                            if (i != j && t[i].w.NumCards > 0 && t[j].w.NumCards > 0 && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+                    int from, to;
+                    TestGame.FindMove(t, out from, out to);
                     Assert.True(to >= 0);
                     foreach (int pile in new[] { from, to })
                     {

@@ -61,6 +61,17 @@ namespace App.Tests
             return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
         }
 
+        // A legal move of Twenty: a tableau's top card onto a tableau whose top card is one rank
+        // higher (from stays -1 when there is none).
+        public static void FindMove(CardPile t, out int from, out int to)
+        {
+            from = -1;
+            to = -1;
+            for (int i = 0; i < t.Count() && to < 0; i++)
+                for (int j = 0; j < t.Count() && to < 0; j++)
+                    if (i != j && t[i].w.NumCards > 0 && t[j].w.NumCards > 0 && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+        }
+
         // A click at the centre of a button: the pointer moves there, presses and releases.
         public static void Click(GuiManager gui, TextBox2 button)
         {
