@@ -108,8 +108,9 @@ namespace App.Tests
         // written here in the packed records the replay reader maps: the pointer's place, then
         // the press or release there (the second press as a selection of one card). The videos screen plays the file as it plays a listed video
         // (its folder scan can't list key-named files, so the entry is the one GameFileList
-        // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame once
-        // started; here startup stops at TryStartGame, so the test calls it), and it goes through
+        // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame; here the
+        // board setup fails once the profile loads, no deck can be listed, and the failed start
+        // asks the host to exit, so the test calls it), and it goes through
         // the same positions in order.
         [Fact]
         [Trait("Category", "Graphics")]

@@ -8,8 +8,9 @@ using App.Toolkit;
 namespace App.Tests
 {
     /// <summary>
-    /// The program as the window tests start it: GameScreen in a 640x480 window, one frame run,
-    /// its GameController with a profile loaded as the profile page loads it.
+    /// The program as the window tests start it: GameScreen in a 640x480 window with the program's
+    /// content folder, one frame run, its GameController with a profile loaded as the profile page
+    /// loads it.
     /// </summary>
     internal static class TestGame
     {
@@ -23,7 +24,7 @@ namespace App.Tests
 
         public static GameController Start(out GameScreen host, out UserProfile profile)
         {
-            host = new GameScreen(false, new global::Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            host = new GameScreen(false, new global::Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
             host.RunOneFrame();
             GameController controller = (GameController)typeof(GameScreen).GetField("controller", Any).GetValue(host);
             profile = LoadProfile(controller);
