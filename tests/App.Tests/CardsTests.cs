@@ -68,39 +68,12 @@ namespace App.Tests
             Assert.Equal(0, target.GetPosition());
         }
 
-        // The table starts without a profile: one is loaded as the profile page's name prompt
-        // loads it (an existing one first, else a new one).
-        private static void LoadProfile(App.Screens2.GameController controller)
-        {
-            App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-            string country;
-            bool shown, template;
-            App.Sessions.UserProfile profile;
-            profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-            // LoadGame keeps the profile before it sets up the board; the board setup then fails in
-            // this build (no deck can be listed: Cards.HasCardExtension compares a file's last four
-            // characters with the key-named extension Text195), so its result is not asserted.
-            controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-            Assert.NotNull(controller.GetUserExtraData(false));
-        }
-
+        // GenClass as GameController creates it, with every game of the list unlocked.
         private static Solitaire.Core.GenClass StartGame(out App.Screens.GameScreen host)
         {
-            host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
-            host.RunOneFrame();
-            App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
-                .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-            LoadProfile(controller);
+            App.Screens2.GameController controller = TestGame.Start(out host);
             controller.GetUserExtraData(false).AlgerianPatienceUnlocked = (Engine.BoolOneByte)true;
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(App.Screens2.GameController)
-                .GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-            game.BuildGameList();
-            return game;
-        }
-
-        private static string Position(Solitaire.Core.GenClass game)
-        {
-            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
+            return TestGame.GameCore(controller);
         }
 
         [Fact]
@@ -114,38 +87,35 @@ namespace App.Tests
             {
                 Assert.True(game.SelectGame(i));
                 Assert.True(game.Deal(false, 77u));
-                string first = Position(game);
+                string first = TestGame.Position(game);
                 Assert.True(game.ValidateLayout("test"));
                 Assert.Equal(game.CurrentGame.Vars.TotalCards, game.MakeUndoDetails(game.CurrentGame).Cards.Length);
                 game.Deal(false, 77u);
-                Assert.Equal(first, Position(game));
+                Assert.Equal(first, TestGame.Position(game));
             }
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
 
         [Fact]
         [Trait("Category", "Graphics")]
-        public void LegalMoveIsTakenIllegalOneRefusedAndUndoPutsItBack()
+        public void LegalMoveIsTakenIllegalOneRefusedAndTheRouterUndoesAndRedoesIt()
         {
             App.Screens.GameScreen host;
-            Solitaire.Core.GenClass game = StartGame(out host);
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
             game.Deal(false, 9u);
             App.Sessions.CardPile t = game.CurrentGame.Tableaus;
-            string before = Position(game);
-            int from = -1;
-            int to = -1;
-            for (int i = 0; i < 20 && to < 0; i++)
-                for (int j = 0; j < 20 && to < 0; j++)
-                    if (i != j && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+            string before = TestGame.Position(game);
+            int from, to;
+            TestGame.FindMove(t, out from, out to);
             int wrong = Enumerable.Range(0, 20).First(j => j != from && (int)t[from].GetCard(0).Rank != (int)t[j].GetCard(0).Rank - 1);
 
             game.DragPosition = t[from].GetCard(0).World;
             game.HandleClick(0, true, false, false, false, null, false, false);
             game.DragPosition = t[wrong].GetCard(0).World;
             Assert.False(game.HandleClick(0, false, false, true, false, null, false, false));
-            Assert.Equal(before, Position(game));
+            Assert.Equal(before, TestGame.Position(game));
 
             game.DragPosition = t[from].GetCard(0).World;
             game.HandleClick(0, true, false, false, false, null, false, false);
@@ -153,11 +123,14 @@ namespace App.Tests
             Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
             Assert.Equal(2, t[to].w.NumCards);
             Assert.Equal(0, t[from].w.NumCards);
+            string after = TestGame.Position(game);
 
-            Assert.True(game.Undo());
-            Assert.Equal(before, Position(game));
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            App.Screens2.GameCommandRouter router = controller.GetHints();
+            router.Undo();
+            Assert.Equal(before, TestGame.Position(game));
+            router.Redo();
+            Assert.Equal(after, TestGame.Position(game));
+            TestGame.Finish(host);
         }
 
         [Fact]
@@ -178,8 +151,7 @@ namespace App.Tests
             Assert.True(game.AutoPlay() > 0);
             Assert.True(game.CurrentGame.IsWon);
             Assert.True(game.CurrentGame.IsFinished);
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
 
         [Fact]
@@ -190,16 +162,15 @@ namespace App.Tests
             Solitaire.Core.GenClass game = StartGame(out host);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.PYRA));
             game.Deal(false, 3u);
-            string saved = Position(game);
+            string saved = TestGame.Position(game);
             Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
             game.Deal(false, 4u);
-            Assert.NotEqual(saved, Position(game));
+            Assert.NotEqual(saved, TestGame.Position(game));
 
             Assert.True(game.ApplyLoadedGame(false, true));
-            Assert.Equal(saved, Position(game));
+            Assert.Equal(saved, TestGame.Position(game));
             game.CopySaveFiles();
-            host.Dispose();
-            Core.DeviceProfile.Finish();
+            TestGame.Finish(host);
         }
     }
 }

@@ -85,11 +85,6 @@ namespace App.Tests
     [Collection("Graphics")]
     public class ReplayPlaybackTests
     {
-        private static string Position(GenClass game)
-        {
-            return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
-        }
-
         private static void Add(List<string> seen, string position)
         {
             if (seen.Count == 0 || seen[seen.Count - 1] != position)
@@ -113,27 +108,20 @@ namespace App.Tests
         // written here in the packed records the replay reader maps: the pointer's place, then
         // the press or release there (the second press as a selection of one card). The videos screen plays the file as it plays a listed video
         // (its folder scan can't list key-named files, so the entry is the one GameFileList
-        // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame once
-        // started; here startup stops at TryStartGame, so the test calls it), and it goes through
+        // makes), the game's frame update steps it (GameScreen calls UpdateInput each frame; here the
+        // board setup fails once the profile loads, no deck can be listed, and the failed start
+        // asks the host to exit, so the test calls it), and it goes through
         // the same positions in order.
         [Fact]
         [Trait("Category", "Graphics")]
         public void ReplayOfAPlayedGamePlaysTheSameMoves()
         {
-            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
             string file = null;
             try
             {
-                host.RunOneFrame();
-                GameController controller = (GameController)typeof(App.Screens.GameScreen).GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-                string country;
-                bool shown, template;
-                App.Sessions.UserProfile profile;
-                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
-                GenClass game = (GenClass)typeof(GameController).GetMethod("GetGameCore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null);
-                game.BuildGameList();
+                GenClass game = TestGame.GameCore(controller);
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 table.c().A(false, 9u, false, game.FindGameIndex(GenClass.GameCode.TWEN));
 
@@ -141,14 +129,12 @@ namespace App.Tests
                 List<string> played = new List<string>();
                 List<byte> steps = new List<byte>(Step(ReplayController.ActionKind.Deal, null));
                 int count = 1;
-                Add(played, Position(game));
+                Add(played, TestGame.Position(game));
                 for (int move = 0; move < 2; move++)
                 {
                     App.Sessions.CardPile t = game.CurrentGame.Tableaus;
-                    int from = -1, to = -1;
-                    for (int i = 0; i < t.Count() && to < 0; i++)
-                        for (int j = 0; j < t.Count() && to < 0; j++)
-                            if (i != j && t[i].w.NumCards > 0 && t[j].w.NumCards > 0 && (int)t[i].GetCard(0).Rank == (int)t[j].GetCard(0).Rank - 1) { from = i; to = j; }
+                    int from, to;
+                    TestGame.FindMove(t, out from, out to);
                     Assert.True(to >= 0);
                     foreach (int pile in new[] { from, to })
                     {
@@ -162,7 +148,7 @@ namespace App.Tests
                         count += 2;
                         game.DragPosition = t[pile].GetCard(0).World;
                         game.HandleClick(0, press, false, !press, false, null, false, false);
-                        Add(played, Position(game));
+                        Add(played, TestGame.Position(game));
                     }
                 }
                 Assert.Equal(3, played.Count);
@@ -187,12 +173,12 @@ namespace App.Tests
                 Assert.True(replay.IsActive());
 
                 List<string> replayed = new List<string>();
-                Add(replayed, Position(game));
+                Add(replayed, TestGame.Position(game));
                 for (int frame = 0; frame < 600 && replay.GetCurrentMoveIndex() < count - 1; frame++)
                 {
                     host.RunOneFrame();
                     controller.UpdateInput();
-                    Add(replayed, Position(game));
+                    Add(replayed, TestGame.Position(game));
                 }
                 Assert.Equal(count - 1, replay.GetCurrentMoveIndex());
                 Assert.Equal(played, replayed);
@@ -206,8 +192,7 @@ namespace App.Tests
             {
                 if (file != null)
                     System.IO.File.Delete(file);
-                host.Dispose();
-                global::Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
     }
