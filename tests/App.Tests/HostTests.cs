@@ -58,16 +58,14 @@ namespace App.Tests
             try
             {
                 host.RunOneFrame();
-                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
-                    .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
                 controller.GetTable(false).ShowMessage("t", "t");
                 host.RunOneFrame();
                 Assert.DoesNotContain("Begin has not", System.IO.File.ReadAllText(Core.Diagnostics2.LogPath));
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
 
@@ -76,29 +74,19 @@ namespace App.Tests
         [Fact]
         public void DisplayTabKeepsTheBatterySlidersDisabled()
         {
-            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), "t", null, false, null, null, false);
+            App.Screens.GameScreen host;
+            App.Screens2.GameController controller = TestGame.Start(out host);
             try
             {
-                host.RunOneFrame();
-                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen)
-                    .GetField("controller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host);
-                App.Sessions.ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
-                string country;
-                bool shown, template;
-                App.Sessions.UserProfile profile;
-                profiles.TryLoadProfile("t", "t", true, out country, out shown, out template, out profile);
-                controller.LoadGame(profile ?? profiles.CreateProfile("t", "t", string.Empty), true, false);
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 App.Screens2.MenuPanel registry = table.GetRoundController().GetRegistry(false);
-
                 Assert.Null(controller.GetHelpOverlay());
                 Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SideBetAction)));
                 Assert.False(table.GetSideBetControl().DesktopRow13Value.Enabled);
             }
             finally
             {
-                host.Dispose();
-                Core.DeviceProfile.Finish();
+                TestGame.Finish(host);
             }
         }
     }
