@@ -1023,7 +1023,7 @@ namespace App.Toolkit
 			block.SetScale(scaleX, scaleY);
 			if (wrap)
 			{
-				// The wrapped lines draw without a pass of their own (as the non-wrapped shadow text opens).
+				// Wrapped lines open no text pass of their own (single-line shadow text does): open one here.
 				bool opened;
 				block.TryBegin2(1, out opened);
 				block.DrawWrapped(screen.X, screen.Y, screen.W, screen.H, align, TextBlock.VerticalAlign.Middle, text, true, 0);
