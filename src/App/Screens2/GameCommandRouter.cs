@@ -300,6 +300,7 @@ namespace App.Screens2
             controller.GetScoreTracker().Restart();
             controller.GetStats().BeginGame();
             controller.GetCursorController().Home();
+            controller.GetDisplayManager().RecordGameStarted(controller.GetGameCore().GetCurrentGameCode());
             if (seed.HasValue)
             {
                 // Set only after Deal, since Deal is what replaces SolState.Current.

@@ -295,6 +295,7 @@ namespace App.Screens2
 		public void RecordFinishedGame()
 		{
 			RecordScore(true);
+			gameController.GetScoreTracker().Lock();
 		}
 		
 		public void d() { RecordFinishedGame(); }

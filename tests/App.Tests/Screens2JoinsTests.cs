@@ -1,0 +1,92 @@
+using App.Screens;
+using App.Screens2;
+using App.Sessions;
+using Solitaire.Core;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("Graphics")]
+    public class Screens2JoinsTests
+    {
+        // A dealt game of Scorpion (the profile's first plays counted, so no tutorial starts).
+        private static GenClass NewGame(GameController controller, uint seed)
+        {
+            GenClass game = TestGame.GameCore(controller);
+            game.SelectGame(game.FindGameIndex(GenClass.GameCode.SCOR));
+            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
+            controller.GetHints().StartNewGame(seed);
+            return game;
+        }
+
+        // Places the four suits on the tableaus, king to ace, so that autoplay wins the game.
+        private static void Win(GenClass game)
+        {
+            for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                game.CurrentGame.Tableaus[i].Clear();
+            game.CurrentGame.Deck.Clear();
+            for (int s = 0; s < 4; s++)
+                for (int r = 13; r >= 1; r--)
+                    game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+            Assert.True(game.AutoPlay() > 0);
+        }
+
+        // A new game counts towards the games-played award.
+        [Fact]
+        public void NewGameCountsTowardsTheGamesPlayedAward()
+        {
+            GameScreen host;
+            UserProfile profile;
+            GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                object stats = typeof(GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
+                TaskTracker awards = (TaskTracker)stats.GetType().GetMethod("GetAwardTracker").Invoke(stats, null);
+                App.Toolkit.InputEvent played = new App.Toolkit.InputEvent(Resources.StringTable.aMZ());
+                NewGame(controller, 5u);
+                long before = awards.FindTask(played, true).Amount;
+
+                controller.GetHints().StartNewGame(6u);
+
+                Assert.Equal(before + 1, awards.FindTask(played, true).Amount);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A won game's time stops with the game: a menu closed afterwards (which unpauses the
+        // clock) does not start it counting again.
+        [Fact]
+        public void WonGameKeepsItsTime()
+        {
+            GameScreen host;
+            UserProfile profile;
+            GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                GenClass game = NewGame(controller, 5u);
+                controller.GetScoreTracker().Resume();
+                for (int i = 0; i < 30; i++)
+                    host.RunOneFrame();
+                Win(game);
+                controller.UpdateInput();
+                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                int time = controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs;
+                Assert.True(time > 0);
+
+                controller.GetScoreTracker().Unpause();
+                for (int i = 0; i < 30; i++)
+                    host.RunOneFrame();
+                controller.GetScoreTracker().UpdateClock(true);
+
+                Assert.Equal(time, controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+}
