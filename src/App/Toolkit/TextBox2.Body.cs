@@ -372,6 +372,8 @@ namespace App.Toolkit
 			else if (IsSelector())
 				Select(SelectedIndex + 1, false);
 			PendingRequest request = ba();
+			if (!DropDown && IsSelector())
+				request.Direction = 1;
 			if (Action != null)
 				Action();
 			if (Changed != null)
@@ -434,8 +436,11 @@ namespace App.Toolkit
 				return HandlePointer(ev);
 			if (IsSelector() && ev.Flag && (ev.Kind == GuiManager.PointerAction.DragStart || ev.Kind == GuiManager.PointerAction.Drag))
 			{
-				Select(SelectedIndex + (ev.Kind == GuiManager.PointerAction.Drag ? 1 : -1), true);
-				A(ba());
+				sbyte step = (sbyte)(ev.Kind == GuiManager.PointerAction.Drag ? 1 : -1);
+				Select(SelectedIndex + step, true);
+				PendingRequest request = ba();
+				request.Direction = step;
+				A(request);
 				return true;
 			}
 			return false;
