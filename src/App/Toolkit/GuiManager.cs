@@ -885,7 +885,7 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// The per-frame step: prompt time-outs, the showing screen, hover and focus.
+		/// The per-frame step, run by the context's Update: prompt time-outs, hover and focus.
 		/// </summary>
 		public void Update()
 		{
@@ -893,8 +893,6 @@ namespace App.Toolkit
 			Prompt prompt = GetPrompt();
 			if (prompt != null && prompt.Timeout > 0d && vP != null && vP.NX - prompt.Opened >= prompt.Timeout)
 				ClosePrompt(PromptResult.None);
-			if (activeContext != null)
-				activeContext.Update();
 			if (TopWorkspace != null)
 			{
 				TopWorkspace.UpdateHover();

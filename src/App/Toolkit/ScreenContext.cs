@@ -301,10 +301,12 @@ namespace App.Screens2
 		}
 
 		/// <summary>
-		/// The per-frame step of the context and of the screen that shows.
+		/// The per-frame step of the GUI, the context and the screen that shows.
 		/// </summary>
 		public bool Update()
 		{
+			if (gui != null)
+				gui.Update();
 			OnUpdate();
 			ScreenBase screen = GetCurrent();
 			if (screen != null)
