@@ -318,7 +318,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// A new event record of this widget.
 		/// </summary>
-		public PendingRequest ba()
+		public virtual PendingRequest ba()
 		{
 			PendingRequest request = new PendingRequest();
 			request.Owner = this;

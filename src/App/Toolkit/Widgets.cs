@@ -638,20 +638,34 @@ namespace App.Screens
 
 		public bool IsInOverlay() { return overlay; }
 
+		/// <summary>
+		/// The row the last press hit, or -1; its event carries it as LineIndex.
+		/// </summary>
+		private int pressedRow = -1;
+
 		public override bool Press()
 		{
 			if (!Enabled || Host == null)
 				return false;
+			pressedRow = -1;
 			for (int row = FirstRow; row < FirstRow + VisibleRows && row < Rows.Count; row++)
 			{
 				Engine.Dimension area;
 				if (TryGetRowArea(row, out area) && Host.A(ref area, null))
 				{
 					A(row, (sbyte)0);
+					pressedRow = row;
 					break;
 				}
 			}
 			return base.Press();
+		}
+
+		public override PendingRequest ba()
+		{
+			PendingRequest request = base.ba();
+			request.LineIndex = pressedRow;
+			return request;
 		}
 
 		public override bool Scroll(float amount)
