@@ -208,10 +208,20 @@ namespace Solitaire.Core
 			foreach (KeyValuePair<short, CardGroup> place in AllPlaces(CurrentGame))
 			{
 				if (place.Value.w.MaxCards > 0 && place.Value.w.Render)
-					cardPool.DrawGroup(place.Value);
+					DrawCards(place.Value);
 			}
 			if (BX())
-				cardPool.DrawGroup(CurrentGame.Stock.Group);
+				DrawCards(CurrentGame.Stock.Group);
+		}
+
+		/// <summary>
+		/// DrawGroup draws the cards' shadows only; each card's face or back follows (DrawCard).
+		/// </summary>
+		private void DrawCards(CardGroup group)
+		{
+			cardPool.DrawGroup(group);
+			for (int i = 0; group.IsVisible() && i < group.Info.NumCards; i++)
+				cardPool.DrawCard(group, i, ref group.CardList[i]);
 		}
 
 		public void RealignCards()
