@@ -88,5 +88,33 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A new deal leaves the play clock waiting; the first move starts it.
+        [Fact]
+        public void TheFirstMoveStartsTheClock()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(GenClass.GameCode.TWEN));
+                controller.GetHints().StartNewGame(9u);
+                Assert.True(controller.GetScoreTracker().IsEnabled());
+                int from, to;
+                TestGame.FindMove(game.CurrentGame.Tableaus, out from, out to);
+                game.DragPosition = game.CurrentGame.Tableaus[from].GetCard(0).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                Assert.True(controller.GetScoreTracker().IsEnabled());
+                game.DragPosition = game.CurrentGame.Tableaus[to].GetCard(0).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+
+                Assert.False(controller.GetScoreTracker().IsEnabled());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -133,5 +133,38 @@ namespace App.Tests
             Assert.Equal(0, table.GetAnteControl().NameValue.GetSelectedIndex());
             TestGame.Finish(host);
         }
+
+        // A game left for the menus is saved; the menu bar's Continue takes it up where it was
+        // left instead of dealing a new one.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void ContinueTakesUpTheSavedGame()
+        {
+            GameScreen host;
+            GameController controller;
+            TableScreen table = StartTable(out host, out controller);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                table.GetChipControl().NewGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN), false, 9u);
+                int from, to;
+                TestGame.FindMove(game.CurrentGame.Tableaus, out from, out to);
+                game.DragPosition = game.CurrentGame.Tableaus[from].GetCard(0).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                game.DragPosition = game.CurrentGame.Tableaus[to].GetCard(0).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+                string left = TestGame.Position(game);
+                Assert.True(controller.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Save));
+
+                table.GetChipControl().Continue();
+
+                Assert.Equal(GameController.GameState.Playing, controller.GetGameState());
+                Assert.Equal(left, TestGame.Position(game));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -87,13 +87,20 @@ namespace App.Screens
 		}
 
 		/// <summary>
-		/// Plays the chosen game: it becomes the game core's game and a deal starts.
+		/// Plays the chosen game: it becomes the game core's game, and its saved game is taken up
+		/// where it was left (the clock goes on from the saved time); without one a deal starts.
 		/// </summary>
 		public void Continue()
 		{
 			if (game.GetGameCore() == null)
 				return;
 			game.GetGameCore().SelectGame(GetSelectedGame());
+			if (game.GetGameCore().TryRestoreGame(false))
+			{
+				game.SetGameState(GameController.GameState.Playing);
+				game.GetScoreTracker().Resume();
+				return;
+			}
 			game.GetHints().StartNewGame();
 		}
 
