@@ -141,14 +141,8 @@ namespace App.Tests
             Solitaire.Core.GenClass game = StartGame(out host);
             game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
             game.Deal(false, 5u);
-            for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
-                game.CurrentGame.Tableaus[i].Clear();
-            game.CurrentGame.Deck.Clear();
-            for (int s = 0; s < 4; s++)
-                for (int r = 13; r >= 1; r--)
-                    game.CurrentGame.Tableaus[s].Add(new Card((Cards.Suit)s, (Cards.Rank)r, 0, true), true, true, true);
 
-            Assert.True(game.AutoPlay() > 0);
+            TestGame.Win(game);
             Assert.True(game.CurrentGame.IsWon);
             Assert.True(game.CurrentGame.IsFinished);
             TestGame.Finish(host);

@@ -79,17 +79,6 @@ namespace App.Tests
     [Collection("Graphics")]
     public class OptionsScreenTests
     {
-        // A new game of Scorpion as the player starts it, for a profile that has played before
-        // (the first game of a new profile starts the tutorial).
-        private static Solitaire.Core.GenClass NewGame(App.Screens2.GameController controller, uint seed)
-        {
-            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
-            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
-            controller.GetHints().StartNewGame(seed);
-            return game;
-        }
-
         // A card sheet page is composed and written as a PNG file the way PrintCardsCommand
         // writes its pages (Canvas encoded through the host, then saved).
         [Fact]
@@ -199,16 +188,10 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = NewGame(controller, 5u);
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
                 ((App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null)).DeleteSaved();
-                for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
-                    game.CurrentGame.Tableaus[i].Clear();
-                game.CurrentGame.Deck.Clear();
-                for (int s = 0; s < 4; s++)
-                    for (int r = 13; r >= 1; r--)
-                        game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
                 controller.GetUserProfile(false).GetLastGame().GameScore = 118;
-                Assert.True(game.AutoPlay() > 0);
+                TestGame.Win(game);
 
                 controller.UpdateInput();
 
@@ -243,7 +226,7 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = NewGame(controller, 9u);
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 9u);
                 string snapshot = game.BuildPath(Solitaire.Core.GenClass.PathMode.Snapshot, false).Body;
                 if (File.Exists(snapshot))
                     File.Delete(snapshot);

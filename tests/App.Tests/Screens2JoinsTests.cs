@@ -9,28 +9,6 @@ namespace App.Tests
     [Collection("Graphics")]
     public class Screens2JoinsTests
     {
-        // A dealt game of Scorpion (the profile's first plays counted, so no tutorial starts).
-        private static GenClass NewGame(GameController controller, uint seed)
-        {
-            GenClass game = TestGame.GameCore(controller);
-            game.SelectGame(game.FindGameIndex(GenClass.GameCode.SCOR));
-            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
-            controller.GetHints().StartNewGame(seed);
-            return game;
-        }
-
-        // Places the four suits on the tableaus, king to ace, so that autoplay wins the game.
-        private static void Win(GenClass game)
-        {
-            for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
-                game.CurrentGame.Tableaus[i].Clear();
-            game.CurrentGame.Deck.Clear();
-            for (int s = 0; s < 4; s++)
-                for (int r = 13; r >= 1; r--)
-                    game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
-            Assert.True(game.AutoPlay() > 0);
-        }
-
         // A new game counts towards the games-played award.
         [Fact]
         public void NewGameCountsTowardsTheGamesPlayedAward()
@@ -43,7 +21,7 @@ namespace App.Tests
                 object stats = typeof(GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
                 TaskTracker awards = (TaskTracker)stats.GetType().GetMethod("GetAwardTracker").Invoke(stats, null);
                 App.Toolkit.InputEvent played = new App.Toolkit.InputEvent(Resources.StringTable.aMZ());
-                NewGame(controller, 5u);
+                TestGame.NewGame(controller, 5u);
                 long before = awards.FindTask(played, true).Amount;
 
                 controller.GetHints().StartNewGame(6u);
@@ -66,11 +44,11 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                GenClass game = NewGame(controller, 5u);
+                GenClass game = TestGame.NewGame(controller, 5u);
                 controller.GetScoreTracker().Resume();
                 for (int i = 0; i < 30; i++)
                     host.RunOneFrame();
-                Win(game);
+                TestGame.Win(game);
                 controller.UpdateInput();
                 Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
                 int time = controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs;

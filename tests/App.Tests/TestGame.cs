@@ -56,6 +56,30 @@ namespace App.Tests
             return game;
         }
 
+        // A new game of Scorpion as the player starts it, for a profile that has played before
+        // (the first game of a new profile starts the tutorial).
+        public static Solitaire.Core.GenClass NewGame(GameController controller, uint seed)
+        {
+            Solitaire.Core.GenClass game = GameCore(controller);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+            controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
+            controller.GetHints().StartNewGame(seed);
+            return game;
+        }
+
+        // Places the four suits on the tableaus of a dealt Scorpion, king to ace, and lets
+        // autoplay win the game.
+        public static void Win(Solitaire.Core.GenClass game)
+        {
+            for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                game.CurrentGame.Tableaus[i].Clear();
+            game.CurrentGame.Deck.Clear();
+            for (int s = 0; s < 4; s++)
+                for (int r = 13; r >= 1; r--)
+                    game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+            Xunit.Assert.True(game.AutoPlay() > 0);
+        }
+
         // Where each card lies, and its face, in the order of the undo details.
         public static string Position(Solitaire.Core.GenClass game)
         {
