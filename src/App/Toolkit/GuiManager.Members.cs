@@ -204,7 +204,7 @@ namespace App.Toolkit
 
 		public void ApplyLanguage() { Relayout(); }
 
-		public void Prepare(bool rebuild) { Setup(rebuild); }
+		public void Prepare(bool rebuild) { BeginPrompt(); }
 
 		public void SetInputEnabled(bool value)
 		{
@@ -335,7 +335,7 @@ namespace App.Toolkit
 		public Icon af() { return GetActiveDialog(); }
 
 		/// <summary>
-		/// Size of the next prompts (width, height) and of its buttons.
+		/// Size of the next prompt (width, height) and of its buttons.
 		/// </summary>
 		public void A(float width, float height, float buttonWidth)
 		{
@@ -386,10 +386,10 @@ namespace App.Toolkit
 		public void ShowToast(TextSetting title, TextSetting text, double seconds, bool wait) { ShowMessage(title, text, seconds, wait); }
 		public void A(TextSetting text) { ShowMessage(null, text); }
 		public void A(TextSetting title, TextSetting text) { ShowMessage(title, text); }
-		public void A(string title, string text) { ShowPrompt(title, text, null); }
+		public void A(string first, string second) { SetButtons(first, second); }
 		public void C(string title, string text) { ShowPrompt(title, text, null); }
 		public void a(string title, string text) { ShowPrompt(title, text, null); }
-		public void a(string title, string text, string button) { ShowPrompt(title, text, null); }
+		public void a(string first, string second, string third) { SetButtons(first, second, third); }
 		public void A(string title, string text, ResultHandler handler) { ShowPrompt(title, text, handler); }
 		public void B(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 		public void b(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }

@@ -571,6 +571,7 @@ namespace App.Toolkit
 				prompt.Width = promptWidth;
 			if (promptHeight > 0f)
 				prompt.Height = promptHeight;
+			promptWidth = promptHeight = 0f;
 			prompts.Add(prompt);
 			return prompt;
 		}

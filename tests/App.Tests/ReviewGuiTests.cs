@@ -1,0 +1,62 @@
+using App.Screens2;
+using App.Toolkit;
+using Xunit;
+
+namespace App.Tests
+{
+    [Collection("Graphics")]
+    public class ReviewGuiTests
+    {
+        // The graphs tab's reset button asks one question (its button names are set first, as
+        // GameController sets the exit question's); answering it leaves no prompt behind.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void GraphsResetAsksOneQuestion()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                GuiManager gui = controller.GetTable(false);
+
+                TestGame.Click(gui, table.GetHandControl().CloseButton);
+                Assert.True(gui.HasPrompt());
+                gui.HandleCommand(GameCommand.lU);
+
+                Assert.False(gui.HasPrompt());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // Swapping the mouse buttons during play shows its message without dropping the GUI's
+        // skin sprites (the prompt is prepared, the skins are not set up again).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void SwappingMouseButtonsKeepsTheSkins()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                TestGame.NewGame(controller, 5u);
+                GuiManager gui = controller.GetTable(false);
+                int sprites = gui.Skins.Sprites.Count;
+                Assert.True(sprites > 0);
+
+                controller.GetHints().ToggleMouseButtons();
+
+                Assert.True(controller.GetUserOptions(false).Misc.SwapMouseButtons);
+                Assert.Equal(sprites, gui.Skins.Sprites.Count);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+}
