@@ -346,11 +346,11 @@ namespace App.Toolkit
 		public void A(float x, float y, float w, float h) { Bounds = new Engine.Dimension(x, y, w, h); }
 		public void d(float x, float y, float w, float h) { A(x, y, w, h); }
 		public float z() { return Bounds.X; }
-		public float Z() { return Bounds.X; }
+		public float Z() { return Bounds.Y; }
 		public float ab() { return Bounds.X; }
-		public float aC() { return Bounds.X; }
+		public float aC() { return Bounds.Y + Bounds.H; }
 		public float aa() { return Bounds.X + Bounds.W; }
-		public float aB() { return Bounds.X + Bounds.W; }
+		public float aB() { return Bounds.Y; }
 		public float y() { return Bounds.W; }
 		public float W() { return Bounds.W; }
 		public float aA() { return Bounds.H; }
@@ -358,15 +358,15 @@ namespace App.Toolkit
 		public float GetTop() { return Bounds.Y; }
 		public float GetBottom() { return Bounds.Y + Bounds.H; }
 		public void e(float x) { Bounds.X = x; }
-		public void E(float x) { Bounds.X = x; }
+		public void E(float y) { Bounds.Y = y; }
 		public void d(float w) { Bounds.W = w; }
 		public void SetY(float y) { Bounds.Y = y; }
 
 		/// <summary>
-		/// Move the right edge, keeping the left one.
+		/// Move the widget so its bottom edge lies at the given height.
 		/// </summary>
-		public void H(float right) { Bounds.W = right - Bounds.X; }
-		public void g(float right) { H(right); }
+		public void H(float bottom) { Bounds.Y = bottom - Bounds.H; }
+		public void g(float right) { Bounds.W = right - Bounds.X; }
 
 		public Panel p() { return ParentScreen; }
 		public Panel GetOwner() { return ParentScreen; }
@@ -398,7 +398,7 @@ namespace App.Toolkit
 		public float GetLeft() { return Bounds.X; }
 		public float GetRight() { return Bounds.X + Bounds.W; }
 		public void SetLeft(float x) { Bounds.W += Bounds.X - x; Bounds.X = x; }
-		public void SetRight(float right) { H(right); }
+		public void SetRight(float right) { g(right); }
 		public void SetTopEdge(float y) { Bounds.H += Bounds.Y - y; Bounds.Y = y; }
 
 		/// <summary>

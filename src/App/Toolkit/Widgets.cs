@@ -536,11 +536,6 @@ namespace App.Screens
 		public void A(int row, Engine.ColourRGB colour) { RowColours[row] = new Engine.ColourRGBA(colour.R, colour.G, colour.B, 1f); }
 
 		/// <summary>
-		/// Move the right edge, keeping the left one.
-		/// </summary>
-		public void s(float right) { H(right); }
-
-		/// <summary>
 		/// The chosen row.
 		/// </summary>
 		public new int k() { return bL(); }
