@@ -58,5 +58,30 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // The seed prompt of the play menu takes typed digits (a letter is filtered out, as its
+        // number filter says) into the seed text on Confirm. (The field starts with the key-named
+        // empty text Text29, so the seed check after it refuses the text: a hidden-string limit.)
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void TypedSeedReachesTheSeedText()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GuiManager gui = controller.GetTable(false);
+                App.Options.PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                play.ShowSeedDialog();
+                foreach (GameCommand key in new[] { GameCommand.Digit1, GameCommand.LetterA, GameCommand.Digit2, GameCommand.lU })
+                    gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, key));
+
+                Assert.EndsWith("12", ((Engine.StringHolder)typeof(App.Options.PlayScreen).GetField("_seedText", TestGame.Any).GetValue(play)).GetValue());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

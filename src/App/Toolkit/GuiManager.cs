@@ -186,6 +186,11 @@ namespace App.Toolkit
 
 			public Engine.StringHolder Input;
 
+			/// <summary>
+			/// The text field editing Input (keys go to it; Confirm writes it back).
+			/// </summary>
+			public TextBox2 Field;
+
 			public TextValidator Validator;
 
 			public double Timeout;
@@ -614,6 +619,11 @@ namespace App.Toolkit
 			Prompt prompt = OpenPrompt(title, text, handler, true, false);
 			prompt.Input = input;
 			prompt.Validator = validator;
+			prompt.Field = new TextBox2(this, null, null, TextBox2.CommandCode.Unset, null, input.A(), 0f, 0f, 0f, 0f);
+			prompt.Field.BindText(input, null, maxLength);
+			if (filter.HasValue)
+				prompt.Field.A(filter.Value);
+			prompt.Field.BeginEdit(1);
 		}
 
 		/// <summary>
@@ -667,6 +677,8 @@ namespace App.Toolkit
 			Prompt prompt = GetPrompt();
 			if (prompt == null)
 				return;
+			if (result == PromptResult.Confirm && prompt.Field != null)
+				prompt.Field.CommitEdit(0);
 			if (result == PromptResult.Confirm && prompt.Input != null && prompt.Validator != null && !prompt.Validator(prompt.Input.A()))
 				return;
 			prompts.Remove(prompt);
@@ -843,6 +855,8 @@ namespace App.Toolkit
 					ClosePrompt(GetPrompt().HasCancel ? PromptResult.Cancel : PromptResult.Confirm);
 				else if (command == GameCommand.lU)
 					ClosePrompt(PromptResult.Confirm);
+				else if (GetPrompt().Field != null)
+					GetPrompt().Field.A(command);
 				return true;
 			}
 			if (TopWorkspace == null)
@@ -1080,7 +1094,7 @@ namespace App.Toolkit
 			Engine.ColourRGBA white = new Engine.ColourRGBA(1f, 1f, 1f, 1f);
 			if (prompt.Title != null)
 				DrawText(0, new TextSetting(prompt.Title), new Engine.Dimension(area.X + 10f, area.Y + 5f, area.W - 20f, 30f), TextBlock.HorizontalAlign.Center, white, 1f, 1f, false);
-			string body = prompt.Input != null ? prompt.Text + StringTable.Text26() + prompt.Input.A() : prompt.Text;
+			string body = prompt.Input != null ? prompt.Text + StringTable.Text26() + prompt.Field.av() : prompt.Text;
 			if (prompt.Progress.HasValue)
 			{
 				FillRect(new Engine.Dimension(area.X + 10f, area.Y + area.H - 30f, area.W - 20f, 10f), new Color(1f, 1f, 1f, 0.2f));
