@@ -59,6 +59,29 @@ namespace App.Tests
             }
         }
 
+        // The replay list's sort prompt is titled as the deck question is (ShowTitle, then the
+        // prompt): choosing a game closes it and leaves no prompt behind.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void SortListLeavesNoPrompt()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GuiManager gui = controller.GetTable(false);
+                controller.GetScreenManager(false).GetHistoryView().ShowSortDialog();
+                Assert.NotNull(gui.GetActiveList());
+                gui.HandleCommand(GameCommand.lU);
+
+                Assert.False(gui.HasPrompt());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The seed prompt of the play menu takes typed digits (a letter is filtered out, as its
         // number filter says) into the seed text on Confirm. (The field starts with the key-named
         // empty text Text29, so the seed check after it refuses the text: a hidden-string limit.)

@@ -364,7 +364,7 @@ namespace App.Toolkit
 		public void ShowMessage(TextSetting text) { ShowMessage(null, text); }
 		public void ShowMessage(string text) { ShowPrompt(null, text, null); }
 		public void ShowInfo(string title, string text) { ShowPrompt(title, text, null); }
-		public void ShowTitle(string title, string text) { ShowPrompt(title, text, null); }
+		public void ShowTitle(string title, string text) { SetHeader(title, text); }
 
 		/// <summary>
 		/// Keyboard entry for the next text prompt: its filter and caret mode.
