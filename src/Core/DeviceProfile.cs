@@ -443,7 +443,8 @@ namespace Core
 
 		/// <summary>
 		/// Turns the mouse, touch and command-key changes of this frame into input events, in
-		/// 640x480 design coordinates, and hands each to HandleInput.
+		/// window pixels (their readers convert to 640x480 design coordinates), and hands each
+		/// to HandleInput.
 		/// </summary>
 		private void PollInput()
 		{
@@ -452,7 +453,6 @@ namespace Core
 			MouseState mouse = Mouse.GetState();
 			App.Toolkit.InputEvents.InputEvent e;
 			Vector2 position = new Vector2(mouse.X, mouse.Y);
-			position = A(ref position);
 			if (mouse.X != lastMouse.X || mouse.Y != lastMouse.Y)
 			{
 				e = NewEvent(App.Toolkit.InputEvents.EventType.PointerMove, position);
@@ -467,7 +467,6 @@ namespace Core
 			foreach (TouchLocation touch in touches)
 			{
 				Vector2 touchPosition = touch.Position;
-				touchPosition = A(ref touchPosition);
 				App.Toolkit.InputEvents.EventType type;
 				switch (touch.State)
 				{
