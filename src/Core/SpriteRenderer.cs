@@ -121,6 +121,7 @@ namespace Core
 		private bool batchOpen;
 		private bool batchPixelSpace = true;
 		private bool textureEnabled = true;
+		private bool texturedBeforeU = true;
 		private BlendState savedBlend;
 		private readonly Stack<bool> suspendedBatches = new Stack<bool>();
 
@@ -949,15 +950,16 @@ namespace Core
 			return state.Texture != null;
 		}
 
+		/// <summary>Texturing on until U(), which puts back the texturing u() found (callers bracket overlays with them).</summary>
 		public void u()
 		{
+			texturedBeforeU = textureEnabled;
 			textureEnabled = true;
 		}
 
-		/// <summary>Texturing off.</summary>
 		public void U()
 		{
-			textureEnabled = false;
+			textureEnabled = texturedBeforeU;
 		}
 
 		public void ResetState()

@@ -31,5 +31,35 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // On a desktop the hint arrows are drawn between No.u() and No.U(), and the hint's text
+        // panel (a textured nine-patch) right after them: a texture bound after the arrows is
+        // drawn textured.
+        [Fact]
+        public void AfterTheHintArrowsTexturesStillDraw()
+        {
+            App.Screens.GameScreen host;
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            try
+            {
+                // The first game of a profile starts the tutorial, which shows hints once the
+                // play clock runs (after the first move).
+                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+                controller.GetUserProfile(false).F().GameOptions.NumPlays = 0u;
+                controller.GetHints().StartNewGame(7u);
+                controller.GetScoreTracker().Disable();
+                App.Screens2.TutorialPlayer hints = (App.Screens2.TutorialPlayer)typeof(App.Screens2.GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                ((System.Collections.IList)typeof(App.Screens2.TutorialPlayer).GetField("hints", TestGame.Any).GetValue(hints)).Add(new App.Screens2.TutorialPlayer.HintCandidate());
+                hints.Draw();
+                host.No.A(new Microsoft.Xna.Framework.Graphics.Texture2D(host.GraphicsDevice, 1, 1));
+                host.No.E();
+                Assert.True(host.No.kU.TextureEnabled);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
