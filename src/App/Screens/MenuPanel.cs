@@ -146,14 +146,17 @@ namespace App.Screens2
 		}
 
 		/// <summary>
-		/// Closes the open tab. The tab is asked first (with a message box when asked to); when it
-		/// allows closing, its changes are applied if apply is set, then it hides.
+		/// Closes the options menu and its open tab. The tab is asked first (with a message box when
+		/// asked to); when it allows closing, its changes are applied if apply is set, then it hides.
 		/// </summary>
 		public bool Close(bool apply, bool showMessageBox)
 		{
 			Entry entry = GetCurrent();
 			if (entry == null)
-				return false;
+			{
+				Hide();
+				return true;
+			}
 			bool allowed = true;
 			if (entry.BeforeClose != null)
 				entry.BeforeClose(showMessageBox, out allowed);
@@ -164,6 +167,7 @@ namespace App.Screens2
 			if (entry.Hide != null)
 				entry.Hide();
 			current = -1;
+			Hide();
 			return true;
 		}
 
