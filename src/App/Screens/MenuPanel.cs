@@ -146,16 +146,18 @@ namespace App.Screens2
 		}
 
 		/// <summary>
-		/// Closes the options menu and its open tab. The tab is asked first (with a message box when
-		/// asked to); when it allows closing, its changes are applied if apply is set, then it hides.
+		/// Closes the open tab, and the options menu when it shows. The tab is asked first (with a
+		/// message box when asked to); when it allows closing, its changes are applied if apply is
+		/// set, then it hides.
 		/// </summary>
 		public bool Close(bool apply, bool showMessageBox)
 		{
 			Entry entry = GetCurrent();
+			bool shown = xA != null && xA.GetCurrentScreen() == Id;
 			if (entry == null)
 			{
 				Hide();
-				return true;
+				return shown;
 			}
 			bool allowed = true;
 			if (entry.BeforeClose != null)
@@ -167,7 +169,8 @@ namespace App.Screens2
 			if (entry.Hide != null)
 				entry.Hide();
 			current = -1;
-			Hide();
+			if (shown)
+				Hide();
 			return true;
 		}
 
