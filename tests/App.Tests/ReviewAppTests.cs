@@ -1,7 +1,6 @@
 using App.Screens;
 using App.Screens2;
 using App.Toolkit;
-using Solitaire.Core;
 using Xunit;
 
 namespace App.Tests
