@@ -82,6 +82,31 @@ namespace App.Tests
             }
         }
 
+        // The main menu's focus order holds its visible buttons only (a button the screen hides,
+        // as it hides the fifth when no input is accepted, is left out).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MenuFocusOrderSkipsHiddenButtons()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                App.Options.GameScreen menu = table.GetBetControl();
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+                menu.FifthOptionButton.ap();
+                menu.A((object)null);
+
+                Assert.DoesNotContain(menu.FifthOptionButton, menu.SecondOptionButton.p().FocusOrder);
+                Assert.Contains(menu.SixthOptionButton, menu.SecondOptionButton.p().FocusOrder);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The seed prompt of the play menu takes typed digits (a letter is filtered out, as its
         // number filter says) into the seed text on Confirm. (The field starts with the key-named
         // empty text Text29, so the seed check after it refuses the text: a hidden-string limit.)

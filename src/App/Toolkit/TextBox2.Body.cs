@@ -263,9 +263,9 @@ namespace App.Toolkit
 		public bool i(bool enabledOnly) { return enabledOnly ? Enabled : Enabled && Visible; }
 
 		/// <summary>
-		/// Whether the widget is in a panel with an owner screen.
+		/// Whether the widget shows (the menu's visible buttons, the scoreboard's divider).
 		/// </summary>
-		public bool l() { return ParentScreen != null && ParentScreen.Owner != null; }
+		public bool l() { return Visible; }
 
 		/// <summary>
 		/// Whether the widget is visible.
