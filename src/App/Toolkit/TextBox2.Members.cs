@@ -449,11 +449,11 @@ namespace App.Toolkit
 		public bool IsVisible() { return Visible; }
 
 		/// <summary>
-		/// Busy: the widget shows that it works and takes no press.
+		/// Busy: the widget shows that it works and takes no press; k() is whether it is free.
 		/// </summary>
 		public void Bj() { Busy = true; }
 		public void BJ() { Busy = false; }
-		public bool k() { return Busy; }
+		public bool k() { return !Busy; }
 
 		public bool at() { return PressedSecondary; }
 		public bool aT() { return PressedBack; }
