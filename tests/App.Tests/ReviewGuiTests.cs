@@ -107,6 +107,31 @@ namespace App.Tests
             }
         }
 
+        // The contact list's page has its own close button: pressing it cancels the list and
+        // goes back to the menu shown before.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void ContactListCloseButtonGoesBack()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+                Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel));
+                App.Options.ItemListScreen list = (App.Options.ItemListScreen)table.GetScreen(App.Sessions.SessionManager.PrimaryChannel);
+                TextBox2 close = ((TextBox2)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
+                TestGame.Click(controller.GetTable(false), close);
+
+                Assert.Equal(App.Screens.TableScreen.CallAction, table.GetCurrentScreen());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The seed prompt of the play menu takes typed digits (a letter is filtered out, as its
         // number filter says) into the seed text on Confirm. (The field starts with the key-named
         // empty text Text29, so the seed check after it refuses the text: a hidden-string limit.)

@@ -381,7 +381,6 @@ namespace App.Toolkit
 			RunCommand(request);
 			A(request);
 			PressedSecondary = false;
-			PressedBack = false;
 			return true;
 		}
 

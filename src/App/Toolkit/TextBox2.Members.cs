@@ -80,11 +80,9 @@ namespace App.Toolkit
 		public int LayoutType;
 
 		/// <summary>
-		/// Set when the last press came from the secondary pointer button, or from Back.
+		/// Set when the last press came from the secondary pointer button.
 		/// </summary>
 		public bool PressedSecondary;
-
-		public bool PressedBack;
 
 		public float Value;
 
@@ -456,7 +454,10 @@ namespace App.Toolkit
 		public bool k() { return !Busy; }
 
 		public bool at() { return PressedSecondary; }
-		public bool aT() { return PressedBack; }
+		/// <summary>
+		/// Whether the widget is its page's own close or back button (the screens cancel on it).
+		/// </summary>
+		public bool aT() { return ParentScreen != null && ParentScreen.IsCloseControl(this); }
 
 		public bool IsChecked() { return Checked; }
 		public bool GetChecked() { return Checked; }
