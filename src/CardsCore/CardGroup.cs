@@ -583,7 +583,8 @@ namespace CardsCore
 		}
 		public void B(bool rearrange) { if (rearrange) Rearrange(); }
 		public Card B(int index) { return GetCard(index); }
-		public Card C(bool fromBottom) { return TopCard(fromBottom); }
+		/// <summary>The top card (callers pass either value and read the top).</summary>
+		public Card C(bool unused) { return TopCard(false); }
 		public AlignType A() { return Info.Align; }
 		public bool A(Card card, bool faceUpFromCard, bool? faceUp, bool arrange) { return Add(card, faceUpFromCard, faceUp, arrange); }
 		public void A(int count, bool compact, float x, float y, float z, float unused, bool keepRotation) { Arrange(count, compact, x, y, z, unused, keepRotation); }
