@@ -38,5 +38,37 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        /// <summary>
+        /// The tutorial's hint parts go by the game families GenClass names: Pyramid's (aS) pair
+        /// its reserves, Scorpion's (A(true, ..)) build down in suit. Scorpion got Pyramid's parts
+        /// (aS was Scorpion) and Pyramid the fan parts (ab held Pyramid).
+        /// </summary>
+        [Fact]
+        public void TutorialPartsFollowTheGameFamilies()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                string parts = "";
+                foreach (Solitaire.Core.GenClass.GameCode code in new[] { Solitaire.Core.GenClass.GameCode.SCOR, Solitaire.Core.GenClass.GameCode.PYRA })
+                {
+                    game.SelectGame(game.FindGameIndex(code));
+                    player.BuildParts();
+                    TutorialPlayer.PartBucket[] buckets = (TutorialPlayer.PartBucket[])typeof(TutorialPlayer).GetField("buckets", TestGame.Any).GetValue(player);
+                    TutorialPlayer.TutPlayPart part = buckets[game.CurrentGameIndex].Parts2.Count > 0 ? buckets[game.CurrentGameIndex].Parts2[0] : null;
+                    parts += code + "=" + (part == null ? "none" : part.FromWhere + ">" + part.ToWhere + ":" + part.Type.SameSuit + "/" + part.Type.SameColour + "/" + part.Type.CustomRule) + " ";
+                }
+
+                Assert.Equal("SCOR=Tableau>Tableau:2/0/0 PYRA=Reserve>Reserve:0/0/1 ", parts);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -69,11 +69,12 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the Forty Thieves family (variant -1 for any).
+		/// True for the games whose first four foundations build up and the second four down:
+		/// the Algerian family (FoundationGameId holds ALGP) and CICY (variant -1 for any).
 		/// </summary>
 		public bool E(int variant)
 		{
-			return variant < 0 ? IsFamily(SlotFoth) : CurrentGameIndex == SlotFoth && SlotFoth >= 0;
+			return variant < 0 ? IsFamily(FoundationGameId) || IsFamily(SlotCicy) : CurrentGameIndex == FoundationGameId && FoundationGameId >= 0;
 		}
 
 		// Score bonuses: what the scoring rules of a game add at the end.

@@ -583,11 +583,11 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the Scorpion family.
+		/// True for the Pyramid family (the tutorial adds Pyramid's own parts under it).
 		/// </summary>
 		public bool aS()
 		{
-			return CurrentGameIndex >= 0 && CurrentGameIndex < SlotCount && MapGameIndex(CurrentGameIndex) == SlotScor;
+			return IsFamily(SlotPyra);
 		}
 
 		private bool IsFamily(int baseSlot)
@@ -604,11 +604,12 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the games that also play onto the waste: the Golf and Pyramid families.
+		/// True for the games that also play onto the waste: the Golf family (Pyramid has its
+		/// own parts under aS).
 		/// </summary>
 		public bool ab()
 		{
-			return IsFamily(SlotGolf) || @as();
+			return IsFamily(SlotGolf);
 		}
 
 		/// <summary>
@@ -620,19 +621,20 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the Spider family; without anyVariant only for Spider itself.
+		/// True for the Klondike family (CanfieldGameId holds KLON); without anyVariant only for
+		/// Klondike itself.
 		/// </summary>
 		public bool a(bool anyVariant)
 		{
-			return anyVariant ? IsFamily(SlotSpid) || IsFamily(SlotSptt) : CurrentGameIndex == SlotSpid && SlotSpid >= 0;
+			return anyVariant ? IsFamily(CanfieldGameId) : CurrentGameIndex == CanfieldGameId && CanfieldGameId >= 0;
 		}
 
 		/// <summary>
-		/// True for the Klondike family (drawCount -1 for any variant).
+		/// True for the Australian Patience family (drawCount -1 for any variant).
 		/// </summary>
 		public bool b(int drawCount)
 		{
-			return drawCount < 0 ? IsFamily(CanfieldGameId) : CurrentGameIndex == CanfieldGameId && CanfieldGameId >= 0;
+			return drawCount < 0 ? IsFamily(SlotAusp) : CurrentGameIndex == SlotAusp && SlotAusp >= 0;
 		}
 
 		/// <summary>
@@ -1219,7 +1221,7 @@ namespace Solitaire.Core
 							continue;
 						foreach (KeyValuePair<short, CardGroup> to in places)
 						{
-							bool toFoundation = a(to.Key) == BaseCardId || ((ab() || CurrentGameIndex == DefaultGameIndex) && (a(to.Key) == 600 || a(to.Key) == 500));
+							bool toFoundation = a(to.Key) == BaseCardId || ((ab() || @as() || CurrentGameIndex == DefaultGameIndex) && (a(to.Key) == 600 || a(to.Key) == 500));
 							if (to.Key == from.Key || (pass == 0) != toFoundation)
 								continue;
 							// A whole pile onto an empty pile of the same kind changes nothing, except in
