@@ -70,5 +70,59 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        /// <summary>
+        /// Scorpion builds down in suit: GenClass.Fits passed the cards to CanStackSameSuit the
+        /// wrong way round (it takes the lower card second), so no tableau move was legal and the
+        /// hint found none. In this deal the ace of hearts lies on top of tableau 2 and the two of
+        /// hearts on top of tableau 3.
+        /// </summary>
+        [Fact]
+        public void ScorpionHintFindsATableauMoveDownInSuit()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+
+                Assert.True(game.ShowHint());
+                Assert.Equal(new[] { 202, 203 }, game.adE);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        /// <summary>
+        /// The tutorial's hints of a dealt Scorpion are its four legal moves, and nothing stays held
+        /// after the search: the tutorial adds a GenPlace to a pile index to make a place code
+        /// (GenPlace held 0 to 7), and its move test only asks whether the cards from
+        /// SavedPlaceCode can be picked up (it picked them up and left them held).
+        /// </summary>
+        [Fact]
+        public void TutorialHintsAreTheLegalMovesOfAScorpionDeal()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                player.BuildParts();
+                player.CollectHints();
+                string moves = "";
+                foreach (object hint in (System.Collections.IList)typeof(TutorialPlayer).GetField("hints", TestGame.Any).GetValue(player))
+                    moves += ((TutorialPlayer.HintCandidate)hint).SourceIndex + ":" + ((TutorialPlayer.HintCandidate)hint).SourceCardIndex + ">" + ((TutorialPlayer.HintCandidate)hint).TargetIndex + " ";
+
+                Assert.Equal("2:6>3 3:6>6 5:4>0 6:3>1 ", moves);
+                Assert.False(game.BX());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

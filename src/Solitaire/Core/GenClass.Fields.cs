@@ -448,8 +448,10 @@ namespace Solitaire.Core
 			private bool Check(int cardIndex, bool pickUp, sbyte mode)
 			{
 				if (pickUp)
-					return game.a(cardIndex, false, mode, game.a(game.CurrentPlace));
-				return game.A(cardIndex, false, mode, game.a(game.CurrentPlace), false) != 0;
+					return game.PickUp(game.CurrentPlace, game.SavedPlaceCode);
+				bool fits = game.A(cardIndex, false, mode, game.a(game.CurrentPlace), false) != 0;
+				game.ClearHeld();
+				return fits;
 			}
 		}
 	}

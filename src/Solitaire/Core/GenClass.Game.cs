@@ -310,6 +310,7 @@ namespace Solitaire.Core
 				return false;
 			if (a(CurrentPlace) == 400)
 				return DealFromDeck();
+			PickUp(CurrentPlace, -1);
 			short target = FindAutoMoveTarget(true, -1, -1, false);
 			bool moved = target > 0 && DropHeldOn(target);
 			if (!moved)

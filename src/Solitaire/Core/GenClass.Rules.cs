@@ -535,14 +535,20 @@ namespace Solitaire.Core
 			return true;
 		}
 
-		public bool a(int cardIndex, bool topOnly, sbyte mode, short set)
+		/// <summary>
+		/// Whether the cards of CurrentPlace from card SavedPlaceCode up can be picked up (the
+		/// tutorial's move test); nothing is picked up. Cards already held from that place (a
+		/// click or the keyboard move picks them up) stay held.
+		/// </summary>
+		public bool a(int unused, bool unused2, sbyte mode, short set)
 		{
 			if (CurrentPlace <= 0)
 				return false;
-			// Cards already held from that place (a click picks them up) stay held.
 			if (BX() && CurrentGame.Stock.Order.FromPlace == CurrentPlace)
 				return true;
-			return PickUp(CurrentPlace, topOnly ? -1 : cardIndex);
+			bool movable = PickUp(CurrentPlace, SavedPlaceCode);
+			ClearHeld();
+			return movable;
 		}
 
 		/// <summary>
@@ -841,9 +847,9 @@ namespace Solitaire.Core
 				case DropRule.Any:
 					return true;
 				case DropRule.DownAlternate:
-					return CanStackAlternateSuit(card, below);
+					return CanStackAlternateSuit(below, card);
 				case DropRule.DownSameSuit:
-					return CanStackSameSuit(card, below);
+					return CanStackSameSuit(below, card);
 				case DropRule.DownAnySuit:
 					return card.FaceUp && below.FaceUp && IsOneRankBelow(below.Rank, card.Rank);
 				case DropRule.UpSameSuit:

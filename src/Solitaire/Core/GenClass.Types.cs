@@ -24,7 +24,11 @@ namespace Solitaire.Core
 			UNSET = -1
 		}
 
-		public enum GenPlace : sbyte { None, Foundation, Cell, Tableau, Fan, Deck, Waste, Reserve }
+		/// <summary>
+		/// A place set as its place code: the set plus a pile index is the pile's place (the
+		/// tutorial adds them).
+		/// </summary>
+		public enum GenPlace : short { None, Foundation = BaseCardId, Cell = 100, Tableau = 200, Fan = 300, Deck = 400, Waste = 500, Reserve = 600 }
 
 		/// <summary>
 		/// BKx and BKY are the autosave slot file and its backup.
@@ -179,9 +183,12 @@ namespace Solitaire.Core
 				return Group.w.NumCards > 0;
 			}
 
+			/// <summary>
+			/// True while nothing is held (the tutorial's drag check runs only then).
+			/// </summary>
 			public bool B()
 			{
-				return a();
+				return !a();
 			}
 
 			public CardGroup.Compact A()
