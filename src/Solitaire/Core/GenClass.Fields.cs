@@ -433,8 +433,9 @@ namespace Solitaire.Core
 			public object Bkm;
 			public bool Bkk;
 			/// <summary>
-			/// With pickUp, whether the cards at the keyboard place (from cardIndex) can be picked
-			/// up; otherwise whether the held cards may go on the keyboard place.
+			/// With pickUp, whether the cards at the keyboard place (from card SavedPlaceCode) can be
+			/// picked up, which picks them up; otherwise whether they may go on the keyboard place,
+			/// after which they are let go.
 			/// </summary>
 			public System.Func<int, bool, sbyte, bool> BkK;
 			private readonly GenClass game;
