@@ -124,5 +124,32 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        /// <summary>
+        /// The Up key moves the keyboard place up the table: from a tableau of Scorpion to a place
+        /// of the top row (the table's Y grows upwards). It went down instead, so from the tableau
+        /// row there was nowhere to go.
+        /// </summary>
+        [Fact]
+        public void UpKeyMovesTheKeyboardPlaceUp()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                game.CurrentPlace = 203;
+                float y = game.CurrentGame.Tableaus[3].w.Pos.Y;
+
+                controller.HandleKeyCommand(GameCommand.Up, true, false);
+
+                Assert.True(game.a(game.CurrentPlace) == 400 || game.a(game.CurrentPlace) == Solitaire.Core.GenClass.BaseCardId);
+                Assert.True(game.A(game.a(game.CurrentPlace), (short)(game.CurrentPlace - game.a(game.CurrentPlace))).w.Pos.Y > y);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -261,7 +261,8 @@ namespace Solitaire.Core
 		#region Input
 
 		/// <summary>
-		/// Moves the keyboard place to the nearest place in the direction given.
+		/// Moves the keyboard place to the nearest place in the direction given (dy -1 is up the
+		/// screen, which is up the table's Y).
 		/// </summary>
 		public bool MoveSelection(sbyte dx, sbyte dy, bool wrap, bool quiet)
 		{
@@ -274,7 +275,7 @@ namespace Solitaire.Core
 				if (place.Key == CurrentPlace || place.Value.w.MaxCards == 0)
 					continue;
 				Vector3 delta = place.Value.w.Pos - origin;
-				if ((dx > 0 && delta.X <= 0f) || (dx < 0 && delta.X >= 0f) || (dy > 0 && delta.Y <= 0f) || (dy < 0 && delta.Y >= 0f))
+				if ((dx > 0 && delta.X <= 0f) || (dx < 0 && delta.X >= 0f) || (dy > 0 && delta.Y >= 0f) || (dy < 0 && delta.Y <= 0f))
 					continue;
 				float distance = delta.Length();
 				if (distance < bestDistance)
