@@ -433,8 +433,9 @@ namespace Solitaire.Core
 			public object Bkm;
 			public bool Bkk;
 			/// <summary>
-			/// With pickUp, whether the cards at the keyboard place (from cardIndex) can be picked
-			/// up; otherwise whether the held cards may go on the keyboard place.
+			/// With pickUp, whether the cards at the keyboard place (from card SavedPlaceCode) can be
+			/// picked up, which picks them up; otherwise whether they may go on the keyboard place,
+			/// after which they are let go.
 			/// </summary>
 			public System.Func<int, bool, sbyte, bool> BkK;
 			private readonly GenClass game;
@@ -448,8 +449,10 @@ namespace Solitaire.Core
 			private bool Check(int cardIndex, bool pickUp, sbyte mode)
 			{
 				if (pickUp)
-					return game.a(cardIndex, false, mode, game.a(game.CurrentPlace));
-				return game.A(cardIndex, false, mode, game.a(game.CurrentPlace), false) != 0;
+					return game.PickUp(game.CurrentPlace, game.SavedPlaceCode);
+				bool fits = game.A(cardIndex, false, mode, game.a(game.CurrentPlace), false) != 0;
+				game.ClearHeld();
+				return fits;
 			}
 		}
 	}

@@ -535,14 +535,20 @@ namespace Solitaire.Core
 			return true;
 		}
 
-		public bool a(int cardIndex, bool topOnly, sbyte mode, short set)
+		/// <summary>
+		/// Whether the cards of CurrentPlace from card SavedPlaceCode up can be picked up (the
+		/// tutorial's move test); nothing is picked up. Cards already held from that place (a
+		/// click or the keyboard move picks them up) stay held.
+		/// </summary>
+		public bool a(int unused, bool unused2, sbyte mode, short set)
 		{
 			if (CurrentPlace <= 0)
 				return false;
-			// Cards already held from that place (a click picks them up) stay held.
 			if (BX() && CurrentGame.Stock.Order.FromPlace == CurrentPlace)
 				return true;
-			return PickUp(CurrentPlace, topOnly ? -1 : cardIndex);
+			bool movable = PickUp(CurrentPlace, SavedPlaceCode);
+			ClearHeld();
+			return movable;
 		}
 
 		/// <summary>
@@ -583,11 +589,11 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the Scorpion family.
+		/// True for the Pyramid family (the tutorial adds Pyramid's own parts under it).
 		/// </summary>
 		public bool aS()
 		{
-			return CurrentGameIndex >= 0 && CurrentGameIndex < SlotCount && MapGameIndex(CurrentGameIndex) == SlotScor;
+			return IsFamily(SlotPyra);
 		}
 
 		private bool IsFamily(int baseSlot)
@@ -604,11 +610,12 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the games that also play onto the waste: the Golf and Pyramid families.
+		/// True for the games that also play onto the waste: the Golf family (Pyramid has its
+		/// own parts under aS).
 		/// </summary>
 		public bool ab()
 		{
-			return IsFamily(SlotGolf) || @as();
+			return IsFamily(SlotGolf);
 		}
 
 		/// <summary>
@@ -620,19 +627,20 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// True for the Spider family; without anyVariant only for Spider itself.
+		/// True for the Klondike family (CanfieldGameId holds KLON); without anyVariant only for
+		/// Klondike itself.
 		/// </summary>
 		public bool a(bool anyVariant)
 		{
-			return anyVariant ? IsFamily(SlotSpid) || IsFamily(SlotSptt) : CurrentGameIndex == SlotSpid && SlotSpid >= 0;
+			return anyVariant ? IsFamily(CanfieldGameId) : CurrentGameIndex == CanfieldGameId && CanfieldGameId >= 0;
 		}
 
 		/// <summary>
-		/// True for the Klondike family (drawCount -1 for any variant).
+		/// True for the Australian Patience family (drawCount -1 for any variant).
 		/// </summary>
 		public bool b(int drawCount)
 		{
-			return drawCount < 0 ? IsFamily(CanfieldGameId) : CurrentGameIndex == CanfieldGameId && CanfieldGameId >= 0;
+			return drawCount < 0 ? IsFamily(SlotAusp) : CurrentGameIndex == SlotAusp && SlotAusp >= 0;
 		}
 
 		/// <summary>
@@ -839,9 +847,9 @@ namespace Solitaire.Core
 				case DropRule.Any:
 					return true;
 				case DropRule.DownAlternate:
-					return CanStackAlternateSuit(card, below);
+					return CanStackAlternateSuit(below, card);
 				case DropRule.DownSameSuit:
-					return CanStackSameSuit(card, below);
+					return CanStackSameSuit(below, card);
 				case DropRule.DownAnySuit:
 					return card.FaceUp && below.FaceUp && IsOneRankBelow(below.Rank, card.Rank);
 				case DropRule.UpSameSuit:
@@ -1219,7 +1227,7 @@ namespace Solitaire.Core
 							continue;
 						foreach (KeyValuePair<short, CardGroup> to in places)
 						{
-							bool toFoundation = a(to.Key) == BaseCardId || ((ab() || CurrentGameIndex == DefaultGameIndex) && (a(to.Key) == 600 || a(to.Key) == 500));
+							bool toFoundation = a(to.Key) == BaseCardId || ((ab() || @as() || CurrentGameIndex == DefaultGameIndex) && (a(to.Key) == 600 || a(to.Key) == 500));
 							if (to.Key == from.Key || (pass == 0) != toFoundation)
 								continue;
 							// A whole pile onto an empty pile of the same kind changes nothing, except in
