@@ -132,6 +132,32 @@ namespace App.Tests
             }
         }
 
+        // The sound tab's music slider runs over 0..100 (SoundOptionsScreen sets the range):
+        // a step right from 50 stores a higher whole volume, and the effect sliders keep their size.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void MusicSliderStepsOverItsRange()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                controller.GetUserOptions(false).Sounds.GameMusicVol100 = 50;
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.AnteAction)));
+                App.Options.SoundOptionsScreen sound = table.StatusView;
+                sound.ToggleTwo.HandlePointerEvent(new GuiManager.PointerEvent(GuiManager.PointerAction.Drag, true));
+
+                Assert.True(controller.GetUserOptions(false).Sounds.GameMusicVol100 > 50);
+                Assert.True(sound.ToggleOne.GetBounds().W > 0f);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The seed prompt of the play menu takes typed digits (a letter is filtered out, as its
         // number filter says) into the seed text on Confirm. (The field starts with the key-named
         // empty text Text29, so the seed check after it refuses the text: a hidden-string limit.)

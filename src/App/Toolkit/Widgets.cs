@@ -61,6 +61,12 @@ namespace App.Toolkit
 
 		public float Step = 0.1f;
 
+		/// <summary>
+		/// The value range, as SetRange (SoundOptionsScreen: 0..1 for the effect sliders, 0..100 for
+		/// the music one).
+		/// </summary>
+		public new void A(float min, float max, float value, float step) { SetRange(min, max, value, step); }
+
 		public override bool HandlePointerEvent(GuiManager.PointerEvent ev)
 		{
 			if (ItemCount <= 0 && ev.Flag && (ev.Kind == GuiManager.PointerAction.DragStart || ev.Kind == GuiManager.PointerAction.Drag))
