@@ -621,6 +621,8 @@ namespace App.Toolkit
 			prompt.Validator = validator;
 			prompt.Field = new TextBox2(this, null, null, TextBox2.CommandCode.Unset, null, input.A(), 0f, 0f, 0f, 0f);
 			prompt.Field.BindText(input, null, maxLength);
+			filter = filter ?? promptFilter;
+			promptFilter = null;
 			if (filter.HasValue)
 				prompt.Field.A(filter.Value);
 			prompt.Field.BeginEdit(1);
@@ -723,7 +725,9 @@ namespace App.Toolkit
 		/// <summary>
 		/// Choose keyboard entry: the filter, caret fallback and masking of the next text prompt.
 		/// </summary>
-		public void A(TextBox2.InputFilter filter, bool fallback, bool masked) { vp.Rb = masked; }
+		public void A(TextBox2.InputFilter filter, bool fallback, bool masked) { vp.Rb = masked; promptFilter = filter; }
+
+		private TextBox2.InputFilter? promptFilter;
 
 		/// <summary>
 		/// Whether the pointer lies inside a rectangle of the design space (and a clip, if any).
