@@ -153,9 +153,9 @@ namespace App.Screens2
 		public void AttachScreen(ScreenBase owner) { A(owner); }
 
 		/// <summary>
-		/// Fade the panel's colour to a brightness.
+		/// Fade the panel: its colour's alpha (HudLayout: "the score panel's alpha follows scoreFade").
 		/// </summary>
-		public void B(float brightness) { A(brightness, brightness, brightness, Colour.Alpha); }
+		public void B(float alpha) { A(Colour.R, Colour.G, Colour.B, alpha); }
 
 		/// <summary>
 		/// Move and size the panel.
