@@ -518,14 +518,14 @@ namespace App.Sessions
             UpdateCameraTransform();
         }
 
-        /// <summary>
-        /// Only slot 11 uses its preset here. Every other index takes the view for the screen
-        /// orientation, and the index is used only for logging and repair.
-        /// </summary>
         public void A(int index, float? scale) => ApplyCamera(index, scale);
 
         public void Show(int index, float? scale) => ApplyCamera(index, scale);
 
+        /// <summary>
+        /// Only slot 11 uses its preset here. Every other index takes the view for the screen
+        /// orientation, and the index is used only for logging and repair.
+        /// </summary>
         public void ApplyLayout(int index, Core.DeviceProfile.Layout layout)
         {
             if (_core == null || _core.Game == null)

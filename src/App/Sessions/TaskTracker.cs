@@ -22,7 +22,6 @@ namespace App.Sessions
 		public enum Level
 		{
 			Locked,
-			Armadillo = Locked,
 			Unlocked,
 			Bronze,
 			Silver,
