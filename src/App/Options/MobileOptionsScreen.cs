@@ -30,8 +30,7 @@ namespace App.Options
 		public override void a()
 		{
 		}
-		public void Refresh() { a(); }
-		public void HandleObject(object _data) { A(_data); }
+		public void Refresh() { RefreshLayout(); }
 		public override void A(Message _message)
 		{
 		}

@@ -18,10 +18,6 @@ namespace App.Options
         {
         }
 
-        public void OnReset() { a(); }
-
-        public void OnStateRestored(object stateParam) { A(stateParam); }
-
         public override void A(Message j)
         {
         }

@@ -59,8 +59,6 @@ namespace App.Options
         {
         }
 
-        public void HandleData(object data) { A(data); }
-
         public override void A(object data)
         {
             // Bails out before any option is touched, because every step below dereferences these
@@ -201,8 +199,6 @@ namespace App.Options
         public void ResetState()
         {
         }
-
-        public void OnReset() { a(); }
 
         /// <summary>
         /// Runs repeatedly; it picks up music option changes and stops the preview once its time is
