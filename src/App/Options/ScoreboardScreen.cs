@@ -104,6 +104,7 @@ namespace App.Options
 		public void					ReloadStore()																																						{ scores = controller.GetStats(); scores.ShowLatestScore(); refreshState = 2; refreshTime = DateTime.Now; }
 		public void					OnHighScoreChoice(GuiManager.PromptResult				i)																																{ if (i != GuiManager.PromptResult.Confirm) { return; } scores.ShowLatestScore(); refreshState = 2; refreshTime = DateTime.Now; }
 		public void					FlushStore(bool					i)																																{ if (i == false) { return; } scores.RefreshAllRanges(); }
+		public void A(bool i) { FlushStore(i); }
 		public void C() { ClearSelection(); }
 		/// <summary>
 		/// Returns early without a NavLinkOne. The refresh button is enabled only outside the local
