@@ -19,5 +19,7 @@ namespace App.Screens
 		{
 			A();
 		}
+
+		public void C() { Show(); }
 	}
 }

@@ -132,7 +132,6 @@ namespace App.Screens
 		public void t() { Update(); }
 		public void b(bool quiet) { Continue(); }
 		public void N() { Open(); }
-		public void C() { Open(); }
 
 		/// <summary>The play clock of the game the menu bar starts.</summary>
 		public PlayClock Timer { get { return game.GetScoreTracker(); } }

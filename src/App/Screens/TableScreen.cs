@@ -121,7 +121,7 @@ namespace App.Screens
 
 		// The short names other parts call the getters by.
 		public ScoreboardScreen d() { return GetTableCards(); }
-		public SettingsScreen e() { return GetChipControl(); }
+		public SelectGameScreen e() { return GetDealerChip(); }
 		public PlayScreen f() { return GetBlindControl(); }
 		public MobileOptionsScreen g() { return GetSideBetControl(); }
 		public OptionsScene G() { return GetAnteControl(); }
