@@ -30,7 +30,7 @@ namespace App.Options
 		public override void a()
 		{
 		}
-		public void Refresh() { RefreshLayout(); }
+		public void Refresh() { a(); }
 		public override void A(Message _message)
 		{
 		}
