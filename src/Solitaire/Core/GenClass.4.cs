@@ -856,8 +856,8 @@ namespace Solitaire.Core
             }
             this.Bt();
             DateTime deadline = DateTime.Now.AddSeconds(6.0);
-            // The device setting is saved before the loop and reapplied after each step and once
-            // at the end, so auto-play cannot leave it changed.
+            // The loop draws its own frames (one after each step), and its time does not count as
+            // a frame once it ends.
             int previousSetting = this.State.W();
             this.isAutoPlaying = true;
             while (this.Presenter.GetMoveHistory().d() && !this.Presenter.GetOverlay().c() && DateTime.Now < deadline)

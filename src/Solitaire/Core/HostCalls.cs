@@ -1,10 +1,9 @@
-using App.Toolkit;
 using GameHost = Core.DeviceProfile;
 
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// The host's and the toolkit's members under the names GenClass calls them by.
+	/// The host's members under the names GenClass calls them by.
 	/// </summary>
 	internal static class HostCalls
 	{
@@ -28,44 +27,16 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// The window is wider than tall (al() is the other way round).
-		/// </summary>
-		public static bool aM(this GameHost host)
-		{
-			return host.IsLandscape();
-		}
-
-		/// <summary>
-		/// The time scale, in thousandths, that autoplay keeps and puts back.
+		/// Starts a loop that draws its own frames (autoplay's); A(frame) draws one, a(frame) ends it.
 		/// </summary>
 		public static int W(this GameHost host)
 		{
-			return (int)System.Math.Round(host.TimeScale * 1000f);
+			return host.PushFrame();
 		}
 
-		public static void A(this GameHost host, int timeScale)
+		public static void a(this GameHost host, int frame)
 		{
-			host.TimeScale = timeScale / 1000f;
-		}
-
-		public static void a(this GameHost host, int timeScale)
-		{
-			host.TimeScale = timeScale / 1000f;
-		}
-
-		public static bool A<T>(this CryptoStore store, string folder, string file, T value)
-		{
-			return store.SaveObjectNamed<T>(folder, file, value);
-		}
-
-		public static T A<T>(this CryptoStore store, string folder, string file)
-		{
-			return store.LoadObjectNamed<T>(folder, file);
-		}
-
-		public static T B<T>(this CryptoStore store, string file)
-		{
-			return store.LoadObject<T>(file);
+			host.PopFrame(frame);
 		}
 	}
 }
