@@ -2540,7 +2540,6 @@ namespace App.Screens2
                     }
                     else if (!m_Tutorial.IsRunning())
                     {
-                        m_ScoreManager.RecordFinishedGame();
                         _uStatsManager.ApplyResult(_sol.CurrentGame.IsWon, !_sol.CurrentGame.IsWon);
                         bool newHighScore = false;
                         int rangeIndex = 0;
@@ -3317,7 +3316,6 @@ namespace App.Screens2
                     // scores).
                     if (_sol.CurrentGame.IsWon && !DeviceProfile.IsPhoneFamily() && !m_MoveHistory.IsAnimating() && !m_Replay.IsActive() && !m_Tutorial.IsRunning())
                     {
-                        m_ScoreManager.RecordFinishedGame();
                         _uStatsManager.ApplyResult(true, false);
                         _guiManager.ShowScreen(TableScreen.ReplayAction, (object)null);
                     }
