@@ -32,5 +32,27 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A game loaded back lays its spaces out from its foundation rank: the count Relayout
+        // keeps (which the layout actions reuse) is that rank.
+        [Fact]
+        public void LoadedGameKeepsItsFoundationRankForTheLayout()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                game.CurrentGame.Bkd.FoundationRank = CardsCore.Cards.Rank.Eight;
+                Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
+                Assert.True(game.ApplyLoadedGame(false, true));
+                Assert.Equal((short)8, (short)typeof(BoardLayout).GetField("_curTableauCount", TestGame.Any).GetValue(controller.GetLayout()));
+                game.CopySaveFiles();
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -363,7 +363,7 @@ namespace App.Screens2
 
     public void A(CardsCore.CardGroup cg, bool badds) { PlaceGroupOptionally(cg, badds); }
 
-    public void A(short TabSpcRnk) { ApplyRanks(TabSpcRnk); }
+    public void A(short Frm) { Relayout(Frm); }
 
     public void A(sbyte Typ) { SetDeckSpaceType(Typ); }
 
