@@ -54,5 +54,33 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A won game whose score beats every stored one is offered as a new record on the
+        // game-over screen (for a profile with a country: the stored scores that count carry the
+        // profile's country).
+        [Fact]
+        public void WonGameAboveEveryStoredScoreIsANewRecord()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                controller.GetCurrentGame(false).CountryCode = "nz";
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 50;
+                controller.GetScoreTracker().Resume();
+                controller.GetStats().LoadScores();
+                controller.GetUserProfile(false).GetLastGame().GameScore = controller.GetStats().Scores.Select(s => RefAccessors.RefLevelInt(s)).DefaultIfEmpty(0).Max() + 1;
+                TestGame.Win(game);
+                controller.UpdateInput();
+
+                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                Assert.True((bool)typeof(App.Options.GameScene).GetField("_isNewRecord", TestGame.Any).GetValue(controller.GetScreenManager(false).GetShowdownView()));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -1485,12 +1485,12 @@ namespace App.Screens2
 			return Scores[latestindex];
 		}
 		
+		public ScoreCache.ScoreEntry GetEntry(ScoreCache.Range paramRange) { return GetNewestScoreInRange(paramRange); }
+		
 		/// <summary>
 		/// Same as GetBestScore, but only over entries that FilterScoresByRange kept for the
 		/// current speed.
 		/// </summary>
-		public ScoreCache.ScoreEntry GetEntry(ScoreCache.Range paramRange) { return GetBestScoreInRange(paramRange); }
-		
 		public ScoreCache.ScoreEntry GetBestScoreInRange(ScoreCache.Range paramRange)
 		{
 			if (!gameController.GetCurrentGame(false).Ko)
