@@ -31,7 +31,6 @@ namespace App.Options
 		{
 		}
 		public void Refresh() { a(); }
-		public void HandleObject(object _data) { A(_data); }
 		public override void A(Message _message)
 		{
 		}
