@@ -2540,7 +2540,7 @@ namespace App.Screens2
                     }
                     else if (!m_Tutorial.IsRunning())
                     {
-                        _uStatsManager.ApplyResult(_sol.CurrentGame.IsWon, !_sol.CurrentGame.IsWon);
+                        m_ScoreManager.RecordFinishedGame();
                         bool newHighScore = false;
                         int rangeIndex = 0;
                         UserOptionsStore.UserSingleGameOptions gameOptions = _uOptions.GetCurrentGameOptions();
