@@ -272,7 +272,7 @@ namespace App.Toolkit
 
         public void Release() { Reset(); }
 
-        public bool IsOpen() { return state != STATE_NONE; }
+        public bool IsOpen() { return StartIteration(); }
 
         public string NextLine() { return NextEntry(); }
 
