@@ -2,6 +2,10 @@ using System.Linq;
 using App.Sessions;
 using CardsCore;
 using Xunit;
+using App.Screens;
+using App.Screens2;
+using System.IO;
+using Microsoft.Xna.Framework.Graphics;
 
 namespace App.Tests
 {
@@ -165,6 +169,235 @@ namespace App.Tests
             Assert.Equal(saved, TestGame.Position(game));
             game.CopySaveFiles();
             TestGame.Finish(host);
+        }
+    }
+
+    /// <summary>
+    /// Our card and rules classes as their first-commit callers use them.
+    /// </summary>
+    [Collection("Graphics")]
+    public class RulesTests
+    {
+        /// <summary>
+        /// The hint rating takes only the top card onto a stacked group: TutorialPlayer compares
+        /// the card with CardGroup.C(true) ("Only the top card can be moved onto a stacked group"),
+        /// which gave the bottom card, so a top card's move rated nothing.
+        /// </summary>
+        [Fact]
+        public void HintRatesTheTopCardOntoAStackedGroup()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                CardGroup source = game.CurrentGame.Tableaus[0];
+                CardGroup target = game.CurrentGame.Deck;
+                TutorialPlayer.TutPlayPart part = new TutorialPlayer.TutPlayPart { FromWhere = Solitaire.Core.GenClass.GenPlace.Tableau, ToWhere = Solitaire.Core.GenClass.GenPlace.Deck, Priority = 1 };
+                int top = source.w.NumCards - 1;
+
+                Assert.True(top > 0 && target.w.NumCards > 0);
+                Assert.Equal(100f, player.ScoreMove(true, 0, part, source, 0, top, source.GetCard(top), target, 0, target.w.NumCards - 1, target.GetCard(target.w.NumCards - 1)));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        /// <summary>
+        /// The tutorial's hint parts go by the game families GenClass names: Pyramid's (aS) pair
+        /// its reserves, Scorpion's (A(true, ..)) build down in suit. Scorpion got Pyramid's parts
+        /// (aS was Scorpion) and Pyramid the fan parts (ab held Pyramid).
+        /// </summary>
+        [Fact]
+        public void TutorialPartsFollowTheGameFamilies()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                string parts = "";
+                foreach (Solitaire.Core.GenClass.GameCode code in new[] { Solitaire.Core.GenClass.GameCode.SCOR, Solitaire.Core.GenClass.GameCode.PYRA })
+                {
+                    game.SelectGame(game.FindGameIndex(code));
+                    player.BuildParts();
+                    TutorialPlayer.PartBucket[] buckets = (TutorialPlayer.PartBucket[])typeof(TutorialPlayer).GetField("buckets", TestGame.Any).GetValue(player);
+                    TutorialPlayer.TutPlayPart part = buckets[game.CurrentGameIndex].Parts2.Count > 0 ? buckets[game.CurrentGameIndex].Parts2[0] : null;
+                    parts += code + "=" + (part == null ? "none" : part.FromWhere + ">" + part.ToWhere + ":" + part.Type.SameSuit + "/" + part.Type.SameColour + "/" + part.Type.CustomRule) + " ";
+                }
+
+                Assert.Equal("SCOR=Tableau>Tableau:2/0/0 PYRA=Reserve>Reserve:0/0/1 ", parts);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        /// <summary>
+        /// Scorpion builds down in suit: GenClass.Fits passed the cards to CanStackSameSuit the
+        /// wrong way round (it takes the lower card second), so no tableau move was legal and the
+        /// hint found none. In this deal the ace of hearts lies on top of tableau 2 and the two of
+        /// hearts on top of tableau 3.
+        /// </summary>
+        [Fact]
+        public void ScorpionHintFindsATableauMoveDownInSuit()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+
+                Assert.True(game.ShowHint());
+                Assert.Equal(new[] { 202, 203 }, game.adE);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        /// <summary>
+        /// The tutorial's hints of a dealt Scorpion are its four legal moves, and nothing stays held
+        /// after the search: the tutorial adds a GenPlace to a pile index to make a place code
+        /// (GenPlace held 0 to 7), and its move test only asks whether the cards from
+        /// SavedPlaceCode can be picked up (it picked them up and left them held).
+        /// </summary>
+        [Fact]
+        public void TutorialHintsAreTheLegalMovesOfAScorpionDeal()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
+                player.BuildParts();
+                player.CollectHints();
+                string moves = "";
+                foreach (object hint in (System.Collections.IList)typeof(TutorialPlayer).GetField("hints", TestGame.Any).GetValue(player))
+                    moves += ((TutorialPlayer.HintCandidate)hint).SourceIndex + ":" + ((TutorialPlayer.HintCandidate)hint).SourceCardIndex + ">" + ((TutorialPlayer.HintCandidate)hint).TargetIndex + " ";
+
+                Assert.Equal("2:6>3 3:6>6 5:4>0 6:3>1 ", moves);
+                Assert.False(game.BX());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        /// <summary>
+        /// The Up key moves the keyboard place up the table: from a tableau of Scorpion to a place
+        /// of the top row (the table's Y grows upwards). It went down instead, so from the tableau
+        /// row there was nowhere to go.
+        /// </summary>
+        [Fact]
+        public void UpKeyMovesTheKeyboardPlaceUp()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                game.CurrentPlace = 203;
+                float y = game.CurrentGame.Tableaus[3].w.Pos.Y;
+
+                controller.HandleKeyCommand(GameCommand.Up, true, false);
+
+                Assert.True(game.a(game.CurrentPlace) == 400 || game.a(game.CurrentPlace) == Solitaire.Core.GenClass.BaseCardId);
+                Assert.True(game.A(game.a(game.CurrentPlace), (short)(game.CurrentPlace - game.a(game.CurrentPlace))).w.Pos.Y > y);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Short-named members of our own classes as their first-commit callers use them.
+    /// </summary>
+    [Collection("Graphics")]
+    public class AutoplayFrameTests
+    {
+        /// <summary>
+        /// Autoplay's wait for the card animations (RunAutoPlay, as the game runs it before it is
+        /// suspended or saved) is a loop that draws its own frames, as PlayScreen's is: W() starts
+        /// it (PushFrame), A(frame) draws, a(frame) ends it (PopFrame), so its time is not one
+        /// long frame afterwards. W/a read and wrote the time scale, so the loop drew nothing and
+        /// the next frame counted its time.
+        /// </summary>
+        [Fact]
+        public void AutoplayLoopTimeIsNotAFrame()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                host.IsFixedTimeStep = false;
+                for (int i = 0; i < 3; i++)
+                {
+                    System.Threading.Thread.Sleep(20);
+                    host.RunOneFrame();
+                }
+                Assert.True(host.FrameDelta > 0f);
+
+                Assert.True(game.RunAutoPlay());
+                System.Threading.Thread.Sleep(20);
+                host.RunOneFrame();
+                Assert.Equal(0f, host.FrameDelta);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class CardDrawingTests
+    {
+        // The table draws a dealt game through GenClass.Draw (GameController's card batch): each
+        // card's face or back is drawn over its shadow. The deck's pictures are one small image
+        // here (no deck can be listed in this build).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void DealtCardsAreDrawnWithTheirFacesOrBacks()
+        {
+            App.Screens.GameScreen host;
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                Assert.True(game.SelectGame(0));
+                Assert.True(game.Deal(false, 5u));
+                Cards cards = controller.GetCards();
+                string image = Path.Combine(Path.GetTempPath(), "sessionsjoins.png");
+                using (Texture2D white = new Texture2D(host.GraphicsDevice, 4, 4))
+                using (FileStream file = File.Create(image))
+                    white.SaveAsPng(file, 4, 4);
+                Core.CardPile[] faces = (Core.CardPile[])typeof(Cards).GetField("Parts", TestGame.Any).GetValue(cards);
+                foreach (Core.CardPile face in faces)
+                    Assert.True(face.Load(image, true, Core.CardPile.LoadMode.Opaque));
+                cards.BackPile.Load(image, true, Core.CardPile.LoadMode.Opaque);
+                long before = host.GraphicsDevice.Metrics.DrawCount;
+                cards.BeginDraw();
+                game.Draw();
+                cards.EndDraw();
+                File.Delete(image);
+                Assert.Equal(game.MakeUndoDetails(game.CurrentGame).Cards.Length, host.GraphicsDevice.Metrics.DrawCount - before);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
         }
     }
 }

@@ -1,5 +1,9 @@
 using System.Linq;
 using Xunit;
+using App.Screens;
+using App.Screens2;
+using App.Sessions;
+using Solitaire.Core;
 
 namespace App.Tests
 {
@@ -57,6 +61,174 @@ namespace App.Tests
             Assert.True(store.LoadUserOptions(false, false));
             Assert.Equal(!shown, controller.GetUserOptions(false).Misc.ShowScore);
             TestGame.Finish(host);
+        }
+    }
+
+    [Collection("Graphics")]
+    public class GameEndTests
+    {
+        // A won game's score goes into the score list once.
+        [Fact]
+        public void WonGameRecordsItsScoreOnce()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 50;
+                controller.GetScoreTracker().Resume();
+                controller.GetUserProfile(false).GetLastGame().GameScore = 118;
+                TestGame.Win(game);
+                controller.GetStats().LoadScores();
+                int before = controller.GetStats().Scores.Count;
+                controller.UpdateInput();
+                Assert.Equal(before + 1, controller.GetStats().Scores.Count);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A game loaded back lays its spaces out from its foundation rank: the count Relayout
+        // keeps (which the layout actions reuse) is that rank.
+        [Fact]
+        public void LoadedGameKeepsItsFoundationRankForTheLayout()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                game.CurrentGame.Bkd.FoundationRank = CardsCore.Cards.Rank.Eight;
+                Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
+                Assert.True(game.ApplyLoadedGame(false, true));
+                Assert.Equal((short)8, (short)typeof(BoardLayout).GetField("_curTableauCount", TestGame.Any).GetValue(controller.GetLayout()));
+                game.CopySaveFiles();
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A won game whose score beats every stored one is offered as a new record on the
+        // game-over screen (for a profile with a country: the stored scores that count carry the
+        // profile's country).
+        [Fact]
+        public void WonGameAboveEveryStoredScoreIsANewRecord()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                controller.GetCurrentGame(false).CountryCode = "nz";
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 50;
+                controller.GetScoreTracker().Resume();
+                controller.GetStats().LoadScores();
+                controller.GetUserProfile(false).GetLastGame().GameScore = controller.GetStats().Scores.Select(s => RefAccessors.RefLevelInt(s)).DefaultIfEmpty(0).Max() + 1;
+                TestGame.Win(game);
+                controller.UpdateInput();
+
+                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                Assert.True((bool)typeof(App.Options.GameScene).GetField("_isNewRecord", TestGame.Any).GetValue(controller.GetScreenManager(false).GetShowdownView()));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class GameProgressTests
+    {
+        // A new game counts towards the games-played award.
+        [Fact]
+        public void NewGameCountsTowardsTheGamesPlayedAward()
+        {
+            GameScreen host;
+            UserProfile profile;
+            GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                object stats = typeof(GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
+                TaskTracker awards = (TaskTracker)stats.GetType().GetMethod("GetAwardTracker").Invoke(stats, null);
+                App.Toolkit.InputEvent played = new App.Toolkit.InputEvent(Resources.StringTable.aMZ());
+                TestGame.NewGame(controller, 5u);
+                long before = awards.FindTask(played, true).Amount;
+
+                controller.GetHints().StartNewGame(6u);
+
+                Assert.Equal(before + 1, awards.FindTask(played, true).Amount);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A won game's time stops with the game: a menu closed afterwards (which unpauses the
+        // clock) does not start it counting again.
+        [Fact]
+        public void WonGameKeepsItsTime()
+        {
+            GameScreen host;
+            UserProfile profile;
+            GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetScoreTracker().Resume();
+                for (int i = 0; i < 30; i++)
+                    host.RunOneFrame();
+                TestGame.Win(game);
+                controller.UpdateInput();
+                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                int time = controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs;
+                Assert.True(time > 0);
+
+                controller.GetScoreTracker().Unpause();
+                for (int i = 0; i < 30; i++)
+                    host.RunOneFrame();
+                controller.GetScoreTracker().UpdateClock(true);
+
+                Assert.Equal(time, controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A new deal leaves the play clock waiting; the first move starts it.
+        [Fact]
+        public void TheFirstMoveStartsTheClock()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(GenClass.GameCode.TWEN));
+                controller.GetHints().StartNewGame(9u);
+                Assert.True(controller.GetScoreTracker().IsEnabled());
+                int from, to;
+                TestGame.FindMove(game.CurrentGame.Tableaus, out from, out to);
+                game.DragPosition = game.CurrentGame.Tableaus[from].GetCard(0).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                Assert.True(controller.GetScoreTracker().IsEnabled());
+                game.DragPosition = game.CurrentGame.Tableaus[to].GetCard(0).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+
+                Assert.False(controller.GetScoreTracker().IsEnabled());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
         }
     }
 }

@@ -5,6 +5,8 @@ using App.Toolkit;
 using Engine;
 using Resources;
 using Xunit;
+using App.Screens;
+using App.Screens2;
 
 namespace App.Tests
 {
@@ -310,6 +312,36 @@ namespace App.Tests
                 Assert.Contains("Ann", table.GetTableCards().GetCellValue(0, 1));
                 Assert.Contains("Bee", table.GetTableCards().GetCellValue(1, 1));
                 Assert.Null(table.GetTableCards().GetCellValue(2, 1));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class ScoreboardTests
+    {
+        // When the score server takes a new score, ScoreManager has the scoreboard refresh its
+        // ranges (d().A(true)): each range's cached list expires and the table is left closed;
+        // the scoreboard showing is not bound again (its status line stays).
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void AnAddedOnlineScoreRefreshesTheRanges()
+        {
+            App.Screens.GameScreen host = null;
+            try
+            {
+                GameController controller = TestGame.Start(out host);
+                TableScreen table = controller.GetScreenManager(false);
+                GuiManager gui = controller.GetTable(false);
+                Assert.True(gui.ShowScreen(TableScreen.AllInAction, null));
+                App.Options.ScoreboardScreen board = table.d();
+                board.SetStatusMessage("sent", false);
+                table.d().A(true);
+                Assert.Equal("sent", board.Divider.GetText());
+                Assert.False(controller.GetStats().GetScoreTable().IsOpen());
             }
             finally
             {

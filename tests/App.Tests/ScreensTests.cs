@@ -3,6 +3,7 @@ using App.Screens;
 using App.Screens2;
 using App.Toolkit;
 using Xunit;
+using App.Sessions;
 
 namespace App.Tests
 {
@@ -160,6 +161,145 @@ namespace App.Tests
 
                 Assert.Equal(GameController.GameState.Playing, controller.GetGameState());
                 Assert.Equal(left, TestGame.Position(game));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class OptionsMenuTests
+    {
+        // Back closes the options menu that the action panel's Back step opened.
+        [Fact]
+        public void BackClosesTheOptionsMenu()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                TestGame.NewGame(controller, 5u);
+                TableScreen table = controller.GetScreenManager(false);
+                Assert.True(((ScreenContext)table).ShowScreen(MenuIds.Options, null));
+                Assert.Equal(MenuIds.Options, table.GetCurrentScreen());
+                typeof(GameController).GetField("m_BackStep", TestGame.Any).SetValue(controller, (sbyte)1);
+                typeof(GameController).GetField("m_StatsBarForced", TestGame.Any).SetValue(controller, false);
+
+                Assert.True(controller.HandleBackAction());
+                Assert.Equal((sbyte)0, typeof(GameController).GetField("m_BackStep", TestGame.Any).GetValue(controller));
+
+                Assert.NotEqual(MenuIds.Options, table.GetCurrentScreen());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class ScreenFrameTests
+    {
+        // A closed screen marks the GUI as closing (PlayScreen then skips its list overlay and its
+        // status message); the next frame of a showing screen, which GameController runs through
+        // the menus' context, clears the mark.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void AFrameOfTheShowingScreenEndsTheClosing()
+        {
+            GameScreen host = null;
+            try
+            {
+                GameController controller = TestGame.Start(out host);
+                GuiManager gui = controller.GetTable(false);
+                Assert.True(gui.ShowScreen(TableScreen.CallAction, null));
+                gui.CloseScreen();
+                Assert.True(gui.IsClosing());
+                Assert.True(gui.ShowScreen(TableScreen.CallAction, null));
+                controller.UpdateInput();
+                Assert.False(gui.IsClosing());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A click on a row of the awards list shows that row's task.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void AClickOnAnAwardsRowShowsItsTask()
+        {
+            GameScreen host = null;
+            try
+            {
+                GameController controller = TestGame.Start(out host);
+                TableScreen table = controller.GetScreenManager(false);
+                GuiManager gui = controller.GetTable(false);
+                Assert.True(table.Show(TableScreen.DoubleAction));
+                AwardsScreen awards = table.GetSeatLayout();
+                Engine.Dimension row;
+                Assert.True(awards.Items.TryGetRowArea(1, out row));
+                Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(row.X + row.W / 2), gui.Scaler.ScaleHeight(row.Y + row.H / 2));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(GameCommand)));
+                Assert.True(gui.HasPrompt());
+                Assert.Equal(awards.Items.Rows[1][0], gui.GetPrompt().Title);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+
+    [Collection("Graphics")]
+    public class DeckPageTests
+    {
+        private static TableScreen StartTable(out GameScreen host, out GameController controller)
+        {
+            controller = TestGame.Start(out host);
+            return controller.GetScreenManager(false);
+        }
+
+        // The deck page (opened by the router's RequestAbout) leads to the deck's other pages
+        // through its row of buttons; the action bar is built from the menu bar view and shows
+        // when Back opens it in a game.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void DeckPageButtonsOpenTheDeckPagesAndTheActionBarShowsItsButtons()
+        {
+            GameScreen host;
+            GameController controller;
+            TableScreen table = StartTable(out host, out controller);
+            try
+            {
+                GuiManager gui = table.GetGuiManager();
+                EditDeckScreen deckPage = table.GetTableRules().GetEditDeckCommand();
+                controller.GetHints().RequestAbout();
+                Assert.True(gui.GetCurrentScreen() == DeckController.EditState);
+
+                TestGame.Click(gui, deckPage.SecondaryButton);
+                Assert.True(gui.GetCurrentScreen() == DeckController.ExportState);
+                gui.GoBack();
+                Assert.True(gui.GetCurrentScreen() == DeckController.EditState);
+
+                // The print and publish buttons open their pages the same way, but both pages
+                // go straight back here: no deck can be listed in this build (hidden-string limit).
+
+                // As the gamepad's Back does in a game: the router opens the game screen, then the bar.
+                gui.CloseAll();
+                controller.GetHints().ToggleMainMenu();
+                table.GetTimerView().Open();
+                App.Options.ActionPanel bar = table.GetTimerView();
+                Assert.True(gui.GetCurrentScreen() == TableScreen.ChatAction);
+                Assert.Same(bar.CurrentPage, bar.Bry);
+                Assert.True(bar.Bry.IsVisible());
+                Assert.NotNull(bar.MenuButtonOne);
+                Assert.NotNull(bar.MenuButtonTwelve);
             }
             finally
             {
