@@ -400,4 +400,35 @@ namespace App.Tests
             }
         }
     }
+    [Collection("Graphics")]
+    public class CardsAliasTests
+    {
+        // MoveHistory.Draw draws the cards in flight: GameController's card batch draws the board
+        // (GenClass.Draw) and then them, and the victory animation draws only them once the board
+        // has faded. Each flying card is posed where its slot put it. It drew the board again.
+        // The slot starts as the victory animation starts it (StartVictory itself stops at its
+        // title: no language file loads).
+        [Fact]
+        public void CardsInFlightAreDrawnWhereTheirSlotPutsThem()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                TestGame.NewGame(controller, 3u);
+                Cards cards = controller.GetCards();
+                Cards.SlotCardCallback place = (int index, ref Cards.CardSprite sprite) => { sprite.Visible = true; sprite.Position = new Microsoft.Xna.Framework.Vector3(index, 1f, 2f); };
+                Assert.True(cards.StartAnimation(52, 1f, null, null, place, null, null, true));
+                cards.BeginDraw();
+                controller.GetMoveHistory().Draw();
+                cards.EndDraw();
+                foreach (Cards.CardSprite sprite in cards.SpriteGroups[0].Sprites)
+                    Assert.Equal(sprite.Position, sprite.Face.Position);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }

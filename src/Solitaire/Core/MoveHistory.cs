@@ -184,9 +184,16 @@ namespace Solitaire.Core
 			return !IsFrozen;
 		}
 
+		/// <summary>
+		/// Draws the cards in flight of the running slots (GenClass.Draw draws the board).
+		/// </summary>
 		public void Draw()
 		{
-			Game.Draw();
+			Cards cards = controller.GetCards();
+			foreach (CardCategory category in cards.Categories)
+				if (category != null && category.IsBusy)
+					foreach (Cards.CardSprite move in category.Moves)
+						cards.ApplyCardTransform(category, in move);
 		}
 
 		public void PlayCardSound(int sound)
