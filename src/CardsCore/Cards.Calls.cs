@@ -100,7 +100,15 @@ namespace CardsCore
 
 		public void EndDraw() { EndRender(); }
 
-		public void Draw(CardGroup group) { DrawGroup(group); }
+		/// <summary>
+		/// Draws a group as GenClass draws its own: the shadows, then each card's face or back.
+		/// </summary>
+		public void Draw(CardGroup group)
+		{
+			DrawGroup(group);
+			for (int i = 0; group.IsVisible() && i < group.Info.NumCards; i++)
+				DrawCard(group, i, ref group.CardList[i]);
+		}
 
 		/// <summary>
 		/// The handler that plays a card's sound hears the event of each slot move.

@@ -430,5 +430,39 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // Cards.Draw(group) draws a whole group (PlayScreen draws a saved game's piles with it, in
+        // the card batch, and nothing else draws them): each card's face or back after the
+        // shadows. It drew the shadows only. The pictures are one small image, as in
+        // CardDrawingTests.
+        [Fact]
+        public void AGroupIsDrawnWithItsCards()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Cards cards = controller.GetCards();
+                string image = Path.Combine(Path.GetTempPath(), "cardsalias.png");
+                using (Texture2D white = new Texture2D(host.GraphicsDevice, 4, 4))
+                using (FileStream file = File.Create(image))
+                    white.SaveAsPng(file, 4, 4);
+                foreach (Core.CardPile face in (Core.CardPile[])typeof(Cards).GetField("Parts", TestGame.Any).GetValue(cards))
+                    face.Load(image, true, Core.CardPile.LoadMode.Opaque);
+                cards.BackPile.Load(image, true, Core.CardPile.LoadMode.Opaque);
+                File.Delete(image);
+                CardGroup tableau = game.CurrentGame.Tableaus[0];
+                long before = host.GraphicsDevice.Metrics.DrawCount;
+                cards.BeginDraw();
+                cards.Draw(tableau);
+                cards.EndDraw();
+                Assert.Equal(tableau.w.NumCards, host.GraphicsDevice.Metrics.DrawCount - before);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
