@@ -602,6 +602,7 @@ namespace CardsCore
 		public bool p() { return IsHorizontal(); }
 		public bool P() { return IsVertical(); }
 		public void a(float x, float y, float z) { SetPosition(x, y, z); }
-		public bool A(float x, float y, float halfWidth, float halfHeight, out float hitX, out float hitY, bool topOnly) { return HitTest(x, y, halfWidth, halfHeight, out hitX, out hitY, topOnly); }
+		/// <summary>A point over the group's cards (card-sized); centreX/Y is the held cards' centre.</summary>
+		public bool A(float x, float y, float centreX, float centreY, out float hitX, out float hitY, bool topOnly) { return HitTest(x, y, owner.GetCardWidth() / 2f, owner.GetCardHeight() / 2f, out hitX, out hitY, topOnly); }
 	}
 }

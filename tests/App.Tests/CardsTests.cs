@@ -464,5 +464,31 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+        // Dragged cards over a column's fanned cards, away from its first place, are over that
+        // column (FindHoveredGroup tests each corner of the held cards against the groups with
+        // CardGroup.A(x, y, centreX, centreY, ...), the centre being the held cards'). The centre
+        // was taken for the card's half size.
+        [Fact]
+        public void HeldCardsOverAColumnsTopCardAreOverThatColumn()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                game.bf();
+                CardGroup column = game.CurrentGame.Tableaus[0];
+                Card top = column.A(column.w.NumCards - 1);
+                game.CurrentGame.BkI.Bka.w.Pos = column.w.Pos + top.Position;
+                game.FindHoveredGroup();
+                var slots = (System.Collections.Generic.List<Solitaire.Core.GenClass.CardGroupSlot>)typeof(Solitaire.Core.GenClass).GetField("cardGroupSlots", TestGame.Any).GetValue(game);
+                Assert.True(game.SelectedGroupIndex >= 0);
+                Assert.Same(column, slots[game.SelectedGroupIndex].Bkp);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
