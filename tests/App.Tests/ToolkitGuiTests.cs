@@ -343,4 +343,35 @@ namespace App.Tests
             }
         }
     }
+
+    /// <summary>
+    /// Members the first-commit callers reach under their short or other names.
+    /// </summary>
+    [Collection("Graphics")]
+    public class ToolkitAliasTests
+    {
+        // The swap key during play shows its message: the router prepares the prompt, shows the
+        // toast and closes the dialog, which leaves the toast showing.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void SwapKeyShowsItsMessage()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                TestGame.NewGame(controller, 5u);
+                GuiManager gui = controller.GetTable(false);
+
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.SwapMouseButtons));
+
+                Assert.True(controller.GetUserOptions(false).Misc.SwapMouseButtons);
+                Assert.True(gui.HasPrompt());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }

@@ -430,7 +430,10 @@ namespace App.Toolkit
 			}
 		}
 
-		public void CloseDialog() { ClosePrompt(PromptResult.Cancel); }
+		/// <summary>
+		/// Close the top dialog; a toast closes by itself (the router closes the dialog right after its toast).
+		/// </summary>
+		public void CloseDialog() { if (GetPrompt() != null && GetPrompt().Timeout <= 0d) ClosePrompt(PromptResult.Cancel); }
 
 		public bool IsPromptOpen() { return HasPrompt(); }
 
