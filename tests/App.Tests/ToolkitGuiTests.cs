@@ -373,5 +373,30 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A two-value option of the options page follows a click: the page reads the selector's
+        // value as checked or not.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void OptionSelectorClickChangesTheOption()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+                bool before = controller.GetUserOptions(false).Misc.ShowScoreReductionWarning;
+
+                TestGame.Click(controller.GetTable(false), table.GetAnteControl().SizeValue);
+
+                Assert.Equal(!before, controller.GetUserOptions(false).Misc.ShowScoreReductionWarning);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

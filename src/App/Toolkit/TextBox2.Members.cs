@@ -459,14 +459,17 @@ namespace App.Toolkit
 		/// </summary>
 		public bool aT() { return ParentScreen != null && ParentScreen.IsCloseControl(this); }
 
-		public bool IsChecked() { return Checked; }
-		public bool GetChecked() { return Checked; }
-		public void SetChecked(bool value) { Checked = value; }
+		/// <summary>
+		/// Checked; a selector (a two-value option) is checked when its value is not the first.
+		/// </summary>
+		public bool IsChecked() { return IsSelector() ? SelectedIndex != 0 : Checked; }
+		public bool GetChecked() { return IsChecked(); }
+		public void SetChecked(bool value) { Checked = value; Select(value ? 1 : 0, false); }
 
 		/// <summary>
 		/// 1 when checked, 0 otherwise.
 		/// </summary>
-		public int GetState() { return Checked ? 1 : 0; }
+		public int GetState() { return IsChecked() ? 1 : 0; }
 
 		public void Focus()
 		{
