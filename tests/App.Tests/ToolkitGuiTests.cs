@@ -343,4 +343,60 @@ namespace App.Tests
             }
         }
     }
+
+    /// <summary>
+    /// Members the first-commit callers reach under their short or other names.
+    /// </summary>
+    [Collection("Graphics")]
+    public class ToolkitAliasTests
+    {
+        // The swap key during play shows its message: the router prepares the prompt, shows the
+        // toast and closes the dialog, which leaves the toast showing.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void SwapKeyShowsItsMessage()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                TestGame.NewGame(controller, 5u);
+                GuiManager gui = controller.GetTable(false);
+
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.SwapMouseButtons));
+
+                Assert.True(controller.GetUserOptions(false).Misc.SwapMouseButtons);
+                Assert.True(gui.HasPrompt());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A two-value option of the options page follows a click: the page reads the selector's
+        // value as checked or not.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void OptionSelectorClickChangesTheOption()
+        {
+            App.Screens.GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                App.Screens.TableScreen table = controller.GetScreenManager(false);
+                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+                bool before = controller.GetUserOptions(false).Misc.ShowScoreReductionWarning;
+
+                TestGame.Click(controller.GetTable(false), table.GetAnteControl().SizeValue);
+
+                Assert.Equal(!before, controller.GetUserOptions(false).Misc.ShowScoreReductionWarning);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }
