@@ -101,7 +101,7 @@ namespace CardsCore
 		public void EndDraw() { EndRender(); }
 
 		/// <summary>
-		/// Draws a group as GenClass draws its own: the shadows, then each card's face or back.
+		/// Draws a group: its shadows (DrawGroup), then each card's face or back (DrawCard).
 		/// </summary>
 		public void Draw(CardGroup group)
 		{

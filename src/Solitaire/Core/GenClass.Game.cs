@@ -208,20 +208,10 @@ namespace Solitaire.Core
 			foreach (KeyValuePair<short, CardGroup> place in AllPlaces(CurrentGame))
 			{
 				if (place.Value.w.MaxCards > 0 && place.Value.w.Render)
-					DrawCards(place.Value);
+					cardPool.Draw(place.Value);
 			}
 			if (BX())
-				DrawCards(CurrentGame.Stock.Group);
-		}
-
-		/// <summary>
-		/// DrawGroup draws the cards' shadows only; each card's face or back follows (DrawCard).
-		/// </summary>
-		private void DrawCards(CardGroup group)
-		{
-			cardPool.DrawGroup(group);
-			for (int i = 0; group.IsVisible() && i < group.Info.NumCards; i++)
-				cardPool.DrawCard(group, i, ref group.CardList[i]);
+				cardPool.Draw(CurrentGame.Stock.Group);
 		}
 
 		public void RealignCards()
