@@ -365,9 +365,10 @@ namespace Core
 			normal = value;
 		}
 
+		/// <summary>Draws the texture's cell (the flag sheet's and icon's draw call).</summary>
 		public void a(ref Engine.TexCoords coords, bool mirror)
 		{
-			uvs = mirror ? new Engine.TexCoords(coords.TU2, coords.TV1, coords.TU1, coords.TV2) : coords;
+			a(coords.TU1, coords.TV1, coords.TU2, coords.TV2, mirror);
 		}
 
 		public void SetUvs(float u1, float v1, float u2, float v2)

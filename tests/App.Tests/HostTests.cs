@@ -151,3 +151,44 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    /// <summary>
+    /// The host's short-named members as their first-commit callers use them.
+    /// </summary>
+    [Collection("Graphics")]
+    public class HostAliasTests
+    {
+        // The scoreboard draws a country flag in 2D mode (F(true)); the flag sheet's last call,
+        // a(ref cell, mirror), is its draw: the flag reaches the screen.
+        [Fact]
+        public void ScoreboardFlagReachesTheScreen()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
+                App.Sessions.CountryFlagSet flags = controller.GetOptions().Background;
+                Microsoft.Xna.Framework.Graphics.Texture2D white = new Microsoft.Xna.Framework.Graphics.Texture2D(host.GraphicsDevice, 1, 1);
+                white.SetData(new[] { Color.White });
+                Core.CardPile sheet = new Core.CardPile(host, null, false);
+                typeof(Core.CardPile).GetField("texture", TestGame.Any).SetValue(sheet, white);
+                typeof(App.Sessions.CountryFlagSet).GetField("sheet", TestGame.Any).SetValue(flags, sheet);
+                host.No.H();
+                Engine.Dimension area = new Engine.Dimension(0f, 0f, 640f, 480f);
+                host.No.F(true);
+                flags.A(0, ref area, 1f);
+                host.No.ak();
+                Color[] pixels = new Color[640 * 480];
+                host.GraphicsDevice.GetBackBufferData(pixels);
+                Assert.Contains(Color.White, pixels);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+}
