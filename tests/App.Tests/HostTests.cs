@@ -150,10 +150,7 @@ namespace App.Tests
             }
         }
     }
-}
 
-namespace App.Tests
-{
     /// <summary>
     /// The host's short-named members as their first-commit callers use them.
     /// </summary>
