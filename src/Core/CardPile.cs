@@ -522,8 +522,9 @@ namespace Core
 		}
 
 		/// <summary>
-		/// Draws the texture as a frame over the area: corners of the given size stay unscaled,
-		/// edges and centre stretch (uvBorder is the corner's share of the texture).
+		/// Draws the texture's cell (A(ref coords)) as a frame over the area: corners of the given
+		/// size stay unscaled, edges and centre stretch (uvBorder is the corner's size in texture
+		/// coordinates).
 		/// </summary>
 		public void A(ref Engine.Dimension area, float border, float uvBorder, bool drawEdges, bool drawCentre)
 		{
@@ -535,8 +536,8 @@ namespace Core
 		{
 			float[] xs = { area.X, area.X + borderX, area.X + area.W - borderX, area.X + area.W };
 			float[] ys = { area.Y, area.Y + borderY, area.Y + area.H - borderY, area.Y + area.H };
-			float[] us = { 0f, uvBorderX, 1f - uvBorderX, 1f };
-			float[] vs = { 0f, uvBorderY, 1f - uvBorderY, 1f };
+			float[] us = { uvs.TU1, uvs.TU1 + uvBorderX, uvs.TU2 - uvBorderX, uvs.TU2 };
+			float[] vs = { uvs.TV1, uvs.TV1 + uvBorderY, uvs.TV2 - uvBorderY, uvs.TV2 };
 			for (int row = 0; row < 3; row++)
 			{
 				for (int column = 0; column < 3; column++)

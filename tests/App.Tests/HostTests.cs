@@ -187,5 +187,37 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // An award row's frame is cut from its cell of the panel sheet (the sheet's bottom
+        // quarter here is white, the rest clear): the frame's corner shows the cell.
+        [Fact]
+        public void AwardFrameIsCutFromItsCell()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
+                object statistics = typeof(App.Screens2.GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
+                App.Sessions.TaskTracker awards = (App.Sessions.TaskTracker)statistics.GetType().GetMethod("GetAwardTracker").Invoke(statistics, null);
+                Microsoft.Xna.Framework.Graphics.Texture2D panel = new Microsoft.Xna.Framework.Graphics.Texture2D(host.GraphicsDevice, 1, 4);
+                panel.SetData(new[] { Color.Transparent, Color.Transparent, Color.White, Color.White });
+                Core.CardPile sheet = new Core.CardPile(host, null, false);
+                typeof(Core.CardPile).GetField("texture", TestGame.Any).SetValue(sheet, panel);
+                typeof(App.Sessions.TaskTracker).GetField("panelBatch", TestGame.Any).SetValue(awards, sheet);
+                host.No.H();
+                Engine.Dimension area = new Engine.Dimension(0f, 0f, 640f, 480f);
+                host.No.F(true);
+                awards.DrawFrame(ref area, new Engine.ColourRGBA(1f, 1f, 1f, 1f));
+                host.No.ak();
+                Color[] pixels = new Color[640 * 480];
+                host.GraphicsDevice.GetBackBufferData(pixels);
+                Assert.Equal(Color.White, pixels[640 + 1]);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
