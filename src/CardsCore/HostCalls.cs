@@ -12,8 +12,7 @@ namespace CardsCore
 		/// </summary>
 		public static void SetUvs(this CardPile pile, float u1, float v1, float u2, float v2, bool mirror)
 		{
-			Engine.TexCoords coords = new Engine.TexCoords(u1, v1, u2, v2);
-			pile.a(ref coords, mirror);
+			pile.SetUvs(mirror ? u2 : u1, v1, mirror ? u1 : u2, v2);
 		}
 	}
 }
