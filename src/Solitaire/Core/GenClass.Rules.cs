@@ -986,7 +986,8 @@ namespace Solitaire.Core
 
 		/// <summary>
 		/// After a real move: counts it, ends the clock's wait (a new deal leaves it waiting for the
-		/// first move), tests for a win and records the position.
+		/// first move), tests for a win, records the position and has a waiting tutorial find its
+		/// next steps.
 		/// </summary>
 		private void CompleteMove()
 		{
@@ -997,6 +998,7 @@ namespace Solitaire.Core
 			hintTarget = -1;
 			CheckForWin();
 			Presenter.GetMoveHistory().Record();
+			Presenter.GetCursorController().TryRestart();
 		}
 
 		/// <summary>
