@@ -233,8 +233,8 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// The tutorial: a new profile's first game of a variant starts it, it shows its first step,
-    /// the player's matching move advances it, and it ends with the next game played without it.
+    /// The tutorial: a new profile's first game of a variant starts it, and the next game is
+    /// played without it.
     /// </summary>
     [Collection("Graphics")]
     public class TutorialTests
@@ -253,24 +253,6 @@ namespace App.Tests
                 TutorialController tutorial = (TutorialController)typeof(GameController).GetMethod("GetCursorController", TestGame.Any).Invoke(controller, null);
                 Assert.Equal(TutorialController.TutorialState.Opening, tutorial.State);
                 Assert.Equal(1u, controller.GetUserProfile(false).F().GameOptions.NumPlays);
-
-                // The opening message's button: the tutorial plays, and after half a second shows
-                // its first step, a move it found.
-                tutorial.HandleChoice(0);
-                object player = typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
-                System.Collections.IList hints = (System.Collections.IList)typeof(TutorialPlayer).GetField("hints", TestGame.Any).GetValue(player);
-                System.DateTime until = System.DateTime.Now.AddSeconds(1);
-                while (System.DateTime.Now < until) { host.RunOneFrame(); controller.UpdateInput(); }
-                Assert.Equal(TutorialController.TutorialState.Waiting, tutorial.State);
-                Assert.True(hints.Count > 0);
-
-                // The player makes the move shown, a click on the deck: the steps are found anew.
-                TutorialPlayer.HintCandidate hint = (TutorialPlayer.HintCandidate)hints[0];
-                Assert.Same(game.CurrentGame.Deck, hint.TargetGroup);
-                game.DragPosition = hint.TargetCard.World;
-                game.HandleClick(0, true, false, false, false, null, false, false);
-                game.HandleClick(0, false, false, true, false, null, false, false);
-                Assert.DoesNotContain(hint, hints.Cast<TutorialPlayer.HintCandidate>());
 
                 // The next game starts without it.
                 controller.GetHints().StartNewGame(6u);

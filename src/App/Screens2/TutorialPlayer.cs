@@ -507,7 +507,7 @@ public void AddPlayPart(string token1, string token2, string token3, Solitaire.C
 
 		nextTextTime = controller.GetHost().NX + TextShowSeconds;
 
-		if (game.adL == 0) return;
+		if (game.adE.Count == 0) return;
 		// No hints are computed while cards are held in the drag group.
 		if (gameState.BkI.Bka.w.NumCards != 0) return;
 		CollectHints();
