@@ -231,4 +231,28 @@ namespace App.Tests
             }
         }
     }
+    [Collection("Graphics")]
+    public class HintCommandTests
+    {
+        // The hint key during play highlights the top cards of a legal move's two places.
+        [Fact]
+        public void HintKeyHighlightsAMove()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.Hint));
+
+                Assert.Equal(2, game.adE.Count);
+                Assert.Equal(2, game.CurrentGame.Tableaus.Sum(t => Enumerable.Range(0, t.w.NumCards).Count(i => t.GetCard(i).Highlighted)));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }
