@@ -254,5 +254,28 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A second press of the hint key shows another move, not the same one again.
+        [Fact]
+        public void SecondHintPressShowsTheNextMove()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+                string first = string.Join(",", game.adE);
+
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+
+                Assert.Equal(2, game.adE.Count);
+                Assert.NotEqual(first, string.Join(",", game.adE));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

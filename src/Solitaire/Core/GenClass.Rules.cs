@@ -18,6 +18,7 @@ namespace Solitaire.Core
 	{
 		private int hintSource = -1;
 		private int hintTarget = -1;
+		private int hintStep;
 
 		#region Places
 
@@ -1203,7 +1204,7 @@ namespace Solitaire.Core
 		/// Moves to the foundations come first, and a move back onto the place it came from or
 		/// between two empty places never counts.
 		/// </summary>
-		public bool FindMove(out short source, out short dest, bool foundationsOnly)
+		public bool FindMove(out short source, out short dest, bool foundationsOnly, int skip = 0)
 		{
 			source = 0;
 			dest = 0;
@@ -1234,7 +1235,7 @@ namespace Solitaire.Core
 							// the Gaps grid where every card moves alone.
 							if (first == 0 && to.Value.w.NumCards == 0 && a(to.Key) == a(from.Key) && CurrentGame.Vars.SelDropRule.TableauSpaceRule != DropRule.NextInRow)
 								continue;
-							if (CanPlace(to.Key))
+							if (CanPlace(to.Key) && skip-- <= 0)
 							{
 								source = from.Key;
 								dest = to.Key;
@@ -1252,13 +1253,15 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// Highlights a legal move; false when there is none.
+		/// Highlights a legal move, the next one while a hint shows (the first again after the
+		/// last); false when there is none.
 		/// </summary>
 		public bool ShowHint()
 		{
 			short source;
 			short dest;
-			if (!FindMove(out source, out dest, false))
+			hintStep = hintSource >= 0 ? hintStep + 1 : 0;
+			if (!FindMove(out source, out dest, false, hintStep) && (hintStep == 0 || !FindMove(out source, out dest, false, hintStep = 0)))
 			{
 				hintSource = -1;
 				hintTarget = -1;
