@@ -277,5 +277,32 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // The autoplay key plays the four finished suits to the foundations and wins the game.
+        [Fact]
+        public void AutoPlayKeyPlaysToTheFoundations()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                    game.CurrentGame.Tableaus[i].Clear();
+                game.CurrentGame.Deck.Clear();
+                for (int s = 0; s < 4; s++)
+                    for (int r = 13; r >= 1; r--)
+                        game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.AutoPlay));
+
+                Assert.Equal(0, game.CurrentGame.Tableaus.Sum(t => t.w.NumCards));
+                Assert.True(game.CurrentGame.IsFinished);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
