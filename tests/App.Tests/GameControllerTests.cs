@@ -234,7 +234,7 @@ namespace App.Tests
     [Collection("Graphics")]
     public class HintCommandTests
     {
-        // The hint key during play highlights the top cards of a legal move's two places.
+        // The hint key during play (a key command as the input router hands it on) highlights the top cards of a legal move's two places.
         [Fact]
         public void HintKeyHighlightsAMove()
         {
@@ -244,7 +244,7 @@ namespace App.Tests
             {
                 GenClass game = TestGame.NewGame(controller, 5u);
 
-                Assert.True(controller.GetHints().HandleCommand(GameCommand.Hint));
+                Assert.True(controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, GameCommand.Hint)));
 
                 Assert.Equal(2, game.adE.Count);
                 Assert.Equal(2, game.CurrentGame.Tableaus.Sum(t => Enumerable.Range(0, t.w.NumCards).Count(i => t.GetCard(i).Highlighted)));
