@@ -304,5 +304,29 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // The hinted move, once played, leaves no card highlighted.
+        [Fact]
+        public void PlayedHintLeavesNoHighlight()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+                CardsCore.CardGroup from = game.CurrentGame.Tableaus[game.adE[0] - 200], to = game.CurrentGame.Tableaus[game.adE[1] - 200];
+                game.DragPosition = from.GetCard(from.w.NumCards - 1).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                game.DragPosition = to.GetCard(to.w.NumCards - 1).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+
+                Assert.Equal(0, game.CurrentGame.Tableaus.Sum(t => Enumerable.Range(0, t.w.NumCards).Count(i => t.GetCard(i).Highlighted)));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }

@@ -987,15 +987,14 @@ namespace Solitaire.Core
 
 		/// <summary>
 		/// After a real move: counts it, ends the clock's wait (a new deal leaves it waiting for the
-		/// first move), tests for a win and records the position.
+		/// first move), clears the hint, tests for a win and records the position.
 		/// </summary>
 		private void CompleteMove()
 		{
 			CurrentGame.Vars.NumPlays++;
 			Presenter.GetScoreTracker().Disable();
 			CurrentGame.IsModified = true;
-			hintSource = -1;
-			hintTarget = -1;
+			StopHints();
 			CheckForWin();
 			Presenter.GetMoveHistory().Record();
 		}
