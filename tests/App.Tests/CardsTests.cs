@@ -139,21 +139,6 @@ namespace App.Tests
 
         [Fact]
         [Trait("Category", "Graphics")]
-        public void AutoplayFinishesAWonPositionAndTheGameIsWon()
-        {
-            App.Screens.GameScreen host;
-            Solitaire.Core.GenClass game = StartGame(out host);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
-            game.Deal(false, 5u);
-
-            TestGame.Win(game);
-            Assert.True(game.CurrentGame.IsWon);
-            Assert.True(game.CurrentGame.IsFinished);
-            TestGame.Finish(host);
-        }
-
-        [Fact]
-        [Trait("Category", "Graphics")]
         public void SavedGameLoadsBackToTheSamePosition()
         {
             App.Screens.GameScreen host;

@@ -264,4 +264,99 @@ namespace App.Tests
             }
         }
     }
+
+    [Collection("Graphics")]
+    public class HintCommandTests
+    {
+        // The hint key during play (a key command as the input router hands it on) highlights the top cards of a legal move's two places.
+        [Fact]
+        public void HintKeyHighlightsAMove()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+
+                Assert.True(controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, GameCommand.Hint)));
+
+                Assert.Equal(2, game.adE.Count);
+                Assert.Equal(2, game.CurrentGame.Tableaus.Sum(t => Enumerable.Range(0, t.w.NumCards).Count(i => t.GetCard(i).Highlighted)));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A second press of the hint key shows another move, not the same one again.
+        [Fact]
+        public void SecondHintPressShowsTheNextMove()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+                string first = string.Join(",", game.adE);
+
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+
+                Assert.Equal(2, game.adE.Count);
+                Assert.NotEqual(first, string.Join(",", game.adE));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // The autoplay key plays the four finished suits to the foundations and wins the game.
+        [Fact]
+        public void AutoPlayKeyPlaysToTheFoundations()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                TestGame.PlaceFinishedSuits(game);
+
+                Assert.True(controller.GetHints().HandleCommand(GameCommand.AutoPlay));
+
+                Assert.Equal(0, game.CurrentGame.Tableaus.Sum(t => t.w.NumCards));
+                Assert.True(game.CurrentGame.IsWon);
+                Assert.True(game.CurrentGame.IsFinished);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // The hinted move, once played, leaves no card highlighted.
+        [Fact]
+        public void PlayedHintLeavesNoHighlight()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                controller.GetHints().HandleCommand(GameCommand.Hint);
+                CardsCore.CardGroup from = game.CurrentGame.Tableaus[game.adE[0] - 200], to = game.CurrentGame.Tableaus[game.adE[1] - 200];
+                game.DragPosition = from.GetCard(from.w.NumCards - 1).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                game.DragPosition = to.GetCard(to.w.NumCards - 1).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+
+                Assert.Equal(0, game.CurrentGame.Tableaus.Sum(t => Enumerable.Range(0, t.w.NumCards).Count(i => t.GetCard(i).Highlighted)));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }

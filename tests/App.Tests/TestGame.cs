@@ -67,9 +67,8 @@ namespace App.Tests
             return game;
         }
 
-        // Places the four suits on the tableaus of a dealt Scorpion, king to ace, and lets
-        // autoplay win the game.
-        public static void Win(Solitaire.Core.GenClass game)
+        // Places the four suits on the tableaus of a dealt Scorpion, king to ace.
+        public static void PlaceFinishedSuits(Solitaire.Core.GenClass game)
         {
             for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
                 game.CurrentGame.Tableaus[i].Clear();
@@ -77,6 +76,12 @@ namespace App.Tests
             for (int s = 0; s < 4; s++)
                 for (int r = 13; r >= 1; r--)
                     game.CurrentGame.Tableaus[s].Add(new CardsCore.Card((CardsCore.Cards.Suit)s, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+        }
+
+        // The finished suits placed, autoplay wins the game.
+        public static void Win(Solitaire.Core.GenClass game)
+        {
+            PlaceFinishedSuits(game);
             Xunit.Assert.True(game.AutoPlay() > 0);
         }
 
