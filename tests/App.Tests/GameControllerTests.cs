@@ -232,3 +232,54 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    [Collection("Graphics")]
+    public class HudTests
+    {
+        // A move in a new game of Scorpion: the score is rebuilt by the game's scoring (25 for each
+        // same-suit pair counting down from the queen, 1 off per second), the clock counts once
+        // the move started it, and the desktop HUD drawn each frame shows them with the clock.
+        [Fact]
+        public void TheHudShowsTheGamesTimeAndScore()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 5u);
+                for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
+                    game.CurrentGame.Tableaus[i].Clear();
+                game.CurrentGame.Deck.Clear();
+                for (int r = 13; r >= 2; r--)
+                    game.CurrentGame.Tableaus[r > 2 ? 0 : 1].Add(new CardsCore.Card(CardsCore.Cards.Suit.Hearts, (CardsCore.Cards.Rank)r, 0, true), true, true, true);
+                UserOptionsStore.MiscOptions misc = controller.GetUserOptions(false).Misc;
+                Assert.True(misc.ShowTime && misc.ShowScore);
+                misc.ShowClock = true;
+                Assert.Equal(Resources.StringTable.Text29(), controller.GetScoreTracker().E().GetText());
+
+                game.DragPosition = game.CurrentGame.Tableaus[1].GetCard(0).World;
+                game.HandleClick(0, true, false, false, false, null, false, false);
+                game.DragPosition = game.CurrentGame.Tableaus[0].GetCard(0).World;
+                Assert.True(game.HandleClick(0, false, false, true, false, null, false, false));
+                for (int i = 0; i < 90; i++)
+                {
+                    host.RunOneFrame();
+                    controller.UpdateInput();
+                }
+
+                int deciSecs = controller.GetUserProfile(false).F().GameTimeDeciSecs;
+                Assert.True(deciSecs > 0);
+                Assert.Equal(10 * 25 - deciSecs / 10, controller.GetUserProfile(false).F().GameScore);
+                Assert.Equal(controller.GetUserProfile(false).F().GameScore.ToString(), controller.GetStats().C().GetText());
+                Assert.NotEqual(Resources.StringTable.Text29(), controller.GetScoreTracker().E().GetText());
+                Assert.NotNull(typeof(GameHud).GetField("clockLabel", TestGame.Any).GetValue(controller.GetInputHelper()));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
+}
