@@ -298,19 +298,6 @@ namespace CardsCore
 		}
 
 		/// <summary>
-		/// Reverses the order of the cards in use.
-		/// </summary>
-		public void Reverse()
-		{
-			for (int i = 0, j = Info.NumCards - 1; i < j; i++, j--)
-			{
-				Card swap = cards[i];
-				cards[i] = cards[j];
-				cards[j] = swap;
-			}
-		}
-
-		/// <summary>
 		/// Places the first count cards (all with count 0) along the group's spread: stacked cards
 		/// sit on each other a little higher each, fanned ones step by StepX/StepY, or by the compact
 		/// steps when compact is set. Non-zero x, y, z override the steps for this call.
@@ -410,10 +397,6 @@ namespace CardsCore
 				card.cards = cards;
 		}
 
-		public Cards GetOwner()
-		{
-			return owner;
-		}
 
 		public void SetPosition(float x, float y, float z)
 		{

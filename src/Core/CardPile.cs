@@ -73,11 +73,6 @@ namespace Core
 				Load(path, false, LoadMode.Normal);
 		}
 
-		public string Path
-		{
-			get { return path; }
-		}
-
 		#region Loading
 
 		/// <summary>

@@ -266,11 +266,6 @@ namespace Core
 			clearColour = new Color(colour.R, colour.G, colour.B);
 		}
 
-		public void C(ref Engine.ColourRGBA colour)
-		{
-			clearColour = new Color(colour.R, colour.G, colour.B, colour.Alpha);
-		}
-
 		public void C(ref Vector3 colour)
 		{
 			clearColour = new Color(colour);

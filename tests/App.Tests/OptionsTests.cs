@@ -166,7 +166,7 @@ namespace App.Tests
                 controller.GetUserOptions(false).Menus.ScPieSet = 0;
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
 
                 Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
                 Assert.Equal("0", table.GetHandControl().RowTwoValue.GetText());
@@ -208,7 +208,7 @@ namespace App.Tests
 
                 // The statistics file holds the won game: the graphs count it.
                 controller.GetUserOptions(false).Menus.ScPieSet = 0;
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
                 Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
             }
             finally
@@ -235,7 +235,7 @@ namespace App.Tests
                 Assert.True(controller.GetHints().NavigateTo(App.Screens2.GameCommandRouter.NavigationTarget.Save));
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
 
                 Solitaire.Core.GenClass.GameState preview = (Solitaire.Core.GenClass.GameState)typeof(PlayScreen)
                     .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetBlindControl());
@@ -261,7 +261,7 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
 
                 TestGame.Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
 
@@ -301,7 +301,7 @@ namespace App.Tests
                 cache.Close();
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.AllInAction));
+                Assert.True(table.Show(App.Screens.TableScreen.AllInAction, null));
                 // The refresh reopens the list (its cached copy is read; asking the key-named
                 // server fails to start); the table is then rebuilt as GameController's rotation
                 // refresh rebuilds it.

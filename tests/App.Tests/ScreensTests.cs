@@ -44,7 +44,7 @@ namespace App.Tests
             GameController controller;
             TableScreen table = StartTable(out host, out controller);
 
-            Assert.True(table.Show(TableScreen.DoubleAction));
+            Assert.True(table.Show(TableScreen.DoubleAction, null));
 
             string[] expected = AwardTracker(controller).GetSortedTasks().Select(t => t.ResolveName()).ToArray();
             Assert.NotEmpty(expected);
@@ -238,7 +238,7 @@ namespace App.Tests
                 GameController controller = TestGame.Start(out host);
                 TableScreen table = controller.GetScreenManager(false);
                 GuiManager gui = controller.GetTable(false);
-                Assert.True(table.Show(TableScreen.DoubleAction));
+                Assert.True(table.Show(TableScreen.DoubleAction, null));
                 AwardsScreen awards = table.GetSeatLayout();
                 Engine.Dimension row;
                 Assert.True(awards.Items.TryGetRowArea(1, out row));

@@ -178,7 +178,7 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction));
+                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
                 GuiManager gui = controller.GetTable(false);
 
                 TestGame.Click(gui, table.GetHandControl().CloseButton);
@@ -254,7 +254,7 @@ namespace App.Tests
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 App.Options.GameScreen menu = table.GetBetControl();
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
                 menu.FifthOptionButton.ap();
                 menu.A((object)null);
 
@@ -278,8 +278,8 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction));
-                Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel));
+                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel, null));
                 App.Options.ItemListScreen list = (App.Options.ItemListScreen)table.GetScreen(App.Sessions.SessionManager.PrimaryChannel);
                 TextBox2 close = ((TextBox2)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
                 TestGame.Click(controller.GetTable(false), close);

@@ -360,7 +360,6 @@ namespace App.Toolkit
 		public void ShowInfo(TextSetting text) { ShowMessage(null, text); }
 		public void ShowText(string text) { ShowPrompt(null, text, null); }
 		public void ShowNotice(string text) { ShowToast(text, 3d); }
-		public void ShowTitle(string text) { ShowPrompt(text, null, null); }
 		public void ShowMessage(TextSetting text) { ShowMessage(null, text); }
 		public void ShowMessage(string text) { ShowPrompt(null, text, null); }
 		public void ShowInfo(string title, string text) { ShowPrompt(title, text, null); }
@@ -390,7 +389,6 @@ namespace App.Toolkit
 		public void C(string title, string text) { ShowPrompt(title, text, null); }
 		public void a(string title, string text) { ShowPrompt(title, text, null); }
 		public void a(string first, string second, string third) { SetButtons(first, second, third); }
-		public void A(string title, string text, ResultHandler handler) { ShowPrompt(title, text, handler); }
 		public void B(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 		public void b(string title, string text, ResultHandler handler) { ShowQuestion(title, text, handler); }
 		public void b(string title, string text) { ShowPrompt(title, text, null); }
@@ -410,7 +408,6 @@ namespace App.Toolkit
 		public void SetStatus(string title, TextSetting text) { ShowMessage(title, text != null ? text.Value() : null, 2d, false); }
 		public void SetStatus(string title, string text) { ShowMessage(title, text, 2d, false); }
 		public void B(string text) { ShowToast(text, 2d); }
-		public void ShowStatus(string title, TextSetting text) { SetStatus(title, text); }
 		public void ShowStatus(string title, string text) { SetStatus(title, text); }
 
 		/// <summary>
@@ -467,7 +464,6 @@ namespace App.Toolkit
 		/// </summary>
 		public void BeginPrompt() { header = null; buttons = null; }
 
-		public void SetHeader(string text) { header = text; }
 		public void SetHeader(string text, string subtitle) { header = text; }
 
 		public void SetButtons(params string[] names) { buttons = names; }

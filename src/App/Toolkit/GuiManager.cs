@@ -328,7 +328,6 @@ namespace App.Toolkit
 		public GuiManager(Core.DeviceProfile game)
 		{
 			All.Add(this);
-			InputEvent.Closer = CloseEverywhere;
 			InputEvent.StackCheck = IsStackedAnywhere;
 			vP = game;
 			vp.Gui = this;
@@ -500,15 +499,6 @@ namespace App.Toolkit
 		public InputEvent GetCurrentScreen()
 		{
 			return activeContext != null ? activeContext.GetCurrentScreen() : InputEvent.None;
-		}
-
-		private static void CloseEverywhere(InputEvent id)
-		{
-			foreach (GuiManager gui in All)
-			{
-				if (gui.GetCurrentScreen() == id)
-					gui.CloseScreen();
-			}
 		}
 
 		private static bool IsStackedAnywhere(InputEvent id)

@@ -41,21 +41,9 @@ namespace App.Toolkit
 		public bool a() { return IsValid(); }
 
 		/// <summary>
-		/// The GUI hands these in when it is made: close a screen by id, and whether a screen
-		/// shows or is one to go back to.
+		/// The GUI hands this in when it is made: whether a screen shows or is one to go back to.
 		/// </summary>
-		public static System.Action<InputEvent> Closer;
-
 		public static System.Func<InputEvent, bool> StackCheck;
-
-		/// <summary>
-		/// Close the screen with this id wherever it shows.
-		/// </summary>
-		public void Close()
-		{
-			if (Closer != null)
-				Closer(this);
-		}
 
 		/// <summary>
 		/// Whether a GUI shows this screen or has it to go back to.

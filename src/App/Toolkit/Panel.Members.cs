@@ -178,8 +178,6 @@ namespace App.Screens2
 			}
 		}
 
-		public Engine.Dimension GetBounds() { return Bounds; }
-
 		/// <summary>
 		/// The focused widget of the panel (log: report when there is none).
 		/// </summary>

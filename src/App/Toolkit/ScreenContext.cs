@@ -86,7 +86,6 @@ namespace App.Screens2
 		public GuiManager GetDevice() { return C(); }
 		public GuiManager GetConfig() { return C(); }
 
-		public Core.DeviceProfile GetGame() { return host; }
 
 		/// <summary>
 		/// Run InitializeScreens once.
@@ -128,7 +127,6 @@ namespace App.Screens2
 		public bool RegisterScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Register(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Attach(InputEvent id, ScreenBase screen) { return A(id, screen); }
-		public bool AddScreen(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Dispatch(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Run(InputEvent id, ScreenBase screen) { return A(id, screen); }
 		public bool Bind(InputEvent id, ScreenBase screen) { return A(id, screen); }
@@ -226,7 +224,6 @@ namespace App.Screens2
 			return true;
 		}
 
-		public bool Show(InputEvent id) { return Show(id, null); }
 
 		/// <summary>
 		/// The screen that shows leaves; the context is inactive until the next Show.

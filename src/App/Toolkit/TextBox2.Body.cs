@@ -106,8 +106,6 @@ namespace App.Toolkit
 
 		public GuiManager.ItemProvider Provider;
 
-		public object Tag;
-
 		#endregion
 
 		public TextBox2(Panel parent, string name, CommandCode code, string style, string text, float x, float y, float w, float h)
@@ -289,14 +287,6 @@ namespace App.Toolkit
 		{
 			if (ParentScreen != null)
 				ParentScreen.Focused = this;
-		}
-
-		/// <summary>
-		/// End editing (unless it runs through the on-screen prompt).
-		/// </summary>
-		public void C()
-		{
-			StopEditingIfNeeded();
 		}
 
 		/// <summary>

@@ -180,7 +180,6 @@ namespace App.Toolkit
 
 		public void Invalidate() { TextValues[0].SetText(av()); }
 
-		public string Title { get { return av(); } }
 
 		/// <summary>
 		/// The longest text the field takes.
@@ -520,15 +519,6 @@ namespace App.Toolkit
 		{
 			Command = command;
 			CommandType = type;
-			CommandValue = value;
-		}
-
-		/// <summary>
-		/// A handler run with the widget and a number when it is pressed.
-		/// </summary>
-		public void A(Action<TextBox2, int> handler, int value)
-		{
-			Command = (ui, request, type, multi) => handler(this, multi);
 			CommandValue = value;
 		}
 

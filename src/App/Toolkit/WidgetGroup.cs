@@ -65,11 +65,6 @@ namespace App.Toolkit
 			return Add(new Icon(Parent, name, style, x, y, w, h));
 		}
 
-		public ScrollBar AddScrollBar(string name, string style, float x, float y, float w, float h)
-		{
-			return Add(new ScrollBar(Parent, name, style, x, y, w, h));
-		}
-
 		public Badge AddBadge(string name, string style, float x, float y, float w, float h)
 		{
 			return Add(new Badge(Parent, name, style, x, y, w, h));

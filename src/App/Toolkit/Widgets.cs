@@ -189,11 +189,6 @@ namespace App.Toolkit
 		{
 		}
 
-		/// <summary>
-		/// Opacity of the bar.
-		/// </summary>
-		public void J(float fade) { Fade = fade; }
-
 		public bool IsActive() { return Visible && Enabled; }
 	}
 

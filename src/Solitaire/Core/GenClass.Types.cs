@@ -119,10 +119,6 @@ namespace Solitaire.Core
 			[ProtoMember(35)] public sbyte QuickMoveCheckType;
 			[ProtoMember(36)] public int NumUnusedMoves;
 			[ProtoMember(37)] public sbyte CVar1;
-			/// <summary>Cards turned from the deck per click (0 deals one to each tableau).</summary>
-			[ProtoMember(38)] public sbyte DrawCount;
-			/// <summary>Passes through the deck left; negative is unlimited.</summary>
-			[ProtoMember(39)] public sbyte RedealsLeft;
 			/// <summary>Whole face-up runs may be moved (otherwise one card at a time).</summary>
 			[ProtoMember(40)] public bool MoveRuns;
 		}
