@@ -150,6 +150,7 @@ namespace Core
 		private bjc rotation = bjc.aUU;
 		private MouseState lastMouse;
 		private KeyboardState lastKeys;
+		private readonly Dictionary<Keys, double> nextKeyRepeat = new Dictionary<Keys, double>();
 
 		/// <summary>
 		/// The keys that stand for a command, as the text fields read them (KeyMap's characters,
@@ -493,7 +494,11 @@ namespace Core
 				App.Screens2.GameCommand command;
 				if (!TryGetCommand(key, out command))
 					continue;
-				e = NewEvent(lastKeys.IsKeyDown(key) ? App.Toolkit.InputEvents.EventType.CommandRepeat : App.Toolkit.InputEvents.EventType.Command, position);
+				bool held = lastKeys.IsKeyDown(key);
+				if (held && NX < nextKeyRepeat[key])
+					continue;
+				nextKeyRepeat[key] = NX + (held ? App.Toolkit.InputRouter.RepeatInterval : App.Toolkit.InputRouter.RepeatDelay);
+				e = NewEvent(held ? App.Toolkit.InputEvents.EventType.CommandRepeat : App.Toolkit.InputEvents.EventType.Command, position);
 				e.Command = command;
 				e.Pressed = true;
 				HandleInput(ref e);

@@ -120,6 +120,34 @@ namespace App.Tests
             }
         }
 
+        // A key held down types once, and repeats only after the repeat delay: the letter B held
+        // over the frames of the first 0.45 s (the host's game time, 60 frames a second) types
+        // one b into the profile page's name field.
+        [Fact]
+        public void AHeldKeyTypesOnceBeforeTheRepeatDelay()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            System.Collections.Generic.List<Keys> keys = (System.Collections.Generic.List<Keys>)typeof(Keyboard).GetField("_keys", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
+                App.Toolkit.GuiManager gui = controller.GetTable(false);
+                App.Sessions.OutputChannel page = (App.Sessions.OutputChannel)gui.GetScreen();
+                TestGame.Click(gui, page.NameField);
+                keys.Add(Keys.B);
+                System.Reflection.MethodInfo update = typeof(Core.DeviceProfile).GetMethod("Update", TestGame.Any, null, new[] { typeof(GameTime) }, null);
+                for (int frame = 1; frame <= 27; frame++)
+                    update.Invoke(host, new object[] { new GameTime(System.TimeSpan.FromSeconds(10d + frame / 60d), System.TimeSpan.FromSeconds(1d / 60d)) });
+                Assert.Equal("b", page.NameField.GetText());
+            }
+            finally
+            {
+                keys.Remove(Keys.B);
+                TestGame.Finish(host);
+            }
+        }
+
         // On a desktop the hint arrows are drawn between No.u() and No.U(), and the hint's text
         // panel (a textured nine-patch) right after them: a texture bound after the arrows is
         // drawn textured.
