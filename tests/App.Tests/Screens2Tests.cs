@@ -174,6 +174,9 @@ namespace App.Tests
 
                 List<string> replayed = new List<string>();
                 Add(replayed, TestGame.Position(game));
+                // One Update a frame, however long the setup took: a fixed time step catches up on
+                // the wall time that passed with several Updates in one frame, unseen between them.
+                host.IsFixedTimeStep = false;
                 for (int frame = 0; frame < 600 && replay.GetCurrentMoveIndex() < count - 1; frame++)
                 {
                     host.RunOneFrame();
