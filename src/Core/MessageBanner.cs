@@ -91,6 +91,8 @@ namespace Core
 		private bool disposed;
 		/// <summary>Disposes the message once the delay set by DismissAfter() has passed.</summary>
 		private System.Threading.Timer dismissTimer;
+		/// <summary>Set by the timer: the next Draw disposes the message.</summary>
+		private volatile bool dismissDue;
 
 		/// <summary>
 		/// Constructor for this message panel.
@@ -210,14 +212,14 @@ namespace Core
 				return;
 			}
 			// A period of -1 makes the timer fire once. With a_sec 1.5 the due time is 1500 ms.
-			// The callback runs on a thread-pool thread, not the game loop, so Dispose is called
-			// from there.
+			// The callback runs on a thread-pool thread, not the game loop, so it only marks the
+			// message, and the next Draw disposes it on the game loop.
 			dismissTimer= new System.Threading.Timer( OnDismissTimer, null, (int)(a_sec* 1000), -1);
 		}
 		private void OnDismissTimer( object a_ignore) {
 			dismissTimer.Dispose();
 			dismissTimer= null;
-			Dispose();
+			dismissDue= true;
 		}
 
 		/// <summary>
@@ -412,6 +414,10 @@ namespace Core
 		public void Draw() {
 			if (disposed) {
 				Log.Trace();
+				return;
+			}
+			if (dismissDue) {
+				Dispose();
 				return;
 			}
 			if (!visible) return;

@@ -148,6 +148,31 @@ namespace App.Tests
             }
         }
 
+        // A message whose time is up goes at the next frame, on the game loop: its timer only
+        // marks it (disposed from the timer's thread, its sprite batch could go while a frame
+        // drew it).
+        [Fact]
+        public void ADismissedMessageGoesAtTheNextFrame()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                Core.MessageBanner banner = new Core.MessageBanner(host, host.TextBlock, "x", null);
+                banner.Show();
+                banner.DismissAfter(0.05d);
+                System.Reflection.FieldInfo timer = typeof(Core.MessageBanner).GetField("dismissTimer", TestGame.Any);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => timer.GetValue(banner) == null, 5000));
+                Assert.False(banner.IsDisposed());
+                host.RunOneFrame();
+                Assert.True(banner.IsDisposed());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // On a desktop the hint arrows are drawn between No.u() and No.U(), and the hint's text
         // panel (a textured nine-patch) right after them: a texture bound after the arrows is
         // drawn textured.
