@@ -748,15 +748,15 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// Screen pixels to design units.
+		/// Window pixels to design units: the window's scale to the target, then the target's to the design.
 		/// </summary>
 		public Vector2 ToDesign(Vector2 position)
 		{
 			DisplayScaler scaler = Scaler;
 			if (scaler == null)
 				return position;
-			float sx = scaler.ScaleWidth(1f);
-			float sy = scaler.ScaleHeight(1f);
+			float sx = scaler.ScaleWidth(scaler.Scale.X);
+			float sy = scaler.ScaleHeight(scaler.Scale.Y);
 			return new Vector2(sx != 0f ? position.X / sx : position.X, sy != 0f ? position.Y / sy : position.Y);
 		}
 
