@@ -120,6 +120,31 @@ namespace App.Tests
             }
         }
 
+        // Pages are drawn at the target's scale and then the window's: the host's pointer is read
+        // back through both, so in a 1280x960 window a click where the profile page's name field
+        // is drawn (at twice its 640x480 place) reaches the field, which takes the typing.
+        [Fact]
+        public void AClickReachesTheFieldDrawnUnderItInALargerWindow()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(1280, 960), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
+                App.Toolkit.GuiManager gui = controller.GetTable(false);
+                Engine.Dimension field = ((App.Sessions.OutputChannel)gui.GetScreen()).NameField.GetScreenBounds();
+                Mouse.SetPosition((int)((field.X + field.W / 2) * gui.Scaler.Scale.X), (int)((field.Y + field.H / 2) * gui.Scaler.Scale.Y));
+                typeof(Core.DeviceProfile).GetMethod("PollInput", TestGame.Any).Invoke(host, null);
+                gui.HandleInput(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.PointerButton, Vector2.Zero, 0, true, default(App.Screens2.GameCommand)));
+                gui.HandleInput(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.PointerButton, Vector2.Zero, 0, false, default(App.Screens2.GameCommand)));
+                Assert.True(gui.IsTyping());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // A key held down types once, and repeats only after the repeat delay: the letter B held
         // over the frames of the first 0.45 s (the host's game time, 60 frames a second) types
         // one b into the profile page's name field.
