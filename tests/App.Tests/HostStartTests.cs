@@ -125,7 +125,7 @@ namespace App.Tests
 
                 // A click on the name field (108.6, 215, 273 x 22) starts typing into it; the
                 // name is typed with the keys and ended with Enter.
-                Vector2 at = new Vector2(gui.Scaler.ScaleWidth(245f), gui.Scaler.ScaleHeight(226f));
+                Vector2 at = new Vector2(gui.Scaler.ScaleWidth(245f), gui.Scaler.ScaleHeight(226f)) * gui.Scaler.Scale;
                 Send(controller, InputEvents.EventType.PointerMove, at, true, default(GameCommand));
                 Send(controller, InputEvents.EventType.PointerButton, at, true, default(GameCommand));
                 Send(controller, InputEvents.EventType.PointerButton, at, false, default(GameCommand));
