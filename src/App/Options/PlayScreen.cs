@@ -23,6 +23,7 @@ namespace App.Options
         private GenClass _game;
         private GenClass.GameState _snapshot;
         private float _baseArrowWidth;
+        private TextBox2 _baseArrow;
         private Viewport _viewport;
         private StringHolder _seedText;
         private Dimension? _detailTagBounds;
@@ -65,9 +66,13 @@ namespace App.Options
             {
                 DetailPanel.Refresh();
             }
-            // The fifth arrow's current width becomes the base for ApplyCardSpacing, so it has to
-            // be captured before that call resizes the arrows.
-            _baseArrowWidth = FifthArrow.GetWidth();
+            // The fifth arrow's original width becomes the base for ApplyCardSpacing, so it is
+            // captured once per arrow built by the layout, before that call first resizes it.
+            if (_baseArrow != FifthArrow)
+            {
+                _baseArrow = FifthArrow;
+                _baseArrowWidth = FifthArrow.GetWidth();
+            }
             ApplyCardSpacing();
             RefreshLayoutIfNeeded();
             _game.PrepareScreen();
@@ -734,6 +739,10 @@ namespace App.Options
         /// </summary>
         public void ApplySeed(GuiManager.PromptResult result)
         {
+            if (result != GuiManager.PromptResult.Confirm)
+            {
+                return;
+            }
             uint seed;
             if (!uint.TryParse(_seedText.GetValue(), NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out seed))
             {
