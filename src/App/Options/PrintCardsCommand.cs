@@ -231,7 +231,7 @@ namespace App.Options
 
         private void OnOpenAnswer(GuiManager.PromptResult result)
         {
-            if (result == GuiManager.PromptResult.Confirm)
+            if (result != GuiManager.PromptResult.Confirm)
                 return;
             if (StringUtil.IsEmpty(this.outputPath))
                 Diagnostics2.ReportFailure((Diagnostics2.LogEntry) null);
