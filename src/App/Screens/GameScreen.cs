@@ -142,8 +142,7 @@ namespace App.Screens
             gui = controller.GetTable(false);
             Diagnostics2.Assert(gui != null, StringTable.DialogExpected());
             controller.EnterUserMenus();
-            SetupController();
-            return true;
+            return SetupController();
         }
 
         private bool CanStart()
