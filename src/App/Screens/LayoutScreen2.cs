@@ -3432,8 +3432,8 @@ namespace App.Screens
 				return null;
 			}
 
-			Frame.A(4.27e-43f, 6e-45f, 9.223812e-39f, 3.6e-44f);
-			Frame.A(2e-44f, 4.27e-43f);
+			Frame.A(1.0f, 1.0f, 1.0f, 1.0f);
+			Frame.A(1.0f, 1.0f);
 			Frame.A(TextBlock.HorizontalAlign.Center);
 			Frame.B(0.0f, 0.0f);
 
