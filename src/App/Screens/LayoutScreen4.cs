@@ -1755,10 +1755,10 @@ namespace App.Screens {
                 Diagnostics2.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
-            // The panel's colour and scale are set to zero here, unlike the 1.0 used on the other
-            // fixed pages.
-            RootScreen.SetColour(0f, 0f, 0f, 0f);
-            RootScreen.SetScale(0f, 0f);
+            // The panel's colour and scale are set to 1.0 here, the same as on the other fixed
+            // pages.
+            RootScreen.SetColour(1f, 1f, 1f, 1f);
+            RootScreen.SetScale(1f, 1f);
             RootScreen.SetAlignment(TextBlock.HorizontalAlign.Left);
             RootScreen.SetOffset(0f, 0f);
             if ((BuildTabletLandscapeControls(RootScreen) == false)) {
