@@ -66,13 +66,16 @@ namespace App.Screens
         //******************************************************
         public void BindScreen(ScreenContext init)
         {
-            // Both init and its configuration must be present. The lines below read Config.Profile
-            // without another null check.
+            // Both init and its configuration are expected. The lines below read Config.Profile
+            // only when Config is present.
             Diagnostics2.Assert(init != null && init.GetConfig() != null, StringTable.Text29());
             // The base screen is bound before Config is replaced with the one from init.
             base.BindScreen(init);
             Config = init.GetConfig();
-            ActiveDisplay = Config.Profile;    // Display profile from configuration.
+            if (Config != null)
+            {
+                ActiveDisplay = Config.Profile;    // Display profile from configuration.
+            }
         }
 
 
