@@ -137,13 +137,21 @@ public Workspace CreateWindow(GuiManager d, ViewFactory e)
     g.SetLayout(d.B());
     if (d.B() == DeviceProfile.Layout.Desktop)
     {
-      this.CreatePage(g);
+      if (this.CreatePage(g) == null)
+      {
+        return null;
+      }
+
       h = true;
     }
 
     if (!h)
     {
-      this.CreatePage(g);
+      if (this.CreatePage(g) == null)
+      {
+        return null;
+      }
+
       h = true;
     }
   }
