@@ -1618,8 +1618,8 @@ namespace App.Screens {
                 Diagnostics2.Error(StringTable.PanelFailedText());
                 return null;
             }
-            MainPanel.SetColour(0.0f, 0.0f, 0.0f, 0.0f);
-            MainPanel.SetScale(0.0f, 0.0f);
+            MainPanel.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
+            MainPanel.SetScale(1.0f, 1.0f);
             MainPanel.SetAlignment(TextBlock.HorizontalAlign.Left);
             MainPanel.SetOffset(0.0f, 0.0f);
             // A failure to create controls is only logged, and the panel is still owned and
