@@ -2803,7 +2803,7 @@ namespace App.Screens2
                 {
                     return true;
                 }
-                if (this.HandleKeyCommand(command, true, pressed))
+                if (this.HandleKeyCommand(command, pressed, false))
                 {
                     GetInputRouter()?.ResetRepeat();
                     return true;
