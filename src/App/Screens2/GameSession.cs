@@ -42,5 +42,5 @@ public void AdvanceTimer(bool unused) { if (table == null || !table.A()) { globa
 /// Push and pop of state, and begin and end of scene, are paired around the table draw; the order
 /// must stay mirrored or state leaks into later draws.
 /// </summary>
-public void RenderTable(bool beginScene, bool pushState, bool unused, bool useClearColour) { if (table == null || !table.A()) { global::Core.Diagnostics2.h(null); return; } if (pushState) { screen.No.F(true); } if (beginScene) { screen.No.aN(); if (useClearColour) { screen.No.C(ref clearColour); } else { screen.No.aO(); } } table.e(); if (pushState) { screen.No.ak(); } if (beginScene) { screen.No.an(); } }
+public void RenderTable(bool beginScene, bool pushState, bool unused, bool useClearColour) { if (table == null || !table.A()) { global::Core.Diagnostics2.h(null); return; } if (pushState) { screen.No.F(true); } if (beginScene) { screen.No.aN(); if (useClearColour) { screen.No.C(ref clearColour); } else { screen.No.aO(); } } table.e(); if (beginScene) { screen.No.an(); } if (pushState) { screen.No.ak(); } }
 public void DrawTable() { if (table == null) { global::Core.Diagnostics2.h(null); return; } table.a(true); } } }
