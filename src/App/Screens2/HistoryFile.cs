@@ -214,7 +214,7 @@ internal bool AppendRecord ( GameDate date, bool win, int sec )
 		Month = date.Month,
 		Day = date.Day,
 		Result = (sbyte)( win ? 1 : 0 ),
-		Duration =  game.GetUserProfile(false).F().GameTimeDeciSecs * 10
+		Duration =  game.GetUserProfile(false).F().GameTimeDeciSecs / 10
 	  };
     // Names are stored wrapped as GetPlayerName builds them, so later comparisons must use the
     // same wrapped form.
@@ -339,6 +339,7 @@ internal void ReplaceFile ()
 	}
 
 
+	bool copied = false;
 	if ( !this.ReadHeader ( fc_to ).HasValue )
 		Diagnostics2.c ( (Diagnostics2.LogEntry)null );
 	else if ( !this.WriteHeader ( fc_from ) )
@@ -355,6 +356,7 @@ internal void ReplaceFile ()
 			if ( record == null )
 			{
 				Diagnostics2.e ( StringTable.Text160() );
+				copied = end;
 				break;
 			}
 
@@ -367,12 +369,22 @@ internal void ReplaceFile ()
 
 
 			if ( fc_to.IsEndOfStream() )
+			{
 					more = false;
+					copied = true;
+			}
 		}
 	}
 
 	fc_from.Close();
 	fc_to.Close();
+	if ( !copied )
+	{
+		// Copy incomplete: put the original file back.
+		StorageFile.DeleteFile ( fileName, true );
+		StorageFile.MoveFile ( fileNameOld, fileName );
+		return;
+	}
 	StorageFile.DeleteFile ( fileNameOld, true );
 }
 
