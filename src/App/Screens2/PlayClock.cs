@@ -234,9 +234,12 @@ namespace App.Screens2 {
 
 			double elapsed;
 			if (isLocked) {
-				// Once locked, elapsed is frozen at the lock moment no matter how much later it is
-				// read.
-				elapsed = lockSecs - startSecs;
+				// Once locked, elapsed is frozen at the lock moment (or the pause moment, if locked
+				// while paused) no matter how much later it is read.
+				elapsed = (isPaused ? pauseSecs : lockSecs) - startSecs;
+			} else if (isPaused) {
+				// While paused, elapsed is frozen at the pause moment.
+				elapsed = pauseSecs - startSecs;
 			} else {
 				// Elapsed is measured from startSecs, so shifting startSecs forward (unpause) or
 				// back (resume) is what removes paused time or restores saved time.
