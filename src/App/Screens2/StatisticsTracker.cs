@@ -126,10 +126,10 @@ public void RecordScoreSubmitted(Solitaire.Core.GenClass.GameCode game, int scor
 private StatisticsTracker.FileDataGame GetGameData(Solitaire.Core.GenClass.GameCode game, out bool added) { added = false; if (game == 0) { global::Core.Diagnostics2.e(global::Resources.StringTable.ajG()); return null; } if (data.Games.ContainsKey(game)) { if (data.Games[game] == null) { global::Core.Diagnostics2.e(global::Resources.StringTable.aMY() + game.ToString() + global::Resources.StringTable.KT()); data.Games[game] = new StatisticsTracker.FileDataGame(); } return data.Games[game]; } else {
 added = true; data.Games.Add(game, new StatisticsTracker.FileDataGame()); return data.Games[game]; } }
 /// <summary>
-/// Runs only on retina devices, the ones where the share task is never registered. A zero count
+/// Runs only on non-retina devices, the ones where the share task is registered. A zero count
 /// returns before marking data dirty.
 /// </summary>
-public void UpdateSharesDone(bool notify) { if (!App.Toolkit.DeviceProfile.IsRetina()) { return; } if (!this.EnsureData()) { return; } App.Sessions.ContactBook contacts; contacts = new App.Sessions.ContactBook(screen, controller.GetHost().loadingIndicator); data.NumSharesDone = contacts.CountVerified(); if (data.NumSharesDone == 0) { return; } if (notify) { this.MarkDirty(); tasks.UpdateTasks(); } }
+public void UpdateSharesDone(bool notify) { if (App.Toolkit.DeviceProfile.IsRetina()) { return; } if (!this.EnsureData()) { return; } App.Sessions.ContactBook contacts; contacts = new App.Sessions.ContactBook(screen, controller.GetHost().loadingIndicator); data.NumSharesDone = contacts.CountVerified(); if (data.NumSharesDone == 0) { return; } if (notify) { this.MarkDirty(); tasks.UpdateTasks(); } }
 private void OnUnlockCheck(out bool showPopups) { showPopups = controller.GetUserOptions(false).Misc.ShowAwardsPopups;
 // Every registered task is fed its counter; the tally is checked against the tracker's count to
 // catch a task added in one place and not the other.
