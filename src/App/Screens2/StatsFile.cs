@@ -231,12 +231,12 @@ private bool WriteRecord ( StorageFile file, [In][TrackedAttribute] ref StatsRec
 * /**/
 internal bool AppendRecord ( GameDate date, bool win, int sec )
 {
-	// Duration comes from the profile's deciseconds multiplied by 10, not from sec. For example,
-	// 125 deciseconds are stored as 1250.
+	// Duration is the profile's deciseconds converted to seconds, not taken from sec. For example,
+	// 125 deciseconds are stored as 12.
 	StatsRecord record = new StatsRecord()
 	  { Date = date,
 	    Result = (sbyte)( win ? 1 : 0 ),
-	    Duration = game.GetUserProfile(false).F().GameTimeDeciSecs * 10,
+	    Duration = game.GetUserProfile(false).F().GameTimeDeciSecs / 10,
 	    Tag = this.GetPlayerTag() };
 
 	int? size = BinaryHelper.a ( record );
@@ -344,7 +344,7 @@ internal void ReplaceFile ()
 	if ( !fc_to.OpenTextReader ( fileNameOld, true ) )
 	{
 		Diagnostics2.e ( StringTable.vx() + fileNameOld + StringTable.Text174() );
-		StorageFile.DeleteFile ( fileNameOld, true );
+		StorageFile.MoveFile ( fileNameOld, fileName );
 		return;
 	}
 
@@ -354,16 +354,23 @@ internal void ReplaceFile ()
 	{
 		Diagnostics2.e ( StringTable.vx() + fileName + StringTable.Text174() );
 		fc_to.Close();
-		StorageFile.DeleteFile ( fileNameOld, true );
+		if ( StorageFile.FileExists ( fileName, false ) )
+			StorageFile.DeleteFile ( fileName, true );
+		StorageFile.MoveFile ( fileNameOld, fileName );
 		return;
 	}
 
 
+	bool copied = false;
 	if ( !this.ReadHeader ( fc_to ).HasValue )
 		Diagnostics2.c ( (Diagnostics2.LogEntry)null );
 	else if ( !this.WriteHeader ( fc_from ) )
 	{
-		;
+		fc_from.Close();
+		fc_to.Close();
+		StorageFile.DeleteFile ( fileName, true );
+		StorageFile.MoveFile ( fileNameOld, fileName );
+		return;
 	}
 	else   // read game per game, row per row...
 	{
@@ -376,6 +383,7 @@ internal void ReplaceFile ()
 			if ( record == null )
 			{
 				Diagnostics2.e ( StringTable.Text160() );
+				copied = end;
 				break;
 			}
 
@@ -392,12 +400,22 @@ internal void ReplaceFile ()
 			// Checked after the record is handled, because ReadRecord treats an empty stream as an
 			// error rather than as the end.
 			if ( fc_to.IsEndOfStream() )
+			{
 				more = false;
+				copied = true;
+			}
 		}
 	}
 
 	fc_from.Close();
 	fc_to.Close();
+	if ( !copied )
+	{
+		// Copy incomplete: put the original file back.
+		StorageFile.DeleteFile ( fileName, true );
+		StorageFile.MoveFile ( fileNameOld, fileName );
+		return;
+	}
 	StorageFile.DeleteFile ( fileNameOld, true );
 }
 
