@@ -704,6 +704,7 @@ namespace App.Sessions
                 {
                     _panLookFrom = LookFrom;
                     _panLookAt = LookAt;
+                    _panStart = worldPosition;
                     _panPrimed = true;
                     return;
                 }
