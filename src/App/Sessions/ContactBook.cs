@@ -33,8 +33,8 @@ namespace App.Sessions {
 		public void Start(bool hasInternetConnectivity, bool attemptRetrieveDeviceContacts, bool forceNoInternetSearch, ContactBook.StatusCallback callback) {
 			//If we searched before, don't search again
 			if (hasInternetConnectivity && systemContactsRetrieved == true) {
-				// The callback reported here is the one kept from an earlier call. The callback
-				// passed in now is neither stored nor called on this path.
+				// The callback passed in now is stored and reported here.
+				statusCallback = callback;
 				if (statusCallback != null)
 					statusCallback(false);
 				return;
@@ -136,7 +136,7 @@ namespace App.Sessions {
 				LastName = lastName,
 				Email = email,
 
-				SystemEntry = verified
+				Verified = verified
 			});
 
 			if (storeInFile)
@@ -174,8 +174,7 @@ namespace App.Sessions {
 		public int CountVerified() {
 			int c = 0;
 
-			// This counts Verified. AddContact stores its verified argument in SystemEntry, not in
-			// Verified.
+			// This counts Verified. AddContact stores its verified argument in Verified.
 			for (int i=0; i < GetCount(); i++) {
 				if (GetContact(i).Verified)
 					c++;
