@@ -532,6 +532,7 @@ namespace App.Sessions
 
                         if(StorageFile.DirectoryExists(testPath, false))
                         {
+                            currentPath=testPath;
                             success=true;
                         }
                     }
@@ -539,7 +540,14 @@ namespace App.Sessions
                     if(!success)
                     {
                         Diagnostics2.e(StringTable.Gb()+currentPath+StringTable.GC()+root+StringTable.Gc());
-                        SetPath(null);
+                        if(StringUtil.a(path))
+                        {
+                            SetPath(null);
+                        }
+                        else
+                        {
+                            currentPath=root;
+                        }
                         return;
                     }
                 }
@@ -618,7 +626,7 @@ namespace App.Sessions
             }
             else
             {
-                root=null;
+                root=StringTable.Text29();
                 return true;
             }
 
