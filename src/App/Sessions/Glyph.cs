@@ -177,25 +177,28 @@ namespace App.Sessions
                 Matrix scaleMatrix = Matrix.CreateScale(scale);
                 local = Matrix.Multiply(scaleMatrix, local);
             }
-            world = Matrix.Multiply(layout.transform, local);
+            world = Matrix.Multiply(local, layout.transform);
         }
 
         public void Apply()
         {
             // Flags are cleared every call so effects from tracks that left the window stop. The
-            // matrix is rebuilt only when a rotation, scale or shake track applied.
+            // matrix is rebuilt when a rotation, scale or shake track applied or one stopped.
             bool changed = false;
             if (hasShake)
             {
                 hasShake = false;
+                changed = true;
             }
             if (hasRotation)
             {
                 hasRotation = false;
+                changed = true;
             }
             if (hasScale)
             {
                 hasScale = false;
+                changed = true;
             }
             if (hasColour)
             {
@@ -247,10 +250,6 @@ namespace App.Sessions
                     if (track.RotationUseCurve)
                     {
                         angle = weight * track.RotationAmount + track.RotationOffset;
-                        if (track.RotationScaleWithSize)
-                        {
-                            angle *= track.Scale;
-                        }
                     }
                     if (track.RotationUseSecondary)
                     {
