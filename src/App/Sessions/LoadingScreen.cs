@@ -161,21 +161,32 @@ namespace App.Sessions
 			{
 				return false;
 			}
-			// Unused slots keep their previous value: the constructor's default or a path from an
-			// earlier Show. ApplyLayout and LoadAssets decide on the quadrant layout from
-			// pictureFiles[1].
+			// Unused slots are cleared to null. ApplyLayout and LoadAssets decide on the quadrant
+			// layout from pictureFiles[1].
 			pictureFiles[0] = picture;
 			if (StringUtil.a(picture2))
 			{
 				pictureFiles[1] = picture2;
 			}
+			else
+			{
+				pictureFiles[1] = null;
+			}
 			if (StringUtil.a(picture3))
 			{
 				pictureFiles[2] = picture3;
 			}
+			else
+			{
+				pictureFiles[2] = null;
+			}
 			if (StringUtil.a(picture4))
 			{
 				pictureFiles[3] = picture4;
+			}
+			else
+			{
+				pictureFiles[3] = null;
 			}
 			logoFile = logoPath;
 			if (StringUtil.a(backgroundPath))
@@ -561,8 +572,7 @@ namespace App.Sessions
 			else if (phase == 2)
 			{
 				// With a predicate, the hold ends when it returns true for the elapsed hold
-				// seconds and userData. Without one, only the hold timer is restarted every 2
-				// seconds.
+				// seconds and userData. Without one, the hold ends after 2 seconds.
 				if (holdPredicate != null)
 				{
 					if (holdPredicate(device.NX - phaseStartTime, userData))
@@ -573,6 +583,7 @@ namespace App.Sessions
 				}
 				else if (device.NX >= phaseStartTime + 2.0)
 				{
+					phase = 3;
 					phaseStartTime = device.NX;
 				}
 			}
