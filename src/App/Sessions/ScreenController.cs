@@ -128,7 +128,7 @@ public class ScreenController {
       return this.GetText(TextKey.SecondaryLabel);
     }
     if (StringUtil.A(key, StringTable.Qa())) {
-      return this.GetText(TextKey.TextKey12);
+      return this.GetText(TextKey.TertiaryLabel);
     }
     if (StringUtil.A(key, StringTable.QB())) {
       return this.GetText(TextKey.ButtonLabel);
