@@ -872,14 +872,25 @@ namespace App.Sessions
 				fileData.TaskIDs[i] = (uint)this.tasks[i].Id;
 				fileData.Levels[i] = (sbyte)this.tasks[i].Status;
 			}
+			TaskTracker.FileData previous = null;
 			if (StorageFile.FileExists(path, false))
 			{
+				bool readOk;
+				previous = (this.store != null) ? this.store.LoadSerialized<TaskTracker.FileData>(path, out readOk) : StorageFile.ReadJsonChecked<TaskTracker.FileData>(path, out readOk);
+				if (!readOk)
+				{
+					previous = null;
+				}
 				StorageFile.DeleteFile(path, true);
 			}
 			if (this.store != null)
 			{
 				if (!await this.store.SaveSerializedAsync<TaskTracker.FileData>(path, fileData))
 				{
+					if (previous != null)
+					{
+						await this.store.SaveSerializedAsync<TaskTracker.FileData>(path, previous);
+					}
 					return false;
 				}
 			}
@@ -888,6 +899,10 @@ namespace App.Sessions
 				Diagnostics2.e(StringTable.aRR());
 				if (!StorageFile.WriteJson<TaskTracker.FileData>(path, fileData))
 				{
+					if (previous != null)
+					{
+						StorageFile.WriteJson<TaskTracker.FileData>(path, previous);
+					}
 					return false;
 				}
 			}
