@@ -128,6 +128,7 @@ namespace App.Sessions
 		private bool savedState;
 		private bool textureApplied;
 		private DateTime? nextErrorLogTime;
+		private DeviceProfile.biq scaleHandler;
 
 		private readonly Vector2 origin = Vector2.Zero;
 		public TextOptions Options = new TextOptions (StringTable.Text29 ());
@@ -159,7 +160,8 @@ namespace App.Sessions
 
 			Reset ();
 
-			device.A (new DeviceProfile.biq (OnScaleChanged));
+			scaleHandler = MakeScaleHandler (this);
+			device.A (scaleHandler);
 		}
 		public TextBlock (DeviceProfile a, TextOptions b)
 		{
@@ -170,8 +172,10 @@ namespace App.Sessions
 			Reset ();
 
 			Options = b;
+			UpdateScales ();
 
-			device.A (new DeviceProfile.biq (OnScaleChanged));
+			scaleHandler = MakeScaleHandler (this);
+			device.A (scaleHandler);
 		}
 
 		~TextBlock ()
@@ -179,7 +183,7 @@ namespace App.Sessions
 			// The finalizer unregisters the scale-change callback so the device no longer holds a
 			// delegate to this object.
 			Release ();
-			device.a (new DeviceProfile.biq (OnScaleChanged));
+			device.a (scaleHandler);
 		}
 
 		private void Reset ()
@@ -285,6 +289,7 @@ namespace App.Sessions
 			BuildGlyphWidths ();
 
 			if (DynamicFont != null) {
+				maxGlyphHeight = 0;
 				UpdateLineHeight (Options.Size);
 			}
 
@@ -309,6 +314,17 @@ namespace App.Sessions
 		private void OnScaleChanged ()
 		{
 			UpdateScales ();
+		}
+
+		private static DeviceProfile.biq MakeScaleHandler (TextBlock owner)
+		{
+			var weak = new WeakReference<TextBlock> (owner);
+			return new DeviceProfile.biq (() => {
+				TextBlock target;
+				if (weak.TryGetTarget (out target)) {
+					target.OnScaleChanged ();
+				}
+			});
 		}
 
 		private bool BuildGlyphWidths ()
@@ -508,6 +524,7 @@ namespace App.Sessions
 		{
 			hasUserScale = false;
 			userScale = new Vector2 (1f, 1f);
+			UpdateScales ();
 		}
 		public void SetScale (float x, float y)
 		{
@@ -553,6 +570,7 @@ namespace App.Sessions
 			if (scale == null) {
 				hasUserScale = false;
 				userScale = new Vector2 (1f, 1f);
+				UpdateScales ();
 			} else {
 				SetDpiScale (scale.Value.X, scale.Value.Y);
 			}
