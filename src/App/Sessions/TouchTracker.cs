@@ -90,7 +90,9 @@ public class TouchTracker {
     TouchSlot touch = slots[(int)slot];
     touch.isActive = false;
     touch.isLocked = false;
-    touch.isCancelled = false;
+    if (activeSlot != slot) {
+      touch.isCancelled = false;
+    }
   }
 
   public TouchSlot GetActiveTouch() {
