@@ -785,6 +785,8 @@ namespace App.Sessions
 
 			data.ExtraData = UserToSave.ExtraData;
 
+			bool existedBefore = StorageFile.FileExistsAt(null, profilePath, false);
+
 			bool saved = true;
 
 			if (storeMode > 0)
@@ -804,9 +806,12 @@ namespace App.Sessions
 
 			if (!saved)
 			{
-				// The target path is deleted after a failed write, so no partly written file is
-				// left for the next load.
-				StorageFile.DeleteFile(profilePath, true);
+				// The target path is deleted after a failed write of a new file, so no partly
+				// written file is left for the next load. An existing file is kept.
+				if (!existedBefore)
+				{
+					StorageFile.DeleteFile(profilePath, true);
+				}
 
 				return false;
 			}
