@@ -103,7 +103,7 @@ namespace App.Toolkit
 
 		/// <summary>
 		/// Runs on a pool thread. After cancelling, the completion event sees IsDone already set
-		/// and returns early, which leaves IsTimedOut false.
+		/// and returns early, so IsTimedOut is set here.
 		/// </summary>
 		private void OnTimeout(object state)
 		{
@@ -111,6 +111,7 @@ namespace App.Toolkit
 			if (!IsDone)
 			{
 				CancelAsync();
+				IsTimedOut = true;
 				MarkFinished(stopTimer: false);
 			}
 		}
