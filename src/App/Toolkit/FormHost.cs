@@ -172,14 +172,14 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// The finaliser only tears the form down if Show succeeded, so a host that was never shown
+		/// The finaliser only drops the form reference if Show succeeded, so a host that was never shown
 		/// does nothing here.
 		/// </summary>
 		~FormHost()
 		{
 			if (isCreated)
 			{
-				Dispose();
+				form = null;
 			}
 			isCreated = false;
 		}
@@ -387,6 +387,7 @@ namespace App.Toolkit
 				Core.Diagnostics2.e(Resources.StringTable.yG());
 				return false;
 			}
+			isCreated = false;
 			return true;
 		}
 
@@ -889,7 +890,7 @@ namespace App.Toolkit
 					timer.Stop();
 					timer = null;
 				}
-				if (timeoutCallback != null)
+				if (timeoutCallback != null && timeoutSeconds > 0d)
 				{
 					timer = new System.Windows.Forms.Timer
 					{
