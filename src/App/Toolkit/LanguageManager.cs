@@ -762,14 +762,12 @@ namespace App.Toolkit
                         }
                         // new position
                         position = end + 1;
-                        // The first marker character is cut out of the cell text. The start of the
-                        // next cell is also moved one further.
+                        // The first marker character is cut out of the cell text.
                         int markIndex = text.IndexOf(StringTable.Text2704());
                         if (markIndex >= 0)
                         {
                             text = text.Substring(0, markIndex)
                                 + text.Substring(markIndex + 1);
-                            position++;
                         }
                         // Cell text is trimmed of spaces only. A blank cell is rejected by
                         // SetPhrase, leaving a holder with no phrase in the list.
@@ -831,12 +829,12 @@ namespace App.Toolkit
 
         /// <summary>
         /// Returns true for the first listed value and false for four others. Every other value,
-        /// including null for a bad index, counts as left-to-right. The test uses the stored author
+        /// including null for a bad index, counts as left-to-right. The test uses the stored code
         /// field.
         /// </summary>
         public static bool IsLeftToRight(int i)
         {
-            string s = LanguageManager.GetLanguageAuthor(i);
+            string s = LanguageManager.GetLanguageCode(i);
             if (StringUtil.AreEqual(s, StringTable.Text1653()))
             {
                 return true;
