@@ -65,6 +65,7 @@ namespace App.Toolkit
 
 		~StorageFile()
 		{
+			this._writer = null;
 			this.Close();
 		}
 		#endregion
@@ -947,18 +948,18 @@ namespace App.Toolkit
 		{
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				return StorageFile.ReadAllLinesFromFile(fileName);
+				return StorageFile.ReadAllLinesFromPackage(fileName);
 			}
-			return StorageFile.ReadAllLinesFromPackage(fileName);
+			return StorageFile.ReadAllLinesFromFile(fileName);
 		}
 		#region ReadAllLinesAsync
 		public static async System.Threading.Tasks.Task<System.String[]> ReadAllLinesAsync(System.String fileName)
 		{
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				return await StorageFile.ReadAllLinesFromFileAsync(fileName);
+				return await StorageFile.ReadAllLinesFromPackageAsync(fileName);
 			}
-			return await StorageFile.ReadAllLinesFromPackageAsync(fileName);
+			return await StorageFile.ReadAllLinesFromFileAsync(fileName);
 		}
 		#endregion
 		public static System.String[] ReadAllLinesFromFile(System.String fileName)
@@ -989,7 +990,17 @@ namespace App.Toolkit
 		{
 			try
 			{
-				return System.IO.File.ReadAllLines(fileName);
+				using (var stream = TitleContainer.OpenStream(fileName))
+				using (var reader = new System.IO.StreamReader(stream))
+				{
+					var lines = new System.Collections.Generic.List<System.String>();
+					System.String line;
+					while ((line = reader.ReadLine()) != null)
+					{
+						lines.Add(line);
+					}
+					return lines.ToArray();
+				}
 			}
 			catch (System.Exception ex)
 			{
@@ -1001,7 +1012,17 @@ namespace App.Toolkit
 		{
 			try
 			{
-				return await Engine.FileEx.ReadAllLinesAsync(fileName);
+				using (var stream = TitleContainer.OpenStream(fileName))
+				using (var reader = new System.IO.StreamReader(stream))
+				{
+					var lines = new System.Collections.Generic.List<System.String>();
+					System.String line;
+					while ((line = await reader.ReadLineAsync()) != null)
+					{
+						lines.Add(line);
+					}
+					return lines.ToArray();
+				}
 			}
 			catch (System.Exception ex)
 			{
