@@ -150,6 +150,8 @@ namespace CardsCore
             }
 
             int suffixLength = StageTitles[CurrentSlotIndex].Length;
+            if (fileName.Length < 4 + suffixLength)
+                return false;
             // Takes the stage title's length plus the extension, so StartsWith succeeds only when
             // the stage title sits directly before the extension.
             ending = fileName.Substring(fileName.Length - 4 - suffixLength);
