@@ -365,6 +365,10 @@ namespace Core {
 						Log.Exception(ex, (string)null);
 						result = 0;
 					}
+					if(result == 0) {
+						reader.Close();
+						return false;
+					}
 				}
 				// A result of 2 means ParseLine has just filled the buffers of CurrentPart. The
 				// code below finishes that part and moves on to the next.
@@ -595,6 +599,7 @@ namespace Core {
 			NormalIndex = 0;
 			FaceIndex = 0;
 			MaterialRefIndex = 0;
+			HasUVs = false;
 			// When ResetMaterials is false, Materials and the mesh arrays carry over into the next
 			// part. SetKeepMaterials stores its argument in ResetMaterials as given.
 			if(!ResetMaterials) {
@@ -1559,12 +1564,13 @@ namespace Core {
 				for(x = 0; x < positions.Length; x++) {
 					positions[x] = Vector3.Transform(positions[x], tGroup);
 				}
-				// Only M12, M13 and M14 of the combined matrix are cleared before it is applied to
-				// the normals. The other entries are left as they are. The normals are
-				// renormalized just below, so any change of length from the matrix is removed.
-				tGroup.M12 = 0;
-				tGroup.M13 = 0;
-				tGroup.M14 = 0;
+				// Only the translation entries M41, M42 and M43 of the combined matrix are cleared
+				// before it is applied to the normals. The other entries are left as they are. The
+				// normals are renormalized just below, so any change of length from the matrix is
+				// removed.
+				tGroup.M41 = 0;
+				tGroup.M42 = 0;
+				tGroup.M43 = 0;
 				for(x = 0; x < normals.Length; x++) {
 					normals[x] = Vector3.Transform(normals[x], tGroup);
 					normals[x].Normalize();
