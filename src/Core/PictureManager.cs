@@ -2038,17 +2038,17 @@ namespace Core
                         alphaScale *= 1 - (float)((fadeInEnd - this.host.NX) / alphaState.fadeInTimes[state.cycleIndex]);
                     }
                 }
-                if (alphaState.holdTimes[state.cycleIndex] > 0)
+                if (alphaState.fadeOutTimes[state.cycleIndex] > 0)
                 {
-                    // The fade out window begins holdTime before the end section, so the hold
-                    // value is used as the length of the fade out ramp.
-                    double fadeOutStart = state.lastChangeTime + alphaState.totalTimes[state.cycleIndex] - alphaState.endTimes[state.cycleIndex] - alphaState.holdTimes[state.cycleIndex];
+                    // The fade out window begins fadeOutTime before the end section, so the fade
+                    // out value is used as the length of the fade out ramp.
+                    double fadeOutStart = state.lastChangeTime + alphaState.totalTimes[state.cycleIndex] - alphaState.endTimes[state.cycleIndex] - alphaState.fadeOutTimes[state.cycleIndex];
 
                     if (this.host.NX >= fadeOutStart)
                     {
                         // Past the window the factor drops below 0; the end section below usually
                         // takes over by then and forces 0.
-                        alphaScale *= 1 - (float)((this.host.NX - fadeOutStart) / alphaState.holdTimes[state.cycleIndex]);
+                        alphaScale *= 1 - (float)((this.host.NX - fadeOutStart) / alphaState.fadeOutTimes[state.cycleIndex]);
                     }
                 }
                 if (alphaState.endTimes[state.cycleIndex] > 0)
@@ -2188,13 +2188,13 @@ namespace Core
                 // The angle is stored in degrees and converted with 0.017453292 (pi / 180). It is
                 // negated so positive angles turn clockwise on screen.
                 Matrix rotationMatrix = Matrix.CreateRotationZ(-rotateState.angle * 0.017453292f);
-                world = Matrix.Multiply(world, rotationMatrix);
+                world = Matrix.Multiply(rotationMatrix, world);
             }
 
-            // The scale comes after translation and rotation in this product, so the unit quad
+            // The scale comes before rotation and translation in this product, so the unit quad
             // drawn at -0.5..0.5 is scaled to the area size first, which keeps rotation about the
             // centre without stretching.
-            world = Matrix.Multiply(world, scale);
+            world = Matrix.Multiply(scale, world);
 
             #endregion
 
