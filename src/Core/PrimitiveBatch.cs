@@ -619,6 +619,8 @@ namespace Core
                         break;
                 }
 
+                try
+                {
                 // Applied after the texture is bound and before any pass, so every pass sees that
                 // state.
                 animator.ApplyState();
@@ -671,6 +673,9 @@ namespace Core
                     }
                 }
 
+                }
+                finally
+                {
                 // Undoes the setup above, layout by layout. EndTexture runs only where
                 // BeginTexture did.
                 switch (typeMode)
@@ -704,11 +709,12 @@ namespace Core
                     default:
                         break;
                 }
+                }
             }
             catch (Exception exception)
             {
-                // An exception inside the passes is only logged, and it skips the restore block
-                // above. Lighting and the bound texture can stay as set.
+                // An exception inside the passes is only logged; the restore block above still
+                // runs, so lighting and the bound texture are returned as set up.
                 Diagnostics2.LogException(exception, (string)null);
             }
         }
