@@ -49,9 +49,8 @@ namespace Core
         /// <returns>null if there is no folder</returns>
         public static string GetDocumentsPath(bool logErrors = true)
         {
-            // This folder is withheld when the device check fails, the same as an unsupported
-            // platform.
-            if (!App.Toolkit.DeviceProfile.HasAudio())
+            // This folder is withheld on an unsupported platform.
+            if (!App.Toolkit.DeviceProfile.IsSupported())
             {
                 Diagnostics2.PlatformNotSupported(null);
                 return null;
@@ -88,7 +87,7 @@ namespace Core
         /// <returns>null if there is no folder</returns>
         public static string GetEnvironmentPath(bool logErrors = true)
         {
-            if (!App.Toolkit.DeviceProfile.IsOnline())
+            if (!App.Toolkit.DeviceProfile.IsSupported())
             {
                 Diagnostics2.PlatformNotSupported(null);
                 return null;
