@@ -810,7 +810,7 @@ namespace Solitaire.Core
 
 		public bool DealTableauFaceUp(int from, int to, sbyte option)
 		{
-			return DealCards(true, true);
+			return DealCards(false, true);
 		}
 
 		/// <summary>
