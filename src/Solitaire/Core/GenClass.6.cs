@@ -24,7 +24,7 @@ namespace Solitaire.Core
 			if (CurrentGame.Vars.FoundationRank > 0)
 				lowestRank = CurrentGame.Vars.FoundationRank;
 			else
-				lowestRank = Rank.AceLow;
+				lowestRank = CurrentGame.Vars.AcesHigh ? Rank.Two : Rank.AceLow;
 
 			// Without wrapping, the lowest rank in play has nothing below it. When a foundation
 			// start rank is set, that rank is the lowest instead of the low ace.
@@ -53,7 +53,7 @@ namespace Solitaire.Core
 			if (CurrentGame.Vars.FoundationRank > 0)
 				lowestRank = CurrentGame.Vars.FoundationRank;
 			else
-				lowestRank = Rank.AceLow;
+				lowestRank = CurrentGame.Vars.AcesHigh ? Rank.Two : Rank.AceLow;
 
 			// Here the bound is tested on the target rank, not on the source rank, so nothing can
 			// step up onto the lowest rank unless ranks wrap.
