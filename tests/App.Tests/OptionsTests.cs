@@ -249,6 +249,62 @@ namespace App.Tests
             }
         }
 
+        // The play page is signalled again and again: the fifth arrow keeps the width the
+        // game's column count gives, instead of shrinking on each signal.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void PlayPageArrowKeepsItsWidthWhenSignalledAgain()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                TestGame.NewGame(controller, 9u);
+                PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                Assert.True(controller.GetTable(false).BuildScreen(play));
+                play.A((object)null);
+                float width = play.FifthArrow.GetWidth();
+                play.A((object)null);
+                Assert.Equal(width, play.FifthArrow.GetWidth());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
+        // A seed is entered on the play page (its seed box) and the confirmation is closed
+        // without the player confirming it (as turning the device closes any prompt): the game
+        // in play stays.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void SeedPromptClosedUnconfirmedKeepsTheGame()
+        {
+            App.Screens.GameScreen host;
+            App.Sessions.UserProfile profile;
+            App.Screens2.GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 9u);
+                string before = TestGame.Position(game);
+                GuiManager gui = controller.GetTable(false);
+                PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                Assert.True(gui.BuildScreen(play));
+                Assert.True(play.A(play.FooterCheckBox, null));
+                gui.GetPrompt().Field.SetText("12");
+                gui.ClosePrompt(GuiManager.PromptResult.Confirm);
+                Assert.True(gui.HasPrompt());
+                gui.ClosePrompt();
+
+                Assert.Equal(before, TestGame.Position(game));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The main menu window's help button, clicked, opens the about screen, which shows the
         // program's edition (its version line is a format key: a hidden string).
         [Fact]
