@@ -62,6 +62,37 @@ namespace App.Tests
             Assert.Equal(!shown, controller.GetUserOptions(false).Misc.ShowScore);
             TestGame.Finish(host);
         }
+
+        /// <summary>
+        /// A recorded game's time goes into the statistics file in seconds, as the graphs read it:
+        /// a game of 123.4 seconds shows as 123 on today's time.
+        /// </summary>
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void RecordedGameTimeIsReadBackInSeconds()
+        {
+            App.Screens.GameScreen host;
+            App.Screens2.GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                App.Screens2.StatsRecorder stats = (App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", TestGame.Any).Invoke(controller, null);
+                stats.DeleteSaved();
+                controller.GetScoreTracker().Restore(1234, 1, 0);
+
+                stats.ApplyResult(true, false);
+                stats.LoadStats();
+                object[] entry = new object[] { game.CurrentGameIndex, 0, 0, 0, 0 };
+                typeof(App.Screens2.StatsRecorder).GetMethod("GetEntry", TestGame.Any).Invoke(stats, entry);
+
+                Assert.Equal(1, (int)entry[2]);
+                Assert.Equal(123, (int)entry[4]);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 
     [Collection("Graphics")]
@@ -203,6 +234,38 @@ namespace App.Tests
             }
         }
 
+        // A paused game's clock stands still: frames played while the pause panel is up add no
+        // time.
+        [Fact]
+        public void PausedGameKeepsItsTime()
+        {
+            GameScreen host;
+            UserProfile profile;
+            GameController controller = TestGame.Start(out host, out profile);
+            try
+            {
+                TestGame.NewGame(controller, 5u);
+                controller.GetScoreTracker().Resume();
+                for (int i = 0; i < 30; i++)
+                    host.RunOneFrame();
+                controller.GetScoreTracker().Pause(true);
+                int time = controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs;
+
+                for (int i = 0; i < 30; i++)
+                {
+                    host.RunOneFrame();
+                    controller.UpdateInput();
+                }
+                controller.GetScoreTracker().UpdateClock(true);
+
+                Assert.Equal(time, controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // A new deal leaves the play clock waiting; the first move starts it.
         [Fact]
         public void TheFirstMoveStartsTheClock()
@@ -290,6 +353,31 @@ namespace App.Tests
         }
 
         // A second press of the hint key shows another move, not the same one again.
+        // An arrow key pressed and let go (a key command as the input router hands it on, once
+        // down and once up) moves the keyboard place one step, on the press.
+        [Fact]
+        public void ArrowKeyPressAndReleaseMovesOnce()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                GenClass game = TestGame.NewGame(controller, 3u);
+                game.CurrentPlace = 203;
+
+                controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, GameCommand.Right));
+                short pressed = game.CurrentPlace;
+                controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, false, GameCommand.Right));
+
+                Assert.NotEqual((short)203, pressed);
+                Assert.Equal(pressed, game.CurrentPlace);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         [Fact]
         public void SecondHintPressShowsTheNextMove()
         {
