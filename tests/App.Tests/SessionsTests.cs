@@ -80,6 +80,38 @@ namespace App.Tests
         }
 
         [Fact]
+        public void FailedSaveKeepsTheStoredProfile()
+        {
+            using (Core.DeviceProfile device = NewDevice())
+            {
+                ScreenController screens = new ScreenController(device, null, 7.84f, null);
+                ProfileStorage profiles = new ProfileStorage(device, screens, 7f, 2, Store, null, null, null, null, null, null);
+                string name = UniqueName("Keeper");
+
+                UserProfile created = profiles.CreateProfile(name, name, "GB");
+                Assert.NotNull(created);
+                System.Collections.Generic.List<object> loop = new System.Collections.Generic.List<object>();
+                loop.Add(loop);
+                created.ExtraData = loop;
+
+                Assert.False(profiles.SaveProfile(created, false, true));
+                Assert.True(profiles.ProfileExists(name));
+
+                Assert.True(profiles.DeleteProfile(name, true));
+            }
+        }
+
+        [Fact]
+        public void TitleArtKeyQaResolvesToItsText()
+        {
+            using (Core.DeviceProfile device = NewDevice())
+            {
+                ScreenController screens = new ScreenController(device, null, 7.84f, null);
+                Assert.NotNull(screens.ResolveText(null, StringTable.Qa()));
+            }
+        }
+
+        [Fact]
         public void ProfileNameTheRulesRefuseIsNotCreated()
         {
             using (Core.DeviceProfile device = NewDevice())
