@@ -41,8 +41,8 @@ namespace App.Options
 			{
 				this.updating = true;
 				// Outside the Playing state the bind shows the two table screens and returns
-				// early, leaving updating set to true, so later binds on this instance skip this
-				// check and the invalidate.
+				// early. Showing BetAction binds this same screen again, and that nested bind
+				// clears updating at its end.
 				if (this.game.GetGameState() != GameController.GameState.Playing)
 				{
 					Gui.ShowScreen(TableScreen.CheckAction, null);
@@ -177,7 +177,7 @@ namespace App.Options
 					}
 				}
 			}
-			// Cleared only on paths that reach the end; the early return above leaves it set.
+			// Cleared on paths that reach the end; the nested bind clears it before the early return.
 			this.updating = false;
 		}
 		/// <summary>
