@@ -9,7 +9,7 @@ namespace CardsCore
 		public delegate void Motion(int slot, CardCategory category);
 
 		/// <summary>
-		/// One animation slot of Cards: the moves it runs and its callbacks. Cards.3 and Cards.4 use
+		/// One animation slot of Cards: the moves it runs and its callbacks. Cards.Dealing.cs and Cards.Animation.cs use
 		/// two names for the same members.
 		/// </summary>
 		public class CardSpriteGroup

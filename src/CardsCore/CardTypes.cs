@@ -78,7 +78,7 @@ namespace CardsCore
 	/// </summary>
 	/// <summary>
 	/// The layout of a deck design: the hidden flag and the symbol chosen for each of the eight
-	/// layers. Cards.6 calls the same fields by other names (Option1..6 and Style for the hidden
+	/// layers. Cards.Style.cs calls the same fields by other names (Option1..6 and Style for the hidden
 	/// flags, SlotNIndex for the symbols, ShadowMode for Extra).
 	/// </summary>
 	public struct CardAttributes

@@ -228,7 +228,7 @@ namespace CardsCore
 		private void SetUndoStacksLimit() { Update(); }
 
 		/// <summary>
-		/// The texture and model settings of Cards.8 back to their start: full-size models, no
+		/// The texture and model settings of Cards.Drawing.cs back to their start: full-size models, no
 		/// compact face sheet and no glow.
 		/// </summary>
 		public void ResetState4()
