@@ -5,7 +5,7 @@ namespace CardsCore
 {
 	/// <summary>
 	/// One card: its face (suit, rank, deck), whether it shows its face, and where it is drawn
-	/// relative to its group. The short names are the ones the obfuscated callers use.
+	/// relative to its group. The short names are the ones other files call it by.
 	/// </summary>
 	public class Card
 	{

@@ -549,7 +549,7 @@ namespace CardsCore
 			return Info.Name + ":" + Info.NumCards.ToString() + "/" + Info.MaxCards.ToString();
 		}
 
-		// Short names used by the obfuscated callers.
+		// Short names other files call these by.
 		public short f() { return Info.NumCards; }
 		/// <summary>Sets how many cards count as in the group, for a check on part of it.</summary>
 		public void c(short count) { Info.NumCards = count; }

@@ -158,7 +158,7 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// Our card and rules classes as their first-commit callers use them.
+    /// Our card and rules classes as other files call them.
     /// </summary>
     [Collection("Graphics")]
     public class RulesTests
@@ -306,7 +306,7 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// Short-named members of our own classes as their first-commit callers use them.
+    /// Members of our own classes under the short names other files call them by.
     /// </summary>
     [Collection("Graphics")]
     public class AutoplayFrameTests

@@ -93,7 +93,7 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// The engine classes (Core, Engine) as their first-commit callers use them.
+    /// The engine classes (Core, Engine) as other files call them.
     /// </summary>
     [Collection("Graphics")]
     public class HostInputTests
@@ -230,7 +230,7 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// The host's short-named members as their first-commit callers use them.
+    /// The host's members under the short names other files call them by.
     /// </summary>
     [Collection("Graphics")]
     public class HostAliasTests

@@ -104,7 +104,7 @@ namespace App.Tests
         }
 
         // A game of Twenty is played with the pointer on the table. The program has no recorder
-        // (ReplayController's recording members are empty in the first commit), so the moves are
+        // (ReplayController only reads replay files), so the moves are
         // written here in the packed records the replay reader maps: the pointer's place, then
         // the press or release there (the second press as a selection of one card). The videos screen plays the file as it plays a listed video
         // (its folder scan can't list key-named files, so the entry is the one GameFileList

@@ -345,7 +345,7 @@ namespace App.Tests
     }
 
     /// <summary>
-    /// Members the first-commit callers reach under their short or other names.
+    /// Members under the short or other names other files call them by.
     /// </summary>
     [Collection("Graphics")]
     public class ToolkitAliasTests

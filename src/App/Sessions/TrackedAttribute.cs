@@ -3,7 +3,7 @@ using System;
 namespace App.Sessions
 {
     /// <summary>
-    /// Marks a read-only reference parameter: `[In][Tracked] ref T` is how the decompiler wrote
+    /// Marks a read-only reference parameter: `[In][Tracked] ref T` stands for
     /// an `in T` parameter.
     /// </summary>
     [AttributeUsage(AttributeTargets.Parameter)]
