@@ -354,7 +354,7 @@ namespace App.Toolkit
 			}
 			try
 			{
-				App.Sessions.C.A(text);
+				TextCopy.ClipboardService.SetText(text);
 				return true;
 			}
 			catch (System.Exception eObj)
@@ -373,7 +373,7 @@ namespace App.Toolkit
 			string response;
 			try
 			{
-				response = App.Sessions.B.a();
+				response = TextCopy.ClipboardService.GetText();
 			}
 			catch (System.Exception eObj)
 			{
