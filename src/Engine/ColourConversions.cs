@@ -13,28 +13,3 @@ namespace Engine
         }
     }
 }
-
-namespace App.Sessions
-{
-    /// <summary>
-    /// Makes XNA colours from channels 0 to 1.
-    /// </summary>
-    public static class XnaColourFactory
-    {
-        public static Color Create(float r, float g, float b)
-        {
-            return new Color(r, g, b);
-        }
-    }
-
-    /// <summary>
-    /// The engine's colour with alpha as an XNA colour.
-    /// </summary>
-    public static class X
-    {
-        public static Color A(Engine.ColourRGBA colour)
-        {
-            return new Color(colour.R, colour.G, colour.B, colour.Alpha);
-        }
-    }
-}

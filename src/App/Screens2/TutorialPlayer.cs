@@ -1751,7 +1751,7 @@ public void Draw()
 
 		if (hint.PointCount > 1)
 			{
-			Color quadColour = App.Sessions.X.A(colour);
+			Color quadColour = new Color(colour.R, colour.G, colour.B, colour.Alpha);
 			controller.GetHost().No.aO();
 			// The segments draw from PointCount − 1 quads. Texture X ranges pick the tail
 			// (0–0.125), the body (0.125–0.25) and the head (0.25–0.5) of the arrow texture.

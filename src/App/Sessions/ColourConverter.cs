@@ -5,7 +5,7 @@ namespace App.Sessions
 	{
 	    ///<summary>Creates a color.</summary>
 	    public static Microsoft.Xna.Framework.Color ToColor( this Engine.ColourRGB colour )
-        {	return XnaColourFactory.Create( colour.R, colour.G, colour.B );	}
+        {	return new Microsoft.Xna.Framework.Color( colour.R, colour.G, colour.B );	}
 	    ///<summary>Creates a color.</summary>
 	    public static Engine.ColourRGBA ToColourRGBA( this Engine.ColourRGB colour )
         {	return new Engine.ColourRGBA( colour.R, colour.G, colour.B, 1.0f );	}
