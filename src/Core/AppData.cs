@@ -1,4 +1,3 @@
-using VertexBuffer = Core.PrimitiveBatch;
 #region Using Statements
 using System;
 using System.Threading;
@@ -849,7 +848,7 @@ namespace Core {
 
         public struct MeshBuffers
         {
-            public VertexBuffer Buffer;
+            public PrimitiveBatch Buffer;
         }
 
         public delegate string NameResolver(ModelLoader loader, int index, string name, string path);
@@ -1215,7 +1214,7 @@ namespace Core {
 					// buffer index but missing either falls through to the untextured kind below.
 					if(part.BufferIndex >= 0 && part.Material != null && part.TexCoords != null) {
 
-						entry.Buffer = new VertexBuffer(this.Host, VertexBuffer.BufferKind.axX, (short)part.VertexCount, part.Material);
+						entry.Buffer = new PrimitiveBatch(this.Host, PrimitiveBatch.BufferKind.axX, (short)part.VertexCount, part.Material);
 
 
 						for(int vertex = 0; vertex < part.VertexCount; vertex++) {
@@ -1254,7 +1253,7 @@ namespace Core {
 
 					if(part.BufferIndex >= 0) {
 
-						entry.Buffer = new VertexBuffer(this.Host, VertexBuffer.BufferKind.axw, (short)part.VertexCount, part.Material);
+						entry.Buffer = new PrimitiveBatch(this.Host, PrimitiveBatch.BufferKind.axw, (short)part.VertexCount, part.Material);
 
 
 						for(int vertex = 0; vertex < part.VertexCount; vertex++) {
