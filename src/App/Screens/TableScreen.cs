@@ -5,7 +5,6 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
-using GamepadController = App.Sessions.RecommendWrapper;
 using HudLayout = App.Options.HudLayout;
 using ScreenRegistry = App.Screens2.MenuPanel;
 using SidePanel = App.Sessions.ChannelHost;
@@ -47,7 +46,7 @@ namespace App.Screens
 		public SidePanel SeatsPanel;
 		public MenuIds RoundController;
 		public DeckController TableRules;
-		public GamepadController Bankroll;
+		public RecommendWrapper Bankroll;
 		public SessionManager SessionTimer;
 		private TableScreen.DefaultHandlers defaultHandlers;
 
@@ -115,7 +114,7 @@ namespace App.Screens
 
 		public SessionManager GetSessionTimer() { Diagnostics2.Assert( SessionTimer != null, "keyboard controller is null" ); return SessionTimer; }
 
-		public GamepadController GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
+		public RecommendWrapper GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
@@ -270,7 +269,7 @@ namespace App.Screens
 			SessionTimer = new SessionManager( this, null, controller.GetHost().loadingIndicator );
 			// The screen's own loading indicator is passed in here, while SessionTimer uses the
 			// host's indicator.
-			Bankroll = new GamepadController( this, SessionTimer,
+			Bankroll = new RecommendWrapper( this, SessionTimer,
 				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
