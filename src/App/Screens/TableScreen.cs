@@ -6,7 +6,6 @@ using App.Toolkit;
 using Core;
 using Resources;
 using HudLayout = App.Options.HudLayout;
-using ScreenRegistry = App.Screens2.MenuPanel;
 using SidePanel = App.Sessions.ChannelHost;
 
 namespace App.Screens
@@ -276,11 +275,11 @@ namespace App.Screens
 			// These three entries expose AnteControl, SideBetControl and StatusView through
 			// RoundController's registry. They are not passed to RegisterScreen in
 			// InitializeScreens.
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = BlindAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text1909(), StringTable.Text5413() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5414(), StringTable.Text5415() ),
+				Title = new MenuPanel.Caption( StringTable.Text1909(), StringTable.Text5413() ),
+				Description = new MenuPanel.Caption( StringTable.Text5414(), StringTable.Text5415() ),
 				BeforeClose = AnteControl.OnBeforeClose,
 				Show = ( (ScreenBase)AnteControl ).Show,
 				Reset = AnteControl.a,
@@ -288,11 +287,11 @@ namespace App.Screens
 				Apply = AnteControl.ApplyAndRefresh,
 				Data = AnteControl.A
 			} );
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = SideBetAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text5416(), StringTable.Text5417() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5418(), StringTable.Text5419() ),
+				Title = new MenuPanel.Caption( StringTable.Text5416(), StringTable.Text5417() ),
+				Description = new MenuPanel.Caption( StringTable.Text5418(), StringTable.Text5419() ),
 				BeforeClose = SideBetControl.TryAllow,
 				Show = ( (ScreenBase)SideBetControl ).Show,
 				Reset = SideBetControl.a,
@@ -300,11 +299,11 @@ namespace App.Screens
 				Apply = SideBetControl.ShowTitleBarTip,
 				Data = SideBetControl.A
 			} );
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = AnteAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text5420(), StringTable.Text5421() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5420(), StringTable.Text5422() ),
+				Title = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5421() ),
+				Description = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5422() ),
 				BeforeClose = StatusView.TryExit,
 				Show = ( (ScreenBase)StatusView ).Show,
 				Reset = StatusView.a,
