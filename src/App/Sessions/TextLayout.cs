@@ -8,7 +8,6 @@ using App.Toolkit;
 using Core;
 using Resources;
 using DeviceProfile = Core.DeviceProfile;
-using TextSettings = App.Sessions.TextBox;
 
 namespace App.Sessions
 {
@@ -17,7 +16,7 @@ namespace App.Sessions
 		// Main attributes
 		private DeviceProfile deviceProfile;
 
-		internal TextSettings settings;
+		internal TextBox settings;
 		
 		private int lineIndex = 0;
 		
@@ -44,7 +43,7 @@ namespace App.Sessions
 		
 		internal Matrix transform;
 
-		internal TextLayout(DeviceProfile profile, TextSettings textSettings, int line)
+		internal TextLayout(DeviceProfile profile, TextBox textSettings, int line)
 		{
 			// Copy references
 			deviceProfile = profile;
@@ -65,7 +64,7 @@ namespace App.Sessions
 		}
 		
 		// Set settings
-		public void SetSettings(TextSettings newSettings)
+		public void SetSettings(TextBox newSettings)
 		{
 			settings = newSettings;
 
