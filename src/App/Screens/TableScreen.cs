@@ -5,9 +5,7 @@ using App.Sessions;
 using App.Toolkit;
 using Core;
 using Resources;
-using GamepadController = App.Sessions.RecommendWrapper;
 using HudLayout = App.Options.HudLayout;
-using ScreenRegistry = App.Screens2.MenuPanel;
 using SidePanel = App.Sessions.ChannelHost;
 
 namespace App.Screens
@@ -47,7 +45,7 @@ namespace App.Screens
 		public SidePanel SeatsPanel;
 		public MenuIds RoundController;
 		public DeckController TableRules;
-		public GamepadController Bankroll;
+		public RecommendWrapper Bankroll;
 		public SessionManager SessionTimer;
 		private TableScreen.DefaultHandlers defaultHandlers;
 
@@ -115,7 +113,7 @@ namespace App.Screens
 
 		public SessionManager GetSessionTimer() { Diagnostics2.Assert( SessionTimer != null, "keyboard controller is null" ); return SessionTimer; }
 
-		public GamepadController GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
+		public RecommendWrapper GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
@@ -270,18 +268,18 @@ namespace App.Screens
 			SessionTimer = new SessionManager( this, null, controller.GetHost().loadingIndicator );
 			// The screen's own loading indicator is passed in here, while SessionTimer uses the
 			// host's indicator.
-			Bankroll = new GamepadController( this, SessionTimer,
+			Bankroll = new RecommendWrapper( this, SessionTimer,
 				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
 			// These three entries expose AnteControl, SideBetControl and StatusView through
 			// RoundController's registry. They are not passed to RegisterScreen in
 			// InitializeScreens.
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = BlindAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text1909(), StringTable.Text5413() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5414(), StringTable.Text5415() ),
+				Title = new MenuPanel.Caption( StringTable.Text1909(), StringTable.Text5413() ),
+				Description = new MenuPanel.Caption( StringTable.Text5414(), StringTable.Text5415() ),
 				BeforeClose = AnteControl.OnBeforeClose,
 				Show = ( (ScreenBase)AnteControl ).Show,
 				Reset = AnteControl.a,
@@ -289,11 +287,11 @@ namespace App.Screens
 				Apply = AnteControl.ApplyAndRefresh,
 				Data = AnteControl.A
 			} );
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = SideBetAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text5416(), StringTable.Text5417() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5418(), StringTable.Text5419() ),
+				Title = new MenuPanel.Caption( StringTable.Text5416(), StringTable.Text5417() ),
+				Description = new MenuPanel.Caption( StringTable.Text5418(), StringTable.Text5419() ),
 				BeforeClose = SideBetControl.TryAllow,
 				Show = ( (ScreenBase)SideBetControl ).Show,
 				Reset = SideBetControl.a,
@@ -301,11 +299,11 @@ namespace App.Screens
 				Apply = SideBetControl.ShowTitleBarTip,
 				Data = SideBetControl.A
 			} );
-			RoundController.GetRegistry( false ).Add( new ScreenRegistry.Entry()
+			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = AnteAction,
-				Title = new ScreenRegistry.Caption( StringTable.Text5420(), StringTable.Text5421() ),
-				Description = new ScreenRegistry.Caption( StringTable.Text5420(), StringTable.Text5422() ),
+				Title = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5421() ),
+				Description = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5422() ),
 				BeforeClose = StatusView.TryExit,
 				Show = ( (ScreenBase)StatusView ).Show,
 				Reset = StatusView.a,
