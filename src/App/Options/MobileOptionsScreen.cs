@@ -13,7 +13,7 @@ namespace App.Options
 	/// Options page for menu, status bar, card layout, brightness, clock, score and battery
 	/// settings; phone-family devices get their own controls and layout.
 	/// </summary>
-	public class MobileOptionsScreen : App.Screens.LayoutScreen2
+	public class MobileOptionsScreen : App.Screens.MobileOptionsScreenLayout
 	{
 		private GameController game;
 		/// <summary>

@@ -8,7 +8,7 @@ using Resources;
 namespace App.Screens
 {
 	////////////////////////////////////////
-	public class LayoutScreen2 : ScreenBase
+	public class MobileOptionsScreenLayout : ScreenBase
 	{
 		////////////////////////////////////
 		public DeviceProfile Profile = null;
@@ -152,7 +152,7 @@ namespace App.Screens
 		public Slider SharedItem17 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public LayoutScreen2(GuiManager d, ScreenContext e) : base(d, e)
+		public MobileOptionsScreenLayout(GuiManager d, ScreenContext e) : base(d, e)
 		{
 			// Fields are cleared before anything else so that a failed Attach leaves no stale
 			// widget or profile behind.
@@ -173,7 +173,7 @@ namespace App.Screens
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public LayoutScreen2(ScreenContext d) : base(d)
+		public MobileOptionsScreenLayout(ScreenContext d) : base(d)
 		{
 			Profile = null;
 			A();
