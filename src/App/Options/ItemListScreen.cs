@@ -12,7 +12,7 @@ namespace App.Options {
 	/// Lists contacts with their verified state and returns copies of the selected ones through a
 	/// one-shot callback.
 	/// </summary>
-	public class ItemListScreen : App.Screens2.LayoutScreen2 {
+	public class ItemListScreen : App.Screens2.ItemListScreenLayout {
 		private CryptoStore cryptoStore;
 		private ContactBook contactBook;
 		private bool ownsContactBook;

@@ -10,7 +10,7 @@ namespace App.Screens2 {
 	/// Base screen holding one title, list, confirm, cancel and delete control set, rebuilt for
 	/// each device layout.
 	/// </summary>
-	public class LayoutScreen2 : ScreenBase {
+	public class ItemListScreenLayout : ScreenBase {
 		public DeviceProfile layoutSet;
 		public Workspace currentLayout;
 		public Panel rootPanel;
@@ -24,7 +24,7 @@ namespace App.Screens2 {
 		/// Both constructors clear the control references first so a later failed build never
 		/// leaves stale controls from a previous layout.
 		/// </summary>
-		public LayoutScreen2(GuiManager d, ScreenContext e) : base(d, e) {
+		public ItemListScreenLayout(GuiManager d, ScreenContext e) : base(d, e) {
 			layoutSet = null;
 			A();
 			if (e != null) {
@@ -35,7 +35,7 @@ namespace App.Screens2 {
 			}
 		}
 
-		public LayoutScreen2(ScreenContext d) : base(d) {
+		public ItemListScreenLayout(ScreenContext d) : base(d) {
 			layoutSet = null;
 			A();
 			if (d != null) {
