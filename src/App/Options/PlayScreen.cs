@@ -17,7 +17,7 @@ namespace App.Options
     /// Options screen that draws a preview of the saved game behind the list panel, and manages
     /// autoplay level, deal seed, help pages and save-file repair.
     /// </summary>
-    public class PlayScreen : App.Screens.LayoutScreen3
+    public class PlayScreen : App.Screens.PlayScreenLayout
     {
         private GameController _controller;
         private GenClass _game;

@@ -10,7 +10,7 @@ namespace App.Screens {
   /// 640 by 480 base frame. The widget fields hold whichever widgets the most recent Configure call
   /// created, so any of them may be null.
   /// </summary>
-  public class LayoutScreen3 : ScreenBase {
+  public class PlayScreenLayout : ScreenBase {
     public DeviceProfile ActiveProfile;
     public Workspace PageBuilder;
     public Panel CurrentPage;
@@ -43,7 +43,7 @@ namespace App.Screens {
     /// Both constructors clear every field before attaching a context, so a null context leaves the
     /// screen with all widgets null and no profile.
     /// </summary>
-    public LayoutScreen3(GuiManager d, ScreenContext e):base(d, e) {
+    public PlayScreenLayout(GuiManager d, ScreenContext e):base(d, e) {
       this.ActiveProfile=null;
       this.A();
       if (e != null) {
@@ -56,7 +56,7 @@ namespace App.Screens {
       }
     }
 
-    public LayoutScreen3(ScreenContext d):base(d) {
+    public PlayScreenLayout(ScreenContext d):base(d) {
       this.ActiveProfile=null;
       this.A();
       if (d != null) {
