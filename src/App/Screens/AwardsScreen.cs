@@ -13,7 +13,7 @@ namespace App.Screens
     /// <summary>
     /// Screen listing the tracked tasks with their progress and level badges.
     /// </summary>
-    public class AwardsScreen : App.Screens2.LayoutScreen3
+    public class AwardsScreen : App.Screens2.AwardsScreenLayout
     {
         private static ColourRGBA PlainColour;
 

@@ -10,7 +10,7 @@ namespace App.Screens2
     /// <summary>
     /// Screen that builds a dialog with a title and a list, laid out for each device layout.
     /// </summary>
-    public class LayoutScreen3 : ScreenBase
+    public class AwardsScreenLayout : ScreenBase
     {
         /// <summary>
         /// Device profile of the host.
@@ -38,11 +38,11 @@ namespace App.Screens2
         public global::App.Screens.Backdrop Items;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="LayoutScreen3"/> class with a manager and a context.
+        /// Initializes a new instance of the <see cref="AwardsScreenLayout"/> class with a manager and a context.
         /// </summary>
         /// <param name="manager">Manager to which this instance belongs.</param>
         /// <param name="context">Context that should be tied to this instance.</param>
-        public LayoutScreen3(GuiManager manager, ScreenContext context) : base(manager, context)
+        public AwardsScreenLayout(GuiManager manager, ScreenContext context) : base(manager, context)
         {
             // The profile starts null and is filled in only once a host is known, so code reached
             // before binding must not rely on it.
@@ -65,10 +65,10 @@ namespace App.Screens2
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="LayoutScreen3"/> class with a context.
+        /// Initializes a new instance of the <see cref="AwardsScreenLayout"/> class with a context.
         /// </summary>
         /// <param name="context">Context that should be tied to this instance.</param>
-        public LayoutScreen3(ScreenContext context) : base(context)
+        public AwardsScreenLayout(ScreenContext context) : base(context)
         {
             // Same sequence as the constructor taking a manager: clear the profile, reset the
             // control references, then bind when a context is given.
