@@ -12,7 +12,7 @@ using DeviceProfile = App.Toolkit.DeviceProfile;
 namespace App.Options
 {
     /* Settings page */
-    public class OptionsScene : LayoutScreen4
+    public class OptionsScene : OptionsSceneLayout
     {
         public override void a()
         {

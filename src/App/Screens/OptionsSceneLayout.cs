@@ -9,7 +9,7 @@ namespace App.Screens {
     /// device layout. The build methods only fill the fields their own layout uses. Any field
     /// another layout filled keeps its reference until ReleaseControls runs.
     /// </summary>
-    public class LayoutScreen4 : ScreenBase {
+    public class OptionsSceneLayout : ScreenBase {
         public DeviceProfile Profile;
         public Workspace RootView;
         public Panel RootScreen;
@@ -59,7 +59,7 @@ namespace App.Screens {
         /// null starts with no stale references. Profile is then taken from Host if the base
         /// constructor supplied one.
         /// </summary>
-        public LayoutScreen4(GuiManager d, ScreenContext e) : base(d, e) {
+        public OptionsSceneLayout(GuiManager d, ScreenContext e) : base(d, e) {
             this.Profile = null;
             A();
             // A null context skips binding, because BindOptions asserts on a null context or a
@@ -76,7 +76,7 @@ namespace App.Screens {
         /// Same start-up sequence as the two-argument constructor, for callers that have no
         /// GuiManager.
         /// </summary>
-        public LayoutScreen4(ScreenContext d) : base(d) {
+        public OptionsSceneLayout(ScreenContext d) : base(d) {
             this.Profile = null;
             A();
             if ((d != null)) {
