@@ -7,7 +7,7 @@ namespace App.Screens
 	/// The small page shown over the table when an undo is not possible; Highlighted asks for its
 	/// first button to take the focus the next time it shows.
 	/// </summary>
-	public class ExitScreen : LayoutScreen5
+	public class ExitScreen : ExitScreenLayout
 	{
 		public bool Highlighted;
 

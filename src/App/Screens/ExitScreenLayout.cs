@@ -11,7 +11,7 @@ namespace App.Screens {
     /// text-box buttons and the phone and tablet layouts add one. ActiveSurface, MainCanvas and the
     /// buttons always point at the most recent build; ClearState nulls them all.
     /// </summary>
-    public class LayoutScreen5 : ScreenBase {
+    public class ExitScreenLayout : ScreenBase {
         #region public fields
 
         public DeviceProfile ActiveProfile;
@@ -30,7 +30,7 @@ namespace App.Screens {
         /// ClearState runs before AttachContext so that a fresh screen never holds a surface or
         /// buttons from an earlier state. ActiveProfile is then filled from the context's device.
         /// </summary>
-        public LayoutScreen5(GuiManager manager, ScreenContext context) : base(manager, context) {
+        public ExitScreenLayout(GuiManager manager, ScreenContext context) : base(manager, context) {
             ActiveProfile = null;
 
             this.A();
@@ -50,7 +50,7 @@ namespace App.Screens {
         /// <summary>
         /// Same steps as the other constructor, for callers that have no GuiManager.
         /// </summary>
-        public LayoutScreen5(ScreenContext context) : base(context) {
+        public ExitScreenLayout(ScreenContext context) : base(context) {
             ActiveProfile = null;
 
             this.A();
@@ -786,5 +786,5 @@ namespace App.Screens {
             PrimaryButton = null;
             SecondaryButton = null;
         }
-    } // LayoutScreen5
+    } // ExitScreenLayout
 } // App.Screens
