@@ -11,7 +11,7 @@ namespace App.Screens2
 	/// game. Its menu entry asks it before closing, refreshes, applies and takes data through the
 	/// handlers below.
 	/// </summary>
-	public class EditDeckScreen : LayoutScreen6
+	public class EditDeckScreen : EditDeckScreenLayout
 	{
 		public delegate void DeckEditedDelegate(string deckName, Cards.CardSource source);
 

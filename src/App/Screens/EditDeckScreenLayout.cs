@@ -10,7 +10,7 @@ namespace App.Screens
     //******************************************************
     // Dialog screen with a title, a description, four buttons and a footer,
     // laid out for desktop, phone and tablet.
-    public class LayoutScreen6 : ScreenBase
+    public class EditDeckScreenLayout : ScreenBase
     {
         #region Properties and fields
         public DeviceProfile ActiveDisplay = null;
@@ -27,7 +27,7 @@ namespace App.Screens
         #endregion
 
         //******************************************************
-        public LayoutScreen6(GuiManager cnf, ScreenContext init)
+        public EditDeckScreenLayout(GuiManager cnf, ScreenContext init)
             : base(cnf, init)
         {
             // Cleared before binding, so ActiveDisplay stays null if init is null or carries no
@@ -47,7 +47,7 @@ namespace App.Screens
 
         //******************************************************
         // Constructor
-        public LayoutScreen6(ScreenContext init)
+        public EditDeckScreenLayout(ScreenContext init)
             : base(init)
         {
             // Same sequence as the other constructor, without a GUI manager.
