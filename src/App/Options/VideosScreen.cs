@@ -10,7 +10,7 @@ namespace App.Options
 	/// Lists replay videos of the chosen type and plays the selected one. It remembers the selected
 	/// row for each type.
 	/// </summary>
-	public class VideosScreen : LayoutScreen7
+	public class VideosScreen : VideosScreenLayout
 	{
 		private GameController controller;
 		private int[] selectedIndices;

@@ -10,7 +10,7 @@ namespace App.Screens {
     /// either null or a control from the most recent build; a build never mixes controls from two
     /// layouts, because each Build method nulls all of them first.
     /// </summary>
-    public class LayoutScreen7: ScreenBase {
+    public class VideosScreenLayout: ScreenBase {
         public DeviceProfile CurrentScreen = null;
         public Workspace RootView = null;
         public Panel Panel = null;
@@ -25,7 +25,7 @@ namespace App.Screens {
         public TextBox2 SubmitButton = null;
         public TextBox2 ClearButton = null;
         public TextBox2 StatusLabel = null;
-        public LayoutScreen7(
+        public VideosScreenLayout(
                 GuiManager manager,
                 ScreenContext context
             ): base(
@@ -50,7 +50,7 @@ namespace App.Screens {
                 this.CurrentScreen = this.Host.Profile;
             }
         }
-        public LayoutScreen7(
+        public VideosScreenLayout(
                 ScreenContext context
             ): base(
                 context
