@@ -41,7 +41,7 @@ namespace App.Screens
 		public CardActivationScreen ScoreView;
 		public DeckSlideshow HistoryView;
 		public HudLayout TipControl;
-		public EmptyScreen2 LobbyView;
+		public LobbyView LobbyView;
 		public IdleScreen ReplayView;
 		public MusicBoxScreen RebuyView;
 		public SidePanel SeatsPanel;
@@ -99,7 +99,7 @@ namespace App.Screens
 
 		public DeckSlideshow GetHistoryView() { Diagnostics2.Assert( HistoryView != null, "awards screen is null" ); return HistoryView; }
 
-		public EmptyScreen2 GetLobbyView() { Diagnostics2.Assert( LobbyView != null, "goals screen is null" ); return LobbyView; }
+		public LobbyView GetLobbyView() { Diagnostics2.Assert( LobbyView != null, "goals screen is null" ); return LobbyView; }
 
 		public MusicBoxScreen GetRebuyView() { Diagnostics2.Assert( RebuyView != null, "music box screen is null" ); return RebuyView; }
 
@@ -126,7 +126,7 @@ namespace App.Screens
 		public MobileOptionsScreen g() { return GetSideBetControl(); }
 		public OptionsScene G() { return GetAnteControl(); }
 		public WebLauncherScreen i() { return GetChatView(); }
-		public EmptyScreen2 l() { return GetLobbyView(); }
+		public LobbyView l() { return GetLobbyView(); }
 		public MusicBoxScreen L() { return GetRebuyView(); }
 		public DeckController N() { return GetTableRules(); }
 		public SettingsScreen GetMenuBar() { return GetChipControl(); }
@@ -181,7 +181,7 @@ namespace App.Screens
 			ScoreView = new CardActivationScreen( gameController, this );
 			HistoryView = new DeckSlideshow( gameController, this );
 			TipControl = new HudLayout( gameController, this );
-			LobbyView = new EmptyScreen2( gameController, this );
+			LobbyView = new LobbyView( gameController, this );
 			ReplayView = new IdleScreen( gameController, this );
 			RebuyView = new MusicBoxScreen( screen, null, this );
 

@@ -7,9 +7,9 @@ using Engine;
 
 namespace App.Options
 {
-public class EmptyScreen2 : ResponsiveScreen2
+public class LobbyView : ResponsiveScreen2
 {
-	public EmptyScreen2(GameController game, ScreenContext context): base(context)
+	public LobbyView(GameController game, ScreenContext context): base(context)
 	{
 
 	}
