@@ -7,7 +7,7 @@ using Engine;
 
 namespace App.Options
 {
-public class LobbyView : ResponsiveScreen2
+public class LobbyView : LobbyViewLayout
 {
 	public LobbyView(GameController game, ScreenContext context): base(context)
 	{

@@ -11,7 +11,7 @@ namespace App.Screens
 	/// creates the panel and a Build*Controls method that fills it. Every field below is replaced
 	/// on each rebuild.
 	/// </summary>
-	public class ResponsiveScreen2 : ScreenBase
+	public class LobbyViewLayout : ScreenBase
 	{
 		public DeviceProfile Device;
 		public Workspace Root;
@@ -34,7 +34,7 @@ namespace App.Screens
 		/// if one is given, then copy the device profile from Host. Host may already be set by the
 		/// base constructor even when no context is passed.
 		/// </summary>
-		public ResponsiveScreen2(GuiManager d, ScreenContext e) : base(d, e) 
+		public LobbyViewLayout(GuiManager d, ScreenContext e) : base(d, e) 
 		{
 			Device = null;
 
@@ -54,7 +54,7 @@ namespace App.Screens
 				Device = Host.Profile;
 			}
 		}
-		public ResponsiveScreen2(ScreenContext d) : base(d) 
+		public LobbyViewLayout(ScreenContext d) : base(d) 
 		{
 			Device = null;
 
