@@ -6,7 +6,7 @@ namespace App.Screens
 	/// <summary>
 	/// The game browser page of the table's registry.
 	/// </summary>
-	public class SelectGameScreen : ResponsiveScreen3
+	public class SelectGameScreen : SelectGameScreenLayout
 	{
 		public SelectGameScreen(GameController gameController, GuiManager gui, ScreenContext context) : base(gui, context)
 		{

@@ -13,7 +13,7 @@ namespace App.Screens
     /// Every control field holds what the most recent Controls call created, or null if that call
     /// did not create it.
     /// </summary>
-    public class ResponsiveScreen3 : ScreenBase
+    public class SelectGameScreenLayout : ScreenBase
     {
 
         public DeviceProfile Profile;
@@ -151,7 +151,7 @@ namespace App.Screens
         /// ResetFields runs before BindContext, so a context that fails its assertion still leaves
         /// every control field null rather than stale.
         /// </summary>
-        public ResponsiveScreen3(GuiManager manager, ScreenContext context) : base(manager, context)
+        public SelectGameScreenLayout(GuiManager manager, ScreenContext context) : base(manager, context)
         {
             Profile = null;
             A();
@@ -167,7 +167,7 @@ namespace App.Screens
             }
         }
 
-        public ResponsiveScreen3(ScreenContext context) : base(context)
+        public SelectGameScreenLayout(ScreenContext context) : base(context)
         {
             Profile = null;
             A();
