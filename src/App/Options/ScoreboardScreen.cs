@@ -11,7 +11,7 @@ using DeviceProfile = App.Toolkit.DeviceProfile;
 
 namespace App.Options
 {
-	public class ScoreboardScreen : ResponsiveScreen4
+	public class ScoreboardScreen : ScoreboardScreenLayout
 	{
 		private GameController						controller;
 		private global::Solitaire.Core.GenClass		game;

@@ -12,7 +12,7 @@ namespace App.Screens
 	/// reports. Every control field is replaced on each build, so callers must reread the fields
 	/// after a layout change rather than cache them.
 	/// </summary>
-	public class ResponsiveScreen4 : ScreenBase
+	public class ScoreboardScreenLayout : ScreenBase
 	{
 		public DeviceProfile Device;
 		public Workspace Host;
@@ -42,7 +42,7 @@ namespace App.Screens
 		/// Fields are cleared before the context is applied, so the device profile is the only
 		/// state carried in from the context.
 		/// </summary>
-		public ResponsiveScreen4(GuiManager d, ScreenContext e) : base (d, e)
+		public ScoreboardScreenLayout(GuiManager d, ScreenContext e) : base (d, e)
 		{
 			this.Device = null;
 			// ClearFields runs first so no control reference survives from before construction.
@@ -59,7 +59,7 @@ namespace App.Screens
 		/// <summary>
 		/// Same setup as the other constructor, without a GUI manager.
 		/// </summary>
-		public ResponsiveScreen4(ScreenContext d) : base(d)
+		public ScoreboardScreenLayout(ScreenContext d) : base(d)
 		{
 			this.Device = null;
 			this.A ();
