@@ -6,7 +6,7 @@ using CardsCore;
 
 namespace App.Options
 {
-public class IdleScreen : ResponsiveScreen6
+public class IdleScreen : IdleScreenLayout
 {
 	public IdleScreen(GameController game, ScreenContext context): base(context)
 	{

@@ -10,7 +10,7 @@ namespace App.Screens
     /// <summary>
     /// 按设备与方向自适应的屏幕
     /// </summary>
-    public class ResponsiveScreen6 : ScreenBase
+    public class IdleScreenLayout : ScreenBase
     {
         // 成员定义
 
@@ -44,7 +44,7 @@ namespace App.Screens
         /// 实例化
         /// <param name="manager">界面管理</param>
         /// <param name="context">屏幕上下文</param>
-        public ResponsiveScreen6(GuiManager manager, ScreenContext context)
+        public IdleScreenLayout(GuiManager manager, ScreenContext context)
             : base(manager, context)
         {
             // 初始化
@@ -69,7 +69,7 @@ namespace App.Screens
 
         /// 实例化
         /// <param name="context">屏幕上下文</param>
-        public ResponsiveScreen6(ScreenContext context)
+        public IdleScreenLayout(ScreenContext context)
             : base(context)
         {
             // 初始化
