@@ -10,7 +10,7 @@ namespace App.Options
     using DeviceProfile = App.Toolkit.DeviceProfile;
 
     // Implements options commands.
-    public class SoundOptionsScreen : ResponsiveScreen7
+    public class SoundOptionsScreen : SoundOptionsScreenLayout
     {
         /// <summary>
         /// Set once in the constructor and never reassigned; every handler dereferences it without

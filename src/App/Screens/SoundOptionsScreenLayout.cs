@@ -9,7 +9,7 @@ namespace App.Screens {
     /// <summary>
     /// Screen with a title, captions and toggles, laid out per device layout
     /// </summary>
-    public class ResponsiveScreen7 : ScreenBase {
+    public class SoundOptionsScreenLayout : ScreenBase {
         /// <summary>
         /// Device profile of the host
         /// </summary>
@@ -72,7 +72,7 @@ namespace App.Screens {
         /// </summary>
         /// <param name="parent">GUI manager</param>
         /// <param name="information">Screen context</param>
-        public ResponsiveScreen7(GuiManager parent, ScreenContext information) : base(parent, information) {
+        public SoundOptionsScreenLayout(GuiManager parent, ScreenContext information) : base(parent, information) {
             // Surface is cleared and every control reference is nulled before anything is
             // attached. A context that fails to attach therefore leaves no stale panel or control
             // from an earlier build.
@@ -94,7 +94,7 @@ namespace App.Screens {
         /// Initialize
         /// </summary>
         /// <param name="information">Screen context</param>
-        public ResponsiveScreen7(ScreenContext information) : base(information) {
+        public SoundOptionsScreenLayout(ScreenContext information) : base(information) {
             // This does the same as the other constructor: it clears the state, then attaches only
             // when a context is given.
             Surface = null;
