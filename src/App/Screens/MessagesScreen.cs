@@ -6,7 +6,7 @@ namespace App.Screens
 	/// <summary>
 	/// The pause page of the table's registry: a message to the player with a button to go on.
 	/// </summary>
-	public class MessagesScreen : ResponsiveScreen9
+	public class MessagesScreen : MessagesScreenLayout
 	{
 		private GameController game;
 

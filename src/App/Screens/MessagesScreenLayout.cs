@@ -11,7 +11,7 @@ namespace App.Screens
     /// <summary>
     /// Defines the UI components of a screen, such as its layer, labels and buttons, and lays out its page for the different device types.
     /// </summary>
-    public class ResponsiveScreen9 : ScreenBase
+    public class MessagesScreenLayout : ScreenBase
     {
         /// <summary>
         /// Holds the current device profile.
@@ -46,11 +46,11 @@ namespace App.Screens
         /// </summary>
         public TextBox2 CloseButton;
         /// <summary>
-        /// Initializes a new instance of the ResponsiveScreen9 class.
+        /// Initializes a new instance of the MessagesScreenLayout class.
         /// </summary>
         /// <param name="manager">The GUI manager.</param>
         /// <param name="context">The screen context to bind, or null.</param>
-        public ResponsiveScreen9(GuiManager manager, ScreenContext context) : base(manager, context)
+        public MessagesScreenLayout(GuiManager manager, ScreenContext context) : base(manager, context)
         {
             // Initialize variables to defaults.
             CurrentDevice = null;
@@ -65,10 +65,10 @@ namespace App.Screens
                 CurrentDevice = xA.vP;
         }
         /// <summary>
-        /// Initializes a new instance of the ResponsiveScreen9 class.
+        /// Initializes a new instance of the MessagesScreenLayout class.
         /// </summary>
         /// <param name="context">The screen context to bind, or null.</param>
-        public ResponsiveScreen9(ScreenContext context) : base(context)
+        public MessagesScreenLayout(ScreenContext context) : base(context)
         {
             // Initialize variables to defaults.
             CurrentDevice = null;
