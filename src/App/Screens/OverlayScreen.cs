@@ -11,7 +11,7 @@ namespace App.Screens
     /// Overlay screen that builds one page per device layout and keeps the created widgets in
     /// public fields. Any field is null when its widget could not be created.
     /// </summary>
-    public class ResponsiveScreen5 : ScreenBase
+    public class OverlayScreen : ScreenBase
     {
         public DeviceProfile Profile;
 
@@ -32,7 +32,7 @@ namespace App.Screens
         /// <summary>
         /// Widgets are cleared before attaching, so no field holds anything until a scene is built.
         /// </summary>
-        public ResponsiveScreen5(GuiManager d, ScreenContext e) : base(d, e)
+        public OverlayScreen(GuiManager d, ScreenContext e) : base(d, e)
         {
             Profile = null;
             this.A();
@@ -46,7 +46,7 @@ namespace App.Screens
             }
         }
 
-        public ResponsiveScreen5(ScreenContext d) : base(d)
+        public OverlayScreen(ScreenContext d) : base(d)
         {
             Profile = null;
             this.A();
