@@ -12,7 +12,7 @@ namespace App.Options
     using DeviceProfile = App.Toolkit.DeviceProfile;
 
     // The window which shows in the main menu
-    public class GameScreen : DesktopScreen2
+    public class GameScreen : GameScreenLayout
     {
         private GameController controller;
 

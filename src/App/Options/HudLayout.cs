@@ -13,7 +13,7 @@ namespace App.Options
     /// <summary>
     /// Phone-family in-game bar showing time, clock, score and battery.
     /// </summary>
-    public class HudLayout : ResponsiveScreen8
+    public class HudLayout : HudBarLayout
     {
         private GameController controller;
         /// <summary>

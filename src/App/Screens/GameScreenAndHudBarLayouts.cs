@@ -9,18 +9,18 @@ using Microsoft.Xna.Framework.Media;
 
 namespace App.Screens
 {
-#region DesktopScreen2
+#region GameScreenLayout
 
 /// <summary>
 /// Desktop options screen: one 640x480 panel holding a picture, a title, eleven option buttons and
 /// a popup. Every control field is null until BuildControls runs and stays null for any widget that
 /// failed to be created.
 /// </summary>
-public class DesktopScreen2 : App.Toolkit.ScreenBase
+public class GameScreenLayout : App.Toolkit.ScreenBase
 {
 	public Core.DeviceProfile ActiveProfile;
 	
-	public DesktopScreen2(App.Toolkit.GuiManager sys, App.Screens2.ScreenContext sol) : base( sys, sol )
+	public GameScreenLayout(App.Toolkit.GuiManager sys, App.Screens2.ScreenContext sol) : base( sys, sol )
 	{
 		this.ActiveProfile = null;
 
@@ -39,7 +39,7 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 			this.ActiveProfile = this.Session.Profile;
 		}
 	}
-	public DesktopScreen2(App.Screens2.ScreenContext sol) : base( sol )
+	public GameScreenLayout(App.Screens2.ScreenContext sol) : base( sol )
 	{
 		this.ActiveProfile = null;
 
@@ -655,18 +655,18 @@ public class DesktopScreen2 : App.Toolkit.ScreenBase
 
 
 
-#region ResponsiveScreen8
+#region HudBarLayout
 
 /// <summary>
 /// Footer bar screen with four controls: title, subtitle, value and a close button. BuildRoot picks
 /// one of four panel builders from the manager's layout. All four builders share the same Panel and
 /// control fields, so only the last build is held.
 /// </summary>
-public class ResponsiveScreen8 : App.Toolkit.ScreenBase
+public class HudBarLayout : App.Toolkit.ScreenBase
 {
 	public Core.DeviceProfile ActiveProfile;
 
-	public ResponsiveScreen8(App.Toolkit.GuiManager sys, App.Screens2.ScreenContext sol) : base( sys, sol )
+	public HudBarLayout(App.Toolkit.GuiManager sys, App.Screens2.ScreenContext sol) : base( sys, sol )
 	{
 		this.ActiveProfile = null;
 
@@ -685,7 +685,7 @@ public class ResponsiveScreen8 : App.Toolkit.ScreenBase
 			this.ActiveProfile = this.Session.Profile;
 		}
 	}
-	public ResponsiveScreen8(App.Screens2.ScreenContext sol) : base( sol )
+	public HudBarLayout(App.Screens2.ScreenContext sol) : base( sol )
 	{
 		this.ActiveProfile = null;
 
