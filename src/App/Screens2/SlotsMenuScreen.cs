@@ -13,7 +13,7 @@ namespace App.Screens2
     /// Main menu screen on a fixed 640x480 panel: three stacked command entries on the right, three
     /// slot entries with profile labels, and two columns of sliders and fields.
     /// </summary>
-    public class MainMenuScreen2:ScreenBase
+    public class SlotsMenuScreen:ScreenBase
     {
 
         public DeviceProfile Host = null;
@@ -58,7 +58,7 @@ namespace App.Screens2
         /// Same setup as the options screen: clear state, attach when a context is given, then read
         /// Host from xA.
         /// </summary>
-        public MainMenuScreen2(GuiManager game_f, ScreenContext c1)
+        public SlotsMenuScreen(GuiManager game_f, ScreenContext c1)
             : base(game_f, c1)
         {
             Host = null;
@@ -79,7 +79,7 @@ namespace App.Screens2
 
 
 
-        public MainMenuScreen2(ScreenContext c1)
+        public SlotsMenuScreen(ScreenContext c1)
             : base(c1)
         {
             Host = null;
