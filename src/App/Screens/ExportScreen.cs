@@ -9,7 +9,7 @@ namespace App.Screens2
 	/// The deck export page of the menus: it works while there is a deck to export, and tells the
 	/// game when the deck was exported.
 	/// </summary>
-	public class ExportScreen : LayoutPage2
+	public class ExportScreen : ExportScreenLayout
 	{
 		public delegate bool DeckExportedDelegate();
 

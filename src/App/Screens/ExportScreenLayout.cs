@@ -10,7 +10,7 @@ namespace App.Screens
     /// A screen that builds one panel of buttons to match the device layout. The button fields hold
     /// whatever the most recent build created, and they can be null.
     /// </summary>
-    public class LayoutPage2 : ScreenBase
+    public class ExportScreenLayout : ScreenBase
     {
         public DeviceProfile Profile;
         public Workspace ActiveLayout;
@@ -31,7 +31,7 @@ namespace App.Screens
         /// Fields are cleared before binding, so every button starts null. With a null context
         /// nothing is bound, and Profile stays null unless the base constructor already set Gui.
         /// </summary>
-        public LayoutPage2(GuiManager d, ScreenContext e) : base(d, e)
+        public ExportScreenLayout(GuiManager d, ScreenContext e) : base(d, e)
         {
             Profile = null;
             A();
@@ -47,7 +47,7 @@ namespace App.Screens
         /// <summary>
         /// Same setup as the two-argument constructor, but without a manager argument.
         /// </summary>
-        public LayoutPage2(ScreenContext d) : base(d)
+        public ExportScreenLayout(ScreenContext d) : base(d)
         {
             Profile = null;
             A();
