@@ -6,7 +6,7 @@ namespace App.Options
 	/// <summary>
 	/// Menu screen with no behaviour of its own beyond the base class.
 	/// </summary>
-	public class BasicMenuScreen : MenuScreen2
+	public class BasicMenuScreen : BasicMenuScreenLayout
 	{
 		public BasicMenuScreen(ScreenContext _gameScene): base(_gameScene)
 		{

@@ -6,7 +6,7 @@ using DeviceProfile = Core.DeviceProfile;
 using Resources;
 namespace App.Screens
 {
-    public class MenuScreen2 : ScreenBase
+    public class BasicMenuScreenLayout : ScreenBase
     {
         public DeviceProfile CurrentWindow;
         public Workspace ActiveScene;
@@ -51,7 +51,7 @@ namespace App.Screens
         /// <summary>
         /// Initialize new instance of the screen.
         /// </summary>
-        public MenuScreen2(GuiManager d, ScreenContext e) : base(d, e)
+        public BasicMenuScreenLayout(GuiManager d, ScreenContext e) : base(d, e)
         {
             // Both constructors start from a cleared state: CurrentWindow is null and every
             // control reference is dropped before any host is attached, so a screen built without
@@ -78,7 +78,7 @@ namespace App.Screens
         /// <summary>
         /// Initialize new instance of the screen.
         /// </summary>
-        public MenuScreen2(ScreenContext d) : base(d)
+        public BasicMenuScreenLayout(ScreenContext d) : base(d)
         {
             // Same startup order as the two-argument constructor: clear first, then attach only a
             // non-null context, then copy the profile from xA if it exists.
