@@ -3,7 +3,7 @@ namespace CardsCore
 	/// <summary>
 	/// A pip layout: the cells a card face's pips sit in.
 	/// </summary>
-	public class CardSlot2
+	public class PipLayout
 	{
 		public LayoutCell[] Cells;
 	}

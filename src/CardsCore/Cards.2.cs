@@ -40,7 +40,7 @@ namespace CardsCore
 		/// second is 1 minus the first. Across, 0.1 pairs with 0.9, and down, 0.12 pairs with 0.88.
 		/// The first cell carries flag 0 and the second flag 1.
 		/// </summary>
-		private readonly CardSlot2 MidBounds = new CardSlot2
+		private readonly PipLayout MidBounds = new PipLayout
 		{
 			Cells = new LayoutCell[]
 			{
@@ -53,7 +53,7 @@ namespace CardsCore
 		/// Mirrored the same way, but with a wider horizontal inset: 0.28 + 0.72 = 1 across and
 		/// 0.17 + 0.83 = 1 down.
 		/// </summary>
-		private readonly CardSlot2 HighBounds = new CardSlot2
+		private readonly PipLayout HighBounds = new PipLayout
 		{
 			Cells = new LayoutCell[]
 			{
@@ -65,7 +65,7 @@ namespace CardsCore
 		/// <summary>
 		/// Same horizontal inset as MidBounds, with a deeper vertical one: 0.27 pairs with 0.73.
 		/// </summary>
-		private readonly CardSlot2 LowBounds = new CardSlot2
+		private readonly PipLayout LowBounds = new PipLayout
 		{
 			Cells = new LayoutCell[]
 			{
@@ -162,22 +162,22 @@ namespace CardsCore
 		/// and 1 for cells below it, and every 0 cell is listed before the 1 cells. Entry 5 lists
 		/// two top cells, one centre-middle cell, then two bottom cells, flagged 0, 0, 0, 1, 1.
 		/// </summary>
-		private readonly CardSlot2[] TrickLayouts = new CardSlot2[]
+		private readonly PipLayout[] TrickLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				// Entries 0 and 11 to 13 hold no cells, so looking them up places nothing. They
 				// still keep the table at 14 entries, so those indices exist.
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -185,7 +185,7 @@ namespace CardsCore
 					new LayoutCell(Column.Center, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -194,7 +194,7 @@ namespace CardsCore
 					new LayoutCell(Column.Center, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -204,7 +204,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -215,7 +215,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -227,7 +227,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -240,7 +240,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.SevenBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -254,7 +254,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.SevenBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -269,7 +269,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.FourthQuarter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -285,15 +285,15 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.FourthQuarter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
@@ -303,20 +303,20 @@ namespace CardsCore
 		/// Same 14-entry shape and flag rule as TrickLayouts. Counts 2 to 6 use different columns
 		/// and rows, while counts 1 and 7 to 10 repeat the TrickLayouts cells exactly.
 		/// </summary>
-		private readonly CardSlot2[] RunLayouts = new CardSlot2[]
+		private readonly PipLayout[] RunLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -324,7 +324,7 @@ namespace CardsCore
 					new LayoutCell(Column.Center, Row.LowerCenter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -333,7 +333,7 @@ namespace CardsCore
 					new LayoutCell(Column.Center, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -343,7 +343,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.LowerCenter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -354,7 +354,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -366,7 +366,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -379,7 +379,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.SevenBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -393,7 +393,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.SevenBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -408,7 +408,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.FourthQuarter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -424,15 +424,15 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.FourthQuarter, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
@@ -442,20 +442,20 @@ namespace CardsCore
 		/// Same shape and flag rule. Counts 2 and 3 sit side by side in the middle row, all flagged
 		/// 0, and counts 9 and 10 spread four columns across both the top and bottom rows.
 		/// </summary>
-		private readonly CardSlot2[] FlushLayouts = new CardSlot2[]
+		private readonly PipLayout[] FlushLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -463,7 +463,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -472,7 +472,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -482,7 +482,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -493,7 +493,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -505,7 +505,7 @@ namespace CardsCore
 					new LayoutCell(Column.Right, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -518,7 +518,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -532,7 +532,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -547,7 +547,7 @@ namespace CardsCore
 					new LayoutCell(Column.FarRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -563,15 +563,15 @@ namespace CardsCore
 					new LayoutCell(Column.FarRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
@@ -581,20 +581,20 @@ namespace CardsCore
 		/// Same shape and flag rule. Counts 2 and 3 lie in one middle row, and counts 7 to 10
 		/// repeat the FlushLayouts cells exactly.
 		/// </summary>
-		private readonly CardSlot2[] StraightLayouts = new CardSlot2[]
+		private readonly PipLayout[] StraightLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -602,7 +602,7 @@ namespace CardsCore
 					new LayoutCell(Column.MidRight, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -611,7 +611,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -621,7 +621,7 @@ namespace CardsCore
 					new LayoutCell(Column.MidRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -632,7 +632,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -644,7 +644,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -657,7 +657,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -671,7 +671,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -686,7 +686,7 @@ namespace CardsCore
 					new LayoutCell(Column.FarRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -702,15 +702,15 @@ namespace CardsCore
 					new LayoutCell(Column.FarRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
@@ -721,20 +721,20 @@ namespace CardsCore
 		/// above and two below, flagged 0, 1, 1. Counts 9 and 10 add a MiddleBand row whose cells
 		/// are all flagged 0.
 		/// </summary>
-		private readonly CardSlot2[] FullHouseLayouts = new CardSlot2[]
+		private readonly PipLayout[] FullHouseLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -742,7 +742,7 @@ namespace CardsCore
 					new LayoutCell(Column.Center, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -751,7 +751,7 @@ namespace CardsCore
 					new LayoutCell(Column.MidRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -761,7 +761,7 @@ namespace CardsCore
 					new LayoutCell(Column.MidRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -772,7 +772,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -784,7 +784,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.NearBottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -797,7 +797,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -811,7 +811,7 @@ namespace CardsCore
 					new LayoutCell(Column.InnerRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -826,7 +826,7 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
@@ -842,15 +842,15 @@ namespace CardsCore
 					new LayoutCell(Column.WideRight, Row.Bottom, 1)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
@@ -860,91 +860,91 @@ namespace CardsCore
 		/// Unlike the other tables, entries 1 to 10 here each hold one centred cell. The index is
 		/// therefore not the cell count in this table. Entries 0 and 11 to 13 are still empty.
 		/// </summary>
-		private readonly CardSlot2[] QuadLayouts = new CardSlot2[]
+		private readonly PipLayout[] QuadLayouts = new PipLayout[]
 		{
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[]
 				{
 					new LayoutCell(Column.Center, Row.Middle, 0)
 				}
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			},
-			new CardSlot2
+			new PipLayout
 			{
 				Cells = new LayoutCell[0]
 			}
