@@ -122,12 +122,12 @@ namespace CardsCore
 		public sbyte ShadowMode { get { return Extra; } }
 	}
 
-	public class CardGroup2
+	public class StageItemList
 	{
 		public int Count;
 		public CardItem[] Items;
 
-		public CardGroup2()
+		public StageItemList()
 		{
 			Items = new CardItem[50];
 			for (int i = 0; i < Items.Length; i++)

@@ -33,7 +33,7 @@ namespace CardsCore
 		/// <summary>
 		/// Six stages, the same count as StageLabels and StageTitles.
 		/// </summary>
-		private CardGroup2[] Stages = new CardGroup2[6];
+		private StageItemList[] Stages = new StageItemList[6];
 
 		/// <summary>
 		/// The two cells mirror each other about the card centre, since each coordinate of the

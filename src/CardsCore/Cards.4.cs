@@ -38,7 +38,7 @@ namespace CardsCore
         {
             for (int i = 0; i < 6; i++)
             {
-                Stages[i] = new CardGroup2();
+                Stages[i] = new StageItemList();
             }
 
             Stages[4].EntryCount = 1;

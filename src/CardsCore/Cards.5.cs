@@ -31,7 +31,7 @@ namespace CardsCore
             CurrentSlotIndex = 0;
             while (CurrentSlotIndex < 6)
             {
-                CardGroup2 group = Stages[CurrentSlotIndex];
+                StageItemList group = Stages[CurrentSlotIndex];
                 // CurrentSlotIndex is a field, not a local, because IsCardFile reads
                 // StageTitles[CurrentSlotIndex] while the reader runs. It must hold the current
                 // stage before reader.Open is called.

@@ -520,7 +520,7 @@ namespace CardsCore
    if(text == null || global::App.Toolkit.StringUtil.IsEmpty(text) || prefix == null || global::App.Toolkit.StringUtil.IsEmpty(prefix) || group < 0 || group >= 6)
      return false;
 
-   CardGroup2 stage = Stages[group];
+   StageItemList stage = Stages[group];
 
    if(stage.Count <= 0)
     return false;
@@ -594,7 +594,7 @@ namespace CardsCore
    if(index < 0 || index >= 6)
     return Resources.StringTable.Text380();
 
-   CardGroup2 stage = Stages[index];
+   StageItemList stage = Stages[index];
 
    if(iterations < 0 || iterations >= stage.Count)
     return Resources.StringTable.Text380();
