@@ -93,7 +93,7 @@ namespace App.Tests
 
             // Title, confirm, the two text panels, cancel, header, side and back buttons.
             Assert.Equal(8, screen.window.AllWidgets().Count());
-            Assert.IsType<Label2>(screen.titleLabel);
+            Assert.IsType<Label>(screen.titleLabel);
             Assert.Equal(new[] { 170f, 40f, 300f, 20f }, new[] { screen.confirmButton.Bounds.X, screen.confirmButton.Bounds.Y, screen.confirmButton.Bounds.W, screen.confirmButton.Bounds.H });
             Assert.Equal(1.3f, screen.confirmButton.ScaleX);
             Assert.Same(screen.backButton, screen.layout.FindWidget(screen.window.Name, screen.backButton.Name));

@@ -17,7 +17,7 @@ namespace App.Screens2
 
 		public Panel window;
 
-		public Label2 titleLabel;
+		public Label titleLabel;
 
 		public TextBox2 confirmButton;
 

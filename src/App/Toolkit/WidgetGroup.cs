@@ -80,9 +80,9 @@ namespace App.Toolkit
 			return Add(new SliderControl(Parent, name, style, text, x, y, w, h));
 		}
 
-		public Label2 C(string name, string style, string text, float x, float y, float w, float h)
+		public Label C(string name, string style, string text, float x, float y, float w, float h)
 		{
-			return Add(new Label2(Parent, name, style, text, x, y, w, h));
+			return Add(new Label(Parent, name, style, text, x, y, w, h));
 		}
 
 		public TextArea AddTextArea(string name, string style, string text, float x, float y, float w, float h)

@@ -129,9 +129,9 @@ namespace App.Toolkit
 	/// <summary>
 	/// A text label; it takes no focus.
 	/// </summary>
-	public class Label2 : TextBox2
+	public class Label : TextBox2
 	{
-		public Label2(Panel parent, string name, string style, string text, float x, float y, float w, float h)
+		public Label(Panel parent, string name, string style, string text, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Two, style, text, x, y, w, h)
 		{
 			Clickable = false;
