@@ -3,7 +3,7 @@ namespace CardsCore
 	/// <summary>
 	/// A pip layout: the cells a card face's pips sit in.
 	/// </summary>
-	public class CardSlot2
+	public class PipLayout
 	{
 		public LayoutCell[] Cells;
 	}
@@ -122,12 +122,12 @@ namespace CardsCore
 		public sbyte ShadowMode { get { return Extra; } }
 	}
 
-	public class CardGroup2
+	public class StageItemList
 	{
 		public int Count;
 		public CardItem[] Items;
 
-		public CardGroup2()
+		public StageItemList()
 		{
 			Items = new CardItem[50];
 			for (int i = 0; i < Items.Length; i++)

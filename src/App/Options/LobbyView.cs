@@ -7,9 +7,9 @@ using Engine;
 
 namespace App.Options
 {
-public class EmptyScreen2 : ResponsiveScreen2
+public class LobbyView : LobbyViewLayout
 {
-	public EmptyScreen2(GameController game, ScreenContext context): base(context)
+	public LobbyView(GameController game, ScreenContext context): base(context)
 	{
 
 	}
