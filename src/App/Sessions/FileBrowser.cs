@@ -2729,7 +2729,7 @@ namespace App.Sessions
 
             string target=currentPath;
             target+=StringTable.Text196();
-            target+=(string)(Core.aa<string>)nameInput;
+            target+=(string)(Core.ValueHolder<string>)nameInput;
 
             // The target must not exist as either a file or a folder.
             if(StorageFile.FileExists(target, false) || StorageFile.DirectoryExists(target, false))
@@ -2802,7 +2802,7 @@ namespace App.Sessions
 
             string target=currentPath;
             target+=StringTable.Text196();
-            target+=(string)(Core.aa<string>)nameInput;
+            target+=(string)(Core.ValueHolder<string>)nameInput;
 
             if(StorageFile.FileExists(target, false) || StorageFile.DirectoryExists(target, false))
             {

@@ -210,7 +210,7 @@ namespace App.Toolkit
 			/// </summary>
 			public App.Screens.Backdrop List;
 
-			public Core.aa<int> Chosen;
+			public Core.ValueHolder<int> Chosen;
 		}
 
 		#endregion
@@ -622,7 +622,7 @@ namespace App.Toolkit
 		/// A prompt with a list of count items named by the formatter (or provider), sorted by
 		/// name until SetSortable(false); the item chosen on Confirm goes to the holder.
 		/// </summary>
-		public void ShowList(string title, string text, int count, int selected, float width, float height, ItemFormatter formatter, bool multiSelect, bool cancel, Core.aa<int> chosen, ResultHandler handler, ItemProvider provider, ClosedHandler closed)
+		public void ShowList(string title, string text, int count, int selected, float width, float height, ItemFormatter formatter, bool multiSelect, bool cancel, Core.ValueHolder<int> chosen, ResultHandler handler, ItemProvider provider, ClosedHandler closed)
 		{
 			ResultHandler done = handler;
 			if (closed != null)
