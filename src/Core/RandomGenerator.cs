@@ -14,7 +14,7 @@ namespace Core
     public class RandomGenerator
     {
         private bool logReseeds;
-        private aK source = new aK();
+        private ParkMillerGenerator source = new ParkMillerGenerator();
         public RandomGenerator()
         {
             this.Reseed();

@@ -6,7 +6,7 @@ namespace Core
     /// The generator state behind RandomGenerator: the Park-Miller minimal standard generator
     /// (state times 16807 modulo 2^31 - 1), giving values from 1 to 2147483646.
     /// </summary>
-    public class aK
+    public class ParkMillerGenerator
     {
         private const uint Modulus = 2147483647u;
         private uint state = 1u;
