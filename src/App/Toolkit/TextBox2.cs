@@ -135,9 +135,9 @@ namespace App.Toolkit
 			public Engine.ColourRGBA BackColour;
 			public Engine.ColourRGBA HoverColour;
 			public Engine.ColourRGBA FocusColour;
-			public Core.ap NormalSprite;
-			public Core.ap HoverSprite;
-			public Core.ap FocusSprite;
+			public Core.SkinSprite NormalSprite;
+			public Core.SkinSprite HoverSprite;
+			public Core.SkinSprite FocusSprite;
 		}
 
 		internal class PlaceholderState

@@ -1,7 +1,7 @@
 namespace Core
 {
 	/// <summary>A skin sprite of a control state (TextBox2's normal, hover and focus sprites).</summary>
-	public class ap
+	public class SkinSprite
 	{
 	}
 }
