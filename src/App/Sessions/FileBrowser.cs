@@ -500,7 +500,7 @@ namespace App.Sessions
 
             // Drops one trailing separator so that later joins with a separator do not double it.
             int slen=currentPath.Length;
-            if(slen>0 && Core.aw.A(currentPath[slen-1]))
+            if(slen>0 && Core.PathChars.A(currentPath[slen-1]))
             {
                 currentPath=currentPath.Substring(0, slen-1);
             }
@@ -520,9 +520,9 @@ namespace App.Sessions
                     if(testPath!=null)
                     {
                         testPath=root;
-                        if(rlen<=0 || !Core.aw.A(root[rlen-1]))
+                        if(rlen<=0 || !Core.PathChars.A(root[rlen-1]))
                         {
-                            if(hlen<=0 || !Core.aw.A(currentPath[0]))
+                            if(hlen<=0 || !Core.PathChars.A(currentPath[0]))
                             {
                                 testPath+=StringTable.Text196();
                             }
@@ -631,7 +631,7 @@ namespace App.Sessions
             }
 
             int slen=root.Length;
-            if(slen>0 && Core.aw.A(root[slen-1]))
+            if(slen>0 && Core.PathChars.A(root[slen-1]))
             {
                 root=root.Substring(0, slen-1);
             }
@@ -1820,7 +1820,7 @@ namespace App.Sessions
                 else
                 {
                     int length=currentPath.Length;
-                    if(length>0 && !Core.aw.A(currentPath[length-1]))
+                    if(length>0 && !Core.PathChars.A(currentPath[length-1]))
                     {
                         currentPath+=StringTable.Text196();
                     }
@@ -1897,7 +1897,7 @@ namespace App.Sessions
 
             for(int i=0; i<slen; ++i)
             {
-                if(Core.aw.A(currentPath[i]))
+                if(Core.PathChars.A(currentPath[i]))
                 {
                     lastSeparator=i;
                     ++separators;

@@ -1,7 +1,7 @@
 namespace Core
 {
     /// <summary>Path characters.</summary>
-    public static class aw
+    public static class PathChars
     {
         /// <summary>True for a folder separator ('/' or '\').</summary>
         public static bool A(char c)
