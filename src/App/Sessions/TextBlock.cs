@@ -104,7 +104,7 @@ namespace App.Sessions
 		private DeviceProfile device;
 		private DisplayScaler displayScaler;
 		private Animator renderer;
-		private aU effect;
+		private TextEffect effect;
 		private Vector2 userScale;
 		private bool hasUserScale;
 		private ColourRGBA colour;
@@ -259,7 +259,7 @@ namespace App.Sessions
 					texture = Font.Texture;
 				}
 
-				var newEffect = new aU (device.GraphicsDevice);
+				var newEffect = new TextEffect (device.GraphicsDevice);
 				newEffect.A (texture);
 				newEffect.a (true);
 				newEffect.B (true);

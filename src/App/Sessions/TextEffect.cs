@@ -6,9 +6,9 @@ namespace App.Sessions
     /// The shader TextBlock draws SpriteFont text with in 3D: a BasicEffect with the font
     /// texture.
     /// </summary>
-    public class aU : BasicEffect
+    public class TextEffect : BasicEffect
     {
-        public aU(GraphicsDevice device) : base(device)
+        public TextEffect(GraphicsDevice device) : base(device)
         {
         }
 
