@@ -12,7 +12,7 @@ namespace App.Sessions
     /// Makes TextBlock's fonts from TrueType files under the content folder: a font is asked for
     /// by asset name, and a name without extension means the .ttf file of that name.
     /// </summary>
-    public static class b
+    public static class FontFactory
     {
         /// <summary>
         /// Pixel height of the glyphs baked into a procedural SpriteFont.

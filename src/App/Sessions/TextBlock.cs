@@ -232,10 +232,10 @@ namespace App.Sessions
 					Font = device.Q ().Load<SpriteFont> (fontPath);
 					break;
 				case FontSource.Dynamic:
-					DynamicFont = b.A (Options.Size, Options.AssetName, Options.FontStyle, null, Options.Weight, Options.Outline, Options.Padding.X, Options.Padding.Y, Options.Blur);
+					DynamicFont = FontFactory.A (Options.Size, Options.AssetName, Options.FontStyle, null, Options.Weight, Options.Outline, Options.Padding.X, Options.Padding.Y, Options.Blur);
 					break;
 				case FontSource.Procedural:
-					Font = b.A (Options.AssetName, device.GraphicsDevice, Options.AntiAlias);
+					Font = FontFactory.A (Options.AssetName, device.GraphicsDevice, Options.AntiAlias);
 					break;
 				case FontSource.Custom:
 					if (CustomFontLoader == null) {
