@@ -160,8 +160,8 @@ namespace App.Options
                     var email = this.contacts.GetContact(row).GetLabel(true);
                     if(global::App.Toolkit.StringUtil.a(email))
                     {
-                        if(global::App.Toolkit.DeviceProfile.IsPhoneExplicit() && this.deviceInfo.al()) global::App.Toolkit.Bc.A(ref email, 20, true);
-                        else if(global::App.Toolkit.DeviceProfile.IsPhoneExplicit() && this.deviceInfo.aM()) global::App.Toolkit.Bc.A(ref email, 28, true);
+                        if(global::App.Toolkit.DeviceProfile.IsPhoneExplicit() && this.deviceInfo.al()) global::App.Toolkit.NameText.A(ref email, 20, true);
+                        else if(global::App.Toolkit.DeviceProfile.IsPhoneExplicit() && this.deviceInfo.aM()) global::App.Toolkit.NameText.A(ref email, 28, true);
                     }
                     this.backdrop.A(new String[] {
                         Resources.StringTable.Text29(), 

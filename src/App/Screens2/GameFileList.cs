@@ -92,7 +92,7 @@ namespace App.Screens2
                         for (int n = 0; n < baseName.Length; n++)
                         {
                             if (n == versionPos) versionPos = candidate.Length;
-                            if (Bc.A(baseName[n], false, false, false, false) == true)
+                            if (NameText.A(baseName[n], false, false, false, false) == true)
                             {
                                 candidate += baseName[n];
                             }

@@ -48,7 +48,7 @@ public class ScreenController {
   public ScreenController(Core.DeviceProfile device, string name, float baseScale, TextResolver textResolver) {
     this.device = device;
     if (name != null) {
-      Diagnostics2.B(Bc.A(name, false, false, false, false), StringTable.px());
+      Diagnostics2.B(NameText.A(name, false, false, false, false), StringTable.px());
       Name = name;
     }
     else {

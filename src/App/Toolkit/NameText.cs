@@ -3,7 +3,7 @@ namespace App.Toolkit
     /// <summary>
     /// Character and text checks for names, and shortening of text for display.
     /// </summary>
-    public static class Bc
+    public static class NameText
     {
         /// <summary>
         /// Letters and digits always pass; the flags let spaces, punctuation, symbols and any
