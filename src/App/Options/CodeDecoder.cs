@@ -5,7 +5,7 @@ namespace App.Toolkit
 {
 	/// <summary>
 	/// Reads an activation code: URL-safe Base64 of the data mixed with the repeated key bytes, the
-	/// encoding Be writes.
+	/// encoding RequestEncoder writes.
 	/// </summary>
 	public static class CodeDecoder
 	{

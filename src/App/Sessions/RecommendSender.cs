@@ -76,7 +76,7 @@ namespace App.Sessions
                 msg1 += (p1 + Resources.StringTable.LW());
                 msg1 += (displayName + Resources.StringTable.LW());
                 msg1 += (p2 + Resources.StringTable.et() + p5 + Resources.StringTable.LW());
-                var msg2 = global::App.Toolkit.Be.A(Resources.StringTable.LX(), global::App.Toolkit.BinaryHelper.A(msg1, true), false);
+                var msg2 = global::App.Toolkit.RequestEncoder.A(Resources.StringTable.LX(), global::App.Toolkit.BinaryHelper.A(msg1, true), false);
                 // If encoding the payload yields a result that fails the StringUtil.A check,
                 // nothing is sent.
                 if(global::App.Toolkit.StringUtil.A(msg2)) return false;

@@ -7,7 +7,7 @@ namespace App.Toolkit
     /// The request encoding: the data bytes are mixed with the repeated key bytes and written as
     /// URL-safe base64, so the result can stand in a query string.
     /// </summary>
-    public static class Be
+    public static class RequestEncoder
     {
         public static string A(string key, byte[] data, bool padding)
         {
