@@ -68,7 +68,7 @@ namespace App.Screens2
         {
             string folderPath = controller.GetDragHandler().GetModeLabel(mode, 0);
 
-            Bk folder = new Bk();
+            DirectoryScanner folder = new DirectoryScanner();
             if (folder.A(folderPath, IsGameFile, true))
             {
                 if (folder.B())

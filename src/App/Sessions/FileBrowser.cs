@@ -1222,14 +1222,14 @@ namespace App.Sessions
             entries.Clear();
             entryCount=0;
 
-            Bk scanner=new Bk();
+            DirectoryScanner scanner=new DirectoryScanner();
             scanner.A(true);
 
             selectedIndex=0;
 
             // If the folder cannot be opened, the list is left empty and the widgets are not
             // refreshed.
-            if(!scanner.A(currentPath, (Bk.bmi)null, true))
+            if(!scanner.A(currentPath, (DirectoryScanner.EntryFilter)null, true))
             {
                 Diagnostics2.e(StringTable.GL());
                 return;

@@ -933,9 +933,9 @@ namespace App.Sessions
 						return false;
 					}
 
-					Bk folder = new Bk();
+					DirectoryScanner folder = new DirectoryScanner();
 
-					if (!folder.A(usersFolder, (Bk.bmi)null, true))
+					if (!folder.A(usersFolder, (DirectoryScanner.EntryFilter)null, true))
 					{
 						return false;
 					}

@@ -5,11 +5,11 @@ namespace App.Toolkit
     /// checkExists) opens, B() starts the listing, b() gives the next name (null at the end),
     /// A(name) the full path, C() ends the listing, c() resets, A(bool) lists the dot entries too.
     /// </summary>
-    public class Bk : LineReader
+    public class DirectoryScanner : LineReader
     {
-        public delegate bool bmi(int index, string name, string rootPath);
+        public delegate bool EntryFilter(int index, string name, string rootPath);
 
-        public bool A(string root, bmi filter, bool checkExists) => Open(root, filter == null ? null : new LineHandler(filter), checkExists);
+        public bool A(string root, EntryFilter filter, bool checkExists) => Open(root, filter == null ? null : new LineHandler(filter), checkExists);
         public void A(bool includeDotEntries) => SetIncludeDotEntries(includeDotEntries);
         public bool B() => StartIteration();
         public string b() => NextEntry();
