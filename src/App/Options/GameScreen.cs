@@ -37,7 +37,7 @@ namespace App.Options
             // active profile.
             ActiveProfile.a(AppConstants.GetEdition());
             ResetLayout();
-            cT.A(controller, TitleLabel, true, ref titleBounds);
+            MainMenuGameActions.A(controller, TitleLabel, true, ref titleBounds);
 
             if (NinthOptionButton != null)
             {
@@ -203,17 +203,17 @@ namespace App.Options
         private void ChooseGame()
         {
             A();
-            cT.A(controller);
+            MainMenuGameActions.A(controller);
         }
 
         private void ShowGameVariants()
         {
-            cT.a(controller);
+            MainMenuGameActions.a(controller);
         }
 
         public override void a()
         {
-            cT.A(controller, TitleLabel);
+            MainMenuGameActions.A(controller, TitleLabel);
             // In default mode with this command enabled, quit runs unless focus sits on a control
             // with command Ten or Three.
             if (DeviceProfile.IsDefaultMode() && ActiveProfile.A(GameCommand.mD))
@@ -280,7 +280,7 @@ namespace App.Options
 
         public void Continue()
         {
-            cT.B(controller);
+            MainMenuGameActions.B(controller);
         }
 
         public void OpenStore()

@@ -9,7 +9,7 @@ namespace App.Options
 	/// The main menu's game actions: the continue label, choosing a game and its variants, and
 	/// continuing the game in play.
 	/// </summary>
-	public static class cT
+	public static class MainMenuGameActions
 	{
 		/// <summary>
 		/// Lays out the continue label: it keeps its first bounds, and shows only when asked and a
