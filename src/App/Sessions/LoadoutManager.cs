@@ -1071,7 +1071,7 @@ namespace App.Sessions
         {
             if (m_shareEvent.a() && gui != null && gui.O())
             {
-                App.Options.cD.bfx request = new App.Options.cD.bfx() { baH = GetKindName(), bah = FindKindInfo().Category, baI = false };
+                App.Options.ShareData.ShareRequest request = new App.Options.ShareData.ShareRequest() { baH = GetKindName(), bah = FindKindInfo().Category, baI = false };
                 gui.A(m_shareEvent, (object)request);
                 return;
             }

@@ -1,9 +1,9 @@
 namespace App.Options
 {
     /// <summary>The share screen's data: what LoadoutManager.ShareItem hands to the screen it opens.</summary>
-    public static class cD
+    public static class ShareData
     {
-        public struct bfx
+        public struct ShareRequest
         {
             /// <summary>The kind name of the shared item.</summary>
             public string baH;
