@@ -62,7 +62,7 @@ namespace Core
 		}
 
 		/// <summary>Display rotation in quarter turns (0, 90, 180, 270 degrees).</summary>
-		public enum bjc
+		public enum ScreenRotation
 		{
 			aUU,
 			aUu,
@@ -147,7 +147,7 @@ namespace Core
 		private bool resetFrameTimer;
 		private bool redrawRequested = true;
 		private ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		private bjc rotation = bjc.aUU;
+		private ScreenRotation rotation = ScreenRotation.aUU;
 		private MouseState lastMouse;
 		private KeyboardState lastKeys;
 		private readonly Dictionary<Keys, double> nextKeyRepeat = new Dictionary<Keys, double>();
@@ -800,7 +800,7 @@ namespace Core
 		}
 
 		/// <summary>The current display rotation.</summary>
-		public bjc aK() { return rotation; }
+		public ScreenRotation aK() { return rotation; }
 
 		/// <summary>The layout this device shows: Unset stands for the current one.</summary>
 		public Layout A(Layout layout)

@@ -942,13 +942,13 @@ namespace App.Sessions
 
 		public void Begin (sbyte scissorMode)
 		{
-			Begin (DeviceProfile.bjc.aUU, scissorMode);
+			Begin (DeviceProfile.ScreenRotation.aUU, scissorMode);
 		}
 		public void Begin2 (sbyte scissorMode)
 		{
 			Begin (device.aK (), scissorMode);
 		}
-		public void Begin (DeviceProfile.bjc cameraIndex, sbyte scissorMode)
+		public void Begin (DeviceProfile.ScreenRotation cameraIndex, sbyte scissorMode)
 		{
 			// Mode 2 is served by BeginFrame, which sets the effect matrices for orthographic
 			// drawing; the request is logged first.
