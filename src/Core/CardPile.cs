@@ -40,7 +40,7 @@ namespace Core
 			axG,
 		}
 
-		public enum bks
+		public enum QuadOrientation
 		{
 			aYc,
 		}
@@ -481,7 +481,7 @@ namespace Core
 		}
 
 		/// <summary>A quad: the two ends of one side, then of the other side, with texture coordinates and colour.</summary>
-		public class bku
+		public class Quad
 		{
 			public Vector3[] axg;
 			public Vector2[] axH;
@@ -489,7 +489,7 @@ namespace Core
 		}
 
 		/// <summary>Draws the quad with the texture, with the current render state.</summary>
-		public void A(bku quad)
+		public void A(Quad quad)
 		{
 			SpriteRenderer renderer = host.No;
 			if (!IsLoaded() || renderer == null || renderer.kU == null || host.GraphicsDevice == null)

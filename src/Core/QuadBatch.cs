@@ -389,7 +389,7 @@ namespace Core
         /// Only orientation aYc is handled; any other value is logged and changes nothing. a
         /// supplies left, bottom and depth, b supplies right and top, and b.Z is ignored.
         /// </summary>
-        public void SetQuadCorners(int quad, AssetLoader.bks orientation, in Vector3 a, in Vector3 b)
+        public void SetQuadCorners(int quad, AssetLoader.QuadOrientation orientation, in Vector3 a, in Vector3 b)
         {
             if (quad >= 0 && quad < (int)quadCount)
             {
@@ -401,7 +401,7 @@ namespace Core
                 checked
                 {
                     int first = quad * 4;
-                    if (orientation == AssetLoader.bks.aYc)
+                    if (orientation == AssetLoader.QuadOrientation.aYc)
                     {
                         switch (vertexKind)
                         {
@@ -450,7 +450,7 @@ namespace Core
         /// Same layout as SetQuadCorners with explicit bounds: corners 0 and 1 take maxY, corners 2
         /// and 3 take minY, all at depth z. The last parameter is not read.
         /// </summary>
-        public void SetQuadBounds(int quad, AssetLoader.bks orientation, float minX, float minY, float z, float maxX, float maxY, float unused)
+        public void SetQuadBounds(int quad, AssetLoader.QuadOrientation orientation, float minX, float minY, float z, float maxX, float maxY, float unused)
         {
             if (quad >= 0 && quad < (int)quadCount)
             {
@@ -462,7 +462,7 @@ namespace Core
                 checked
                 {
                     int first = quad * 4;
-                    if (orientation == AssetLoader.bks.aYc)
+                    if (orientation == AssetLoader.QuadOrientation.aYc)
                     {
                         switch (vertexKind)
                         {

@@ -1757,7 +1757,7 @@ public void Draw()
 			// (0–0.125), the body (0.125–0.25) and the head (0.25–0.5) of the arrow texture.
 			for (int segment = 0; segment < hint.PointCount - 1; segment++)
 				{
-				CardPile.bku quad = new CardPile.bku();
+				CardPile.Quad quad = new CardPile.Quad();
 
 				quad.axg = new Vector3[] {
 						new Vector3(hint.Points[segment].Ends[0].X, hint.Points[segment].Ends[0].Y, 0),
