@@ -65,13 +65,13 @@ namespace Core
         /// A timed step: logs when it starts and, from a(), when it ends with the time it took.
         /// The last three arguments name where it was reported (member, file, line).
         /// </summary>
-        public sealed class blp
+        public sealed class TimedStep
         {
             private readonly string name;
 
             private readonly Stopwatch watch = Stopwatch.StartNew();
 
-            public blp(string name, object context, bool quiet, int level, string member, string file, int line)
+            public TimedStep(string name, object context, bool quiet, int level, string member, string file, int line)
             {
                 this.name = name;
                 if (!quiet)

@@ -23,7 +23,7 @@ namespace App.Toolkit
 
 		private byte[] data;
 
-		private Core.Diagnostics2.blp progress;
+		private Core.Diagnostics2.TimedStep progress;
 
 		private System.Threading.Timer timeoutTimer;
 
@@ -51,7 +51,7 @@ namespace App.Toolkit
 			Tag = caller;
 			if (useProgress)
 			{
-				progress = new Core.Diagnostics2.blp(StringUtil.a(caller) ? caller : Resources.StringTable.yi(), null, false, 0, Resources.StringTable.yJ(), Resources.StringTable.yj(), 70);
+				progress = new Core.Diagnostics2.TimedStep(StringUtil.a(caller) ? caller : Resources.StringTable.yi(), null, false, 0, Resources.StringTable.yJ(), Resources.StringTable.yj(), 70);
 			}
 			Downloader.A();
 			DownloadDataCompleted += OnDownloadCompleted;
