@@ -16,7 +16,7 @@ namespace App.Tests
             public sbyte Sub;
             public ushort Delay;
 
-            public static bool Read(ReplaySerializer.bmv input, ref StepRecord parsing)
+            public static bool Read(ReplaySerializer.RecordReader input, ref StepRecord parsing)
             {
                 parsing.Kind = input.a();
                 parsing.Sub = input.a();

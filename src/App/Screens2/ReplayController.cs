@@ -1860,7 +1860,7 @@ namespace App.Screens2
                        + OffsetY.ToString() + StringTable.Text28();
             }
 
-            public static bool ReadCardLocation(ReplaySerializer.bmv input, ref CardLocation parsing)
+            public static bool ReadCardLocation(ReplaySerializer.RecordReader input, ref CardLocation parsing)
             {
                 parsing.Pile = input.A();
                 parsing.Index = input.A();
@@ -1875,7 +1875,7 @@ namespace App.Screens2
         {
             public CardLocation Location;
 
-            public static bool ReadSingleMove(ReplaySerializer.bmv input, ref SingleMove parsing)
+            public static bool ReadSingleMove(ReplaySerializer.RecordReader input, ref SingleMove parsing)
             {
                 CardLocation.ReadCardLocation(input, ref parsing.Location);
                 return true;
@@ -1900,7 +1900,7 @@ namespace App.Screens2
             public short ScaleX;
             public short ScaleY;
 
-            public static bool ReadStackMove(ReplaySerializer.bmv input, ref StackMove parsing)
+            public static bool ReadStackMove(ReplaySerializer.RecordReader input, ref StackMove parsing)
             {
                 parsing.Kind = input.a();
                 parsing.Flag1 = (Engine.BoolOneByte)input.A();
@@ -1930,7 +1930,7 @@ namespace App.Screens2
             public short PosX;
             public short PosY;
 
-            public static bool ReadSelectionMove(ReplaySerializer.bmv input, ref SelectionMove parsing)
+            public static bool ReadSelectionMove(ReplaySerializer.RecordReader input, ref SelectionMove parsing)
             {
                 parsing.SourcePile = input.a();
                 parsing.FlagA = (Engine.BoolOneByte)input.A();
@@ -1961,7 +1961,7 @@ namespace App.Screens2
                 NoteBytes = BinaryHelper.A(text, NameLength, true);
             }
 
-            public static bool ReadNoteLink(ReplaySerializer.bmv input, ref NoteLink parsing)
+            public static bool ReadNoteLink(ReplaySerializer.RecordReader input, ref NoteLink parsing)
             {
                 parsing.NoteBytes = input.A(NameLength);
                 return true;
@@ -1978,7 +1978,7 @@ namespace App.Screens2
             public sbyte ActionSub;
             public ushort ActionValue;
 
-            public static bool ReadMoveRecord(ReplaySerializer.bmv input, ref MoveRecord parsing)
+            public static bool ReadMoveRecord(ReplaySerializer.RecordReader input, ref MoveRecord parsing)
             {
                 parsing.ActionType = input.a();
                 parsing.ActionSub = input.a();
@@ -2062,7 +2062,7 @@ namespace App.Screens2
             /// Reads fields in declaration order. Changing one side without the other breaks the
             /// size checks.
             /// </summary>
-            public static bool ReadHeader(ReplaySerializer.bmv input, ref ReplayHeader parsing)
+            public static bool ReadHeader(ReplaySerializer.RecordReader input, ref ReplayHeader parsing)
             {
                 parsing.Version = input.D();
                 parsing.Seed = input.b();

@@ -10,16 +10,16 @@ namespace Core
     /// </summary>
     public static class ReplaySerializer
     {
-        public delegate bool Mapper<T>(bmv input, ref T parsing);
+        public delegate bool Mapper<T>(RecordReader input, ref T parsing);
 
         /// <summary>
         /// Byte reader handed to the mappers.
         /// </summary>
-        public class bmv
+        public class RecordReader
         {
             private BinaryReader reader;
 
-            public bmv(byte[] data)
+            public RecordReader(byte[] data)
             {
                 reader = new BinaryReader(new MemoryStream(data));
             }
@@ -59,7 +59,7 @@ namespace Core
             }
             try
             {
-                return mapper(new bmv(array), ref structure);
+                return mapper(new RecordReader(array), ref structure);
             }
             catch (Exception e)
             {
