@@ -171,8 +171,8 @@ namespace App.Options
 			this.FooterBar.a(4, Resources.StringTable.BOw());
 			this.FooterBar.A<sbyte>(this.controller.GetUserOptions(false).Menus.ScGraphSet, new TextBox2.ControlEventHandler(this.OnGraphSetChanged), false);
 
-			ColourSet.bqt graphStyle;
-			graphStyle = new ColourSet.bqt
+			ColourSet.GraphStyle graphStyle;
+			graphStyle = new ColourSet.GraphStyle
 				{
 					BXh = global::App.Screens.ColourSet.bqr.BXE,
 					BXI = true,

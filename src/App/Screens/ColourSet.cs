@@ -28,7 +28,7 @@ namespace App.Screens
 		/// <summary>
 		/// How the graph is drawn.
 		/// </summary>
-		public struct bqt
+		public struct GraphStyle
 		{
 			public bqr BXh;
 			public bool BXI;
@@ -60,7 +60,7 @@ namespace App.Screens
 		}
 
 		private List<Series> series = new List<Series>();
-		private bqt graphStyle;
+		private GraphStyle graphStyle;
 		private C axisStyle = new C();
 		private decimal minX, maxX, minY, maxY;
 		private bool clamp;
@@ -75,7 +75,7 @@ namespace App.Screens
 			maxY = 1;
 		}
 
-		public void A(bqt style) { graphStyle = style; }
+		public void A(GraphStyle style) { graphStyle = style; }
 
 		public void A(C style) { if (style != null) axisStyle = style; }
 
