@@ -169,15 +169,15 @@ namespace App.Options
                 return;
             }
 
-            List<Panel.bsd> rows = new List<Panel.bsd>();
+            List<Panel.WidgetRow> rows = new List<Panel.WidgetRow>();
             // Blank rows separate each caption/slider pair; row order sets the navigation order.
-            rows.Add(new Panel.bsd(TitleCaption, (TextBox2)ToggleOne));
-            rows.Add(new Panel.bsd());
-            rows.Add(new Panel.bsd(CaptionThree, (TextBox2)ToggleFour));
-            rows.Add(new Panel.bsd());
-            rows.Add(new Panel.bsd(CaptionOne, (TextBox2)ToggleTwo));
-            rows.Add(new Panel.bsd());
-            rows.Add(new Panel.bsd(CaptionTwo, (TextBox2)ToggleThree));
+            rows.Add(new Panel.WidgetRow(TitleCaption, (TextBox2)ToggleOne));
+            rows.Add(new Panel.WidgetRow());
+            rows.Add(new Panel.WidgetRow(CaptionThree, (TextBox2)ToggleFour));
+            rows.Add(new Panel.WidgetRow());
+            rows.Add(new Panel.WidgetRow(CaptionOne, (TextBox2)ToggleTwo));
+            rows.Add(new Panel.WidgetRow());
+            rows.Add(new Panel.WidgetRow(CaptionTwo, (TextBox2)ToggleThree));
 
             Panel panel = ToggleOne.ParentScreen;
             if (panel == null)

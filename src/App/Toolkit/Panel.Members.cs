@@ -30,9 +30,9 @@ namespace App.Screens2
 			public Row(params TextBox2[] widgets) { Widgets = new List<TextBox2>(widgets); }
 		}
 
-		public class bsd : Row
+		public class WidgetRow : Row
 		{
-			public bsd(params TextBox2[] widgets) : base(widgets) { }
+			public WidgetRow(params TextBox2[] widgets) : base(widgets) { }
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace App.Screens2
 			Arrange(all);
 		}
 
-		public void A(List<bsd> rows) { AddRows(new List<Row>(rows)); }
+		public void A(List<WidgetRow> rows) { AddRows(new List<Row>(rows)); }
 
 		/// <summary>
 		/// Drop the row arrangement.
