@@ -104,28 +104,28 @@ namespace App.Options
                 // Effect sliders run over 0..1 floats, matching the range FormatVolume accepts.
                 ToggleOne.A(0f, 1f, 0f, 0f);
                 ToggleOne.A<float>(controller.GetUserOptions(false).Sounds.CardSoundsVol,
-                    new Slider.bqw(OnCardVolumeSlid), false);
+                    new Slider.SliderChangedHandler(OnCardVolumeSlid), false);
             }
             if (ToggleFive != null)
             {
                 ToggleFive.A(true, 1f);
                 ToggleFive.A(0f, 1f, 0f, 0f);
                 ToggleFive.A<float>(controller.GetUserOptions(false).Sounds.ControllerSoundsVol,
-                    new Slider.bqw(OnControllerVolumeSlid), false);
+                    new Slider.SliderChangedHandler(OnControllerVolumeSlid), false);
             }
             if (ToggleFour != null)
             {
                 ToggleFour.A(true, 1f);
                 ToggleFour.A(0f, 1f, 0f, 0f);
                 ToggleFour.A<float>(controller.GetUserOptions(false).Sounds.MenuSoundsVol,
-                    new Slider.bqw(OnMenuVolumeSlid), false);
+                    new Slider.SliderChangedHandler(OnMenuVolumeSlid), false);
             }
             if (ToggleThree != null)
             {
                 ToggleThree.A(true, 1f);
                 ToggleThree.A(0f, 1f, 0f, 0f);
                 ToggleThree.A<float>(controller.GetUserOptions(false).Sounds.AwardsSoundsVol,
-                    new Slider.bqw(OnAwardsVolumeSlid), false);
+                    new Slider.SliderChangedHandler(OnAwardsVolumeSlid), false);
             }
             if (ToggleTwo != null)
             {
@@ -133,7 +133,7 @@ namespace App.Options
                 // Music uses 0..100 as a byte, unlike the 0..1 float effect sliders.
                 ToggleTwo.A(0, 100, 0, 0);
                 ToggleTwo.A<byte>(controller.GetUserOptions(false).Sounds.GameMusicVol100,
-                    new Slider.bqw(OnMusicVolumeSlid), false);
+                    new Slider.SliderChangedHandler(OnMusicVolumeSlid), false);
             }
 
             IsReady();

@@ -29,12 +29,12 @@ namespace App.Toolkit
 		/// </summary>
 		public byte K() { return (byte)Math.Round(Value); }
 
-		public delegate void bqw(Slider slider);
+		public delegate void SliderChangedHandler(Slider slider);
 
 		/// <summary>
 		/// Bind the slider to a value; the handler runs when the user moves it.
 		/// </summary>
-		public void A<T>(T value, bqw handler, bool notify)
+		public void A<T>(T value, SliderChangedHandler handler, bool notify)
 		{
 			Value = Convert.ToSingle(value);
 			Changed = handler != null ? new ControlEventHandler(w => handler((Slider)this)) : null;
@@ -42,7 +42,7 @@ namespace App.Toolkit
 				handler((Slider)this);
 		}
 
-		public void Bind<T>(T value, bqw handler, bool notify = false) { A(value, handler, notify); }
+		public void Bind<T>(T value, SliderChangedHandler handler, bool notify = false) { A(value, handler, notify); }
 
 		public float MinValue;
 
