@@ -282,7 +282,7 @@ namespace App.Screens2
                 options.Misc.CardsBrightnessMobile = raw.CardsBrightnessMobile;
                 options.Misc.BgBrightnessMobile = raw.BgBrightnessMobile;
                 // Rotation is not read from the old save; it always takes the current default.
-                options.Misc.RotationSettingMobile = GameSettings.bgn.aQX;
+                options.Misc.RotationSettingMobile = GameSettings.DefaultRotation.aQX;
                 options.Misc.CursorSpeed = raw.CursorSpeed;
 
                 options.Scores = new UserOptionsStore.ScoresOptions();

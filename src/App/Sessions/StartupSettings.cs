@@ -25,7 +25,7 @@ namespace App.Sessions
             public const RotationSetting LandscapeOnly = RotationSetting.LandscapeOnly;
         }
 
-        public static class bgn
+        public static class DefaultRotation
         {
             public const RotationSetting aQX = RotationSetting.Auto;
         }
