@@ -68,7 +68,7 @@ namespace App.Screens2
         {
             string folderPath = controller.GetDragHandler().GetModeLabel(mode, 0);
 
-            Bk folder = new Bk();
+            DirectoryScanner folder = new DirectoryScanner();
             if (folder.A(folderPath, IsGameFile, true))
             {
                 if (folder.B())
@@ -92,7 +92,7 @@ namespace App.Screens2
                         for (int n = 0; n < baseName.Length; n++)
                         {
                             if (n == versionPos) versionPos = candidate.Length;
-                            if (Bc.A(baseName[n], false, false, false, false) == true)
+                            if (NameText.A(baseName[n], false, false, false, false) == true)
                             {
                                 candidate += baseName[n];
                             }

@@ -104,7 +104,7 @@ namespace App.Sessions
 		private DeviceProfile device;
 		private DisplayScaler displayScaler;
 		private Animator renderer;
-		private aU effect;
+		private TextEffect effect;
 		private Vector2 userScale;
 		private bool hasUserScale;
 		private ColourRGBA colour;
@@ -232,10 +232,10 @@ namespace App.Sessions
 					Font = device.Q ().Load<SpriteFont> (fontPath);
 					break;
 				case FontSource.Dynamic:
-					DynamicFont = b.A (Options.Size, Options.AssetName, Options.FontStyle, null, Options.Weight, Options.Outline, Options.Padding.X, Options.Padding.Y, Options.Blur);
+					DynamicFont = FontFactory.A (Options.Size, Options.AssetName, Options.FontStyle, null, Options.Weight, Options.Outline, Options.Padding.X, Options.Padding.Y, Options.Blur);
 					break;
 				case FontSource.Procedural:
-					Font = b.A (Options.AssetName, device.GraphicsDevice, Options.AntiAlias);
+					Font = FontFactory.A (Options.AssetName, device.GraphicsDevice, Options.AntiAlias);
 					break;
 				case FontSource.Custom:
 					if (CustomFontLoader == null) {
@@ -259,7 +259,7 @@ namespace App.Sessions
 					texture = Font.Texture;
 				}
 
-				var newEffect = new aU (device.GraphicsDevice);
+				var newEffect = new TextEffect (device.GraphicsDevice);
 				newEffect.A (texture);
 				newEffect.a (true);
 				newEffect.B (true);
@@ -942,13 +942,13 @@ namespace App.Sessions
 
 		public void Begin (sbyte scissorMode)
 		{
-			Begin (DeviceProfile.bjc.aUU, scissorMode);
+			Begin (DeviceProfile.ScreenRotation.aUU, scissorMode);
 		}
 		public void Begin2 (sbyte scissorMode)
 		{
 			Begin (device.aK (), scissorMode);
 		}
-		public void Begin (DeviceProfile.bjc cameraIndex, sbyte scissorMode)
+		public void Begin (DeviceProfile.ScreenRotation cameraIndex, sbyte scissorMode)
 		{
 			// Mode 2 is served by BeginFrame, which sets the effect matrices for orthographic
 			// drawing; the request is logged first.
