@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Resources;
 using System.Runtime.InteropServices;
 using Diagnostics2 = Core.Diagnostics2;
+using ScreenRotation = Core.DeviceProfile.ScreenRotation;
 
 namespace App.Screens2
 {
@@ -316,10 +317,10 @@ namespace App.Screens2
 			{
 				switch (screen.aK())
 				{
-				case Core.DeviceProfile.ScreenRotation.aUU:
-				case Core.DeviceProfile.ScreenRotation.aUu:
-				case Core.DeviceProfile.ScreenRotation.aUV:
-				case Core.DeviceProfile.ScreenRotation.aUv:
+				case ScreenRotation.aUU:
+				case ScreenRotation.aUu:
+				case ScreenRotation.aUV:
+				case ScreenRotation.aUv:
 					HudViewport.X = 0;
 					HudViewport.Y = 0;
 					HudViewport.Width = screen.NO.A().W;
@@ -333,10 +334,10 @@ namespace App.Screens2
 			{
 				switch (screen.aK())
 				{
-				case Core.DeviceProfile.ScreenRotation.aUU:
-				case Core.DeviceProfile.ScreenRotation.aUu:
-				case Core.DeviceProfile.ScreenRotation.aUV:
-				case Core.DeviceProfile.ScreenRotation.aUv:
+				case ScreenRotation.aUU:
+				case ScreenRotation.aUu:
+				case ScreenRotation.aUV:
+				case ScreenRotation.aUv:
 					HudViewport.X = 0;
 					HudViewport.Y = (int)(menuPart * heightScale);
 					HudViewport.Width = screen.NO.A().W;
@@ -348,13 +349,13 @@ namespace App.Screens2
 			{
 				switch (screen.aK())
 				{
-				case Core.DeviceProfile.ScreenRotation.aUU:
+				case ScreenRotation.aUU:
 					menuViewport.X = 0;
 					menuViewport.Y = 0;
 					menuViewport.Width = screen.NO.A().W;
 					menuViewport.Height = (int)((float)screen.NO.A().H - (float)menuViewport.Y - (scorePart + menuPart) * heightScale);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUu:
+				case ScreenRotation.aUu:
 					menuViewport.X = 0;
 					// The menu viewport tracks the physical screen edge for each rotation, so the
 					// offset moves to Y, X or the width depending on the rotation.
@@ -362,13 +363,13 @@ namespace App.Screens2
 					menuViewport.Width = screen.NO.A().W;
 					menuViewport.Height = screen.NO.A().H - menuViewport.Y;
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUV:
+				case ScreenRotation.aUV:
 					menuViewport.X = (int)((scorePart + menuPart) * widthScale);
 					menuViewport.Y = 0;
 					menuViewport.Width = screen.NO.A().W - menuViewport.X;
 					menuViewport.Height = screen.NO.A().H;
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUv:
+				case ScreenRotation.aUv:
 					menuViewport.X = 0;
 					menuViewport.Y = 0;
 					menuViewport.Width = (int)((float)(screen.NO.A().W - menuViewport.X) - (scorePart + menuPart) * widthScale);
@@ -380,25 +381,25 @@ namespace App.Screens2
 			{
 				switch (screen.aK())
 				{
-				case Core.DeviceProfile.ScreenRotation.aUU:
+				case ScreenRotation.aUU:
 					menuViewport.X = 0;
 					menuViewport.Y = (int)(menuPart * heightScale);
 					menuViewport.Width = screen.NO.A().W;
 					menuViewport.Height = (int)((float)screen.NO.A().H - (float)menuViewport.Y - scorePart * heightScale);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUu:
+				case ScreenRotation.aUu:
 					menuViewport.X = 0;
 					menuViewport.Y = (int)(scorePart * heightScale);
 					menuViewport.Width = screen.NO.A().W;
 					menuViewport.Height = (int)((float)screen.NO.A().H - (float)menuViewport.Y - menuPart * heightScale);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUV:
+				case ScreenRotation.aUV:
 					menuViewport.X = (int)(scorePart * widthScale);
 					menuViewport.Y = 0;
 					menuViewport.Width = (int)((float)(screen.NO.A().W - menuViewport.X) - menuPart * widthScale);
 					menuViewport.Height = screen.NO.A().H;
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUv:
+				case ScreenRotation.aUv:
 					menuViewport.X = (int)(menuPart * widthScale);
 					menuViewport.Y = 0;
 					menuViewport.Width = (int)((float)(screen.NO.A().W - menuViewport.X) - scorePart * widthScale);
@@ -428,22 +429,22 @@ namespace App.Screens2
 			{
 				switch (screen.aK())
 				{
-				case Core.DeviceProfile.ScreenRotation.aUU:
+				case ScreenRotation.aUU:
 					// Slides the score viewport off its edge in proportion to how far it has
 					// faded. For example, 23 units at fade 0.5 gives an offset of 11. In the side
 					// rotations, the portrait size is stretched by 640/480.
 					scoreOffset = (int)(scoreLandscape * (1f - scoreFade));
 					scoreViewport = screen.No.c(0, scoreOffset, 640, 480);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUu:
+				case ScreenRotation.aUu:
 					scoreOffset = (int)(scoreLandscape * (1f - scoreFade));
 					scoreViewport = screen.No.c(0, -scoreOffset, 640, 480);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUV:
+				case ScreenRotation.aUV:
 					scoreOffset = (int)(scorePortrait * 640f / 480f * (1f - scoreFade));
 					scoreViewport = screen.No.c(-scoreOffset, 0, 640, 480);
 					break;
-				case Core.DeviceProfile.ScreenRotation.aUv:
+				case ScreenRotation.aUv:
 					scoreOffset = (int)(scorePortrait * 640f / 480f * (1f - scoreFade));
 					scoreViewport = screen.No.c(scoreOffset, 0, 640, 480);
 					break;
