@@ -11,7 +11,7 @@ namespace App.Tests
 {
     /// <summary>
     /// Cards and the rules engine: piles of card groups as the game copies them, and (once the
-    /// game controller is in the build) GenClass as GameController creates and calls it.
+    /// game controller is in the build) GameCore as GameController creates and calls it.
     /// </summary>
     [Collection("Graphics")]
     public class CardsTests
@@ -72,8 +72,8 @@ namespace App.Tests
             Assert.Equal(0, target.GetPosition());
         }
 
-        // GenClass as GameController creates it, with every game of the list unlocked.
-        private static Solitaire.Core.GenClass StartGame(out App.Screens.GameScreen host)
+        // GameCore as GameController creates it, with every game of the list unlocked.
+        private static Solitaire.Core.GameCore StartGame(out App.Screens.GameScreen host)
         {
             App.Screens2.GameController controller = TestGame.Start(out host);
             controller.GetUserExtraData(false).AlgerianPatienceUnlocked = (Engine.BoolOneByte)true;
@@ -85,7 +85,7 @@ namespace App.Tests
         public void EverySeededDealIsRepeatedAndPlacesEveryCardOnce()
         {
             App.Screens.GameScreen host;
-            Solitaire.Core.GenClass game = StartGame(out host);
+            Solitaire.Core.GameCore game = StartGame(out host);
             Assert.Equal(6, game.SlotCount);
             for (int i = 0; i < game.SlotCount; i++)
             {
@@ -106,8 +106,8 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Screens2.GameController controller = TestGame.Start(out host);
-            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
+            Solitaire.Core.GameCore game = TestGame.GameCore(controller);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.TWEN));
             game.Deal(false, 9u);
             App.Sessions.CardPile t = game.CurrentGame.Tableaus;
             string before = TestGame.Position(game);
@@ -142,11 +142,11 @@ namespace App.Tests
         public void SavedGameLoadsBackToTheSamePosition()
         {
             App.Screens.GameScreen host;
-            Solitaire.Core.GenClass game = StartGame(out host);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.PYRA));
+            Solitaire.Core.GameCore game = StartGame(out host);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.PYRA));
             game.Deal(false, 3u);
             string saved = TestGame.Position(game);
-            Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
+            Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GameCore.PathMode.BKx, true), game.CurrentGame, true));
             game.Deal(false, 4u);
             Assert.NotEqual(saved, TestGame.Position(game));
 
@@ -175,11 +175,11 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
                 CardGroup source = game.CurrentGame.Tableaus[0];
                 CardGroup target = game.CurrentGame.Deck;
-                TutorialPlayer.TutPlayPart part = new TutorialPlayer.TutPlayPart { FromWhere = Solitaire.Core.GenClass.GenPlace.Tableau, ToWhere = Solitaire.Core.GenClass.GenPlace.Deck, Priority = 1 };
+                TutorialPlayer.TutPlayPart part = new TutorialPlayer.TutPlayPart { FromWhere = Solitaire.Core.GameCore.GenPlace.Tableau, ToWhere = Solitaire.Core.GameCore.GenPlace.Deck, Priority = 1 };
                 int top = source.w.NumCards - 1;
 
                 Assert.True(top > 0 && target.w.NumCards > 0);
@@ -192,7 +192,7 @@ namespace App.Tests
         }
 
         /// <summary>
-        /// The tutorial's hint parts go by the game families GenClass names: Pyramid's (aS) pair
+        /// The tutorial's hint parts go by the game families GameCore names: Pyramid's (aS) pair
         /// its reserves, Scorpion's (A(true, ..)) build down in suit. Scorpion got Pyramid's parts
         /// (aS was Scorpion) and Pyramid the fan parts (ab held Pyramid).
         /// </summary>
@@ -203,10 +203,10 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                Solitaire.Core.GameCore game = TestGame.GameCore(controller);
                 TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
                 string parts = "";
-                foreach (Solitaire.Core.GenClass.GameCode code in new[] { Solitaire.Core.GenClass.GameCode.SCOR, Solitaire.Core.GenClass.GameCode.PYRA })
+                foreach (Solitaire.Core.GameCore.GameCode code in new[] { Solitaire.Core.GameCore.GameCode.SCOR, Solitaire.Core.GameCore.GameCode.PYRA })
                 {
                     game.SelectGame(game.FindGameIndex(code));
                     player.BuildParts();
@@ -224,7 +224,7 @@ namespace App.Tests
         }
 
         /// <summary>
-        /// Scorpion builds down in suit: GenClass.Fits passed the cards to CanStackSameSuit the
+        /// Scorpion builds down in suit: GameCore.Fits passed the cards to CanStackSameSuit the
         /// wrong way round (it takes the lower card second), so no tableau move was legal and the
         /// hint found none. In this deal the ace of hearts lies on top of tableau 2 and the two of
         /// hearts on top of tableau 3.
@@ -236,7 +236,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
 
                 Assert.True(game.ShowHint());
                 Assert.Equal(new[] { 202, 203 }, game.adE);
@@ -260,7 +260,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 TutorialPlayer player = (TutorialPlayer)typeof(GameController).GetMethod("GetEffects", TestGame.Any).Invoke(controller, null);
                 player.BuildParts();
                 player.CollectHints();
@@ -289,13 +289,13 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 game.CurrentPlace = 203;
                 float y = game.CurrentGame.Tableaus[3].w.Pos.Y;
 
                 controller.HandleKeyCommand(GameCommand.Up, true, false);
 
-                Assert.True(game.a(game.CurrentPlace) == 400 || game.a(game.CurrentPlace) == Solitaire.Core.GenClass.BaseCardId);
+                Assert.True(game.a(game.CurrentPlace) == 400 || game.a(game.CurrentPlace) == Solitaire.Core.GameCore.BaseCardId);
                 Assert.True(game.A(game.a(game.CurrentPlace), (short)(game.CurrentPlace - game.a(game.CurrentPlace))).w.Pos.Y > y);
             }
             finally
@@ -325,7 +325,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 host.IsFixedTimeStep = false;
                 for (int i = 0; i < 3; i++)
                 {
@@ -349,7 +349,7 @@ namespace App.Tests
     [Collection("Graphics")]
     public class CardDrawingTests
     {
-        // The table draws a dealt game through GenClass.Draw (GameController's card batch): each
+        // The table draws a dealt game through GameCore.Draw (GameController's card batch): each
         // card's face or back is drawn over its shadow. The deck's pictures are one small image
         // here (no deck can be listed in this build).
         [Fact]
@@ -360,7 +360,7 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
+                Solitaire.Core.GameCore game = TestGame.GameCore(controller);
                 Assert.True(game.SelectGame(0));
                 Assert.True(game.Deal(false, 5u));
                 Cards cards = controller.GetCards();
@@ -389,7 +389,7 @@ namespace App.Tests
     public class CardsAliasTests
     {
         // MoveHistory.Draw draws the cards in flight: GameController's card batch draws the board
-        // (GenClass.Draw) and then them, and the victory animation draws only them once the board
+        // (GameCore.Draw) and then them, and the victory animation draws only them once the board
         // has faded. Each flying card is posed where its slot put it. It drew the board again.
         // The slot starts as the victory animation starts it (StartVictory itself stops at its
         // title: no language file loads).
@@ -427,7 +427,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 Cards cards = controller.GetCards();
                 string image = Path.Combine(Path.GetTempPath(), "cardsalias.png");
                 using (Texture2D white = new Texture2D(host.GraphicsDevice, 4, 4))
@@ -460,13 +460,13 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 3u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
                 game.bf();
                 CardGroup column = game.CurrentGame.Tableaus[0];
                 Card top = column.A(column.w.NumCards - 1);
                 game.CurrentGame.BkI.Bka.w.Pos = column.w.Pos + top.Position;
                 game.FindHoveredGroup();
-                var slots = (System.Collections.Generic.List<Solitaire.Core.GenClass.CardGroupSlot>)typeof(Solitaire.Core.GenClass).GetField("cardGroupSlots", TestGame.Any).GetValue(game);
+                var slots = (System.Collections.Generic.List<Solitaire.Core.GameCore.CardGroupSlot>)typeof(Solitaire.Core.GameCore).GetField("cardGroupSlots", TestGame.Any).GetValue(game);
                 Assert.True(game.SelectedGroupIndex >= 0);
                 Assert.Same(column, slots[game.SelectedGroupIndex].Bkp);
             }

@@ -24,8 +24,8 @@ namespace App.Tests
         {
             App.Screens.GameScreen host;
             App.Screens2.GameController controller = TestGame.Start(out host);
-            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+            Solitaire.Core.GameCore game = TestGame.GameCore(controller);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.SCOR));
             game.Deal(false, 5u);
             object stats = typeof(App.Screens2.GameController).GetMethod("GetDisplayManager", TestGame.Any).Invoke(controller, null);
             System.Type type = stats.GetType();
@@ -33,9 +33,9 @@ namespace App.Tests
             System.Func<int> won = () => (int)type.GetField("data", TestGame.Any).GetValue(stats).GetType().GetField("NumGamesWon").GetValue(type.GetField("data", TestGame.Any).GetValue(stats));
             int start = won();
 
-            type.GetMethod("RecordGameWon").Invoke(stats, new object[] { Solitaire.Core.GenClass.GameCode.SCOR, 1234 });
+            type.GetMethod("RecordGameWon").Invoke(stats, new object[] { Solitaire.Core.GameCore.GameCode.SCOR, 1234 });
             Assert.True((bool)type.GetMethod("SaveBlocking").Invoke(stats, null));
-            type.GetMethod("RecordGameWon").Invoke(stats, new object[] { Solitaire.Core.GenClass.GameCode.SCOR, 10 });
+            type.GetMethod("RecordGameWon").Invoke(stats, new object[] { Solitaire.Core.GameCore.GameCode.SCOR, 10 });
             Assert.Equal(start + 2, won());
 
             type.GetMethod("LoadStats").Invoke(stats, null);
@@ -75,7 +75,7 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 5u);
                 App.Screens2.StatsRecorder stats = (App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", TestGame.Any).Invoke(controller, null);
                 stats.DeleteSaved();
                 controller.GetScoreTracker().Restore(1234, 1, 0);
@@ -106,7 +106,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 5u);
                 controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 50;
                 controller.GetScoreTracker().Resume();
                 controller.GetUserProfile(false).GetLastGame().GameScore = 118;
@@ -131,9 +131,9 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 5u);
                 game.CurrentGame.Bkd.FoundationRank = CardsCore.Cards.Rank.Eight;
-                Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GenClass.PathMode.BKx, true), game.CurrentGame, true));
+                Assert.True(game.WriteGameToSlot(game.BuildPath(Solitaire.Core.GameCore.PathMode.BKx, true), game.CurrentGame, true));
                 Assert.True(game.ApplyLoadedGame(false, true));
                 Assert.Equal((short)8, (short)typeof(BoardLayout).GetField("_curTableauCount", TestGame.Any).GetValue(controller.GetLayout()));
                 game.CopySaveFiles();
@@ -155,7 +155,7 @@ namespace App.Tests
             try
             {
                 controller.GetCurrentGame(false).CountryCode = "nz";
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 5u);
                 controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs = 50;
                 controller.GetScoreTracker().Resume();
                 controller.GetStats().LoadScores();
@@ -211,7 +211,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
                 controller.GetScoreTracker().Resume();
                 for (int i = 0; i < 30; i++)
                     host.RunOneFrame();
@@ -274,8 +274,8 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.GameCore(controller);
-                game.SelectGame(game.FindGameIndex(GenClass.GameCode.TWEN));
+                GameCore game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(GameCore.GameCode.TWEN));
                 controller.GetHints().StartNewGame(9u);
                 Assert.True(controller.GetScoreTracker().IsEnabled());
                 int from, to;
@@ -309,8 +309,8 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.GameCore(controller);
-                game.SelectGame(game.FindGameIndex(GenClass.GameCode.TWEN));
+                GameCore game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(GameCore.GameCode.TWEN));
                 controller.GetUserProfile(false).F().GameOptions.NumPlays = 0u;
                 controller.GetHints().StartNewGame(5u);
                 TutorialController tutorial = (TutorialController)typeof(GameController).GetMethod("GetCursorController", TestGame.Any).Invoke(controller, null);
@@ -339,7 +339,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
 
                 Assert.True(controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, GameCommand.Hint)));
 
@@ -362,7 +362,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 3u);
+                GameCore game = TestGame.NewGame(controller, 3u);
                 game.CurrentPlace = 203;
 
                 controller.HandleInputEvent(new App.Toolkit.InputEvents.InputEvent(App.Toolkit.InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, GameCommand.Right));
@@ -385,7 +385,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
                 controller.GetHints().HandleCommand(GameCommand.Hint);
                 string first = string.Join(",", game.adE);
 
@@ -408,7 +408,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
                 TestGame.PlaceFinishedSuits(game);
 
                 Assert.True(controller.GetHints().HandleCommand(GameCommand.AutoPlay));
@@ -431,7 +431,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
                 controller.GetHints().HandleCommand(GameCommand.Hint);
                 CardsCore.CardGroup from = game.CurrentGame.Tableaus[game.adE[0] - 200], to = game.CurrentGame.Tableaus[game.adE[1] - 200];
                 game.DragPosition = from.GetCard(from.w.NumCards - 1).World;
@@ -464,7 +464,7 @@ namespace App.Tests
             GameController controller = TestGame.Start(out host);
             try
             {
-                GenClass game = TestGame.NewGame(controller, 5u);
+                GameCore game = TestGame.NewGame(controller, 5u);
                 for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
                     game.CurrentGame.Tableaus[i].Clear();
                 game.CurrentGame.Deck.Clear();

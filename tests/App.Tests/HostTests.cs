@@ -210,8 +210,8 @@ namespace App.Tests
             {
                 // The first game of a profile starts the tutorial, which shows hints once the
                 // play clock runs (after the first move).
-                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-                game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+                Solitaire.Core.GameCore game = TestGame.GameCore(controller);
+                game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.SCOR));
                 controller.GetUserProfile(false).F().GameOptions.NumPlays = 0u;
                 controller.GetHints().StartNewGame(7u);
                 controller.GetScoreTracker().Disable();

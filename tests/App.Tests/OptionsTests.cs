@@ -190,7 +190,7 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 5u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 5u);
                 ((App.Screens2.StatsRecorder)typeof(App.Screens2.GameController).GetMethod("GetStatsConverter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(controller, null)).DeleteSaved();
                 controller.GetUserProfile(false).GetLastGame().GameScore = 118;
                 TestGame.Win(game);
@@ -228,8 +228,8 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 9u);
-                string snapshot = game.BuildPath(Solitaire.Core.GenClass.PathMode.Snapshot, false).Body;
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 9u);
+                string snapshot = game.BuildPath(Solitaire.Core.GameCore.PathMode.Snapshot, false).Body;
                 if (File.Exists(snapshot))
                     File.Delete(snapshot);
                 Assert.True(controller.GetHints().NavigateTo(App.Screens2.GameCommandRouter.NavigationTarget.Save));
@@ -237,9 +237,9 @@ namespace App.Tests
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
 
-                Solitaire.Core.GenClass.GameState preview = (Solitaire.Core.GenClass.GameState)typeof(PlayScreen)
+                Solitaire.Core.GameCore.GameState preview = (Solitaire.Core.GameCore.GameState)typeof(PlayScreen)
                     .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetBlindControl());
-                System.Func<Solitaire.Core.GenClass.GameState, string> position = state => string.Join(",", System.Linq.Enumerable.Select(game.MakeUndoDetails(state).Cards, c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank));
+                System.Func<Solitaire.Core.GameCore.GameState, string> position = state => string.Join(",", System.Linq.Enumerable.Select(game.MakeUndoDetails(state).Cards, c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank));
                 Assert.NotNull(preview);
                 Assert.Equal(position(game.CurrentGame), position(preview));
             }
@@ -286,7 +286,7 @@ namespace App.Tests
             App.Screens2.GameController controller = TestGame.Start(out host, out profile);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.NewGame(controller, 9u);
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 9u);
                 string before = TestGame.Position(game);
                 GuiManager gui = controller.GetTable(false);
                 PlayScreen play = controller.GetScreenManager(false).GetBlindControl();

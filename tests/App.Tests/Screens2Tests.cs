@@ -121,9 +121,9 @@ namespace App.Tests
             string file = null;
             try
             {
-                GenClass game = TestGame.GameCore(controller);
+                GameCore game = TestGame.GameCore(controller);
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                table.c().A(false, 9u, false, game.FindGameIndex(GenClass.GameCode.TWEN));
+                table.c().A(false, 9u, false, game.FindGameIndex(GameCore.GameCode.TWEN));
 
                 // Played: two moves of a card onto the next higher one, each a press and a release.
                 List<string> played = new List<string>();
@@ -154,7 +154,7 @@ namespace App.Tests
                 Assert.Equal(3, played.Count);
 
                 ReplayController replay = controller.GetDragHandler();
-                string name = game.GetCardName(game.FindCardIndex(GenClass.GameCode.TWEN));
+                string name = game.GetCardName(game.FindCardIndex(GameCore.GameCode.TWEN));
                 // Seed only marks a loaded header; SeedValue is the deal's seed.
                 ReplayController.ReplayHeader header = new ReplayController.ReplayHeader { Version = 7f, Seed = 1u, SeedValue = 9u, MoveCount = count, Level = -1, Speed = controller.GetUserOptions(false).Misc.CardAlign, Pace = controller.GetUserOptions(false).Misc.CardSpacing };
                 header.SetGameName(name);

@@ -20,8 +20,8 @@ namespace App.Tests
         // A game dealt and in play, the undo popup on at undo level 1.
         private static void Deal(GameController controller)
         {
-            Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN));
+            Solitaire.Core.GameCore game = TestGame.GameCore(controller);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.TWEN));
             game.Deal(false, 9u);
             controller.SetGameState(GameController.GameState.Playing);
             controller.GetUserOptions(false).Misc.UndoLevel = 1;
@@ -146,8 +146,8 @@ namespace App.Tests
             TableScreen table = StartTable(out host, out controller);
             try
             {
-                Solitaire.Core.GenClass game = TestGame.GameCore(controller);
-                table.GetChipControl().NewGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.TWEN), false, 9u);
+                Solitaire.Core.GameCore game = TestGame.GameCore(controller);
+                table.GetChipControl().NewGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.TWEN), false, 9u);
                 int from, to;
                 TestGame.FindMove(game.CurrentGame.Tableaus, out from, out to);
                 game.DragPosition = game.CurrentGame.Tableaus[from].GetCard(0).World;

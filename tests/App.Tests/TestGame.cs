@@ -49,26 +49,26 @@ namespace App.Tests
         }
 
         // The rules engine (GetGameCore is internal), its game list built.
-        public static Solitaire.Core.GenClass GameCore(GameController controller)
+        public static Solitaire.Core.GameCore GameCore(GameController controller)
         {
-            Solitaire.Core.GenClass game = (Solitaire.Core.GenClass)typeof(GameController).GetMethod("GetGameCore", Any).Invoke(controller, null);
+            Solitaire.Core.GameCore game = (Solitaire.Core.GameCore)typeof(GameController).GetMethod("GetGameCore", Any).Invoke(controller, null);
             game.BuildGameList();
             return game;
         }
 
         // A new game of Scorpion as the player starts it, for a profile that has played before
         // (the first game of a new profile starts the tutorial).
-        public static Solitaire.Core.GenClass NewGame(GameController controller, uint seed)
+        public static Solitaire.Core.GameCore NewGame(GameController controller, uint seed)
         {
-            Solitaire.Core.GenClass game = GameCore(controller);
-            game.SelectGame(game.FindGameIndex(Solitaire.Core.GenClass.GameCode.SCOR));
+            Solitaire.Core.GameCore game = GameCore(controller);
+            game.SelectGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.SCOR));
             controller.GetUserProfile(false).F().GameOptions.NumPlays = 1u;
             controller.GetHints().StartNewGame(seed);
             return game;
         }
 
         // Places the four suits on the tableaus of a dealt Scorpion, king to ace.
-        public static void PlaceFinishedSuits(Solitaire.Core.GenClass game)
+        public static void PlaceFinishedSuits(Solitaire.Core.GameCore game)
         {
             for (int i = 0; i < game.CurrentGame.Tableaus.Count(); i++)
                 game.CurrentGame.Tableaus[i].Clear();
@@ -79,14 +79,14 @@ namespace App.Tests
         }
 
         // The finished suits placed, autoplay wins the game.
-        public static void Win(Solitaire.Core.GenClass game)
+        public static void Win(Solitaire.Core.GameCore game)
         {
             PlaceFinishedSuits(game);
             Xunit.Assert.True(game.AutoPlay() > 0);
         }
 
         // Where each card lies, and its face, in the order of the undo details.
-        public static string Position(Solitaire.Core.GenClass game)
+        public static string Position(Solitaire.Core.GameCore game)
         {
             return string.Join(",", game.MakeUndoDetails(game.CurrentGame).Cards.Select(c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank + (c.FaceUp ? "u" : "d")));
         }

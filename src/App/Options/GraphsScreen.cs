@@ -39,7 +39,7 @@ namespace App.Options
 		private readonly ColourRGBA axisTextColour;
 		
 		private GameController controller;
-		private GenClass gameCore;
+		private GameCore gameCore;
 		
 		private int dayCount;
 

@@ -20,8 +20,8 @@ namespace App.Options
     public class PlayScreen : App.Screens.PlayScreenLayout
     {
         private GameController _controller;
-        private GenClass _game;
-        private GenClass.GameState _snapshot;
+        private GameCore _game;
+        private GameCore.GameState _snapshot;
         private float _baseArrowWidth;
         private TextBox2 _baseArrow;
         private Viewport _viewport;
@@ -101,7 +101,7 @@ namespace App.Options
             }
             if (FooterCheckBox != null)
             {
-                GenClass.LabeledText lastGame = _game.BuildPath(GenClass.PathMode.LastGame, false);
+                GameCore.LabeledText lastGame = _game.BuildPath(GameCore.PathMode.LastGame, false);
                 if (lastGame != null && StringUtil.IsNotEmpty(lastGame.Body) && StorageFile.FileExistsAt(lastGame.Prefix, lastGame.Body, false))
                 {
                     // The last-game file is parsed only when its path changes. Otherwise the
@@ -111,7 +111,7 @@ namespace App.Options
                         _lastSeed = null;
                         _lastSeedPath = null;
                         bool loaded;
-                        GenClass.GameState state = _game.ReadGameFromSlot(lastGame, false, null, false, out loaded);
+                        GameCore.GameState state = _game.ReadGameFromSlot(lastGame, false, null, false, out loaded);
                         // If the read fails, both fields stay null, so the next signal tries the
                         // same file again.
                         if (loaded && state != null)
@@ -248,7 +248,7 @@ namespace App.Options
         /// </summary>
         public void ApplyCardSpacing()
         {
-            GenClass.GameDefinition definition = _game.SlotArray[_game.CurrentGameIndex];
+            GameCore.GameDefinition definition = _game.SlotArray[_game.CurrentGameIndex];
             FirstArrow.SetVisible(definition.FoundationCount >= 1);
             SecondArrow.SetVisible(definition.FoundationCount >= 2);
             ThirdArrow.SetVisible(definition.FoundationCount >= 3);
@@ -296,10 +296,10 @@ namespace App.Options
             }
             if (_snapshot == null)
             {
-                _snapshot = new GenClass.GameState(_controller.GetCards());
+                _snapshot = new GameCore.GameState(_controller.GetCards());
             }
             _game.CopyState(_snapshot, ref _game.CurrentGame, true, true);
-            GenClass.LabeledText path = _game.BuildPath(GenClass.PathMode.Snapshot, true);
+            GameCore.LabeledText path = _game.BuildPath(GameCore.PathMode.Snapshot, true);
             _game.WriteGameToSlot(path, _game.CurrentGame, false);
         }
 
@@ -319,20 +319,20 @@ namespace App.Options
                 return;
             }
             _game.PrepareSaveFolder(true);
-            bool loaded = TryLoadSnapshot(GenClass.PathMode.Snapshot, 1, true)
-                || TryLoadSnapshot(GenClass.PathMode.Autosave, 2, false)
-                || TryLoadSnapshot(GenClass.PathMode.Backup, 3, true);
+            bool loaded = TryLoadSnapshot(GameCore.PathMode.Snapshot, 1, true)
+                || TryLoadSnapshot(GameCore.PathMode.Autosave, 2, false)
+                || TryLoadSnapshot(GameCore.PathMode.Backup, 3, true);
             // A snapshot whose pile counts are out of range is discarded. The snapshot and backup
             // files are deleted so they are not loaded again, and the cache keys are cleared.
             if (loaded && !IsSnapshotValid())
             {
                 loaded = false;
-                GenClass.LabeledText path = _game.BuildPath(GenClass.PathMode.Snapshot, false);
+                GameCore.LabeledText path = _game.BuildPath(GameCore.PathMode.Snapshot, false);
                 if (StorageFile.FileExists(path.Body, false))
                 {
                     StorageFile.DeleteFile(path.Body, true);
                 }
-                path = _game.BuildPath(GenClass.PathMode.Backup, false);
+                path = _game.BuildPath(GameCore.PathMode.Backup, false);
                 if (StorageFile.FileExists(path.Body, false))
                 {
                     StorageFile.DeleteFile(path.Body, true);
@@ -354,9 +354,9 @@ namespace App.Options
         /// Loads one save source into _snapshot. It returns true without reading when the cached
         /// snapshot already came from this same source and path.
         /// </summary>
-        private bool TryLoadSnapshot(GenClass.PathMode mode, sbyte source, bool deleteInvalid)
+        private bool TryLoadSnapshot(GameCore.PathMode mode, sbyte source, bool deleteInvalid)
         {
-            GenClass.LabeledText path = _game.BuildPath(mode, false);
+            GameCore.LabeledText path = _game.BuildPath(mode, false);
             if (_snapshot != null && _snapshotSource == source && StringUtil.AreEqual(path.Body, _snapshotPath))
             {
                 return true;
@@ -597,7 +597,7 @@ namespace App.Options
         /// </summary>
         public void UpdateAutoplayFlags()
         {
-            GenClass.GameDefinition definition = _game.SlotArray[_game.CurrentGameIndex];
+            GameCore.GameDefinition definition = _game.SlotArray[_game.CurrentGameIndex];
             for (int level = 0; level < 4; level++)
             {
                 _autoplayLevels[level] = 0;
@@ -973,14 +973,14 @@ namespace App.Options
                 return;
             }
             IsAutoSaving = true;
-            GenClass.LabeledText path = _game.BuildPath(GenClass.PathMode.Autosave, false);
+            GameCore.LabeledText path = _game.BuildPath(GameCore.PathMode.Autosave, false);
             if (_game.IsValidSaveFile(path.Body))
             {
                 IsAutoSaving = false;
                 return;
             }
             Diagnostics2.Warn(StringTable.InvalidAutosaveWarning() + path?.ToString());
-            path = _game.BuildPath(GenClass.PathMode.Backup, false);
+            path = _game.BuildPath(GameCore.PathMode.Backup, false);
             if (StorageFile.FileExists(path.Body, false))
             {
                 if (_game.IsValidSaveFile(path.Body))
@@ -1025,8 +1025,8 @@ namespace App.Options
             _controller.GetScreenManager(false).GetSession().Timer.SetElapsed(elapsed);
             // If a snapshot file exists, it is copied to the backup path before the session is
             // saved.
-            GenClass.LabeledText backup = _game.BuildPath(GenClass.PathMode.Backup, true);
-            path = _game.BuildPath(GenClass.PathMode.Snapshot, false);
+            GameCore.LabeledText backup = _game.BuildPath(GameCore.PathMode.Backup, true);
+            path = _game.BuildPath(GameCore.PathMode.Snapshot, false);
             if (StorageFile.FileExists(path.Body, false))
             {
                 StorageFile.CopyFile(path.Body, backup.Body, false);

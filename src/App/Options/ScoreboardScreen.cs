@@ -14,7 +14,7 @@ namespace App.Options
 	public class ScoreboardScreen : ScoreboardScreenLayout
 	{
 		private GameController						controller;
-		private global::Solitaire.Core.GenClass		game;
+		private global::Solitaire.Core.GameCore		game;
 		private ScoreManager						scores;
 		private ScoreCache							cache;
 		private int									firstRow;

@@ -19,7 +19,7 @@ namespace App.Screens2
     private GameController _trc;
     private App.Screens.GameScreen _baseGame;
     private Dealer _boardTexturesClass;
-    private Solitaire.Core.GenClass _sgenclass;
+    private Solitaire.Core.GameCore _sgenclass;
     private CardsCore.Cards _cards;
 
     private short _curTableauCount = -1;

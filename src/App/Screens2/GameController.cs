@@ -44,7 +44,7 @@ namespace App.Screens2
         /// <summary>
         /// The core game logic class. All solitaire specific stuff is handled in this class
         /// </summary>
-        private GenClass _sol;
+        private GameCore _sol;
         private BoardLayout m_BoardLayout;
         private GameCommandRouter m_CommandRouter;
         private PlayClock m_PlayClock;
@@ -456,7 +456,7 @@ namespace App.Screens2
             CardDealer = new Dealer(Host, _screenController, CardDeck, true);
             // _sol must exist before DeckSetup, which binds to _sol.IsCurrentSlotValid. m_AllMenus
             // must exist before MainMenu2 and Actions are read from it.
-            _sol = new GenClass(this);
+            _sol = new GameCore(this);
             DeckSetup = new DeckManager(Host, _screenController, CardDeck, CardDealer, new DeckManager.ValidityCheck(_sol.IsCurrentSlotValid));
             m_BoardLayout = new BoardLayout(this);
             m_Statistics = new StatisticsTracker(this);
@@ -680,7 +680,7 @@ namespace App.Screens2
         }
 
         [System.Diagnostics.DebuggerStepThrough]
-        internal GenClass GetGameCore()
+        internal GameCore GetGameCore()
         {
             return _sol;
         }

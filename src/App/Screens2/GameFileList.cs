@@ -146,7 +146,7 @@ namespace App.Screens2
                                 int num = controller.GetGameCore().FindGameIndexByName(candidate);
                                 if (num >= 0)
                                 {
-                                    Solitaire.Core.GenClass.GameCode? code = controller.GetGameCore().GetCardGameCode(num);
+                                    Solitaire.Core.GameCore.GameCode? code = controller.GetGameCore().GetCardGameCode(num);
                                     if (code != null)
                                     {
                                         gameCode = code.ToString();

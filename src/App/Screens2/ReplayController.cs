@@ -52,7 +52,7 @@ namespace App.Screens2
         private readonly short[] payloadSizes;
         private GameScreen screen;
         private GameController controller;
-        private Solitaire.Core.GenClass genclass;
+        private Solitaire.Core.GameCore genclass;
         private CardsCore.Cards cards;
         private Dealer dealer;
         private ReplayHeader hdr;

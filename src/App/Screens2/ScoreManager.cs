@@ -23,7 +23,7 @@ namespace App.Screens2
 		// Main fields
 		private GameController gameController;
 		private GuiManager guiManager;
-		private GenClass solitaire;
+		private GameCore solitaire;
 		private TextSetting scoreText;
 		
 		// Local variables

@@ -13,7 +13,7 @@ namespace App.Screens2
 		public const int SlotCount = 3;
 		private GameScreen host;
 		private GameController controller;
-		private Solitaire.Core.GenClass gameCore;
+		private Solitaire.Core.GameCore gameCore;
 		private float textWidth;
 		private float buttonMargin;
 		private float paddingX;
@@ -1300,7 +1300,7 @@ namespace App.Screens2
 				GameName = this.gameCore.GetCardName(this.replayGameIndex),
 				Mode = ReplayController.ReplayMode.Default
 			};
-			Solitaire.Core.GenClass.GameCode? gameCode = this.gameCore.GetCardGameCode(this.replayGameIndex);
+			Solitaire.Core.GameCore.GameCode? gameCode = this.gameCore.GetCardGameCode(this.replayGameIndex);
 			ReplayController.ReplayRequest replayData = request;
 			replayData.ExpectedName = (gameCode.HasValue ? gameCode.GetValueOrDefault().ToString() : null);
 			if (!this.controller.GetDragHandler().StartReplay(replayData, ReplayController.PlayState.Playing, new ReplayController.ReplayCallback(this.ShowMainMenu)))

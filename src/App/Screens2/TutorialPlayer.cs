@@ -16,8 +16,8 @@ public const int MaxHints = 52; // Maximum number of moves in the list
 public const int MaxPathPoints = 30;
 
 private GameController controller; // Top level class
-private Solitaire.Core.GenClass game; // Main game class
-private Solitaire.Core.GenClass.GameState gameState; // All data for a game
+private Solitaire.Core.GameCore game; // Main game class
+private Solitaire.Core.GameCore.GameState gameState; // All data for a game
 private PartBucket[] buckets;
 private int selected;    // Current selection
 private bool showAllTogether;   // true if all hints are shown together instead of one by one
@@ -102,25 +102,25 @@ public bool IsTutorialActive() // Are there any moves we can do in this game?
 	}
 
 // Games whose hint parts come from a file, mapped to the code of that file
-private Solitaire.Core.GenClass.GameCode? GetTutPlayFileCode(Solitaire.Core.GenClass.GameCode code)
+private Solitaire.Core.GameCore.GameCode? GetTutPlayFileCode(Solitaire.Core.GameCore.GameCode code)
 	{
-	if (code == Solitaire.Core.GenClass.GameCode.ACCO) return Solitaire.Core.GenClass.GameCode.ACCO;
-	if (code == Solitaire.Core.GenClass.GameCode.SPIR) return Solitaire.Core.GenClass.GameCode.ACCO;
-	if (code == Solitaire.Core.GenClass.GameCode.AGBE) return Solitaire.Core.GenClass.GameCode.AGBE;
-	if (code == Solitaire.Core.GenClass.GameCode.AGSO) return Solitaire.Core.GenClass.GameCode.AGBE;
-	if (code == Solitaire.Core.GenClass.GameCode.ALTE) return Solitaire.Core.GenClass.GameCode.ALTE;
-	if (code == Solitaire.Core.GenClass.GameCode.BRKW) return Solitaire.Core.GenClass.GameCode.ALTE;
-	if (code == Solitaire.Core.GenClass.GameCode.INCH) return Solitaire.Core.GenClass.GameCode.ALTE;
-	if (code == Solitaire.Core.GenClass.GameCode.UNLI) return Solitaire.Core.GenClass.GameCode.ALTE;
-	if (code == Solitaire.Core.GenClass.GameCode.BADO) return Solitaire.Core.GenClass.GameCode.BADO;
-	if (code == Solitaire.Core.GenClass.GameCode.CAIS) return Solitaire.Core.GenClass.GameCode.BADO;
-	if (code == Solitaire.Core.GenClass.GameCode.FOTH) return Solitaire.Core.GenClass.GameCode.FOTH;
-	if (code == Solitaire.Core.GenClass.GameCode.FOTE) return Solitaire.Core.GenClass.GameCode.FOTH;
-	if (code == Solitaire.Core.GenClass.GameCode.GIZA) return Solitaire.Core.GenClass.GameCode.GIZA;
-	if (code == Solitaire.Core.GenClass.GameCode.LBLU) return Solitaire.Core.GenClass.GameCode.LBLU;
-	if (code == Solitaire.Core.GenClass.GameCode.MART) return Solitaire.Core.GenClass.GameCode.MART;
-	if (code == Solitaire.Core.GenClass.GameCode.MOCA) return Solitaire.Core.GenClass.GameCode.MOCA;
-	if (code == Solitaire.Core.GenClass.GameCode.NUTE) return Solitaire.Core.GenClass.GameCode.NUTE;
+	if (code == Solitaire.Core.GameCore.GameCode.ACCO) return Solitaire.Core.GameCore.GameCode.ACCO;
+	if (code == Solitaire.Core.GameCore.GameCode.SPIR) return Solitaire.Core.GameCore.GameCode.ACCO;
+	if (code == Solitaire.Core.GameCore.GameCode.AGBE) return Solitaire.Core.GameCore.GameCode.AGBE;
+	if (code == Solitaire.Core.GameCore.GameCode.AGSO) return Solitaire.Core.GameCore.GameCode.AGBE;
+	if (code == Solitaire.Core.GameCore.GameCode.ALTE) return Solitaire.Core.GameCore.GameCode.ALTE;
+	if (code == Solitaire.Core.GameCore.GameCode.BRKW) return Solitaire.Core.GameCore.GameCode.ALTE;
+	if (code == Solitaire.Core.GameCore.GameCode.INCH) return Solitaire.Core.GameCore.GameCode.ALTE;
+	if (code == Solitaire.Core.GameCore.GameCode.UNLI) return Solitaire.Core.GameCore.GameCode.ALTE;
+	if (code == Solitaire.Core.GameCore.GameCode.BADO) return Solitaire.Core.GameCore.GameCode.BADO;
+	if (code == Solitaire.Core.GameCore.GameCode.CAIS) return Solitaire.Core.GameCore.GameCode.BADO;
+	if (code == Solitaire.Core.GameCore.GameCode.FOTH) return Solitaire.Core.GameCore.GameCode.FOTH;
+	if (code == Solitaire.Core.GameCore.GameCode.FOTE) return Solitaire.Core.GameCore.GameCode.FOTH;
+	if (code == Solitaire.Core.GameCore.GameCode.GIZA) return Solitaire.Core.GameCore.GameCode.GIZA;
+	if (code == Solitaire.Core.GameCore.GameCode.LBLU) return Solitaire.Core.GameCore.GameCode.LBLU;
+	if (code == Solitaire.Core.GameCore.GameCode.MART) return Solitaire.Core.GameCore.GameCode.MART;
+	if (code == Solitaire.Core.GameCore.GameCode.MOCA) return Solitaire.Core.GameCore.GameCode.MOCA;
+	if (code == Solitaire.Core.GameCore.GameCode.NUTE) return Solitaire.Core.GameCore.GameCode.NUTE;
 	return null;
 	}
 
@@ -185,46 +185,46 @@ public void BuildParts()
 
 	if (game.CurrentGameIndex == game.SlotBlho)
 		{
-		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleWrapped);
+		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleWrapped);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.ab())
 		{
-		AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Foundation,16,singleDownToRank);
-		AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Foundation,15,singleUpToRank);
-		AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Foundation,14,singleDownToRank);
-		AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Foundation,13,singleUpToRank);
-		AddPlayPart(StringTable.agE(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Waste,5,singleUp);
-		AddPlayPart(StringTable.agE(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Waste,5,singleDown);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
-		AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+		AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Foundation,16,singleDownToRank);
+		AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Foundation,15,singleUpToRank);
+		AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Foundation,14,singleDownToRank);
+		AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Foundation,13,singleUpToRank);
+		AddPlayPart(StringTable.agE(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Waste,5,singleUp);
+		AddPlayPart(StringTable.agE(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Waste,5,singleDown);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.CurrentGameIndex == game.SlotGaps)
 		{
-		AddPlayPart(StringTable.aOV(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,2,custom1);
-		if (DeviceProfile.IsPhoneExplicit()) AddPlayPart(StringTable.aOv(),StringTable.aOW(),StringTable.aOw(),Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,1,custom2);
-		else AddPlayPart(StringTable.aOX(),StringTable.aOw(),null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,1,custom2);
-		AddPlayPart(StringTable.aOx(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,3,custom3);
-		AddPlayPart(StringTable.aOY(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+		AddPlayPart(StringTable.aOV(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,2,custom1);
+		if (DeviceProfile.IsPhoneExplicit()) AddPlayPart(StringTable.aOv(),StringTable.aOW(),StringTable.aOw(),Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,1,custom2);
+		else AddPlayPart(StringTable.aOX(),StringTable.aOw(),null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,1,custom2);
+		AddPlayPart(StringTable.aOx(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,3,custom3);
+		AddPlayPart(StringTable.aOY(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.aS() || game.CurrentGameIndex == game.SlotTuto)
 		{
-		AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Reserve,5,custom1);
-		AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,null,4,custom2);
-		if (game.CurrentGameIndex == game.SlotPyra) AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,Solitaire.Core.GenClass.GenPlace.Reserve,3,custom1);
-		AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Reserve,3,custom1);
-		if (game.CurrentGameIndex == game.SlotPyra) AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,2,custom2);
-		AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,null,2,custom2);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
-		AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+		AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Reserve,5,custom1);
+		AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,null,4,custom2);
+		if (game.CurrentGameIndex == game.SlotPyra) AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,Solitaire.Core.GameCore.GenPlace.Reserve,3,custom1);
+		AddPlayPart(StringTable.aOy(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Reserve,3,custom1);
+		if (game.CurrentGameIndex == game.SlotPyra) AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,2,custom2);
+		AddPlayPart(StringTable.aOZ(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,null,2,custom2);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 		showAllTogether = true;
 		return;
 		}
@@ -236,13 +236,13 @@ public void BuildParts()
 			// Set only for this AddPlayPart call; the part keeps its own copy of the struct, so
 			// the reset below only affects later parts.
 			suitUp.AnyCardInGroup = 1;
-			AddPlayPart(StringTable.aOz(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,5,suitUp);
+			AddPlayPart(StringTable.aOz(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,5,suitUp);
 			suitUp.AnyCardInGroup = 0;
 			}
 		else
 			{
 			altUp.AnyCardInGroup = 1;
-			AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,5,altUp);
+			AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,5,altUp);
 			altUp.AnyCardInGroup = 0;
 			}
 
@@ -252,23 +252,23 @@ public void BuildParts()
 			// after the part is stored.
 			plain.ToMustBeEmpty = 1;
 			plain.AnyCardInGroup = 1;
-			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,4,plain);
+			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,4,plain);
 			plain.ToMustBeEmpty = 0;
 			plain.AnyCardInGroup = 0;
 			}
-		else AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,4,kingToSpace);
+		else AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,4,kingToSpace);
 
 		if (game.A(false, false, false))
-			AddPlayPart(StringTable.aoB(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,3,plain);
+			AddPlayPart(StringTable.aoB(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,3,plain);
 		else
 			{
-			AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,3,altUp);
+			AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,3,altUp);
 			if (game.CurrentGameIndex == game.SlotChs2)
-				AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,2,toSpace);
+				AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,2,toSpace);
 			else
-				AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,2,kingToSpace);
+				AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,2,kingToSpace);
 
-			AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,2,emptyDeck);
+			AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,2,emptyDeck);
 			}
 		showAllTogether = true;
 		return;
@@ -276,50 +276,50 @@ public void BuildParts()
 
 	if (game.CurrentGameIndex == game.SlotTwen)
 		{
-		AddPlayPart(StringTable.aOT(),StringTable.aob(),null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Foundation,4,singleDownToRank);
-		AddPlayPart(StringTable.aOt(),StringTable.aob(),null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleUpToRank);
+		AddPlayPart(StringTable.aOT(),StringTable.aob(),null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Foundation,4,singleDownToRank);
+		AddPlayPart(StringTable.aOt(),StringTable.aob(),null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleUpToRank);
 		plain.ToMustBeEmpty = 1;
-		AddPlayPart(StringTable.agF(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Reserve,2,plain);
+		AddPlayPart(StringTable.agF(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Reserve,2,plain);
 		plain.ToMustBeEmpty = 0;
-		AddPlayPart(StringTable.ajb(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.ajb(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.CurrentGameIndex == game.DefaultGameIndex)
 		{
-		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Waste,3,singleWrapped);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Waste,3,singleWrapped);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.CurrentGameIndex == game.SlotGolf)
 		{
-		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleWrapped);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.aOs(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleWrapped);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
 		showAllTogether = true;
 		return;
 		}
 
 	if (game.a(true))
 		{
-		AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,7,altUp);
-		AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,6,altUp);
+		AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,7,altUp);
+		AddPlayPart(StringTable.aoA(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,6,altUp);
 		if (game.CurrentGameIndex == game.FortyThievesGameId)
 			{
-			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,5,toSpace);
-			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,4,toSpace);
+			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,5,toSpace);
+			AddPlayPart(StringTable.agh(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,4,toSpace);
 			}
 		else
 			{
-			AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,5,kingToSpace);
-			AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,4,kingToSpace);
+			AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,5,kingToSpace);
+			AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,4,kingToSpace);
 			}
-		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleDownToRank);
-		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,2,singleDownToRank);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
-		if (game.CurrentGameIndex != game.BakersGameId) AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleDownToRank);
+		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,2,singleDownToRank);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
+		if (game.CurrentGameIndex != game.BakersGameId) AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 		showAllTogether = true;
 		return;
 		}
@@ -327,30 +327,30 @@ public void BuildParts()
 	if (game.b(-1))
 		{
 		suitUp.AnyCardInGroup = 1;
-		AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,7,suitUp);
+		AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,7,suitUp);
 		suitUp.AnyCardInGroup = 0;
-		AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,6,suitUp);
+		AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,6,suitUp);
 
 		kingToSpace.AnyCardInGroup = 1;
-		AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Tableau,5,kingToSpace);
-		AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,4,kingToSpace);
+		AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Tableau,5,kingToSpace);
+		AddPlayPart(StringTable.aoa(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,4,kingToSpace);
 		kingToSpace.AnyCardInGroup = 0;
 
-		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GenClass.GenPlace.Waste,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleDownToRank);
-		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,2,singleDownToRank);
-		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,1,plain);
+		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GameCore.GenPlace.Waste,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleDownToRank);
+		AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,2,singleDownToRank);
+		AddPlayPart(StringTable.aOU(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,1,plain);
 		if (game.CurrentGameIndex == game.FreeCellGameId)
-			AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+			AddPlayPart(StringTable.aOu(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 		}
 		else
 		{
 		if (game.CurrentGameIndex == game.SlotCrul)
 			{
 			suitUp.OneOnly = 2;
-			AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,4,suitUp);
+			AddPlayPart(StringTable.aoc(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,4,suitUp);
 			suitUp.OneOnly = 0;
-			AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,3,singleDownToRank);
-			AddPlayPart(StringTable.aoD(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,0,emptyDeck);
+			AddPlayPart(StringTable.aoC(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,3,singleDownToRank);
+			AddPlayPart(StringTable.aoD(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,0,emptyDeck);
 			showAllTogether = true;
 			return;
 			}
@@ -358,28 +358,28 @@ public void BuildParts()
 		if (game.CurrentGameIndex == game.SlotFrto)
 			{
 			custom1.OneOnly = 2;
-			AddPlayPart(StringTable.aod(),null,null,Solitaire.Core.GenClass.GenPlace.Fan,Solitaire.Core.GenClass.GenPlace.Fan,5,custom1);
+			AddPlayPart(StringTable.aod(),null,null,Solitaire.Core.GameCore.GenPlace.Fan,Solitaire.Core.GameCore.GenPlace.Fan,5,custom1);
 			custom1.OneOnly = 0;
 			return;
 			}
 		if (game.E(-1))
 			{
-			AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Foundation,20,singleDownToRank);
-			AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Foundation,19,singleUpToRank);
-			AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,15,singleDownToRank);
-			AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Foundation,14,singleUpToRank);
+			AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Foundation,20,singleDownToRank);
+			AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Foundation,19,singleUpToRank);
+			AddPlayPart(StringTable.aOT(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,15,singleDownToRank);
+			AddPlayPart(StringTable.aOt(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Foundation,14,singleUpToRank);
 			if (game.CurrentGameIndex == game.SlotCicy)
 				{
 				suitEither.OneOnly = 2;
-				AddPlayPart(StringTable.aoE(),null,null,Solitaire.Core.GenClass.GenPlace.Reserve,Solitaire.Core.GenClass.GenPlace.Tableau,10,suitEither);
-				AddPlayPart(StringTable.aoE(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Tableau,6,suitEither);
+				AddPlayPart(StringTable.aoE(),null,null,Solitaire.Core.GameCore.GenPlace.Reserve,Solitaire.Core.GameCore.GenPlace.Tableau,10,suitEither);
+				AddPlayPart(StringTable.aoE(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Tableau,6,suitEither);
 				suitEither.OneOnly = 0;
 				}
 			sbyte deckPriority = 1;
 			if (game.CurrentGameIndex == game.SlotCicy)
 				deckPriority = 3;
-			AddPlayPart(StringTable.aoB(),null,null,Solitaire.Core.GenClass.GenPlace.Deck,null,deckPriority,plain);
-			AddPlayPart(StringTable.aoe(),null,null,Solitaire.Core.GenClass.GenPlace.Tableau,Solitaire.Core.GenClass.GenPlace.Reserve,2,singleToSpace);
+			AddPlayPart(StringTable.aoB(),null,null,Solitaire.Core.GameCore.GenPlace.Deck,null,deckPriority,plain);
+			AddPlayPart(StringTable.aoe(),null,null,Solitaire.Core.GameCore.GenPlace.Tableau,Solitaire.Core.GameCore.GenPlace.Reserve,2,singleToSpace);
 			showAllTogether = true;
 			}
 		}
@@ -412,7 +412,7 @@ public string GetHintText(int index, bool report)
 	return null;
 }
 
-public void AddPlayPart(string token1, string token2, string token3, Solitaire.Core.GenClass.GenPlace fromWhere, Solitaire.Core.GenClass.GenPlace? toWhere, sbyte priority, TutPlayPartType type)
+public void AddPlayPart(string token1, string token2, string token3, Solitaire.Core.GameCore.GenPlace fromWhere, Solitaire.Core.GameCore.GenPlace? toWhere, sbyte priority, TutPlayPartType type)
 	{
 	int gameIndex = game.CurrentGameIndex;
 
@@ -549,18 +549,18 @@ public bool CollectHints()
 		App.Sessions.CardPile toPiles = null;
 		CardGroup toGroup = null;
 
-		if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Tableau) { fromCount = gameState.BkG.A(); fromPiles = gameState.BkG; }
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Fan) { fromCount = gameState.Bkg.A(); fromPiles = gameState.Bkg; }
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Deck) { fromCount = 1; fromGroup = gameState.BkE; }
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Waste) { fromCount = 1; fromGroup = gameState.Bke; }
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Cell) { fromCount = gameState.BkH.A(); fromPiles = gameState.BkH; }
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Reserve) { fromCount = gameState.BkF.A(); fromPiles = gameState.BkF; }
+		if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Tableau) { fromCount = gameState.BkG.A(); fromPiles = gameState.BkG; }
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Fan) { fromCount = gameState.Bkg.A(); fromPiles = gameState.Bkg; }
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Deck) { fromCount = 1; fromGroup = gameState.BkE; }
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Waste) { fromCount = 1; fromGroup = gameState.Bke; }
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Cell) { fromCount = gameState.BkH.A(); fromPiles = gameState.BkH; }
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Reserve) { fromCount = gameState.BkF.A(); fromPiles = gameState.BkF; }
 
-		if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Foundation) { toCount = gameState.Bkf.A(); toPiles = gameState.Bkf; }
-		else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Tableau) { toCount = gameState.BkG.A(); toPiles = gameState.BkG; }
-		else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Fan) { toCount = gameState.Bkg.A(); toPiles = gameState.Bkg; }
-		else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Reserve) { toCount = gameState.BkF.A(); toPiles = gameState.BkF; }
-		else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Waste) { toCount = 1; toGroup = gameState.Bke; }
+		if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Foundation) { toCount = gameState.Bkf.A(); toPiles = gameState.Bkf; }
+		else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Tableau) { toCount = gameState.BkG.A(); toPiles = gameState.BkG; }
+		else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Fan) { toCount = gameState.Bkg.A(); toPiles = gameState.Bkg; }
+		else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Reserve) { toCount = gameState.BkF.A(); toPiles = gameState.BkF; }
+		else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Waste) { toCount = 1; toGroup = gameState.Bke; }
 
 		for (int sourceIndex = 0; sourceIndex < fromCount; sourceIndex++)
 			{
@@ -674,9 +674,9 @@ public bool CollectHints()
 							if (below != null && below.bvx && card.bvx)
 								{
 								bool inSequence = false;
-								if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Tableau)
+								if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Tableau)
 									inSequence = game.A(game.CurrentGame.Bkd.SelDropRule.TableauRule, below, card, true);
-								else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Fan)
+								else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Fan)
 									{
 									// Fan rule 21 is excluded from the sequence test; for that
 									// rule the per-game checks below decide.
@@ -709,7 +709,7 @@ public bool CollectHints()
 						{  // Don't show a move to a later space if an earlier space is free as well
 						// Among empty reserve cells, only the first one gets a hint, so the same
 						// move is not shown to several equal spaces.
-						if (targetCard == null && part.ToWhere == Solitaire.Core.GenClass.GenPlace.Reserve && targetIndex > 0)
+						if (targetCard == null && part.ToWhere == Solitaire.Core.GameCore.GenPlace.Reserve && targetIndex > 0)
 							for (int spaceIndex = 0; spaceIndex < targetIndex; spaceIndex++)
 								{
 								if (spaceIndex < game.CurrentGame.BkF.A() && game.CurrentGame.BkF.a(spaceIndex).f() == 0) // Is there a space that could be selected as a move?
@@ -718,7 +718,7 @@ public bool CollectHints()
 									spaceIndex = targetIndex; // Exit loop
 									}
 								}
-						if (targetCard == null && part.ToWhere == Solitaire.Core.GenClass.GenPlace.Foundation)
+						if (targetCard == null && part.ToWhere == Solitaire.Core.GameCore.GenPlace.Foundation)
 							if (targetIndex > 0 && targetIndex < 4 || targetIndex > 4 && targetIndex < 8)
 								{
 								int firstSpace = 0;
@@ -738,7 +738,7 @@ public bool CollectHints()
 
 					if (show && source != null && target != null && card != null && card != targetCard)
 						{ // Don't show a move back to where we started!
-						Solitaire.Core.GenClass.GameState current = game.CurrentGame;
+						Solitaire.Core.GameCore.GameState current = game.CurrentGame;
 
 						float weight;
 						if (targetCard != null)
@@ -838,7 +838,7 @@ public bool CollectHints()
 
 		// A null ToWhere or GenPlace.None marks a click-only part. Every part with a destination
 		// was handled in the first loop.
-		if (part.ToWhere.HasValue && part.ToWhere != Solitaire.Core.GenClass.GenPlace.None) continue;
+		if (part.ToWhere.HasValue && part.ToWhere != Solitaire.Core.GameCore.GenPlace.None) continue;
 
 		if (!IsPartApplicable(part, ref searchState)) continue;
 
@@ -849,25 +849,25 @@ public bool CollectHints()
 			{
 			if (game.@as())
 				{
-				if (game.CurrentGameIndex == game.SlotPyra && part.FromWhere == Solitaire.Core.GenClass.GenPlace.Deck)
+				if (game.CurrentGameIndex == game.SlotPyra && part.FromWhere == Solitaire.Core.GameCore.GenPlace.Deck)
 					{ clickGroup = gameState.BkE; groupIndex = 0; if (clickGroup.C(false) == null || clickGroup.C(true).bvv != Cards.Rank.King) clickGroup = null; }
-				else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Waste)
+				else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Waste)
 					{ clickGroup = gameState.Bke; groupIndex = 0; if (clickGroup.C(false) == null || clickGroup.C(true).bvv != Cards.Rank.King) clickGroup = null; }
-				else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Reserve)
+				else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Reserve)
 					{ bool found = false;
 					  // Setting index to the count ends the loop at the first pile whose top card
 					  // is a king. If none is found, clickGroup is set back to null.
 					  for (int index = 0; index < gameState.BkF.A(); index++) { clickGroup = gameState.BkF.a(index); groupIndex = index;
 					  if (clickGroup.C(false) != null && clickGroup.C(true).bvv == Cards.Rank.King) { found = true; index = gameState.BkF.A(); } }
 					  if (!found) clickGroup = null; }
-				else if (game.CurrentGameIndex == game.GolfGameId && part.FromWhere == Solitaire.Core.GenClass.GenPlace.Tableau)
+				else if (game.CurrentGameIndex == game.GolfGameId && part.FromWhere == Solitaire.Core.GameCore.GenPlace.Tableau)
 					{ bool found = false;
 					  for (int index = 0; index < gameState.BkG.A(); index++) { clickGroup = gameState.BkG.a(index); groupIndex = index;
 					  if (clickGroup.C(false) != null && clickGroup.C(true).bvv == Cards.Rank.King) { found = true; index = gameState.BkG.A(); } }
 					  if (!found) clickGroup = null; }
 				}
 			}
-		else if (part.FromWhere == Solitaire.Core.GenClass.GenPlace.Deck)
+		else if (part.FromWhere == Solitaire.Core.GameCore.GenPlace.Deck)
 			{
 			clickGroup = gameState.BkE;
 			groupIndex = 0;
@@ -899,7 +899,7 @@ public bool CollectHints()
 				BuildArrow(in markerPos, in clickGroup.w.Pos, ref candidate);
 				hints.Add(candidate);
 				}
-			else if (part.Type.ClickOnEmptyDeck != 0 && part.FromWhere == Solitaire.Core.GenClass.GenPlace.Deck)
+			else if (part.Type.ClickOnEmptyDeck != 0 && part.FromWhere == Solitaire.Core.GameCore.GenPlace.Deck)
 				{ // The empty deck case
 				bool canRedeal = true;
 
@@ -1085,8 +1085,8 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 		// Moving the bottom card of a pile onto an empty space gains nothing
 		if (precise && valid && card != null && targetCard == null && sourceCardIndex == 0 && type.CustomRule == 0 && !part.Type.AllowMoveFromSpaceToSpace)
 			{
-			bool fromPile = part.FromWhere != Solitaire.Core.GenClass.GenPlace.Waste && part.FromWhere != Solitaire.Core.GenClass.GenPlace.Deck;
-			if (fromPile && part.ToWhere != Solitaire.Core.GenClass.GenPlace.Foundation || part.FromWhere == part.ToWhere)
+			bool fromPile = part.FromWhere != Solitaire.Core.GameCore.GenPlace.Waste && part.FromWhere != Solitaire.Core.GameCore.GenPlace.Deck;
+			if (fromPile && part.ToWhere != Solitaire.Core.GameCore.GenPlace.Foundation || part.FromWhere == part.ToWhere)
 				valid = false;
 			}
 
@@ -1101,9 +1101,9 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 			// Moves to empty tableau, fan and foundation spaces
 			short spaceRule = 0;
 
-			if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Tableau)
+			if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Tableau)
 				spaceRule = gameState.Bkd.SelDropRule.TableauSpaceRule;
-			else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Fan)
+			else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Fan)
 				spaceRule = gameState.Bkd.SelDropRule.FanSpaceRule;
 
 			// Space rule 19 makes a space of that kind unusable as a target.
@@ -1111,14 +1111,14 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 				valid = false;
 			else
 				{
-				if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Tableau)
+				if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Tableau)
 					spaceRank = gameState.Bkd.TableauSpaceRank;
-				else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Fan)
+				else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Fan)
 					spaceRank = (int)gameState.Bkd.FanSpaceRank;
-				else if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Foundation)
+				else if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Foundation)
 					spaceRank = (int)gameState.Bkd.FoundationRank;
 
-				if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Foundation &&
+				if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Foundation &&
 					gameState.Bkd.SelDropRule.FoundationRule == 13)
 					{ // Can be two foundation drop rules in the same game
 					if (targetIndex >= 0 && targetIndex < 4)
@@ -1270,7 +1270,7 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 				{ // Upward moves only onto the first four foundations, downward moves only onto the second four
 				if (game.CurrentGameIndex == game.SlotTwen || game.ab() || game.E(-1))
 					{
-					if (part.ToWhere == Solitaire.Core.GenClass.GenPlace.Foundation)
+					if (part.ToWhere == Solitaire.Core.GameCore.GenPlace.Foundation)
 						{
 						if (type.RankHigher > 0 && targetIndex < 4) valid = false;
 						if (type.RankHigher < 0 && targetIndex >= 4) valid = false;
@@ -1868,7 +1868,7 @@ selected = 0;
 AllocTutPlayData();
 }
 
-private bool LoadTutPlayFile(Solitaire.Core.GenClass.GameCode code)
+private bool LoadTutPlayFile(Solitaire.Core.GameCore.GameCode code)
 {
 	TutPlayFileData data = StorageFile.ReadJsonSafe<TutPlayFileData>(GetTutPlayFilePath(code), true);
 	if (data == null)
@@ -1891,9 +1891,9 @@ private bool LoadTutPlayFile(Solitaire.Core.GenClass.GameCode code)
 	// AddPlayPart then stores that default.
 	foreach (TutPlayFileData.PlayPartData x in data.Parts)
 	{
-		Solitaire.Core.GenClass.GenPlace from;
+		Solitaire.Core.GameCore.GenPlace from;
 		Enum.TryParse(x.From, out from);
-		Solitaire.Core.GenClass.GenPlace to;
+		Solitaire.Core.GameCore.GenPlace to;
 		Enum.TryParse(x.To, out to);
 		AddPlayPart(x.Token1, x.Token2, x.Token3, from, to, x.Priority, x.Details);
 	}
@@ -1903,7 +1903,7 @@ private bool LoadTutPlayFile(Solitaire.Core.GenClass.GameCode code)
 	return true;
 }
 
-private string GetTutPlayFilePath(Solitaire.Core.GenClass.GameCode code)
+private string GetTutPlayFilePath(Solitaire.Core.GameCore.GameCode code)
 {
 	return DeviceProfile.KeyPrefix + StringTable.aor() + code.ToString() + StringTable.aoS();
 }
@@ -2015,8 +2015,8 @@ public TutPlayPartType(sbyte oneOnly, float oneOnlyWeight, sbyte sameSuit, float
 
 	public class TutPlayPart
 	{
-		public Solitaire.Core.GenClass.GenPlace FromWhere;
-		public Solitaire.Core.GenClass.GenPlace? ToWhere;
+		public Solitaire.Core.GameCore.GenPlace FromWhere;
+		public Solitaire.Core.GameCore.GenPlace? ToWhere;
 		public sbyte Priority;
 		public TutPlayPartType Type;
 		public TextSetting[] Texts = new TextSetting[3];

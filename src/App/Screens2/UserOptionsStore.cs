@@ -37,7 +37,7 @@ namespace App.Screens2
             public string Language;
 
             
-            public Solitaire.Core.GenClass.GameCode GamesPanelGameCode;
+            public Solitaire.Core.GameCore.GameCode GamesPanelGameCode;
 
             
             public sbyte CardAlign;
@@ -520,8 +520,8 @@ namespace App.Screens2
             options.Misc.ShowScoreReductionWarning = true;
             // This value is overwritten on the next line, so TWEN is the default that takes
             // effect.
-            options.Misc.GamesPanelGameCode = GenClass.GameCode.KLON;
-            options.Misc.GamesPanelGameCode = GenClass.GameCode.TWEN;
+            options.Misc.GamesPanelGameCode = GameCore.GameCode.KLON;
+            options.Misc.GamesPanelGameCode = GameCore.GameCode.TWEN;
             options.Misc.UndoLevel = 2;
             options.Misc.GameOverWhatToDo = 0;
             options.Misc.GameOverMoveCards = !DeviceProfile.IsPhoneFamily();
@@ -656,9 +656,9 @@ namespace App.Screens2
             }
         }
 
-        private bool AddGameOptions(GenClass.GameCode code)
+        private bool AddGameOptions(GameCore.GameCode code)
         {
-            GenClass.GameCode gameCode = code;
+            GameCore.GameCode gameCode = code;
             if ((int)gameCode == 0)
             {
                 Diagnostics2.Report(null);
@@ -693,9 +693,9 @@ namespace App.Screens2
             return true;
         }
 
-        private void ApplyDefaultAutoplay(GenClass.GameCode code)
+        private void ApplyDefaultAutoplay(GameCore.GameCode code)
         {
-            GenClass.GameCode gameCode = code;
+            GameCore.GameCode gameCode = code;
             if (controller == null)
             {
                 Diagnostics2.LogError(StringTable.MissingControllerText());
@@ -740,15 +740,15 @@ namespace App.Screens2
                 {
                     userSingleGameOptions.GameOptions.AutoplayLevel = 0;
                 }
-                GenClass.GameCode? cardGameCode = controller.GetGameCore().GetCardGameCode(num);
-                GenClass.GameCode gameCode2 = GenClass.GameCode.SIRT;
+                GameCore.GameCode? cardGameCode = controller.GetGameCore().GetCardGameCode(num);
+                GameCore.GameCode gameCode2 = GameCore.GameCode.SIRT;
                 // Reached only when the slot allows autoplay. Games with card game code SIRT or
                 // ALGP are forced back to autoplay level 0, overriding the level chosen just
                 // above; every other game keeps it.
                 if (!(cardGameCode.GetValueOrDefault() == gameCode2 && cardGameCode != null))
                 {
                     cardGameCode = controller.GetGameCore().GetCardGameCode(num);
-                    gameCode2 = GenClass.GameCode.ALGP;
+                    gameCode2 = GameCore.GameCode.ALGP;
                     if (!(cardGameCode.GetValueOrDefault() == gameCode2 && cardGameCode != null))
                     {
                         return;
@@ -1210,7 +1210,7 @@ namespace App.Screens2
             {
                 LoadAllGames();
             }
-            GenClass.GameCode? gameCode = controller.GetGameCore().GetGameCode(controller.GetGameCore().CurrentGameIndex);
+            GameCore.GameCode? gameCode = controller.GetGameCore().GetGameCode(controller.GetGameCore().CurrentGameIndex);
             if (!gameCode.HasValue || (int)gameCode.Value == 0)
             {
                 Diagnostics2.LogError(StringTable.MissingGameCodeText());

@@ -95,7 +95,7 @@ namespace App.Screens2
 
 		private GameController controller;
 
-		private GenClass game;
+		private GameCore game;
 
 		private Cards cards;
 

@@ -3,7 +3,7 @@ using GameHost = Core.DeviceProfile;
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// The host's members under the names GenClass calls them by.
+	/// The host's members under the names GameCore calls them by.
 	/// </summary>
 	internal static class HostCalls
 	{

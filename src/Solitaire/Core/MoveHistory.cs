@@ -6,14 +6,14 @@ using CardsCore;
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// The moves of the game in progress: carries out the moves GenClass.ExecuteMove names (one
+	/// The moves of the game in progress: carries out the moves GameCore.ExecuteMove names (one
 	/// short method per pair of place sets), keeps each position after a move for undo and redo,
 	/// and reports the card animations still running.
 	/// </summary>
 	public class MoveHistory
 	{
 		private readonly GameController controller;
-		private readonly List<GenClass.GenUndoDetails> positions = new List<GenClass.GenUndoDetails>();
+		private readonly List<GameCore.GenUndoDetails> positions = new List<GameCore.GenUndoDetails>();
 		private int current = -1;
 		private double lastClickTime = -10.0;
 		private double clickTime = -10.0;
@@ -26,7 +26,7 @@ namespace Solitaire.Core
 			this.controller = controller;
 		}
 
-		private GenClass Game { get { return controller.GetGameCore(); } }
+		private GameCore Game { get { return controller.GetGameCore(); } }
 
 		#region Undo and redo
 
@@ -98,18 +98,18 @@ namespace Solitaire.Core
 		/// <summary>
 		/// The positions kept, for a save file.
 		/// </summary>
-		public void SaveTo(GenClass.GenSaveFileUndoData data)
+		public void SaveTo(GameCore.GenSaveFileUndoData data)
 		{
-			data.UndoList = new GenClass.GenUndoDetails[positions.Count];
+			data.UndoList = new GameCore.GenUndoDetails[positions.Count];
 			for (int i = 0; i < positions.Count; i++)
-				data.UndoList[i] = new GenClass.GenUndoDetails(positions[i]);
+				data.UndoList[i] = new GameCore.GenUndoDetails(positions[i]);
 			data.CurrentUndo = current;
 		}
 
 		/// <summary>
 		/// Takes the positions of a save file; without any, the position now is the only one.
 		/// </summary>
-		public void LoadFrom(GenClass.GenSaveFileUndoData data)
+		public void LoadFrom(GameCore.GenSaveFileUndoData data)
 		{
 			if (data == null || data.UndoList == null || data.UndoList.Length == 0)
 			{
@@ -117,8 +117,8 @@ namespace Solitaire.Core
 				return;
 			}
 			positions.Clear();
-			foreach (GenClass.GenUndoDetails details in data.UndoList)
-				positions.Add(new GenClass.GenUndoDetails(details));
+			foreach (GameCore.GenUndoDetails details in data.UndoList)
+				positions.Add(new GameCore.GenUndoDetails(details));
 			current = Math.Max(0, Math.Min(data.CurrentUndo, positions.Count - 1));
 		}
 
@@ -185,7 +185,7 @@ namespace Solitaire.Core
 		}
 
 		/// <summary>
-		/// Draws the cards in flight of the running slots (GenClass.Draw draws the board).
+		/// Draws the cards in flight of the running slots (GameCore.Draw draws the board).
 		/// </summary>
 		public void Draw()
 		{
@@ -232,18 +232,18 @@ namespace Solitaire.Core
 		}
 
 		public void G(int count, int source, int dest, float duration) { Move(200, source, 200, dest, count); }
-		public void A(int count, int source, int dest, float duration, bool reveal) { Move(200, source, GenClass.BaseCardId, dest, count); }
+		public void A(int count, int source, int dest, float duration, bool reveal) { Move(200, source, GameCore.BaseCardId, dest, count); }
 		public void A(int source, int dest, float duration) { Move(200, source, 100, dest, 1); }
 		public void a(int source, float duration) { Move(200, source, 500, 0, 1); }
 		public void a(int count, int source, int dest, float duration, bool reveal) { Move(200, source, 600, dest, count); }
 		public void g(int count, int source, int dest, float duration) { Move(300, source, 300, dest, count); }
-		public void A(int count, int source, int dest, float duration, bool? reveal) { Move(300, source, GenClass.BaseCardId, dest, count); }
+		public void A(int count, int source, int dest, float duration, bool? reveal) { Move(300, source, GameCore.BaseCardId, dest, count); }
 		public void a(int source, int dest, float duration) { Move(300, source, 100, dest, 1); }
 		public void B(int source, float duration) { Move(300, source, 500, 0, 1); }
-		public void b(int count, int source, int dest, float duration) { Move(GenClass.BaseCardId, source, 200, dest, count); }
-		public void C(int count, int source, int dest, float duration) { Move(GenClass.BaseCardId, source, 300, dest, count); }
-		public void c(int count, int source, int dest, float duration) { Move(GenClass.BaseCardId, source, 600, dest, count); }
-		public void D(int count, int source, int dest, float duration) { Move(GenClass.BaseCardId, source, GenClass.BaseCardId, dest, count); }
+		public void b(int count, int source, int dest, float duration) { Move(GameCore.BaseCardId, source, 200, dest, count); }
+		public void C(int count, int source, int dest, float duration) { Move(GameCore.BaseCardId, source, 300, dest, count); }
+		public void c(int count, int source, int dest, float duration) { Move(GameCore.BaseCardId, source, 600, dest, count); }
+		public void D(int count, int source, int dest, float duration) { Move(GameCore.BaseCardId, source, GameCore.BaseCardId, dest, count); }
 		public void a(int count, int source, int dest, float duration) { Move(100, source, 200, dest, count); }
 		public void B(int count, int source, int dest, float duration) { Move(100, source, 600, dest, count); }
 
@@ -255,18 +255,18 @@ namespace Solitaire.Core
 			if (Game.a((sbyte)1) == 400)
 				Move(400, 0, 200, first, count);
 			else
-				Move(100, first, GenClass.BaseCardId, second, count);
+				Move(100, first, GameCore.BaseCardId, second, count);
 		}
 
-		public void C(int count, int dest, float duration) { Move(400, 0, GenClass.BaseCardId, dest, count); }
+		public void C(int count, int dest, float duration) { Move(400, 0, GameCore.BaseCardId, dest, count); }
 		public void d(int count, int dest, int unused, float duration) { Move(400, 0, 600, dest, count); }
 		public void D(int count, int dest, float duration) { Move(500, 0, 200, dest, count); }
 		public void d(int count, int dest, float duration) { Move(500, 0, 300, dest, count); }
-		public void B(int count, int dest, float duration) { Move(500, 0, GenClass.BaseCardId, dest, count); }
+		public void B(int count, int dest, float duration) { Move(500, 0, GameCore.BaseCardId, dest, count); }
 		public void b(int count, int dest, float duration) { Move(500, 0, 600, dest, count); }
 		public void B(int count, int source, int dest, float duration, bool reveal) { Move(600, source, 200, dest, count); }
 		public void e(int count, int source, int dest, float duration) { Move(600, source, 300, dest, count); }
-		public void E(int count, int source, int dest, float duration) { Move(600, source, GenClass.BaseCardId, dest, count); }
+		public void E(int count, int source, int dest, float duration) { Move(600, source, GameCore.BaseCardId, dest, count); }
 		public void F(int count, int source, int dest, float duration) { Move(600, source, 100, dest, count); }
 		public void f(int count, int source, int dest, float duration) { Move(600, source, 600, dest, count); }
 		public void c(int count, int source, float duration) { Move(600, source, 500, 0, count); }

@@ -10,11 +10,11 @@ using ProtoBuf;
 using Resources;
 using Rank = CardsCore.Cards.Rank;
 using CardPile = App.Sessions.CardPile;
-using GameRules = Solitaire.Core.GenClass.GenVars;
+using GameRules = Solitaire.Core.GameCore.GenVars;
 
 namespace Solitaire.Core
 {
-	public partial class GenClass
+	public partial class GameCore
 	{
 		private static int[] NoSlots = new int[] { -1, -1, -1 };
 
@@ -645,7 +645,7 @@ namespace Solitaire.Core
 				// equal its position (10 through 15), or values will land in the wrong slot.
 				Limits[BaseCardId] = limit10;
 				Limits[CellCount] = limit11;
-				Limits[GenClass.FoundationCount] = limit12;
+				Limits[GameCore.FoundationCount] = limit12;
 				Limits[CardsPerSuit] = limit13;
 				Limits[AceHighRank] = limit14;
 				Limits[RankAfterAceHigh] = limit15;

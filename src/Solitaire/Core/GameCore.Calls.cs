@@ -3,10 +3,10 @@ using System.Collections.Generic;
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// Members the other parts of the program call GenClass by, each handing on to the one that
+	/// Members the other parts of the program call GameCore by, each handing on to the one that
 	/// does the work.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		/// <summary>The table's width, height and vertical offset, as the board layout sets them.</summary>
 		public float adi;

@@ -8,7 +8,7 @@ namespace Solitaire.Core
 	/// <summary>
 	/// Pile layout, spacing, save paths and the initial deal.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		/// <summary>
 		/// Builds the path of a save file for the current game

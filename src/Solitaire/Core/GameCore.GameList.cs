@@ -9,7 +9,7 @@ using Diagnostics2 = Core.Diagnostics2;
 
 namespace Solitaire.Core
 {
-    public partial class GenClass
+    public partial class GameCore
     {
         public void ClearGame()
         {

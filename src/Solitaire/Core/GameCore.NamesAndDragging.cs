@@ -13,7 +13,7 @@ using DeviceProfile = App.Toolkit.DeviceProfile;
 using Animator = Core.SpriteRenderer;
 using CardPile = App.Sessions.CardPile;
 namespace Solitaire.Core {
-	public partial class GenClass {
+	public partial class GameCore {
 	/// <summary>
 	/// Builds the label text for a pile. BKD returns the game name and BKd the subheading; neither
 	/// needs entryIndex, so it may be negative for those two. BKE returns an entry title with an
@@ -171,12 +171,12 @@ namespace Solitaire.Core {
 		if (ListBuildCount <= 0)
 		{
 			Diagnostics2.e("Solitaire.Core.GenClass.I(s32): The game cards have not been loaded, returning \"\" instead.");
-			return GenClass.GameCode.UNSET;
+			return GameCore.GameCode.UNSET;
 		}
 		if (index < 0 || index >= SlotCount)
 		{
 			Diagnostics2.e(StringTable.ajl());
-			return GenClass.GameCode.UNSET;
+			return GameCore.GameCode.UNSET;
 		}
 		return SlotArray[index].Code;
 		} finally {}
@@ -398,7 +398,7 @@ namespace Solitaire.Core {
 	}
 	public int FindCardIndex(GameCode code ) {
 		try {
-		if (code == GenClass.GameCode.UNSET)
+		if (code == GameCore.GameCode.UNSET)
 		{
 			Diagnostics2.e("Cannot retrieve an index from the unset game code library, you must specify a game code that is existing.");
 			return -1;
@@ -429,7 +429,7 @@ namespace Solitaire.Core {
 		}
 		try
 		{
-			GenClass.GameCode tempGameCode;
+			GameCore.GameCode tempGameCode;
 			if (Enum.TryParse(codeText, out tempGameCode))
 			return tempGameCode;
 			else {
@@ -524,7 +524,7 @@ namespace Solitaire.Core {
 	}
 	public bool HasGameCode(GameCode code ) {
 		try {
-		if (code == GenClass.GameCode.UNSET)
+		if (code == GameCore.GameCode.UNSET)
 		{
 			Diagnostics2.e("Solitaire.Core.GenClass.C(s8): Cannot retrieve the validity of an unset game code library, you must specify a game code that is existing.");
 			return false;

@@ -14,7 +14,7 @@ namespace Solitaire.Core
 	/// as set plus index: 10 foundations, 100 cells, 200 tableaus, 300 fans, 400 deck, 500 waste,
 	/// 600 reserves.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		private int hintSource = -1;
 		private int hintTarget = -1;

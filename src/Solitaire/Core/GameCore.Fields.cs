@@ -6,14 +6,14 @@ using App.Toolkit;
 using CardsCore;
 using Microsoft.Xna.Framework;
 using CardPile = App.Sessions.CardPile;
-using GameRules = Solitaire.Core.GenClass.GenVars;
+using GameRules = Solitaire.Core.GameCore.GenVars;
 
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// The fields, the constructor and the game table of GenClass.
+	/// The fields, the constructor and the game table of GameCore.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		public const int MaxGameCount = 125;
 		/// <summary>
@@ -226,7 +226,7 @@ namespace Solitaire.Core
 		public int SlotWclf = -1;
 		public int SlotYuko = -1;
 
-		public GenClass(GameController presenter)
+		public GameCore(GameController presenter)
 		{
 			Presenter = presenter;
 			cardPool = presenter.GetCards();
@@ -438,9 +438,9 @@ namespace Solitaire.Core
 			/// after which they are let go.
 			/// </summary>
 			public System.Func<int, bool, sbyte, bool> BkK;
-			private readonly GenClass game;
+			private readonly GameCore game;
 
-			public DragState(GenClass game)
+			public DragState(GameCore game)
 			{
 				this.game = game;
 				BkK = Check;

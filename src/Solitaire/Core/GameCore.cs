@@ -4,7 +4,7 @@ using Core;
 using Resources;
 namespace Solitaire.Core
 {
-	public partial class GenClass
+	public partial class GameCore
 	{
 		/// <summary>
 		/// Fills pileList with 125 LayoutGroup entries, one per Add call, in the fixed order
@@ -28,13 +28,13 @@ namespace Solitaire.Core
 			// Add calls before it. Inserting, removing or moving a group shifts every later index
 			// by one. This group's only slot reappears as the first slot of the aJO group, which
 			// also uses the aGN subheading.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aGm(),
 				Subheading = StringTable.aGN(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
 					{
 						// The object initializer assigns Lines after the LayoutSlot constructor
 						// returns, so the constructor cannot see these strings. Each slot creates
@@ -48,21 +48,21 @@ namespace Solitaire.Core
 			// slots always pass 0 as the count. aHB, agS, agT, aHF and aId slots always pass
 			// Text29 as the third argument. aGv and aGr slots never pass a literal 0; they use 4
 			// to 9 or a named constant.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aGP(),
 				Subheading = StringTable.aGp(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGQ(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGQ(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 4, StringTable.aGS())
+					new GameCore.LayoutSlot(StringTable.aGr(), 4, StringTable.aGS())
 					{
 						Lines = new string[] { StringTable.aGs() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aGU() }
 					}
@@ -73,28 +73,28 @@ namespace Solitaire.Core
 			// with a different case silently picks another string. The aga group that follows
 			// repeats all four slots, counts and third arguments. It differs only in Heading and
 			// in the first and last aGr entries: aGX and aGY here, agB and agb there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aGu(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						// The aGW, aGw pair also forms the aGv entries of the aga, aHU and aia
 						// groups. Each group builds its own copy, so editing the entries of one
 						// group does not change the others.
 						Lines = new string[] { StringTable.aGW(), StringTable.aGw() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.aGY() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGy() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGZ(), 7, StringTable.aGz())
+					new GameCore.LayoutSlot(StringTable.aGZ(), 7, StringTable.aGz())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -102,25 +102,25 @@ namespace Solitaire.Core
 			});
 			// Same slot layout as the aGu group, built from fresh objects throughout. A change
 			// meant to keep the two alike has to be made in both places.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aga(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aGW(), StringTable.aGw() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agB(), StringTable.aGx(), StringTable.agb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGy() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGZ(), 7, StringTable.aGz())
+					new GameCore.LayoutSlot(StringTable.aGZ(), 7, StringTable.aGz())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -129,25 +129,25 @@ namespace Solitaire.Core
 			// Counts here are 8, 6 and 8 for aGv, aGZ and aGr, where the aGu and aga groups use 4,
 			// 7 and 7 for the same three names. aGZ also sits second in Entries here but last
 			// there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agC(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGZ(), 6, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGZ(), 6, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.agE(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.agG() }
 					}
@@ -155,25 +155,25 @@ namespace Solitaire.Core
 			});
 			// Matches the aHk group in every slot, count and third argument. Only Heading and the
 			// first aGr entry differ: aGX here, ago there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agg(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -181,49 +181,49 @@ namespace Solitaire.Core
 			});
 			// Differs from the agm group that follows only in Heading and the aGT entries: agi
 			// alone here, agi, agN and agn there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agK(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agL(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agm(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agL(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agi(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -232,17 +232,17 @@ namespace Solitaire.Core
 			// The aIh group has the same two slots and entries but takes its aGr count from
 			// BaseCardId instead of CardsPerSuit. The two agree only while those constants are
 			// equal.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agO(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.agP(), StringTable.agb(), StringTable.agp() }
 					}
@@ -251,29 +251,29 @@ namespace Solitaire.Core
 			// The ahZ group repeats the first two slots and the aGr count of 8, but starts its aGr
 			// entries with aGX instead of agk. It also replaces the agS/agT pair with a single aHB
 			// slot carrying ags.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agQ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 4, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.agq(), 4, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agr(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ags() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agt() }
 					}
@@ -281,29 +281,29 @@ namespace Solitaire.Core
 			});
 			// Subheading agu is shared with the aID, aiL, aiM and aJz groups. Of these, this is
 			// the only one without an aId slot.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agU(),
 				Subheading = StringTable.agu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.agV(), 5, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.agV(), 5, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agv() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agW() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agw() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agX() }
 					},
-					new GenClass.LayoutSlot(StringTable.agx(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agx(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agY() }
 					}
@@ -311,17 +311,17 @@ namespace Solitaire.Core
 			});
 			// agZ as the slot name and agz as the third argument are two separate members that
 			// differ only in case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.agy(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agZ(), 8, StringTable.agz())
+					new GameCore.LayoutSlot(StringTable.agZ(), 8, StringTable.agz())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.agP(), StringTable.agF() }
 					}
@@ -330,49 +330,49 @@ namespace Solitaire.Core
 			// Heading aHA and Subheading aHa are distinct members. The aHd count comes from acF,
 			// while the aHd slots of the afU, aIk, aIp, aiu and aJu groups use acf. These are
 			// separate members too, so changing one leaves the other groups' counts alone.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHA(),
 				Subheading = StringTable.aHa(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHC(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aHC(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHc(), StringTable.aHD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acF, StringTable.aHE())
+					new GameCore.LayoutSlot(StringTable.aHd(), acF, StringTable.aHE())
 					{
 						Lines = new string[] { StringTable.aHe() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHf() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHG(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 6, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 6, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -381,58 +381,58 @@ namespace Solitaire.Core
 			// The aim group has six slots in the same order with the same counts (aGv 8, aGr 9)
 			// but different entries. It also swaps the third arguments of its aHj and aGT slots:
 			// aGt and aGq there, aGq and aGt here.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHI(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHi(), StringTable.aGW() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agA(), StringTable.aHJ() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
 			// Matches the agg group except for the first aGr entry: ago here, aGX there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHk(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -440,46 +440,46 @@ namespace Solitaire.Core
 			});
 			// The aHl slot with agf and entry aHM also closes the aJp group, while the ahU group
 			// uses aHl with ahV. aHl and aHL, this group's Heading, are different members.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHL(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHl(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aHl(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.aHM() }
 					}
 				}
 			});
 			// The aGZ count of 3 matches only the aia group. The other aGZ slots use 6 or 7.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHm(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHN() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aHd(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.aHn(), StringTable.agb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.aHo() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGZ(), 3, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGZ(), 3, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aHP() }
 					}
@@ -487,21 +487,21 @@ namespace Solitaire.Core
 			});
 			// The aHd count is the literal 26, tied to no named constant. No other aHd slot in
 			// this method uses 26.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHp(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHQ() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), 26, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aHd(), 26, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHq(), StringTable.aHR() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 8, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.agq(), 8, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aHr() }
 					}
@@ -509,21 +509,21 @@ namespace Solitaire.Core
 			});
 			// Same three-slot shape as the aiy group: aGv 4 with agc, aGr 4 with aGO, and aGT 0
 			// with agI and entry agA. Only Heading and the aGv and aGr entries differ.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHS(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHs(), StringTable.aHT() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 4, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 4, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHt(), StringTable.aHK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -531,33 +531,33 @@ namespace Solitaire.Core
 			});
 			// Entries keeps the order of the initializer, so aGr sits at index 4 of Entries here
 			// rather than index 1 as in most groups. It also takes aHO as its third argument.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHU(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGW(), StringTable.aGw() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHu(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aHV())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aHV())
 					{
 						Lines = new string[] { StringTable.agA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 4, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 4, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHv() }
 					}
@@ -566,17 +566,17 @@ namespace Solitaire.Core
 			// Same counts and third arguments as the agO group, with three aGr entries (aGX, agP,
 			// agF) instead of four. Heading aHW is a different member from aHw, the heading of the
 			// next group.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHW(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agP(), StringTable.agF() }
 					}
@@ -584,49 +584,49 @@ namespace Solitaire.Core
 			});
 			// Differs from the aHx group only in Heading and the last aGr entry: agl here, agh
 			// there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHw(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHx(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -635,29 +635,29 @@ namespace Solitaire.Core
 			// Shares its aGv slot (8, agc, aHQ and agP) with the aIq and aJw groups. Those two use
 			// count 6 for their second slot and have aHz, ahl and ahi as aGT entries, where this
 			// group has aHz alone.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aHY(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHQ(), StringTable.agP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agE(), StringTable.aHR(), StringTable.aHy() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
+					new GameCore.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
 					{
 						Lines = new string[] { StringTable.agR(), StringTable.aHZ() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHz() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahA() }
 					}
@@ -665,38 +665,38 @@ namespace Solitaire.Core
 			});
 			// The only group made of a single ahb slot. The aII group uses ahb as the third
 			// argument of its aGv slot, not as a slot name.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aha(),
 				Subheading = StringTable.ahB(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.ahb(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.ahb(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahC() }
 					}
 				}
 			});
 			// The agJ slot carries ahE instead of agA, the entry most agJ slots use.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahc(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH(), StringTable.ahD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.ahE() }
 					}
@@ -704,21 +704,21 @@ namespace Solitaire.Core
 			});
 			// acl also sets the aGr count of the ahJ group and the aIR count of the aja group.
 			// Changing acl moves all three together.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahe(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agD(), StringTable.ahF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), acl, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), acl, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahf(), StringTable.ahG() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -727,49 +727,49 @@ namespace Solitaire.Core
 			// Differs from the ahI group only in Heading and the last aGT entry: aHh here, ahi
 			// there. Both pass aGt to agJ with entry aHK, where most groups pass agM or agj with
 			// agA.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahg(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agD() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahH(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.ahH(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ahh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahI(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agD() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahH(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.ahH(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ahh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.ahi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					}
@@ -777,25 +777,25 @@ namespace Solitaire.Core
 			});
 			// The aGr count comes from acl as in the ahe group. The third argument is agz here and
 			// Text29 there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahJ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), acl, StringTable.agz())
+					new GameCore.LayoutSlot(StringTable.aGr(), acl, StringTable.agz())
 					{
 						Lines = new string[] { StringTable.agE(), StringTable.agA(), StringTable.agb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.ahj(), StringTable.ahK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					}
@@ -803,21 +803,21 @@ namespace Solitaire.Core
 			});
 			// The aiG group has the same slots, counts and third arguments. Its aGr entries are
 			// agk, aig, agb, agp against agk, agb, ahE, agp here, and its ahL slot adds ahi.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahk(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agb(), StringTable.ahE(), StringTable.agp() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahL(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.ahL(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahl() }
 					}
@@ -825,30 +825,30 @@ namespace Solitaire.Core
 			});
 			// Subheading ahm is used only here and in the ahO group. The aGr count is CardsPerSuit
 			// here and BaseCardId there, and the last aGr entry is agl here and agh there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahM(),
 				Subheading = StringTable.ahm(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahN(), StringTable.ahn(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHf() }
 					}
 				}
 			});
 			// Single-slot group. The aHF slot of the ahM group has no counterpart here.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahO(),
 				Subheading = StringTable.ahm(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahN(), StringTable.ahn(), StringTable.agh() }
 					}
@@ -857,21 +857,21 @@ namespace Solitaire.Core
 			// The aJy group has the same three slots, entries and third arguments, but counts both
 			// aGv and aGr with FoundationCount instead of 8 and 9. One constant cannot equal both
 			// 8 and 9, so the two groups never have identical counts.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aho(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					}
@@ -879,25 +879,25 @@ namespace Solitaire.Core
 			});
 			// Same as the aJZ group, except that aJZ counts aGv with FoundationCount and aGr with
 			// CardsPerSuit where this group uses 8 and 9.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahp(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHu(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -905,33 +905,33 @@ namespace Solitaire.Core
 			});
 			// Differs from the ahr group only in Heading and the last aGr entry: agl here, agh
 			// there. Both count aGr with BaseCardId and share Subheading ahq.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahQ(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahr(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
@@ -939,61 +939,61 @@ namespace Solitaire.Core
 			});
 			// The aGr entries match the ajE group's. ajE uses counts 4 and 7 with aGt, while this
 			// group uses 8 with agc and BaseCardId.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahS(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agL(), StringTable.agl() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahs(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahT(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 8, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.agq(), 8, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agr(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ags() }
 					}
@@ -1001,17 +1001,17 @@ namespace Solitaire.Core
 			});
 			// The aHd count comes from acf, shared with the aIk, aIp, aiu and aJu groups. afU,
 			// aIp, aiu and aJu also agree in their aGv slot (4, agc, agH).
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.afU(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agP(), StringTable.aHn(), StringTable.aht() }
 					}
@@ -1019,45 +1019,45 @@ namespace Solitaire.Core
 			});
 			// The aGr slot's third argument is ahu, a different member from ahU, this group's
 			// Heading.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahU(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 6, StringTable.ahu())
+					new GameCore.LayoutSlot(StringTable.aGr(), 6, StringTable.ahu())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHl(), 0, StringTable.ahV())
+					new GameCore.LayoutSlot(StringTable.aHl(), 0, StringTable.ahV())
 					{
 						Lines = new string[] { StringTable.aHM() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahv(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -1065,25 +1065,25 @@ namespace Solitaire.Core
 			});
 			// Matches the ajc group except for the aGr count: BaseCardId here, CardsPerSuit there.
 			// The aJS group differs from this one only in the first aGr entry: aGX against agk.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahW(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -1091,25 +1091,25 @@ namespace Solitaire.Core
 			});
 			// Matches the aiC group except for the first aGr entry: agk here, aGX there. It also
 			// matches the ahW group, except that ahW adds age as a middle aGr entry.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahw(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -1117,41 +1117,41 @@ namespace Solitaire.Core
 			});
 			// Built only from an agS and an agT slot, both with count 0 and Text29, under its own
 			// Subheading ahx.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahX(),
 				Subheading = StringTable.ahx(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahY() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahy() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahZ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 4, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.agq(), 4, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agr(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ags() }
 					}
@@ -1159,62 +1159,62 @@ namespace Solitaire.Core
 			});
 			// The first slot uses aGn with aGO like the first group, but carries aIa, not aGo.
 			// Subheading aIA and the entry aIa differ only by case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ahz(),
 				Subheading = StringTable.aIA(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aIa() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aIB(), StringTable.ahK() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIb(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
 			// The aGT entry aGU is the same one used by the aGP group.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIC(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH(), StringTable.aIc() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGU() }
 					}
@@ -1222,29 +1222,29 @@ namespace Solitaire.Core
 			});
 			// An aId slot with count 0 and entry aIE opens this group and also the aiL, aiM and
 			// aJz groups.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aID(),
 				Subheading = StringTable.agu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIE() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGn(), 0, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGn(), 0, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aIe() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agw() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahy() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIF() }
 					}
@@ -1252,146 +1252,146 @@ namespace Solitaire.Core
 			});
 			// Subheading aIG is shared with the aJX group. Both start with aGQ and have an aGT
 			// slot with aHO and entry aIH.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIf(),
 				Subheading = StringTable.aIG(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGQ(), 0, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGQ(), 0, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aHD(), StringTable.aHb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aIg() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.aIH() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIh(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.agP(), StringTable.agb(), StringTable.agp() }
 					}
 				}
 			});
 			// The aGv count is FoundationCount and its third argument is ahb.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aII(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.ahb())
+					new GameCore.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.ahb())
 					{
 						Lines = new string[] { StringTable.aIi() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.aIJ(), StringTable.agF() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIj(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agl(), StringTable.aIK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.ahK() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIk(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agE(), StringTable.agP(), StringTable.aHn(), StringTable.aIL() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
 					{
 						Lines = new string[] { StringTable.aIl(), StringTable.ahi() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIM(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.agi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.dn(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHN() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHD(), StringTable.agA(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIm() }
 					}
@@ -1399,25 +1399,25 @@ namespace Solitaire.Core
 			});
 			// The aIn slot (8, aHO) appears only here. aIn differs from aIN, this group's Heading,
 			// only by case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIN(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agA(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aIn(), 8, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aIn(), 8, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.aHZ() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHV())
 					{
 						Lines = new string[] { StringTable.aIO() }
 					}
@@ -1425,49 +1425,49 @@ namespace Solitaire.Core
 			});
 			// Differs from the aIP group only in Heading and the last aGr entry: agl here, agh
 			// there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIo(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHu(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIP(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHu(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -1475,21 +1475,21 @@ namespace Solitaire.Core
 			});
 			// The aJu group repeats every slot here and adds aJV as a third ahL entry. Apart from
 			// Heading, that is the only difference.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIp(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agP(), StringTable.aHn(), StringTable.agb() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aIQ(), StringTable.ahi() }
 					}
@@ -1497,29 +1497,29 @@ namespace Solitaire.Core
 			});
 			// Matches the aJw group, except that the second slot is aIR here and aGr there, and
 			// the aGT third argument is aGS here and Text29 there.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIq(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHQ(), StringTable.agP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aIR(), 6, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIR(), 6, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHq(), StringTable.aHR(), StringTable.aHy() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
+					new GameCore.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
 					{
 						Lines = new string[] { StringTable.agR(), StringTable.aIr() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGS())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGS())
 					{
 						Lines = new string[] { StringTable.aHz(), StringTable.ahl(), StringTable.ahi() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahA() }
 					}
@@ -1527,65 +1527,65 @@ namespace Solitaire.Core
 			});
 			// Differs from the aIs group only in Heading and the aGT entries: aHH alone here, aHH,
 			// agN and agn there. The heading members aIS and aIs differ only by case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIS(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIs(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIT(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aIt() }
 					}
@@ -1593,121 +1593,121 @@ namespace Solitaire.Core
 			});
 			// The aIw group repeats this layout with 52 in place of 26, twice this count, and ends
 			// with aIX instead of aIW. Subheading aIu differs from Heading aIU only by case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIU(),
 				Subheading = StringTable.aIu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aIV(), 26, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIV(), 26, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aIv() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIW() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIw(),
 				Subheading = StringTable.aIu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aIV(), 52, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIV(), 52, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aIv() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIX() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIx(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.aIY() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aIy(),
 				Subheading = StringTable.aIZ(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aIz() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aiA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aia(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aGW(), StringTable.aGw() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHZ(), StringTable.aiB() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aib() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGZ(), 3, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGZ(), 3, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiC(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -1715,49 +1715,49 @@ namespace Solitaire.Core
 			});
 			// Identical to the aid group that follows in every slot, count, third argument and
 			// entry. Only the Heading (aic here, aid there) tells them apart.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aic(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aiD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), 4, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aHd(), 4, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aid(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aiD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), 4, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aHd(), 4, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					}
@@ -1765,45 +1765,45 @@ namespace Solitaire.Core
 			});
 			// Counts both agq and aGr with 7, and passes two different members, aiF and aif, as
 			// their third arguments.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiE(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aie() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 7, StringTable.aiF())
+					new GameCore.LayoutSlot(StringTable.agq(), 7, StringTable.aiF())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aif())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aif())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aGY() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHf() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiG(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aig(), StringTable.agb(), StringTable.agp() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahL(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.ahL(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahl(), StringTable.ahi() }
 					}
@@ -1811,41 +1811,41 @@ namespace Solitaire.Core
 			});
 			// The aiK group is identical apart from Heading and the aIR entry: aiI here, aik
 			// there. The aIR count of 25 is the only literal 25 in this method.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiH(),
 				Subheading = StringTable.aih(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aIR(), 25, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIR(), 25, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aiI() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aii() }
 					},
-					new GenClass.LayoutSlot(StringTable.aiJ(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aiJ(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aij() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiK(),
 				Subheading = StringTable.aih(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aIR(), 25, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIR(), 25, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aik() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aii() }
 					},
-					new GenClass.LayoutSlot(StringTable.aiJ(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aiJ(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aij() }
 					}
@@ -1853,129 +1853,129 @@ namespace Solitaire.Core
 			});
 			// The aiM group matches this one, except that its aGT entries drop the leading aIe.
 			// Both keep aIe as the agJ entry.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiL(),
 				Subheading = StringTable.agu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIE() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aIe(), StringTable.ail(), StringTable.ahi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.aIe() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agw() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahy() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiM(),
 				Subheading = StringTable.agu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIE() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ail(), StringTable.ahi() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.aIe() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agw() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahy() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aim(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHi(), StringTable.aiN() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.agd())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.agd())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.ain(), StringTable.agA(), StringTable.aiO() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHK() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aio(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aiP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aip() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiQ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agL(), StringTable.agl() }
 					}
@@ -1985,81 +1985,81 @@ namespace Solitaire.Core
 			// aiR. aiq and ais are identical apart from Heading, as are aiS, aiT and ajD. The two
 			// sets differ only in the last aGr entry, agl against agh. The aJs group follows aiq
 			// except for its first aHj entry, aJT instead of air.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiq(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.air(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiS(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.air(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ais(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.air(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiT(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.air(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
@@ -2067,41 +2067,41 @@ namespace Solitaire.Core
 			});
 			// The aGr and aHB entries match the ahT group's. Here, though, the aGr count is
 			// BaseCardId with Text29 instead of 8 with aGO.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ait(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGS())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGS())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 4, StringTable.aiU())
+					new GameCore.LayoutSlot(StringTable.agq(), 4, StringTable.aiU())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agr(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ags() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiu(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acf, StringTable.aiV())
+					new GameCore.LayoutSlot(StringTable.aHd(), acf, StringTable.aiV())
 					{
 						Lines = new string[] { StringTable.aHD(), StringTable.aiv(), StringTable.aHn(), StringTable.agb() }
 					}
@@ -2109,49 +2109,49 @@ namespace Solitaire.Core
 			});
 			// The aiY group keeps only this group's aGr slot. It counts it with BaseCardId instead
 			// of acd and uses Subheading aiR instead of ahq.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiW(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), acd, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), acd, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.aiw(), StringTable.aiX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aix() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiY(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.aiw(), StringTable.aiX(), StringTable.agh() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiy(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHN() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 4, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 4, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aiZ() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -2160,146 +2160,146 @@ namespace Solitaire.Core
 			// The aJb, aJc and aJd groups repeat these aGr and aGT slots, with aJd using agk and
 			// aig in place of ago and ahd. They replace the aHB slot with an agS/agT pair whose
 			// agT entry is aJB, the entry aHB carries here.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aiz(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahP(), StringTable.aJa() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJb(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahP(), StringTable.aJa() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJC() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJc(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahP(), StringTable.aJa() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJD() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJd(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aig(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.ahP(), StringTable.aJa() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJE() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJe(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 5, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 5, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aJF(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aJF(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.aJf() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.aJG() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHF(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJg() }
 					}
 				}
 			});
 			// Subheading aJh is shared with the aJn group. The aGr count here is FoundationCount.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJH(),
 				Subheading = StringTable.aJh(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
@@ -2308,93 +2308,93 @@ namespace Solitaire.Core
 			// The aJi, aJj and aJk groups keep the first two slots here and replace the aHB slot
 			// with agS (entry aJB) and an agT slot whose entry is aJJ, aJK or aJL. Those three
 			// differ from each other only there and in Heading. aJI and aJi differ only by case.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJI(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJi(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJJ() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJj(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJK() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJk(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJL() }
 					}
@@ -2402,57 +2402,57 @@ namespace Solitaire.Core
 			});
 			// Matches the aJn group, except that aJn counts aGr and agq with CellCount instead of
 			// 9 and uses Subheading aJh instead of ahq.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJl(),
 				Subheading = StringTable.ahq(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 9, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aJM() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 9, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.agq(), 9, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aJm() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJN() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJn(),
 				Subheading = StringTable.aJh(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), CellCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), CellCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.ago(), StringTable.ahd(), StringTable.agh(), StringTable.aJA() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aJM() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), CellCount, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.agq(), CellCount, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aJm() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJB() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJN() }
 					}
@@ -2460,249 +2460,249 @@ namespace Solitaire.Core
 			});
 			// The aGn slot repeats the first group's only slot (aGO, aGo), and this group adds an
 			// aHB slot after it.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJO(),
 				Subheading = StringTable.aGN(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGn(), 0, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGo() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJo() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJP(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.aHH(), StringTable.agN(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJp(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHl(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aHl(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.aHM() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJQ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH(), StringTable.aJq() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aJR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.ahE() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aJr() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJS(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), BaseCardId, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJs(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aJT(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJt(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 3, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.agq(), 3, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.agR() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 8, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGr(), 8, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agr(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ags(), StringTable.aJU() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJu(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHd(), acf, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.agP(), StringTable.aHn(), StringTable.agb() }
 					},
-					new GenClass.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.ahL(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aIQ(), StringTable.ahi(), StringTable.aJV() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJv(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aJW(), StringTable.aHg() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJw(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aHQ(), StringTable.agP() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 6, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 6, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHq(), StringTable.aHR(), StringTable.aHy() }
 					},
-					new GenClass.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
+					new GameCore.LayoutSlot(StringTable.agq(), 8, StringTable.agz())
 					{
 						Lines = new string[] { StringTable.agR(), StringTable.aIr() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHz(), StringTable.ahl(), StringTable.ahi() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJX(),
 				Subheading = StringTable.aIG(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGQ(), 0, StringTable.aHV())
+					new GameCore.LayoutSlot(StringTable.aGQ(), 0, StringTable.aHV())
 					{
 						Lines = new string[] { StringTable.aHD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aJx(), 0, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aJx(), 0, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.aJY() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aHO())
 					{
 						Lines = new string[] { StringTable.aIH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aHb() }
 					}
@@ -2710,21 +2710,21 @@ namespace Solitaire.Core
 			});
 			// Uses FoundationCount for both aGv and aGr, so both counts change together whenever
 			// that constant does.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJy(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), FoundationCount, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ahP() }
 					}
@@ -2732,165 +2732,165 @@ namespace Solitaire.Core
 			});
 			// Counts aGv with FoundationCount and aGr with CardsPerSuit. Otherwise the slots and
 			// entries are those of the ahp group.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJZ(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), FoundationCount, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aGx(), StringTable.agl() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHu(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aJz(),
 				Subheading = StringTable.agu(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aId(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.aIE() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.ajA(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.aIe() }
 					},
-					new GenClass.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agS(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.agw() }
 					},
-					new GenClass.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.agT(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahy() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.aja(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agD() }
 					},
-					new GenClass.LayoutSlot(StringTable.aIR(), acl, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aIR(), acl, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aHK(), StringTable.ahG(), StringTable.ajB() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agf())
 					{
 						Lines = new string[] { StringTable.ajb() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ajC(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.agc())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aGx(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.agI())
 					{
 						Lines = new string[] { StringTable.agi(), StringTable.agN(), StringTable.agn() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agj())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ajc(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 8, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), CardsPerSuit, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.age(), StringTable.agF() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ajD(),
 				Subheading = StringTable.aiR(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.agk(), StringTable.aHX(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aHj(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.air(), StringTable.aHh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
+					new GameCore.LayoutSlot(StringTable.aHB(), 0, StringTable.Text29())
 					{
 						Lines = new string[] { StringTable.ahR() }
 					}
 				}
 			});
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ajd(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.aHg(), StringTable.agh() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
+					new GameCore.LayoutSlot(StringTable.aGT(), 0, StringTable.aGq())
 					{
 						Lines = new string[] { StringTable.aHH() }
 					},
-					new GenClass.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
+					new GameCore.LayoutSlot(StringTable.agJ(), 0, StringTable.agM())
 					{
 						Lines = new string[] { StringTable.agA() }
 					}
@@ -2898,17 +2898,17 @@ namespace Solitaire.Core
 			});
 			// The last group, at index 124, making 125 in all. That is the number the check below
 			// compares with MaxGameCount.
-			this.pileList.Add(new GenClass.LayoutGroup
+			this.pileList.Add(new GameCore.LayoutGroup
 			{
 				Heading = StringTable.ajE(),
 				Subheading = StringTable.aGV(),
-				Entries = new List<GenClass.LayoutSlot>
+				Entries = new List<GameCore.LayoutSlot>
 				{
-					new GenClass.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
+					new GameCore.LayoutSlot(StringTable.aGv(), 4, StringTable.aGt())
 					{
 						Lines = new string[] { StringTable.agH() }
 					},
-					new GenClass.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
+					new GameCore.LayoutSlot(StringTable.aGr(), 7, StringTable.aGO())
 					{
 						Lines = new string[] { StringTable.aGX(), StringTable.agL(), StringTable.agl() }
 					}

@@ -10,7 +10,7 @@ using CardPile = App.Sessions.CardPile;
 
 namespace Solitaire.Core
 {
-    public partial class GenClass
+    public partial class GameCore
     {
         /// <summary>
         /// Returns the place code of the first group that accepts the selection (set code plus
@@ -24,8 +24,8 @@ namespace Solitaire.Core
             // Check if the selected cards can be added to any group (fromClick = false)
             // Check to see if a card was clicked to be added (fromClick = true)
 
-            FastMoveVars fastVars = new GenClass.FastMoveVars();
-            GroupAnchor slowVars = new GenClass.GroupAnchor();
+            FastMoveVars fastVars = new GameCore.FastMoveVars();
+            GroupAnchor slowVars = new GameCore.GroupAnchor();
 
             bool singleCard;
             if (fromClick)
@@ -145,7 +145,7 @@ namespace Solitaire.Core
                 {
                     if (checkWaste)
                     {
-                        GenClass.CardGroupSnapshot waste = this.CurrentGame.Bke;
+                        GameCore.CardGroupSnapshot waste = this.CurrentGame.Bke;
                         if (fromClick)
                         {
                             this.A(ref fastVars, waste, 500, 0);
@@ -431,7 +431,7 @@ namespace Solitaire.Core
                     // The waste is offered only in the default game or when ab() holds.
                     if (this.CurrentGameIndex == this.DefaultGameIndex || this.ab())
                     {
-                        GenClass.CardGroupSnapshot waste = this.CurrentGame.Bke;
+                        GameCore.CardGroupSnapshot waste = this.CurrentGame.Bke;
                         if (fromClick)
                         {
                             this.A(ref fastVars, waste, 500, 0);
@@ -884,7 +884,7 @@ namespace Solitaire.Core
                 this.CopySaveFiles();
                 return true;
             }
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, true);
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, true);
             if (!this.WriteGameToSlot(path, this.CurrentGame, true))
             {
                 Diagnostics2.e(StringTable.aKR());
@@ -902,7 +902,7 @@ namespace Solitaire.Core
         /// capacities differ from the expected layout (28, 12, 52, 64, 11) or a group collection is
         /// missing.
         /// </summary>
-        public GenClass.GenCompact BuildCompactGame(GenClass.GameState state)
+        public GameCore.GenCompact BuildCompactGame(GameCore.GameState state)
         {
             if (state == null)
             {
@@ -922,7 +922,7 @@ namespace Solitaire.Core
                 Diagnostics2.e(StringTable.aKs());
                 return null;
             }
-            GenClass.GenCompact genCompact = new GenClass.GenCompact();
+            GameCore.GenCompact genCompact = new GameCore.GenCompact();
             // Inner format version 7; the loaders reject any other value. IsValidSaveFile requires
             // exactly 7, while ReadGameFromSlot only rejects values of 0 or less.
             genCompact.FileVersion = 7f;
@@ -938,7 +938,7 @@ namespace Solitaire.Core
             genCompact.Tableaus = new CardsCore.CardGroup.Compact[state.BkG.A()];
             genCompact.Fans = new CardsCore.CardGroup.Compact[state.Bkg.A()];
             genCompact.Cells = new CardsCore.CardGroup.Compact[state.BkH.A()];
-            genCompact.Deal = new GenClass.DealRecord(state.Bkh);
+            genCompact.Deal = new GameCore.DealRecord(state.Bkh);
             genCompact.Selection = state.BkI.A();
             // Capacities go into Vars so that loading can rebuild groups of the same size.
             genCompact.Vars.ReservesMaxGroups = state.BkF.a();
@@ -988,7 +988,7 @@ namespace Solitaire.Core
             {
                 return false;
             }
-            GenClass.GenSaveFileData genSaveFileData = this.State.loadingIndicator.B<GenClass.GenSaveFileData>(fileName);
+            GameCore.GenSaveFileData genSaveFileData = this.State.loadingIndicator.B<GameCore.GenSaveFileData>(fileName);
             if (genSaveFileData == null)
             {
                 return false;
@@ -1024,12 +1024,12 @@ namespace Solitaire.Core
         /// </summary>
         public void CopySaveFiles()
         {
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, false);
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
             if (StorageFile.FileExistsAt(path.Prefix, path.Body, false))
             {
                 StorageFile.DeleteFileAt(path.Prefix, path.Body, true);
             }
-            path = this.BuildPath(GenClass.PathMode.BKY, false);
+            path = this.BuildPath(GameCore.PathMode.BKY, false);
             if (StorageFile.FileExistsAt(path.Prefix, path.Body, false))
             {
                 StorageFile.DeleteFileAt(path.Prefix, path.Body, true);
@@ -1058,7 +1058,7 @@ namespace Solitaire.Core
         /// </summary>
         public bool TrySave(bool verify, bool discardStale = true)
         {
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, false);
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
             if (StringUtil.A(path.Body))
             {
                 return false;
@@ -1097,7 +1097,7 @@ namespace Solitaire.Core
         /// Writes the slot file with outer version 7.2 and, when includeUndo is set, the undo
         /// history. currentSaveName is cleared so the next verify parses the new file again.
         /// </summary>
-        public bool WriteGameToSlot(GenClass.LabeledText path, GenClass.GameState state, bool includeUndo)
+        public bool WriteGameToSlot(GameCore.LabeledText path, GameCore.GameState state, bool includeUndo)
         {
             if (state == null)
             {
@@ -1112,7 +1112,7 @@ namespace Solitaire.Core
             this.currentSaveName = null;
             // The state is stamped with the same version written to the file.
             state.BkC = 7.2f;
-            GenClass.GenSaveFileData genSaveFileData = new GenClass.GenSaveFileData();
+            GameCore.GenSaveFileData genSaveFileData = new GameCore.GenSaveFileData();
             genSaveFileData.FileVersion = 7.2f;
             genSaveFileData.GenCompact = this.BuildCompactGame(state);
             if (genSaveFileData.GenCompact == null)
@@ -1122,14 +1122,14 @@ namespace Solitaire.Core
             }
             if (includeUndo)
             {
-                genSaveFileData.UndoData = new GenClass.GenSaveFileUndoData();
+                genSaveFileData.UndoData = new GameCore.GenSaveFileUndoData();
                 this.A(genSaveFileData.UndoData);
             }
             else
             {
                 genSaveFileData.UndoData = null;
             }
-            return this.State.loadingIndicator.A<GenClass.GenSaveFileData>(path.Prefix, path.Body, genSaveFileData);
+            return this.State.loadingIndicator.A<GameCore.GenSaveFileData>(path.Prefix, path.Body, genSaveFileData);
         }
 
         /// <summary>
@@ -1137,7 +1137,7 @@ namespace Solitaire.Core
         /// an outer version other than 7.2 (logged separately as 0, older or newer) or a missing
         /// inner block. success is set only by the final conversion.
         /// </summary>
-        public GenClass.GameState ReadGameFromSlot(GenClass.LabeledText path, bool option, GenClass.GenSaveFileUndoData undoData, bool logMissing, out bool success)
+        public GameCore.GameState ReadGameFromSlot(GameCore.LabeledText path, bool option, GameCore.GenSaveFileUndoData undoData, bool logMissing, out bool success)
         {
             success = false;
             if (path == null || StringUtil.A(path.Body))
@@ -1153,7 +1153,7 @@ namespace Solitaire.Core
                 }
                 return null;
             }
-            GenClass.GenSaveFileData genSaveFileData = this.State.loadingIndicator.A<GenClass.GenSaveFileData>(path.Prefix, path.Body);
+            GameCore.GenSaveFileData genSaveFileData = this.State.loadingIndicator.A<GameCore.GenSaveFileData>(path.Prefix, path.Body);
             if (genSaveFileData == null)
             {
                 Diagnostics2.e(StringTable.aKV() + path);
@@ -1222,9 +1222,9 @@ namespace Solitaire.Core
         public uint? GetShuffleSeed(bool seededOnly)
         {
             uint? result;
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, false);
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
             bool ok;
-            GenClass.GameState state = this.ReadGameFromSlot(path, false, null, false, out ok);
+            GameCore.GameState state = this.ReadGameFromSlot(path, false, null, false, out ok);
             if (state == null)
             {
                 result = null;
@@ -1252,10 +1252,10 @@ namespace Solitaire.Core
                 Diagnostics2.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
                 return false;
             }
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, false);
-            GenClass.GenSaveFileUndoData genSaveFileUndoData = new GenClass.GenSaveFileUndoData();
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
+            GameCore.GenSaveFileUndoData genSaveFileUndoData = new GameCore.GenSaveFileUndoData();
             bool ok;
-            GenClass.GameState state = this.ReadGameFromSlot(path, false, genSaveFileUndoData, logMissing, out ok);
+            GameCore.GameState state = this.ReadGameFromSlot(path, false, genSaveFileUndoData, logMissing, out ok);
             if (state == null)
             {
                 return false;
@@ -1289,7 +1289,7 @@ namespace Solitaire.Core
         /// Rebinds every group, including the picked-up cards, to cardPool. The layout is updated
         /// only for CurrentGame; any other state is logged after rebinding and returns.
         /// </summary>
-        public void RefreshEngineGroups(GenClass.GameState state)
+        public void RefreshEngineGroups(GameCore.GameState state)
         {
             if (state == null)
             {
@@ -1363,9 +1363,9 @@ namespace Solitaire.Core
                 Diagnostics2.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
                 return false;
             }
-            GenClass.LabeledText path = this.BuildPath(GenClass.PathMode.BKx, false);
+            GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
             bool ok;
-            GenClass.GameState state = this.ReadGameFromSlot(path, false, null, false, out ok);
+            GameCore.GameState state = this.ReadGameFromSlot(path, false, null, false, out ok);
             if (state == null)
             {
                 return false;

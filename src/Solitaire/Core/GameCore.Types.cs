@@ -7,9 +7,9 @@ using Rank = CardsCore.Cards.Rank;
 namespace Solitaire.Core
 {
 	/// <summary>
-	/// The game codes, the game state and the save format of GenClass.
+	/// The game codes, the game state and the save format of GameCore.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		public enum GameCode : sbyte
 		{

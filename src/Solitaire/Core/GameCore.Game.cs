@@ -14,7 +14,7 @@ namespace Solitaire.Core
 	/// What the game controller calls: the frame, drawing, keyboard and touch, undo, saving and
 	/// the positions kept for undo.
 	/// </summary>
-	public partial class GenClass
+	public partial class GameCore
 	{
 		#region Undo positions and save format
 
@@ -495,9 +495,9 @@ namespace Solitaire.Core
 		/// </summary>
 		public class GameStatus
 		{
-			private readonly GenClass game;
+			private readonly GameCore game;
 
-			public GameStatus(GenClass game)
+			public GameStatus(GameCore game)
 			{
 				this.game = game;
 			}
