@@ -65,7 +65,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return false;
             }
 
@@ -75,7 +75,7 @@ namespace CardsCore
             {
                 if (logErrors)
                 {
-                    global::Core.Diagnostics2.Error(Resources.StringTable.Text169());
+                    global::Core.Log.Error(Resources.StringTable.Text169());
                 }
                 return false;
             }
@@ -88,7 +88,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return false;
             }
 
@@ -98,7 +98,7 @@ namespace CardsCore
             {
                 if (logErrors)
                 {
-                    global::Core.Diagnostics2.Error(Resources.StringTable.Text169());
+                    global::Core.Log.Error(Resources.StringTable.Text169());
                 }
                 return false;
             }
@@ -111,7 +111,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return false;
             }
 
@@ -143,7 +143,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 // For an out-of-range slot, this reports whether any slot is busy.
                 return HasBusySlot();
             }
@@ -191,7 +191,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return false;
             }
 
@@ -203,7 +203,7 @@ namespace CardsCore
                 CardGroup target = move.TargetGroup;
                 if (move == null || source == null || target == null)
                 {
-                    global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                    global::Core.Log.Report((global::Core.Log.LogEntry)null);
                     return false;
                 }
 
@@ -213,12 +213,12 @@ namespace CardsCore
                     // card is appended at the end.
                     if (move.ToIndex >= 0 && target.CardCount() != move.ToIndex)
                     {
-                        global::Core.Diagnostics2.Error(Resources.StringTable.Text156());
+                        global::Core.Log.Error(Resources.StringTable.Text156());
                         return false;
                     }
                     if (target.CardCount() >= target.Capacity())
                     {
-                        global::Core.Diagnostics2.Error(Resources.StringTable.Text157());
+                        global::Core.Log.Error(Resources.StringTable.Text157());
                         return false;
                     }
 
@@ -252,12 +252,12 @@ namespace CardsCore
                     // A move within one group must keep its index. It only animates in place.
                     if (move.FromIndex != move.ToIndex)
                     {
-                        global::Core.Diagnostics2.Error(Resources.StringTable.Text158());
+                        global::Core.Log.Error(Resources.StringTable.Text158());
                         return false;
                     }
                     if (move.FromIndex < 0 || move.FromIndex >= source.CardCount())
                     {
-                        global::Core.Diagnostics2.Error(Resources.StringTable.Text159() + move.FromIndex.ToString() + Resources.StringTable.Text27() + source.CardCount().ToString() + Resources.StringTable.Text28());
+                        global::Core.Log.Error(Resources.StringTable.Text159() + move.FromIndex.ToString() + Resources.StringTable.Text27() + source.CardCount().ToString() + Resources.StringTable.Text28());
                         return false;
                     }
                     move.Acceleration = source.GetCard((int)move.ToIndex, true).Position;
@@ -274,7 +274,7 @@ namespace CardsCore
                 CardGroup target = move.TargetGroup;
                 if (move == null || target == null)
                 {
-                    global::Core.Diagnostics2.Error(Resources.StringTable.Text160());
+                    global::Core.Log.Error(Resources.StringTable.Text160());
                     return false;
                 }
                 if (!ReferenceEquals(move.TargetGroup, move.SourceGroup))
@@ -303,7 +303,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return;
             }
 
@@ -311,7 +311,7 @@ namespace CardsCore
             // Dealing is only valid in state 1. Any other state aborts the slot.
             if (category.State != (sbyte)1)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text161());
+                global::Core.Log.Error(Resources.StringTable.Text161());
                 StopSlot(slot, true);
                 return;
             }
@@ -328,7 +328,7 @@ namespace CardsCore
                     CardGroup target = move.TargetGroup;
                     if (move == null || source == null || target == null)
                     {
-                        global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                        global::Core.Log.Report((global::Core.Log.LogEntry)null);
                         return;
                     }
                     move.MoveDirection = (sbyte)1;
@@ -340,7 +340,7 @@ namespace CardsCore
                     {
                         if (move.FromIndex < 0 || move.FromIndex >= source.CardCount())
                         {
-                            global::Core.Diagnostics2.Error(Resources.StringTable.Text154());
+                            global::Core.Log.Error(Resources.StringTable.Text154());
                             StopSlot(slot, true);
                             return;
                         }
@@ -358,7 +358,7 @@ namespace CardsCore
                             Card card = source.CardAt((int)move.FromIndex);
                             if (card == null)
                             {
-                                global::Core.Diagnostics2.Error(Resources.StringTable.Text162());
+                                global::Core.Log.Error(Resources.StringTable.Text162());
                                 StopSlot(slot, true);
                                 return;
                             }
@@ -388,7 +388,7 @@ namespace CardsCore
                 CardGroup target = move.TargetGroup;
                 if (move == null || source == null || target == null)
                 {
-                    global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                    global::Core.Log.Report((global::Core.Log.LogEntry)null);
                     StopSlot(slot, true);
                     return;
                 }
@@ -408,13 +408,13 @@ namespace CardsCore
                             // a different group. A ToIndex of -1 means append anywhere.
                             if ((int)move.ToIndex != -1 && target.CardCount() != (int)move.ToIndex && (!ReferenceEquals(target, source) && target.CardCount() != (int)move.ToIndex - 1))
                             {
-                                global::Core.Diagnostics2.Error(Resources.StringTable.Text156());
+                                global::Core.Log.Error(Resources.StringTable.Text156());
                                 StopSlot(slot, true);
                                 return;
                             }
                             if (target.CardCount() >= target.Capacity())
                             {
-                                global::Core.Diagnostics2.Error(Resources.StringTable.Text157());
+                                global::Core.Log.Error(Resources.StringTable.Text157());
                                 StopSlot(slot, true);
                                 return;
                             }
@@ -426,7 +426,7 @@ namespace CardsCore
                             Card card = target.CardAt((int)move.ToIndex);
                             if (card == null)
                             {
-                                global::Core.Diagnostics2.Error(Resources.StringTable.Text163() + move.ToIndex.ToString() + Resources.StringTable.Text27() + target.CardCount().ToString() + Resources.StringTable.Text32());
+                                global::Core.Log.Error(Resources.StringTable.Text163() + move.ToIndex.ToString() + Resources.StringTable.Text27() + target.CardCount().ToString() + Resources.StringTable.Text32());
                                 StopSlot(slot, true);
                                 return;
                             }
@@ -468,7 +468,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
             }
             else
             {
@@ -478,7 +478,7 @@ namespace CardsCore
 
                 if (category.MoveCount() < 1)
                 {
-                    global::Core.Diagnostics2.Error(Resources.StringTable.Text164());
+                    global::Core.Log.Error(Resources.StringTable.Text164());
                     StopSlot(slot, true);
                 }
                 else
@@ -486,7 +486,7 @@ namespace CardsCore
                     CardGroup target = category.Moves[0].TargetGroup;
                     if (target == null)
                     {
-                        global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                        global::Core.Log.Report((global::Core.Log.LogEntry)null);
                         StopSlot(slot, true);
                     }
                     else
@@ -613,7 +613,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(string.Concat(Resources.StringTable.Text129(), slot.ToString()));
+                global::Core.Log.Error(string.Concat(Resources.StringTable.Text129(), slot.ToString()));
             }
             else
             {
@@ -627,13 +627,13 @@ namespace CardsCore
                     CardGroup source = move.SourceGroup;
                     if (move == null || source == null)
                     {
-                        global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                        global::Core.Log.Report((global::Core.Log.LogEntry)null);
                         StopSlot(slot, true);
                         return;
                     }
                     else if (source.CardCount() <= 0)
                     {
-                        global::Core.Diagnostics2.Error(Resources.StringTable.Text165());
+                        global::Core.Log.Error(Resources.StringTable.Text165());
                         StopSlot(slot, true);
                         return;
                     }
@@ -725,7 +725,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(string.Concat(Resources.StringTable.Text129(), slot.ToString()));
+                global::Core.Log.Error(string.Concat(Resources.StringTable.Text129(), slot.ToString()));
                 return;
             }
 
@@ -740,7 +740,7 @@ namespace CardsCore
 
                 if (group == null)
                 {
-                    global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                    global::Core.Log.Report((global::Core.Log.LogEntry)null);
                     StopSlot(slot, true);
                     return;
                 }
@@ -833,7 +833,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
             }
             else
             {
@@ -842,7 +842,7 @@ namespace CardsCore
 
                 if (category.MoveCount() < 1)
                 {
-                    global::Core.Diagnostics2.Error(Resources.StringTable.Text164());
+                    global::Core.Log.Error(Resources.StringTable.Text164());
                     StopSlot(slot, true);
                 }
                 else
@@ -856,7 +856,7 @@ namespace CardsCore
                         CardGroup target = move.TargetGroup;
                         if (source == null || target == null)
                         {
-                            global::Core.Diagnostics2.Report((global::Core.Diagnostics2.LogEntry)null);
+                            global::Core.Log.Report((global::Core.Log.LogEntry)null);
                             StopSlot(slot, true);
                             return;
                         }
@@ -871,7 +871,7 @@ namespace CardsCore
                                     // An empty source aborts every slot, not only this one.
                                     if (source.CardCount() < 1)
                                     {
-                                        global::Core.Diagnostics2.Error(Resources.StringTable.Text166());
+                                        global::Core.Log.Error(Resources.StringTable.Text166());
                                         StopAll(true);
                                         return;
                                     }
@@ -973,7 +973,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return;
             }
 
@@ -981,7 +981,7 @@ namespace CardsCore
 
             if (category.MoveCount() < 1)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text167());
+                global::Core.Log.Error(Resources.StringTable.Text167());
                 this.StopSlot(slot, true);
             }
             else
@@ -1009,7 +1009,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
                 return;
             }
 
@@ -1042,7 +1042,7 @@ namespace CardsCore
             float height = move.MinBounds.Z + this.ArcHeight;
             if (category.FlipDisabled)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text168());
+                global::Core.Log.Error(Resources.StringTable.Text168());
             }
             else
             {
@@ -1143,7 +1143,7 @@ namespace CardsCore
         {
             if (slot < 0 || slot >= 4)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text129() + slot.ToString());
+                global::Core.Log.Error(Resources.StringTable.Text129() + slot.ToString());
             }
             else
             {
@@ -1163,12 +1163,12 @@ namespace CardsCore
         {
             if (listPath == null || global::App.Toolkit.StringUtil.IsEmpty(listPath))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text172());
+                global::Core.Log.Error(Resources.StringTable.Text172());
                 return false;
             }
             if (!global::App.Toolkit.StorageFile.DirectoryExists(listPath, false))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text173() + listPath + Resources.StringTable.Text174());
+                global::Core.Log.Error(Resources.StringTable.Text173() + listPath + Resources.StringTable.Text174());
                 return false;
             }
             // ListPath is stored before basePath is checked. A later failure leaves ListPath set
@@ -1177,12 +1177,12 @@ namespace CardsCore
 
             if (basePath == null || global::App.Toolkit.StringUtil.IsEmpty(basePath))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text175());
+                global::Core.Log.Error(Resources.StringTable.Text175());
                 return false;
             }
             if (!global::App.Toolkit.StorageFile.DirectoryExists(basePath, false))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text176() + basePath + Resources.StringTable.Text174());
+                global::Core.Log.Error(Resources.StringTable.Text176() + basePath + Resources.StringTable.Text174());
                 return false;
             }
             BasePath = basePath;
@@ -1190,7 +1190,7 @@ namespace CardsCore
             // Any non-null extraPath is rejected.
             if (extraPath != null)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text177());
+                global::Core.Log.Error(Resources.StringTable.Text177());
                 return false;
             }
             if (!this.BuildActivePath(activePath))
@@ -1210,12 +1210,12 @@ namespace CardsCore
         {
             if (path == null || global::App.Toolkit.StringUtil.IsEmpty(path))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text178());
+                global::Core.Log.Error(Resources.StringTable.Text178());
                 return false;
             }
             if (!global::App.Toolkit.StorageFile.DirectoryExists(path, false))
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text179() + path + Resources.StringTable.Text174());
+                global::Core.Log.Error(Resources.StringTable.Text179() + path + Resources.StringTable.Text174());
                 return false;
             }
 
@@ -1257,7 +1257,7 @@ namespace CardsCore
         {
             if (!HasSource)
             {
-                global::Core.Diagnostics2.Error(Resources.StringTable.Text182());
+                global::Core.Log.Error(Resources.StringTable.Text182());
                 // Without an open source, the Text29 string is returned in place of a path.
                 return Resources.StringTable.Text29();
             }

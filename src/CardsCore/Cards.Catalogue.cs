@@ -19,12 +19,12 @@ namespace CardsCore
             InitSpecialSlots();
             if (false == HasSource)
             {
-                Diagnostics2.Error(StringTable.Text182());
+                Log.Error(StringTable.Text182());
                 return false;
             }
             if (false == StorageFile.DirectoryExists(BasePath, false))
             {
-                Diagnostics2.Error(StringTable.Text183());
+                Log.Error(StringTable.Text183());
                 return false;
             }
 
@@ -38,7 +38,7 @@ namespace CardsCore
                 string listFile = BasePath + StringTable.Text184() + StageLabels[CurrentSlotIndex];
                 if (false == StorageFile.DirectoryExists(listFile, false))
                 {
-                    Diagnostics2.Error(StringTable.Text185() + listFile + StringTable.Text174());
+                    Log.Error(StringTable.Text185() + listFile + StringTable.Text174());
                     return false;
                 }
 
@@ -97,7 +97,7 @@ namespace CardsCore
                 // as they are.
                 if (group.Count <= 0)
                 {
-                    Diagnostics2.Error(StringTable.Text186() + StageLabels[CurrentSlotIndex] + StringTable.Text174());
+                    Log.Error(StringTable.Text186() + StageLabels[CurrentSlotIndex] + StringTable.Text174());
                     return false;
                 }
 
@@ -242,7 +242,7 @@ namespace CardsCore
         {
             if (DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.Error(StringTable.Text197());
+                Log.Error(StringTable.Text197());
                 return false;
             }
 
@@ -250,12 +250,12 @@ namespace CardsCore
             CardList.Clear();
             if (false == HasSource)
             {
-                Diagnostics2.Error(StringTable.Text182());
+                Log.Error(StringTable.Text182());
                 return false;
             }
             if (false == StorageFile.DirectoryExists(ListPath, false))
             {
-                Diagnostics2.Error(StringTable.Text198());
+                Log.Error(StringTable.Text198());
                 return false;
             }
 
@@ -298,7 +298,7 @@ namespace CardsCore
 
             if (CardList.Count() == 0)
             {
-                Diagnostics2.Error(StringTable.Text199());
+                Log.Error(StringTable.Text199());
                 return false;
             }
 
@@ -311,7 +311,7 @@ namespace CardsCore
                 if (false == DeviceProfile.IsSupported() && false == DeviceProfile.HasAudio())
                 {
                     // This is only logged; loading of user decks continues.
-                    Diagnostics2.Error(StringTable.Text200());
+                    Log.Error(StringTable.Text200());
                 }
 
                 // variant is fixed at 1, so both GetPath calls below pass true.
@@ -349,7 +349,7 @@ namespace CardsCore
                 }
                 else
                 {
-                    Diagnostics2.ReportMissingPath(null);
+                    Log.ReportMissingPath(null);
                 }
 
                 // Decks from SetCardNames/TryAddCard are appended without the MaxCards check. This
@@ -369,7 +369,7 @@ namespace CardsCore
         {
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.ReportEmptyArgument(null);
+                Log.ReportEmptyArgument(null);
                 return CardKind.None;
             }
             // Primary wins when a name appears in both PrimaryKeywords and RankNames.
@@ -386,21 +386,21 @@ namespace CardsCore
             duplicate = false;
             if (StringUtil.IsEmpty(path))
             {
-                Diagnostics2.ReportEmptyArgument(null);
+                Log.ReportEmptyArgument(null);
                 return false;
             }
 
             string name = PathUtil.GetFileName(path);
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.Error(StringTable.Text201());
+                Log.Error(StringTable.Text201());
                 return false;
             }
 
             string folder = PathUtil.GetDirectory(path);
             if (StringUtil.IsEmpty(folder))
             {
-                Diagnostics2.Error(StringTable.Text202());
+                Log.Error(StringTable.Text202());
                 return false;
             }
 
@@ -410,7 +410,7 @@ namespace CardsCore
             if (false == card.Validate(validateFiles, strict))
             {
                 invalid = true;
-                Diagnostics2.Error(StringTable.Text203());
+                Log.Error(StringTable.Text203());
                 return false;
             }
 
@@ -492,7 +492,7 @@ namespace CardsCore
                 if (StringUtil.AreEqual(name, CardList[i].Name))
                     return i;
             }
-            Diagnostics2.Error(StringTable.Text204() + name);
+            Log.Error(StringTable.Text204() + name);
             return null;
         }
 
@@ -506,7 +506,7 @@ namespace CardsCore
             // Unlike FindCardIndex, a miss is logged only on request.
             if (logMissing)
             {
-                Diagnostics2.Error(StringTable.Text204() + name);
+                Log.Error(StringTable.Text204() + name);
             }
             return false;
         }
@@ -523,7 +523,7 @@ namespace CardsCore
         {
             if (index < 0 || index >= CardList.Count)
             {
-                Diagnostics2.Error(StringTable.Text205() + index.ToString());
+                Log.Error(StringTable.Text205() + index.ToString());
                 return null;
             }
             return CardList[index];
@@ -602,7 +602,7 @@ namespace CardsCore
             SelectedIndex = index;
             if (false == SetBasePath(ActiveFileName, GetFace(index, null, false), true, true))
             {
-                Diagnostics2.Error(StringTable.Text206());
+                Log.Error(StringTable.Text206());
                 return false;
             }
             return true;
@@ -626,7 +626,7 @@ namespace CardsCore
 
             if (false == SelectCard(index))
             {
-                Diagnostics2.Error(StringTable.Text206());
+                Log.Error(StringTable.Text206());
                 // With force set, a failed selection still reports 1 so the caller goes on to
                 // rebuild.
                 if (force)
@@ -659,7 +659,7 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text209() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text209() + key + StringTable.Text210() + line);
                 return false;
             }
             value = match.Groups[1].Value;
@@ -677,7 +677,7 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text211() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text211() + key + StringTable.Text210() + line);
                 return false;
             }
 
@@ -686,7 +686,7 @@ namespace CardsCore
             // The target is only written after a successful parse.
             if (false == float.TryParse(match.Groups[1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed))
             {
-                Diagnostics2.Error(StringTable.Text212() + line);
+                Log.Error(StringTable.Text212() + line);
                 return false;
             }
             value = parsed;
@@ -707,29 +707,29 @@ namespace CardsCore
             {
                 if (false == float.TryParse(match.Groups[1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out red))
                 {
-                    Diagnostics2.Error(StringTable.Text214() + line);
+                    Log.Error(StringTable.Text214() + line);
                     return false;
                 }
                 if (false == float.TryParse(match.Groups[2].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out green))
                 {
-                    Diagnostics2.Error(StringTable.Text215() + line);
+                    Log.Error(StringTable.Text215() + line);
                     return false;
                 }
                 if (false == float.TryParse(match.Groups[3].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out blue))
                 {
-                    Diagnostics2.Error(StringTable.Text216() + line);
+                    Log.Error(StringTable.Text216() + line);
                     return false;
                 }
                 if (false == float.TryParse(match.Groups[4].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out alpha))
                 {
-                    Diagnostics2.Error(StringTable.Text217() + line);
+                    Log.Error(StringTable.Text217() + line);
                     return false;
                 }
                 // A four-component colour is accepted only when its fourth value is exactly 0.
                 // Only red, green and blue are kept.
                 if (alpha != 0f)
                 {
-                    Diagnostics2.Error(StringTable.Text218() + line);
+                    Log.Error(StringTable.Text218() + line);
                     return false;
                 }
                 value.Set(red, green, blue);
@@ -742,26 +742,26 @@ namespace CardsCore
             match = rgbRegex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text220() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text220() + key + StringTable.Text210() + line);
                 return false;
             }
 
             float r;
             if (false == float.TryParse(match.Groups[1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out r))
             {
-                Diagnostics2.Error(StringTable.Text214() + line);
+                Log.Error(StringTable.Text214() + line);
                 return false;
             }
             float g;
             if (false == float.TryParse(match.Groups[2].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out g))
             {
-                Diagnostics2.Error(StringTable.Text215() + line);
+                Log.Error(StringTable.Text215() + line);
                 return false;
             }
             float b;
             if (false == float.TryParse(match.Groups[3].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out b))
             {
-                Diagnostics2.Error(StringTable.Text216() + line);
+                Log.Error(StringTable.Text216() + line);
                 return false;
             }
             value.Set(r, g, b);
@@ -779,14 +779,14 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text221() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text221() + key + StringTable.Text210() + line);
                 return false;
             }
 
             int parsed;
             if (false == int.TryParse(match.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed))
             {
-                Diagnostics2.Error(StringTable.Text222() + line);
+                Log.Error(StringTable.Text222() + line);
                 return false;
             }
             value = parsed;
@@ -804,14 +804,14 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text223() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text223() + key + StringTable.Text210() + line);
                 return false;
             }
 
             short parsed;
             if (false == short.TryParse(match.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed))
             {
-                Diagnostics2.Error(StringTable.Text224() + line);
+                Log.Error(StringTable.Text224() + line);
                 return false;
             }
             value = parsed;
@@ -829,14 +829,14 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text225() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text225() + key + StringTable.Text210() + line);
                 return false;
             }
 
             sbyte parsed;
             if (false == sbyte.TryParse(match.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed))
             {
-                Diagnostics2.Error(StringTable.Text226() + line);
+                Log.Error(StringTable.Text226() + line);
                 return false;
             }
             value = parsed;
@@ -854,20 +854,20 @@ namespace CardsCore
             Match match = regex.Match(line);
             if (false == match.Success)
             {
-                Diagnostics2.Error(StringTable.Text227() + key + StringTable.Text210() + line);
+                Log.Error(StringTable.Text227() + key + StringTable.Text210() + line);
                 return false;
             }
 
             int parsed;
             if (false == int.TryParse(match.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed))
             {
-                Diagnostics2.Error(StringTable.Text228() + line);
+                Log.Error(StringTable.Text228() + line);
                 return false;
             }
             // Only 0 and 1 are accepted. Anything else is logged and leaves the value unchanged.
             if (parsed < 0 || parsed > 1)
             {
-                Diagnostics2.Error(StringTable.Text229() + line);
+                Log.Error(StringTable.Text229() + line);
                 return false;
             }
             value = parsed > 0;
@@ -878,7 +878,7 @@ namespace CardsCore
         {
             if (DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.Error(StringTable.Text197());
+                Log.Error(StringTable.Text197());
                 return false;
             }
 
@@ -888,7 +888,7 @@ namespace CardsCore
             Attributes = default(CardAttributes);
             if (false == HasSource)
             {
-                Diagnostics2.Error(StringTable.Text182());
+                Log.Error(StringTable.Text182());
                 return false;
             }
 
@@ -903,7 +903,7 @@ namespace CardsCore
             var file = new StorageFile();
             if (false == file.OpenTextReader(path, true))
             {
-                Diagnostics2.Error(StringTable.Text230() + path);
+                Log.Error(StringTable.Text230() + path);
                 return false;
             }
 

@@ -267,7 +267,7 @@ namespace CardsCore
 		{
 			if (card == null || source == null)
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				return false;
 			}
 			card.A(ref source, false, optionA, optionB);
@@ -282,7 +282,7 @@ namespace CardsCore
 		{
 			if (first == null || second == null)
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				return false;
 			}
 			Card firstCopy = new Card(first, false);
@@ -315,7 +315,7 @@ namespace CardsCore
 		{
 			if (card == null)
 			{
-				Diagnostics2.e(StringTable.Text127());
+				Log.e(StringTable.Text127());
 				return new Card.Tiny
 				{
 					Suit = -1,
@@ -335,7 +335,7 @@ namespace CardsCore
 		{
 			if (card == null || fromCard == null)
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				return false;
 			}
 			card.bvz = fromCard.bvz;
@@ -392,7 +392,7 @@ namespace CardsCore
 		{
 			if (this.statusHandler == null)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 				return;
 			}
 			this.statusHandler(status);
@@ -499,7 +499,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text128() + slot.ToString());
+				Log.e(StringTable.Text128() + slot.ToString());
 				return;
 			}
 			this.ActiveSlot = slot;
@@ -509,7 +509,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text129() + slot.ToString());
+				Log.e(StringTable.Text129() + slot.ToString());
 				return;
 			}
 			this.Slots[slot] = handler;
@@ -522,16 +522,16 @@ namespace CardsCore
 
 		public void SetDefaultFaceUp(bool faceUp)
 		{
-			Diagnostics2.e(StringTable.Text130());
+			Log.e(StringTable.Text130());
 			this.DefaultFaceUp = faceUp;
 		}
 
 		public void SetFaceUp(bool faceUp)
 		{
-			Diagnostics2.e(StringTable.Text130());
+			Log.e(StringTable.Text130());
 			if (!this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text131());
+				Log.e(StringTable.Text131());
 				return;
 			}
 			this.Categories[this.ActiveSlot].aJu = faceUp;
@@ -563,37 +563,37 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text132());
+				Log.e(StringTable.Text132());
 				return false;
 			}
 			if (count <= 0 || speed <= 0.0)
 			{
-				Diagnostics2.e(StringTable.Text133());
+				Log.e(StringTable.Text133());
 				return false;
 			}
 			if (from == null || from.f() < count)
 			{
-				Diagnostics2.e(StringTable.Text134());
+				Log.e(StringTable.Text134());
 				return false;
 			}
 			if (to == null)
 			{
-				Diagnostics2.e(StringTable.Text135());
+				Log.e(StringTable.Text135());
 				return false;
 			}
 			if (from != to && to.f() + count > to.R())
 			{
-				Diagnostics2.e(StringTable.Text136());
+				Log.e(StringTable.Text136());
 				return false;
 			}
 			// This case is only logged, and the deal still goes ahead.
 			if (index >= 0 && batch != 1 && !sequential)
 			{
-				Diagnostics2.e(StringTable.Text137());
+				Log.e(StringTable.Text137());
 			}
 			if (sequential)
 			{
-				Diagnostics2.J(null);
+				Log.J(null);
 			}
 			// The slot is replaced here, before the batch check below, so a false return after
 			// this point leaves a fresh idle category in the slot.
@@ -604,7 +604,7 @@ namespace CardsCore
 			{
 				if (batch != count)
 				{
-					Diagnostics2.e(StringTable.Text138());
+					Log.e(StringTable.Text138());
 					return false;
 				}
 				this.Categories[this.ActiveSlot].aJY = true;
@@ -672,7 +672,7 @@ namespace CardsCore
 				// A failure here leaves the moves built so far in the slot without starting it.
 				if (0 > sourceIndex || sourceIndex >= from.f() || 0 > targetIndex || targetIndex >= to.R())
 				{
-					Diagnostics2.c((Diagnostics2.LogEntry)null);
+					Log.c((Log.LogEntry)null);
 					return false;
 				}
 				Card sourceCard = from.A(sourceIndex);
@@ -715,32 +715,32 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text132());
+				Log.e(StringTable.Text132());
 				return false;
 			}
 			if (speed <= 0.0)
 			{
-				Diagnostics2.e(StringTable.Text139());
+				Log.e(StringTable.Text139());
 				return false;
 			}
 			if (from == null || from.f() < 1)
 			{
-				Diagnostics2.e(StringTable.Text134());
+				Log.e(StringTable.Text134());
 				return false;
 			}
 			if (to == null)
 			{
-				Diagnostics2.e(StringTable.Text135());
+				Log.e(StringTable.Text135());
 				return false;
 			}
 			if (from == to)
 			{
-				Diagnostics2.e(StringTable.Text140());
+				Log.e(StringTable.Text140());
 				return false;
 			}
 			if (from != to && to.f() + 1 > to.R())
 			{
-				Diagnostics2.e(StringTable.Text136());
+				Log.e(StringTable.Text136());
 				return false;
 			}
 			// A negative fromIndex means the top card, and a negative toIndex means appending
@@ -751,7 +751,7 @@ namespace CardsCore
 			}
 			if (0 > fromIndex || fromIndex >= from.f())
 			{
-				Diagnostics2.e(StringTable.Text141() + fromIndex.ToString());
+				Log.e(StringTable.Text141() + fromIndex.ToString());
 				return false;
 			}
 			if (toIndex < 0)
@@ -762,7 +762,7 @@ namespace CardsCore
 			// R().
 			if (0 > toIndex || toIndex > to.f() || toIndex >= to.R())
 			{
-				Diagnostics2.e(StringTable.Text142() + toIndex.ToString());
+				Log.e(StringTable.Text142() + toIndex.ToString());
 				return false;
 			}
 			this.Categories[this.ActiveSlot] = new CardCategory(to.f() + 1);
@@ -948,17 +948,17 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text132());
+				Log.e(StringTable.Text132());
 				return false;
 			}
 			if (count <= 0)
 			{
-				Diagnostics2.e(StringTable.Text143() + count.ToString());
+				Log.e(StringTable.Text143() + count.ToString());
 				return false;
 			}
 			if (speed <= 0.0)
 			{
-				Diagnostics2.e(StringTable.Text144() + speed.ToString());
+				Log.e(StringTable.Text144() + speed.ToString());
 				return false;
 			}
 			this.Categories[this.ActiveSlot] = new CardCategory(count);
@@ -967,7 +967,7 @@ namespace CardsCore
 			{
 				if (batch != count)
 				{
-					Diagnostics2.e(StringTable.Text138());
+					Log.e(StringTable.Text138());
 					return false;
 				}
 				this.Categories[this.ActiveSlot].aJY = true;
@@ -982,28 +982,28 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs || this.Categories[this.ActiveSlot].aJT != MoveKind.aiT)
 			{
-				Diagnostics2.e(StringTable.Text145());
+				Log.e(StringTable.Text145());
 				return false;
 			}
 			if (from == null || 0 > fromIndex || fromIndex >= from.f())
 			{
-				Diagnostics2.e(StringTable.Text146());
+				Log.e(StringTable.Text146());
 				return false;
 			}
 			// A toIndex of -1 is allowed and leaves the move without a target card.
 			if (to == null || -1 > toIndex || toIndex >= to.R())
 			{
-				Diagnostics2.e(StringTable.Text147());
+				Log.e(StringTable.Text147());
 				return false;
 			}
 			if (0 > this.Categories[this.ActiveSlot].aJw || this.Categories[this.ActiveSlot].aJw >= this.Categories[this.ActiveSlot].A())
 			{
-				Diagnostics2.e(StringTable.Text148() + this.Categories[this.ActiveSlot].aJw.ToString() + StringTable.Text28());
+				Log.e(StringTable.Text148() + this.Categories[this.ActiveSlot].aJw.ToString() + StringTable.Text28());
 				return false;
 			}
 			if (from == to)
 			{
-				Diagnostics2.e(StringTable.Text149());
+				Log.e(StringTable.Text149());
 				return false;
 			}
 			CardMove tween = this.Categories[this.ActiveSlot].aJt[(int)this.Categories[this.ActiveSlot].aJw];
@@ -1051,13 +1051,13 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs || this.Categories[this.ActiveSlot].aJT != MoveKind.aiT)
 			{
-				Diagnostics2.e(StringTable.Text145());
+				Log.e(StringTable.Text145());
 				return false;
 			}
 			// Every entry must have been filled by AddCardToSlot before the slot starts.
 			if (this.Categories[this.ActiveSlot].aJw != this.Categories[this.ActiveSlot].A())
 			{
-				Diagnostics2.e(StringTable.Text150());
+				Log.e(StringTable.Text150());
 				return false;
 			}
 			if (sequential)
@@ -1079,12 +1079,12 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text132());
+				Log.e(StringTable.Text132());
 				return false;
 			}
 			if (speed <= 0.0)
 			{
-				Diagnostics2.e(StringTable.Text139());
+				Log.e(StringTable.Text139());
 				return false;
 			}
 			if (group == null)
@@ -1093,13 +1093,13 @@ namespace CardsCore
 			}
 			if (0 > first || 0 > second || first >= group.f() || second >= group.f())
 			{
-				Diagnostics2.e(StringTable.Text151());
+				Log.e(StringTable.Text151());
 				return false;
 			}
 			// Stacked piles are rejected.
 			if (group.w.Align == CardGroup.AlignType.Stacked)
 			{
-				Diagnostics2.e(StringTable.Text152());
+				Log.e(StringTable.Text152());
 				return false;
 			}
 			this.Categories[this.ActiveSlot] = new CardCategory(2);
@@ -1139,17 +1139,17 @@ namespace CardsCore
 		{
 			if (this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text132());
+				Log.e(StringTable.Text132());
 				return false;
 			}
 			if (speed <= 0.0)
 			{
-				Diagnostics2.e(StringTable.Text139());
+				Log.e(StringTable.Text139());
 				return false;
 			}
 			if (count <= 0)
 			{
-				Diagnostics2.e(StringTable.Text86() + count.ToString());
+				Log.e(StringTable.Text86() + count.ToString());
 				return false;
 			}
 			// This is a callback-driven slot. Its moves carry no groups, so StartSlot sets their
@@ -1194,7 +1194,7 @@ namespace CardsCore
 		{
 			if (!this.Categories[this.ActiveSlot].aJs)
 			{
-				Diagnostics2.e(StringTable.Text131());
+				Log.e(StringTable.Text131());
 				return false;
 			}
 			for (int i = 0; i < this.Categories[this.ActiveSlot].A(); i++)
@@ -1223,7 +1223,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text129() + slot.ToString());
+				Log.e(StringTable.Text129() + slot.ToString());
 				return;
 			}
 			// The callbacks are read out before the slot is replaced, so any of them may start a
@@ -1266,7 +1266,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text129() + slot.ToString());
+				Log.e(StringTable.Text129() + slot.ToString());
 				return;
 			}
 			this.Categories[slot] = new CardCategory(0);
@@ -1301,7 +1301,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text129() + slot.ToString());
+				Log.e(StringTable.Text129() + slot.ToString());
 				return false;
 			}
 			CardCategory tween = this.Categories[slot];
@@ -1373,7 +1373,7 @@ namespace CardsCore
 					this.InvokeCallbacks(slot);
 					return true;
 				default:
-					Diagnostics2.e(StringTable.Text153());
+					Log.e(StringTable.Text153());
 					this.ClearSlot(slot, true);
 					return true;
 			}
@@ -1387,7 +1387,7 @@ namespace CardsCore
 		{
 			if (0 > slot || slot >= 4)
 			{
-				Diagnostics2.e(StringTable.Text129() + slot.ToString());
+				Log.e(StringTable.Text129() + slot.ToString());
 				return;
 			}
 			CardCategory tween = this.Categories[slot];
@@ -1400,7 +1400,7 @@ namespace CardsCore
 					CardGroup group2 = tween2.TargetGroup;
 					if (null == group || null == group2)
 					{
-						Diagnostics2.c((Diagnostics2.LogEntry)null);
+						Log.c((Log.LogEntry)null);
 						this.ClearSlot(slot, true);
 						return;
 					}
@@ -1410,7 +1410,7 @@ namespace CardsCore
 						tween2.Speed = 0f;
 						if (0 > (int)tween2.FromIndex || (int)tween2.FromIndex >= group.f())
 						{
-							Diagnostics2.e(StringTable.Text154());
+							Log.e(StringTable.Text154());
 							this.ClearSlot(slot, true);
 							return;
 						}
@@ -1442,7 +1442,7 @@ namespace CardsCore
 						}
 						else
 						{
-							Diagnostics2.e(StringTable.Text155() + tween2.ToIndex.ToString() + StringTable.Text34());
+							Log.e(StringTable.Text155() + tween2.ToIndex.ToString() + StringTable.Text34());
 							return;
 						}
 						// These are the remaining distance and the remaining offset, measured from
@@ -1491,13 +1491,13 @@ namespace CardsCore
 							// pile.
 							if (tween2.ToIndex != -1 && group2.f() != tween2.ToIndex && group2 != group && group2.f() != tween2.ToIndex - 1)
 							{
-								Diagnostics2.e(StringTable.Text156());
+								Log.e(StringTable.Text156());
 								this.ClearSlot(slot, true);
 								return;
 							}
 							if (group2.f() >= group2.R())
 							{
-								Diagnostics2.e(StringTable.Text157());
+								Log.e(StringTable.Text157());
 								this.ClearSlot(slot, true);
 								return;
 							}

@@ -6,16 +6,16 @@ namespace CardsCore {
 		/// Disabled, it returns true without loading anything.
 		/// </summary>
 		public bool LoadBackTexture() {
-			global::Core.Diagnostics2.Assert(Host != null, Resources.StringTable.Text126());
+			global::Core.Log.Assert(Host != null, Resources.StringTable.Text126());
 			if (!Disabled) {
 				if (Options == null) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text447());
+					global::Core.Log.Warn(Resources.StringTable.Text447());
 					return false;
 				}
 				string preferredPath = Options.Invoke(Host, this, Cards.TextureFilenameType.CardBack, true);
 				string standardPath = Options.Invoke(Host, this, Cards.TextureFilenameType.CardBack, false);
 				if (standardPath == null) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text448());
+					global::Core.Log.Warn(Resources.StringTable.Text448());
 					return false;
 				}
 				// A preferred path equal to the standard one is dropped, so a failed load does not
@@ -25,7 +25,7 @@ namespace CardsCore {
 				}
 				string fallbackPath = Options.Invoke(Host, this, Cards.TextureFilenameType.FallbackCardBack, false);
 				if (fallbackPath == null) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text449());
+					global::Core.Log.Warn(Resources.StringTable.Text449());
 					return false;
 				}
 				// The old back is released before any load is tried, so if every path fails,
@@ -34,12 +34,12 @@ namespace CardsCore {
 				string path = preferredPath;
 				if (path == null || !global::App.Toolkit.StorageFile.FileExists(path, false)) {
 					if (path != null) {
-						global::Core.Diagnostics2.Warn(Resources.StringTable.Text450());
+						global::Core.Log.Warn(Resources.StringTable.Text450());
 					}
 					path = standardPath;
 				}
 				if (!global::App.Toolkit.StorageFile.FileExists(path, false)) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text451());
+					global::Core.Log.Warn(Resources.StringTable.Text451());
 					path = fallbackPath;
 				}
 				BackPile.Load(path, FaceUp, RenderMode);
@@ -47,19 +47,19 @@ namespace CardsCore {
 				// path was already the one that failed, this step is skipped and the next step
 				// tries the fallback, so no file is loaded twice.
 				if (!BackPile.IsLoaded() && path == preferredPath) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text452());
+					global::Core.Log.Warn(Resources.StringTable.Text452());
 					path = standardPath;
 					BackPile.Load(path, FaceUp, RenderMode);
 				}
 				// Skipped when the fallback is the path that just failed, so the fallback is
 				// loaded at most once.
 				if (!BackPile.IsLoaded() && path != fallbackPath) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text453());
+					global::Core.Log.Warn(Resources.StringTable.Text453());
 					path = fallbackPath;
 					BackPile.Load(path, FaceUp, RenderMode);
 				}
 				if (!BackPile.IsLoaded()) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text454());
+					global::Core.Log.Warn(Resources.StringTable.Text454());
 					return false;
 				}
 				this.DrawPile(BackPile, true, false);
@@ -73,7 +73,7 @@ namespace CardsCore {
 		public bool LoadShadowTexture() {
 			if (!Disabled) {
 				if (Options == null) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text447());
+					global::Core.Log.Warn(Resources.StringTable.Text447());
 					return false;
 				}
 				string path = Options.Invoke(Host, this, Cards.TextureFilenameType.CardShadow, false);
@@ -82,7 +82,7 @@ namespace CardsCore {
 				}
 				Border.Unload();
 				if (!Border.Load(path, FaceUp, RenderMode)) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text455());
+					global::Core.Log.Warn(Resources.StringTable.Text455());
 					return false;
 				}
 				this.DrawPile(Border, true, false);
@@ -97,17 +97,17 @@ namespace CardsCore {
 				return false;
 			}
 			if (Options == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text447());
+				global::Core.Log.Warn(Resources.StringTable.Text447());
 				return false;
 			}
 			string path = Options.Invoke(Host, this, Cards.TextureFilenameType.CardSpaces, false);
 			if (path == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text456());
+				global::Core.Log.Warn(Resources.StringTable.Text456());
 				return false;
 			}
 			SecondaryCard.Unload();
 			if (!SecondaryCard.Load(path, FaceUp, RenderMode)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text454());
+				global::Core.Log.Warn(Resources.StringTable.Text454());
 				return false;
 			}
 			this.DrawPile(SecondaryCard, true, false);
@@ -139,7 +139,7 @@ namespace CardsCore {
 				Brightness = savedX;
 				Friction = savedY;
 				DepthScale = savedZ;
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text457());
+				global::Core.Log.Warn(Resources.StringTable.Text457());
 				return false;
 			}
 			Brightness = savedX;
@@ -149,7 +149,7 @@ namespace CardsCore {
 		}
 		public bool PlaceCard(int slot, Core.CardPile pile) {
 			if (Disabled) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text458());
+				global::Core.Log.Warn(Resources.StringTable.Text458());
 				return false;
 			}
 			// Uses a blank space, so no rank tile is drawn onto it. Highlight must still be
@@ -158,16 +158,16 @@ namespace CardsCore {
 		}
 		public bool LoadOutline() {
 			if (Cursor.IsLoaded()) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text459());
+				global::Core.Log.Warn(Resources.StringTable.Text459());
 				Cursor.Unload();
 			}
 			string path = Options?.Invoke(Host, this, Cards.TextureFilenameType.CardOutline, false);
 			if (!global::App.Toolkit.StringUtil.HasValue(path)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text460());
+				global::Core.Log.Warn(Resources.StringTable.Text460());
 				return false;
 			}
 			if (!Cursor.Load(path, true, global::Core.CardPile.LoadMode.Texture)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text454());
+				global::Core.Log.Warn(Resources.StringTable.Text454());
 				return false;
 			}
 			this.DrawPile(Cursor, false, false);
@@ -180,11 +180,11 @@ namespace CardsCore {
 		/// </summary>
 		public bool LoadHighlight() {
 			if (Highlight.IsLoaded()) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text459());
+				global::Core.Log.Warn(Resources.StringTable.Text459());
 				Highlight.Unload();
 			}
 			if (Layout == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text461());
+				global::Core.Log.Warn(Resources.StringTable.Text461());
 				return false;
 			}
 			string path = Layout.Invoke(Cards.PathType.LettersPics);
@@ -196,11 +196,11 @@ namespace CardsCore {
 			}
 			path += Resources.StringTable.Text463();
 			if (!global::App.Toolkit.StorageFile.FileExists(path, false)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text464());
+				global::Core.Log.Warn(Resources.StringTable.Text464());
 				return false;
 			}
 			if (!Highlight.Load(path, true, global::Core.CardPile.LoadMode.Texture)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text465());
+				global::Core.Log.Warn(Resources.StringTable.Text465());
 				return false;
 			}
 			return true;
@@ -220,7 +220,7 @@ namespace CardsCore {
 		/// </summary>
 		public bool PlaceSpace(int slot, Core.CardPile pile, Cards.Rank rank, bool blank) {
 			if (!Highlight.IsLoaded()) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text466());
+				global::Core.Log.Warn(Resources.StringTable.Text466());
 				return false;
 			}
 			int column = 0;
@@ -272,16 +272,16 @@ namespace CardsCore {
 					column = 0;
 					row = 3;
 				} else {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text467() + rank.ToString());
+					global::Core.Log.Warn(Resources.StringTable.Text467() + rank.ToString());
 					return false;
 				}
 			}
 			if (Disabled) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text468());
+				global::Core.Log.Warn(Resources.StringTable.Text468());
 				return false;
 			}
 			if (pile == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text469());
+				global::Core.Log.Warn(Resources.StringTable.Text469());
 				return false;
 			}
 			// The pile is emptied before the space path is resolved, so any later failure leaves
@@ -289,11 +289,11 @@ namespace CardsCore {
 			pile.Unload();
 			string path = this.ResolvePath(Resources.StringTable.Text470(), Cards.PathType.CardSpacePic, true);
 			if (!global::App.Toolkit.StringUtil.HasValue(path)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text471());
+				global::Core.Log.Warn(Resources.StringTable.Text471());
 				return false;
 			}
 			if (!pile.Load(path, FaceUp, RenderMode)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text454());
+				global::Core.Log.Warn(Resources.StringTable.Text454());
 				return false;
 			}
 			if (!blank) {
@@ -304,15 +304,15 @@ namespace CardsCore {
 		}
 		public bool PlaceTexture(int slot, bool overlay, Core.CardPile pile, string texturePath) {
 			if (texturePath == null || global::App.Toolkit.StringUtil.IsEmpty(texturePath)) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text472());
+				global::Core.Log.Warn(Resources.StringTable.Text472());
 				return false;
 			}
 			// When Disabled, this only warns and still returns true.
 			if (Disabled) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text468());
+				global::Core.Log.Warn(Resources.StringTable.Text468());
 			} else {
 				if (pile == null) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text469());
+					global::Core.Log.Warn(Resources.StringTable.Text469());
 					return false;
 				}
 				pile.Unload();
@@ -321,22 +321,22 @@ namespace CardsCore {
 				if (overlay) {
 					string spacePath = this.ResolvePath(Resources.StringTable.Text470(), Cards.PathType.CardSpacePic, true);
 					if (global::App.Toolkit.StringUtil.IsEmpty(spacePath)) {
-						global::Core.Diagnostics2.Warn(Resources.StringTable.Text471());
+						global::Core.Log.Warn(Resources.StringTable.Text471());
 						return false;
 					}
 					if (!pile.Load(spacePath, FaceUp, RenderMode)) {
-						global::Core.Diagnostics2.Warn(Resources.StringTable.Text454());
+						global::Core.Log.Warn(Resources.StringTable.Text454());
 						return false;
 					}
 					Core.CardPile overlayPile = new Core.CardPile(Host, null, false);
 					if (!overlayPile.Load(texturePath, true, global::Core.CardPile.LoadMode.Texture)) {
-						global::Core.Diagnostics2.Warn(Resources.StringTable.Text473() + texturePath + Resources.StringTable.Text174());
+						global::Core.Log.Warn(Resources.StringTable.Text473() + texturePath + Resources.StringTable.Text174());
 						return false;
 					}
 					pile.Blit(overlayPile, 0f, 0f, -1f, -1f, 0f, 0f, -1f, -1f, true, default(System.Nullable<Engine.ColourRGB>));
 					overlayPile.Unload();
 				} else if (!pile.Load(texturePath, FaceUp, RenderMode)) {
-					global::Core.Diagnostics2.Warn(Resources.StringTable.Text474() + texturePath + Resources.StringTable.Text174());
+					global::Core.Log.Warn(Resources.StringTable.Text474() + texturePath + Resources.StringTable.Text174());
 					return false;
 				}
 				this.DrawPile(pile, false, false);
@@ -345,7 +345,7 @@ namespace CardsCore {
 		}
 		public Core.ModelLoader LoadXFile(Cards.XFileType fileType) {
 			if (Layout == null || FileResolver == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text475());
+				global::Core.Log.Warn(Resources.StringTable.Text475());
 				return null;
 			}
 			Cards.PathType pathType;
@@ -358,7 +358,7 @@ namespace CardsCore {
 			} else if (fileType == Cards.XFileType.DeckSide) {
 				pathType = Cards.PathType.DeckSideXfile;
 			} else {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text476() + fileType.ToString() + Resources.StringTable.Text38());
+				global::Core.Log.Warn(Resources.StringTable.Text476() + fileType.ToString() + Resources.StringTable.Text38());
 				return null;
 			}
 			Core.ModelLoader.LoadOptions options;
@@ -424,7 +424,7 @@ namespace CardsCore {
 		}
 		public string GetFaceTexturePath(Cards.Suit suit, Cards.Rank rank) {
 			if (Layout == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text461());
+				global::Core.Log.Warn(Resources.StringTable.Text461());
 				return null;
 			}
 			return this.ResolvePath(this.GetFaceName(suit, rank), Cards.PathType.CardFacePics, false);
@@ -455,7 +455,7 @@ namespace CardsCore {
 			// An unknown suit or rank gets a placeholder name and a warning instead of a null
 			// result.
 			default:
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text479());
+				global::Core.Log.Warn(Resources.StringTable.Text479());
 				suitName = Resources.StringTable.Text20();
 				break;
 			}
@@ -505,7 +505,7 @@ namespace CardsCore {
 				rankName = Resources.StringTable.Text6();
 				break;
 			default:
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text484());
+				global::Core.Log.Warn(Resources.StringTable.Text484());
 				rankName = Resources.StringTable.Text20();
 				break;
 			}
@@ -514,7 +514,7 @@ namespace CardsCore {
 		public string ResolvePath(string name, Cards.PathType pathType, bool useDefaultSuffix = false) {
 			// The name must be 1 to 59 characters long.
 			if (name == null || global::App.Toolkit.StringUtil.IsEmpty(name) || name.Length >= 60) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text485());
+				global::Core.Log.Warn(Resources.StringTable.Text485());
 				return null;
 			}
 			string suffix;
@@ -529,7 +529,7 @@ namespace CardsCore {
 				return Caption + Resources.StringTable.Text196() + fileName + suffix;
 			}
 			if (Layout == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text461());
+				global::Core.Log.Warn(Resources.StringTable.Text461());
 				return null;
 			}
 			string folder = Layout.Invoke(pathType);
@@ -579,7 +579,7 @@ namespace CardsCore {
 		/// </summary>
 		public string GetTexturePath(Core.ModelLoader loader, int partIndex, string modelName, string textureName) {
 			if (Options == null) {
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text447());
+				global::Core.Log.Warn(Resources.StringTable.Text447());
 				return null;
 			}
 			if (global::App.Toolkit.StringUtil.SameText(textureName, Resources.StringTable.Text486())) {
@@ -743,7 +743,7 @@ namespace CardsCore {
 				return false;
 			}
 			if (group == null) {
-				global::Core.Diagnostics2.Fail((global::Core.Diagnostics2.LogEntry) null);
+				global::Core.Log.Fail((global::Core.Log.LogEntry) null);
 				return false;
 			}
 			int count;
@@ -846,7 +846,7 @@ namespace CardsCore {
 		/// </summary>
 		public void ComputeCardTransform(CardGroup group, Card card, out Microsoft.Xna.Framework.Matrix world) {
 			if (card == null) {
-				global::Core.Diagnostics2.Fail((global::Core.Diagnostics2.LogEntry) null);
+				global::Core.Log.Fail((global::Core.Log.LogEntry) null);
 				world = default(Microsoft.Xna.Framework.Matrix);
 				return;
 			}
@@ -908,7 +908,7 @@ namespace CardsCore {
 				if (slot < 0) {
 					return;
 				}
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text492());
+				global::Core.Log.Warn(Resources.StringTable.Text492());
 				return;
 			}
 			if (tex == null || !tex.IsLoaded()) {
@@ -1059,7 +1059,7 @@ namespace CardsCore {
 				if (suit == Cards.Suit.Clubs) {
 					return ClubsOffset;
 				}
-				global::Core.Diagnostics2.Warn(Resources.StringTable.Text4487() + suit);
+				global::Core.Log.Warn(Resources.StringTable.Text4487() + suit);
 				return 0f;
 			}
 		}

@@ -73,7 +73,7 @@ namespace CardsCore
 			}
 			bool saved = SaveImage(face, path);
 			if (!saved)
-				Diagnostics2.Error(Resources.StringTable.Text230() + path);
+				Log.Error(Resources.StringTable.Text230() + path);
 			face.Release();
 			return saved;
 		}
@@ -176,7 +176,7 @@ namespace CardsCore
 			}
 			catch (System.Exception error)
 			{
-				Diagnostics2.Error(error.Message);
+				Log.Error(error.Message);
 				return false;
 			}
 		}

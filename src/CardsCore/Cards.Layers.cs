@@ -25,7 +25,7 @@ namespace CardsCore
             // blank, and 1 otherwise.
             if (!IsInitialized)
             {
-                Diagnostics2.e(StringTable.EA());
+                Log.e(StringTable.EA());
                 return -1;
             }
             sbyte result = 1;
@@ -37,7 +37,7 @@ namespace CardsCore
                 // if loading doesn't work, a blank image is used instead
                 if (!LoadSlot(i) && i != 9 && i != 5 && i != 6 && i != 7)
                 {
-                    Diagnostics2.e(StringTable.Ea() + i.ToString() + StringTable.EB());
+                    Log.e(StringTable.Ea() + i.ToString() + StringTable.EB());
                     CardSlot slot = Holders[i];
                     if (slot.LabelFont.qN == null)
                     {
@@ -51,7 +51,7 @@ namespace CardsCore
                     }
                     else
                     {
-                        Diagnostics2.e(StringTable.Eb() + i.ToString() + StringTable.Text28());
+                        Log.e(StringTable.Eb() + i.ToString() + StringTable.Text28());
                         result = 0;
                     }
                 }
@@ -218,7 +218,7 @@ namespace CardsCore
             CardSlot quarterSlot = Holders[3];
             if (!halfSlot.LabelVisible || halfSlot.LabelFont.qN == null || !quarterSlot.LabelVisible || quarterSlot.LabelFont.qN == null)
             {
-                Diagnostics2.e(StringTable.EC());
+                Log.e(StringTable.EC());
                 return false;
             }
 
@@ -289,12 +289,12 @@ namespace CardsCore
             // into the target before its colour channels are rewritten, and alpha is kept as is.
             if (origData == null || target == null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return false;
             }
             if ((target.qn != origData.qn) || (target.qO != origData.qO) || (target.qP != origData.qP))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return false;
             }
             for (int i = 0; i < origData.qO; i++)
@@ -399,14 +399,14 @@ namespace CardsCore
                 {
                     return true;
                 }
-                Diagnostics2.e(StringTable.Ec() + index.ToString() + StringTable.Text27() + slot.LabelText + StringTable.Text32());
+                Log.e(StringTable.Ec() + index.ToString() + StringTable.Text27() + slot.LabelText + StringTable.Text32());
                 return false;
             }
             // LabelVisible is set only for an image with positive width and height. An empty
             // result is discarded and the slot stays not visible.
             if ((slot.LabelFont.qN == null) || (slot.LabelFont.qn <= 0) || (slot.LabelFont.qO <= 0))
             {
-                Diagnostics2.e(StringTable.ED());
+                Log.e(StringTable.ED());
                 slot.LabelFont.b();
                 slot.LabelWidth = 0;
                 slot.LabelHeight = 0;
@@ -522,7 +522,7 @@ namespace CardsCore
             }
             if (logMissing)
             {
-                Diagnostics2.e(StringTable.Ed() + basePath);
+                Log.e(StringTable.Ed() + basePath);
             }
             format = global::Core.CardPile.ImageFormat.axd;
             return null;
@@ -539,20 +539,20 @@ namespace CardsCore
             {
                 if (index != 9)
                 {
-                    Diagnostics2.e(StringTable.EE() + index.ToString());
+                    Log.e(StringTable.EE() + index.ToString());
                 }
                 return false;
             }
             string path = this.FindImageFile(slot.LabelText, false, out var format);
             if (path == null)
             {
-                Diagnostics2.e(StringTable.Ec() + index.ToString() + StringTable.Ee() + slot.LabelText + StringTable.Text174());
+                Log.e(StringTable.Ec() + index.ToString() + StringTable.Ee() + slot.LabelText + StringTable.Text174());
                 return false;
             }
             // A format whose value is 0 is refused even when a file was found.
             if (format == 0)
             {
-                Diagnostics2.e(StringTable.EF() + slot.LabelText);
+                Log.e(StringTable.EF() + slot.LabelText);
                 return false;
             }
             slot.LabelAlign = 0;
@@ -606,7 +606,7 @@ namespace CardsCore
             }
             if (!loaded || !pile.g())
             {
-                Diagnostics2.e(StringTable.Ef() + path + StringTable.Text174());
+                Log.e(StringTable.Ef() + path + StringTable.Text174());
                 return false;
             }
 
@@ -615,14 +615,14 @@ namespace CardsCore
             if (!slot.LabelFont.A(pile.F(), pile.f(), BitsPerPixel))
             {
                 pile.e();
-                Diagnostics2.e(StringTable.EG() + path + StringTable.Text174());
+                Log.e(StringTable.EG() + path + StringTable.Text174());
                 return false;
             }
 
             if (!slot.LabelFont.A(0, 0, pile.F(), pile.f(), pile, 0, 0, slot.LabelFont.qn, slot.LabelFont.qO, false, false, scaleMode, 0))
             {
                 pile.e();
-                Diagnostics2.e(StringTable.Eg() + path + StringTable.Text174());
+                Log.e(StringTable.Eg() + path + StringTable.Text174());
                 return false;
             }
             pile.e();
@@ -641,7 +641,7 @@ namespace CardsCore
             CardSlot slot = Holders[5];
             if (StringUtil.A(slot.LabelText))
             {
-                Diagnostics2.e(StringTable.EH());
+                Log.e(StringTable.EH());
                 return null;
             }
             // Path.GetDirectoryName gives an empty string for a bare file name and null for a root
@@ -653,7 +653,7 @@ namespace CardsCore
         {
             if ((index < 0) || (index >= SlotCount))
             {
-                Diagnostics2.e(StringTable.dJ() + index.ToString());
+                Log.e(StringTable.dJ() + index.ToString());
                 return null;
             }
             CardSlot slot = Holders[index];
@@ -665,20 +665,20 @@ namespace CardsCore
                 {
                     return StringTable.Text29();
                 }
-                Diagnostics2.e(StringTable.EE() + index.ToString());
+                Log.e(StringTable.EE() + index.ToString());
                 return null;
             }
             // A pile must be given exactly when the image is to be loaded. pathOnly with a pile,
             // or a load without one, is refused.
             if ((!pathOnly && pile == null) || (pathOnly && pile != null))
             {
-                Diagnostics2.e(StringTable.Eh());
+                Log.e(StringTable.Eh());
                 return null;
             }
             string path = this.FindImageFile(slot.LabelText, false, out var format);
             if (path == null)
             {
-                Diagnostics2.e(StringTable.Ec() + index.ToString() + StringTable.Ee() + slot.LabelText + StringTable.Text174());
+                Log.e(StringTable.Ec() + index.ToString() + StringTable.Ee() + slot.LabelText + StringTable.Text174());
                 return null;
             }
             if (pathOnly)

@@ -111,7 +111,7 @@ namespace CardsCore
 		{
 			// Checked before Host is handed to any of the piles created below, since each pile
 			// receives it.
-			Core.Diagnostics2.Assert(game != null, Resources.StringTable.Text126());
+			Core.Log.Assert(game != null, Resources.StringTable.Text126());
 			Host = game;
 
 			// Each of the 56 slots gets its own new pile, so no entry in Parts is null after this

@@ -114,14 +114,14 @@ namespace CardsCore
   {
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text197());
+    global::Core.Log.Error(Resources.StringTable.Text197());
 
     return false;
    }
 
    if(!HasSource)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text182());
+    global::Core.Log.Error(Resources.StringTable.Text182());
 
     return false;
    }
@@ -130,7 +130,7 @@ namespace CardsCore
 
    if(deck == null)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text313() + name);
+    global::Core.Log.Error(Resources.StringTable.Text313() + name);
 
     return false;
    }
@@ -154,14 +154,14 @@ namespace CardsCore
 
    if(!file.CreateStream(path, false))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text314() + path);
+    global::Core.Log.Error(Resources.StringTable.Text314() + path);
     return false;
    }
 
    // The stream is already open at this point, so it is closed before returning on failure.
    if(!file.AttachWriter())
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text315() + path);
+    global::Core.Log.Error(Resources.StringTable.Text315() + path);
     file.Close();
     return false;
    }
@@ -247,14 +247,14 @@ namespace CardsCore
   {
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text197());
+    global::Core.Log.Error(Resources.StringTable.Text197());
 
     return;
    }
 
    if(SelectedIndex < 0)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text367());
+    global::Core.Log.Error(Resources.StringTable.Text367());
     return;
    }
 
@@ -267,7 +267,7 @@ namespace CardsCore
 
     if(!this.SetBasePath(ActiveFileName, this.GetFace(SelectedIndex, null, false), true, true))
     {
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text368());
+     global::Core.Log.Error(Resources.StringTable.Text368());
      return;
     }
 
@@ -282,11 +282,11 @@ namespace CardsCore
     {
      if(turnOverArg == 0)
      {
-      global::Core.Diagnostics2.Error(Resources.StringTable.Text371() + stockContents + Resources.StringTable.Text174());
+      global::Core.Log.Error(Resources.StringTable.Text371() + stockContents + Resources.StringTable.Text174());
       return;
      }
 
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text372() + stockContents + Resources.StringTable.Text174());
+     global::Core.Log.Error(Resources.StringTable.Text372() + stockContents + Resources.StringTable.Text174());
      return;
     }
 
@@ -402,7 +402,7 @@ namespace CardsCore
   {
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
-    global::Core.Diagnostics2.Write((global::Core.Diagnostics2.LogEntry)null);
+    global::Core.Log.Write((global::Core.Log.LogEntry)null);
     return null;
    }
 
@@ -415,7 +415,7 @@ namespace CardsCore
      if(Host.IsPathAvailable(ensure))
       return Host.CombinePath(Resources.StringTable.Text373(), ensure);
 
-     global::Core.Diagnostics2.Warn(Resources.StringTable.Text374());
+     global::Core.Log.Warn(Resources.StringTable.Text374());
 
      return global::Core.SystemPaths.CombineWithGameFolder(Resources.StringTable.Text373(), ensure);
     }
@@ -423,7 +423,7 @@ namespace CardsCore
     if(Host.HasDefaultPath())
      return Host.CombinePath(Resources.StringTable.Text373(), false);
 
-    global::Core.Diagnostics2.Warn(Resources.StringTable.Text375());
+    global::Core.Log.Warn(Resources.StringTable.Text375());
 
     return global::Core.SystemPaths.CombineWithGameFolder(Resources.StringTable.Text373(), false);
    }
@@ -432,7 +432,7 @@ namespace CardsCore
    // continues.
    if(ensure)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text376());
+    global::Core.Log.Error(Resources.StringTable.Text376());
    }
 
    // Source root preference: the game folder on supported devices with audio, then the environment
@@ -447,7 +447,7 @@ namespace CardsCore
     return global::Core.SystemPaths.GetEnvironmentPath(Resources.StringTable.Text377(), false);
    }
 
-   global::Core.Diagnostics2.Error(Resources.StringTable.Text378());
+   global::Core.Log.Error(Resources.StringTable.Text378());
 
    return null;
   }
@@ -467,7 +467,7 @@ namespace CardsCore
    // 11-character root returns null.
    if(constraint.Length < 12)
    {
-    global::Core.Diagnostics2.Error(
+    global::Core.Log.Error(
      Resources.StringTable.Text379() + constraint + Resources.StringTable.Text174()
     );
 
@@ -488,7 +488,7 @@ namespace CardsCore
   {
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text197());
+    global::Core.Log.Error(Resources.StringTable.Text197());
     return Resources.StringTable.Text20();
    }
    // An out-of-range index returns a marker string rather than throwing. Phone-family devices get
@@ -687,7 +687,7 @@ namespace CardsCore
   {
    if(pile < 0 || pile >= SlotCount)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text382() + pile.ToString());
+    global::Core.Log.Error(Resources.StringTable.Text382() + pile.ToString());
     return false;
    }
 
@@ -706,7 +706,7 @@ namespace CardsCore
    {
     p.LabelText = Resources.StringTable.Text29();
 
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text383() + pile.ToString());
+    global::Core.Log.Error(Resources.StringTable.Text383() + pile.ToString());
 
     return false;
    }
@@ -717,7 +717,7 @@ namespace CardsCore
 
    if(!CheckSlot(pile, true))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text385() + p.LabelText + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text385() + p.LabelText + Resources.StringTable.Text174());
 
     p.LabelText = Resources.StringTable.Text29();
 
@@ -731,7 +731,7 @@ namespace CardsCore
   {
    if(pile < 0 || pile >= SlotCount)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text382() + pile.ToString());
+    global::Core.Log.Error(Resources.StringTable.Text382() + pile.ToString());
     return false;
    }
 
@@ -741,7 +741,7 @@ namespace CardsCore
    {
     p.LabelText = Resources.StringTable.Text29();
 
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text386() + pile.ToString());
+    global::Core.Log.Error(Resources.StringTable.Text386() + pile.ToString());
 
     return false;
    }
@@ -750,7 +750,7 @@ namespace CardsCore
 
    if(!CheckSlot(pile, true))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text385() + p.LabelText + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text385() + p.LabelText + Resources.StringTable.Text174());
 
     p.LabelText = Resources.StringTable.Text29();
 
@@ -776,13 +776,13 @@ namespace CardsCore
 
    if(directory == null || global::App.Toolkit.StringUtil.IsEmpty(directory))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text387());
+    global::Core.Log.Error(Resources.StringTable.Text387());
     return -1;
    }
 
    if(!global::App.Toolkit.StorageFile.DirectoryExists(directory, false))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text388() + directory + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text388() + directory + Resources.StringTable.Text174());
     return -1;
    }
 
@@ -824,13 +824,13 @@ namespace CardsCore
 
    if(directory == null || global::App.Toolkit.StringUtil.IsEmpty(directory))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text387());
+    global::Core.Log.Error(Resources.StringTable.Text387());
     return false;
    }
 
    if(!global::App.Toolkit.StorageFile.DirectoryExists(directory, false))
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text388() + directory + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text388() + directory + Resources.StringTable.Text174());
     return false;
    }
 
@@ -855,7 +855,7 @@ namespace CardsCore
     {
      if(i != 9)
      {
-      global::Core.Diagnostics2.Error(Resources.StringTable.Text384() + i.ToString() + Resources.StringTable.Text385() + slot.LabelText + Resources.StringTable.Text174());
+      global::Core.Log.Error(Resources.StringTable.Text384() + i.ToString() + Resources.StringTable.Text385() + slot.LabelText + Resources.StringTable.Text174());
      }
 
      slot.LabelText = Resources.StringTable.Text29();
@@ -883,7 +883,7 @@ namespace CardsCore
    if(global::App.Toolkit.StringUtil.IsEmpty(slot.LabelText))
    {
     if(report)
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text397());
+     global::Core.Log.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text397());
 
     return false;
    }
@@ -914,7 +914,7 @@ namespace CardsCore
    }
 
    if(report)
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text410() + pile.ToString() + Resources.StringTable.Text411() + slot.LabelText + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text410() + pile.ToString() + Resources.StringTable.Text411() + slot.LabelText + Resources.StringTable.Text174());
 
    return false;
   }
@@ -923,7 +923,7 @@ namespace CardsCore
   {
    if(pile < 0 || pile >= SlotCount)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text382() + pile.ToString());
+    global::Core.Log.Error(Resources.StringTable.Text382() + pile.ToString());
     return null;
    }
 
@@ -937,7 +937,7 @@ namespace CardsCore
    if(global::App.Toolkit.StringUtil.IsEmpty(slot.LabelText))
    {
     if(report)
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text397());
+     global::Core.Log.Error(Resources.StringTable.Text384() + pile.ToString() + Resources.StringTable.Text397());
 
     return null;
    }
@@ -970,7 +970,7 @@ namespace CardsCore
    }
 
    if(report)
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text410() + pile.ToString() + Resources.StringTable.Text411() + slot.LabelText + Resources.StringTable.Text174());
+    global::Core.Log.Error(Resources.StringTable.Text410() + pile.ToString() + Resources.StringTable.Text411() + slot.LabelText + Resources.StringTable.Text174());
 
    return null;
   }
@@ -993,7 +993,7 @@ namespace CardsCore
     return true;
    }
 
-   global::Core.Diagnostics2.Error(Resources.StringTable.Text412() + size.ToString() + Resources.StringTable.Text28());
+   global::Core.Log.Error(Resources.StringTable.Text412() + size.ToString() + Resources.StringTable.Text28());
 
    return false;
   }
@@ -1006,7 +1006,7 @@ namespace CardsCore
 
    if(root == null || name == null || name.Length < 1)
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text387());
+    global::Core.Log.Error(Resources.StringTable.Text387());
     return false;
    }
 
@@ -1022,13 +1022,13 @@ namespace CardsCore
    {
     if(!create)
     {
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text388() + Caption + Resources.StringTable.Text174());
+     global::Core.Log.Error(Resources.StringTable.Text388() + Caption + Resources.StringTable.Text174());
      return false;
     }
 
     if(!global::App.Toolkit.StorageFile.CreateDirectory(Caption, true))
     {
-     global::Core.Diagnostics2.Error(Resources.StringTable.Text414() + Caption + Resources.StringTable.Text174());
+     global::Core.Log.Error(Resources.StringTable.Text414() + Caption + Resources.StringTable.Text174());
      return false;
     }
    }
@@ -1141,7 +1141,7 @@ namespace CardsCore
 
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
-    global::Core.Diagnostics2.Error(Resources.StringTable.Text415());
+    global::Core.Log.Error(Resources.StringTable.Text415());
     return 0;
    }
 

@@ -76,7 +76,7 @@ namespace Core
 			if (!File.Exists(path))
 			{
 				if (reportMissing)
-					Diagnostics2.Error(path);
+					Log.Error(path);
 				return false;
 			}
 			if (DeviceProfile.Current == null || DeviceProfile.Current.GraphicsDevice == null)
@@ -91,7 +91,7 @@ namespace Core
 			}
 			catch (Exception ex)
 			{
-				Diagnostics2.Exception(ex, path);
+				Log.Exception(ex, path);
 				return false;
 			}
 		}

@@ -163,7 +163,7 @@ namespace Core {
 
 		if(width <= 80 || height <= 60) {
 
-			Diagnostics2.B((Diagnostics2.LogEntry)null);
+			Log.B((Log.LogEntry)null);
 
 		return;
 
@@ -497,7 +497,7 @@ namespace Core {
 
 			Engine.ISize size = bounds;
 
-			Diagnostics2.d(message + size.ToString());
+			Log.d(message + size.ToString());
 
 			this.UpdateScale(false, false, (DeviceProfile.Layout?)null);
 
@@ -580,7 +580,7 @@ namespace Core {
 
 		}catch(Exception ex) {
 
-			Diagnostics2.A(ex, (string)null);
+			Log.A(ex, (string)null);
 
 			x = 0f;
 
@@ -607,7 +607,7 @@ namespace Core {
 
 		}catch(Exception ex) {
 
-			Diagnostics2.A(ex, (string)null);
+			Log.A(ex, (string)null);
 
 			Microsoft.Xna.Framework.Vector2 position = Microsoft.Xna.Framework.Vector2.Zero;
 
@@ -642,7 +642,7 @@ namespace Core {
 
 		}catch(Exception ex) {
 
-			Diagnostics2.A(ex, (string)null);
+			Log.A(ex, (string)null);
 
 		return;
 
@@ -750,7 +750,7 @@ namespace Core {
         /// </summary>
         public bool FlushLog() {
 
-		Diagnostics2.C();
+		Log.C();
 
 		return false;
 
@@ -935,7 +935,7 @@ namespace Core {
 
 			if(this.Parts == null) {
 
-				Diagnostics2.e(Resources.StringTable.vI());
+				Log.e(Resources.StringTable.vI());
 
 			return false;
 
@@ -944,7 +944,7 @@ namespace Core {
 
 			if(index < 0 || index >= this.Parts.Length) {
 
-				Diagnostics2.e(Resources.StringTable.vi() + this.Parts.Length.ToString() + Resources.StringTable.vJ() + index.ToString() + Resources.StringTable.Text32());
+				Log.e(Resources.StringTable.vi() + this.Parts.Length.ToString() + Resources.StringTable.vJ() + index.ToString() + Resources.StringTable.Text32());
 
 				return false;
 
@@ -998,7 +998,7 @@ namespace Core {
 
 		if(this.Parts == null) {
 
-			Diagnostics2.e(Resources.StringTable.vj());
+			Log.e(Resources.StringTable.vj());
 
 			return false;
 
@@ -1007,7 +1007,7 @@ namespace Core {
 
 		if(index < 0 || index >= this.Parts.Length) {
 
-			Diagnostics2.e(Resources.StringTable.vK() + index.ToString() + Resources.StringTable.Text27() + this.Parts.Length.ToString() + Resources.StringTable.Text32());
+			Log.e(Resources.StringTable.vK() + index.ToString() + Resources.StringTable.Text27() + this.Parts.Length.ToString() + Resources.StringTable.Text32());
 
 			return false;
 
@@ -1054,7 +1054,7 @@ namespace Core {
 
 			if(global::App.Toolkit.StringUtil.A(fileName)) {
 
-				Diagnostics2.e(Resources.StringTable.vk());
+				Log.e(Resources.StringTable.vk());
 
 			return false;
 
@@ -1078,7 +1078,7 @@ namespace Core {
 			// Combined length over 511 is rejected. The separator is not counted.
 			if(folderLength + fileName.Length > 511) {
 
-				Diagnostics2.e(Resources.StringTable.vL() + folder + Resources.StringTable.vl() + fileName + Resources.StringTable.Text174());
+				Log.e(Resources.StringTable.vL() + folder + Resources.StringTable.vl() + fileName + Resources.StringTable.Text174());
 
 			return false;
 
@@ -1133,7 +1133,7 @@ namespace Core {
 				// Parts between here and the checks below.
 				if(this.objLoader.Load(this, path, folder, origin, options, preserve, mode, resolver) == false ) {
 
-					Diagnostics2.e(Resources.StringTable.vM());
+					Log.e(Resources.StringTable.vM());
 
 					return false;
 
@@ -1148,7 +1148,7 @@ namespace Core {
 
 			if(this.Parts.Length < 1) {
 
-				Diagnostics2.e(Resources.StringTable.vj());
+				Log.e(Resources.StringTable.vj());
 
 				this.Release();
 
@@ -1161,7 +1161,7 @@ namespace Core {
 			// loader left state behind, so the load is rejected.
 			if(this.buffers != null && this.buffers.Length != 0) {
 
-				Diagnostics2.e(Resources.StringTable.vm());
+				Log.e(Resources.StringTable.vm());
 
 				this.Release();
 
@@ -1190,7 +1190,7 @@ namespace Core {
 				// are rejected rather than allowed to wrap negative.
 				if(part.VertexCount >= 32767) {
 
-					Diagnostics2.e(Resources.StringTable.vN());
+					Log.e(Resources.StringTable.vN());
 
 					this.Release();
 
@@ -1279,7 +1279,7 @@ namespace Core {
 
 					}else {
 
-						Diagnostics2.F((Diagnostics2.LogEntry)null);
+						Log.F((Log.LogEntry)null);
 
 					}
 
@@ -1328,7 +1328,7 @@ namespace Core {
 
 			if(index < 0 || index >= this.Parts.Length) {
 
-				Diagnostics2.e(Resources.StringTable.vn() + this.Parts.Length.ToString() + Resources.StringTable.vO() + index.ToString() + Resources.StringTable.Text78());
+				Log.e(Resources.StringTable.vn() + this.Parts.Length.ToString() + Resources.StringTable.vO() + index.ToString() + Resources.StringTable.Text78());
 
 			return false;
 
@@ -1341,7 +1341,7 @@ namespace Core {
 
 			if(this.buffers == null) {
 
-				Diagnostics2.e(Resources.StringTable.vo());
+				Log.e(Resources.StringTable.vo());
 
 			return false;
 
@@ -1350,7 +1350,7 @@ namespace Core {
 
 			if(this.buffers[index].Buffer == null) {
 
-				Diagnostics2.e(Resources.StringTable.vP() + index.ToString() + Resources.StringTable.Text34());
+				Log.e(Resources.StringTable.vP() + index.ToString() + Resources.StringTable.Text34());
 
 			return false;
 
@@ -1378,7 +1378,7 @@ namespace Core {
 
 			if(part.Material != current) {
 
-				Diagnostics2.e(Resources.StringTable.vp());
+				Log.e(Resources.StringTable.vp());
 
 				return false;
 
@@ -1433,7 +1433,7 @@ namespace Core {
 
 			if(part.Material.A(path, flag, mode) == false) {
 
-				Diagnostics2.e(Resources.StringTable.vQ() + path + Resources.StringTable.vq());
+				Log.e(Resources.StringTable.vQ() + path + Resources.StringTable.vq());
 
 				// When loading fails, the part keeps no material, and the buffer was already
 				// detached above.

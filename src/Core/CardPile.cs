@@ -85,13 +85,13 @@ namespace Core
 				return true;
 			if (host.GraphicsDevice == null)
 			{
-				Diagnostics2.Error(file);
+				Log.Error(file);
 				return false;
 			}
 			string fullPath = Resolve(file);
 			if (fullPath == null)
 			{
-				Diagnostics2.Error(file);
+				Log.Error(file);
 				return false;
 			}
 			Texture2D loaded;
@@ -104,7 +104,7 @@ namespace Core
 			}
 			catch (Exception ex)
 			{
-				Diagnostics2.Exception(ex, file);
+				Log.Exception(ex, file);
 				return false;
 			}
 			Unload();
@@ -156,7 +156,7 @@ namespace Core
 		{
 			ImageFormat format = A(file, ImageFormat.axF);
 			if (log && format == ImageFormat.axF)
-				Diagnostics2.Warn(file);
+				Log.Warn(file);
 			return format == ImageFormat.axf || format == ImageFormat.axG;
 		}
 
@@ -281,7 +281,7 @@ namespace Core
 			}
 			catch (Exception ex)
 			{
-				Diagnostics2.Exception(ex, file);
+				Log.Exception(ex, file);
 				return false;
 			}
 		}

@@ -58,13 +58,13 @@ namespace Core
 			switch (level)
 			{
 				case LogLevel.Error:
-					Diagnostics2.Error(text);
+					Core.Log.Error(text);
 					break;
 				case LogLevel.avN:
-					Diagnostics2.Warning(text);
+					Core.Log.Warning(text);
 					break;
 				default:
-					Diagnostics2.Info(text);
+					Core.Log.Info(text);
 					break;
 			}
 		}
@@ -128,7 +128,7 @@ namespace Core
 			}
 			catch (Exception ex)
 			{
-				Diagnostics2.Exception(ex, path);
+				Core.Log.Exception(ex, path);
 				return false;
 			}
 		}

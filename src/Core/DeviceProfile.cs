@@ -288,7 +288,7 @@ namespace Core
 			NO.RefreshWindow();
 			if (!StartGame())
 			{
-				Diagnostics2.Error();
+				Log.Error();
 				Fail();
 				return;
 			}
@@ -297,7 +297,7 @@ namespace Core
 				return;
 			if (!CanContinue())
 			{
-				Diagnostics2.Error();
+				Log.Error();
 				Fail();
 			}
 		}
@@ -308,17 +308,17 @@ namespace Core
 			// The window took its size in base.Initialize, and no resize event follows.
 			OnClientSizeChanged();
 			if (!TextBlock.LoadFont())
-				Diagnostics2.Error(Resources.StringTable.FontName());
+				Log.Error(Resources.StringTable.FontName());
 			foreach (LoadContentHandler handler in loadHandlers.ToArray())
 			{
 				if (!handler())
-					Diagnostics2.Error();
+					Log.Error();
 			}
 			contentLoaded = true;
 			started = ValidateStartup();
 			if (!started)
 			{
-				Diagnostics2.Error();
+				Log.Error();
 				Fail();
 			}
 		}
@@ -628,7 +628,7 @@ namespace Core
 			if (windowTitle != null)
 				Window.Title = windowTitle;
 			if (iconPath != null && File.Exists(iconPath))
-				Diagnostics2.Info(iconPath);
+				Log.Info(iconPath);
 		}
 
 		/// <summary>
@@ -680,7 +680,7 @@ namespace Core
 		/// <summary>Shows a status line over the frame; an auto-hidden one goes after three seconds.</summary>
 		public void ShowStatus(string text, bool autoHide)
 		{
-			Diagnostics2.Info(text);
+			Log.Info(text);
 			statusBanner?.Dispose();
 			statusBanner = new MessageBanner(this, TextBlock, text, null, MessageBanner.AnchorPosition.Bottom, 1f);
 			statusBanner.Show();

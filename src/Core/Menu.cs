@@ -18,7 +18,7 @@ namespace Core
 
 			if (scaler.Options != null)
 			{
-				Diagnostics2.f(StringTable.TV());
+				Log.f(StringTable.TV());
 			}
 
 			scaler.SetOptions(this);
@@ -340,7 +340,7 @@ namespace Core
 
 			if (barFrame == null || columnTopFrame == null || optionFrame == null || columnBottomFrame == null || highlightFrame == null || separatorFrame == null)
 			{
-				Diagnostics2.e(StringTable.Tv());
+				Log.e(StringTable.Tv());
 			}
 
 			frameMode			= 0;
@@ -353,14 +353,14 @@ namespace Core
 			//file name
 			if (StringUtil.A(s))
 			{
-				Diagnostics2.e(StringTable.TW());
+				Log.e(StringTable.TW());
 				return false;
 			}
 
 			//Does it exist
 			if (!StorageFile.FileExists(s, false))
 			{
-				Diagnostics2.e(StringTable.Tw());
+				Log.e(StringTable.Tw());
 				return false;
 			}
 			
@@ -781,7 +781,7 @@ namespace Core
 		{
 			if (s == null)
 			{
-				Diagnostics2.e(StringTable.Kp());
+				Log.e(StringTable.Kp());
 				this.textRenderer = null;
 				return;
 			}
@@ -825,7 +825,7 @@ namespace Core
 		{
 			if (StringUtil.A(s))
 			{
-				Diagnostics2.e(StringTable.TX());
+				Log.e(StringTable.TX());
 				return -1;
 			}
 			if (state.Columns == null)
@@ -854,14 +854,14 @@ namespace Core
 			// logged.
 			if (row < 0 || row >= this.GetColumnCount())
 			{
-				Diagnostics2.e(StringTable.Tx() + row);
+				Log.e(StringTable.Tx() + row);
 				return -1;
 			}
 			
 			MenuColumn column;
 			if (!this.TryGetColumn(row, out column))
 			{
-				Diagnostics2.a(Diagnostics2.LogMessageKind.ayb);
+				Log.a(Log.LogMessageKind.ayb);
 				return -1;
 			}
 			
@@ -900,7 +900,7 @@ namespace Core
 			
 			if (num < 0)
 			{
-				Diagnostics2.e(StringTable.TY());
+				Log.e(StringTable.TY());
 				return -1;
 			}
 			
@@ -908,7 +908,7 @@ namespace Core
 			MenuOption option;
 			if (!TryGetOption(s, num, out column, out option))
 			{
-				Diagnostics2.a(Diagnostics2.LogMessageKind.ayb);
+				Log.a(Log.LogMessageKind.ayb);
 				return -1;
 			}
 			option.IsExpandable = true;
@@ -1015,7 +1015,7 @@ namespace Core
 			}
 			if (column.Options == null)
 			{
-				Diagnostics2.e(StringTable.Ty());
+				Log.e(StringTable.Ty());
 				return;
 			}
 			foreach (var option in column.Options)
@@ -1058,7 +1058,7 @@ namespace Core
 			}
 			if (option.SubOptions == null)
 			{
-				Diagnostics2.e(StringTable.TZ());
+				Log.e(StringTable.TZ());
 				return;
 			}
 			foreach (var subOption in option.SubOptions)
@@ -1158,12 +1158,12 @@ namespace Core
 			t = null;
 			if (state.Columns == null)
 			{
-				Diagnostics2.e(StringTable.Tz());
+				Log.e(StringTable.Tz());
 				return false;
 			}
 			if (s < 0 || s >= state.Columns.Count)
 			{
-				Diagnostics2.e(StringTable.tA() + s);
+				Log.e(StringTable.tA() + s);
 				return false;
 			}
 			t = state.Columns[s];
@@ -1179,12 +1179,12 @@ namespace Core
 			}
 			if (u.Options == null)
 			{
-				Diagnostics2.e(StringTable.ta());
+				Log.e(StringTable.ta());
 				return false;
 			}
 			if (t < 0 || t >= u.Options.Count)
 			{
-				Diagnostics2.e(StringTable.tB() + t);
+				Log.e(StringTable.tB() + t);
 				return false;
 			}
 			v = u.Options[t];
@@ -1201,12 +1201,12 @@ namespace Core
 			}
 			if (w.SubOptions == null)
 			{
-				Diagnostics2.e(StringTable.tb());
+				Log.e(StringTable.tb());
 				return false;
 			}
 			if (u < 0 || u >= w.SubOptions.Count)
 			{
-				Diagnostics2.e(StringTable.tC() + u);
+				Log.e(StringTable.tC() + u);
 				return false;
 			}
 			x = w.SubOptions[u];
@@ -2132,7 +2132,7 @@ namespace Core
 					MenuOption subOption;
 					if (!TryGetSubOption(activeColumnIndex, expandedOption, hoverSubOption, out column, out option, out subOption))
 					{
-						Diagnostics2.e(StringTable.tc());
+						Log.e(StringTable.tc());
 						return true;
 					}
 					// Clicking a disabled sub-option is consumed but leaves the menu open.
@@ -2172,7 +2172,7 @@ namespace Core
 					MenuOption option;
 					if (!TryGetOption(activeColumnIndex, hoverOption, out column, out option))
 					{
-						Diagnostics2.e(StringTable.Text160());
+						Log.e(StringTable.Text160());
 					}
 					// Expandable options do nothing on click; they open only through the hover
 					// delay.

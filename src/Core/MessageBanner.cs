@@ -4,7 +4,6 @@ using App.Sessions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Engine;
-using Log = Core.Diagnostics2;
 
 namespace Core
 {

@@ -124,14 +124,14 @@ namespace Core
         {
             if (!StringUtil.IsValid(path))
             {
-                Diagnostics2.Error(StringTable.ErrorMusicPathNull());
+                Log.Error(StringTable.ErrorMusicPathNull());
                 return false;
             }
             // A song that is still loaded is dropped with a warning rather than treated as an
             // error; the played flag is reset so Stop will not act on it.
             if (_song != null)
             {
-                Diagnostics2.Warning(null);
+                Log.Warning(null);
                 _song = null;
             }
             _played = false;
@@ -147,7 +147,7 @@ namespace Core
                 {
                     if (!StorageFile.FileExists(path, false))
                     {
-                        Diagnostics2.Error(StringTable.ErrorSoundFileNotFound() + path);
+                        Log.Error(StringTable.ErrorSoundFileNotFound() + path);
                         return false;
                     }
                     using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
@@ -159,14 +159,14 @@ namespace Core
                 }
                 if (_song == null)
                 {
-                    Diagnostics2.Error(StringTable.ErrorMusicLoadFail() + path);
+                    Log.Error(StringTable.ErrorMusicLoadFail() + path);
                     return false;
                 }
                 return true;
             }
             catch (Exception ex)
             {
-                Diagnostics2.Exception(ex, null);
+                Log.Exception(ex, null);
                 return false;
             }
         }
@@ -184,7 +184,7 @@ namespace Core
         {
             if (_song == null)
             {
-                Diagnostics2.Info(null);
+                Log.Info(null);
                 return;
             }
             if (_played)
@@ -202,14 +202,14 @@ namespace Core
                 return false;
             if (_song == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return false;
             }
             // Playing again while marked as played stops the current song first and logs an error,
             // then plays from the start.
             if (_played)
             {
-                Diagnostics2.Error(StringTable.ErrorMusicAlreadyPlaying());
+                Log.Error(StringTable.ErrorMusicAlreadyPlaying());
                 Stop();
             }
             try
@@ -224,7 +224,7 @@ namespace Core
             catch (Exception e)
             {
                 MediaPlayer.IsRepeating = false;
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
                 return false;
             }
         }
@@ -242,7 +242,7 @@ namespace Core
                 return;
             if (_song == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 _played = false;
                 return;
             }
@@ -253,7 +253,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Core
                 return false;
             if (_song == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 _played = false;
                 return false;
             }
@@ -308,7 +308,7 @@ namespace Core
         /// <returns></returns>
         public bool SetSpeed(float volume)
         {
-            Diagnostics2.NotImplemented(null);
+            Log.NotImplemented(null);
             return false;
         }
         

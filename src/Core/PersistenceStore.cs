@@ -125,7 +125,7 @@ namespace Core
 		{
 			if (index < 0 || index >= Sets.Count)
 			{
-				Diagnostics2.e(StringTable.LoadingSet() + index.ToString());
+				Log.e(StringTable.LoadingSet() + index.ToString());
 				return false;
 			}
 			Clear();

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Newtonsoft.Json;
 using Resources;
-using Log = Core.Diagnostics2;
 using FlagEncoder = Core.BoolConverter;
 using FlagDecoder = Core.BoolConverter;
 

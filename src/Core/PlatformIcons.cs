@@ -2,7 +2,6 @@ using GameHost = Core.DeviceProfile;
 using AssetLoader = Core.CardPile;
 using Engine;
 using ProfileKind = App.Toolkit.DeviceProfile.ProfileKind;
-using Log = Core.Diagnostics2;
 
 namespace Core
 {

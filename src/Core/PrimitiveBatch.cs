@@ -138,7 +138,7 @@ namespace Core
             {
                 // Indices are shorts (max 32767) and each triangle takes three. The largest
                 // accepted count, 10921, needs 32763 vertices with a highest index of 32762.
-                Diagnostics2.Error(StringTable.TooManyTriangles());
+                Log.Error(StringTable.TooManyTriangles());
                 return false;
             }
 
@@ -169,7 +169,7 @@ namespace Core
             else
             {
                 // Reached for None. The batch stays cleared.
-                Diagnostics2.Report((Diagnostics2.LogEntry)null);
+                Log.Report((Log.LogEntry)null);
                 return false;
             }
             this.indices = new short[totalPolygons * 3];
@@ -203,10 +203,10 @@ namespace Core
         {
             if (totalPolygons >= 10922)
             {
-                Diagnostics2.Error(StringTable.TooManyTriangles());
+                Log.Error(StringTable.TooManyTriangles());
                 return false;
             }
-            Diagnostics2.Report((Diagnostics2.LogEntry)null);
+            Log.Report((Log.LogEntry)null);
             return true;
         }
 
@@ -293,12 +293,12 @@ namespace Core
         {
             if (vertex < 0 || vertex >= totalPolygons)
             {
-                Diagnostics2.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
+                Log.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
                 return;
             }
             if (indices == null)
             {
-                Diagnostics2.Debug(null);
+                Log.Debug(null);
                 return;
             }
 
@@ -339,7 +339,7 @@ namespace Core
                     verticesPositionNormalColorTextured[index + 1].Position = pos2;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.InvalidPositionFormat() + typeMode.ToString());
+                    Log.Error(StringTable.InvalidPositionFormat() + typeMode.ToString());
                     break;
             }
         }
@@ -371,12 +371,12 @@ namespace Core
         {
             if (vertex < 0 || vertex >= totalPolygons)
             {
-                Diagnostics2.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
+                Log.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
                 return;
             }
             if (indices == null)
             {
-                Diagnostics2.Debug(null);
+                Log.Debug(null);
                 return;
             }
 
@@ -405,7 +405,7 @@ namespace Core
                     verticesPositionNormalColorTextured[index + 2].Color = color;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
+                    Log.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
                     break;
             }
         }
@@ -428,17 +428,17 @@ namespace Core
         {
             if (vertex < 0 || vertex >= totalPolygons)
             {
-                Diagnostics2.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
+                Log.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
                 return;
             }
             if (index < 0 || index >= 3)
             {
-                Diagnostics2.Error(StringTable.CornerIndexOutOfRange() + index.ToString());
+                Log.Error(StringTable.CornerIndexOutOfRange() + index.ToString());
                 return;
             }
             if (indices == null)
             {
-                Diagnostics2.Debug(null);
+                Log.Debug(null);
                 return;
             }
 
@@ -459,7 +459,7 @@ namespace Core
                     verticesPositionNormalColorTextured[i].Color = color;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
+                    Log.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
                     break;
             }
         }
@@ -483,12 +483,12 @@ namespace Core
         {
             if (vertex < 0 || vertex >= totalPolygons)
             {
-                Diagnostics2.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
+                Log.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
                 return;
             }
             if (indices == null)
             {
-                Diagnostics2.Debug(null);
+                Log.Debug(null);
                 return;
             }
 
@@ -516,7 +516,7 @@ namespace Core
                     verticesPositionNormalColorTextured[index + 1].TextureCoordinate = uv2;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
+                    Log.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
                     break;
             }
         }
@@ -539,12 +539,12 @@ namespace Core
         {
             if (vertex < 0 || vertex >= totalPolygons)
             {
-                Diagnostics2.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
+                Log.Error(StringTable.TriangleIndexOutOfRange() + vertex.ToString());
                 return;
             }
             if (indices == null)
             {
-                Diagnostics2.Debug(null);
+                Log.Debug(null);
                 return;
             }
 
@@ -567,7 +567,7 @@ namespace Core
                     verticesPositionNormalColorTextured[index + 1].Normal = n2;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
+                    Log.Error(StringTable.InvalidVertexFormat() + typeMode.ToString());
                     break;
             }
         }
@@ -668,7 +668,7 @@ namespace Core
                                                                      indices, 0, indices.Length / 3);
                             break;
                         default:
-                            Diagnostics2.Error(StringTable.InvalidDrawFormat() + typeMode.ToString());
+                            Log.Error(StringTable.InvalidDrawFormat() + typeMode.ToString());
                             break;
                     }
                 }
@@ -715,7 +715,7 @@ namespace Core
             {
                 // An exception inside the passes is only logged; the restore block above still
                 // runs, so lighting and the bound texture are returned as set up.
-                Diagnostics2.LogException(exception, (string)null);
+                Log.LogException(exception, (string)null);
             }
         }
 

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;
 using System.Collections.Generic;
-using Log = Core.Diagnostics2;
 
 // A graphical object, consisting of primitives such as triangles, their vertecies
 // and where the object appears in the scene  

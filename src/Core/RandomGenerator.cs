@@ -1,5 +1,4 @@
 using System;
-using Log = Core.Diagnostics2;
 
 // A PRNG for "non-secure" purposes like lighting, collisions,
 // resource loading, gameplay, et cetera. 

@@ -63,7 +63,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.A(e);
+                Log.A(e);
                 return false;
             }
         }

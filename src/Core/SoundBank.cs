@@ -30,8 +30,8 @@ namespace Core
         /// <param name="gameController">The game controller.</param>
         public SoundBank(DeviceProfile gameController, MusicPlayer soundsController)
         {
-            Diagnostics2.Assert(gameController != null, StringTable.ErrorInternalMethodNullReference());
-            Diagnostics2.Assert(soundsController != null, StringTable.ErrorMusicModuleNull());
+            Log.Assert(gameController != null, StringTable.ErrorInternalMethodNullReference());
+            Log.Assert(soundsController != null, StringTable.ErrorMusicModuleNull());
             _game = gameController;
             _sound = soundsController;
 
@@ -116,7 +116,7 @@ namespace Core
         {
             if (id < 0 || id >= this._audioEffects.Count)
             {
-                Diagnostics2.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
+                Log.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
                 return false;
             }
             // PlayNext() with no argument plays looped, so loop=false must pass false explicitly.
@@ -134,7 +134,7 @@ namespace Core
         {
             if (id < 0 || id >= this._audioEffects.Count)
             {
-                Diagnostics2.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
+                Log.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
                 return;
             }
             this._audioEffects[id].SetPitch(pitch);
@@ -149,7 +149,7 @@ namespace Core
         {
             if (id < 0 || id >= this._audioEffects.Count)
             {
-                Diagnostics2.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
+                Log.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
                 return 1;
             }
             return this._audioEffects[id].GetPitch();
@@ -164,7 +164,7 @@ namespace Core
         {
             if (id < 0 || id >= this._audioEffects.Count)
             {
-                Diagnostics2.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
+                Log.Error(StringTable.ErrorSoundWithId() + id.ToString() + StringTable.Text27() + this._audioEffects.Count.ToString() + StringTable.Text32());
                 return;
             }
             this._audioEffects[id].SetVolume(volume);
@@ -224,7 +224,7 @@ namespace Core
             {
                 if (player == null)
                 {
-                    Diagnostics2.NullReference(null);
+                    Log.NullReference(null);
                     return false;
                 }
                 // A one-shot slot restarts the same instance instead of adding an overlapping
@@ -234,7 +234,7 @@ namespace Core
                 // A cursor out of range is logged and restarted at 0 rather than failing the play.
                 if (cursor < 0 || cursor >= player.GetInstanceCount())
                 {
-                    Diagnostics2.Error(StringTable.ErrorSoundCursorOutOfRange() + cursor.ToString());
+                    Log.Error(StringTable.ErrorSoundCursorOutOfRange() + cursor.ToString());
                     cursor = 0;
                 }
                 if (loop)
@@ -296,7 +296,7 @@ namespace Core
             {
                 if (player == null)
                 {
-                    Diagnostics2.NullReference(null);
+                    Log.NullReference(null);
                     // A missing player gives 0 here, while a missing effect inside the player
                     // gives the default 1.
                     return 0;

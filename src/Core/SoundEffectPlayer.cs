@@ -45,9 +45,9 @@ namespace Core
             // The internal load flag is accepted but never read; loading happens only through
             // Load2.
             _game = gameController;
-            Diagnostics2.Assert(_game != null, StringTable.ErrorInternalMethodNullReference());
+            Log.Assert(_game != null, StringTable.ErrorInternalMethodNullReference());
             _sound = soundsController;
-            Diagnostics2.Assert(_sound != null, StringTable.ErrorSoundModuleNull());
+            Log.Assert(_sound != null, StringTable.ErrorSoundModuleNull());
         }
 
         /// <summary>
@@ -67,19 +67,19 @@ namespace Core
             // anything is released.
             if (count <= 0)
             {
-                Diagnostics2.InvalidArgument(null);
+                Log.InvalidArgument(null);
                 return false;
             }
             if (!StringUtil.IsValid(path))
             {
-                Diagnostics2.Error(StringTable.ErrorSoundPathNull());
+                Log.Error(StringTable.ErrorSoundPathNull());
                 return false;
             }
             // Loading again replaces the old effect: the existing instances are disposed first, so
             // ids handed out before no longer play the old sound.
             if (_effect != null || _sources != null)
             {
-                Diagnostics2.Warning(null);
+                Log.Warning(null);
                 Release();
             }
             // The count is stored before loading succeeds; on a failed load it stays set while the
@@ -102,7 +102,7 @@ namespace Core
                     // false without throwing.
                     if (!StorageFile.FileExists(path, false))
                     {
-                        Diagnostics2.Error(StringTable.ErrorSoundFileNotFound() + path);
+                        Log.Error(StringTable.ErrorSoundFileNotFound() + path);
                         return false;
                     }
                     using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
@@ -111,14 +111,14 @@ namespace Core
                 // A null effect with no exception still counts as a failed load.
                 if (_effect == null)
                 {
-                    Diagnostics2.Error(StringTable.ErrorSoundLoadFail() + path);
+                    Log.Error(StringTable.ErrorSoundLoadFail() + path);
                     return false;
                 }
                 return true;
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
                 return false;
             }
         }
@@ -143,7 +143,7 @@ namespace Core
         {
             if (!_sound.IsEnabled())
                 return;
-            Diagnostics2.NotImplemented(null);
+            Log.NotImplemented(null);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return;
             }
             // Instances are created lazily on the first call that needs one, so loading alone
@@ -167,7 +167,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
             }
         }
 
@@ -179,7 +179,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return;
             }
             // With allId set the id is ignored, and all instances are created together.
@@ -192,7 +192,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
             }
         }
 
@@ -205,7 +205,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return 1;
             }
             // Before any instance exists the default volume 1 is returned instead of creating
@@ -227,7 +227,7 @@ namespace Core
                 return false;
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return false;
             }
             try
@@ -241,7 +241,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
                 return false;
             }
         }
@@ -254,7 +254,7 @@ namespace Core
         {
             if (!_sound.IsAllowed())
                 return false;
-            Diagnostics2.NotImplemented(null);
+            Log.NotImplemented(null);
             return true;
         }
 
@@ -268,7 +268,7 @@ namespace Core
                 return false;
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return false;
             }
             try
@@ -283,7 +283,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
                 return false;
             }
         }
@@ -297,7 +297,7 @@ namespace Core
             // Valid ids run from 0 to count - 1; with count 3, id 3 is rejected.
             if (!allId && (id < 0 || id >= _count))
             {
-                Diagnostics2.Error(string.Format(StringTable.ErrorSoundCreateSources(), id, _count));
+                Log.Error(string.Format(StringTable.ErrorSoundCreateSources(), id, _count));
                 return false;
             }
             if (_sources != null)
@@ -307,7 +307,7 @@ namespace Core
                 // here.
                 if (_sources.Length == _count && (allId || _sources[id] != null))
                     return true;
-                Diagnostics2.Unexpected(null);
+                Log.Unexpected(null);
                 _sources = null;
             }
             try
@@ -321,7 +321,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
                 _sources = null;
                 return false;
             }
@@ -336,10 +336,10 @@ namespace Core
                 return;
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return;
             }
-            Diagnostics2.NotImplemented(null);
+            Log.NotImplemented(null);
         }
 
         /// <summary>
@@ -347,7 +347,7 @@ namespace Core
         /// </summary>
         public bool Resume()
         {
-            Diagnostics2.NotImplemented(null);
+            Log.NotImplemented(null);
             return false;
         }
 
@@ -359,7 +359,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return;
             }
             if (!CreateSources(id))
@@ -372,7 +372,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
             }
         }
 
@@ -384,7 +384,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return;
             }
             if (!CreateSources(-1, true))
@@ -396,7 +396,7 @@ namespace Core
             }
             catch (Exception e)
             {
-                Diagnostics2.Exception(e, null);
+                Log.Exception(e, null);
             }
         }
 
@@ -409,7 +409,7 @@ namespace Core
         {
             if (_effect == null)
             {
-                Diagnostics2.NullReference(null);
+                Log.NullReference(null);
                 return 1;
             }
             if (_sources == null)

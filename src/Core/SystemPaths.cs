@@ -20,7 +20,7 @@ namespace Core
             // lookup.
             if (!App.Toolkit.DeviceProfile.IsSupported())
             {
-                Diagnostics2.PlatformNotSupported(null);
+                Log.PlatformNotSupported(null);
                 return null;
             }
             string path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -29,7 +29,7 @@ namespace Core
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorDesktopPathNotFound());
+                    Log.Error(StringTable.ErrorDesktopPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -52,14 +52,14 @@ namespace Core
             // This folder is withheld on an unsupported platform.
             if (!App.Toolkit.DeviceProfile.IsSupported())
             {
-                Diagnostics2.PlatformNotSupported(null);
+                Log.PlatformNotSupported(null);
                 return null;
             }
             string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorDocumentsPathNotFound());
+                    Log.Error(StringTable.ErrorDocumentsPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -89,7 +89,7 @@ namespace Core
         {
             if (!App.Toolkit.DeviceProfile.IsSupported())
             {
-                Diagnostics2.PlatformNotSupported(null);
+                Log.PlatformNotSupported(null);
                 return null;
             }
             // ExpandEnvironmentVariables leaves an undefined variable as written, so the directory
@@ -98,7 +98,7 @@ namespace Core
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorEnvironmentPathEmpty());
+                    Log.Error(StringTable.ErrorEnvironmentPathEmpty());
                 return null;
             }
             // Unlike the special folders, an expanded variable may name a folder that does not
@@ -106,7 +106,7 @@ namespace Core
             if (!StorageFile.DirectoryExists(path, false))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorEnvironmentPathNotFound());
+                    Log.Error(StringTable.ErrorEnvironmentPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -130,7 +130,7 @@ namespace Core
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorProgramFilesPathNotFound());
+                    Log.Error(StringTable.ErrorProgramFilesPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -147,7 +147,7 @@ namespace Core
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorAppDataPathNotFound());
+                    Log.Error(StringTable.ErrorAppDataPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -179,7 +179,7 @@ namespace Core
             if (StringUtil.IsNullOrEmpty(path))
             {
                 if (logErrors)
-                    Diagnostics2.Error(StringTable.ErrorPicturesPathNotFound());
+                    Log.Error(StringTable.ErrorPicturesPathNotFound());
                 return null;
             }
             return PathUtil.NormalizeDirectory(path);
@@ -197,7 +197,7 @@ namespace Core
             string path = CombineWithAppData(StringTable.CompanyFolderName(), StringTable.GameFolderName(), create);
             if (StringUtil.IsNullOrEmpty(path))
             {
-                Diagnostics2.Error(StringTable.ErrorGameFolderPathNotFound());
+                Log.Error(StringTable.ErrorGameFolderPathNotFound());
                 return null;
             }
             return path;
@@ -223,7 +223,7 @@ namespace Core
             // the original lookup error is logged again here.
             if (StringUtil.IsNullOrEmpty(root) || StringUtil.IsNullOrEmpty(name))
             {
-                Diagnostics2.InvalidArgument(null);
+                Log.InvalidArgument(null);
                 return null;
             }
             string path = root + StringTable.Text196() + name;
@@ -231,7 +231,7 @@ namespace Core
             // returned unchanged.
             if (create && !StorageFile.DirectoryExists(path, false) && !StorageFile.CreateDirectory(path, true))
             {
-                Diagnostics2.Error(StringTable.ErrorCreateDirectory() + path);
+                Log.Error(StringTable.ErrorCreateDirectory() + path);
                 return null;
             }
             return path;
@@ -249,7 +249,7 @@ namespace Core
         {
             if (StringUtil.IsNullOrEmpty(root) || StringUtil.IsNullOrEmpty(first) || StringUtil.IsNullOrEmpty(second))
             {
-                Diagnostics2.InvalidArgument(null);
+                Log.InvalidArgument(null);
                 return null;
             }
             // The first name is created before the second, because the inner folder needs its

@@ -62,7 +62,7 @@ namespace App.Tests
                 App.Screens2.GameController controller = (App.Screens2.GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
                 controller.GetTable(false).ShowMessage("t", "t");
                 host.RunOneFrame();
-                Assert.DoesNotContain("Begin has not", System.IO.File.ReadAllText(Core.Diagnostics2.LogPath));
+                Assert.DoesNotContain("Begin has not", System.IO.File.ReadAllText(Core.Log.LogPath));
             }
             finally
             {

@@ -32,7 +32,7 @@ namespace App.Toolkit
 		{
 			if (w <= 0 || h <= 0 || bits != 32)
 			{
-				Core.Diagnostics2.e((Core.Diagnostics2.LogEntry)null);
+				Core.Log.e((Core.Log.LogEntry)null);
 				return false;
 			}
 			width = w;
@@ -61,7 +61,7 @@ namespace App.Toolkit
 			{
 				if (logErrors)
 				{
-					Core.Diagnostics2.LogException(ex, path);
+					Core.Log.LogException(ex, path);
 				}
 				return false;
 			}
@@ -163,7 +163,7 @@ namespace App.Toolkit
 		{
 			if (pixels == null || host == null)
 			{
-				Core.Diagnostics2.e((Core.Diagnostics2.LogEntry)null);
+				Core.Log.e((Core.Log.LogEntry)null);
 				return null;
 			}
 			try
@@ -183,7 +183,7 @@ namespace App.Toolkit
 			}
 			catch (Exception ex)
 			{
-				Core.Diagnostics2.LogException(ex, null);
+				Core.Log.LogException(ex, null);
 				return null;
 			}
 		}

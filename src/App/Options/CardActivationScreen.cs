@@ -43,7 +43,7 @@ public class CardActivationScreen : FormScreen
 		{
 			if (accIndex < 0)
 			{
-				Diagnostics2.LogFailure((Diagnostics2.LogEntry)null);
+				Log.LogFailure((Log.LogEntry)null);
 				Gui.GoBack();
 				return;
 			}
@@ -60,7 +60,7 @@ public class CardActivationScreen : FormScreen
 		}
 		else
 		{
-			Diagnostics2.LogError(StringTable.UnknownAccountMessage() + accIndex);
+			Log.LogError(StringTable.UnknownAccountMessage() + accIndex);
 			Gui.GoBack();
 			return;
 		}
@@ -131,7 +131,7 @@ public class CardActivationScreen : FormScreen
 
 				if (fileInfo == null || fileInfo.Length != 14)
 				{
-					Diagnostics2.LogError(StringTable.WrongFileLengthMessage() + (fileInfo == null ? 0 : fileInfo.Length));
+					Log.LogError(StringTable.WrongFileLengthMessage() + (fileInfo == null ? 0 : fileInfo.Length));
 					z = 1;
 				}
 				else
@@ -143,7 +143,7 @@ public class CardActivationScreen : FormScreen
 					}
 					if (!fileFormat)
 					{
-						Diagnostics2.LogError(StringTable.UnknownFileMessage() + fileInfo[0] + StringTable.Text34());
+						Log.LogError(StringTable.UnknownFileMessage() + fileInfo[0] + StringTable.Text34());
 						z = 3;
 					}
 					else
@@ -156,12 +156,12 @@ public class CardActivationScreen : FormScreen
 
 						if (fileLang < 0)
 						{
-							Diagnostics2.LogError(StringTable.UnknownLanguageMessage() + fileInfo[1] + StringTable.Text34());
+							Log.LogError(StringTable.UnknownLanguageMessage() + fileInfo[1] + StringTable.Text34());
 							z = 3;
 						}
 						else if (fileLang != this.accIndex)
 						{
-							Diagnostics2.LogError(StringTable.WrongAccountMessage() + fileInfo[1] + StringTable.Text34());
+							Log.LogError(StringTable.WrongAccountMessage() + fileInfo[1] + StringTable.Text34());
 							z = 3;
 						}
 						else
@@ -178,7 +178,7 @@ public class CardActivationScreen : FormScreen
 
 							if (!StringUtil.AreEqual(fileInfo.Substring(2, 2), checkFirstName))
 							{
-								Diagnostics2.LogError(StringTable.AccountMismatchMessage() + fileInfo[2] + StringTable.Text26() + fileInfo[3] + StringTable.Text92() + checkFirstName + StringTable.Text32());
+								Log.LogError(StringTable.AccountMismatchMessage() + fileInfo[2] + StringTable.Text26() + fileInfo[3] + StringTable.Text92() + checkFirstName + StringTable.Text32());
 								z = 4;
 							}
 							else
@@ -195,7 +195,7 @@ public class CardActivationScreen : FormScreen
 
 								if (!StringUtil.AreEqual(fileInfo.Substring(4, 2), checkLastName))
 								{
-									Diagnostics2.LogError(StringTable.PasswordMismatchMessage() + fileInfo[4] + StringTable.Text26() + fileInfo[5] + StringTable.Text92() + checkLastName + StringTable.Text32());
+									Log.LogError(StringTable.PasswordMismatchMessage() + fileInfo[4] + StringTable.Text26() + fileInfo[5] + StringTable.Text92() + checkLastName + StringTable.Text32());
 									z = 5;
 								}
 								else
@@ -204,7 +204,7 @@ public class CardActivationScreen : FormScreen
 
 									if (fileDtStr.Length != 8)
 									{
-										Diagnostics2.LogError(StringTable.WrongDateMessage() + fileDtStr.Length + StringTable.Text34());
+										Log.LogError(StringTable.WrongDateMessage() + fileDtStr.Length + StringTable.Text34());
 										z = 6;
 									}
 									else
@@ -213,7 +213,7 @@ public class CardActivationScreen : FormScreen
 										{
 											if (fileDtStr[i] < '0' || fileDtStr[i] > '9')
 											{
-												Diagnostics2.LogError(StringTable.WrongDateMessage() + i + StringTable.DateCharSeparator() + fileDtStr[i] + StringTable.Text34());
+												Log.LogError(StringTable.WrongDateMessage() + i + StringTable.DateCharSeparator() + fileDtStr[i] + StringTable.Text34());
 												z = 7;
 												break;
 											}
@@ -227,7 +227,7 @@ public class CardActivationScreen : FormScreen
 											var m1 = rPat.Match(fileDtStr);
 											if (!m1.Success)
 											{
-												Diagnostics2.LogError(StringTable.WrongDateFormatMessage() + fileDtStr + StringTable.Text34());
+												Log.LogError(StringTable.WrongDateFormatMessage() + fileDtStr + StringTable.Text34());
 												z = 7;
 											}
 											else
@@ -240,7 +240,7 @@ public class CardActivationScreen : FormScreen
 												 || month < 1 || month > 12
 												 || day < 1 || day > 31)
 												{
-													Diagnostics2.LogError(StringTable.IncorrectDateMessage() + fileDtStr + StringTable.Text34());
+													Log.LogError(StringTable.IncorrectDateMessage() + fileDtStr + StringTable.Text34());
 													z = 7;
 												}
 												else
@@ -339,7 +339,7 @@ public class CardActivationScreen : FormScreen
 	{
 		if (pinCode == null)
 		{
-			Diagnostics2.LogFailure((Diagnostics2.LogEntry)null);
+			Log.LogFailure((Log.LogEntry)null);
 			return;
 		}
 

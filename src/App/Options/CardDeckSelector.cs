@@ -42,7 +42,7 @@ public class CardDeckSelector : LayoutPage
     {
         if (deckIndex < 0 || deckIndex > TOT_DECKS - 1)
         {
-            Diagnostics2.LogError(StringTable.WrongDeckIndexMessage() + deckIndex);
+            Log.LogError(StringTable.WrongDeckIndexMessage() + deckIndex);
             deckIndex = InitialDeckIndex;
         }
 
@@ -146,7 +146,7 @@ public class CardDeckSelector : LayoutPage
 
             if (nextSheetPointer.HasValue)
             {
-                Diagnostics2.Log(StringTable.SheetMessage() + nextSheetPointer);
+                Log.Info(StringTable.SheetMessage() + nextSheetPointer);
 
                 if (nextSheetPointer == MoveTracker.MoveKind.Accepted)
                 {
@@ -154,7 +154,7 @@ public class CardDeckSelector : LayoutPage
                 }
                 else
                 {
-                    Diagnostics2.LogError(StringTable.UnknownSheetMessage() + nextSheetPointer);
+                    Log.LogError(StringTable.UnknownSheetMessage() + nextSheetPointer);
 
                     deckIndex = InitialDeckIndex;
                 }
@@ -163,7 +163,7 @@ public class CardDeckSelector : LayoutPage
 
         if (deckIndex < 0 || deckIndex >= ops.Length)
         {
-            Diagnostics2.LogError(StringTable.WrongOptionIndexMessage() + deckIndex);
+            Log.LogError(StringTable.WrongOptionIndexMessage() + deckIndex);
             deckIndex = InitialDeckIndex;
         }
 
@@ -349,18 +349,18 @@ public class CardDeckSelector : LayoutPage
 				Installer.OpenLink(CurrentScreen, Gui, StringTable.DeckHelpTitle(), StringTable.DeckHelpAddress(), Installer.LinkKind.Web, Installer.LinkTarget.External);
 				return;
 			}
-			Diagnostics2.LogError(StringTable.UnsupportedDeckMessage() + deckIndex);
+			Log.LogError(StringTable.UnsupportedDeckMessage() + deckIndex);
 			return;
 		}
 
-		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
+		Log.LogUnsupported((Log.LogEntry)null);
     }
 
 	public void Activate()
 	{
 		if(deckIndex != 0)
 		{
-			Diagnostics2.LogError(StringTable.UnsupportedDeckMessage() + deckIndex);
+			Log.LogError(StringTable.UnsupportedDeckMessage() + deckIndex);
 			return;
 		}
 

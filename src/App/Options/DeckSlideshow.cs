@@ -134,7 +134,7 @@ public class DeckSlideshow : PreviewScreen
     {
         if (game.GetDragHandler().IsActive())
         {
-            Diagnostics2.LogError(StringTable.ReplayActiveMessage());
+            Log.LogError(StringTable.ReplayActiveMessage());
             return;
         }
 
@@ -142,7 +142,7 @@ public class DeckSlideshow : PreviewScreen
 
         if (game.GetTimerService().GetCount() <= 0)
         {
-            Diagnostics2.LogError(StringTable.NoReplaysMessage());
+            Log.LogError(StringTable.NoReplaysMessage());
             return;
         }
 
@@ -165,7 +165,7 @@ public class DeckSlideshow : PreviewScreen
 
             if (currPointer < 0)
             {
-                Diagnostics2.LogError(StringTable.ReplayNotFoundMessage() + initialContract + StringTable.Text174());
+                Log.LogError(StringTable.ReplayNotFoundMessage() + initialContract + StringTable.Text174());
             }
         }
 
@@ -187,7 +187,7 @@ public class DeckSlideshow : PreviewScreen
 
         if (!game.GetDragHandler().StartReplay(request, ReplayController.PlayState.Paused, new ReplayController.ReplayCallback(ShowCards)))
         {
-            Diagnostics2.LogError(StringTable.ReplayStartFailedMessage());
+            Log.LogError(StringTable.ReplayStartFailedMessage());
 
             contractToCompress = null;
 

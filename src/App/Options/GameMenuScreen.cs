@@ -247,7 +247,7 @@ namespace App.Options
 			// Halts unless the build code equals the constant expected by this screen.
 			if (AppConstants.BuildCode != 7840)
 			{
-				Diagnostics2.Halt(null);
+				Log.Halt(null);
 			}
 			this.helpText += StringTable.GetString6624();
 			if (DeviceProfile.IsDefaultMode())
@@ -382,7 +382,7 @@ namespace App.Options
 		{
 			if (!UpdateChecker.IsSupported())
 			{
-				Diagnostics2.Fail(null);
+				Log.Fail(null);
 				return;
 			}
 			if (this.game.GetSettings(false).UpdateInfo == null || !this.game.GetSettings(false).UpdateInfo.UpdateAvailable)

@@ -75,7 +75,7 @@ namespace App.Options
             // produce it and no record is flagged.
             if (bestScore == null || RefAccessors.RefLevelInt(bestScore) != _game.GetUserProfile(false).GetLastGame().GameScore)
             {
-                Diagnostics2.Error((Diagnostics2.LogEntry)null);
+                Log.Error((Log.LogEntry)null);
                 return;
             }
             _isNewRecord = false;
@@ -87,7 +87,7 @@ namespace App.Options
                 var score = _game.GetStats().GetEntry((ScoreCache.Range)k);
                 if (score != null && _game.GetStats().IsSameEntry(score, bestScore, true))
                 {
-                    Diagnostics2.Warn(StringTable.DuplicateScoreWarning());
+                    Log.Warn(StringTable.DuplicateScoreWarning());
                 }
                 else if (!_isNewRecord && (score == null || RefAccessors.RefLevelInt(bestScore) > RefAccessors.RefLevelInt(score)))
                 {
@@ -131,7 +131,7 @@ namespace App.Options
                 }
                 else
                 {
-                    Diagnostics2.Error((Diagnostics2.LogEntry)null);
+                    Log.Error((Log.LogEntry)null);
                 }
             }
             // Record prompt stages: 1 and 2 fade in, 3 holds at the cap, 4 fades out, and 10 means

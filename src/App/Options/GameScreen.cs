@@ -63,7 +63,7 @@ namespace App.Options
                 EighthOptionButton?.ap();
                 if (!DeviceProfile.IsDefaultMode())
                 {
-                    Diagnostics2.e(StringTable.Bnd());
+                    Log.e(StringTable.Bnd());
                 }
             }
 
@@ -265,17 +265,17 @@ namespace App.Options
         public void ShowAwards()
         {
             // Stats, awards and invites only log here and open nothing.
-            Diagnostics2.D((Diagnostics2.LogEntry)null);
+            Log.D((Log.LogEntry)null);
         }
 
         public void ShowStats()
         {
-            Diagnostics2.D((Diagnostics2.LogEntry)null);
+            Log.D((Log.LogEntry)null);
         }
 
         public void ShowInvites()
         {
-            Diagnostics2.D((Diagnostics2.LogEntry)null);
+            Log.D((Log.LogEntry)null);
         }
 
         public void Continue()

@@ -44,7 +44,7 @@ namespace App.Options
 		private int dayCount;
 
 		/// <summary>
-		/// Fails through Diagnostics2 when the controller or its game core is null, because every
+		/// Fails through Log when the controller or its game core is null, because every
 		/// later method dereferences both without checking.
 		/// </summary>
 		public GraphsScreen(GameController controller, ScreenContext context)
@@ -88,11 +88,11 @@ namespace App.Options
 			
 			this.controller = controller;
 
-			Diagnostics2.B(this.controller != null, Resources.StringTable.aec());
+			Log.B(this.controller != null, Resources.StringTable.aec());
 
 			this.gameCore = this.controller.GetGameCore();
 
-			Diagnostics2.B(this.gameCore != null, Resources.StringTable.aeD());
+			Log.B(this.gameCore != null, Resources.StringTable.aeD());
 
 			this.dayCount = 0;
 		}
@@ -113,7 +113,7 @@ namespace App.Options
 		{
 			if (this.SectionFrame == null)
 			{
-				Diagnostics2.c((Diagnostics2.LogEntry)null);
+				Log.c((Log.LogEntry)null);
 				return;
 			}
 
@@ -250,7 +250,7 @@ namespace App.Options
 		{
 			if (sender == null)
 			{
-				Diagnostics2.c((Diagnostics2.LogEntry)null);
+				Log.c((Log.LogEntry)null);
 				return false;
 			}
 
@@ -514,7 +514,7 @@ namespace App.Options
 
 					if (lastGames <= 0)
 					{
-						Diagnostics2.e(Resources.StringTable.BOY());
+						Log.e(Resources.StringTable.BOY());
 					}
 
 					int step;
@@ -570,7 +570,7 @@ namespace App.Options
 
 					if (lastGames <= 0)
 					{
-						Diagnostics2.e(Resources.StringTable.BOY());
+						Log.e(Resources.StringTable.BOY());
 					}
 
 					for (step = 0; step <= days; step++)
@@ -624,7 +624,7 @@ namespace App.Options
 
 				if (lastGames <= 0)
 				{
-					Diagnostics2.e(Resources.StringTable.BOY());
+					Log.e(Resources.StringTable.BOY());
 				}
 
 				// Adding floats can overshoot the count, so pointCount is guarded against going

@@ -48,23 +48,23 @@ namespace App.Options
             // The bar is built only on phone-family devices; elsewhere this logs and returns.
             if (!DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.e(StringTable.Text197());
+                Log.e(StringTable.Text197());
                 return;
             }
             // Each lookup is checked in turn; a failed one logs and stops the bind, leaving the
             // fields as set so far.
-            if (!Diagnostics2.a(TitleLabel != null, StringTable.hv()))
+            if (!Log.a(TitleLabel != null, StringTable.hv()))
             {
                 return;
             }
             currentPanel = TitleLabel.p();
-            if (!Diagnostics2.a(currentPanel != null, StringTable.Text160()))
+            if (!Log.a(currentPanel != null, StringTable.Text160()))
             {
                 return;
             }
             currentPanel.BA();
             activePanel = currentPanel.YF;
-            if (!Diagnostics2.a(activePanel != null, StringTable.Ih()))
+            if (!Log.a(activePanel != null, StringTable.Ih()))
             {
                 return;
             }
@@ -221,7 +221,7 @@ namespace App.Options
             // is set.
             if (!StringUtil.A(TitleLabel.ui, StringTable.GetString6093()))
             {
-                Diagnostics2.e(StringTable.BOv());
+                Log.e(StringTable.BOv());
                 ClearPanel();
                 return;
             }
@@ -236,7 +236,7 @@ namespace App.Options
             }
             if (!StringUtil.A(TitleLabel.ui, StringTable.GetString6093()))
             {
-                Diagnostics2.e(StringTable.BOv());
+                Log.e(StringTable.BOv());
                 ClearPanel();
                 return;
             }

@@ -15,7 +15,7 @@ public class IdleScreen : IdleScreenLayout
 
 	override public void A(object par)
 	{
-		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
+		Log.LogUnsupported((Log.LogEntry)null);
 		Gui.GoBack();
 	}
 

@@ -47,7 +47,7 @@ namespace App.Options {
 					VerifierState f = e as VerifierState;
 					contactBook = f.Verifier;
 				} catch (Exception g) {
-					Diagnostics2.A(g);
+					Log.A(g);
 				}
 			}
 			// With no book supplied, the screen creates one and owns it, so it must clear it when

@@ -16,7 +16,7 @@ public class LobbyView : LobbyViewLayout
 
 	override public void A(object par)
 	{
-		Diagnostics2.LogUnsupported((Diagnostics2.LogEntry)null);
+		Log.LogUnsupported((Log.LogEntry)null);
 		Gui.GoBack();
 	}
 

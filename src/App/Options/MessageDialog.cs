@@ -23,7 +23,7 @@ namespace App.Toolkit
 		{
 			if (gui == null)
 			{
-				Core.Diagnostics2.ReportNull(null);
+				Core.Log.ReportNull(null);
 				return;
 			}
 			gui.ShowMessage(title, text);

@@ -54,7 +54,7 @@ namespace App.Options
 		public MobileOptionsScreen(GameController _game, GuiManager _gui, ScreenContext _gameScene): base(_gui, _gameScene)
 		{
 			this.game = _game;
-			Diagnostics2.Assert(this.game != null, StringTable.GetString3177());
+			Log.Assert(this.game != null, StringTable.GetString3177());
 			this.initialBatteryShowType = -1;
 			this.overallBrightness = 1.0f;
 			this.cardsBrightness = 1.0f;
@@ -325,31 +325,31 @@ namespace App.Options
 			}
 			if (this.DesktopRow9Value?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6677());
+				Log.LogError(StringTable.GetString6677());
 			}
 			if (this.DesktopRow10Value?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6678());
+				Log.LogError(StringTable.GetString6678());
 			}
 			if (this.DesktopRow11Value?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6679());
+				Log.LogError(StringTable.GetString6679());
 			}
 			if (this.DesktopRow12Value?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6680());
+				Log.LogError(StringTable.GetString6680());
 			}
 			if (this.DesktopRow13Value?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6681());
+				Log.LogError(StringTable.GetString6681());
 			}
 			if (this.SharedItem16?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6682());
+				Log.LogError(StringTable.GetString6682());
 			}
 			if (this.SharedItem17?.IsVisible() ?? false)
 			{
-				Diagnostics2.LogError(StringTable.GetString6683());
+				Log.LogError(StringTable.GetString6683());
 			}
 			List<Panel.Row> _controlArrangement = new List<Panel.Row>();
 			_controlArrangement.Add(new Panel.Row(this.SharedItem01, this.SharedItem02, this.SharedItem03));
@@ -379,7 +379,7 @@ namespace App.Options
 			Panel _table = this.SharedItem01.ParentScreen;
 			if (_table == null)
 			{
-				Diagnostics2.Fail(null);
+				Log.Fail(null);
 				return;
 			}
 			// The panel is cleared before arranging so that controls are not placed twice.
@@ -414,7 +414,7 @@ namespace App.Options
 			// pass always sees 1.0, so the recursion stops there.
 			if (this.overallBrightness < 0.1f || this.cardsBrightness < 0.1f || this.backgroundBrightness < 0.1f)
 			{
-				Diagnostics2.LogError(StringTable.GetString6684() + this.overallBrightness.ToString() + StringTable.Text26() + this.cardsBrightness.ToString() + StringTable.Text26() + this.backgroundBrightness.ToString());
+				Log.LogError(StringTable.GetString6684() + this.overallBrightness.ToString() + StringTable.Text26() + this.cardsBrightness.ToString() + StringTable.Text26() + this.backgroundBrightness.ToString());
 				this.game.GetUserOptions(false).Misc.OverallBrightnessMobile = 100;
 				this.game.GetUserOptions(false).Misc.CardsBrightnessMobile = 100;
 				this.game.GetUserOptions(false).Misc.BgBrightnessMobile = 100;
@@ -548,7 +548,7 @@ namespace App.Options
 		{
 			if (this.game.GetOptions() == null || this.game.GetOptions().Window == null)
 			{
-				Diagnostics2.Warn(null);
+				Log.Warn(null);
 				return;
 			}
 			this.game.GetOptions().Window.Settings.HideTitleBarMobile = _hide;

@@ -25,7 +25,7 @@ namespace App.Options
         public OptionsScene(GameController gameEngine, GuiManager previousChildPage, ScreenContext manager) : base(previousChildPage, manager)
         {
             _game = gameEngine;
-            Diagnostics2.Assert(_game != null, StringTable.MissingGameMessage());
+            Log.Assert(_game != null, StringTable.MissingGameMessage());
         }
 
         /// <summary>
@@ -238,31 +238,31 @@ namespace App.Options
             }
             if (VolumeValue?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.PlayableMovesVisibleWarning());
+                Log.Warn(StringTable.PlayableMovesVisibleWarning());
             }
             if (ToneValue?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.SwapMouseVisibleWarning());
+                Log.Warn(StringTable.SwapMouseVisibleWarning());
             }
             if (ContrastValue?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.CursorSpeedVisibleWarning());
+                Log.Warn(StringTable.CursorSpeedVisibleWarning());
             }
             if (SaveButton?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.SaveVisibleWarning());
+                Log.Warn(StringTable.SaveVisibleWarning());
             }
             if (NoticeLabel?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.MoveCardsVisibleWarning());
+                Log.Warn(StringTable.MoveCardsVisibleWarning());
             }
             if (StatusLabel?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.GameOverVisibleWarning());
+                Log.Warn(StringTable.GameOverVisibleWarning());
             }
             if (ConfirmValue?.IsVisible() ?? false)
             {
-                Diagnostics2.Warn(StringTable.ConfirmVisibleWarning());
+                Log.Warn(StringTable.ConfirmVisibleWarning());
             }
             var list = new List<Panel.Row>
             {
@@ -281,7 +281,7 @@ namespace App.Options
             var champNameEntryBatch = BackButton.ParentScreen;
             if (champNameEntryBatch == null)
             {
-                Diagnostics2.Error((Diagnostics2.LogEntry)null);
+                Log.Error((Log.LogEntry)null);
                 return;
             }
             champNameEntryBatch.Clear();

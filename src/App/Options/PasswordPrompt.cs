@@ -24,7 +24,7 @@ namespace App.Options {
 				try {
 					contactBook = d as ContactBook;
 				} catch (Exception e) {
-					Diagnostics2.A(e);
+					Log.A(e);
 				}
 			}
 			if (!FirstLabel.q().StartsWith(StringTable.aCd())) {
@@ -46,7 +46,7 @@ namespace App.Options {
 			// Labels are set up before this check, so they are decorated even when no contact book
 			// was passed; the input limits are not.
 			if (contactBook == null) {
-				Diagnostics2.h();
+				Log.h();
 				return;
 			}
 			// Field limits: first 40 characters, second 50, third 254 with a restricted filter.
@@ -89,7 +89,7 @@ namespace App.Options {
 
 		public void Verify() {
 			if (contactBook == null) {
-				Diagnostics2.c();
+				Log.c();
 				return;
 			}
 

@@ -9,7 +9,7 @@ using Engine;
 using Microsoft.Xna.Framework.Graphics;
 using Resources;
 using Solitaire.Core;
-using Diagnostics2 = global::Core.Diagnostics2;
+using Log = global::Core.Log;
 
 namespace App.Options
 {
@@ -47,9 +47,9 @@ namespace App.Options
         public PlayScreen(GameController controller, GuiManager guiManager, ScreenContext context) : base(guiManager, context)
         {
             _controller = controller;
-            Diagnostics2.Assert(_controller != null, StringTable.ControllerMissingMessage());
+            Log.Assert(_controller != null, StringTable.ControllerMissingMessage());
             _game = _controller.GetGameCore();
-            Diagnostics2.Assert(_game != null, StringTable.GameCoreMissingMessage());
+            Log.Assert(_game != null, StringTable.GameCoreMissingMessage());
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace App.Options
         {
             if (DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.Warn(StringTable.Text197());
+                Log.Warn(StringTable.Text197());
                 return false;
             }
             if (_game == null || _snapshot == null)
@@ -416,7 +416,7 @@ namespace App.Options
         {
             if (DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.Warn(StringTable.Text197());
+                Log.Warn(StringTable.Text197());
                 return;
             }
             if (_game == null)
@@ -425,7 +425,7 @@ namespace App.Options
             }
             if (_snapshot == null)
             {
-                Diagnostics2.Warn(StringTable.NoSnapshotMessage());
+                Log.Warn(StringTable.NoSnapshotMessage());
                 return;
             }
             _snapshot.Deck.Layout = null;
@@ -623,7 +623,7 @@ namespace App.Options
                 // raised if none of them is.
                 if (!several && _autoplayLevels[1] + _autoplayLevels[2] + _autoplayLevels[3] != 1)
                 {
-                    Diagnostics2.Warn(StringTable.AutoplayFlagsWarning());
+                    Log.Warn(StringTable.AutoplayFlagsWarning());
                 }
                 _autoplayLevels[0] = 1;
             }
@@ -979,7 +979,7 @@ namespace App.Options
                 IsAutoSaving = false;
                 return;
             }
-            Diagnostics2.Warn(StringTable.InvalidAutosaveWarning() + path?.ToString());
+            Log.Warn(StringTable.InvalidAutosaveWarning() + path?.ToString());
             path = _game.BuildPath(GameCore.PathMode.Backup, false);
             if (StorageFile.FileExists(path.Body, false))
             {
@@ -988,7 +988,7 @@ namespace App.Options
                     IsAutoSaving = false;
                     return;
                 }
-                Diagnostics2.Error(StringTable.InvalidBackupWarning() + path?.ToString());
+                Log.Error(StringTable.InvalidBackupWarning() + path?.ToString());
                 StorageFile.DeleteFile(path.Body, true);
             }
             if (Gui.IsOpen() && !Gui.IsClosing())
@@ -1017,7 +1017,7 @@ namespace App.Options
             ActiveProfile.PopFrame(frame);
             if (DateTime.Now >= deadline)
             {
-                Diagnostics2.Warn(StringTable.AutoplayTimeoutWarning());
+                Log.Warn(StringTable.AutoplayTimeoutWarning());
                 _controller.GetMoveHistory().Cancel();
             }
             _controller.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Restart);

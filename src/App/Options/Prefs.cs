@@ -23,7 +23,7 @@ namespace App.Toolkit
 			{
 				if (logMissing)
 				{
-					Core.Diagnostics2.Warn(name + Resources.StringTable.Text27() + section + Resources.StringTable.Text27() + key);
+					Core.Log.Warn(name + Resources.StringTable.Text27() + section + Resources.StringTable.Text27() + key);
 				}
 				return null;
 			}
@@ -56,7 +56,7 @@ namespace App.Toolkit
 			}
 			catch (Exception ex)
 			{
-				Core.Diagnostics2.LogException(ex, null);
+				Core.Log.LogException(ex, null);
 				return false;
 			}
 		}
@@ -80,7 +80,7 @@ namespace App.Toolkit
 			}
 			catch (Exception ex)
 			{
-				Core.Diagnostics2.LogException(ex, null);
+				Core.Log.LogException(ex, null);
 				return null;
 			}
 		}

@@ -33,13 +33,13 @@ namespace App.Options
         {
             if (this.getCards == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (CardsCore.Cards) null;
             }
             CardsCore.Cards cards = this.getCards();
             if (cards == null)
             {
-                Diagnostics2.LogError(StringTable.GetString3179());
+                Log.LogError(StringTable.GetString3179());
                 return (CardsCore.Cards) null;
             }
             return cards;
@@ -49,13 +49,13 @@ namespace App.Options
         {
             if (this.getDeck == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (DeckManager) null;
             }
             DeckManager deck = this.getDeck();
             if (deck == null)
             {
-                Diagnostics2.LogError(StringTable.Text1136());
+                Log.LogError(StringTable.Text1136());
                 return (DeckManager) null;
             }
             return deck;
@@ -65,13 +65,13 @@ namespace App.Options
         {
             if (this.getDealer == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (Dealer) null;
             }
             Dealer dealer = this.getDealer();
             if (dealer == null)
             {
-                Diagnostics2.LogError(StringTable.GetString3913());
+                Log.LogError(StringTable.GetString3913());
                 return (Dealer) null;
             }
             return dealer;
@@ -234,7 +234,7 @@ namespace App.Options
             if (result != GuiManager.PromptResult.Confirm)
                 return;
             if (StringUtil.IsEmpty(this.outputPath))
-                Diagnostics2.ReportFailure((Diagnostics2.LogEntry) null);
+                Log.ReportFailure((Log.LogEntry) null);
             else
                 CursorTools.OpenFile(this.outputPath);
         }

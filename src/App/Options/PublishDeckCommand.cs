@@ -46,13 +46,13 @@ namespace App.Options
         {
             if (this.getCards == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (CardsCore.Cards) null;
             }
             CardsCore.Cards cards = this.getCards();
             if (cards == null)
             {
-                Diagnostics2.LogError(StringTable.GetString3179());
+                Log.LogError(StringTable.GetString3179());
                 return (CardsCore.Cards) null;
             }
             return cards;
@@ -62,13 +62,13 @@ namespace App.Options
         {
             if (this.getDeck == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (DeckManager) null;
             }
             DeckManager deck = this.getDeck();
             if (deck == null)
             {
-                Diagnostics2.LogError(StringTable.Text1136());
+                Log.LogError(StringTable.Text1136());
                 return (DeckManager) null;
             }
             return deck;
@@ -78,13 +78,13 @@ namespace App.Options
         {
             if (this.inName == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (string) null;
             }
             string str = this.inName();
             if (StringUtil.IsEmpty(str))
             {
-                Diagnostics2.LogError(StringTable.GetString6309());
+                Log.LogError(StringTable.GetString6309());
                 return (string) null;
             }
             return str;
@@ -94,13 +94,13 @@ namespace App.Options
         {
             if (this.inCountry == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
                 return (string) null;
             }
             string str = this.inCountry();
             if (StringUtil.IsEmpty(str))
             {
-                Diagnostics2.LogError(StringTable.GetString6310());
+                Log.LogError(StringTable.GetString6310());
                 return (string) null;
             }
             return str;
@@ -113,14 +113,14 @@ namespace App.Options
             // The publish screen is refused on phone-family devices.
             if (DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.LogError(StringTable.Text197());
+                Log.LogError(StringTable.Text197());
                 Gui.GoBack();
             }
             else
             {
                 if (this.adac == null)
                 {
-                    Diagnostics2.ReportFailure((Diagnostics2.LogEntry) null);
+                    Log.ReportFailure((Log.LogEntry) null);
                     return;
                 }
                 CardsCore.Cards cards = this.GetCards();
@@ -297,7 +297,7 @@ namespace App.Options
                 return false;
             if (this.adac == null || this.adac.Stage == null)
             {
-                Diagnostics2.LogError(StringTable.Text1150());
+                Log.LogError(StringTable.Text1150());
                 return false;
             }
             // The request text is built from alternating fixed pieces and values: app id, app
@@ -371,17 +371,17 @@ namespace App.Options
                         // number is only examined when the first one matches.
                         if (nullable1.Value != PublishDeckCommand.ProtocolVersion)
                         {
-                            Diagnostics2.LogError(StringTable.GetString6324() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6325() + nullable1.Value.ToString() + StringTable.Text38());
+                            Log.LogError(StringTable.GetString6324() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6325() + nullable1.Value.ToString() + StringTable.Text38());
                             message = StringTable.GetString6326() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6327() + nullable1.Value.ToString() + StringTable.Text38();
                         }
                         else if (nullable2.Value == PublishDeckCommand.ProtocolVersion)
                         {
-                            Diagnostics2.LogError(StringTable.GetString6328());
+                            Log.LogError(StringTable.GetString6328());
                             message = StringTable.GetString6329() + nullable2.Value.ToString() + StringTable.Text38();
                         }
                         else if (PublishDeckCommand.ProtocolVersion > nullable2.Value)
                         {
-                            Diagnostics2.LogError(StringTable.GetString6324() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6330() + nullable2.Value.ToString() + StringTable.Text38());
+                            Log.LogError(StringTable.GetString6324() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6330() + nullable2.Value.ToString() + StringTable.Text38());
                             message = StringTable.GetString6331() + PublishDeckCommand.ProtocolVersion.ToString() + StringTable.GetString6332() + nullable2.Value.ToString() + StringTable.Text38();
                         }
                         else
@@ -396,13 +396,13 @@ namespace App.Options
             if (str[1] == 'X' && 3 < str.Length)
             {
                 string quest = str.Substring(3);
-                Diagnostics2.LogError(StringTable.GetString6334() + quest);
+                Log.LogError(StringTable.GetString6334() + quest);
                 Gui.ShowError(StringTable.GetString6335() + quest + StringTable.Text38());
                 return false;
             }
             // Any reply that no branch above handles is logged in full and reported as a generic
             // error.
-            Diagnostics2.LogError(StringTable.GetString6336() + str + StringTable.Text38());
+            Log.LogError(StringTable.GetString6336() + str + StringTable.Text38());
             Gui.ShowError(StringTable.GetString6337());
             return false;
         }
@@ -422,7 +422,7 @@ namespace App.Options
             }
             catch (Exception ex)
             {
-                Diagnostics2.LogException(ex, (string) null);
+                Log.LogException(ex, (string) null);
                 Gui.ShowError(StringTable.GetString6339());
                 return false;
             }
@@ -456,7 +456,7 @@ namespace App.Options
                 Gui.ShowError(StringTable.GetString6346() + str.Substring(3));
                 return false;
             }
-            Diagnostics2.LogError(StringTable.GetString6347() + str);
+            Log.LogError(StringTable.GetString6347() + str);
             Gui.ShowError(StringTable.GetString6348());
             return false;
         }
@@ -469,7 +469,7 @@ namespace App.Options
                 return false;
             if (this.adac == null || this.adac.Stage == null)
             {
-                Diagnostics2.LogError(StringTable.Text1150());
+                Log.LogError(StringTable.Text1150());
                 return false;
             }
             string[] w = new string[10];
@@ -514,7 +514,7 @@ namespace App.Options
                 Gui.ShowError(StringTable.GetString6353() + str.Substring(3));
                 return false;
             }
-            Diagnostics2.LogError(StringTable.GetString6347() + str);
+            Log.LogError(StringTable.GetString6347() + str);
             Gui.ShowError(StringTable.GetString6354());
             return false;
         }

@@ -58,7 +58,7 @@ namespace App.Options
             // before any contact book is created.
             if(this.sessionManager == null)
             {
-                global::Core.Diagnostics2.h();
+                global::Core.Log.h();
                 this.xA.A();
                 return;
             }
@@ -74,14 +74,14 @@ namespace App.Options
                     // A contact book passed in the constructor takes priority. A different one in
                     // the input is only logged and ignored.
                     if(this.contacts == null && data.recipient != null) this.contacts = data.recipient;
-                    else if(this.contacts != null && data.recipient != null && data.recipient != this.contacts) global::Core.Diagnostics2.e(Resources.StringTable.GetString6363());
+                    else if(this.contacts != null && data.recipient != null && data.recipient != this.contacts) global::Core.Log.e(Resources.StringTable.GetString6363());
                     this.showDetails = data.showDetails;
                     this.presetIndex = data.presetIndex;
                     this.presetName = data.presetName;
                 }
                 catch(Exception ex)
                 {
-                    global::Core.Diagnostics2.A(ex, null);
+                    global::Core.Log.A(ex, null);
                 }
             }
             // A book created here is owned by this page and released in Close. A book supplied by
@@ -332,7 +332,7 @@ namespace App.Options
         /// <param name="p3">UI index 2</param>
         public void SubmitRecommendation(GuiManager p0, TextBox2.PendingRequest p1, Int32 p2, Int32 p3)
         {
-            if(this.contacts == null) {global::Core.Diagnostics2.c(); return;}
+            if(this.contacts == null) {global::Core.Log.c(); return;}
             // Send limit per page instance: sendCount starts at 0 and is checked before
             // incrementing, so six sends succeed and the seventh is refused.
             if(this.sendCount > 5)
@@ -392,7 +392,7 @@ namespace App.Options
         /// <param name="p3">UI index 2</param>
         private void ForceVerify(GuiManager p0, TextBox2.PendingRequest p1, Int32 p2, Int32 p3)
         {
-            if(this.contacts == null) {global::Core.Diagnostics2.c(); return;}
+            if(this.contacts == null) {global::Core.Log.c(); return;}
             this.codeInput = new StringHolder();
             // The prompt answers later through OnVerifyCodeEntered, so the row index is stored
             // until then.
@@ -468,7 +468,7 @@ namespace App.Options
             // Any result other than Confirm cancels. The index is checked again because the
             // contact may no longer exist when the answer arrives.
             if(p0 != GuiManager.PromptResult.Confirm) return;
-            if(this.contacts == null) {global::Core.Diagnostics2.c(); return;}
+            if(this.contacts == null) {global::Core.Log.c(); return;}
             if(this.contacts.GetContact(this.removeIndex) == null)
             {
                 return;

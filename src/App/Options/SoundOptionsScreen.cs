@@ -52,7 +52,7 @@ namespace App.Options
         {
             this.controller = controller;
 
-            Diagnostics2.B(this.controller != null, StringTable.aec());
+            Log.B(this.controller != null, StringTable.aec());
         }
 
         public override void A(Message message)
@@ -67,7 +67,7 @@ namespace App.Options
                 controller.GetOptions().il == null ||
                 controller.GetUserOptions(true) == null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return;
             }
 
@@ -182,7 +182,7 @@ namespace App.Options
             Panel panel = ToggleOne.ParentScreen;
             if (panel == null)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
             // The panel is cleared before the new rows are added so rows do not pile up on
@@ -441,7 +441,7 @@ namespace App.Options
             if (volume < 0f ||
                 volume > 1f)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
             }
 
             // Zero shows a text label rather than "0"; volumes up to 0.01 get a separate label,

@@ -27,7 +27,7 @@ namespace App.Toolkit
 			}
 			catch (Exception ex)
 			{
-				Core.Diagnostics2.e(ex.Message + Resources.StringTable.Text27() + url);
+				Core.Log.e(ex.Message + Resources.StringTable.Text27() + url);
 				return null;
 			}
 		}

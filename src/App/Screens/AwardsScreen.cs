@@ -77,7 +77,7 @@ namespace App.Screens
         {
             // Every list, colour and click path reads the tracker, so it is required at
             // construction.
-            Diagnostics2.Assert(
+            Log.Assert(
                 tracker != null,
                 StringTable.GetString6174());
             this.tracker = tracker;
@@ -177,7 +177,7 @@ namespace App.Screens
         {
             if (this.Items == null)
             {
-                Diagnostics2.Warn(
+                Log.Warn(
                     null);
                 return;
             }
@@ -319,7 +319,7 @@ namespace App.Screens
         {
             if (this.Items == null)
             {
-                Diagnostics2.Warn(
+                Log.Warn(
                     null);
                 return;
             }

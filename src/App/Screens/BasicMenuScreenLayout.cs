@@ -105,7 +105,7 @@ namespace App.Screens
         /// </summary>
         public void AttachHost(ScreenContext d)
         {
-            Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+            Log.B(d != null && d.C() != null, StringTable.Text29());
             
             base.AttachHost(d);
 
@@ -125,7 +125,7 @@ namespace App.Screens
         public bool DispatchRequest(ScreenContext d, InputEvent e)
         {
             // Validate d.
-            Diagnostics2.B(d != null, StringTable.Text29());
+            Log.B(d != null, StringTable.Text29());
 
             // Attaching here means a dispatch through a different context than the one given at
             // construction switches the screen over to it.
@@ -166,7 +166,7 @@ namespace App.Screens
             // Validate the input.
             if (d == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
 
@@ -191,7 +191,7 @@ namespace App.Screens
             // Check d.
             if (d == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -210,7 +210,7 @@ namespace App.Screens
 
                 if (f == null)
                 {
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -248,7 +248,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.e(StringTable.Baz());
+                Log.e(StringTable.Baz());
                 return null;
             }
 
@@ -268,7 +268,7 @@ namespace App.Screens
             // Validate e.
             if (e == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -316,7 +316,7 @@ namespace App.Screens
             // Validate.
             if (MainCanvas == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -332,7 +332,7 @@ namespace App.Screens
             {
                 // Missing controls are only logged and the canvas is still returned, so callers
                 // get a panel even when some of its parts are absent.
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             
             // Registered after the controls exist, so the panel links to this screen only once it
@@ -408,7 +408,7 @@ namespace App.Screens
             // Validate.
             if (d == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -996,7 +996,7 @@ namespace App.Screens
             // Validate.
             if (!e)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 

@@ -100,7 +100,7 @@ namespace App.Screens
         {
             // Both the context and its session must be non-null. Line 98 reads Device from the
             // session with no further check.
-            Diagnostics2.Assert(pContext != null && pContext.GetSession() != null, StringTable.Text29());
+            Log.Assert(pContext != null && pContext.GetSession() != null, StringTable.Text29());
             // The base class applies the context first. Then the session is taken from the context
             // itself, so Session and CurrentDevice always come from the same context.
             base.ApplyContext(pContext);
@@ -115,7 +115,7 @@ namespace App.Screens
         {
             // The context is applied before dispatch, so the handler sees the session and device
             // of the context that carries this input.
-            Diagnostics2.Assert(pContext != null, StringTable.Text29());
+            Log.Assert(pContext != null, StringTable.Text29());
             this.ApplyContext(pContext);
             // The result is whatever the context's dispatch returns. This method adds no handling
             // of its own.
@@ -149,7 +149,7 @@ namespace App.Screens
         {
             if (pManager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return false;
             }
 
@@ -172,7 +172,7 @@ namespace App.Screens
 
             if (pManager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return null;
             }
 
@@ -189,7 +189,7 @@ namespace App.Screens
                 factory = pManager.GetViewFactory();
                 if (factory == null)
                 {
-                    Diagnostics2.Error(StringTable.NullFactoryError());
+                    Log.Error(StringTable.NullFactoryError());
                     return null;
                 }
             }
@@ -198,7 +198,7 @@ namespace App.Screens
             Workspace workspace = factory.CreateWorkspace(StringTable.PageName());
             if (workspace == null)
             {
-                Diagnostics2.Error(StringTable.WorkspaceError());
+                Log.Error(StringTable.WorkspaceError());
                 return null;
             }
 
@@ -261,7 +261,7 @@ namespace App.Screens
             {
                 // A null panel is logged with an empty entry and reported as false. No controls or
                 // references are touched in that case.
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
 
@@ -351,7 +351,7 @@ namespace App.Screens
             this.MainPanel = pWorkspace.AddPanel(StringTable.PanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
 
@@ -381,7 +381,7 @@ namespace App.Screens
             // null.
             if (!this.PopulateDesktop(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             // The owner is set after the controls are added. It is set on every path that reaches
@@ -403,7 +403,7 @@ namespace App.Screens
 
             if (!this.PopulatePhonePortrait(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             this.MainPanel.SetOwner(this);
@@ -423,7 +423,7 @@ namespace App.Screens
 
             if (!this.PopulatePhoneLandscape(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             this.MainPanel.SetOwner(this);
@@ -443,7 +443,7 @@ namespace App.Screens
 
             if (!this.PopulateTabletPortrait(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             this.MainPanel.SetOwner(this);
@@ -463,7 +463,7 @@ namespace App.Screens
 
             if (!this.PopulateTabletLandscape(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             this.MainPanel.SetOwner(this);
@@ -543,7 +543,7 @@ namespace App.Screens
 
             if (pPanel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -759,7 +759,7 @@ namespace App.Screens
             // ones stay null.
             if (!success)
             {
-                Diagnostics2.Error(StringTable.WidgetsError());
+                Log.Error(StringTable.WidgetsError());
                 return false;
             }
 
@@ -776,7 +776,7 @@ namespace App.Screens
 
             if (pPanel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -985,7 +985,7 @@ namespace App.Screens
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.WidgetsError());
+                Log.Error(StringTable.WidgetsError());
                 return false;
             }
 
@@ -1001,7 +1001,7 @@ namespace App.Screens
 
             if (pPanel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -1204,7 +1204,7 @@ namespace App.Screens
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.WidgetsError());
+                Log.Error(StringTable.WidgetsError());
                 return false;
             }
 
@@ -1220,7 +1220,7 @@ namespace App.Screens
 
             if (pPanel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -1426,7 +1426,7 @@ namespace App.Screens
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.WidgetsError());
+                Log.Error(StringTable.WidgetsError());
                 return false;
             }
 
@@ -1442,7 +1442,7 @@ namespace App.Screens
 
             if (pPanel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -1650,7 +1650,7 @@ namespace App.Screens
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.WidgetsError());
+                Log.Error(StringTable.WidgetsError());
                 return false;
             }
 

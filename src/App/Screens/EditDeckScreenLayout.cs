@@ -68,7 +68,7 @@ namespace App.Screens
         {
             // Both init and its configuration are expected. The lines below read Config.Profile
             // only when Config is present.
-            Diagnostics2.Assert(init != null && init.GetConfig() != null, StringTable.Text29());
+            Log.Assert(init != null && init.GetConfig() != null, StringTable.Text29());
             // The base screen is bound before Config is replaced with the one from init.
             base.BindScreen(init);
             Config = init.GetConfig();
@@ -83,7 +83,7 @@ namespace App.Screens
         public bool BindScreenWith(ScreenContext init, InputEvent inputEvent)
         {
             // This checks only init. The configuration check happens in BindScreen.
-            Diagnostics2.Assert(init != null, StringTable.Text29());
+            Log.Assert(init != null, StringTable.Text29());
             this.BindScreen(init);
             // The result of attaching the event decides the return value. The binding above has
             // already happened even when it returns false.
@@ -110,7 +110,7 @@ namespace App.Screens
         {
             // A null manager is logged and fails at once, before any workspace is built.
             if (root == null) {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return false;
             }
 
@@ -128,7 +128,7 @@ namespace App.Screens
             // Cleared first so that every failure path below leaves RootCanvas null.
             RootCanvas = null;
             if (root == null) {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return null;
             }
 
@@ -140,7 +140,7 @@ namespace App.Screens
             } else {
                 factory = root.GetViewFactory();
                 if (factory == null) {
-                    Diagnostics2.Error(StringTable.NoFactoryError());
+                    Log.Error(StringTable.NoFactoryError());
                     return null;
                 }
             }
@@ -197,7 +197,7 @@ namespace App.Screens
                     handled = true;
                 }
             } else {
-                Diagnostics2.Error(StringTable.GetString6039());
+                Log.Error(StringTable.GetString6039());
                 return null;
             }
 
@@ -217,7 +217,7 @@ namespace App.Screens
             // method returns false.
             if (root == null)
             {
-                Diagnostics2.Trace((Diagnostics2.LogEntry)null);
+                Log.Trace((Log.LogEntry)null);
                 return false;
             }
 
@@ -289,7 +289,7 @@ namespace App.Screens
             // afterwards.
             MainPanel = workspace.AddPanel(StringTable.ContainerName(), ref options);    // Create the standard container.
             if (MainPanel == null){
-                Diagnostics2.Error(StringTable.ContainerCreateError());
+                Log.Error(StringTable.ContainerCreateError());
                 return null;
             }
 
@@ -301,7 +301,7 @@ namespace App.Screens
 
             // Now that we have the main container, populate it with the elements for this template.
             if (!this.BuildDesktopControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             // The screen is linked only after the controls exist. The same order is used in every
@@ -327,7 +327,7 @@ namespace App.Screens
             FooterLabel = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -468,7 +468,7 @@ namespace App.Screens
 
             // A single error is logged for the whole build, not one per control.
             if (!ok) {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;
@@ -496,7 +496,7 @@ namespace App.Screens
 
             MainPanel = workspace.AddPanel(StringTable.ContainerName(), ref options);    // Create the standard container.
             if (MainPanel == null){
-                Diagnostics2.Error(StringTable.ContainerCreateError());
+                Log.Error(StringTable.ContainerCreateError());
                 return null;
             }
 
@@ -507,7 +507,7 @@ namespace App.Screens
 
             // Now that we have the main container, populate it with the elements for this template.
             if (!this.BuildPhonePortraitControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             MainPanel.SetScreen(this);
@@ -532,7 +532,7 @@ namespace App.Screens
             FooterLabel = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -664,7 +664,7 @@ namespace App.Screens
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;
@@ -691,7 +691,7 @@ namespace App.Screens
 
             MainPanel = workspace.AddPanel(StringTable.ContainerName(), ref options);    // Create the standard container.
             if (MainPanel == null){
-                Diagnostics2.Error(StringTable.ContainerCreateError());
+                Log.Error(StringTable.ContainerCreateError());
                 return null;
             }
 
@@ -702,7 +702,7 @@ namespace App.Screens
 
             // Now that we have the main container, populate it with the elements for this template.
             if (!this.BuildPhoneLandscapeControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             MainPanel.SetScreen(this);
@@ -727,7 +727,7 @@ namespace App.Screens
             FooterLabel = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -859,7 +859,7 @@ namespace App.Screens
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;
@@ -887,7 +887,7 @@ namespace App.Screens
 
             MainPanel = workspace.AddPanel(StringTable.ContainerName(), ref options);    // Create the standard container.
             if (MainPanel == null){
-                Diagnostics2.Error(StringTable.ContainerCreateError());
+                Log.Error(StringTable.ContainerCreateError());
                 return null;
             }
 
@@ -898,7 +898,7 @@ namespace App.Screens
 
             // Now that we have the main container, populate it with the elements for this template.
             if (!this.BuildTabletPortraitControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             MainPanel.SetScreen(this);
@@ -923,7 +923,7 @@ namespace App.Screens
             FooterLabel = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -1055,7 +1055,7 @@ namespace App.Screens
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;
@@ -1083,7 +1083,7 @@ namespace App.Screens
 
             MainPanel = workspace.AddPanel(StringTable.ContainerName(), ref options);    // Create the standard container.
             if (MainPanel == null){
-                Diagnostics2.Error(StringTable.ContainerCreateError());
+                Log.Error(StringTable.ContainerCreateError());
                 return null;
             }
 
@@ -1094,7 +1094,7 @@ namespace App.Screens
 
             // Now that we have the main container, populate it with the elements for this template.
             if (!this.BuildTabletLandscapeControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.PopulateError());
+                Log.Error(StringTable.PopulateError());
             }
 
             MainPanel.SetScreen(this);
@@ -1120,7 +1120,7 @@ namespace App.Screens
             FooterLabel = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
 
@@ -1260,7 +1260,7 @@ namespace App.Screens
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;

@@ -70,7 +70,7 @@ namespace App.Screens {
         /// are replaced from the context, so they always match the last attached context.
         /// </summary>
         public void AttachContext(ScreenContext context) {
-            Diagnostics2.Assert(context != null && context.GetDevice() != null, Resources.StringTable.Text29());
+            Log.Assert(context != null && context.GetDevice() != null, Resources.StringTable.Text29());
 
             base.AttachContext(context);
 
@@ -83,7 +83,7 @@ namespace App.Screens {
         /// the context before it handles the event.
         /// </summary>
         public bool Navigate(ScreenContext context, InputEvent inputEvent) {
-            Diagnostics2.Assert(context != null, Resources.StringTable.Text29());
+            Log.Assert(context != null, Resources.StringTable.Text29());
 
             this.AttachContext(context);
 
@@ -115,7 +115,7 @@ namespace App.Screens {
         /// </summary>
         public override bool A(GuiManager manager) {
             if (manager == null) {
-                Diagnostics2.Error(Resources.StringTable.ManagerMissing());
+                Log.Error(Resources.StringTable.ManagerMissing());
                 return false;
             }
             // End if.
@@ -137,7 +137,7 @@ namespace App.Screens {
             ActiveSurface = null;
 
             if (manager == null) {
-                Diagnostics2.Error(Resources.StringTable.ManagerMissing());
+                Log.Error(Resources.StringTable.ManagerMissing());
                 return null;
             }
             // End if.
@@ -148,7 +148,7 @@ namespace App.Screens {
             if (viewFactory != null) {
                 factory = viewFactory;
             } else if ((factory = manager.GetViewFactory()) == null) {
-                Diagnostics2.Error(Resources.StringTable.FactoryMissing());
+                Log.Error(Resources.StringTable.FactoryMissing());
                 return null;
             }
             // End if.
@@ -224,7 +224,7 @@ namespace App.Screens {
                 }
                 // End if.
             } else {
-                Diagnostics2.Error(Resources.StringTable.WorkspaceMissing());
+                Log.Error(Resources.StringTable.WorkspaceMissing());
                 return null;
             }
             // End if.
@@ -244,7 +244,7 @@ namespace App.Screens {
             if (panel == null) {
                 // The trace is given a null entry, so a null panel is reported only by the false
                 // return value.
-                Diagnostics2.Trace((Diagnostics2.LogEntry)null);
+                Log.Trace((Log.LogEntry)null);
                 return false;
             }
             // End if
@@ -350,7 +350,7 @@ namespace App.Screens {
             // MainCanvas was nulled at the start of this method, so after a failure here it is
             // null, not the previous page.
             if (MainCanvas == null) {
-                Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+                Log.Error(Resources.StringTable.PanelCreateFailed());
                 return null;
             }
             // End if.
@@ -363,7 +363,7 @@ namespace App.Screens {
             // A button failure is logged but does not stop the build. The page is still owned and
             // returned without some of its buttons.
             if (!this.BuildDesktopButtons(MainCanvas)) {
-                Diagnostics2.Error(Resources.StringTable.ButtonSetupFailed());
+                Log.Error(Resources.StringTable.ButtonSetupFailed());
             }
             // End if.
 
@@ -382,7 +382,7 @@ namespace App.Screens {
             SecondaryButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(Resources.StringTable.ButtonPanelMissing());
+                Log.Error(Resources.StringTable.ButtonPanelMissing());
                 return false;
             }
             // End if.
@@ -417,7 +417,7 @@ namespace App.Screens {
             // End if.
 
             if (!ok) {
-                Diagnostics2.Error(Resources.StringTable.ButtonCreateFailed());
+                Log.Error(Resources.StringTable.ButtonCreateFailed());
                 return false;
             }
             // End if.
@@ -457,7 +457,7 @@ namespace App.Screens {
 			workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             MainCanvas = workspace.AddPanel(Resources.StringTable.PanelName(), ref options);
             if (MainCanvas == null) {
-                Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+                Log.Error(Resources.StringTable.PanelCreateFailed());
                 return null;
             }
             // End if.
@@ -468,7 +468,7 @@ namespace App.Screens {
             MainCanvas.SetOffset(0, 0);
 
             if (!this.BuildPhonePortraitButtons(MainCanvas)) {
-                Diagnostics2.Error(Resources.StringTable.ButtonSetupFailed());
+                Log.Error(Resources.StringTable.ButtonSetupFailed());
             }
             // End if.
 
@@ -483,7 +483,7 @@ namespace App.Screens {
             SecondaryButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(Resources.StringTable.ButtonPanelMissing());
+                Log.Error(Resources.StringTable.ButtonPanelMissing());
                 return false;
             }
             // End if.
@@ -505,7 +505,7 @@ namespace App.Screens {
             // End if.
 
             if (!ok) {
-                Diagnostics2.Error(Resources.StringTable.ButtonCreateFailed());
+                Log.Error(Resources.StringTable.ButtonCreateFailed());
                 return false;
             }
             // End if.
@@ -544,7 +544,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             MainCanvas = workspace.AddPanel(Resources.StringTable.PanelName(), ref options);
             if (MainCanvas == null) {
-                Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+                Log.Error(Resources.StringTable.PanelCreateFailed());
                 return null;
             }
             // End if.
@@ -555,7 +555,7 @@ namespace App.Screens {
             MainCanvas.SetOffset(0, 0);
 
             if (!this.BuildPhoneLandscapeButtons(MainCanvas)) {
-                Diagnostics2.Error(Resources.StringTable.ButtonSetupFailed());
+                Log.Error(Resources.StringTable.ButtonSetupFailed());
             }
             // End if.
 
@@ -570,7 +570,7 @@ namespace App.Screens {
             SecondaryButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(Resources.StringTable.ButtonPanelMissing());
+                Log.Error(Resources.StringTable.ButtonPanelMissing());
                 return false;
             }
             // End if.
@@ -592,7 +592,7 @@ namespace App.Screens {
             // End if.
 
             if (!ok) {
-                Diagnostics2.Error(Resources.StringTable.ButtonCreateFailed());
+                Log.Error(Resources.StringTable.ButtonCreateFailed());
                 return false;
             }
             // End if.
@@ -631,7 +631,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             MainCanvas = workspace.AddPanel(Resources.StringTable.PanelName(), ref options);
             if (MainCanvas == null) {
-                Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+                Log.Error(Resources.StringTable.PanelCreateFailed());
                 return null;
             }
             // End if.
@@ -642,7 +642,7 @@ namespace App.Screens {
             MainCanvas.SetOffset(0, 0);
 
             if (!this.BuildTabletPortraitButtons(MainCanvas)) {
-                Diagnostics2.Error(Resources.StringTable.ButtonSetupFailed());
+                Log.Error(Resources.StringTable.ButtonSetupFailed());
             }
             // End if.
 
@@ -657,7 +657,7 @@ namespace App.Screens {
             SecondaryButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(Resources.StringTable.ButtonPanelMissing());
+                Log.Error(Resources.StringTable.ButtonPanelMissing());
                 return false;
             }
             // End if.
@@ -679,7 +679,7 @@ namespace App.Screens {
             // End if.
 
             if (!ok) {
-                Diagnostics2.Error(Resources.StringTable.ButtonCreateFailed());
+                Log.Error(Resources.StringTable.ButtonCreateFailed());
                 return false;
             }
             // End if.
@@ -718,7 +718,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             MainCanvas = workspace.AddPanel(Resources.StringTable.PanelName(), ref options);
             if (MainCanvas == null) {
-                Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+                Log.Error(Resources.StringTable.PanelCreateFailed());
                 return null;
             }
             // End if.
@@ -729,7 +729,7 @@ namespace App.Screens {
             MainCanvas.SetOffset(0, 0);
 
             if (!this.BuildTabletLandscapeButtons(MainCanvas)) {
-                Diagnostics2.Error(Resources.StringTable.ButtonSetupFailed());
+                Log.Error(Resources.StringTable.ButtonSetupFailed());
             }
             // End if.
 
@@ -744,7 +744,7 @@ namespace App.Screens {
             SecondaryButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(Resources.StringTable.ButtonPanelMissing());
+                Log.Error(Resources.StringTable.ButtonPanelMissing());
                 return false;
             }
             // End if.
@@ -766,7 +766,7 @@ namespace App.Screens {
             // End if.
 
             if (!ok) {
-                Diagnostics2.Error(Resources.StringTable.ButtonCreateFailed());
+                Log.Error(Resources.StringTable.ButtonCreateFailed());
                 return false;
             }
             // End if.

@@ -66,7 +66,7 @@ namespace App.Screens
         /// </summary>
         public void BindContext(ScreenContext d)
         {
-            Diagnostics2.Assert(d != null && d.GetGuiManager() != null, StringTable.Text29());
+            Log.Assert(d != null && d.GetGuiManager() != null, StringTable.Text29());
             base.BindContext(d);
             Gui = d.GetGuiManager();
             Profile = Gui.Profile;
@@ -76,7 +76,7 @@ namespace App.Screens
         /// </summary>
         public bool ShowPage(ScreenContext d, InputEvent e)
         {
-            Diagnostics2.Assert(d != null, StringTable.Text29());
+            Log.Assert(d != null, StringTable.Text29());
             BindContext(d);
             return d.ShowScreen(e, this);
         }
@@ -105,7 +105,7 @@ namespace App.Screens
         {
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return false;
             }
             if (BuildLayout(d, d.GetViewFactory()) == null)
@@ -126,7 +126,7 @@ namespace App.Screens
             ActiveLayout = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return null;
             }
             ViewFactory f;
@@ -140,7 +140,7 @@ namespace App.Screens
                 f = d.GetViewFactory();
                 if (f == null)
                 {
-                    Diagnostics2.Error(StringTable.NullFactoryError());
+                    Log.Error(StringTable.NullFactoryError());
                     return null;
                 }
             }
@@ -188,7 +188,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.Error(StringTable.WorkspaceError());
+                Log.Error(StringTable.WorkspaceError());
                 return null;
             }
             ActiveLayout = g;
@@ -205,7 +205,7 @@ namespace App.Screens
             if (e == null)
             {
                 // A null panel is logged with a null entry and nothing is built.
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool f = false;
@@ -253,7 +253,7 @@ namespace App.Screens
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
             // The desktop panel is fully opaque and left-aligned. Every other layout uses alpha
@@ -266,7 +266,7 @@ namespace App.Screens
             // with whichever buttons were created.
             if (!BuildDesktopControls(ActivePanel))
             {
-                Diagnostics2.Error(StringTable.ControlsError());
+                Log.Error(StringTable.ControlsError());
             }
             ActivePanel.SetOwner(this);
             return ActivePanel;
@@ -290,7 +290,7 @@ namespace App.Screens
             SidePrimaryButton = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool e = true;
@@ -420,7 +420,7 @@ namespace App.Screens
             }
             if (!e)
             {
-                Diagnostics2.Error(StringTable.BuildError());
+                Log.Error(StringTable.BuildError());
                 return false;
             }
             return true;
@@ -436,7 +436,7 @@ namespace App.Screens
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
             ActivePanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -446,7 +446,7 @@ namespace App.Screens
             // As on desktop, a failed build is logged, and the panel is still owned and returned.
             if (!BuildPhonePortraitControls(ActivePanel))
             {
-                Diagnostics2.Error(StringTable.ControlsError());
+                Log.Error(StringTable.ControlsError());
             }
             ActivePanel.SetOwner(this);
             return ActivePanel;
@@ -462,7 +462,7 @@ namespace App.Screens
             SideTertiaryButton = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool e = true;
@@ -513,7 +513,7 @@ namespace App.Screens
             }
             if (!e)
             {
-                Diagnostics2.Error(StringTable.BuildError());
+                Log.Error(StringTable.BuildError());
                 return false;
             }
             return true;
@@ -527,7 +527,7 @@ namespace App.Screens
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
             ActivePanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -536,7 +536,7 @@ namespace App.Screens
             ActivePanel.SetOffset(0.0f, 0.0f);
             if (!BuildPhoneLandscapeControls(ActivePanel))
             {
-                Diagnostics2.Error(StringTable.ControlsError());
+                Log.Error(StringTable.ControlsError());
             }
             ActivePanel.SetOwner(this);
             return ActivePanel;
@@ -548,7 +548,7 @@ namespace App.Screens
             SideTertiaryButton = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool e = true;
@@ -595,7 +595,7 @@ namespace App.Screens
             }
             if (!e)
             {
-                Diagnostics2.Error(StringTable.BuildError());
+                Log.Error(StringTable.BuildError());
                 return false;
             }
             return true;
@@ -609,7 +609,7 @@ namespace App.Screens
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
             ActivePanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -618,7 +618,7 @@ namespace App.Screens
             ActivePanel.SetOffset(0.0f, 0.0f);
             if (!BuildTabletPortraitControls(ActivePanel))
             {
-                Diagnostics2.Error(StringTable.ControlsError());
+                Log.Error(StringTable.ControlsError());
             }
             ActivePanel.SetOwner(this);
             return ActivePanel;
@@ -635,7 +635,7 @@ namespace App.Screens
             SideTertiaryButton = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool e = true;
@@ -697,7 +697,7 @@ namespace App.Screens
             }
             if (!e)
             {
-                Diagnostics2.Error(StringTable.BuildError());
+                Log.Error(StringTable.BuildError());
                 return false;
             }
             return true;
@@ -711,7 +711,7 @@ namespace App.Screens
             ActivePanel = d.AddPanel(StringTable.PanelName(), ref e);
             if (ActivePanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelError());
+                Log.Error(StringTable.PanelError());
                 return null;
             }
             ActivePanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -720,7 +720,7 @@ namespace App.Screens
             ActivePanel.SetOffset(0.0f, 0.0f);
             if (!BuildTabletLandscapeControls(ActivePanel))
             {
-                Diagnostics2.Error(StringTable.ControlsError());
+                Log.Error(StringTable.ControlsError());
             }
             ActivePanel.SetOwner(this);
             return ActivePanel;
@@ -733,7 +733,7 @@ namespace App.Screens
             SideTertiaryButton = null;
             if (d == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool e = true;
@@ -794,7 +794,7 @@ namespace App.Screens
             }
             if (!e)
             {
-                Diagnostics2.Error(StringTable.BuildError());
+                Log.Error(StringTable.BuildError());
                 return false;
             }
             return true;

@@ -39,10 +39,10 @@ namespace App.Screens
         /// </summary>
         private void Initialize(bool timedRun)
         {
-            Diagnostics2.Setup(Logger, StringTable.LogName(), true);
+            Log.Setup(Logger, StringTable.LogName(), true);
             if (timedRun)
             {
-                Diagnostics2.Notice(StringTable.TimedRunStarted());
+                Log.Notice(StringTable.TimedRunStarted());
                 countdownStep = 0;
             }
             LogStartupInfo();
@@ -80,7 +80,7 @@ namespace App.Screens
             LanguageManager.CommitLanguage();
             if (LanguageManager.GetLanguageCount() <= 1)
             {
-                Diagnostics2.Error(StringTable.NoLanguagesFound());
+                Log.Error(StringTable.NoLanguagesFound());
             }
             return true;
         }
@@ -103,7 +103,7 @@ namespace App.Screens
             {
                 if (StringUtil.AreEqual(key, StringTable.DefaultKey()))
                     return StringTable.DefaultLabel();
-                Diagnostics2.Error(StringTable.UnknownLabelPrefix() + key + StringTable.Text174());
+                Log.Error(StringTable.UnknownLabelPrefix() + key + StringTable.Text174());
                 return null;
             });
             screens.CreateSession(true);
@@ -140,7 +140,7 @@ namespace App.Screens
 
             controller = new GameController(this, screens, StringTable.ControllerName(), 0);
             gui = controller.GetTable(false);
-            Diagnostics2.Assert(gui != null, StringTable.DialogExpected());
+            Log.Assert(gui != null, StringTable.DialogExpected());
             controller.EnterUserMenus();
             return SetupController();
         }
@@ -156,7 +156,7 @@ namespace App.Screens
             SoundManager.StartMusic(this);
             if (controller == null)
             {
-                Diagnostics2.Error(StringTable.CoreExpected());
+                Log.Error(StringTable.CoreExpected());
                 return false;
             }
             if (!controller.InitializeBoard())
@@ -177,7 +177,7 @@ namespace App.Screens
             {
                 ok = false;
             }
-            Diagnostics2.Assert(controller != null, StringTable.Text29());
+            Log.Assert(controller != null, StringTable.Text29());
             if (!controller.TryStartGame())
             {
                 ok = false;
@@ -214,7 +214,7 @@ namespace App.Screens
         protected override bool CanContinue()
         {
             bool ok = true;
-            Diagnostics2.Assert(controller != null, StringTable.Text29());
+            Log.Assert(controller != null, StringTable.Text29());
             if (!controller.StartSession())
             {
                 ok = false;
@@ -244,7 +244,7 @@ namespace App.Screens
         {
             if (controller == null)
             {
-                Diagnostics2.Error(StringTable.CoreExpected());
+                Log.Error(StringTable.CoreExpected());
                 return;
             }
             controller.OnPauseChanged(state);
@@ -293,7 +293,7 @@ namespace App.Screens
                     // frame.
                     if (DateTime.Now > countdownDeadline.Value)
                     {
-                        if (Diagnostics2.IsVerbose)
+                        if (Log.IsVerbose)
                         {
                             controller?.GetTable(true)?.ShowNotice(StringTable.TimedRunNotice());
                             countdownDeadline = DateTime.Now.AddSeconds(5d);
@@ -316,7 +316,7 @@ namespace App.Screens
                     {
                         countdownStep = countdownStep.Value + 1;
                         // Passes -1 when verbose and 100 otherwise.
-                        CursorTools.Navigate(this, Diagnostics2.IsVerbose ? -1 : 100, null);
+                        CursorTools.Navigate(this, Log.IsVerbose ? -1 : 100, null);
                     }
                     break;
             }
@@ -347,7 +347,7 @@ namespace App.Screens
             }
             if (controller == null)
             {
-                Diagnostics2.Error(StringTable.CoreExpected());
+                Log.Error(StringTable.CoreExpected());
                 return false;
             }
             return controller.HandleInputEvent(ref e);
@@ -357,7 +357,7 @@ namespace App.Screens
         {
             if (controller == null)
             {
-                Diagnostics2.Error(StringTable.CoreExpected());
+                Log.Error(StringTable.CoreExpected());
                 return;
             }
             controller.HandleAction(gesture);
@@ -388,24 +388,24 @@ namespace App.Screens
 
         private void LogStartupInfo()
         {
-            Diagnostics2.Info(StringTable.EditionLabel() + AppConstants.GetEdition() + StringTable.EditionSuffix());
-            Diagnostics2.Info(StringTable.ScaleLabel() + 7.84f.ToString() + StringTable.ScaleSeparator() + 7f.ToString() + StringTable.Text28());
-            Diagnostics2.Info(StringTable.ProfileLabel() + Toolkit.DeviceProfile.GetProfileName(false, false, false, false));
-            Diagnostics2.Info(StringTable.DeviceVersionLabel() + Toolkit.DeviceProfile.GetDeviceVersion());
+            Log.Info(StringTable.EditionLabel() + AppConstants.GetEdition() + StringTable.EditionSuffix());
+            Log.Info(StringTable.ScaleLabel() + 7.84f.ToString() + StringTable.ScaleSeparator() + 7f.ToString() + StringTable.Text28());
+            Log.Info(StringTable.ProfileLabel() + Toolkit.DeviceProfile.GetProfileName(false, false, false, false));
+            Log.Info(StringTable.DeviceVersionLabel() + Toolkit.DeviceProfile.GetDeviceVersion());
             // Device info calls are wrapped so a failure there is only logged and startup goes on.
             try
             {
                 if (!StringUtil.AreEqual(CrossDeviceInfo.Current.AppVersion, StringTable.UnknownVersion()))
                 {
-                    Diagnostics2.Info(StringTable.AppVersionLabel() + CrossDeviceInfo.Current.AppVersion + StringTable.Text27() + CrossDeviceInfo.Current.AppBuild + StringTable.Text28());
+                    Log.Info(StringTable.AppVersionLabel() + CrossDeviceInfo.Current.AppVersion + StringTable.Text27() + CrossDeviceInfo.Current.AppBuild + StringTable.Text28());
                 }
-                Diagnostics2.Info(StringTable.PlatformLabel() + CrossDeviceInfo.Current.Platform.ToString() + StringTable.Text27() + CrossDeviceInfo.Current.Idiom.ToString() + StringTable.OsVersionLabel() + CrossDeviceInfo.Current.Version + (CrossDeviceInfo.Current.IsDevice ? StringTable.Text29() : StringTable.EmulatorSuffix()));
+                Log.Info(StringTable.PlatformLabel() + CrossDeviceInfo.Current.Platform.ToString() + StringTable.Text27() + CrossDeviceInfo.Current.Idiom.ToString() + StringTable.OsVersionLabel() + CrossDeviceInfo.Current.Version + (CrossDeviceInfo.Current.IsDevice ? StringTable.Text29() : StringTable.EmulatorSuffix()));
             }
             catch (Exception ex)
             {
-                Diagnostics2.LogException(ex, StringTable.DeviceInfoFailed());
+                Log.LogException(ex, StringTable.DeviceInfoFailed());
             }
-            Diagnostics2.Notice(StringTable.StartupLogDone());
+            Log.Notice(StringTable.StartupLogDone());
         }
     }
 }

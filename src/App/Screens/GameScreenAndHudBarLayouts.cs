@@ -62,7 +62,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 	/// </summary>
 	public void Attach(App.Screens2.ScreenContext sol)
 	{
-		Core.Diagnostics2.Assert( sol != null && sol.GetSession() != null, Resources.StringTable.Text29() );
+		Core.Log.Assert( sol != null && sol.GetSession() != null, Resources.StringTable.Text29() );
 		
 		base.Attach( sol );
 
@@ -76,7 +76,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 	/// </summary>
 	public bool AttachAndRun(App.Screens2.ScreenContext sol, App.Toolkit.InputEvent szn)
 	{
-		Core.Diagnostics2.Assert( sol != null, Resources.StringTable.Text29() );
+		Core.Log.Assert( sol != null, Resources.StringTable.Text29() );
 
 		Attach( sol );
 
@@ -108,7 +108,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 	{
 		if( sys == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.GuiManagerMissingText() );
+			Core.Log.Error( Resources.StringTable.GuiManagerMissingText() );
 			
 			return false;
 		}
@@ -133,7 +133,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		if( sys == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.GuiManagerMissingText() );
+			Core.Log.Error( Resources.StringTable.GuiManagerMissingText() );
 			
 			return null;
 		}
@@ -150,7 +150,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 			if( nav2 == null )
 			{
-				Core.Diagnostics2.Error( Resources.StringTable.ViewFactoryMissingText() );
+				Core.Log.Error( Resources.StringTable.ViewFactoryMissingText() );
 
 				return null;
 			}
@@ -184,7 +184,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		else
 		{
 			// Returns before Root is set, so Root stays null after this failure.
-			Core.Diagnostics2.Error( Resources.StringTable.GetString6087() );
+			Core.Log.Error( Resources.StringTable.GetString6087() );
 
 			return null;
 		}
@@ -206,7 +206,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		if( root == null )
 		{
 			// A null root is reported with a null log entry and nothing else.
-			Core.Diagnostics2.Report( (Core.Diagnostics2.LogEntry)null );
+			Core.Log.Report( (Core.Log.LogEntry)null );
 			
 			return false;
 		}
@@ -275,7 +275,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		if( this.Panel == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.PanelCreateFailedText() );
 			
 			return null;
 		}
@@ -292,7 +292,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		// screen and returned.
 		if( this.BuildControls(this.Panel) == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.ControlsCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.ControlsCreateFailedText() );
 		}
 		
 		// Binding happens after the controls are added, so the screen is attached to a panel that
@@ -327,7 +327,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		if( root == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelMissingText() );
+			Core.Log.Error( Resources.StringTable.PanelMissingText() );
 
 			return false;
 		}
@@ -600,7 +600,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		// fields that did succeed keep their widgets.
 		if( bOk == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.WidgetsFailedText() );
+			Core.Log.Error( Resources.StringTable.WidgetsFailedText() );
 			
 			return false;
 		}
@@ -707,7 +707,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 	/// </summary>
 	public void Attach(App.Screens2.ScreenContext sol)
 	{
-		Core.Diagnostics2.Assert( sol != null && sol.GetSession() != null, Resources.StringTable.Text29() );
+		Core.Log.Assert( sol != null && sol.GetSession() != null, Resources.StringTable.Text29() );
 		
 		base.Attach( sol );
 
@@ -721,7 +721,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 	/// </summary>
 	public bool AttachAndRun(App.Screens2.ScreenContext sol, App.Toolkit.InputEvent szn)
 	{
-		Core.Diagnostics2.Assert( sol != null, Resources.StringTable.Text29() );
+		Core.Log.Assert( sol != null, Resources.StringTable.Text29() );
 
 		Attach( sol );
 
@@ -753,7 +753,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 	{
 		if( sys == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.GuiManagerMissingText() );
+			Core.Log.Error( Resources.StringTable.GuiManagerMissingText() );
 			
 			return false;
 		}
@@ -776,7 +776,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( sys == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.GuiManagerMissingText() );
+			Core.Log.Error( Resources.StringTable.GuiManagerMissingText() );
 			
 			return null;
 		}
@@ -794,7 +794,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 			if( nav2 == null )
 			{
-				Core.Diagnostics2.Error( Resources.StringTable.ViewFactoryMissingText() );
+				Core.Log.Error( Resources.StringTable.ViewFactoryMissingText() );
 
 				return null;
 			}
@@ -849,7 +849,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		else
 		{
 			// Returns before Root is set, so Root stays null after this failure.
-			Core.Diagnostics2.Error( Resources.StringTable.GetString6092() );
+			Core.Log.Error( Resources.StringTable.GetString6092() );
 
 			return null;
 		}
@@ -902,7 +902,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( this.Panel == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.PanelCreateFailedText() );
 			
 			return null;
 		}
@@ -918,7 +918,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		// A failed control build is logged, but the panel is still bound and returned.
 		if( this.BuildPortraitControls(this.Panel) == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.ControlsCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.ControlsCreateFailedText() );
 		}
 		
 		this.Panel.SetScreen( this );
@@ -939,7 +939,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( root == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelMissingText() );
+			Core.Log.Error( Resources.StringTable.PanelMissingText() );
 
 			return false;
 		}
@@ -1013,7 +1013,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( bOk == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.WidgetsFailedText() );
+			Core.Log.Error( Resources.StringTable.WidgetsFailedText() );
 			
 			return false;
 		}
@@ -1068,7 +1068,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( this.Panel == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.PanelCreateFailedText() );
 			
 			return null;
 		}
@@ -1083,7 +1083,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		if( this.BuildLandscapeControls(this.Panel) == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.ControlsCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.ControlsCreateFailedText() );
 		}
 		
 		this.Panel.SetScreen( this );
@@ -1100,7 +1100,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( root == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelMissingText() );
+			Core.Log.Error( Resources.StringTable.PanelMissingText() );
 
 			return false;
 		}
@@ -1172,7 +1172,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( bOk == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.WidgetsFailedText() );
+			Core.Log.Error( Resources.StringTable.WidgetsFailedText() );
 			
 			return false;
 		}
@@ -1220,7 +1220,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( this.Panel == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.PanelCreateFailedText() );
 			
 			return null;
 		}
@@ -1235,7 +1235,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		if( this.BuildTabletPortraitControls(this.Panel) == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.ControlsCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.ControlsCreateFailedText() );
 		}
 		
 		this.Panel.SetScreen( this );
@@ -1252,7 +1252,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( root == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelMissingText() );
+			Core.Log.Error( Resources.StringTable.PanelMissingText() );
 
 			return false;
 		}
@@ -1325,7 +1325,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( bOk == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.WidgetsFailedText() );
+			Core.Log.Error( Resources.StringTable.WidgetsFailedText() );
 			
 			return false;
 		}
@@ -1372,7 +1372,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( this.Panel == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.PanelCreateFailedText() );
 			
 			return null;
 		}
@@ -1387,7 +1387,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		if( this.BuildTabletLandscapeControls(this.Panel) == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.ControlsCreateFailedText() );
+			Core.Log.Error( Resources.StringTable.ControlsCreateFailedText() );
 		}
 		
 		this.Panel.SetScreen( this );
@@ -1404,7 +1404,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( root == null )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.PanelMissingText() );
+			Core.Log.Error( Resources.StringTable.PanelMissingText() );
 
 			return false;
 		}
@@ -1477,7 +1477,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		if( bOk == false )
 		{
-			Core.Diagnostics2.Error( Resources.StringTable.WidgetsFailedText() );
+			Core.Log.Error( Resources.StringTable.WidgetsFailedText() );
 			
 			return false;
 		}

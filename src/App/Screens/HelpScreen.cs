@@ -77,7 +77,7 @@ namespace App.Screens {
         /// host will throw here.
         /// </summary>
         public void Attach(ScreenContext context) {
-            Diagnostics2.Assert(context != null && context.GetHost() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetHost() != null, StringTable.Text29());
             // The base attach runs first so that the Host and Profile values set below are not
             // overwritten by it.
             base.Attach(context);
@@ -91,7 +91,7 @@ namespace App.Screens {
         /// delivers the event, and the dispatch sees this screen already bound to it.
         /// </summary>
         public bool HandleEvent(ScreenContext context, InputEvent inputEvent) {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             Attach(context);
             return context.Dispatch(inputEvent, this);
         }
@@ -121,7 +121,7 @@ namespace App.Screens {
         /// </summary>
         public override bool A(GuiManager manager) {
             if (manager == null) {
-                Diagnostics2.Error(StringTable.ManagerMissing());
+                Log.Error(StringTable.ManagerMissing());
                 return false;
             }
             // The manager's own factory is passed. CreateWorkspace falls back to the same factory
@@ -144,7 +144,7 @@ namespace App.Screens {
             // build.
             CurrentWorkspace = null;
             if (manager == null) {
-                Diagnostics2.Error(StringTable.ManagerMissing());
+                Log.Error(StringTable.ManagerMissing());
                 return null;
             }
 
@@ -156,7 +156,7 @@ namespace App.Screens {
             } else {
                 source = manager.GetViewFactory();
                 if (source == null) {
-                    Diagnostics2.Error(StringTable.FactoryMissing());
+                    Log.Error(StringTable.FactoryMissing());
                     return null;
                 }
             }
@@ -209,7 +209,7 @@ namespace App.Screens {
                     handled = true;
                 }
             } else {
-                Diagnostics2.Error(StringTable.WorkspaceFailed());
+                Log.Error(StringTable.WorkspaceFailed());
                 return null;
             }
 
@@ -229,7 +229,7 @@ namespace App.Screens {
             if (panel == null) {
                 // A null entry is logged here rather than an error message. This differs from the
                 // Layout methods, which log PanelMissing for the same case.
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
 
@@ -316,7 +316,7 @@ namespace App.Screens {
             // is not reused afterwards.
             CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
             if (CurrentPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailed());
+                Log.Error(StringTable.PanelFailed());
                 return null;
             }
 
@@ -330,7 +330,7 @@ namespace App.Screens {
             // A layout failure is logged but does not stop the build. The panel is still owned and
             // returned with whatever controls were created.
             if (!LayoutDesktop(CurrentPanel)) {
-                Diagnostics2.Error(StringTable.LayoutFailed());
+                Log.Error(StringTable.LayoutFailed());
             }
 
             // Ownership is set only after the controls exist, and only for a panel that AddPanel
@@ -357,7 +357,7 @@ namespace App.Screens {
             OptionButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -458,7 +458,7 @@ namespace App.Screens {
             // A single error is logged for any number of failed controls. Controls that were
             // created stay on the panel and in their fields.
             if (!ok) {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -498,7 +498,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
             if (CurrentPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailed());
+                Log.Error(StringTable.PanelFailed());
                 return null;
             }
 
@@ -510,7 +510,7 @@ namespace App.Screens {
             // As on desktop, a layout failure is only logged. The panel is still owned and
             // returned.
             if (!LayoutPhonePortrait(CurrentPanel)) {
-                Diagnostics2.Error(StringTable.LayoutFailed());
+                Log.Error(StringTable.LayoutFailed());
             }
 
             CurrentPanel.SetOwner(this);
@@ -531,7 +531,7 @@ namespace App.Screens {
             OptionButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -639,7 +639,7 @@ namespace App.Screens {
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -679,7 +679,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
             if (CurrentPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailed());
+                Log.Error(StringTable.PanelFailed());
                 return null;
             }
 
@@ -690,7 +690,7 @@ namespace App.Screens {
 
             // A layout failure is only logged. The panel is still owned and returned.
             if (!LayoutPhoneLandscape(CurrentPanel)) {
-                Diagnostics2.Error(StringTable.LayoutFailed());
+                Log.Error(StringTable.LayoutFailed());
             }
 
             CurrentPanel.SetOwner(this);
@@ -711,7 +711,7 @@ namespace App.Screens {
             OptionButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -812,7 +812,7 @@ namespace App.Screens {
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -852,7 +852,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
             if (CurrentPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailed());
+                Log.Error(StringTable.PanelFailed());
                 return null;
             }
 
@@ -863,7 +863,7 @@ namespace App.Screens {
 
             // A layout failure is only logged. The panel is still owned and returned.
             if (!LayoutTabletPortrait(CurrentPanel)) {
-                Diagnostics2.Error(StringTable.LayoutFailed());
+                Log.Error(StringTable.LayoutFailed());
             }
 
             CurrentPanel.SetOwner(this);
@@ -884,7 +884,7 @@ namespace App.Screens {
             OptionButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -989,7 +989,7 @@ namespace App.Screens {
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -1029,7 +1029,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
             if (CurrentPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailed());
+                Log.Error(StringTable.PanelFailed());
                 return null;
             }
 
@@ -1040,7 +1040,7 @@ namespace App.Screens {
 
             // A layout failure is only logged. The panel is still owned and returned.
             if (!LayoutTabletLandscape(CurrentPanel)) {
-                Diagnostics2.Error(StringTable.LayoutFailed());
+                Log.Error(StringTable.LayoutFailed());
             }
 
             CurrentPanel.SetOwner(this);
@@ -1061,7 +1061,7 @@ namespace App.Screens {
             OptionButton = null;
 
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -1161,7 +1161,7 @@ namespace App.Screens {
             }
 
             if (!ok) {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 

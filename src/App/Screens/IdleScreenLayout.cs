@@ -94,7 +94,7 @@ namespace App.Screens
         {
             // Manager is read from the context right after this check. If the assert does not stop
             // execution, a null context or manager throws on the lines below.
-            Diagnostics2.Assert(
+            Log.Assert(
                 context != null &&
                 context.GetManager() != null, StringTable.Text29()
                 );
@@ -111,7 +111,7 @@ namespace App.Screens
         /// <param name="request">请求</param>
         public bool AttachWithRequest(ScreenContext context, InputEvent request)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             this.AttachSource(context);
             // The screen is attached to the context before the request, so Screen and Manager are
             // already set when the context handles it.
@@ -139,7 +139,7 @@ namespace App.Screens
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
                 return false;
             }
 
@@ -165,7 +165,7 @@ namespace App.Screens
 
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
                 return null;
             }
 
@@ -179,7 +179,7 @@ namespace App.Screens
                 view_factory = manager.GetViewFactory();
                 if (view_factory == null)
                 {
-                    Diagnostics2.Error(StringTable.ViewFactoryMissing());
+                    Log.Error(StringTable.ViewFactoryMissing());
                     return null;
                 }
             }
@@ -187,7 +187,7 @@ namespace App.Screens
             Workspace workspace = view_factory.CreateWorkspace(StringTable.WorkspaceName());
             if (workspace == null)
             {
-                Diagnostics2.Error(StringTable.WorkspaceFailed());
+                Log.Error(StringTable.WorkspaceFailed());
                 return null;
             }
 
@@ -267,7 +267,7 @@ namespace App.Screens
             // returns false, and CreatePage then logs PageBindFailed.
             if (panel == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
 
@@ -377,7 +377,7 @@ namespace App.Screens
             PageView = workspace.AddPanel(StringTable.PageName(), ref options);
             if (PageView == null)
             {
-                Diagnostics2.Error(StringTable.PageFailed());
+                Log.Error(StringTable.PageFailed());
                 return null;
             }
 
@@ -389,7 +389,7 @@ namespace App.Screens
             // 绑定控件
             if (!this.ApplyLayout(layout, PageView))
             {
-                Diagnostics2.Error(StringTable.PageBindFailed());
+                Log.Error(StringTable.PageBindFailed());
             }
 
             // Done after the controls are added, so the page is tied to the screen only once the
@@ -578,7 +578,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -598,7 +598,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -617,7 +617,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -635,7 +635,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -654,7 +654,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -669,7 +669,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -688,7 +688,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -702,7 +702,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 
@@ -721,7 +721,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
 
@@ -735,7 +735,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
                 return false;
             }
 

@@ -81,7 +81,7 @@ namespace App.Screens
 		/// </summary>
 		public void BindHost(ScreenContext context)
 		{
-			Diagnostics2.Assert(context != null && context.GetHost() != null, StringTable.Text29());
+			Log.Assert(context != null && context.GetHost() != null, StringTable.Text29());
 			base.BindHost(context);
 			Host = context.GetHost();
 			CurrentScreen = Host.Profile;
@@ -93,7 +93,7 @@ namespace App.Screens
 		/// </summary>
 		public bool ShowIn(ScreenContext context, InputEvent inputEvent)
 		{
-			Diagnostics2.Assert(context != null, StringTable.Text29());
+			Log.Assert(context != null, StringTable.Text29());
 			BindHost(context);
 			return context.Show(inputEvent, this);
 		}
@@ -157,7 +157,7 @@ namespace App.Screens
 		{
 			if (manager == null)
 			{
-                Diagnostics2.Error(StringTable.MissingManager());
+                Log.Error(StringTable.MissingManager());
 				return false;
 			}
 			if (CreateLayoutView(manager, manager.GetViewFactory()) == null)
@@ -179,7 +179,7 @@ namespace App.Screens
             LayoutView = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.MissingManager());
+                Log.Error(StringTable.MissingManager());
                 return null;
             }
 			// A factory passed in by the caller takes priority. The manager's factory is only the
@@ -194,7 +194,7 @@ namespace App.Screens
                 source = manager.GetViewFactory();
                 if (source == null)
                 {
-                    Diagnostics2.Error(StringTable.MissingFactory());
+                    Log.Error(StringTable.MissingFactory());
                     return null;
                 }
             }
@@ -241,7 +241,7 @@ namespace App.Screens
 			}
 			else
 			{
-				Diagnostics2.Error(StringTable.MissingLayoutView());
+				Log.Error(StringTable.MissingLayoutView());
 				return null;
 			}
             // Assigned even when the panel builder returned null. A non-null result means the view
@@ -258,7 +258,7 @@ namespace App.Screens
             // The only path that returns false. It logs an empty entry rather than a message.
             if (panel == null)
             {
-                Diagnostics2.Write((Diagnostics2.LogEntry)null);
+                Log.Write((Log.LogEntry)null);
                 return false;
             }
             // Rebuilds only the controls, on a panel that already exists. The panel's position and
@@ -343,7 +343,7 @@ namespace App.Screens
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.MissingMainPanel());
+                Log.Error(StringTable.MissingMainPanel());
                 return null;
             }
             // Alpha 0.7 matches the text alpha used by most controls. The title is the exception
@@ -356,7 +356,7 @@ namespace App.Screens
             // can receive a panel with some widget fields null.
             if (!BuildDesktopControls(MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
             }
             // Attached after the controls exist, so the screen never sees a half-populated panel
             // when it is first linked.
@@ -382,7 +382,7 @@ namespace App.Screens
             BackButton = null;
             if (panel == null)
 			{
-			    Diagnostics2.Error(StringTable.MissingPanel());
+			    Log.Error(StringTable.MissingPanel());
 				return false;
 			}
 			// Each widget is attempted even after an earlier one fails. The flag only decides the
@@ -536,7 +536,7 @@ namespace App.Screens
 			// assigned and on the panel.
 			if (!complete)
 			{
-			    Diagnostics2.Error(StringTable.ControlsIncomplete());
+			    Log.Error(StringTable.ControlsIncomplete());
 				return false;
 			}
 			return true;
@@ -579,7 +579,7 @@ namespace App.Screens
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.MissingMainPanel());
+                Log.Error(StringTable.MissingMainPanel());
                 return null;
             }
             MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -590,7 +590,7 @@ namespace App.Screens
             // desktop layout.
             if (!BuildPhonePortraitControls(MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
             }
             MainPanel.AttachScreen(this);
             return MainPanel;
@@ -614,7 +614,7 @@ namespace App.Screens
             BackButton = null;
             if (panel == null)
 			{
-			    Diagnostics2.Error(StringTable.MissingPanel());
+			    Log.Error(StringTable.MissingPanel());
 				return false;
 			}
 			bool complete = true;
@@ -760,7 +760,7 @@ namespace App.Screens
 			}
 			if (!complete)
 			{
-			    Diagnostics2.Error(StringTable.ControlsIncomplete());
+			    Log.Error(StringTable.ControlsIncomplete());
 				return false;
 			}
 			return true;
@@ -801,7 +801,7 @@ namespace App.Screens
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.MissingMainPanel());
+                Log.Error(StringTable.MissingMainPanel());
                 return null;
             }
             MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -810,7 +810,7 @@ namespace App.Screens
             MainPanel.SetOffset(0f, 0f);
             if (!BuildPhoneLandscapeControls(MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
             }
             MainPanel.AttachScreen(this);
             return MainPanel;
@@ -834,7 +834,7 @@ namespace App.Screens
             BackButton = null;
             if (panel == null)
 			{
-			    Diagnostics2.Error(StringTable.MissingPanel());
+			    Log.Error(StringTable.MissingPanel());
 				return false;
 			}
 			bool complete = true;
@@ -977,7 +977,7 @@ namespace App.Screens
 			}
 			if (!complete)
 			{
-			    Diagnostics2.Error(StringTable.ControlsIncomplete());
+			    Log.Error(StringTable.ControlsIncomplete());
 				return false;
 			}
 			return true;
@@ -1017,7 +1017,7 @@ namespace App.Screens
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.MissingMainPanel());
+                Log.Error(StringTable.MissingMainPanel());
                 return null;
             }
             MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1026,7 +1026,7 @@ namespace App.Screens
             MainPanel.SetOffset(0f, 0f);
             if (!BuildTabletPortraitControls(MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
             }
             MainPanel.AttachScreen(this);
             return MainPanel;
@@ -1049,7 +1049,7 @@ namespace App.Screens
             BackButton = null;
             if (panel == null)
 			{
-			    Diagnostics2.Error(StringTable.MissingPanel());
+			    Log.Error(StringTable.MissingPanel());
 				return false;
 			}
 			bool complete = true;
@@ -1197,7 +1197,7 @@ namespace App.Screens
 			}
 			if (!complete)
 			{
-			    Diagnostics2.Error(StringTable.ControlsIncomplete());
+			    Log.Error(StringTable.ControlsIncomplete());
 				return false;
 			}
 			return true;
@@ -1237,7 +1237,7 @@ namespace App.Screens
             MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.MissingMainPanel());
+                Log.Error(StringTable.MissingMainPanel());
                 return null;
             }
             MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1246,7 +1246,7 @@ namespace App.Screens
             MainPanel.SetOffset(0f, 0f);
             if (!BuildTabletLandscapeControls(MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailed());
+                Log.Error(StringTable.ControlsFailed());
             }
             MainPanel.AttachScreen(this);
             return MainPanel;
@@ -1270,7 +1270,7 @@ namespace App.Screens
             BackButton = null;
             if (panel == null)
 			{
-			    Diagnostics2.Error(StringTable.MissingPanel());
+			    Log.Error(StringTable.MissingPanel());
 				return false;
 			}
 			bool complete = true;
@@ -1415,7 +1415,7 @@ namespace App.Screens
 			}
 			if (!complete)
 			{
-			    Diagnostics2.Error(StringTable.ControlsIncomplete());
+			    Log.Error(StringTable.ControlsIncomplete());
 				return false;
 			}
 			return true;

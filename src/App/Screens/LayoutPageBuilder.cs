@@ -123,7 +123,7 @@ namespace App.Screens
         /// </summary>
         public void ApplySource(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetDisplay() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetDisplay() != null, StringTable.Text29());
             base.ApplySource(context);
             this.Display = context.GetDisplay();
             LayoutInfo = this.Display.Profile;
@@ -135,7 +135,7 @@ namespace App.Screens
         /// </summary>
         public bool Attach(ScreenContext context, InputEvent input)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             this.ApplySource(context);
             return context.AttachScreen(input, this);
         }
@@ -158,7 +158,7 @@ namespace App.Screens
         {
             if (manager == null) 
             {
-                Diagnostics2.Error(StringTable.NoManagerMessage()); 
+                Log.Error(StringTable.NoManagerMessage()); 
                 return false;
             }
             if (this.LoadLayout(manager, manager.GetViewFactory()) == null) return false;
@@ -178,7 +178,7 @@ namespace App.Screens
             this.Host = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NoManagerMessage()); 
+                Log.Error(StringTable.NoManagerMessage()); 
                 return null;
             }
             ViewFactory viewFactory;
@@ -188,7 +188,7 @@ namespace App.Screens
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null) 
                 {
-                    Diagnostics2.Error(StringTable.NoFactoryMessage()); 
+                    Log.Error(StringTable.NoFactoryMessage()); 
                     return null;
                 }
             }
@@ -237,7 +237,7 @@ namespace App.Screens
             }
             else 
             {
-                Diagnostics2.Error(StringTable.GetString6097()); 
+                Log.Error(StringTable.GetString6097()); 
                 return null;
             }
             this.Host = workspace;
@@ -254,7 +254,7 @@ namespace App.Screens
             // A null panel is the only case that returns false.
             if (panel == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool handled = false;
@@ -305,12 +305,12 @@ namespace App.Screens
             Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 0f, BIy = 640f, BIZ = 480f, BIz = Panel.PageMode.Normal, BiA = false, Bia = false, BiB = false, BiC = StringTable.PlainStyle(), BiF = null, BiG = null, Bic = StringTable.PlainStyle(), BiD = StringTable.LargeFont(), Bib = null, Bie = null, Bif = null, Big = null, BiH = null, Bih = null };
             workspace.SetLayout(DeviceProfile.Layout.Desktop);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
-            if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
+            if (this.Page == null) { Log.Error(StringTable.PageFailedMessage()); return null; }
             this.Page.SetColour(1f, 1f, 1f, 1f);
             this.Page.SetScale(1f, 1f);
             this.Page.SetAlign(TextBlock.HorizontalAlign.Left);
             this.Page.SetOffset(0f, 0f);
-            if (this.BuildDesktopWidgets(this.Page) == false) Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+            if (this.BuildDesktopWidgets(this.Page) == false) Log.Error(StringTable.WidgetsFailedMessage());
             // The owner is set after the widgets are built, and only when the panel itself exists.
             // This happens even when some widgets failed.
             this.Page.SetOwner(this);
@@ -360,7 +360,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NoPanelMessage()); 
+                Log.Error(StringTable.NoPanelMessage()); 
                 return false;
             }
 
@@ -653,7 +653,7 @@ namespace App.Screens
 
             // A single error is logged for all failures together. The caller logs its own message
             // again when this returns false.
-            if (ok == false) { Diagnostics2.Error(StringTable.WidgetFailedMessage()); return false; }
+            if (ok == false) { Log.Error(StringTable.WidgetFailedMessage()); return false; }
             return true;
         }
 
@@ -668,12 +668,12 @@ namespace App.Screens
             Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 50f, BIy = 640f, BIZ = 430f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
-            if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
+            if (this.Page == null) { Log.Error(StringTable.PageFailedMessage()); return null; }
             this.Page.SetColour(1f, 1f, 1f, 0.8f);
             this.Page.SetScale(1f, 1f);
             this.Page.SetAlign(TextBlock.HorizontalAlign.Center);
             this.Page.SetOffset(0f, 0f);
-            if (this.BuildPhonePortraitWidgets(this.Page) == false) Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+            if (this.BuildPhonePortraitWidgets(this.Page) == false) Log.Error(StringTable.WidgetsFailedMessage());
             this.Page.SetOwner(this);
             return this.Page;
         }
@@ -721,7 +721,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NoPanelMessage()); 
+                Log.Error(StringTable.NoPanelMessage()); 
                 return false;
             }
 
@@ -1035,7 +1035,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            if (ok == false) { Diagnostics2.Error(StringTable.WidgetFailedMessage()); return false; }
+            if (ok == false) { Log.Error(StringTable.WidgetFailedMessage()); return false; }
             return true;
         }
 
@@ -1049,12 +1049,12 @@ namespace App.Screens
             Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 55f, BIy = 640f, BIZ = 425f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
-            if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
+            if (this.Page == null) { Log.Error(StringTable.PageFailedMessage()); return null; }
             this.Page.SetColour(1f, 1f, 1f, 0.8f);
             this.Page.SetScale(1f, 1f);
             this.Page.SetAlign(TextBlock.HorizontalAlign.Center);
             this.Page.SetOffset(0f, 0f);
-            if (this.BuildPhoneLandscapeWidgets(this.Page) == false) Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+            if (this.BuildPhoneLandscapeWidgets(this.Page) == false) Log.Error(StringTable.WidgetsFailedMessage());
             this.Page.SetOwner(this);
             return this.Page;
         }
@@ -1101,7 +1101,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NoPanelMessage()); 
+                Log.Error(StringTable.NoPanelMessage()); 
                 return false;
             }
 
@@ -1402,7 +1402,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            if (ok == false) { Diagnostics2.Error(StringTable.WidgetFailedMessage()); return false; }
+            if (ok == false) { Log.Error(StringTable.WidgetFailedMessage()); return false; }
             return true;
         }
 
@@ -1416,12 +1416,12 @@ namespace App.Screens
             Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 35f, BIy = 640f, BIZ = 445f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
-            if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
+            if (this.Page == null) { Log.Error(StringTable.PageFailedMessage()); return null; }
             this.Page.SetColour(1f, 1f, 1f, 0.8f);
             this.Page.SetScale(1f, 1f);
             this.Page.SetAlign(TextBlock.HorizontalAlign.Center);
             this.Page.SetOffset(0f, 0f);
-            if (this.BuildTabletPortraitWidgets(this.Page) == false) Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+            if (this.BuildTabletPortraitWidgets(this.Page) == false) Log.Error(StringTable.WidgetsFailedMessage());
             this.Page.SetOwner(this);
             return this.Page;
         }
@@ -1468,7 +1468,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NoPanelMessage()); 
+                Log.Error(StringTable.NoPanelMessage()); 
                 return false;
             }
 
@@ -1773,7 +1773,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            if (ok == false) { Diagnostics2.Error(StringTable.WidgetFailedMessage()); return false; }
+            if (ok == false) { Log.Error(StringTable.WidgetFailedMessage()); return false; }
             return true;
         }
 
@@ -1787,12 +1787,12 @@ namespace App.Screens
             Panel.PageOptions options = new Panel.PageOptions { BIX = Panel.PageKind.Standard, BIx = 0f, BIY = 40f, BIy = 640f, BIZ = 440f, BIz = Panel.PageMode.Normal, BiA = true, Bia = true, BiB = true, BiC = StringTable.ButtonStyle(), BiF = StringTable.ButtonStyle(), BiG = StringTable.ButtonStyle(), Bic = StringTable.ButtonStyle(), BiD = StringTable.DefaultFont(), Bib = StringTable.GetString6143(), Bie = StringTable.ScrollStyle(), Bif = StringTable.GetString6060(), Big = StringTable.GetString6144(), BiH = StringTable.ReturnId(), Bih = StringTable.GetString6064() };
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.Page = workspace.AddPanel(StringTable.PageId(), ref options);
-            if (this.Page == null) { Diagnostics2.Error(StringTable.PageFailedMessage()); return null; }
+            if (this.Page == null) { Log.Error(StringTable.PageFailedMessage()); return null; }
             this.Page.SetColour(1f, 1f, 1f, 0.8f);
             this.Page.SetScale(1f, 1f);
             this.Page.SetAlign(TextBlock.HorizontalAlign.Center);
             this.Page.SetOffset(0f, 0f);
-            if (this.BuildTabletLandscapeWidgets(this.Page) == false) Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+            if (this.BuildTabletLandscapeWidgets(this.Page) == false) Log.Error(StringTable.WidgetsFailedMessage());
             this.Page.SetOwner(this);
             return this.Page;
         }
@@ -1839,7 +1839,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NoPanelMessage()); 
+                Log.Error(StringTable.NoPanelMessage()); 
                 return false;
             }
 
@@ -2145,7 +2145,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            if (ok == false) { Diagnostics2.Error(StringTable.WidgetFailedMessage()); return false; }
+            if (ok == false) { Log.Error(StringTable.WidgetFailedMessage()); return false; }
             return true;
         }
 

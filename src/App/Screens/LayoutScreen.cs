@@ -120,7 +120,7 @@ namespace App.Screens
 		{
 			// Both the context and its C() result must be non-null, because xA.vP is read right
 			// after without another check.
-			Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+			Log.B(d != null && d.C() != null, StringTable.Text29());
 
 			// The base is bound first and xA is replaced afterwards, so DeviceProfile always comes
 			// from the context just given.
@@ -156,7 +156,7 @@ namespace App.Screens
 		{
 			// DispatchInput re-binds on every call, so DeviceProfile follows the context of the
 			// latest input rather than the one from construction.
-			Diagnostics2.B(d != null, StringTable.Text29());
+			Log.B(d != null, StringTable.Text29());
 
 			this.BindHost(d);
 			// Returns the context's own result unchanged; this screen adds no handling of its own.
@@ -268,7 +268,7 @@ namespace App.Screens
 		{
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return false;
 			}
 
@@ -314,7 +314,7 @@ namespace App.Screens
 			// Check argument validity
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return null;
 			}
 
@@ -332,7 +332,7 @@ namespace App.Screens
 
 				if (f == null)
 				{
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 					return null;
 				}
 			}
@@ -402,7 +402,7 @@ namespace App.Screens
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.awY());
+				Log.e(StringTable.awY());
 				return null;
 			}
 
@@ -443,7 +443,7 @@ namespace App.Screens
 			{
 				// A null panel is logged with an empty entry and reported as false. No controls
 				// are touched in that case.
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 				return false;
 			}
 
@@ -565,7 +565,7 @@ namespace App.Screens
 			// handler is attached.
 			if (PageView == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -578,7 +578,7 @@ namespace App.Screens
 			// Add controls
 			if (this.BuildDesktopControls(PageView) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			// The screen is attached only after the controls are added.
@@ -617,7 +617,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -706,7 +706,7 @@ namespace App.Screens
 			// Check result of assignment
 			if (e == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -770,7 +770,7 @@ namespace App.Screens
 
 			if (PageView == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -783,7 +783,7 @@ namespace App.Screens
 			// Add controls
 			if (this.BuildPhonePortraitControls(PageView) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			PageView.A(this);
@@ -821,7 +821,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -908,7 +908,7 @@ namespace App.Screens
 			// Check result of assignment
 			if (e == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -971,7 +971,7 @@ namespace App.Screens
 
 			if (PageView == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -984,7 +984,7 @@ namespace App.Screens
 			// Add controls
 			if (this.BuildPhoneLandscapeControls(PageView) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			PageView.A(this);
@@ -1022,7 +1022,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -1103,7 +1103,7 @@ namespace App.Screens
 			// Check result of assignment
 			if (e == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -1166,7 +1166,7 @@ namespace App.Screens
 
 			if (PageView == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -1179,7 +1179,7 @@ namespace App.Screens
 			// Add controls
 			if (this.BuildTabletPortraitControls(PageView) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			PageView.A(this);
@@ -1217,7 +1217,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -1303,7 +1303,7 @@ namespace App.Screens
 			// Check result of assignment
 			if (e == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -1366,7 +1366,7 @@ namespace App.Screens
 
 			if (PageView == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -1379,7 +1379,7 @@ namespace App.Screens
 			// Add controls
 			if (this.BuildTabletLandscapeControls(PageView) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			PageView.A(this);
@@ -1417,7 +1417,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -1504,7 +1504,7 @@ namespace App.Screens
 			// Check result of assignment
 			if (e == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 

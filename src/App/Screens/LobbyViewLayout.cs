@@ -77,7 +77,7 @@ namespace App.Screens
 		/// </summary>
 		public void BindContext(ScreenContext d)
 		{
-			Diagnostics2.Assert(d != null && d.GetHost() != null, StringTable.Text29());
+			Log.Assert(d != null && d.GetHost() != null, StringTable.Text29());
 
 			base.BindContext(d);
 
@@ -92,7 +92,7 @@ namespace App.Screens
 		/// </summary>
 		public bool BindWithHandler(ScreenContext d, InputEvent e)
 		{
-			Diagnostics2.Assert(d != null, StringTable.Text29());
+			Log.Assert(d != null, StringTable.Text29());
 			
 			this.BindContext(d);
 
@@ -123,7 +123,7 @@ namespace App.Screens
 		{
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoManager());
+				Log.Error(StringTable.ErrorNoManager());
 				return false;
 			}
 
@@ -145,7 +145,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoManager());
+				Log.Error(StringTable.ErrorNoManager());
 				return null;
 			}
 
@@ -162,7 +162,7 @@ namespace App.Screens
 
 				if (f == null)
 				{
-					Diagnostics2.Error(StringTable.ErrorNoViewFactory());
+					Log.Error(StringTable.ErrorNoViewFactory());
 					return null;
 				}
 			}
@@ -231,7 +231,7 @@ namespace App.Screens
 			}
 			else
 			{
-				Diagnostics2.Error(StringTable.ErrorNoWorkspace());
+				Log.Error(StringTable.ErrorNoWorkspace());
 				return null;
 			}
 
@@ -250,7 +250,7 @@ namespace App.Screens
 		{
 			if(e == null)	
 			{
-				Diagnostics2.Log((Diagnostics2.LogEntry)null);
+				Log.Info((Log.LogEntry)null);
 				return false;
 			}
 
@@ -346,7 +346,7 @@ namespace App.Screens
 
 			if (MainPanel == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoPanel());
+				Log.Error(StringTable.ErrorNoPanel());
 				return null;
 			}
 
@@ -359,7 +359,7 @@ namespace App.Screens
 			// and the panel is still returned.
 			if (this.BuildDesktopControls(MainPanel) == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorControlsFailed());
+				Log.Error(StringTable.ErrorControlsFailed());
 			}
 
 			// Ownership is set after the controls exist, and it is also set when the controls
@@ -391,7 +391,7 @@ namespace App.Screens
 			
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoParent());
+				Log.Error(StringTable.ErrorNoParent());
 				return false;
 			}
 			
@@ -598,7 +598,7 @@ namespace App.Screens
 
 			if (_LayoutLoopSucceeded == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorLayoutFailed());
+				Log.Error(StringTable.ErrorLayoutFailed());
 				return false;
 			}
 
@@ -642,7 +642,7 @@ namespace App.Screens
 
 			if (MainPanel == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoPanel());
+				Log.Error(StringTable.ErrorNoPanel());
 				return null;
 			}
 
@@ -653,7 +653,7 @@ namespace App.Screens
 
 			if (this.BuildPhonePortraitControls(MainPanel) == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorControlsFailed());
+				Log.Error(StringTable.ErrorControlsFailed());
 			}
 
 			MainPanel.SetOwner(this);
@@ -683,7 +683,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoParent());
+				Log.Error(StringTable.ErrorNoParent());
 				return false;
 			}
 
@@ -883,7 +883,7 @@ namespace App.Screens
 
 			if (_LayoutLoopSucceeded == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorLayoutFailed());
+				Log.Error(StringTable.ErrorLayoutFailed());
 				return false;
 			}
 
@@ -926,7 +926,7 @@ namespace App.Screens
 
 			if (MainPanel == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoPanel());
+				Log.Error(StringTable.ErrorNoPanel());
 				return null;
 			}
 
@@ -937,7 +937,7 @@ namespace App.Screens
 
 			if (this.BuildPhoneLandscapeControls(MainPanel) == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorControlsFailed());
+				Log.Error(StringTable.ErrorControlsFailed());
 			}
 
 			MainPanel.SetOwner(this);
@@ -966,7 +966,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoParent());
+				Log.Error(StringTable.ErrorNoParent());
 				return false;
 			}
 
@@ -1162,7 +1162,7 @@ namespace App.Screens
 
 			if (_LayoutLoopSucceeded == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorLayoutFailed());
+				Log.Error(StringTable.ErrorLayoutFailed());
 				return false;
 			}
 
@@ -1205,7 +1205,7 @@ namespace App.Screens
 
 			if (MainPanel == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoPanel());
+				Log.Error(StringTable.ErrorNoPanel());
 				return null;
 			}
 
@@ -1216,7 +1216,7 @@ namespace App.Screens
 
 			if (this.BuildTabletPortraitControls(MainPanel) == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorControlsFailed());
+				Log.Error(StringTable.ErrorControlsFailed());
 			}
 
 			MainPanel.SetOwner(this);
@@ -1245,7 +1245,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoParent());
+				Log.Error(StringTable.ErrorNoParent());
 				return false;
 			}
 
@@ -1451,7 +1451,7 @@ namespace App.Screens
 
 			if (_LayoutLoopSucceeded == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorLayoutFailed());
+				Log.Error(StringTable.ErrorLayoutFailed());
 				return false;
 			}
 
@@ -1494,7 +1494,7 @@ namespace App.Screens
 
 			if (MainPanel == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoPanel());
+				Log.Error(StringTable.ErrorNoPanel());
 				return null;
 			}
 
@@ -1505,7 +1505,7 @@ namespace App.Screens
 
 			if (this.BuildTabletLandscapeControls(MainPanel) == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorControlsFailed());
+				Log.Error(StringTable.ErrorControlsFailed());
 			}
 
 			MainPanel.SetOwner(this);
@@ -1533,7 +1533,7 @@ namespace App.Screens
 
 			if (d == null)
 			{
-				Diagnostics2.Error(StringTable.ErrorNoParent());
+				Log.Error(StringTable.ErrorNoParent());
 				return false;
 			}
 
@@ -1730,7 +1730,7 @@ namespace App.Screens
 
 			if (_LayoutLoopSucceeded == false)
 			{
-				Diagnostics2.Error(StringTable.ErrorLayoutFailed());
+				Log.Error(StringTable.ErrorLayoutFailed());
 				return false;
 			}
 

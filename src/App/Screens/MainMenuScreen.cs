@@ -55,7 +55,7 @@ public void Bind(ScreenContext d)
 {
   // Both the context and its C() value must be non-null, since xA and Host are read from it right
   // after.
-  Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+  Log.B(d != null && d.C() != null, StringTable.Text29());
   base.Bind(d);
   xA = d.C();
   Host = xA.vP;
@@ -63,7 +63,7 @@ public void Bind(ScreenContext d)
 
 public bool TryBind(ScreenContext d, InputEvent e)
 {
-  Diagnostics2.B(d != null, StringTable.Text29());
+  Log.B(d != null, StringTable.Text29());
   // The screen is bound before the event is handed on, so the handler sees the new context.
   this.Bind(d);
   return d.A(e, this);
@@ -90,7 +90,7 @@ public override bool A(GuiManager d)
 {
   if (d == null)
   {
-    Diagnostics2.e(StringTable.gP());
+    Log.e(StringTable.gP());
     return false;
   }
 
@@ -110,7 +110,7 @@ public Workspace CreateWindow(GuiManager d, ViewFactory e)
   Window = null;
   if (d == null)
   {
-    Diagnostics2.e(StringTable.gP());
+    Log.e(StringTable.gP());
     return null;
   }
 
@@ -124,7 +124,7 @@ public Workspace CreateWindow(GuiManager d, ViewFactory e)
     f = d.l();
     if (f == null)
     {
-      Diagnostics2.e(StringTable.aRr());
+      Log.e(StringTable.aRr());
       return null;
     }
   }
@@ -157,7 +157,7 @@ public Workspace CreateWindow(GuiManager d, ViewFactory e)
   }
   else
   {
-    Diagnostics2.e(StringTable.BEd());
+    Log.e(StringTable.BEd());
     return null;
   }
 
@@ -169,7 +169,7 @@ public bool ApplyLayout(DeviceProfile.Layout d, Panel e)
 {
   if (e == null)
   {
-    Diagnostics2.b((Diagnostics2.LogEntry)null);
+    Log.b((Log.LogEntry)null);
     return false;
   }
 
@@ -203,7 +203,7 @@ public Panel CreatePage(Workspace d)
   Page = d.AddPanel(StringTable.aRt(), ref e);
   if (Page == null)
   {
-    Diagnostics2.e(StringTable.aRU());
+    Log.e(StringTable.aRU());
     return null;
   }
 
@@ -215,7 +215,7 @@ public Panel CreatePage(Workspace d)
   // controls missing.
   if (!this.CreateButtons(Page))
   {
-    Diagnostics2.e(StringTable.aRu());
+    Log.e(StringTable.aRu());
   }
 
   Page.A(this);
@@ -235,7 +235,7 @@ public bool CreateButtons(Panel d)
   CloseButton = null;
   if (d == null)
   {
-    Diagnostics2.e(StringTable.GR());
+    Log.e(StringTable.GR());
     return false;
   }
 
@@ -360,7 +360,7 @@ public bool CreateButtons(Panel d)
   // though the created ones stay attached.
   if (!e)
   {
-    Diagnostics2.e(StringTable.aRW());
+    Log.e(StringTable.aRW());
     return false;
   }
 

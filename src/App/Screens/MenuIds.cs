@@ -54,7 +54,7 @@ namespace App.Screens2
 			ObjectGetter lightOptions, Hook pauseGame, ObjectGetter persistenceGetter, ObjectGetter extra,
 			HelpItemsBuilder helpItems, Hook mouseHelp)
 		{
-			Diagnostics2.Assert(context != null, Resources.StringTable.Text29());
+			Log.Assert(context != null, Resources.StringTable.Text29());
 			this.context = context;
 			this.helpItems = helpItems;
 			this.mouseHelp = mouseHelp;
@@ -114,7 +114,7 @@ namespace App.Screens2
 		public MenuPanel GetRegistry(bool quiet)
 		{
 			if (!quiet)
-				Diagnostics2.Assert(registry != null, Resources.StringTable.Text29());
+				Log.Assert(registry != null, Resources.StringTable.Text29());
 			return registry;
 		}
 
@@ -127,7 +127,7 @@ namespace App.Screens2
 		public App.Screens.MenuScreen GetMainMenu(bool quiet)
 		{
 			if (!quiet)
-				Diagnostics2.Assert(mainMenu != null, Resources.StringTable.Text29());
+				Log.Assert(mainMenu != null, Resources.StringTable.Text29());
 			return mainMenu;
 		}
 	}

@@ -79,7 +79,7 @@ namespace App.Screens2
 		{
 			if (entry == null)
 			{
-				Diagnostics2.ReportNull(null);
+				Log.ReportNull(null);
 				return;
 			}
 			entries.Add(entry);

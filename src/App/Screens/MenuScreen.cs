@@ -46,7 +46,7 @@ namespace App.Screens
 		/// the context after the base binding, replacing values set earlier.
 		/// </summary>
 		public void BindHost (App.Screens2.ScreenContext context) {
-			Core.Diagnostics2.Assert (context != null && context.GetSession () != null, Resources.StringTable.Text29 ());
+			Core.Log.Assert (context != null && context.GetSession () != null, Resources.StringTable.Text29 ());
 			
 			base.BindHost (context);
 			Session = context.GetSession ();
@@ -58,7 +58,7 @@ namespace App.Screens
 		/// shows it.
 		/// </summary>
 		public bool BindAndShow (App.Screens2.ScreenContext context, App.Toolkit.InputEvent input) {
-			Core.Diagnostics2.Assert (context != null, Resources.StringTable.Text29 ());
+			Core.Log.Assert (context != null, Resources.StringTable.Text29 ());
 			
 			this.BindHost (context);
 			return (context.Show (input, this));
@@ -75,7 +75,7 @@ namespace App.Screens
 		/// </summary>
 		public override bool A (App.Toolkit.GuiManager manager) {
 			if (manager == null) {
-				Core.Diagnostics2.Error (Resources.StringTable.NullManagerError ());
+				Core.Log.Error (Resources.StringTable.NullManagerError ());
 				return (false);
 			}
 			
@@ -94,7 +94,7 @@ namespace App.Screens
 			RootPanel = null;
 			
 			if (manager == null) {
-				Core.Diagnostics2.Error (Resources.StringTable.NullManagerError ());
+				Core.Log.Error (Resources.StringTable.NullManagerError ());
 				return (null);
 			}
 			
@@ -104,7 +104,7 @@ namespace App.Screens
 			} else {
 				viewFactory = manager.GetViewFactory ();
 				if (viewFactory == null) {
-					Core.Diagnostics2.Error (Resources.StringTable.NoFactoryError ());
+					Core.Log.Error (Resources.StringTable.NoFactoryError ());
 					return (null);
 				}
 			}
@@ -125,7 +125,7 @@ namespace App.Screens
 					created = true;
 				}
 			} else {
-				Core.Diagnostics2.Error (Resources.StringTable.WindowCreateError ());
+				Core.Log.Error (Resources.StringTable.WindowCreateError ());
 				return (null);
 			}
 			
@@ -139,7 +139,7 @@ namespace App.Screens
 		/// </summary>
 		public bool ApplyLayout (Core.DeviceProfile.Layout layout, App.Screens2.Panel panel) {
 			if (panel == null) {
-				Core.Diagnostics2.Log ((Core.Diagnostics2.LogEntry)null);
+				Core.Log.Info ((Core.Log.LogEntry)null);
 				return (false);
 			}
 			
@@ -177,7 +177,7 @@ namespace App.Screens
 			
 			MainWindow = workspace.AddPanel (Resources.StringTable.MainPanelName (), ref options);
 			if (MainWindow == null) {
-				Core.Diagnostics2.Error (Resources.StringTable.PanelCreateError ());
+				Core.Log.Error (Resources.StringTable.PanelCreateError ());
 				return (null);
 			}
 			
@@ -190,7 +190,7 @@ namespace App.Screens
 			// A failed control build is logged but does not stop the window from being returned or
 			// owned, so callers can get a window with some controls null.
 			if (BuildControls (MainWindow) == false) {
-				Core.Diagnostics2.Error (Resources.StringTable.ControlsBuildError ());
+				Core.Log.Error (Resources.StringTable.ControlsBuildError ());
 			}
 				
 			// Ownership is set after the controls are built, and it is set whether or not every
@@ -223,7 +223,7 @@ namespace App.Screens
 			Footer = null;
 			
 			if (panel == null) {
-				Core.Diagnostics2.Error (Resources.StringTable.NullPanelError ());
+				Core.Log.Error (Resources.StringTable.NullPanelError ());
 				return (false);
 			}
 			
@@ -350,7 +350,7 @@ namespace App.Screens
 			} else { success = false; }
 			
 			if (success == false) {
-				Core.Diagnostics2.Error (Resources.StringTable.ControlsMissingError ());
+				Core.Log.Error (Resources.StringTable.ControlsMissingError ());
 				return (false);
 			}
 			

@@ -90,7 +90,7 @@ namespace App.Screens
         public void BindSource(ScreenContext context)
         {
             // Check for an invalid context.
-            Diagnostics2.B(context != null && context.C() != null, StringTable.Text29());
+            Log.B(context != null && context.C() != null, StringTable.Text29());
             // Bind the context.
             base.A(context);
             // Hold onto the environment.
@@ -100,7 +100,7 @@ namespace App.Screens
         }
         public bool TryBindTo(ScreenContext context, InputEvent input)
         {
-            Diagnostics2.B(context != null, StringTable.Text29());
+            Log.B(context != null, StringTable.Text29());
             // Binding runs before the dispatch, so context.A already sees this screen's xA and
             // CurrentDevice as taken from the context.
             this.BindSource(context);
@@ -129,7 +129,7 @@ namespace App.Screens
         {
             if (manager == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
             // manager.l() is passed as the factory. If it returns null, BuildLayer asks
@@ -153,7 +153,7 @@ namespace App.Screens
             // Check for an invalid manager.
             if (manager == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
             // Use the given factory, else the manager's.
@@ -164,7 +164,7 @@ namespace App.Screens
                 source = manager.l();
                 if (source == null)
                 {
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -220,7 +220,7 @@ namespace App.Screens
             // Check for no layer created, return without showing the new page.
             else
             {
-                Diagnostics2.e(StringTable.aXg());
+                Log.e(StringTable.aXg());
                 return null;
             }
             // Set whenever a layer exists, after the page step, even if that step returned null.
@@ -235,11 +235,11 @@ namespace App.Screens
         /// <returns>True if a layout was applied.</returns>
         public bool ArrangeForLayout(DeviceProfile.Layout layout, Panel panel)
         {
-            // Unlike the other methods, a null panel is reported through Diagnostics2.b with a
+            // Unlike the other methods, a null panel is reported through Log.b with a
             // null entry rather than with a StringTable message.
             if (panel == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
             // This method only places controls on an existing panel. Unlike the Add methods, it
@@ -309,7 +309,7 @@ namespace App.Screens
             // BIZ is 480 in each (30 + 450 here), and BIy is 640 throughout.
             if (ContentPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             // These four calls are the same in all five Add methods. Change them together to keep
@@ -322,7 +322,7 @@ namespace App.Screens
             // both labels possibly null.
             if (!this.LayoutDesktop(ContentPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             // Runs after the controls are placed, whether or not placing them succeeded.
             ContentPanel.A(this);
@@ -342,7 +342,7 @@ namespace App.Screens
             // Check for an invalid page.
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // Initialize variables.
@@ -380,7 +380,7 @@ namespace App.Screens
             // A false result can still leave one label assigned and the other null.
             if (!ok)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;
@@ -425,7 +425,7 @@ namespace App.Screens
             // plus BIZ is 50 + 430 = 480.
             if (ContentPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             ContentPanel.A(1, 1, 1, 0.8f);
@@ -436,7 +436,7 @@ namespace App.Screens
             // attached and returned.
             if (!this.LayoutPhonePortrait(ContentPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             ContentPanel.A(this);
             return ContentPanel;
@@ -456,7 +456,7 @@ namespace App.Screens
             // Check for an invalid page.
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // Initialize variables.
@@ -514,7 +514,7 @@ namespace App.Screens
             // A false result can leave some buttons assigned and others null.
             if (!ok)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;
@@ -558,7 +558,7 @@ namespace App.Screens
             // Only BIY and BIZ differ from phone portrait: 55 + 425 = 480.
             if (ContentPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             ContentPanel.A(1, 1, 1, 0.8f);
@@ -567,7 +567,7 @@ namespace App.Screens
             ContentPanel.B(0, 0);
             if (!this.LayoutPhoneLandscape(ContentPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             ContentPanel.A(this);
             return ContentPanel;
@@ -586,7 +586,7 @@ namespace App.Screens
             // Check for an invalid page.
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // Initialize variables.
@@ -635,7 +635,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;
@@ -661,7 +661,7 @@ namespace App.Screens
             // failed layout below is only logged.
             if (ContentPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             ContentPanel.A(1, 1, 1, 0.8f);
@@ -670,7 +670,7 @@ namespace App.Screens
             ContentPanel.B(0, 0);
             if (!this.LayoutTabletPortrait(ContentPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             ContentPanel.A(this);
             return ContentPanel;
@@ -688,7 +688,7 @@ namespace App.Screens
             // Check for an invalid page.
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // Initialize variables.
@@ -726,7 +726,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;
@@ -751,7 +751,7 @@ namespace App.Screens
             // The options differ from tablet portrait only in BIY and BIZ: 40 + 440 = 480.
             if (ContentPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             ContentPanel.A(1, 1, 1, 0.8f);
@@ -760,7 +760,7 @@ namespace App.Screens
             ContentPanel.B(0, 0);
             if (!this.LayoutTabletLandscape(ContentPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             ContentPanel.A(this);
             return ContentPanel;
@@ -777,7 +777,7 @@ namespace App.Screens
             // Check for an invalid page.
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // Initialize variables.
@@ -812,7 +812,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;

@@ -193,7 +193,7 @@ namespace App.Screens
 		{
 			// Both the context and d.C() must be non-null, because xA is taken from d.C() and its
 			// vP is read without a further check.
-			Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+			Log.B(d != null && d.C() != null, StringTable.Text29());
 
 			// The base attach runs first, and only then is xA replaced, so the base sees the
 			// context before this class reads from it.
@@ -209,7 +209,7 @@ namespace App.Screens
 		public bool AttachAndShow(ScreenContext d, InputEvent e)
 		{
 			// Only a null context is checked here; the d.C() check happens inside Attach.
-			Diagnostics2.B(d != null, StringTable.Text29());
+			Log.B(d != null, StringTable.Text29());
 
 			Attach(d);
 			// The result comes from the context's own show call; this method adds no success logic
@@ -246,7 +246,7 @@ namespace App.Screens
 			// at once.
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return false;
 			}
 			
@@ -268,7 +268,7 @@ namespace App.Screens
 			Screen = null;
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return null;
 			}
 			
@@ -284,7 +284,7 @@ namespace App.Screens
 				// The factory is required; with none, no workspace can be created.
 				if(f == null)
 				{
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 					return null;
 				}
 			}
@@ -340,7 +340,7 @@ namespace App.Screens
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.BbV());
+				Log.e(StringTable.BbV());
 				return null;
 			}
 			
@@ -357,7 +357,7 @@ namespace App.Screens
 			// ones, rebuilds widgets.
 			if(e == null)
 			{
-				Diagnostics2.b(null);
+				Log.b(null);
 				return false;
 			}
 			
@@ -445,7 +445,7 @@ namespace App.Screens
 			Frame = d.AddPanel(StringTable.aRt(), ref p);
 			if(Frame == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -458,7 +458,7 @@ namespace App.Screens
 			// callers get a partly filled panel.
 			if(BuildDesktopWidgets(Frame) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 			
 			// The screen is registered on the frame only after its widgets exist.
@@ -504,7 +504,7 @@ namespace App.Screens
 			// null.
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 			
@@ -1082,7 +1082,7 @@ namespace App.Screens
 			// been tried.
 			if(r == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			
@@ -1126,7 +1126,7 @@ namespace App.Screens
 			Frame = d.AddPanel(StringTable.aRt(), ref p);
 			if(Frame == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -1138,7 +1138,7 @@ namespace App.Screens
 
 			if(BuildPhonePortraitWidgets(Frame) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			Frame.A(this);
@@ -1185,7 +1185,7 @@ namespace App.Screens
 
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 			
@@ -1879,7 +1879,7 @@ namespace App.Screens
 			// attempted.
 			if(r == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -1920,7 +1920,7 @@ namespace App.Screens
 			Frame = d.AddPanel(StringTable.aRt(), ref p);
 			if(Frame == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -1933,7 +1933,7 @@ namespace App.Screens
 
 			if(BuildPhoneLandscapeWidgets(Frame) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			Frame.A(this);
@@ -1979,7 +1979,7 @@ namespace App.Screens
 
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -2631,7 +2631,7 @@ namespace App.Screens
 
 			if(r == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -2673,7 +2673,7 @@ namespace App.Screens
 			Frame = d.AddPanel(StringTable.aRt(), ref p);
 			if(Frame == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -2685,7 +2685,7 @@ namespace App.Screens
 
 			if(BuildTabletPortraitWidgets(Frame) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			Frame.A(this);
@@ -2732,7 +2732,7 @@ namespace App.Screens
 
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 			
@@ -3387,7 +3387,7 @@ namespace App.Screens
 
 			if(r == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 
@@ -3428,7 +3428,7 @@ namespace App.Screens
 			Frame = d.AddPanel(StringTable.aRt(), ref p);
 			if(Frame == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -3439,7 +3439,7 @@ namespace App.Screens
 
 			if(BuildTabletLandscapeWidgets(Frame) == false)
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			Frame.A(this);
@@ -3486,7 +3486,7 @@ namespace App.Screens
 
 			if(d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 			
@@ -4139,7 +4139,7 @@ namespace App.Screens
 
 			if(r == false)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 

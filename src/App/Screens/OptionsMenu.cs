@@ -127,7 +127,7 @@ namespace App.Screens
 		{
 			// The assert also requires a session, because the next lines read Session.Profile
 			// without a null check.
-			global::Core.Diagnostics2.Assert(d != null && d.GetSession() != null, Resources.StringTable.Text29());
+			global::Core.Log.Assert(d != null && d.GetSession() != null, Resources.StringTable.Text29());
 			base.BindContext(d);
 			Session = d.GetSession();
 			RootContext = Session.Profile;
@@ -141,7 +141,7 @@ namespace App.Screens
 		/// <returns>True when successful, otherwise false.</returns>
 		public bool HandleInput(App.Screens2.ScreenContext d, App.Toolkit.InputEvent e)
 		{
-			global::Core.Diagnostics2.Assert(d != null, Resources.StringTable.Text29());
+			global::Core.Log.Assert(d != null, Resources.StringTable.Text29());
 			// The context is rebound on every input, which refreshes Session and RootContext
 			// before the event is dispatched.
 			this.BindContext(d);
@@ -192,7 +192,7 @@ namespace App.Screens
 		{
 			if (d == null)
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.GuiManagerMissing());
+				global::Core.Log.Error(Resources.StringTable.GuiManagerMissing());
 				return false;
 			}
 			// The manager's own factory is passed in. If it is null, CreateFrame falls back to the
@@ -216,7 +216,7 @@ namespace App.Screens
 			CurrentFrame = null;
 			if (d == null)
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.GuiManagerMissing());
+				global::Core.Log.Error(Resources.StringTable.GuiManagerMissing());
 				return null;
 			}
 			App.Toolkit.ViewFactory f;
@@ -229,7 +229,7 @@ namespace App.Screens
 				f = d.GetViewFactory();
 				if (f == null)
 				{
-					global::Core.Diagnostics2.Error(Resources.StringTable.ViewFactoryMissing());
+					global::Core.Log.Error(Resources.StringTable.ViewFactoryMissing());
 					return null;
 				}
 			}
@@ -255,7 +255,7 @@ namespace App.Screens
 			}
 			else
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.WorkspaceCreateFailed());
+				global::Core.Log.Error(Resources.StringTable.WorkspaceCreateFailed());
 				return null;
 			}
 			CurrentFrame = g;
@@ -273,7 +273,7 @@ namespace App.Screens
 			if (e == null)
 			{
 				// A null panel is logged with a null entry rather than a message.
-				global::Core.Diagnostics2.Log((Core.Diagnostics2.LogEntry)null);
+				global::Core.Log.Info((Core.Log.LogEntry)null);
 				return false;
 			}
 			bool f = false;
@@ -331,7 +331,7 @@ namespace App.Screens
 			Panel = d.AddPanel(Resources.StringTable.OptionsPanelName(), ref e);
 			if (Panel == null)
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.PanelCreateFailed());
+				global::Core.Log.Error(Resources.StringTable.PanelCreateFailed());
 				return null;
 			}
 			Panel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -342,7 +342,7 @@ namespace App.Screens
 			// screen as its handler, possibly with some control fields left null.
 			if (!this.BuildControls(Panel))
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.ControlsCreateFailed());
+				global::Core.Log.Error(Resources.StringTable.ControlsCreateFailed());
 			}
 			Panel.SetHandler(this);
 			return Panel;
@@ -371,7 +371,7 @@ namespace App.Screens
 			fullscreenToggle = null;
 			if (d == null)
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.PanelMissing());
+				global::Core.Log.Error(Resources.StringTable.PanelMissing());
 				return false;
 			}
 			// This stays false once any control fails, but later controls are still created. The
@@ -551,7 +551,7 @@ namespace App.Screens
 			}
 			if (!e)
 			{
-				global::Core.Diagnostics2.Error(Resources.StringTable.BuildControlsFailed());
+				global::Core.Log.Error(Resources.StringTable.BuildControlsFailed());
 				return false;
 			}
 			return true;

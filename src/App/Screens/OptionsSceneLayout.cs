@@ -92,7 +92,7 @@ namespace App.Screens {
         /// Profile, so Profile always matches the host just bound.
         /// </summary>
         public void BindOptions(ScreenContext d) {
-            Diagnostics2.Assert(((d != null) && (d.GetHost() != null)), Resources.StringTable.Text29());
+            Log.Assert(((d != null) && (d.GetHost() != null)), Resources.StringTable.Text29());
             base.BindOptions(d);
             this.Host = d.GetHost();
             this.Profile = this.Host.Profile;
@@ -103,7 +103,7 @@ namespace App.Screens {
         /// therefore follow whichever context delivered the latest input.
         /// </summary>
         public bool HandleInput(ScreenContext d, InputEvent e) {
-            Diagnostics2.Assert((d != null), Resources.StringTable.Text29());
+            Log.Assert((d != null), Resources.StringTable.Text29());
             BindOptions(d);
             return d.DispatchInput(e, this);
         }
@@ -127,7 +127,7 @@ namespace App.Screens {
         /// </summary>
         public override bool A(GuiManager d) {
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.ManagerMissing());
+                Log.Error(Resources.StringTable.ManagerMissing());
                 return false;
             }
             // The manager's own view factory is passed in, so CreateView never has to fall back to
@@ -145,7 +145,7 @@ namespace App.Screens {
         public Workspace CreateView(GuiManager d, ViewFactory e) {
             RootView = null;
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.ManagerMissing());
+                Log.Error(Resources.StringTable.ManagerMissing());
                 return null;
             }
             // A factory passed in wins over the manager's. The manager is asked only when the
@@ -157,7 +157,7 @@ namespace App.Screens {
             else {
                 f = d.GetViewFactory();
                 if ((f == null)) {
-                    Diagnostics2.Error(Resources.StringTable.FactoryMissing());
+                    Log.Error(Resources.StringTable.FactoryMissing());
                     return null;
                 }
             }
@@ -205,7 +205,7 @@ namespace App.Screens {
                 }
             }
             else {
-                Diagnostics2.Error(Resources.StringTable.WorkspaceMissing());
+                Log.Error(Resources.StringTable.WorkspaceMissing());
                 return null;
             }
             // RootView is set only after a build has been attempted. A panel or control failure
@@ -223,7 +223,7 @@ namespace App.Screens {
             if ((e == null)) {
                 // The warning is raised with a null log entry, so the log shows no detail for this
                 // case.
-                Diagnostics2.Warn((Diagnostics2.LogEntry)null);
+                Log.Warn((Log.LogEntry)null);
                 return false;
             }
             bool f = false;
@@ -279,7 +279,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.Desktop);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelMissing());
+                Log.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
             RootScreen.SetColour(1f, 1f, 1f, 1f);
@@ -289,7 +289,7 @@ namespace App.Screens {
             // A control failure is logged but not fatal. The panel is still given its owner and
             // returned, possibly with some controls missing.
             if ((BuildDesktopControls(RootScreen) == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlsFailed());
+                Log.Error(Resources.StringTable.ControlsFailed());
             }
             // The owner is set last, after all controls exist, and only on the success path of
             // AddPanel.
@@ -342,7 +342,7 @@ namespace App.Screens {
             StatusLabel = null;
             // A null panel leaves all the fields above null and reports false.
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelNull());
+                Log.Error(Resources.StringTable.PanelNull());
                 return false;
             }
             // Stays true only if every control was created. A failure does not stop the remaining
@@ -761,7 +761,7 @@ namespace App.Screens {
             // The error is reported once for the whole set, after every control has been
             // attempted.
             if ((e == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlMissing());
+                Log.Error(Resources.StringTable.ControlMissing());
                 return false;
             }
             return true;
@@ -777,7 +777,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.PhonePortrait);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelMissing());
+                Log.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
             // The panel is drawn at 0.8 alpha and centred. The offset of 240 shifts its content
@@ -789,7 +789,7 @@ namespace App.Screens {
             // As on desktop, a control failure is logged and the panel is still returned with its
             // owner set.
             if ((BuildPhonePortraitControls(RootScreen) == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlsFailed());
+                Log.Error(Resources.StringTable.ControlsFailed());
             }
             RootScreen.SetOwner(this);
             return RootScreen;
@@ -825,7 +825,7 @@ namespace App.Screens {
             SizeLabel = null;
             SizeValue = null;
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelNull());
+                Log.Error(Resources.StringTable.PanelNull());
                 return false;
             }
             bool e = true;
@@ -1073,7 +1073,7 @@ namespace App.Screens {
             }
             // One error covers any number of missing controls.
             if ((e == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlMissing());
+                Log.Error(Resources.StringTable.ControlMissing());
                 return false;
             }
             return true;
@@ -1089,7 +1089,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelMissing());
+                Log.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
             RootScreen.SetColour(1f, 1f, 1f, 0.8f);
@@ -1098,7 +1098,7 @@ namespace App.Screens {
             // The content offset is 260 here, against 240 in portrait.
             RootScreen.SetOffset(0f, 260f);
             if ((BuildPhoneLandscapeControls(RootScreen) == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlsFailed());
+                Log.Error(Resources.StringTable.ControlsFailed());
             }
             RootScreen.SetOwner(this);
             return RootScreen;
@@ -1133,7 +1133,7 @@ namespace App.Screens {
             LanguageValue = null;
             LocaleLabel = null;
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelNull());
+                Log.Error(Resources.StringTable.PanelNull());
                 return false;
             }
             bool e = true;
@@ -1365,7 +1365,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlMissing());
+                Log.Error(Resources.StringTable.ControlMissing());
                 return false;
             }
             return true;
@@ -1381,7 +1381,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.TabletPortrait);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelMissing());
+                Log.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
             RootScreen.SetColour(1f, 1f, 1f, 1f);
@@ -1389,7 +1389,7 @@ namespace App.Screens {
             RootScreen.SetAlignment(TextBlock.HorizontalAlign.Left);
             RootScreen.SetOffset(0f, 0f);
             if ((BuildTabletPortraitControls(RootScreen) == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlsFailed());
+                Log.Error(Resources.StringTable.ControlsFailed());
             }
             RootScreen.SetOwner(this);
             return RootScreen;
@@ -1430,7 +1430,7 @@ namespace App.Screens {
             CancelButton = null;
             SaveButton = null;
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelNull());
+                Log.Error(Resources.StringTable.PanelNull());
                 return false;
             }
             bool e = true;
@@ -1737,7 +1737,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlMissing());
+                Log.Error(Resources.StringTable.ControlMissing());
                 return false;
             }
             return true;
@@ -1752,7 +1752,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.TabletLandscape);
             RootScreen = d.AddPanel(Resources.StringTable.PanelId(), ref e);
             if ((RootScreen == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelMissing());
+                Log.Error(Resources.StringTable.PanelMissing());
                 return null;
             }
             // The panel's colour and scale are set to 1.0 here, the same as on the other fixed
@@ -1762,7 +1762,7 @@ namespace App.Screens {
             RootScreen.SetAlignment(TextBlock.HorizontalAlign.Left);
             RootScreen.SetOffset(0f, 0f);
             if ((BuildTabletLandscapeControls(RootScreen) == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlsFailed());
+                Log.Error(Resources.StringTable.ControlsFailed());
             }
             RootScreen.SetOwner(this);
             return RootScreen;
@@ -1800,7 +1800,7 @@ namespace App.Screens {
             CancelButton = null;
             SaveButton = null;
             if ((d == null)) {
-                Diagnostics2.Error(Resources.StringTable.PanelNull());
+                Log.Error(Resources.StringTable.PanelNull());
                 return false;
             }
             bool e = true;
@@ -2104,7 +2104,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.Error(Resources.StringTable.ControlMissing());
+                Log.Error(Resources.StringTable.ControlMissing());
                 return false;
             }
             return true;

@@ -64,7 +64,7 @@ namespace App.Screens
         /// </summary>
         public void Attach(ScreenContext d)
         {
-            Diagnostics2.Assert(d != null && d.GetHost() != null, StringTable.Text29());
+            Log.Assert(d != null && d.GetHost() != null, StringTable.Text29());
             base.Attach(d);
             this.Host = d.GetHost();
             Profile = this.Host.Profile;
@@ -76,7 +76,7 @@ namespace App.Screens
         /// </summary>
         public bool Bind(ScreenContext d, InputEvent e)
         {
-            Diagnostics2.Assert(d != null, StringTable.Text29());
+            Log.Assert(d != null, StringTable.Text29());
             this.Attach(d);
             return d.BindScreen(e, (ScreenBase)this);
         }
@@ -108,7 +108,7 @@ namespace App.Screens
         public override bool A(GuiManager d)
         {
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingManagerMessage());
+                Log.Error(StringTable.MissingManagerMessage());
                 return false;
             }
             // Passes the manager's own factory. BuildScene would fall back to that factory anyway
@@ -128,7 +128,7 @@ namespace App.Screens
         {
             CurrentScene = null;
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingManagerMessage());
+                Log.Error(StringTable.MissingManagerMessage());
                 return null;
             }
             ViewFactory f;
@@ -137,7 +137,7 @@ namespace App.Screens
             } else {
                 f = d.GetViewFactory();
                 if (f == null) {
-                    Diagnostics2.Error(StringTable.MissingFactoryMessage());
+                    Log.Error(StringTable.MissingFactoryMessage());
                     return null;
                 }
             }
@@ -182,7 +182,7 @@ namespace App.Screens
                     h = true;
                 }
             } else {
-                Diagnostics2.Error(StringTable.WorkspaceFailedMessage());
+                Log.Error(StringTable.WorkspaceFailedMessage());
                 return null;
             }
             // This is reached even if the page builder returned null or some widgets failed. Those
@@ -201,7 +201,7 @@ namespace App.Screens
             // With no panel there is nothing to build on, so it logs an empty entry and returns
             // false.
             if (e == null) {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool f = false;
@@ -283,7 +283,7 @@ namespace App.Screens
             // On failure CurrentPage stays null (it was cleared at the start), and no widgets are
             // built.
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.PageFailedMessage());
+                Log.Error(StringTable.PageFailedMessage());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);          // Color (R, G, B, A)
@@ -293,7 +293,7 @@ namespace App.Screens
             // A widget failure is logged but the page is still bound and returned, so a partly
             // built page can be shown.
             if (!this.BuildDesktopWidgets(CurrentPage)) {
-                Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+                Log.Error(StringTable.WidgetsFailedMessage());
             }
             // The page is bound to this screen only after its widgets exist.
             CurrentPage.SetScreen(this);
@@ -319,7 +319,7 @@ namespace App.Screens
             InfoLabel = null;
             // Without a panel no widget is attempted, and all fields stay null.
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingPanelMessage());
+                Log.Error(StringTable.MissingPanelMessage());
                 return false;
             }
             // A failed widget clears e but creation goes on, so one missing widget does not stop
@@ -533,7 +533,7 @@ namespace App.Screens
                 e = false;
             }
             if (!e) {
-                Diagnostics2.Error(StringTable.WidgetFailedMessage());
+                Log.Error(StringTable.WidgetFailedMessage());
                 return false;
             } 
             return true;
@@ -575,7 +575,7 @@ namespace App.Screens
             CurrentPage = d.AddPanel(StringTable.PageName(), ref e);
             
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.PageFailedMessage());
+                Log.Error(StringTable.PageFailedMessage());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);          // Color (R, G, B, A)
@@ -584,7 +584,7 @@ namespace App.Screens
             CurrentPage.SetPosition(0f, 0f);     // Position (X, Y)
             // As on desktop, a widget failure is only logged and the page is still returned.
             if (!this.BuildPhonePortraitWidgets(CurrentPage)) {
-                Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+                Log.Error(StringTable.WidgetsFailedMessage());
             }
             CurrentPage.SetScreen(this);
             
@@ -607,7 +607,7 @@ namespace App.Screens
             CloseButton = null;
             InfoLabel = null;
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingPanelMessage());
+                Log.Error(StringTable.MissingPanelMessage());
                 return false;
             }
             bool e = true;
@@ -797,7 +797,7 @@ namespace App.Screens
                 e = false;
             }
             if (!e) {
-                Diagnostics2.Error(StringTable.WidgetFailedMessage());
+                Log.Error(StringTable.WidgetFailedMessage());
                 return false;
             } 
             return true;
@@ -838,7 +838,7 @@ namespace App.Screens
             CurrentPage = d.AddPanel(StringTable.PageName(), ref e);
             
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.PageFailedMessage());
+                Log.Error(StringTable.PageFailedMessage());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);          // Color (R, G, B, A)
@@ -846,7 +846,7 @@ namespace App.Screens
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetPosition(0f, 0f);     // Position (X, Y)
             if (!this.BuildPhoneLandscapeWidgets(CurrentPage)) {
-                Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+                Log.Error(StringTable.WidgetsFailedMessage());
             }
             CurrentPage.SetScreen(this);
             
@@ -869,7 +869,7 @@ namespace App.Screens
             CloseButton = null;
             InfoLabel = null;
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingPanelMessage());
+                Log.Error(StringTable.MissingPanelMessage());
                 return false;
             }
             bool e = true;
@@ -1057,7 +1057,7 @@ namespace App.Screens
                 e = false;
             }
             if (!e) {
-                Diagnostics2.Error(StringTable.WidgetFailedMessage());
+                Log.Error(StringTable.WidgetFailedMessage());
                 return false;
             } 
             return true;
@@ -1098,7 +1098,7 @@ namespace App.Screens
             CurrentPage = d.AddPanel(StringTable.PageName(), ref e);
             
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.PageFailedMessage());
+                Log.Error(StringTable.PageFailedMessage());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);          // Color (R, G, B, A)
@@ -1106,7 +1106,7 @@ namespace App.Screens
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetPosition(0f, 0f);     // Position (X, Y)
             if (!this.BuildTabletPortraitWidgets(CurrentPage)) {
-                Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+                Log.Error(StringTable.WidgetsFailedMessage());
             }
             CurrentPage.SetScreen(this);
             
@@ -1128,7 +1128,7 @@ namespace App.Screens
             CloseButton = null;
             InfoLabel = null;
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingPanelMessage());
+                Log.Error(StringTable.MissingPanelMessage());
                 return false;
             }
             bool e = true;
@@ -1314,7 +1314,7 @@ namespace App.Screens
                 e = false;
             }
             if (!e) {
-                Diagnostics2.Error(StringTable.WidgetFailedMessage());
+                Log.Error(StringTable.WidgetFailedMessage());
                 return false;
             } 
             return true;
@@ -1355,7 +1355,7 @@ namespace App.Screens
             CurrentPage = d.AddPanel(StringTable.PageName(), ref e);
             
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.PageFailedMessage());
+                Log.Error(StringTable.PageFailedMessage());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);          // Color (R, G, B, A)
@@ -1363,7 +1363,7 @@ namespace App.Screens
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetPosition(0f, 0f);     // Position (X, Y)
             if (!this.BuildTabletLandscapeWidgets(CurrentPage)) {
-                Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+                Log.Error(StringTable.WidgetsFailedMessage());
             }
             CurrentPage.SetScreen(this);
             
@@ -1385,7 +1385,7 @@ namespace App.Screens
             CloseButton = null;
             InfoLabel = null;
             if (d == null) {
-                Diagnostics2.Error(StringTable.MissingPanelMessage());
+                Log.Error(StringTable.MissingPanelMessage());
                 return false;
             }
             bool e = true;
@@ -1573,7 +1573,7 @@ namespace App.Screens
                 e = false;
             }
             if (!e) {
-                Diagnostics2.Error(StringTable.WidgetFailedMessage());
+                Log.Error(StringTable.WidgetFailedMessage());
                 return false;
             } 
             return true;

@@ -80,7 +80,7 @@ namespace App.Screens
 
         public void Attach(ScreenContext _asb)
         {
-            Diagnostics2.Assert(_asb != null && _asb.GetSession() != null, StringTable.Text29());
+            Log.Assert(_asb != null && _asb.GetSession() != null, StringTable.Text29());
             base.Attach(_asb);
             base.Session = _asb.GetSession();
             this.Screen = base.Session.Profile;
@@ -92,7 +92,7 @@ namespace App.Screens
         /// </summary>
         public bool AttachAndRender(ScreenContext _asb, InputEvent _asbData)
         {
-            Diagnostics2.Assert(_asb != null, StringTable.Text29());
+            Log.Assert(_asb != null, StringTable.Text29());
             this.Attach(_asb);
             return _asb.Render(_asbData, this);
         }
@@ -129,7 +129,7 @@ namespace App.Screens
         {
             if (_infoMenu == null)
             {
-                Diagnostics2.Error(StringTable.MissingManagerError());
+                Log.Error(StringTable.MissingManagerError());
                 return false;
             }
             // Passes the manager's factory explicitly, so BuildPanel's own factory fallback is not
@@ -154,7 +154,7 @@ namespace App.Screens
             this.LayoutPanel = null;
             if (_infoMenu == null)
             {
-                Diagnostics2.Error(StringTable.MissingManagerError());
+                Log.Error(StringTable.MissingManagerError());
                 return null;
             }
             // A factory passed in takes precedence. The manager's own factory is only a fallback,
@@ -169,7 +169,7 @@ namespace App.Screens
                 _menuNodesAUX = _infoMenu.GetViewFactory();
                 if (_menuNodesAUX == null)
                 {
-                    Diagnostics2.Error(StringTable.MissingFactoryError());
+                    Log.Error(StringTable.MissingFactoryError());
                     return null;
                 }
             }
@@ -230,7 +230,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingWorkspaceError());
+                Log.Error(StringTable.MissingWorkspaceError());
                 return null;
             }
             this.LayoutPanel = _work;
@@ -248,7 +248,7 @@ namespace App.Screens
             // control fields keep their previous values.
             if (_infoLayout == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool _changed = false;
@@ -349,14 +349,14 @@ namespace App.Screens
                 // SetOwner still runs.
                 if(!this.BuildDesktopControls(this.MainPage))
                 {
-                    Diagnostics2.Error(StringTable.ControlsError());
+                    Log.Error(StringTable.ControlsError());
                 }
                 this.MainPage.SetOwner(this);
                 return this.MainPage;
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingPageError());
+                Log.Error(StringTable.MissingPageError());
                 return null;
             }
             
@@ -393,7 +393,7 @@ namespace App.Screens
             this.FooterRight = null;
             if (_infoL == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelError());
+                Log.Error(StringTable.MissingPanelError());
                 return false;
             }
             // Despite its name, _error is true while everything succeeds and becomes false on the
@@ -681,7 +681,7 @@ namespace App.Screens
             }
             if (!_error)
             {
-                Diagnostics2.Error(StringTable.IncompleteControlsError());
+                Log.Error(StringTable.IncompleteControlsError());
                 return false;
             }
             return true;
@@ -729,14 +729,14 @@ namespace App.Screens
                 this.MainPage.SetPosition(0f, 0f);
                 if (!this.BuildPhonePortraitControls(this.MainPage))
                 {
-                    Diagnostics2.Error(StringTable.ControlsError());
+                    Log.Error(StringTable.ControlsError());
                 }
                 this.MainPage.SetOwner(this);
                 return this.MainPage;
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingPageError());
+                Log.Error(StringTable.MissingPageError());
                 return null;
             }
         }
@@ -756,7 +756,7 @@ namespace App.Screens
             this.FooterLeft = null;
             if (_infoL == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelError());
+                Log.Error(StringTable.MissingPanelError());
                 return false;
             }
             bool _error = true;
@@ -819,7 +819,7 @@ namespace App.Screens
             }
             if (!_error)
             {
-                Diagnostics2.Error(StringTable.IncompleteControlsError());
+                Log.Error(StringTable.IncompleteControlsError());
                 return false;
             }
             return true;
@@ -861,14 +861,14 @@ namespace App.Screens
                 this.MainPage.SetPosition(0f, 0f);
                 if (!this.BuildPhoneLandscapeControls(this.MainPage))
                 {
-                    Diagnostics2.Error(StringTable.ControlsError());
+                    Log.Error(StringTable.ControlsError());
                 }
                 this.MainPage.SetOwner(this);
                 return this.MainPage;
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingPageError());
+                Log.Error(StringTable.MissingPageError());
                 return null;
             }
             
@@ -882,7 +882,7 @@ namespace App.Screens
             this.FooterLeft = null;
             if (_infoL == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelError());
+                Log.Error(StringTable.MissingPanelError());
                 return false;
             }
             bool _error = true;
@@ -946,7 +946,7 @@ namespace App.Screens
             }
             if (!_error)
             {
-                Diagnostics2.Error(StringTable.IncompleteControlsError());
+                Log.Error(StringTable.IncompleteControlsError());
                 return false;
             }
             return true;
@@ -988,14 +988,14 @@ namespace App.Screens
                 this.MainPage.SetPosition(0f, 0f);
                 if(!this.BuildTabletPortraitControls(this.MainPage))
                 {
-                    Diagnostics2.Error(StringTable.ControlsError());
+                    Log.Error(StringTable.ControlsError());
                 }
                 this.MainPage.SetOwner(this);
                 return this.MainPage;
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingPageError());
+                Log.Error(StringTable.MissingPageError());
                 return null;
             }
         }
@@ -1014,7 +1014,7 @@ namespace App.Screens
             this.FooterLeft = null;
             if (_infoL == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelError());
+                Log.Error(StringTable.MissingPanelError());
                 return false;
             }
             bool _error = true;
@@ -1102,7 +1102,7 @@ namespace App.Screens
             }
             if (!_error)
             {
-                Diagnostics2.Error(StringTable.IncompleteControlsError());
+                Log.Error(StringTable.IncompleteControlsError());
                 return false;
             }
             return true;
@@ -1144,14 +1144,14 @@ namespace App.Screens
                 this.MainPage.SetPosition(0f, 0f);
                 if (!this.BuildTabletLandscapeControls(this.MainPage))
                 {
-                    Diagnostics2.Error(StringTable.ControlsError());
+                    Log.Error(StringTable.ControlsError());
                 }
                 this.MainPage.SetOwner(this);
                 return this.MainPage;
             }
             else
             {
-                Diagnostics2.Error(StringTable.MissingPageError());
+                Log.Error(StringTable.MissingPageError());
                 return null;
             }
         }
@@ -1166,7 +1166,7 @@ namespace App.Screens
             this.FooterLeft = null;
             if (_infoL == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelError());
+                Log.Error(StringTable.MissingPanelError());
                 return false;
             }
             bool _error = true;
@@ -1251,7 +1251,7 @@ namespace App.Screens
             }
             if (!_error)
             {
-                Diagnostics2.Error(StringTable.IncompleteControlsError());
+                Log.Error(StringTable.IncompleteControlsError());
                 return false;
             }
             return true;

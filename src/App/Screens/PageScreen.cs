@@ -103,7 +103,7 @@ namespace App.Screens
         /// </summary>
         public void Attach(ScreenContext d)
         {
-            Diagnostics2.B((d != null) && (d.C() != null), StringTable.Text29());
+            Log.B((d != null) && (d.C() != null), StringTable.Text29());
 
             // The base class is attached before xA and Host are taken from the context.
             base.A(d);
@@ -118,7 +118,7 @@ namespace App.Screens
         /// </summary>
         public bool AttachAndRun(ScreenContext d, InputEvent e)
         {
-            Diagnostics2.B((d != null), StringTable.Text29());
+            Log.B((d != null), StringTable.Text29());
 
             this.Attach(d);
 
@@ -157,7 +157,7 @@ namespace App.Screens
         {
             if (d == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
 
@@ -178,7 +178,7 @@ namespace App.Screens
 
             if (d == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -194,7 +194,7 @@ namespace App.Screens
                 f = d.l();
                 if (f == null)
                 {
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -227,7 +227,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.e(StringTable.BBv());
+                Log.e(StringTable.BBv());
                 return null;
             }
 
@@ -245,7 +245,7 @@ namespace App.Screens
         {
             if (e == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -309,7 +309,7 @@ namespace App.Screens
 
             if (Page == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -325,7 +325,7 @@ namespace App.Screens
             // returned. Callers therefore get a page even when some controls are missing.
             if (!this.BuildControls(Page))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             Page.A((ScreenBase)this);
@@ -384,7 +384,7 @@ namespace App.Screens
 
             if (d == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -981,7 +981,7 @@ namespace App.Screens
             // though this returns false.
             if (!e)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 

@@ -72,7 +72,7 @@ namespace App.Screens {
     /// without a further null check, so a null session reaching them would throw.
     /// </summary>
     public void AttachContext(ScreenContext d) {
-      Diagnostics2.Assert(d != null && d.GetSession() != null, StringTable.Text29());
+      Log.Assert(d != null && d.GetSession() != null, StringTable.Text29());
       // The base attach runs first, and this screen's Session and ActiveProfile are then refreshed
       // from the same context.
       base.AttachContext(d);
@@ -85,7 +85,7 @@ namespace App.Screens {
     /// session and profile even if a different context was attached before.
     /// </summary>
     public bool Accept(ScreenContext d, InputEvent e) {
-      Diagnostics2.Assert(d != null, StringTable.Text29());
+      Log.Assert(d != null, StringTable.Text29());
       this.AttachContext(d);
       // The result is whatever the context's dispatch returns. This screen adds no handling of its
       // own.
@@ -114,7 +114,7 @@ namespace App.Screens {
     /// </summary>
     public override bool A(GuiManager d) {
       if (d == null) {
-        Diagnostics2.Error(StringTable.MissingGuiManagerMessage());
+        Log.Error(StringTable.MissingGuiManagerMessage());
         return false;
       }
       // The manager's own factory is passed explicitly here, so the fallback lookup in
@@ -135,7 +135,7 @@ namespace App.Screens {
       // must agree.
       this.PageBuilder=null;
       if (d == null) {
-        Diagnostics2.Error(StringTable.MissingGuiManagerMessage());
+        Log.Error(StringTable.MissingGuiManagerMessage());
         return null;
       }
       ViewFactory f;
@@ -146,7 +146,7 @@ namespace App.Screens {
       } else {
         f=d.GetViewFactory();
         if (f == null) {
-          Diagnostics2.Error(StringTable.MissingViewFactoryMessage());
+          Log.Error(StringTable.MissingViewFactoryMessage());
           return null;
         }
       }
@@ -193,7 +193,7 @@ namespace App.Screens {
           h=true;
         }
       } else {
-        Diagnostics2.Error(StringTable.WorkspaceFailedMessage());
+        Log.Error(StringTable.WorkspaceFailedMessage());
         return null;
       }
       // Reached even when the chosen Build method returned null. The workspace is kept and
@@ -211,7 +211,7 @@ namespace App.Screens {
       if (e == null) {
         // A null panel is logged with a null entry and refused before any Configure method could
         // clear the widget fields.
-        Diagnostics2.Log((Diagnostics2.LogEntry)null);
+        Log.Info((Log.LogEntry)null);
         return false;
       }
       bool f=false;
@@ -288,7 +288,7 @@ namespace App.Screens {
       // on every call.
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
-        Diagnostics2.Error(StringTable.PageFailedMessage());
+        Log.Error(StringTable.PageFailedMessage());
         return null;
       }
       this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -298,7 +298,7 @@ namespace App.Screens {
       // A widget failure is logged but not returned. The page is still tied to this screen and
       // returned with whatever widgets were created.
       if (!this.ConfigureDesktop(this.CurrentPage)) {
-        Diagnostics2.Error(StringTable.PageSetupFailedMessage());
+        Log.Error(StringTable.PageSetupFailedMessage());
       }
       // SetScreen comes last, after the widgets exist, and runs whether or not configuration
       // succeeded.
@@ -336,7 +336,7 @@ namespace App.Screens {
       // The null check comes after the clearing, so a null panel still leaves the desktop fields
       // null.
       if (d == null) {
-        Diagnostics2.Error(StringTable.NullPanelMessage());
+        Log.Error(StringTable.NullPanelMessage());
         return false;
       }
       // This flag stays false once any widget fails. Creation carries on, so one missing widget
@@ -565,7 +565,7 @@ namespace App.Screens {
       }
       // A single error is logged for the whole set, and it does not say which widget failed.
       if (!e) {
-        Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+        Log.Error(StringTable.WidgetsFailedMessage());
         return false;
       }
       return true;
@@ -601,7 +601,7 @@ namespace App.Screens {
       d.SetLayout(DeviceProfile.Layout.PhonePortrait);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
-        Diagnostics2.Error(StringTable.PageFailedMessage());
+        Log.Error(StringTable.PageFailedMessage());
         return null;
       }
       this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -609,7 +609,7 @@ namespace App.Screens {
       this.CurrentPage.SetAlign(TextBlock.HorizontalAlign.Left);
       this.CurrentPage.SetOffset(0f, 0f);
       if (!this.ConfigurePhonePortrait(this.CurrentPage)) {
-        Diagnostics2.Error(StringTable.PageSetupFailedMessage());
+        Log.Error(StringTable.PageSetupFailedMessage());
       }
       this.CurrentPage.SetScreen(this);
       return this.CurrentPage;
@@ -642,7 +642,7 @@ namespace App.Screens {
       this.FooterLabel=null;
       this.FooterCheckBox=null;
       if (d == null) {
-        Diagnostics2.Error(StringTable.NullPanelMessage());
+        Log.Error(StringTable.NullPanelMessage());
         return false;
       }
       bool e=true;
@@ -831,7 +831,7 @@ namespace App.Screens {
         e=false;
       }
       if (!e) {
-        Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+        Log.Error(StringTable.WidgetsFailedMessage());
         return false;
       }
       return true;
@@ -866,7 +866,7 @@ namespace App.Screens {
       d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
-        Diagnostics2.Error(StringTable.PageFailedMessage());
+        Log.Error(StringTable.PageFailedMessage());
         return null;
       }
       this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -874,7 +874,7 @@ namespace App.Screens {
       this.CurrentPage.SetAlign(TextBlock.HorizontalAlign.Left);
       this.CurrentPage.SetOffset(0f, 0f);
       if (!this.ConfigurePhoneLandscape(this.CurrentPage)) {
-        Diagnostics2.Error(StringTable.PageSetupFailedMessage());
+        Log.Error(StringTable.PageSetupFailedMessage());
       }
       this.CurrentPage.SetScreen(this);
       return this.CurrentPage;
@@ -903,7 +903,7 @@ namespace App.Screens {
       this.FooterLabel=null;
       this.FooterCheckBox=null;
       if (d == null) {
-        Diagnostics2.Error(StringTable.NullPanelMessage());
+        Log.Error(StringTable.NullPanelMessage());
         return false;
       }
       bool e=true;
@@ -1083,7 +1083,7 @@ namespace App.Screens {
         e=false;
       }
       if (!e) {
-        Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+        Log.Error(StringTable.WidgetsFailedMessage());
         return false;
       }
       return true;
@@ -1118,7 +1118,7 @@ namespace App.Screens {
       d.SetLayout(DeviceProfile.Layout.TabletPortrait);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
-        Diagnostics2.Error(StringTable.PageFailedMessage());
+        Log.Error(StringTable.PageFailedMessage());
         return null;
       }
       this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -1126,7 +1126,7 @@ namespace App.Screens {
       this.CurrentPage.SetAlign(TextBlock.HorizontalAlign.Left);
       this.CurrentPage.SetOffset(0f, 0f);
       if (!this.ConfigureTabletPortrait(this.CurrentPage)) {
-        Diagnostics2.Error(StringTable.PageSetupFailedMessage());
+        Log.Error(StringTable.PageSetupFailedMessage());
       }
       this.CurrentPage.SetScreen(this);
       return this.CurrentPage;
@@ -1155,7 +1155,7 @@ namespace App.Screens {
       this.FooterLabel=null;
       this.FooterCheckBox=null;
       if (d == null) {
-        Diagnostics2.Error(StringTable.NullPanelMessage());
+        Log.Error(StringTable.NullPanelMessage());
         return false;
       }
       bool e=true;
@@ -1331,7 +1331,7 @@ namespace App.Screens {
         e=false;
       }
       if (!e) {
-        Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+        Log.Error(StringTable.WidgetsFailedMessage());
         return false;
       }
       return true;
@@ -1366,7 +1366,7 @@ namespace App.Screens {
       d.SetLayout(DeviceProfile.Layout.TabletLandscape);
       this.CurrentPage=d.AddPanel(StringTable.PageName(), ref e);
       if (this.CurrentPage == null) {
-        Diagnostics2.Error(StringTable.PageFailedMessage());
+        Log.Error(StringTable.PageFailedMessage());
         return null;
       }
       // Only this page is tinted black. Every other layout uses a white page colour at full alpha.
@@ -1375,7 +1375,7 @@ namespace App.Screens {
       this.CurrentPage.SetAlign(TextBlock.HorizontalAlign.Left);
       this.CurrentPage.SetOffset(0f, 0f);
       if (!this.ConfigureTabletLandscape(this.CurrentPage)) {
-        Diagnostics2.Error(StringTable.PageSetupFailedMessage());
+        Log.Error(StringTable.PageSetupFailedMessage());
       }
       this.CurrentPage.SetScreen(this);
       return this.CurrentPage;
@@ -1404,7 +1404,7 @@ namespace App.Screens {
       this.FooterLabel=null;
       this.FooterCheckBox=null;
       if (d == null) {
-        Diagnostics2.Error(StringTable.NullPanelMessage());
+        Log.Error(StringTable.NullPanelMessage());
         return false;
       }
       bool e=true;
@@ -1576,7 +1576,7 @@ namespace App.Screens {
         e=false;
       }
       if (!e) {
-        Diagnostics2.Error(StringTable.WidgetsFailedMessage());
+        Log.Error(StringTable.WidgetsFailedMessage());
         return false;
       }
       return true;

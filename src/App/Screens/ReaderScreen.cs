@@ -74,7 +74,7 @@ namespace App.Screens {
     /// it again.
     /// </summary>
     public void BindModel(ScreenContext d) {
-      Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+      Log.B(d != null && d.C() != null, StringTable.Text29());
       base.BindModel(d);
       xA = d.C();
       ActiveProfile = xA.vP;
@@ -84,7 +84,7 @@ namespace App.Screens {
     /// already come from d. Its result is returned unchanged.
     /// </summary>
     public bool RenderModel(ScreenContext d, InputEvent e) {
-      Diagnostics2.B(d != null, StringTable.Text29());
+      Log.B(d != null, StringTable.Text29());
       BindModel(d);
       return d.A(e, this);
     }
@@ -103,7 +103,7 @@ namespace App.Screens {
     /// </summary>
     public override bool A(GuiManager d) {
       if (d == null) {
-        Diagnostics2.e(StringTable.gP());
+        Log.e(StringTable.gP());
         return false;
       }
       // The factory passed here comes from d.l(). If that call gives null, CreatePage calls d.l()
@@ -120,7 +120,7 @@ namespace App.Screens {
     public Workspace CreatePage(GuiManager d, ViewFactory e) {
       CurrentPage = null;
       if (d == null) {
-        Diagnostics2.e(StringTable.gP());
+        Log.e(StringTable.gP());
         return null;
       }
       ViewFactory f;
@@ -132,7 +132,7 @@ namespace App.Screens {
       else {
         f = d.l();
         if (f == null) {
-          Diagnostics2.e(StringTable.aRr());
+          Log.e(StringTable.aRr());
           return null;
         }
       }
@@ -184,7 +184,7 @@ namespace App.Screens {
         }
       }
       else {
-        Diagnostics2.e(StringTable.Bfm());
+        Log.e(StringTable.Bfm());
         return null;
       }
       CurrentPage = g;
@@ -198,7 +198,7 @@ namespace App.Screens {
     public bool ApplyLayout(Layout d, Panel e) {
       if (e == null) {
         // A null panel is reported with a null log entry, not a message.
-        Diagnostics2.b((Diagnostics2.LogEntry)null);
+        Log.b((Log.LogEntry)null);
         return false;
       }
       bool f = false;
@@ -248,7 +248,7 @@ namespace App.Screens {
       d.SetLayout(Layout.Desktop);
       LayoutRoot = d.AddPanel(StringTable.aRt(), ref e);
       if (LayoutRoot == null) {
-        Diagnostics2.e(StringTable.aRU());
+        Log.e(StringTable.aRU());
         return null;
       }
       LayoutRoot.A(0f, 0f, 0f, 1f);
@@ -258,7 +258,7 @@ namespace App.Screens {
       // A failed control build is logged but does not abort. The panel is still attached to this
       // screen and returned, possibly with some controls null.
       if (!BuildDesktopControls(LayoutRoot)) {
-        Diagnostics2.e(StringTable.aRu());
+        Log.e(StringTable.aRu());
       }
       // This attaches the screen only after all controls exist, so every control is in place when
       // the panel is linked.
@@ -295,7 +295,7 @@ namespace App.Screens {
       HelpButton = null;
       // All fields were reset before this check, so a null panel leaves every control null.
       if (d == null) {
-        Diagnostics2.e(StringTable.GR());
+        Log.e(StringTable.GR());
         return false;
       }
       // This flag records any control that failed to build. Building continues, so one failure
@@ -580,7 +580,7 @@ namespace App.Screens {
       // The failure is logged once however many controls failed. The controls that were built stay
       // assigned.
       if (!e) {
-        Diagnostics2.e(StringTable.aRW());
+        Log.e(StringTable.aRW());
         return false;
       }
       return true;
@@ -595,7 +595,7 @@ namespace App.Screens {
       d.SetLayout(Layout.PhonePortrait);
       LayoutRoot = d.AddPanel(StringTable.aRt(), ref e);
       if (LayoutRoot == null) {
-        Diagnostics2.e(StringTable.aRU());
+        Log.e(StringTable.aRU());
         return null;
       }
       // All four panel builders share the same PageOptions and the same call sequence. They differ
@@ -605,7 +605,7 @@ namespace App.Screens {
       LayoutRoot.A(HorizontalAlign.Center);
       LayoutRoot.B(0f, 0f);
       if (!BuildPhonePortraitControls(LayoutRoot)) {
-        Diagnostics2.e(StringTable.aRu());
+        Log.e(StringTable.aRu());
       }
       LayoutRoot.A(this);
       return LayoutRoot;
@@ -637,7 +637,7 @@ namespace App.Screens {
       BookmarkButton = null;
       HelpButton = null;
       if (d == null) {
-        Diagnostics2.e(StringTable.GR());
+        Log.e(StringTable.GR());
         return false;
       }
       bool e = true;
@@ -888,7 +888,7 @@ namespace App.Screens {
         e = false;
       }
       if (!e) {
-        Diagnostics2.e(StringTable.aRW());
+        Log.e(StringTable.aRW());
         return false;
       }
       return true;
@@ -903,7 +903,7 @@ namespace App.Screens {
       d.SetLayout(Layout.PhoneLandscape);
       LayoutRoot = d.AddPanel(StringTable.aRt(), ref e);
       if (LayoutRoot == null) {
-        Diagnostics2.e(StringTable.aRU());
+        Log.e(StringTable.aRU());
         return null;
       }
       LayoutRoot.A(7.5747E-26f, 3.245839E+13f, 3.907032E+14f, 1.780554E+18f);
@@ -911,7 +911,7 @@ namespace App.Screens {
       LayoutRoot.A(HorizontalAlign.Center);
       LayoutRoot.B(0f, 0f);
       if (!BuildPhoneLandscapeControls(LayoutRoot)) {
-        Diagnostics2.e(StringTable.aRu());
+        Log.e(StringTable.aRu());
       }
       LayoutRoot.A(this);
       return LayoutRoot;
@@ -942,7 +942,7 @@ namespace App.Screens {
       ZoomInButton = null;
       ZoomOutButton = null;
       if (d == null) {
-        Diagnostics2.e(StringTable.GR());
+        Log.e(StringTable.GR());
         return false;
       }
       bool e = true;
@@ -1168,7 +1168,7 @@ namespace App.Screens {
         e = false;
       }
       if (!e) {
-        Diagnostics2.e(StringTable.aRW());
+        Log.e(StringTable.aRW());
         return false;
       }
       return true;
@@ -1183,7 +1183,7 @@ namespace App.Screens {
       d.SetLayout(Layout.TabletPortrait);
       LayoutRoot = d.AddPanel(StringTable.aRt(), ref e);
       if (LayoutRoot == null) {
-        Diagnostics2.e(StringTable.aRU());
+        Log.e(StringTable.aRU());
         return null;
       }
       // These LayoutRoot.A arguments are not the same as in the other layouts. Copy them as they
@@ -1193,7 +1193,7 @@ namespace App.Screens {
       LayoutRoot.A(HorizontalAlign.Left);
       LayoutRoot.B(0f, 0f);
       if (!BuildTabletPortraitControls(LayoutRoot)) {
-        Diagnostics2.e(StringTable.aRu());
+        Log.e(StringTable.aRu());
       }
       LayoutRoot.A(this);
       return LayoutRoot;
@@ -1224,7 +1224,7 @@ namespace App.Screens {
       ZoomInButton = null;
       ZoomOutButton = null;
       if (d == null) {
-        Diagnostics2.e(StringTable.GR());
+        Log.e(StringTable.GR());
         return false;
       }
       bool e = true;
@@ -1451,7 +1451,7 @@ namespace App.Screens {
         e = false;
       }
       if (!e) {
-        Diagnostics2.e(StringTable.aRW());
+        Log.e(StringTable.aRW());
         return false;
       }
       return true;
@@ -1465,7 +1465,7 @@ namespace App.Screens {
       d.SetLayout(Layout.TabletLandscape);
       LayoutRoot = d.AddPanel(StringTable.aRt(), ref e);
       if (LayoutRoot == null) {
-        Diagnostics2.e(StringTable.aRU());
+        Log.e(StringTable.aRU());
         return null;
       }
       LayoutRoot.A(0.0006108642f, 1.663377E-33f, 1.138445E+37f, 1.649556E-33f);
@@ -1473,7 +1473,7 @@ namespace App.Screens {
       LayoutRoot.A(HorizontalAlign.Left);
       LayoutRoot.B(0f, 0f);
       if (!BuildTabletLandscapeControls(LayoutRoot)) {
-        Diagnostics2.e(StringTable.aRu());
+        Log.e(StringTable.aRu());
       }
       LayoutRoot.A(this);
       return LayoutRoot;
@@ -1504,7 +1504,7 @@ namespace App.Screens {
       ZoomInButton = null;
       ZoomOutButton = null;
       if (d == null) {
-        Diagnostics2.e(StringTable.GR());
+        Log.e(StringTable.GR());
         return false;
       }
       bool e = true;
@@ -1733,7 +1733,7 @@ namespace App.Screens {
         e = false;
       }
       if (!e) {
-        Diagnostics2.e(StringTable.aRW());
+        Log.e(StringTable.aRW());
         return false;
       }
       return true;

@@ -66,7 +66,7 @@ namespace App.Screens {
         /// host. Calling it again rebinds the screen and replaces the profile.
         /// </summary>
         public void BindHost(ScreenContext context) {
-            Diagnostics2.Assert(context != null && context.GetHost() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetHost() != null, StringTable.Text29());
             base.BindHost(context);
             Host = context.GetHost();
             CurrentProfile = Host.Profile;
@@ -77,7 +77,7 @@ namespace App.Screens {
         /// when the context receives it. The return value is whatever context.Attach reports.
         /// </summary>
         public bool Attach(ScreenContext context, InputEvent inputEvent) {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             this.BindHost(context);
             return context.Attach(inputEvent, (ScreenBase) this);
         }
@@ -105,7 +105,7 @@ namespace App.Screens {
         /// </summary>
         public override bool A(GuiManager manager) {
             if (manager == null) {
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
                 return false;
             } 
             if (this.CreatePanel(manager, manager.GetViewFactory()) == null) {
@@ -124,7 +124,7 @@ namespace App.Screens {
         public Workspace CreatePanel(GuiManager manager, ViewFactory factory) {
             CurrentPanel = null;
             if (manager == null) {
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
                 return null;
             }
             ViewFactory viewFactory;
@@ -133,7 +133,7 @@ namespace App.Screens {
             } else {
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null) {
-                    Diagnostics2.Error(StringTable.ViewFactoryMissing());
+                    Log.Error(StringTable.ViewFactoryMissing());
                     return null;
                 }
             }
@@ -181,7 +181,7 @@ namespace App.Screens {
                     built = true;
                 }
             } else {
-                Diagnostics2.Error(StringTable.MenuWorkspaceFailed());
+                Log.Error(StringTable.MenuWorkspaceFailed());
                 return null;
             }
             // The workspace is returned even when building its page or controls failed. Those
@@ -199,7 +199,7 @@ namespace App.Screens {
             if (panel == null) {
                 // A null entry is what gets logged for a missing panel here. Unlike the builders,
                 // no message text is attached.
-                Diagnostics2.Log((Diagnostics2.LogEntry) null);
+                Log.Info((Log.LogEntry) null);
                 return false;
             }
             bool applied = false;
@@ -276,7 +276,7 @@ namespace App.Screens {
             // options.
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.MenuPanelFailed());
+                Log.Error(StringTable.MenuPanelFailed());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);
@@ -286,7 +286,7 @@ namespace App.Screens {
             // A failure here is logged twice: once inside the builder and once here. The page is
             // kept either way.
             if (!this.BuildDesktopControls(CurrentPage)) {
-                Diagnostics2.Error(StringTable.MenuControlsFailed());
+                Log.Error(StringTable.MenuControlsFailed());
             }
             // Ownership is set after the controls are built, whether or not building succeeded.
             CurrentPage.SetOwner(this);
@@ -315,7 +315,7 @@ namespace App.Screens {
             MenuButtonEleven = null;
             MenuButtonTwelve = null;
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
             bool ok = true;
@@ -461,7 +461,7 @@ namespace App.Screens {
             // A single error covers any number of failed buttons. The fields show which ones
             // failed.
             if (!ok) {
-                Diagnostics2.Error(StringTable.MenuButtonsFailed());
+                Log.Error(StringTable.MenuButtonsFailed());
                 return false;
             }
 
@@ -499,7 +499,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.PhonePortrait);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.MenuPanelFailed());
+                Log.Error(StringTable.MenuPanelFailed());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);
@@ -507,7 +507,7 @@ namespace App.Screens {
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetOffset(0f, 0f);
             if (!this.BuildPhonePortraitControls(CurrentPage)) {
-                Diagnostics2.Error(StringTable.MenuControlsFailed());
+                Log.Error(StringTable.MenuControlsFailed());
             }
             CurrentPage.SetOwner(this);
 
@@ -531,7 +531,7 @@ namespace App.Screens {
             MenuButtonFive = null;
             MenuButtonEleven = null;
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
             bool ok = true;
@@ -666,7 +666,7 @@ namespace App.Screens {
                 ok = false;
             }
             if (!ok) {
-                Diagnostics2.Error(StringTable.MenuButtonsFailed());
+                Log.Error(StringTable.MenuButtonsFailed());
                 return false;
             }
 
@@ -703,7 +703,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.MenuPanelFailed());
+                Log.Error(StringTable.MenuPanelFailed());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);
@@ -711,7 +711,7 @@ namespace App.Screens {
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetOffset(0f, 0f);
             if (!this.BuildPhoneLandscapeControls(CurrentPage)) {
-                Diagnostics2.Error(StringTable.MenuControlsFailed());
+                Log.Error(StringTable.MenuControlsFailed());
             }
             CurrentPage.SetOwner(this);
 
@@ -734,7 +734,7 @@ namespace App.Screens {
             MenuButtonFive = null;
             MenuButtonEleven = null;
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
             bool ok = true;
@@ -842,7 +842,7 @@ namespace App.Screens {
                 ok = false;
             }
             if (!ok) {
-                Diagnostics2.Error(StringTable.MenuButtonsFailed());
+                Log.Error(StringTable.MenuButtonsFailed());
                 return false;
             }
 
@@ -879,7 +879,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletPortrait);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.MenuPanelFailed());
+                Log.Error(StringTable.MenuPanelFailed());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);
@@ -887,7 +887,7 @@ namespace App.Screens {
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetOffset(0f, 0f);
             if (!this.BuildTabletPortraitControls(CurrentPage)) {
-                Diagnostics2.Error(StringTable.MenuControlsFailed());
+                Log.Error(StringTable.MenuControlsFailed());
             }
             CurrentPage.SetOwner(this);
 
@@ -911,7 +911,7 @@ namespace App.Screens {
             MenuButtonFive = null;
             MenuButtonEleven = null;
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
             bool ok = true;
@@ -1030,7 +1030,7 @@ namespace App.Screens {
                 ok = false;
             }
             if (!ok) {
-                Diagnostics2.Error(StringTable.MenuButtonsFailed());
+                Log.Error(StringTable.MenuButtonsFailed());
                 return false;
             }
 
@@ -1068,7 +1068,7 @@ namespace App.Screens {
             workspace.SetLayout(DeviceProfile.Layout.TabletLandscape);
             CurrentPage = workspace.AddPanel(StringTable.MenuPanelName(), ref options);
             if (CurrentPage == null) {
-                Diagnostics2.Error(StringTable.MenuPanelFailed());
+                Log.Error(StringTable.MenuPanelFailed());
                 return null;
             }
             CurrentPage.SetColour(1f, 1f, 1f, 1f);
@@ -1076,7 +1076,7 @@ namespace App.Screens {
             CurrentPage.SetAlignment(TextBlock.HorizontalAlign.Left);
             CurrentPage.SetOffset(0f, 0f);
             if (!this.BuildTabletLandscapeControls(CurrentPage)) {
-                Diagnostics2.Error(StringTable.MenuControlsFailed());
+                Log.Error(StringTable.MenuControlsFailed());
             }
             CurrentPage.SetOwner(this);
 
@@ -1100,7 +1100,7 @@ namespace App.Screens {
             MenuButtonFive = null;
             MenuButtonEleven = null;
             if (panel == null) {
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
                 return false;
             }
             bool ok = true;
@@ -1220,7 +1220,7 @@ namespace App.Screens {
                 ok = false;
             }
             if (!ok) {
-                Diagnostics2.Error(StringTable.MenuButtonsFailed());
+                Log.Error(StringTable.MenuButtonsFailed());
                 return false;
             }
 

@@ -65,7 +65,7 @@ namespace App.Screens
         {
             // Precondition: the context and its parent are both non-null. The parent is read for
             // Display below without a null check.
-            Diagnostics2.Assert( context != null && context.GetParent() != null, StringTable.Text29() );
+            Log.Assert( context != null && context.GetParent() != null, StringTable.Text29() );
             base.AttachSource( context );
             ParentContext = context.GetParent();
             Display = ParentContext.vP;
@@ -74,7 +74,7 @@ namespace App.Screens
         ///<summary>Sets screen parameters and attaches the screen to its context.</summary>
         public bool AttachWithTransition( ScreenContext context, InputEvent input )
         {
-            Diagnostics2.Assert( context != null, StringTable.Text29() );
+            Log.Assert( context != null, StringTable.Text29() );
             // Parameters are attached before context.Attach, so the parent and Display are already
             // set when the screen is attached.
             AttachSource( context );
@@ -103,7 +103,7 @@ namespace App.Screens
         {
             if( manager == null )
             {
-                Diagnostics2.Error( StringTable.ErrorNullManager() );
+                Log.Error( StringTable.ErrorNullManager() );
                 return false;
             }
             // Apart from a null manager, a null workspace from BuildLayout is the only failure
@@ -120,7 +120,7 @@ namespace App.Screens
             ActivePanel = null;
             if( manager == null )
             {
-                Diagnostics2.Error( StringTable.ErrorNullManager() );
+                Log.Error( StringTable.ErrorNullManager() );
                 return null;
             }
             ViewFactory source = factory;
@@ -130,7 +130,7 @@ namespace App.Screens
                 source = manager.GetViewFactory();
                 if( source == null )
                 {
-                    Diagnostics2.Error( StringTable.ErrorNullFactory() );
+                    Log.Error( StringTable.ErrorNullFactory() );
                     return null;
                 }
             }
@@ -138,7 +138,7 @@ namespace App.Screens
             Workspace workspace = source.CreateWorkspace( StringTable.MenuWorkspaceName() );
             if( workspace == null )
             {
-                Diagnostics2.Error( StringTable.ErrorWorkspaceCreation() );
+                Log.Error( StringTable.ErrorWorkspaceCreation() );
                 return null;
             }
 
@@ -169,7 +169,7 @@ namespace App.Screens
             // layout method reports, because its return value is discarded.
             if( page == null )
             {
-                Diagnostics2.Log( (Diagnostics2.LogEntry)null );
+                Log.Info( (Log.LogEntry)null );
                 return false;
             }
             // Unknown layouts fall back to the desktop arrangement, as in BuildLayout.
@@ -410,7 +410,7 @@ namespace App.Screens
             CurrentPage = workspace.AddPanel( StringTable.MenuPanelName(), ref options );
             if( CurrentPage == null )
             {
-                Diagnostics2.Error( StringTable.ErrorPanelCreation() );
+                Log.Error( StringTable.ErrorPanelCreation() );
                 return null;
             }
             // The tint comes from the creator: zero alpha for desktop, opaque white for phones and
@@ -422,7 +422,7 @@ namespace App.Screens
             // A failed element layout is only logged; the page is still bound to the screen and
             // returned.
             if( !layoutWidgets( CurrentPage ) )
-                Diagnostics2.Error( StringTable.ErrorWidgetLayout() );
+                Log.Error( StringTable.ErrorWidgetLayout() );
             CurrentPage.SetScreen( this );
             return CurrentPage;
         }
@@ -442,7 +442,7 @@ namespace App.Screens
             HelpButton = null;
             if( page == null )
             {
-                Diagnostics2.Error( StringTable.ErrorNullPanel() );
+                Log.Error( StringTable.ErrorNullPanel() );
                 return false;
             }
             return true;
@@ -455,7 +455,7 @@ namespace App.Screens
             // failed.
             if( !ok )
             {
-                Diagnostics2.Error( StringTable.ErrorWidgetCreation() );
+                Log.Error( StringTable.ErrorWidgetCreation() );
                 return false;
             }
             return true;

@@ -58,11 +58,11 @@ namespace App.Screens {
         }
         
         /// <summary>
-        /// Precondition: d and d.C() must be non-null; the check is passed to Diagnostics2.B, and
+        /// Precondition: d and d.C() must be non-null; the check is passed to Log.B, and
         /// if execution continues with a null d the following lines throw a NullReferenceException.
         /// </summary>
         public void AttachSource(ScreenContext d) {
-            Diagnostics2.B(((d != null) 
+            Log.B(((d != null) 
                         && (d.C() != null)), Resources.StringTable.Text29());
             // The base class gets the context first, then xA and Profile are taken from d.C(), so
             // Profile always matches the newly attached context.
@@ -76,7 +76,7 @@ namespace App.Screens {
         /// the result of d.A is returned unchanged.
         /// </summary>
         public bool AttachAndRun(ScreenContext d, InputEvent e) {
-            Diagnostics2.B((d != null), Resources.StringTable.Text29());
+            Log.B((d != null), Resources.StringTable.Text29());
             this.AttachSource(d);
             return d.A(e, this);
         }
@@ -104,7 +104,7 @@ namespace App.Screens {
         /// </summary>
         public override bool A(GuiManager d) {
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.gP());
+                Log.e(Resources.StringTable.gP());
                 return false;
             }
             // The factory passed here comes from d itself, so CreateRootView falls back to d.l()
@@ -123,7 +123,7 @@ namespace App.Screens {
         public Workspace CreateRootView(GuiManager d, ViewFactory e) {
             this.RootView = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.gP());
+                Log.e(Resources.StringTable.gP());
                 return null;
             }
             ViewFactory f;
@@ -133,7 +133,7 @@ namespace App.Screens {
             else {
                 f = d.l();
                 if ((f == null)) {
-                    Diagnostics2.e(Resources.StringTable.aRr());
+                    Log.e(Resources.StringTable.aRr());
                     return null;
                 }
             }
@@ -185,7 +185,7 @@ namespace App.Screens {
                 }
             }
             else {
-                Diagnostics2.e(Resources.StringTable.awF());
+                Log.e(Resources.StringTable.awF());
                 return null;
             }
             // Stored only after a scene was built; a failed scene build still stores and returns
@@ -201,7 +201,7 @@ namespace App.Screens {
         /// </summary>
         public bool ApplyLayout(DeviceProfile.Layout d, Panel e) {
             if ((e == null)) {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
             bool f = false;
@@ -274,7 +274,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.Desktop);
             this.ActiveScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.ActiveScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.ActiveScene.A(1, 1, 1, 1);
@@ -282,7 +282,7 @@ namespace App.Screens {
             this.ActiveScene.A(TextBlock.HorizontalAlign.Left);
             this.ActiveScene.B(0, 0);
             if ((this.BuildDesktopControls(this.ActiveScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             // The screen is attached to the page only after its controls exist, whether or not all
             // of them were created.
@@ -301,7 +301,7 @@ namespace App.Screens {
             this.ContentPanel = null;
             this.FooterLabel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -356,7 +356,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;
@@ -388,7 +388,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.PhonePortrait);
             this.ActiveScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.ActiveScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.ActiveScene.A(1, 1, 1, 1);
@@ -396,7 +396,7 @@ namespace App.Screens {
             this.ActiveScene.A(TextBlock.HorizontalAlign.Left);
             this.ActiveScene.B(0, 0);
             if ((this.BuildPhonePortraitControls(this.ActiveScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             this.ActiveScene.A(this);
             return this.ActiveScene;
@@ -412,7 +412,7 @@ namespace App.Screens {
             this.ContentPanel = null;
             this.FooterLabel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -463,7 +463,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;
@@ -495,7 +495,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             this.ActiveScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.ActiveScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.ActiveScene.A(1, 1, 1, 1);
@@ -503,7 +503,7 @@ namespace App.Screens {
             this.ActiveScene.A(TextBlock.HorizontalAlign.Left);
             this.ActiveScene.B(0, 0);
             if ((this.BuildPhoneLandscapeControls(this.ActiveScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             this.ActiveScene.A(this);
             return this.ActiveScene;
@@ -515,7 +515,7 @@ namespace App.Screens {
             this.ContentPanel = null;
             this.FooterLabel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -565,7 +565,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;
@@ -597,7 +597,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.TabletPortrait);
             this.ActiveScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.ActiveScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.ActiveScene.A(1, 1, 1, 1);
@@ -605,7 +605,7 @@ namespace App.Screens {
             this.ActiveScene.A(TextBlock.HorizontalAlign.Left);
             this.ActiveScene.B(0, 0);
             if ((this.BuildTabletPortraitControls(this.ActiveScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             this.ActiveScene.A(this);
             return this.ActiveScene;
@@ -621,7 +621,7 @@ namespace App.Screens {
             this.ContentPanel = null;
             this.FooterLabel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -671,7 +671,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;
@@ -703,7 +703,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.TabletLandscape);
             this.ActiveScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.ActiveScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.ActiveScene.A(1, 1, 1, 1);
@@ -711,7 +711,7 @@ namespace App.Screens {
             this.ActiveScene.A(TextBlock.HorizontalAlign.Left);
             this.ActiveScene.B(0, 0);
             if ((this.BuildTabletLandscapeControls(this.ActiveScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             this.ActiveScene.A(this);
             return this.ActiveScene;
@@ -723,7 +723,7 @@ namespace App.Screens {
             this.ContentPanel = null;
             this.FooterLabel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -772,7 +772,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;

@@ -74,7 +74,7 @@ namespace App.Screens {
     public void Attach(ScreenContext context) {
       // Both the context and its C() must be present. ActiveView is read through C() two lines
       // further down.
-      Diagnostics2.B(
+      Log.B(
            (context != null && context.C() != null),
            Resources.StringTable.Text29());
       
@@ -95,7 +95,7 @@ namespace App.Screens {
      */
     public bool AttachAndDispatch(ScreenContext context, InputEvent inputEvent) {
       // Only the context is checked here; Attach then checks its C().
-      Diagnostics2.B(
+      Log.B(
            (context != null),
            Resources.StringTable.Text29());
       
@@ -151,7 +151,7 @@ namespace App.Screens {
     public override bool A(GuiManager manager) {
       // With no manager there is no factory to build from, so loading fails at once after logging.
       if(manager == null) {
-        Diagnostics2.e(Resources.StringTable.gP());
+        Log.e(Resources.StringTable.gP());
         return false;
       }
       
@@ -176,7 +176,7 @@ namespace App.Screens {
       
       // Can't do anything like this without a manager.
       if(manager == null) {
-        Diagnostics2.e(Resources.StringTable.gP());
+        Log.e(Resources.StringTable.gP());
         return null;
       }
       
@@ -192,7 +192,7 @@ namespace App.Screens {
         viewFactory = manager.l();
         
         if(viewFactory == null) {
-          Diagnostics2.e(Resources.StringTable.aRr());
+          Log.e(Resources.StringTable.aRr());
           return null;
         }
       }
@@ -252,7 +252,7 @@ namespace App.Screens {
         }
       }
       else {
-        Diagnostics2.e(Resources.StringTable.axS());
+        Log.e(Resources.StringTable.axS());
         return null;
       }
 
@@ -272,7 +272,7 @@ namespace App.Screens {
     public bool ApplyLayout(DeviceProfile.Layout layout, Panel panel) {
       // The log call receives no entry here; the method returns false without building anything.
       if(panel == null) {
-        Diagnostics2.b((Diagnostics2.LogEntry)null);
+        Log.b((Log.LogEntry)null);
         return false;
       }
 
@@ -369,7 +369,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -387,7 +387,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildDesktopControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       this.Content.A(this); // Track this since we added it to our panel.
@@ -412,7 +412,7 @@ namespace App.Screens {
       this.NextButton    = null;
       
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -520,7 +520,7 @@ namespace App.Screens {
       // Logged once for all failed controls. Any controls that were created stay assigned even
       // though the method returns false.
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       
@@ -568,7 +568,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -588,7 +588,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildPhonePortraitControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       this.Content.A(this); // Track this since we added it to our panel.
@@ -611,7 +611,7 @@ namespace App.Screens {
       this.NextButton    = null;
       
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -699,7 +699,7 @@ namespace App.Screens {
 
 
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       
@@ -746,7 +746,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -764,7 +764,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildPhoneLandscapeControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       this.Content.A(this); // Track this since we added it to our panel.
@@ -785,7 +785,7 @@ namespace App.Screens {
       this.NextButton    = null;
       
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -866,7 +866,7 @@ namespace App.Screens {
 
 
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       
@@ -914,7 +914,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -932,7 +932,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildTabletPortraitControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       this.Content.A(this); // Track this since we added it to our panel.
@@ -955,7 +955,7 @@ namespace App.Screens {
       this.NextButton    = null;
       
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -1063,7 +1063,7 @@ namespace App.Screens {
       }
 
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       
@@ -1111,7 +1111,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -1131,7 +1131,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildTabletLandscapeControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       this.Content.A(this); // Track this since we added it to our panel.
@@ -1154,7 +1154,7 @@ namespace App.Screens {
       this.NextButton    = null;
       
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -1264,7 +1264,7 @@ namespace App.Screens {
       }
 
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       

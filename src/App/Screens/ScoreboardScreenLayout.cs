@@ -77,7 +77,7 @@ namespace App.Screens
 		/// </summary>
 		public void SetContext(ScreenContext d)
 		{
-			Diagnostics2.B (d != null && d.C () != null, StringTable.Text29 ());
+			Log.B (d != null && d.C () != null, StringTable.Text29 ());
 			// The base context is applied before xA is replaced, and Device is then taken from the
 			// new xA so the two stay in step.
 			base.A (d);
@@ -91,7 +91,7 @@ namespace App.Screens
 		/// </summary>
 		public bool RenderWith(ScreenContext d, InputEvent e)
 		{
-			Diagnostics2.B (d != null, StringTable.Text29 ());
+			Log.B (d != null, StringTable.Text29 ());
 			this.SetContext (d);
 			return d.A (e, this);
 		}
@@ -123,7 +123,7 @@ namespace App.Screens
 		public override bool A(GuiManager d)
 		{
 			if (d == null) {
-				Diagnostics2.e (StringTable.gP ());
+				Log.e (StringTable.gP ());
 				return false;
 			}
 			if (this.BuildHost (d, d.l ()) == null)
@@ -142,7 +142,7 @@ namespace App.Screens
 		{
 			this.Host = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.gP ());
+				Log.e (StringTable.gP ());
 				return null;
 			}
 			// An explicit factory wins; the manager's factory is used only when none was passed. A
@@ -153,7 +153,7 @@ namespace App.Screens
 			} else {
 				f = d.l ();
 				if (f == null) {
-					Diagnostics2.e (StringTable.aRr ());
+					Log.e (StringTable.aRr ());
 					return null;
 				}
 			}
@@ -204,7 +204,7 @@ namespace App.Screens
 			{
 				// No workspace means nothing can be built, so this returns null and Host stays
 				// null.
-				Diagnostics2.e (StringTable.GetString6048 ());
+				Log.e (StringTable.GetString6048 ());
 				return null;
 			}
 			this.Host = g;
@@ -219,7 +219,7 @@ namespace App.Screens
 		public bool ApplyLayout(DeviceProfile.Layout d, Panel e)
 		{
 			if (e == null) {
-				Diagnostics2.b ((Diagnostics2.LogEntry)null);
+				Log.b ((Log.LogEntry)null);
 				return false;
 			}
 			bool f = false;
@@ -295,7 +295,7 @@ namespace App.Screens
 			this.Pane = d.AddPanel (StringTable.aRt (), ref e);
 			// The pane field stays null when the panel cannot be added, so later code can test it.
 			if (this.Pane == null) {
-				Diagnostics2.e (StringTable.aRU ());
+				Log.e (StringTable.aRU ());
 				return null;
 			}
 			this.Pane.A (1f, 1f, 1f, 1f);
@@ -305,7 +305,7 @@ namespace App.Screens
 			// A control failure is logged but not fatal: the pane is still tied to this screen and
 			// returned, with any missing controls left null.
 			if (!this.BuildDesktopControls (this.Pane)) {
-				Diagnostics2.e (StringTable.aRu ());
+				Log.e (StringTable.aRu ());
 			}
 			this.Pane.A (this);
 			return this.Pane;
@@ -339,7 +339,7 @@ namespace App.Screens
 			this.MarkerTwo = null;
 			this.Footer = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.GR ());
+				Log.e (StringTable.GR ());
 				return false;
 			}
 			// Every control is attempted even after one fails; e only records that at least one
@@ -537,7 +537,7 @@ namespace App.Screens
 
 			// Returning false here makes CreateDesktopPane log its own failure entry too.
 			if (!e) {
-				Diagnostics2.e (StringTable.aRW ());
+				Log.e (StringTable.aRW ());
 				return false;
 			}
 			return true;
@@ -573,7 +573,7 @@ namespace App.Screens
 			d.SetLayout (DeviceProfile.Layout.PhonePortrait);
 			this.Pane = d.AddPanel (StringTable.aRt (), ref e);
 			if (this.Pane == null) {
-				Diagnostics2.e (StringTable.aRU ());
+				Log.e (StringTable.aRU ());
 				return null;
 			}
 			this.Pane.A (1f, 1f, 1f, 0.8f);
@@ -582,7 +582,7 @@ namespace App.Screens
 			this.Pane.B (0f, 0f);
 			// As with the desktop pane, a failed build is logged and the pane is still returned.
 			if (!this.BuildPhonePortraitControls (this.Pane)) {
-				Diagnostics2.e (StringTable.aRu ());
+				Log.e (StringTable.aRu ());
 			}
 			this.Pane.A (this);
 			return this.Pane;
@@ -614,7 +614,7 @@ namespace App.Screens
 			this.MarkerTwo = null;
 			this.Footer = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.GR ());
+				Log.e (StringTable.GR ());
 				return false;
 			}
 			bool e = true;
@@ -820,7 +820,7 @@ namespace App.Screens
 			}
 
 			if (!e) {
-				Diagnostics2.e (StringTable.aRW ());
+				Log.e (StringTable.aRW ());
 				return false;
 			}
 			return true;
@@ -856,7 +856,7 @@ namespace App.Screens
 			d.SetLayout (DeviceProfile.Layout.PhoneLandscape);
 			this.Pane = d.AddPanel (StringTable.aRt (), ref e);
 			if (this.Pane == null) {
-				Diagnostics2.e (StringTable.aRU ());
+				Log.e (StringTable.aRU ());
 				return null;
 			}
 			this.Pane.A (1f, 1f, 1f, 0.8f);
@@ -864,7 +864,7 @@ namespace App.Screens
 			this.Pane.A (TextBlock.HorizontalAlign.Center);
 			this.Pane.B (0f, 0f);
 			if (!this.BuildPhoneLandscapeControls (this.Pane)) {
-				Diagnostics2.e (StringTable.aRu ());
+				Log.e (StringTable.aRu ());
 			}
 			this.Pane.A (this);
 			return this.Pane;
@@ -896,7 +896,7 @@ namespace App.Screens
 			this.MarkerTwo = null;
 			this.Footer = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.GR ());
+				Log.e (StringTable.GR ());
 				return false;
 			}
 			bool e = true;
@@ -1088,7 +1088,7 @@ namespace App.Screens
 			}
 
 			if (!e) {
-				Diagnostics2.e (StringTable.aRW ());
+				Log.e (StringTable.aRW ());
 				return false;
 			}
 			return true;
@@ -1124,7 +1124,7 @@ namespace App.Screens
 			d.SetLayout (DeviceProfile.Layout.TabletPortrait);
 			this.Pane = d.AddPanel (StringTable.aRt (), ref e);
 			if (this.Pane == null) {
-				Diagnostics2.e (StringTable.aRU ());
+				Log.e (StringTable.aRU ());
 				return null;
 			}
 			this.Pane.A (1f, 1f, 1f, 0.8f);
@@ -1132,7 +1132,7 @@ namespace App.Screens
 			this.Pane.A (TextBlock.HorizontalAlign.Center);
 			this.Pane.B (0f, 0f);
 			if (!this.BuildTabletPortraitControls (this.Pane)) {
-				Diagnostics2.e (StringTable.aRu ());
+				Log.e (StringTable.aRu ());
 			}
 			this.Pane.A (this);
 			return this.Pane;
@@ -1164,7 +1164,7 @@ namespace App.Screens
 			this.MarkerTwo = null;
 			this.Footer = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.GR ());
+				Log.e (StringTable.GR ());
 				return false;
 			}
 			bool e = true;
@@ -1367,7 +1367,7 @@ namespace App.Screens
 			}
 
 			if (!e) {
-				Diagnostics2.e (StringTable.aRW ());
+				Log.e (StringTable.aRW ());
 				return false;
 			}
 			return true;
@@ -1403,7 +1403,7 @@ namespace App.Screens
 			d.SetLayout (DeviceProfile.Layout.TabletLandscape);
 			this.Pane = d.AddPanel (StringTable.aRt (), ref e);
 			if (this.Pane == null) {
-				Diagnostics2.e (StringTable.aRU ());
+				Log.e (StringTable.aRU ());
 				return null;
 			}
 			this.Pane.A (1f, 1f, 1f, 0.8f);
@@ -1411,7 +1411,7 @@ namespace App.Screens
 			this.Pane.A (TextBlock.HorizontalAlign.Center);
 			this.Pane.B (0f, 0f);
 			if (!this.BuildTabletLandscapeControls (this.Pane)) {
-				Diagnostics2.e (StringTable.aRu ());
+				Log.e (StringTable.aRu ());
 			}
 			this.Pane.A (this);
 			return this.Pane;
@@ -1443,7 +1443,7 @@ namespace App.Screens
 			this.MarkerTwo = null;
 			this.Footer = null;
 			if (d == null) {
-				Diagnostics2.e (StringTable.GR ());
+				Log.e (StringTable.GR ());
 				return false;
 			}
 			bool e = true;
@@ -1639,7 +1639,7 @@ namespace App.Screens
 			}
 
 			if (!e) {
-				Diagnostics2.e (StringTable.aRW ());
+				Log.e (StringTable.aRW ());
 				return false;
 			}
 			return true;

@@ -84,13 +84,13 @@ namespace App.Screens
         }
 
         /// <summary>
-        /// Precondition: context and context.C() must both be non-null. Diagnostics2.B is called
+        /// Precondition: context and context.C() must both be non-null. Log.B is called
         /// with that condition before anything else runs. xA is taken from context.C() only after
         /// base.Attach, so the base class sees the context first.
         /// </summary>
         public void Attach(ScreenContext context)
         {
-            Diagnostics2.B(context != null && context.C() != null, StringTable.Text29());
+            Log.B(context != null && context.C() != null, StringTable.Text29());
 
             base.Attach(context);
 
@@ -108,7 +108,7 @@ namespace App.Screens
         public bool Navigate(ScreenContext context, InputEvent inputEvent)
         {
             // Asserts only context. The context.C() check happens inside Attach.
-            Diagnostics2.B(context != null, StringTable.Text29());
+            Log.B(context != null, StringTable.Text29());
 
             Attach(context);
 
@@ -154,7 +154,7 @@ namespace App.Screens
         {
             if (manager == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
 
@@ -178,7 +178,7 @@ namespace App.Screens
 
             if (manager == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -196,7 +196,7 @@ namespace App.Screens
                 usedFactory = manager.l();
                 if (usedFactory == null)
                 {
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -259,7 +259,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.e(StringTable.GetString6160());
+                Log.e(StringTable.GetString6160());
                 return null;
             }
 
@@ -281,7 +281,7 @@ namespace App.Screens
             // A null panel is logged and reported as false before any field is touched.
             if (panel == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -377,7 +377,7 @@ namespace App.Screens
 
             if (RootPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -400,7 +400,7 @@ namespace App.Screens
             // by the return value.
             if (!CreateDesktopControls(RootPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             // Runs even after a partial control build, so the panel is always linked to this
@@ -441,7 +441,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -713,7 +713,7 @@ namespace App.Screens
             // separate message.
             if (!allLoaded)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 
@@ -762,7 +762,7 @@ namespace App.Screens
 
             if (RootPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -777,7 +777,7 @@ namespace App.Screens
 
             if (!CreatePhonePortraitControls(RootPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             RootPanel.A(this);
@@ -815,7 +815,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -1100,7 +1100,7 @@ namespace App.Screens
 
             if (!allLoaded)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 
@@ -1150,7 +1150,7 @@ namespace App.Screens
 
             if (RootPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -1164,7 +1164,7 @@ namespace App.Screens
 
             if (!CreatePhoneLandscapeControls(RootPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             RootPanel.A(this);
@@ -1203,7 +1203,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -1472,7 +1472,7 @@ namespace App.Screens
 
             if (!allLoaded)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 
@@ -1522,7 +1522,7 @@ namespace App.Screens
 
             if (RootPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -1538,7 +1538,7 @@ namespace App.Screens
 
             if (!CreateTabletPortraitControls(RootPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             RootPanel.A(this);
@@ -1576,7 +1576,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -1862,7 +1862,7 @@ namespace App.Screens
 
             if (!allLoaded)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 
@@ -1911,7 +1911,7 @@ namespace App.Screens
 
             if (RootPanel == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -1925,7 +1925,7 @@ namespace App.Screens
 
             if (!CreateTabletLandscapeControls(RootPanel))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
 
             RootPanel.A(this);
@@ -1964,7 +1964,7 @@ namespace App.Screens
 
             if (panel == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -2233,7 +2233,7 @@ namespace App.Screens
 
             if (!allLoaded)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 

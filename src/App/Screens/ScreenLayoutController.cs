@@ -73,7 +73,7 @@ namespace App.Screens
         /// </summary>
         public void Attach(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetHost() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetHost() != null, StringTable.Text29());
             base.Attach(context);
             this.Host = context.GetHost();
             this.LayoutSettings = this.Host.Profile;
@@ -84,7 +84,7 @@ namespace App.Screens
         /// </summary>
         public bool AttachTo(ScreenContext context, InputEvent inputEvent)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             Attach(context);
             return context.AttachScreen(inputEvent, this);
         }
@@ -110,7 +110,7 @@ namespace App.Screens
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullGuiManagerText());
+                Log.Error(StringTable.NullGuiManagerText());
                 return false;
             }
             // Display only checks that a workspace was returned. A page whose controls failed to
@@ -133,7 +133,7 @@ namespace App.Screens
 
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullGuiManagerText());
+                Log.Error(StringTable.NullGuiManagerText());
                 return null;
             }
 
@@ -146,7 +146,7 @@ namespace App.Screens
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null)
                 {
-                    Diagnostics2.Error(StringTable.MissingFactoryText());
+                    Log.Error(StringTable.MissingFactoryText());
                     return null;
                 }
             }
@@ -173,7 +173,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.Error(StringTable.WorkspaceFailedText());
+                Log.Error(StringTable.WorkspaceFailedText());
                 return null;
             }
 
@@ -190,7 +190,7 @@ namespace App.Screens
         {
             if (page == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
 
@@ -250,7 +250,7 @@ namespace App.Screens
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
             if (this.CurrentPage == null)
             {
-                Diagnostics2.Error(StringTable.PageFailedText());
+                Log.Error(StringTable.PageFailedText());
                 return null;
             }
             this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -262,7 +262,7 @@ namespace App.Screens
             // it.
             if (!(BuildDesktopControls(this.CurrentPage)))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             // The controller is attached last, after the controls exist.
             this.CurrentPage.SetController(this);
@@ -291,7 +291,7 @@ namespace App.Screens
 
             if (page == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelText());
+                Log.Error(StringTable.NullPanelText());
                 return false;
             }
 
@@ -499,7 +499,7 @@ namespace App.Screens
             // A single log entry covers any number of missing controls.
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return false;
             }
 
@@ -539,7 +539,7 @@ namespace App.Screens
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
             if (this.CurrentPage == null)
             {
-                Diagnostics2.Error(StringTable.PageFailedText());
+                Log.Error(StringTable.PageFailedText());
                 return null;
             }
             this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -548,7 +548,7 @@ namespace App.Screens
             this.CurrentPage.SetOffset(0.0f, 0.0f);
             if (!(BuildPhonePortraitControls(this.CurrentPage)))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.CurrentPage.SetController(this);
 
@@ -573,7 +573,7 @@ namespace App.Screens
 
             if (page == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelText());
+                Log.Error(StringTable.NullPanelText());
                 return false;
             }
 
@@ -782,7 +782,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return false;
             }
 
@@ -824,7 +824,7 @@ namespace App.Screens
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
             if (this.CurrentPage == null)
             {
-                Diagnostics2.Error(StringTable.PageFailedText());
+                Log.Error(StringTable.PageFailedText());
                 return null;
             }
             this.CurrentPage.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -833,7 +833,7 @@ namespace App.Screens
             this.CurrentPage.SetOffset(0.0f, 0.0f);
             if (!(BuildPhoneLandscapeControls(this.CurrentPage)))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.CurrentPage.SetController(this);
 
@@ -854,7 +854,7 @@ namespace App.Screens
 
             if (page == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelText());
+                Log.Error(StringTable.NullPanelText());
                 return false;
             }
 
@@ -1059,7 +1059,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return false;
             }
 
@@ -1101,7 +1101,7 @@ namespace App.Screens
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
             if (this.CurrentPage == null)
             {
-                Diagnostics2.Error(StringTable.PageFailedText());
+                Log.Error(StringTable.PageFailedText());
                 return null;
             }
             // This pairs with the white title colour set in BuildTabletPortraitControls. Changing
@@ -1112,7 +1112,7 @@ namespace App.Screens
             this.CurrentPage.SetOffset(0.0f, 0.0f);
             if (!(BuildTabletPortraitControls(this.CurrentPage)))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.CurrentPage.SetController(this);
 
@@ -1133,7 +1133,7 @@ namespace App.Screens
 
             if (page == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelText());
+                Log.Error(StringTable.NullPanelText());
                 return false;
             }
 
@@ -1340,7 +1340,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return false;
             }
 
@@ -1380,7 +1380,7 @@ namespace App.Screens
             this.CurrentPage = workspace.AddPanel(StringTable.PageName(), ref options);
             if (this.CurrentPage == null)
             {
-                Diagnostics2.Error(StringTable.PageFailedText());
+                Log.Error(StringTable.PageFailedText());
                 return null;
             }
             this.CurrentPage.SetColour(0.0f, 0.0f, 0.0f, 1.0f);
@@ -1389,7 +1389,7 @@ namespace App.Screens
             this.CurrentPage.SetOffset(0.0f, 0.0f);
             if (!(BuildTabletLandscapeControls(this.CurrentPage)))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.CurrentPage.SetController(this);
 
@@ -1410,7 +1410,7 @@ namespace App.Screens
 
             if (page == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelText());
+                Log.Error(StringTable.NullPanelText());
                 return false;
             }
 
@@ -1613,7 +1613,7 @@ namespace App.Screens
 
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return false;
             }
 

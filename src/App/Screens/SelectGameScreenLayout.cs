@@ -187,7 +187,7 @@ namespace App.Screens
         /// </summary>
         public void BindContext(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetSession() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetSession() != null, StringTable.Text29());
             base.BindContext(context);
             // Session has to be assigned before Profile is read from it, because the next line
             // dereferences Session without a null check.
@@ -201,7 +201,7 @@ namespace App.Screens
         /// </summary>
         public bool ShowWith(ScreenContext context, InputEvent inputEvent)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             BindContext(context);
             return context.Show(inputEvent, this);
         }
@@ -234,7 +234,7 @@ namespace App.Screens
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoGuiManager());
+                Log.Error(StringTable.ErrorNoGuiManager());
                 return false;
             }
             if (LoadLayout(manager, manager.GetViewFactory()) == null)
@@ -253,7 +253,7 @@ namespace App.Screens
             RootLayout = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoGuiManager());
+                Log.Error(StringTable.ErrorNoGuiManager());
                 return null;
             }
             ViewFactory viewFactory;
@@ -268,7 +268,7 @@ namespace App.Screens
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null)
                 {
-                    Diagnostics2.Error(StringTable.ErrorNoViewFactory());
+                    Log.Error(StringTable.ErrorNoViewFactory());
                     return null;
                 }
             }
@@ -325,7 +325,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.Error(StringTable.ErrorNoWorkspace());
+                Log.Error(StringTable.ErrorNoWorkspace());
                 return null;
             }
             RootLayout = workspace;
@@ -341,7 +341,7 @@ namespace App.Screens
         {
             if (panel == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool handled = false;
@@ -402,7 +402,7 @@ namespace App.Screens
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoLayoutView());
+                Log.Error(StringTable.ErrorNoLayoutView());
                 return null;
             }
             LayoutView.SetColour(1f, 1f, 1f, 1f);
@@ -414,7 +414,7 @@ namespace App.Screens
             // check.
             if (!BuildDesktopControls(LayoutView))
             {
-                Diagnostics2.Error(StringTable.ErrorBuildControls());
+                Log.Error(StringTable.ErrorBuildControls());
             }
 
             // Ownership is set after the controls are built, so the panel is owned by this screen
@@ -471,7 +471,7 @@ namespace App.Screens
             // null.
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoPanel());
+                Log.Error(StringTable.ErrorNoPanel());
                 return false;
             }
             // ok records any single failed creation, but building continues so that as many
@@ -1102,7 +1102,7 @@ namespace App.Screens
             // false.
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ErrorControlsMissing());
+                Log.Error(StringTable.ErrorControlsMissing());
                 return false;
             }
             return true;
@@ -1142,7 +1142,7 @@ namespace App.Screens
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoLayoutView());
+                Log.Error(StringTable.ErrorNoLayoutView());
                 return null;
             }
             LayoutView.SetColour(1f, 1f, 1f, 1f);
@@ -1151,7 +1151,7 @@ namespace App.Screens
             LayoutView.SetOffset(0f, 0f);
             if (!BuildPhonePortraitControls(LayoutView))
             {
-                Diagnostics2.Error(StringTable.ErrorBuildControls());
+                Log.Error(StringTable.ErrorBuildControls());
             }
 
             LayoutView.SetOwner(this);
@@ -1186,7 +1186,7 @@ namespace App.Screens
             MenuButton = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoPanel());
+                Log.Error(StringTable.ErrorNoPanel());
                 return false;
             }
             bool ok = true;
@@ -1523,7 +1523,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ErrorControlsMissing());
+                Log.Error(StringTable.ErrorControlsMissing());
                 return false;
             }
             return true;
@@ -1563,7 +1563,7 @@ namespace App.Screens
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoLayoutView());
+                Log.Error(StringTable.ErrorNoLayoutView());
                 return null;
             }
             LayoutView.SetColour(1f, 1f, 1f, 1f);
@@ -1572,7 +1572,7 @@ namespace App.Screens
             LayoutView.SetOffset(0f, 0f);
             if (!BuildPhoneLandscapeControls(LayoutView))
             {
-                Diagnostics2.Error(StringTable.ErrorBuildControls());
+                Log.Error(StringTable.ErrorBuildControls());
             }
 
             LayoutView.SetOwner(this);
@@ -1607,7 +1607,7 @@ namespace App.Screens
             MenuButton = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoPanel());
+                Log.Error(StringTable.ErrorNoPanel());
                 return false;
             }
             bool ok = true;
@@ -1946,7 +1946,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ErrorControlsMissing());
+                Log.Error(StringTable.ErrorControlsMissing());
                 return false;
             }
             return true;
@@ -1986,7 +1986,7 @@ namespace App.Screens
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoLayoutView());
+                Log.Error(StringTable.ErrorNoLayoutView());
                 return null;
             }
             LayoutView.SetColour(1f, 1f, 1f, 1f);
@@ -1995,7 +1995,7 @@ namespace App.Screens
             LayoutView.SetOffset(0f, 0f);
             if (!BuildTabletPortraitControls(LayoutView))
             {
-                Diagnostics2.Error(StringTable.ErrorBuildControls());
+                Log.Error(StringTable.ErrorBuildControls());
             }
 
             LayoutView.SetOwner(this);
@@ -2037,7 +2037,7 @@ namespace App.Screens
             NavItemEight = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoPanel());
+                Log.Error(StringTable.ErrorNoPanel());
                 return false;
             }
             bool ok = true;
@@ -2493,7 +2493,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ErrorControlsMissing());
+                Log.Error(StringTable.ErrorControlsMissing());
                 return false;
             }
             return true;
@@ -2533,7 +2533,7 @@ namespace App.Screens
             LayoutView = workspace.AddPanel(StringTable.LayoutViewName(), ref options);
             if (LayoutView == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoLayoutView());
+                Log.Error(StringTable.ErrorNoLayoutView());
                 return null;
             }
             LayoutView.SetColour(1f, 1f, 1f, 1f);
@@ -2542,7 +2542,7 @@ namespace App.Screens
             LayoutView.SetOffset(0f, 0f);
             if (!BuildTabletLandscapeControls(LayoutView))
             {
-                Diagnostics2.Error(StringTable.ErrorBuildControls());
+                Log.Error(StringTable.ErrorBuildControls());
             }
 
             LayoutView.SetOwner(this);
@@ -2584,7 +2584,7 @@ namespace App.Screens
             NavItemEight = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.ErrorNoPanel());
+                Log.Error(StringTable.ErrorNoPanel());
                 return false;
             }
             bool ok = true;
@@ -3043,7 +3043,7 @@ namespace App.Screens
             }
             if (!ok)
             {
-                Diagnostics2.Error(StringTable.ErrorControlsMissing());
+                Log.Error(StringTable.ErrorControlsMissing());
                 return false;
             }
             return true;

@@ -85,7 +85,7 @@ namespace App.Screens
 		{
 			// Both the context and context.C() must be non-null, because C() is read straight into
 			// xA below.
-			Diagnostics2.B(context != null && context.C() != null, StringTable.Text29());
+			Log.B(context != null && context.C() != null, StringTable.Text29());
 			base.A(context);
 
 			xA = context.C();
@@ -98,7 +98,7 @@ namespace App.Screens
 		/// </summary>
 		public bool Show(ScreenContext context, InputEvent inputEvent)
 		{
-			Diagnostics2.B(context != null, StringTable.Text29());
+			Log.B(context != null, StringTable.Text29());
 			Bind(context);
 			return context.A(inputEvent, this);
 		}
@@ -134,7 +134,7 @@ namespace App.Screens
 			// left null.
 			if (guiManager == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return false;
 			}
 
@@ -154,7 +154,7 @@ namespace App.Screens
 
 			if (guiManager == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return null;
 			}
 
@@ -171,7 +171,7 @@ namespace App.Screens
 
 				if (source == null)
 				{
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 					return null;
 				}
 			}
@@ -199,7 +199,7 @@ namespace App.Screens
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.aWm());
+				Log.e(StringTable.aWm());
 				return null;
 			}
 
@@ -213,7 +213,7 @@ namespace App.Screens
 		{
 			if (panel == null)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 				return false;
 			}
 
@@ -275,7 +275,7 @@ namespace App.Screens
 
 			if (MainWindow == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -288,7 +288,7 @@ namespace App.Screens
 			// returned, with the missing controls left null.
 			if (!BuildControls(MainWindow))
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			MainWindow.A(this);
@@ -321,7 +321,7 @@ namespace App.Screens
 
 			if (panel == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -616,7 +616,7 @@ namespace App.Screens
 			// rest were built.
 			if (!ok)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 

@@ -110,7 +110,7 @@ namespace App.Screens
         {
             // The check covers both the context and its C() result. A null C() would otherwise
             // leave this.xA null and fail when vP is read.
-            Diagnostics2.B(contMng != null && contMng.C() != null, StringTable.Text29());
+            Log.B(contMng != null && contMng.C() != null, StringTable.Text29());
             base.A(contMng);
             this.xA = contMng.C();
             this.Display = this.xA.vP;
@@ -123,7 +123,7 @@ namespace App.Screens
         /// </summary>
         public bool AttachAndRun(ScreenContext contMng, InputEvent screen)
         {
-            Diagnostics2.B(contMng != null, StringTable.Text29());
+            Log.B(contMng != null, StringTable.Text29());
             Attach(contMng);
             return contMng.A(screen, (ScreenBase)this);
         }
@@ -156,7 +156,7 @@ namespace App.Screens
         {
             if (screenMng == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
             if (CreateWindow(screenMng, screenMng.l()) == null)
@@ -175,7 +175,7 @@ namespace App.Screens
             this.Window = null;
             if (screenMng == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -191,7 +191,7 @@ namespace App.Screens
                 menuFactory = screenMng.l();
                 if (menuFactory == null)
                 {
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -219,7 +219,7 @@ namespace App.Screens
             }
             else
             {
-                Diagnostics2.e(StringTable.aXS());
+                Log.e(StringTable.aXS());
                 return null;
             }
             // The view is stored and returned even when CreateForm returned null. Form failures
@@ -236,7 +236,7 @@ namespace App.Screens
         {
             if (mainMenu == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -294,7 +294,7 @@ namespace App.Screens
             this.Form = thisView.AddPanel(StringTable.aRt(), ref MgrParams);
             if (this.Form == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
             this.Form.A(1f, 1f, 1f, 1f);
@@ -305,7 +305,7 @@ namespace App.Screens
             // returned, and widgets that failed stay null.
             if (!BuildWidgets(this.Form))
             {
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             this.Form.A(this);
             return this.Form;
@@ -355,7 +355,7 @@ namespace App.Screens
             // widget field null.
             if (mainMenu == null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
             // A failed widget clears success but does not stop the build. The remaining widgets
@@ -805,7 +805,7 @@ namespace App.Screens
             // are the only record of which widgets failed.
             if (!success)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
             return true;

@@ -60,7 +60,7 @@ namespace App.Screens {
         /// null.
         /// </summary>
         public void AttachSource(ScreenContext d) {
-            Diagnostics2.B(((d != null) 
+            Log.B(((d != null) 
                         && (d.C() != null)), Resources.StringTable.Text29());
             base.A(d);
             this.xA = d.C();
@@ -68,7 +68,7 @@ namespace App.Screens {
         }
         
         public bool AttachAndRun(ScreenContext d, InputEvent e) {
-            Diagnostics2.B((d != null), Resources.StringTable.Text29());
+            Log.B((d != null), Resources.StringTable.Text29());
             this.AttachSource(d);
             return d.A(e, this);
         }
@@ -88,7 +88,7 @@ namespace App.Screens {
         
         public override bool A(GuiManager d) {
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.gP());
+                Log.e(Resources.StringTable.gP());
                 return false;
             }
             if ((this.CreateRootView(d, d.l()) == null)) {
@@ -104,7 +104,7 @@ namespace App.Screens {
         public Workspace CreateRootView(GuiManager d, ViewFactory e) {
             this.RootPanel = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.gP());
+                Log.e(Resources.StringTable.gP());
                 return null;
             }
             ViewFactory f;
@@ -114,7 +114,7 @@ namespace App.Screens {
             else {
                 f = d.l();
                 if ((f == null)) {
-                    Diagnostics2.e(Resources.StringTable.aRr());
+                    Log.e(Resources.StringTable.aRr());
                     return null;
                 }
             }
@@ -134,7 +134,7 @@ namespace App.Screens {
                 }
             }
             else {
-                Diagnostics2.e(Resources.StringTable.awJ());
+                Log.e(Resources.StringTable.awJ());
                 return null;
             }
             this.RootPanel = g;
@@ -146,7 +146,7 @@ namespace App.Screens {
         /// </summary>
         public bool ApplyLayout(DeviceProfile.Layout d, Panel e) {
             if ((e == null)) {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
             bool f = false;
@@ -187,7 +187,7 @@ namespace App.Screens {
             d.SetLayout(DeviceProfile.Layout.Desktop);
             this.MainScene = d.AddPanel(Resources.StringTable.aRt(), ref e);
             if ((this.MainScene == null)) {
-                Diagnostics2.e(Resources.StringTable.aRU());
+                Log.e(Resources.StringTable.aRU());
                 return null;
             }
             this.MainScene.A(1, 1, 1, 1);
@@ -195,7 +195,7 @@ namespace App.Screens {
             this.MainScene.A(TextBlock.HorizontalAlign.Left);
             this.MainScene.B(0, 0);
             if ((this.BuildDesktopControls(this.MainScene) == false)) {
-                Diagnostics2.e(Resources.StringTable.aRu());
+                Log.e(Resources.StringTable.aRu());
             }
             this.MainScene.A(this);
             return this.MainScene;
@@ -212,7 +212,7 @@ namespace App.Screens {
             this.ImageView = null;
             this.ConfirmButton = null;
             if ((d == null)) {
-                Diagnostics2.e(Resources.StringTable.GR());
+                Log.e(Resources.StringTable.GR());
                 return false;
             }
             bool e = true;
@@ -279,7 +279,7 @@ namespace App.Screens {
                 e = false;
             }
             if ((e == false)) {
-                Diagnostics2.e(Resources.StringTable.aRW());
+                Log.e(Resources.StringTable.aRW());
                 return false;
             }
             return true;

@@ -92,7 +92,7 @@ namespace App.Screens {
     public void Attach(ScreenContext context) {
       // Both the context and its C() must be present. ActiveView is read through C() two lines
       // further down.
-      Diagnostics2.B(
+      Log.B(
            (context != null && context.C() != null),
            Resources.StringTable.Text29());
       
@@ -113,7 +113,7 @@ namespace App.Screens {
      */
     public bool AttachAndDispatch(ScreenContext context, InputEvent inputEvent) {
       // Only the context is checked here; Attach then checks its C().
-      Diagnostics2.B(
+      Log.B(
            (context != null),
            Resources.StringTable.Text29());
       
@@ -169,7 +169,7 @@ namespace App.Screens {
     public override bool A(GuiManager manager) {
       // With no manager there is no factory to build from, so loading fails at once after logging.
       if(manager == null) {
-        Diagnostics2.e(Resources.StringTable.gP());
+        Log.e(Resources.StringTable.gP());
         return false;
       }
       
@@ -196,7 +196,7 @@ namespace App.Screens {
       
       // Can't do anything like this without a manager.
       if(manager == null) {
-        Diagnostics2.e(Resources.StringTable.gP());
+        Log.e(Resources.StringTable.gP());
         return null;
       }
       
@@ -212,7 +212,7 @@ namespace App.Screens {
         viewFactory = manager.l();
         
         if(viewFactory == null) {
-          Diagnostics2.e(Resources.StringTable.aRr());
+          Log.e(Resources.StringTable.aRr());
           return null;
         }
       }
@@ -244,7 +244,7 @@ namespace App.Screens {
         }
       }
       else {
-        Diagnostics2.e(Resources.StringTable.axV());
+        Log.e(Resources.StringTable.axV());
         return null;
       }
 
@@ -265,7 +265,7 @@ namespace App.Screens {
       // The log call receives no entry here; the method still returns false without building
       // anything.
       if(panel == null) {
-        Diagnostics2.b((Diagnostics2.LogEntry)null);
+        Log.b((Log.LogEntry)null);
         return false;
       }
 
@@ -329,7 +329,7 @@ namespace App.Screens {
       this.Content = workspace.AddPanel(Resources.StringTable.aRt(), ref backgroundData);
       
       if(this.Content == null) {
-        Diagnostics2.e(Resources.StringTable.aRU());
+        Log.e(Resources.StringTable.aRU());
         return null;
       }
       
@@ -348,7 +348,7 @@ namespace App.Screens {
       
       // Set up the background UI.
       if(!this.BuildControls(this.Content)) {
-        Diagnostics2.e(Resources.StringTable.aRu());
+        Log.e(Resources.StringTable.aRu());
       }
       
       // The screen is registered with the panel only after its controls are built.
@@ -380,7 +380,7 @@ namespace App.Screens {
       
       // With no panel, every control reference stays null and nothing is created.
       if(panel == null) {
-        Diagnostics2.e(Resources.StringTable.GR());
+        Log.e(Resources.StringTable.GR());
         return false;
       }
       
@@ -648,7 +648,7 @@ namespace App.Screens {
       // Logged once for all failed controls. Any controls that were created stay assigned even
       // though the method returns false.
       if(!(success)) {
-        Diagnostics2.e(Resources.StringTable.aRW());
+        Log.e(Resources.StringTable.aRW());
         return false;
       }
       

@@ -117,7 +117,7 @@ namespace App.Screens {
         public void Attach(ScreenContext information) {
             // Both the context and its host must exist, because the lines below read Host.Surface
             // with no null check of their own.
-            Diagnostics2.Assert(information != null && information.GetHost() != null, StringTable.Text29());
+            Log.Assert(information != null && information.GetHost() != null, StringTable.Text29());
             base.Attach(information);
             // Host is set from the context before Surface is read, so Surface always comes from
             // the host attached here rather than from an earlier one.
@@ -134,7 +134,7 @@ namespace App.Screens {
         public bool AttachWithRenderer(ScreenContext information, InputEvent parent) {
             // The context is checked here as well as inside Attach, so a null context is reported
             // before Bind is reached.
-            Diagnostics2.Assert(information != null, StringTable.Text29());
+            Log.Assert(information != null, StringTable.Text29());
             Attach(information);
             // Binding happens after Attach, so the host and Surface are already set when the
             // context binds the input to this screen. The result of Bind is the result of this
@@ -180,7 +180,7 @@ namespace App.Screens {
             // Without a manager there is no layout or view factory to build from, so loading fails
             // at once.
             if(screen == null) {
-                Diagnostics2.Error(StringTable.MissingManagerText());
+                Log.Error(StringTable.MissingManagerText());
                 return false;
             }
             // Load only reports whether a workspace was produced. The workspace itself is kept in
@@ -202,7 +202,7 @@ namespace App.Screens {
             // pointing at a workspace from an earlier call.
             Page = null;
             if(screen == null) {
-                Diagnostics2.Error(StringTable.MissingManagerText());
+                Log.Error(StringTable.MissingManagerText());
                 return null;
             }
             ViewFactory viewpoint_writer;
@@ -214,7 +214,7 @@ namespace App.Screens {
             else {
                 viewpoint_writer = screen.GetViewFactory();
                 if(viewpoint_writer == null) {
-                    Diagnostics2.Error(StringTable.MissingFactoryText());
+                    Log.Error(StringTable.MissingFactoryText());
                     return null;
                 }
             }
@@ -266,7 +266,7 @@ namespace App.Screens {
             else {
                 // Without a workspace there is nothing to build on, so null is returned and Page
                 // stays null.
-                Diagnostics2.Error(StringTable.GetString6065());
+                Log.Error(StringTable.GetString6065());
                 return null;
             }
             // Page is set only after a panel builder has run. A builder that fails to add its
@@ -285,7 +285,7 @@ namespace App.Screens {
             // A null panel is logged and nothing is built. This is the only case in which false is
             // returned.
             if(control == null) {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             // The flag shows that some builder was chosen, not that it succeeded. The boolean
@@ -368,7 +368,7 @@ namespace App.Screens {
             // Without a panel no controls can be added, so null is returned and MainPanel stays
             // null.
             if(MainPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             MainPanel.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -378,7 +378,7 @@ namespace App.Screens {
             // A failure to create controls is only logged. The panel is still given its owner and
             // returned, and any controls that did get created stay on it.
             if(!BuildDesktopControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             // The owner is set after the controls are built. Every path that gets a panel sets it,
             // including a partial build.
@@ -407,7 +407,7 @@ namespace App.Screens {
             ToggleFive = null;
             // A null panel leaves all control fields null.
             if(control == null) {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return false;
             }
             // One failed control does not stop the rest. The flag is cleared and the remaining
@@ -643,7 +643,7 @@ namespace App.Screens {
             // The method reports failure once at the end, after all eleven controls have been
             // tried.
             if(!is_created) {
-                Diagnostics2.Error(StringTable.CreateFailedText());
+                Log.Error(StringTable.CreateFailedText());
                 return false;
             }
             return true;
@@ -685,7 +685,7 @@ namespace App.Screens {
             board.SetLayout(DeviceProfile.Layout.PhonePortrait);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
             if(MainPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             MainPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -695,7 +695,7 @@ namespace App.Screens {
             // As on desktop, a failure to create controls is only logged, and the panel is still
             // owned and returned.
             if(!BuildPhonePortraitControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             MainPanel.SetOwner(this);
             return MainPanel;
@@ -721,7 +721,7 @@ namespace App.Screens {
             CaptionFour = null;
             ToggleFive = null;
             if(control == null) {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return false;
             }
             bool is_created = true;
@@ -957,7 +957,7 @@ namespace App.Screens {
             }
             // The method reports failure once at the end, after every control has been tried.
             if(!is_created) {
-                Diagnostics2.Error(StringTable.CreateFailedText());
+                Log.Error(StringTable.CreateFailedText());
                 return false;
             }
             return true;
@@ -999,7 +999,7 @@ namespace App.Screens {
             board.SetLayout(DeviceProfile.Layout.PhoneLandscape);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
             if(MainPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             MainPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1009,7 +1009,7 @@ namespace App.Screens {
             // A failure to create controls is only logged, and the panel is still owned and
             // returned.
             if(!BuildPhoneLandscapeControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             MainPanel.SetOwner(this);
             return MainPanel;
@@ -1034,7 +1034,7 @@ namespace App.Screens {
             CaptionFour = null;
             ToggleFive = null;
             if(control == null) {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return false;
             }
             bool is_created = true;
@@ -1266,7 +1266,7 @@ namespace App.Screens {
             }
             // The method reports failure once at the end, after every control has been tried.
             if(!is_created) {
-                Diagnostics2.Error(StringTable.CreateFailedText());
+                Log.Error(StringTable.CreateFailedText());
                 return false;
             }
             return true;
@@ -1308,7 +1308,7 @@ namespace App.Screens {
             board.SetLayout(DeviceProfile.Layout.TabletPortrait);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
             if(MainPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             MainPanel.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -1318,7 +1318,7 @@ namespace App.Screens {
             // A failure to create controls is only logged, and the panel is still owned and
             // returned.
             if(!BuildTabletPortraitControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             MainPanel.SetOwner(this);
             return MainPanel;
@@ -1343,7 +1343,7 @@ namespace App.Screens {
             CaptionFour = null;
             ToggleFive = null;
             if(control == null) {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return false;
             }
             bool is_created = true;
@@ -1574,7 +1574,7 @@ namespace App.Screens {
             }
             // The method reports failure once at the end, after every control has been tried.
             if(!is_created) {
-                Diagnostics2.Error(StringTable.CreateFailedText());
+                Log.Error(StringTable.CreateFailedText());
                 return false;
             }
             return true;
@@ -1615,7 +1615,7 @@ namespace App.Screens {
             board.SetLayout(DeviceProfile.Layout.TabletLandscape);
             MainPanel = board.AddPanel(StringTable.PanelNameText(), ref board_argument);
             if(MainPanel == null) {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             MainPanel.SetColour(1.0f, 1.0f, 1.0f, 1.0f);
@@ -1625,7 +1625,7 @@ namespace App.Screens {
             // A failure to create controls is only logged, and the panel is still owned and
             // returned.
             if(!BuildTabletLandscapeControls(MainPanel)) {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             MainPanel.SetOwner(this);
             return MainPanel;
@@ -1650,7 +1650,7 @@ namespace App.Screens {
             CaptionFour = null;
             ToggleFive = null;
             if(control == null) {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return false;
             }
             bool is_created = true;
@@ -1881,7 +1881,7 @@ namespace App.Screens {
             }
             // The method reports failure once at the end, after every control has been tried.
             if(!is_created) {
-                Diagnostics2.Error(StringTable.CreateFailedText());
+                Log.Error(StringTable.CreateFailedText());
                 return false;
             }
             return true;

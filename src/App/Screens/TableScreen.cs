@@ -55,65 +55,65 @@ namespace App.Screens
 		/// Each getter asserts that its screen exists, then returns it. The constructor assigns all
 		/// of them, so a failed assert means the getter ran before construction finished.
 		/// </summary>
-		public App.Options.GameScreen GetBetControl() { Diagnostics2.Assert( BetControl != null, "Main menu control is null" ); return BetControl; }
+		public App.Options.GameScreen GetBetControl() { Log.Assert( BetControl != null, "Main menu control is null" ); return BetControl; }
 
-		public SettingsScreen GetChipControl() { Diagnostics2.Assert( ChipControl != null, "options screen is null" ); return ChipControl; }
+		public SettingsScreen GetChipControl() { Log.Assert( ChipControl != null, "options screen is null" ); return ChipControl; }
 
 		public SettingsScreen c() { return GetChipControl(); }
 
-		public GraphsScreen GetHandControl() { Diagnostics2.Assert( HandControl != null, "game scoreboard widget is null" ); return HandControl; }
+		public GraphsScreen GetHandControl() { Log.Assert( HandControl != null, "game scoreboard widget is null" ); return HandControl; }
 
-		public ScoreboardScreen GetTableCards() { Diagnostics2.Assert( TableCards != null, "pause screen is null" ); return TableCards; }
+		public ScoreboardScreen GetTableCards() { Log.Assert( TableCards != null, "pause screen is null" ); return TableCards; }
 
-		public AwardsScreen GetSeatLayout() { Diagnostics2.Assert( SeatLayout != null, "chord chart is null" ); return SeatLayout; }
+		public AwardsScreen GetSeatLayout() { Log.Assert( SeatLayout != null, "chord chart is null" ); return SeatLayout; }
 
-		public SelectGameScreen GetDealerChip() { Diagnostics2.Assert( DealerChip != null, "select game screen is null" ); return DealerChip; }
+		public SelectGameScreen GetDealerChip() { Log.Assert( DealerChip != null, "select game screen is null" ); return DealerChip; }
 
-		public GameMenuScreen GetPotDisplay() { Diagnostics2.Assert( PotDisplay != null, "game changes in game menu is null" ); return PotDisplay; }
+		public GameMenuScreen GetPotDisplay() { Log.Assert( PotDisplay != null, "game changes in game menu is null" ); return PotDisplay; }
 
-		public PlayScreen GetBlindControl() { Diagnostics2.Assert( BlindControl != null, "audio controller is null" ); return BlindControl; }
+		public PlayScreen GetBlindControl() { Log.Assert( BlindControl != null, "audio controller is null" ); return BlindControl; }
 
-		public GameScene GetShowdownView() { Diagnostics2.Assert( ShowdownView != null, "hint screen is null" ); return ShowdownView; }
+		public GameScene GetShowdownView() { Log.Assert( ShowdownView != null, "hint screen is null" ); return ShowdownView; }
 
-		public MobileOptionsScreen GetSideBetControl() { Diagnostics2.Assert( SideBetControl != null, "main store checkout screen is null" ); return SideBetControl; }
+		public MobileOptionsScreen GetSideBetControl() { Log.Assert( SideBetControl != null, "main store checkout screen is null" ); return SideBetControl; }
 
-		public OptionsScene GetAnteControl() { Diagnostics2.Assert( AnteControl != null, "buy screen is null" ); return AnteControl; }
+		public OptionsScene GetAnteControl() { Log.Assert( AnteControl != null, "buy screen is null" ); return AnteControl; }
 
-		public ActionPanel GetTimerView() { Diagnostics2.Assert( TimerView != null, "credits screen is null" ); return TimerView; }
+		public ActionPanel GetTimerView() { Log.Assert( TimerView != null, "credits screen is null" ); return TimerView; }
 
 		public new ActionPanel h() { return GetTimerView(); }
 
-		public VideosScreen GetRaiseControl() { Diagnostics2.Assert( RaiseControl != null, "techniques screen is null" ); return RaiseControl; }
+		public VideosScreen GetRaiseControl() { Log.Assert( RaiseControl != null, "techniques screen is null" ); return RaiseControl; }
 
-		public WebLauncherScreen GetChatView() { Diagnostics2.Assert( ChatView != null, "web launcher screen is null" ); return ChatView; }
+		public WebLauncherScreen GetChatView() { Log.Assert( ChatView != null, "web launcher screen is null" ); return ChatView; }
 
-		public MessagesScreen GetMenuControl() { Diagnostics2.Assert( MenuControl != null, "final messages screen is null" ); return MenuControl; }
+		public MessagesScreen GetMenuControl() { Log.Assert( MenuControl != null, "final messages screen is null" ); return MenuControl; }
 
-		public ExitScreen GetMenuButtons() { Diagnostics2.Assert( MenuButtons != null, "exit testament screen is null" ); return MenuButtons; }
+		public ExitScreen GetMenuButtons() { Log.Assert( MenuButtons != null, "exit testament screen is null" ); return MenuButtons; }
 
-		public CardDeckSelector GetHelpView() { Diagnostics2.Assert( HelpView != null, "progress screen is null" ); return HelpView; }
+		public CardDeckSelector GetHelpView() { Log.Assert( HelpView != null, "progress screen is null" ); return HelpView; }
 
-		public CardActivationScreen GetScoreView() { Diagnostics2.Assert( ScoreView != null, "stats screen is null" ); return ScoreView; }
+		public CardActivationScreen GetScoreView() { Log.Assert( ScoreView != null, "stats screen is null" ); return ScoreView; }
 
-		public DeckSlideshow GetHistoryView() { Diagnostics2.Assert( HistoryView != null, "awards screen is null" ); return HistoryView; }
+		public DeckSlideshow GetHistoryView() { Log.Assert( HistoryView != null, "awards screen is null" ); return HistoryView; }
 
-		public LobbyView GetLobbyView() { Diagnostics2.Assert( LobbyView != null, "goals screen is null" ); return LobbyView; }
+		public LobbyView GetLobbyView() { Log.Assert( LobbyView != null, "goals screen is null" ); return LobbyView; }
 
-		public MusicBoxScreen GetRebuyView() { Diagnostics2.Assert( RebuyView != null, "music box screen is null" ); return RebuyView; }
+		public MusicBoxScreen GetRebuyView() { Log.Assert( RebuyView != null, "music box screen is null" ); return RebuyView; }
 
-		public HudLayout GetTipControl() { Diagnostics2.Assert( TipControl != null, "language changes in game menu is null" ); return TipControl; }
+		public HudLayout GetTipControl() { Log.Assert( TipControl != null, "language changes in game menu is null" ); return TipControl; }
 
 		public HudLayout m() { return GetTipControl(); }
 
-		public SidePanel GetSeatsPanel() { Diagnostics2.Assert( SeatsPanel != null, "accessibility controller is null" ); return SeatsPanel; }
+		public SidePanel GetSeatsPanel() { Log.Assert( SeatsPanel != null, "accessibility controller is null" ); return SeatsPanel; }
 
-		public MenuIds GetRoundController() { Diagnostics2.Assert( RoundController != null, "dialog controller is null" ); return RoundController; }
+		public MenuIds GetRoundController() { Log.Assert( RoundController != null, "dialog controller is null" ); return RoundController; }
 
-		public DeckController GetTableRules() { Diagnostics2.Assert( TableRules != null, "top message board controller is null" ); return TableRules; }
+		public DeckController GetTableRules() { Log.Assert( TableRules != null, "top message board controller is null" ); return TableRules; }
 
-		public SessionManager GetSessionTimer() { Diagnostics2.Assert( SessionTimer != null, "keyboard controller is null" ); return SessionTimer; }
+		public SessionManager GetSessionTimer() { Log.Assert( SessionTimer != null, "keyboard controller is null" ); return SessionTimer; }
 
-		public RecommendWrapper GetBankroll() { Diagnostics2.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
+		public RecommendWrapper GetBankroll() { Log.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
@@ -154,9 +154,9 @@ namespace App.Screens
 			defaultHandlers = new TableScreen.DefaultHandlers();
 			InputState.GetInstance().Attach( gui );
 			gameScreen = screen;
-			Diagnostics2.Assert( gameScreen is object, StringTable.Text126() );
+			Log.Assert( gameScreen is object, StringTable.Text126() );
 			controller = gameController;
-			Diagnostics2.Assert( controller != null, StringTable.Text5410() );
+			Log.Assert( controller != null, StringTable.Text5410() );
 
 			BetControl = new App.Options.GameScreen( gameController, this );
 			ChipControl = new SettingsScreen( gameController, gui, this );
@@ -533,7 +533,7 @@ namespace App.Screens
 			public void Reset() { }
 			public void OnError( GuiManager s )
 			{
-				Diagnostics2.Write( (Diagnostics2.LogEntry)null );
+				Log.Write( (Log.LogEntry)null );
 			}
 		}
 	}

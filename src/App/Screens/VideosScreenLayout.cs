@@ -77,7 +77,7 @@ namespace App.Screens {
         public void AttachHost(
                 ScreenContext context
             ) {
-            Diagnostics2.Assert(
+            Log.Assert(
                 context != null && context.GetHost() != null,
                 StringTable.Text29()
             );
@@ -96,7 +96,7 @@ namespace App.Screens {
                 ScreenContext context,
                 InputEvent inputEvent
             ) {
-            Diagnostics2.Assert(
+            Log.Assert(
                 context != null,
                 StringTable.Text29()
             );
@@ -139,7 +139,7 @@ namespace App.Screens {
             if (
                 manager == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ManagerMissing()
                 );
                 return false;
@@ -165,7 +165,7 @@ namespace App.Screens {
             if (
                 manager == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ManagerMissing()
                 );
                 return null;
@@ -182,7 +182,7 @@ namespace App.Screens {
                 if (
                     viewFactory == null
                 ) {
-                    Diagnostics2.Error(
+                    Log.Error(
                         StringTable.FactoryMissing()
                     );
                     return null;
@@ -252,7 +252,7 @@ namespace App.Screens {
                     handled = true;
                 }
             } else {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.GetString6147()
                 );
                 return null;
@@ -278,7 +278,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Report((Diagnostics2.LogEntry)null);
+                Log.Report((Log.LogEntry)null);
                 return false;
             }
             bool handled = false;
@@ -381,7 +381,7 @@ namespace App.Screens {
             if (
                 this.Panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelCreateFailed()
                 );
                 return null;
@@ -408,7 +408,7 @@ namespace App.Screens {
             if (
                 !built
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlsFailed()
                 );
             }
@@ -443,7 +443,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelMissing()
                 );
                 return false;
@@ -742,7 +742,7 @@ namespace App.Screens {
             if (
                 !ok
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlCreateFailed()
                 );
                 return false;
@@ -787,7 +787,7 @@ namespace App.Screens {
             if (
                 this.Panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelCreateFailed()
                 );
                 return null;
@@ -809,7 +809,7 @@ namespace App.Screens {
             if (
                 !built
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlsFailed()
                 );
             }
@@ -838,7 +838,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelMissing()
                 );
                 return false;
@@ -1122,7 +1122,7 @@ namespace App.Screens {
             if (
                 !ok
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlCreateFailed()
                 );
                 return false;
@@ -1167,7 +1167,7 @@ namespace App.Screens {
             if (
                 this.Panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelCreateFailed()
                 );
                 return null;
@@ -1189,7 +1189,7 @@ namespace App.Screens {
             if (
                 !built
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlsFailed()
                 );
             }
@@ -1218,7 +1218,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelMissing()
                 );
                 return false;
@@ -1504,7 +1504,7 @@ namespace App.Screens {
             if (
                 !ok
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlCreateFailed()
                 );
                 return false;
@@ -1548,7 +1548,7 @@ namespace App.Screens {
             if (
                 this.Panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelCreateFailed()
                 );
                 return null;
@@ -1570,7 +1570,7 @@ namespace App.Screens {
             if (
                 !built
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlsFailed()
                 );
             }
@@ -1599,7 +1599,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelMissing()
                 );
                 return false;
@@ -1879,7 +1879,7 @@ namespace App.Screens {
             if (
                 !ok
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlCreateFailed()
                 );
                 return false;
@@ -1923,7 +1923,7 @@ namespace App.Screens {
             if (
                 this.Panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelCreateFailed()
                 );
                 return null;
@@ -1945,7 +1945,7 @@ namespace App.Screens {
             if (
                 !built
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlsFailed()
                 );
             }
@@ -1974,7 +1974,7 @@ namespace App.Screens {
             if (
                 panel == null
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.PanelMissing()
                 );
                 return false;
@@ -2252,7 +2252,7 @@ namespace App.Screens {
             if (
                 !ok
             ) {
-                Diagnostics2.Error(
+                Log.Error(
                     StringTable.ControlCreateFailed()
                 );
                 return false;

@@ -88,7 +88,7 @@ namespace App.Screens
 		/// </summary>
 		public void Bind (ScreenContext context)
 		{
-			Diagnostics2.Assert (context != null && context.GetHost() != null, StringTable.Text29());
+			Log.Assert (context != null && context.GetHost() != null, StringTable.Text29());
 			base.Bind (context);
 			Host = context.GetHost ();
 			Screen = Host.Profile;
@@ -100,7 +100,7 @@ namespace App.Screens
 		/// </summary>
 		public bool BindWithHandler (ScreenContext context, InputEvent inputEvent)
 		{
-			Diagnostics2.Assert (context != null, StringTable.Text29());
+			Log.Assert (context != null, StringTable.Text29());
 			Bind (context);
 			return context.Attach (inputEvent, this);
 		}
@@ -134,7 +134,7 @@ namespace App.Screens
 		public override bool A (GuiManager manager)
 		{
 			if (manager == null) {
-				Diagnostics2.Error (StringTable.MissingManagerText());
+				Log.Error (StringTable.MissingManagerText());
 				return false;
 			}
 			if (BuildRoot (manager, manager.GetViewFactory ()) == null) {
@@ -148,7 +148,7 @@ namespace App.Screens
 			// Cleared first so that every early return leaves no root from a previous build.
 			CurrentRoot = null;
 			if (manager == null) {
-				Diagnostics2.Error (StringTable.MissingManagerText());
+				Log.Error (StringTable.MissingManagerText());
 				return null;
 			}
 			ViewFactory viewFactory;
@@ -158,7 +158,7 @@ namespace App.Screens
 			else {
 				viewFactory = manager.GetViewFactory ();
 				if (viewFactory == null) {
-					Diagnostics2.Error (StringTable.MissingFactoryText());
+					Log.Error (StringTable.MissingFactoryText());
 					return null;
 				}
 			}
@@ -200,7 +200,7 @@ namespace App.Screens
 				}
 			}
 			else {
-				Diagnostics2.Error (StringTable.RootFailedText());
+				Log.Error (StringTable.RootFailedText());
 				return null;
 			}
 			CurrentRoot = workspace;
@@ -216,7 +216,7 @@ namespace App.Screens
 		public bool ApplyLayout (DeviceProfile.Layout layout, Panel panel)
 		{
 			if (panel == null) {
-				Diagnostics2.Report ((Diagnostics2.LogEntry)null);
+				Log.Report ((Log.LogEntry)null);
 				return false;
 			}
 
@@ -283,7 +283,7 @@ namespace App.Screens
 			workspace.SetLayout (DeviceProfile.Layout.Desktop);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
 			if (CurrentPage == null) {
-				Diagnostics2.Error (StringTable.PageFailedText());
+				Log.Error (StringTable.PageFailedText());
 				return null;
 			}
 			CurrentPage.SetColour (1, 1, 1, 1);
@@ -291,7 +291,7 @@ namespace App.Screens
 			CurrentPage.SetAlignment (TextBlock.HorizontalAlign.Left);
 			CurrentPage.SetOffset (0, 0);
 			if (!BuildDesktopControls (CurrentPage)) {
-				Diagnostics2.Error (StringTable.ControlsFailedText());
+				Log.Error (StringTable.ControlsFailedText());
 			}
 			// The controller is attached only after the controls were attempted, and only when the
 			// page itself was created.
@@ -315,7 +315,7 @@ namespace App.Screens
 			BackButton = null;
 			HelpButton = null;
 			if (panel == null) {
-				Diagnostics2.Error (StringTable.MissingPanelText());
+				Log.Error (StringTable.MissingPanelText());
 				return false;
 			}
 			bool T = true;
@@ -401,7 +401,7 @@ namespace App.Screens
 				T = false;
 			}
 			if (!T) {
-				Diagnostics2.Error (StringTable.MissingControlsText());
+				Log.Error (StringTable.MissingControlsText());
 				return false;
 			}
 			return true;
@@ -439,7 +439,7 @@ namespace App.Screens
 			workspace.SetLayout (DeviceProfile.Layout.PhonePortrait);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
 			if (CurrentPage == null) {
-				Diagnostics2.Error (StringTable.PageFailedText());
+				Log.Error (StringTable.PageFailedText());
 				return null;
 			}
 
@@ -448,7 +448,7 @@ namespace App.Screens
 			CurrentPage.SetAlignment (TextBlock.HorizontalAlign.Left);
 			CurrentPage.SetOffset (0, 0);
 			if (!BuildPhonePortraitControls (CurrentPage)) {
-				Diagnostics2.Error (StringTable.ControlsFailedText());
+				Log.Error (StringTable.ControlsFailedText());
 			}
 			CurrentPage.SetController (this);
 			return CurrentPage;
@@ -468,7 +468,7 @@ namespace App.Screens
 			Caption = null;
 			BackButton = null;
 			if (panel == null) {
-				Diagnostics2.Error (StringTable.MissingPanelText());
+				Log.Error (StringTable.MissingPanelText());
 				return false;
 			}
 			bool T = true;
@@ -555,7 +555,7 @@ namespace App.Screens
 				T = false;
 			}
 			if (!T) {
-				Diagnostics2.Error (StringTable.MissingControlsText());
+				Log.Error (StringTable.MissingControlsText());
 				return false;
 			}
 			return true;
@@ -593,7 +593,7 @@ namespace App.Screens
 			workspace.SetLayout (DeviceProfile.Layout.PhoneLandscape);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
 			if (CurrentPage == null) {
-				Diagnostics2.Error (StringTable.PageFailedText());
+				Log.Error (StringTable.PageFailedText());
 				return null;
 			}
 			CurrentPage.SetColour (1, 1, 1, 1);
@@ -601,7 +601,7 @@ namespace App.Screens
 			CurrentPage.SetAlignment (TextBlock.HorizontalAlign.Left);
 			CurrentPage.SetOffset (0, 0);
 			if (!BuildPhoneLandscapeControls (CurrentPage)) {
-				Diagnostics2.Error (StringTable.ControlsFailedText());
+				Log.Error (StringTable.ControlsFailedText());
 			}
 			CurrentPage.SetController (this);
 			return CurrentPage;
@@ -621,7 +621,7 @@ namespace App.Screens
 			BackButton = null;
 
 			if (panel == null) {
-				Diagnostics2.Error (StringTable.MissingPanelText());
+				Log.Error (StringTable.MissingPanelText());
 				return false;
 			}
 			bool T = true;
@@ -712,7 +712,7 @@ namespace App.Screens
 				T = false;
 			}
 			if (!T) {
-				Diagnostics2.Error (StringTable.MissingControlsText());
+				Log.Error (StringTable.MissingControlsText());
 				return false;
 			}
 			return true;
@@ -750,7 +750,7 @@ namespace App.Screens
 			workspace.SetLayout (DeviceProfile.Layout.TabletPortrait);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
 			if (CurrentPage == null) {
-				Diagnostics2.Error (StringTable.PageFailedText());
+				Log.Error (StringTable.PageFailedText());
 				return null;
 			}
 			CurrentPage.SetColour (1, 1, 1, 1);
@@ -758,7 +758,7 @@ namespace App.Screens
 			CurrentPage.SetAlignment (TextBlock.HorizontalAlign.Left);
 			CurrentPage.SetOffset (0, 0);
 			if (!BuildTabletPortraitControls (CurrentPage)) {
-				Diagnostics2.Error (StringTable.ControlsFailedText());
+				Log.Error (StringTable.ControlsFailedText());
 			}
 			CurrentPage.SetController (this);
 			return CurrentPage;
@@ -777,7 +777,7 @@ namespace App.Screens
 			Caption = null;
 			BackButton = null;
 			if (panel == null) {
-				Diagnostics2.Error (StringTable.MissingPanelText());
+				Log.Error (StringTable.MissingPanelText());
 				return false;
 			}
 			bool T = true;
@@ -865,7 +865,7 @@ namespace App.Screens
 				T = false;
 			}
 			if (!T) {
-				Diagnostics2.Error (StringTable.MissingControlsText());
+				Log.Error (StringTable.MissingControlsText());
 				return false;
 			}
 			return true;
@@ -903,7 +903,7 @@ namespace App.Screens
 			workspace.SetLayout (DeviceProfile.Layout.TabletLandscape);
 			CurrentPage = workspace.AddPanel (StringTable.PageName(), ref options);
 			if (CurrentPage == null) {
-				Diagnostics2.Error (StringTable.PageFailedText());
+				Log.Error (StringTable.PageFailedText());
 				return null;
 			}
 			CurrentPage.SetColour (1, 1, 1, 1);
@@ -911,7 +911,7 @@ namespace App.Screens
 			CurrentPage.SetAlignment (TextBlock.HorizontalAlign.Left);
 			CurrentPage.SetOffset (0, 0);
 			if (!BuildTabletLandscapeControls (CurrentPage)) {
-				Diagnostics2.Error (StringTable.ControlsFailedText());
+				Log.Error (StringTable.ControlsFailedText());
 			}
 			CurrentPage.SetController (this);
 			return CurrentPage;
@@ -931,7 +931,7 @@ namespace App.Screens
 			BackButton = null;
 
 			if (panel == null) {
-				Diagnostics2.Error (StringTable.MissingPanelText());
+				Log.Error (StringTable.MissingPanelText());
 				return false;
 			}
 			bool T = true;
@@ -1022,7 +1022,7 @@ namespace App.Screens
 				T = false;
 			}
 			if (!T) {
-				Diagnostics2.Error (StringTable.MissingControlsText());
+				Log.Error (StringTable.MissingControlsText());
 				return false;
 			}
 			return true;

@@ -65,7 +65,7 @@ namespace App.Screens2
 		{
 			// Asserts that the context and its C() value are non-null; the lines below dereference
 			// both.
-			Diagnostics2.B(context != null && context.C() != null, Resources.StringTable.Text29());
+			Log.B(context != null && context.C() != null, Resources.StringTable.Text29());
 			base.A(context);
 			// xA is replaced with the context's value so that deviceInfo always comes from the
 			// source that is currently attached.
@@ -77,7 +77,7 @@ namespace App.Screens2
 		{
 			// Attach binds this screen to the context first and then registers it on the given
 			// event, returning the registration result.
-			Diagnostics2.B(context != null, Resources.StringTable.Text29());
+			Log.B(context != null, Resources.StringTable.Text29());
 			SetSource(context);
 			return context.A(inputEvent, this);
 		}
@@ -103,7 +103,7 @@ namespace App.Screens2
 		{
 			if (manager == null)
 			{
-				Diagnostics2.e(Resources.StringTable.gP());
+				Log.e(Resources.StringTable.gP());
 				return false;
 			}
 			// A null from BuildLayout, whether from a missing factory or a failed workspace, turns
@@ -124,7 +124,7 @@ namespace App.Screens2
 			layoutRoot = null;
 			if (manager == null)
 			{
-				Diagnostics2.e(Resources.StringTable.gP());
+				Log.e(Resources.StringTable.gP());
 				return null;
 			}
 			ViewFactory factory;
@@ -139,7 +139,7 @@ namespace App.Screens2
 				factory = manager.l();
 				if (factory == null)
 				{
-					Diagnostics2.e(Resources.StringTable.aRr());
+					Log.e(Resources.StringTable.aRr());
 					return null;
 				}
 			}
@@ -194,7 +194,7 @@ namespace App.Screens2
 			}
 			else
 			{
-				Diagnostics2.e(Resources.StringTable.aVK());
+				Log.e(Resources.StringTable.aVK());
 				return null;
 			}
 			layoutRoot = workspace;
@@ -209,7 +209,7 @@ namespace App.Screens2
 		{
 			if (panel == null)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 				return false;
 			}
 			bool result = false;
@@ -291,7 +291,7 @@ namespace App.Screens2
 			activePanel = workspace.AddPanel(Resources.StringTable.aRt(), ref options);
 			if (activePanel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.aRU());
+				Log.e(Resources.StringTable.aRU());
 				return null;
 			}
 			activePanel.A(1f, 1f, 1f, 0.7f);
@@ -300,7 +300,7 @@ namespace App.Screens2
 			activePanel.B(0f, 0f);
 			if (!BuildDesktopControls(activePanel))
 			{
-				Diagnostics2.e(Resources.StringTable.aRu());
+				Log.e(Resources.StringTable.aRu());
 			}
 			activePanel.A(this);
 			return activePanel;
@@ -319,7 +319,7 @@ namespace App.Screens2
 			dismissButton = null;
 			if (panel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.GR());
+				Log.e(Resources.StringTable.GR());
 				return false;
 			}
 			bool flag = true;
@@ -383,7 +383,7 @@ namespace App.Screens2
 			}
 			if (!flag)
 			{
-				Diagnostics2.e(Resources.StringTable.aRW());
+				Log.e(Resources.StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -417,7 +417,7 @@ namespace App.Screens2
 			activePanel = workspace.AddPanel(Resources.StringTable.aRt(), ref options);
 			if (activePanel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.aRU());
+				Log.e(Resources.StringTable.aRU());
 				return null;
 			}
 			activePanel.A(1f, 1f, 1f, 0.7f);
@@ -426,7 +426,7 @@ namespace App.Screens2
 			activePanel.B(0f, 0f);
 			if (!BuildPhonePortraitControls(activePanel))
 			{
-				Diagnostics2.e(Resources.StringTable.aRu());
+				Log.e(Resources.StringTable.aRu());
 			}
 			activePanel.A(this);
 			return activePanel;
@@ -440,7 +440,7 @@ namespace App.Screens2
 			dismissButton = null;
 			if (panel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.GR());
+				Log.e(Resources.StringTable.GR());
 				return false;
 			}
 			bool flag = true;
@@ -501,7 +501,7 @@ namespace App.Screens2
 			}
 			if (!flag)
 			{
-				Diagnostics2.e(Resources.StringTable.aRW());
+				Log.e(Resources.StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -535,7 +535,7 @@ namespace App.Screens2
 			activePanel = workspace.AddPanel(Resources.StringTable.aRt(), ref options);
 			if (activePanel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.aRU());
+				Log.e(Resources.StringTable.aRU());
 				return null;
 			}
 			activePanel.A(1f, 1f, 1f, 0.7f);
@@ -544,7 +544,7 @@ namespace App.Screens2
 			activePanel.B(0f, 0f);
 			if (!BuildPhoneLandscapeControls(activePanel))
 			{
-				Diagnostics2.e(Resources.StringTable.aRu());
+				Log.e(Resources.StringTable.aRu());
 			}
 			activePanel.A(this);
 			return activePanel;
@@ -558,7 +558,7 @@ namespace App.Screens2
 			dismissButton = null;
 			if (panel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.GR());
+				Log.e(Resources.StringTable.GR());
 				return false;
 			}
 			bool flag = true;
@@ -622,7 +622,7 @@ namespace App.Screens2
 			}
 			if (!flag)
 			{
-				Diagnostics2.e(Resources.StringTable.aRW());
+				Log.e(Resources.StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -656,7 +656,7 @@ namespace App.Screens2
 			activePanel = workspace.AddPanel(Resources.StringTable.aRt(), ref options);
 			if (activePanel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.aRU());
+				Log.e(Resources.StringTable.aRU());
 				return null;
 			}
 			activePanel.A(1f, 1f, 1f, 0.7f);
@@ -665,7 +665,7 @@ namespace App.Screens2
 			activePanel.B(0f, 0f);
 			if (!BuildTabletPortraitControls(activePanel))
 			{
-				Diagnostics2.e(Resources.StringTable.aRu());
+				Log.e(Resources.StringTable.aRu());
 			}
 			activePanel.A(this);
 			return activePanel;
@@ -679,7 +679,7 @@ namespace App.Screens2
 			dismissButton = null;
 			if (panel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.GR());
+				Log.e(Resources.StringTable.GR());
 				return false;
 			}
 			bool flag = true;
@@ -741,7 +741,7 @@ namespace App.Screens2
 			}
 			if (!flag)
 			{
-				Diagnostics2.e(Resources.StringTable.aRW());
+				Log.e(Resources.StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -775,7 +775,7 @@ namespace App.Screens2
 			activePanel = workspace.AddPanel(Resources.StringTable.aRt(), ref options);
 			if (activePanel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.aRU());
+				Log.e(Resources.StringTable.aRU());
 				return null;
 			}
 			activePanel.A(1f, 1f, 1f, 0.7f);
@@ -784,7 +784,7 @@ namespace App.Screens2
 			activePanel.B(0f, 0f);
 			if (!BuildTabletLandscapeControls(activePanel))
 			{
-				Diagnostics2.e(Resources.StringTable.aRu());
+				Log.e(Resources.StringTable.aRu());
 			}
 			activePanel.A(this);
 			return activePanel;
@@ -798,7 +798,7 @@ namespace App.Screens2
 			dismissButton = null;
 			if (panel == null)
 			{
-				Diagnostics2.e(Resources.StringTable.GR());
+				Log.e(Resources.StringTable.GR());
 				return false;
 			}
 			bool flag = true;
@@ -859,7 +859,7 @@ namespace App.Screens2
 			}
 			if (!flag)
 			{
-				Diagnostics2.e(Resources.StringTable.aRW());
+				Log.e(Resources.StringTable.aRW());
 				return false;
 			}
 			return true;

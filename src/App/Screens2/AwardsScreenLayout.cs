@@ -92,7 +92,7 @@ namespace App.Screens2
         {
             // Both the context and its host must exist, because the host's profile is read right
             // after the base binding.
-            Diagnostics2.Assert(
+            Log.Assert(
                 context != null && context.GetHost() != null,
                 StringTable.Text29());
             // The base binding runs first; Host and Profile are then taken from the same context
@@ -112,7 +112,7 @@ namespace App.Screens2
         {
             // The context is rebound on every call, so Host and Profile follow whichever context
             // delivers the input.
-            Diagnostics2.Assert(
+            Log.Assert(
                 context != null,
                 StringTable.Text29());
             this.Bind(context);
@@ -153,7 +153,7 @@ namespace App.Screens2
             // opening fails at once.
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.GuiManagerMissingText());
+                Log.Error(StringTable.GuiManagerMissingText());
                 return false;
             }
             // The screen counts as opened only when a workspace was created; failures inside the
@@ -178,7 +178,7 @@ namespace App.Screens2
             this.RootContainer = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.GuiManagerMissingText());
+                Log.Error(StringTable.GuiManagerMissingText());
                 return null;
             }
             ViewFactory viewFactory;
@@ -193,7 +193,7 @@ namespace App.Screens2
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null)
                 {
-                    Diagnostics2.Error(StringTable.ViewFactoryMissingText());
+                    Log.Error(StringTable.ViewFactoryMissingText());
                     return null;
                 }
             }
@@ -253,7 +253,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.Error(StringTable.WorkspaceMissingText());
+                Log.Error(StringTable.WorkspaceMissingText());
                 return null;
             }
             // RootContainer is set whenever the workspace exists, whether or not the dialog and
@@ -274,7 +274,7 @@ namespace App.Screens2
             // the method always returns true.
             if (panel == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool layoutSet = false;
@@ -367,7 +367,7 @@ namespace App.Screens2
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
             if (this.MainDialog == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainDialog.SetColour(1f, 1f, 1f, 0.7f);
@@ -379,7 +379,7 @@ namespace App.Screens2
             // returned, so TitleLabel or Items may be null afterwards.
             if (!this.BuildDesktopControls(this.MainDialog))
             {
-                Diagnostics2.Error(StringTable.ContentFailedText());
+                Log.Error(StringTable.ContentFailedText());
             }
             // The dialog is bound to this screen last, after its controls exist.
             this.MainDialog.SetScreen(this);
@@ -399,7 +399,7 @@ namespace App.Screens2
             this.Items = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool success = true;
@@ -454,7 +454,7 @@ namespace App.Screens2
             // created.
             if (!success)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
                 return false;
             }
             return true;
@@ -500,7 +500,7 @@ namespace App.Screens2
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
             if (this.MainDialog == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainDialog.SetColour(1f, 1f, 1f, 0.7f);
@@ -510,7 +510,7 @@ namespace App.Screens2
 
             if (!this.BuildPhonePortraitControls(this.MainDialog))
             {
-                Diagnostics2.Error(StringTable.ContentFailedText());
+                Log.Error(StringTable.ContentFailedText());
             }
             this.MainDialog.SetScreen(this);
             return this.MainDialog;
@@ -527,7 +527,7 @@ namespace App.Screens2
             this.Items = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool success = true;
@@ -577,7 +577,7 @@ namespace App.Screens2
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
                 return false;
             }
             return true;
@@ -622,7 +622,7 @@ namespace App.Screens2
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
             if (this.MainDialog == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainDialog.SetColour(1f, 1f, 1f, 0.7f);
@@ -632,7 +632,7 @@ namespace App.Screens2
 
             if (!this.BuildPhoneLandscapeControls(this.MainDialog))
             {
-                Diagnostics2.Error(StringTable.ContentFailedText());
+                Log.Error(StringTable.ContentFailedText());
             }
             this.MainDialog.SetScreen(this);
             return this.MainDialog;
@@ -649,7 +649,7 @@ namespace App.Screens2
             this.Items = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool success = true;
@@ -699,7 +699,7 @@ namespace App.Screens2
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
                 return false;
             }
             return true;
@@ -744,7 +744,7 @@ namespace App.Screens2
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
             if (this.MainDialog == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainDialog.SetColour(1f, 1f, 1f, 0.7f);
@@ -754,7 +754,7 @@ namespace App.Screens2
 
             if (!this.BuildTabletPortraitControls(this.MainDialog))
             {
-                Diagnostics2.Error(StringTable.ContentFailedText());
+                Log.Error(StringTable.ContentFailedText());
             }
             this.MainDialog.SetScreen(this);
             return this.MainDialog;
@@ -771,7 +771,7 @@ namespace App.Screens2
             this.Items = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool success = true;
@@ -820,7 +820,7 @@ namespace App.Screens2
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
                 return false;
             }
             return true;
@@ -865,7 +865,7 @@ namespace App.Screens2
             this.MainDialog = workspace.AddPanel(StringTable.PanelNameText(), ref options);
             if (this.MainDialog == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainDialog.SetColour(1f, 1f, 1f, 0.7f);
@@ -875,7 +875,7 @@ namespace App.Screens2
 
             if (!this.BuildTabletLandscapeControls(this.MainDialog))
             {
-                Diagnostics2.Error(StringTable.ContentFailedText());
+                Log.Error(StringTable.ContentFailedText());
             }
             this.MainDialog.SetScreen(this);
             return this.MainDialog;
@@ -892,7 +892,7 @@ namespace App.Screens2
             this.Items = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool success = true;
@@ -942,7 +942,7 @@ namespace App.Screens2
 
             if (!success)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
                 return false;
             }
             return true;

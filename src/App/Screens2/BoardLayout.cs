@@ -65,19 +65,19 @@ namespace App.Screens2
       // Each dependency is pulled from the controller and asserted non-null in turn, so a missing
       // service is reported before any later call dereferences it.
       _trc = trc;
-      global::Core.Diagnostics2.B(_trc != null, Resources.StringTable.aec());
+      global::Core.Log.B(_trc != null, Resources.StringTable.aec());
 
       _baseGame = trc.GetHost();
-      global::Core.Diagnostics2.B(_baseGame != null, Resources.StringTable.La());
+      global::Core.Log.B(_baseGame != null, Resources.StringTable.La());
 
       _sgenclass = trc.GetGameCore();
-      global::Core.Diagnostics2.B(_sgenclass != null, Resources.StringTable.aeD());
+      global::Core.Log.B(_sgenclass != null, Resources.StringTable.aeD());
 
       _cards = trc.GetCards();
-      global::Core.Diagnostics2.B(_cards != null, Resources.StringTable.aed());
+      global::Core.Log.B(_cards != null, Resources.StringTable.aed());
 
       _boardTexturesClass = trc.GetDealer();
-      global::Core.Diagnostics2.B(_boardTexturesClass != null, Resources.StringTable.alg());
+      global::Core.Log.B(_boardTexturesClass != null, Resources.StringTable.alg());
 
       // Starting values for adi and adJ; LayoutBoard overwrites both through the out parameters of
       // the options call.
@@ -121,7 +121,7 @@ namespace App.Screens2
       // false, so handlers are never registered against an unready game.
       if (_trc == null || _trc.GetCurrentGame(false) == null || !_trc.GetCurrentGame(false).Ko)
       {
-        global::Core.Diagnostics2.h(null);
+        global::Core.Log.h(null);
         return;
       }
 
@@ -246,7 +246,7 @@ namespace App.Screens2
       {
         if (!_cards.ab())
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amu());
+          global::Core.Log.e(Resources.StringTable.amu());
           return false;
         }
 
@@ -267,7 +267,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp2))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amV());
+          global::Core.Log.e(Resources.StringTable.amV());
           return false;
         }
         Relayout((short)(-1));
@@ -278,12 +278,12 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp1))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amv());
+          global::Core.Log.e(Resources.StringTable.amv());
           return false;
         }
         if (!_cards.A((int)(-1), _tmp3))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amW());
+          global::Core.Log.e(Resources.StringTable.amW());
           return false;
         }
         Relayout((short)(-1));
@@ -293,7 +293,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp6))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amw());
+          global::Core.Log.e(Resources.StringTable.amw());
           return false;
         }
         Relayout((short)(-1));
@@ -303,7 +303,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp4))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amX());
+          global::Core.Log.e(Resources.StringTable.amX());
           return false;
         }
         Relayout((short)(-1));
@@ -313,7 +313,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp5))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amx());
+          global::Core.Log.e(Resources.StringTable.amx());
           return false;
         }
         Relayout((short)(-1));
@@ -323,7 +323,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp7))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amY());
+          global::Core.Log.e(Resources.StringTable.amY());
           return false;
         }
 
@@ -336,7 +336,7 @@ namespace App.Screens2
       {
         if (!_cards.A((int)(-1), _tmp8))
         {
-          global::Core.Diagnostics2.e(Resources.StringTable.amy());
+          global::Core.Log.e(Resources.StringTable.amy());
           return false;
         }
 
@@ -421,9 +421,9 @@ namespace App.Screens2
         else if (cg.w.UserData1 != 801 && cg.R() > 0 && !StringUtil.A(cg.G(), Resources.StringTable.afn()))
         {
           if (cg.f() > 0)
-            global::Core.Diagnostics2.e(Resources.StringTable.amZ() + cg.w.UserData1 + Resources.StringTable.Text27() + cg.G() + Resources.StringTable.Text28());
+            global::Core.Log.e(Resources.StringTable.amZ() + cg.w.UserData1 + Resources.StringTable.Text27() + cg.G() + Resources.StringTable.Text28());
           else
-            global::Core.Diagnostics2.d(Resources.StringTable.amz() + cg.w.UserData1 + Resources.StringTable.Text27() + cg.G() +
+            global::Core.Log.d(Resources.StringTable.amz() + cg.w.UserData1 + Resources.StringTable.Text27() + cg.G() +
                 Resources.StringTable.Text28());
         }
       }
@@ -458,7 +458,7 @@ namespace App.Screens2
         else if (cg.w.UserData1 >= 600 && cg.w.UserData1 < 600 + 28)
           cg.x = _tmp8;
         else if (cg.w.UserData1 != 801 && cg.R() > 0)
-          global::Core.Diagnostics2.C(Resources.StringTable.aNA() + cg.w.UserData1);
+          global::Core.Log.C(Resources.StringTable.aNA() + cg.w.UserData1);
       }
     }
 
@@ -609,7 +609,7 @@ namespace App.Screens2
           _cards.A(-1, _tmp7,
               CardsCore.Cards.Rank.Zero, flipdeck);
         else
-          global::Core.Diagnostics2.e(Resources.StringTable.aFd() + Typ);
+          global::Core.Log.e(Resources.StringTable.aFd() + Typ);
       }
     }
 

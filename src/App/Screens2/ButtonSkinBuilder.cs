@@ -68,13 +68,13 @@ namespace App.Screens2
         {
             if (data == null)
             {
-                Diagnostics2.LogError(StringTable.Text706());
+                Log.LogError(StringTable.Text706());
                 return false;
             }
 
             if (data.Skins == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4276());
+                Log.LogError(StringTable.GetString4276());
                 return false;
             }
 
@@ -95,7 +95,7 @@ namespace App.Screens2
             // skins below are still attempted, and any failures they report are logged separately.
             if (!data.Skins.LoadTexture(StringTable.GetString4277(), prefix + StringTable.GetString4278(), true, CardPile.LoadMode.Immediate))
             {
-                Diagnostics2.LogError(StringTable.GetString4279());
+                Log.LogError(StringTable.GetString4279());
                 hasErrors = true;
             }
 
@@ -110,7 +110,7 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4281());
+                Log.LogError(StringTable.GetString4281());
                 hasErrors = true;
             }
             // SetBorder takes two groups of three values: a count, a fraction and a size. The
@@ -120,14 +120,14 @@ namespace App.Screens2
                 0.09f, 9f,
                 2, 0.088f, 5.7f))
             {
-                Diagnostics2.LogError(StringTable.GetString4282());
+                Log.LogError(StringTable.GetString4282());
                 hasErrors = true;
             }
             // SetMetrics takes three values. The last two are equal in every call in this method,
             // for example 8, 4, 4 here.
             if (!data.Skins.SetMetrics(StringTable.GetString4280(), 8f, 4f, 4f))
             {
-                Diagnostics2.LogError(StringTable.GetString4283());
+                Log.LogError(StringTable.GetString4283());
                 hasErrors = true;
             }
             // This region covers the same horizontal span as the skin above but starts lower on
@@ -138,19 +138,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4285());
+                Log.LogError(StringTable.GetString4285());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4284(), 2,
                 0.09f, 9f,
                 2, 0.088f, 5f))
             {
-                Diagnostics2.LogError(StringTable.GetString4286());
+                Log.LogError(StringTable.GetString4286());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4284(), 8f, 4f, 4f))
             {
-                Diagnostics2.LogError(StringTable.GetString4287());
+                Log.LogError(StringTable.GetString4287());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4288(), StringTable.GetString4277(),
@@ -159,19 +159,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4289());
+                Log.LogError(StringTable.GetString4289());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4288(), 2,
                 0.18f, 12f,
                 2, 0.18f, 12f))
             {
-                Diagnostics2.LogError(StringTable.GetString4290());
+                Log.LogError(StringTable.GetString4290());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4288(), 4f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4291());
+                Log.LogError(StringTable.GetString4291());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4292(), StringTable.GetString4277(),
@@ -180,19 +180,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4293());
+                Log.LogError(StringTable.GetString4293());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4292(), 2,
                 0.073f, 6.3f,
                 2, 0.068f, 4.1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4294());
+                Log.LogError(StringTable.GetString4294());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4292(), 4f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4295());
+                Log.LogError(StringTable.GetString4295());
                 hasErrors = true;
             }
             // This colour tints the normal state to about 60% grey, with every channel at 0.597
@@ -201,7 +201,7 @@ namespace App.Screens2
                 ColorRole.Normal, 0.597f, 0.597f,
                 0.597f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4296());
+                Log.LogError(StringTable.GetString4296());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4297(), StringTable.GetString4277(),
@@ -210,19 +210,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4298());
+                Log.LogError(StringTable.GetString4298());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4297(), 2,
                 0.4f, 14f,
                 2, 0.3f, 12f))
             {
-                Diagnostics2.LogError(StringTable.GetString4299());
+                Log.LogError(StringTable.GetString4299());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4297(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4300());
+                Log.LogError(StringTable.GetString4300());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4301(), StringTable.GetString4277(),
@@ -231,19 +231,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4302());
+                Log.LogError(StringTable.GetString4302());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4301(), 2,
                 0.08f, 3f,
                 2, 0.09f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4303());
+                Log.LogError(StringTable.GetString4303());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4301(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4304());
+                Log.LogError(StringTable.GetString4304());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4305(), StringTable.GetString4277(),
@@ -252,19 +252,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4306());
+                Log.LogError(StringTable.GetString4306());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4305(), 1,
                 0f, 0f,
                 1, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4307());
+                Log.LogError(StringTable.GetString4307());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4305(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4308());
+                Log.LogError(StringTable.GetString4308());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4309(), StringTable.GetString4277(),
@@ -273,19 +273,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4310());
+                Log.LogError(StringTable.GetString4310());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4309(), 2,
                 0.061f, 3.2f,
                 2, 0.065f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4311());
+                Log.LogError(StringTable.GetString4311());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4309(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4312());
+                Log.LogError(StringTable.GetString4312());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4313(), StringTable.GetString4277(),
@@ -294,19 +294,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4314());
+                Log.LogError(StringTable.GetString4314());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4313(), 2,
                 0.04f, 3f,
                 1, 0.18f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4315());
+                Log.LogError(StringTable.GetString4315());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4313(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4316());
+                Log.LogError(StringTable.GetString4316());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4317(), StringTable.GetString4277(),
@@ -315,19 +315,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4318());
+                Log.LogError(StringTable.GetString4318());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4317(), 1,
                 0.43f, 19f,
                 2, 0.03f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4319());
+                Log.LogError(StringTable.GetString4319());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4317(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4320());
+                Log.LogError(StringTable.GetString4320());
                 hasErrors = true;
             }
             // A white tint with alpha 0.303 makes this skin draw at roughly 30% opacity.
@@ -335,7 +335,7 @@ namespace App.Screens2
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.303f))
             {
-                Diagnostics2.LogError(StringTable.GetString4321());
+                Log.LogError(StringTable.GetString4321());
                 hasErrors = true;
             }
             // This skin gives each of its four state slots its own strip of the sheet. All four
@@ -348,26 +348,26 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.752f, 0.13f, 0.998f, 0.183f),
                 StringTable.GetString4277(), new TexCoords(0.752f, 0.1925f, 0.998f, 0.246f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4322());
+                Log.LogError(StringTable.GetString4322());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.Text1909(), 2,
                 0.11f, 6f,
                 2, 0.28f, 4f))
             {
-                Diagnostics2.LogError(StringTable.GetString4323());
+                Log.LogError(StringTable.GetString4323());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.Text1909(), 6f, 1.75f, 1.75f))
             {
-                Diagnostics2.LogError(StringTable.GetString4324());
+                Log.LogError(StringTable.GetString4324());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(StringTable.Text1909(),
                 ColorRole.Normal, 0.874f, 0.874f,
                 0.874f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4325());
+                Log.LogError(StringTable.GetString4325());
                 hasErrors = true;
             }
             // This step reuses the log message of the Normal colour step above. A failure of
@@ -376,7 +376,7 @@ namespace App.Screens2
                 ColorRole.Pressed, 0.81f, 0.81f,
                 0.81f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4325());
+                Log.LogError(StringTable.GetString4325());
                 hasErrors = true;
             }
             // The first and fourth regions are identical. The second region sits just above the
@@ -387,26 +387,26 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.501f, 0.44f, 0.749f, 0.499f),
                 StringTable.GetString4277(), new TexCoords(0.501f, 0.375f, 0.749f, 0.436f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4327());
+                Log.LogError(StringTable.GetString4327());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4326(), 2,
                 0.04f, 4f,
                 2, 0.07f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4328());
+                Log.LogError(StringTable.GetString4328());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4326(), 2f, 1.8f, 1.8f))
             {
-                Diagnostics2.LogError(StringTable.GetString4329());
+                Log.LogError(StringTable.GetString4329());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(StringTable.GetString4326(),
                 ColorRole.Disabled, 0.475f, 0.475f,
                 0.475f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4330());
+                Log.LogError(StringTable.GetString4330());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4331(), StringTable.GetString4277(),
@@ -415,7 +415,7 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4332());
+                Log.LogError(StringTable.GetString4332());
                 hasErrors = true;
             }
             // A count of 0 in the second border group appears together with zero values for that
@@ -424,12 +424,12 @@ namespace App.Screens2
                 0.12f, 3f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4333());
+                Log.LogError(StringTable.GetString4333());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4331(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4334());
+                Log.LogError(StringTable.GetString4334());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4335(), StringTable.GetString4277(),
@@ -438,19 +438,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4336());
+                Log.LogError(StringTable.GetString4336());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4335(), 2,
                 0.18f, 12f,
                 2, 0.25f, 5f))
             {
-                Diagnostics2.LogError(StringTable.GetString4337());
+                Log.LogError(StringTable.GetString4337());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString4335(), 4f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4338());
+                Log.LogError(StringTable.GetString4338());
                 hasErrors = true;
             }
             if (data.Skins.CreateSkin(StringTable.GetString4339(), StringTable.GetString4277(),
@@ -459,20 +459,20 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)) == null)
             {
-                Diagnostics2.LogError(StringTable.GetString4340());
+                Log.LogError(StringTable.GetString4340());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString4339(), 0,
                 0.04f, 3f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4341());
+                Log.LogError(StringTable.GetString4341());
                 hasErrors = true;
             }
             // A first metric of 0.001 rather than 0 is passed for this skin.
             if (!data.Skins.SetMetrics(StringTable.GetString4339(), 0.001f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4342());
+                Log.LogError(StringTable.GetString4342());
                 hasErrors = true;
             }
 
@@ -486,19 +486,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4343());
+                Log.LogError(StringTable.GetString4343());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2958(), 2,
                 0.1f, 6f,
                 2, 0.14f, 6f))
             {
-                Diagnostics2.LogError(StringTable.GetString4344());
+                Log.LogError(StringTable.GetString4344());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2958(), 4f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4345());
+                Log.LogError(StringTable.GetString4345());
                 hasErrors = true;
             }
 
@@ -509,19 +509,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4346());
+                Log.LogError(StringTable.GetString4346());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2960(), 2,
                 0.04f, 5f,
                 2, 0.1f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4347());
+                Log.LogError(StringTable.GetString4347());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2960(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4348());
+                Log.LogError(StringTable.GetString4348());
                 hasErrors = true;
             }
 
@@ -534,19 +534,19 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.001f, 0.438f, 0.249f, 0.498f),
                 StringTable.GetString4277(), new TexCoords(0.001f, 0.438f, 0.249f, 0.498f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4349());
+                Log.LogError(StringTable.GetString4349());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2962(), 2,
                 0.09f, 6f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4350());
+                Log.LogError(StringTable.GetString4350());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2962(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4351());
+                Log.LogError(StringTable.GetString4351());
                 hasErrors = true;
             }
             // From this point, colours for bound slots are set by the slot value instead of by the
@@ -555,21 +555,21 @@ namespace App.Screens2
                 ColorRole.Normal, 0.865f, 0.865f,
                 0.865f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4352());
+                Log.LogError(StringTable.GetString4352());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot03,
                 ColorRole.Pressed, 0.974f, 0.962f,
                 1f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4352());
+                Log.LogError(StringTable.GetString4352());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot03,
                 ColorRole.Disabled, 0.452f, 0.452f,
                 0.452f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4352());
+                Log.LogError(StringTable.GetString4352());
                 hasErrors = true;
             }
 
@@ -580,19 +580,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4353());
+                Log.LogError(StringTable.GetString4353());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2964(), 2,
                 0.09f, 5f,
                 2, 0.09f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4354());
+                Log.LogError(StringTable.GetString4354());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2964(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4355());
+                Log.LogError(StringTable.GetString4355());
                 hasErrors = true;
             }
 
@@ -603,19 +603,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4356());
+                Log.LogError(StringTable.GetString4356());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2966(), 2,
                 0.1f, 6f,
                 2, 0.14f, 6f))
             {
-                Diagnostics2.LogError(StringTable.GetString4357());
+                Log.LogError(StringTable.GetString4357());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2966(), 4f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4358());
+                Log.LogError(StringTable.GetString4358());
                 hasErrors = true;
             }
 
@@ -626,47 +626,47 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.502f, 0.882f, 0.618f, 0.994f),
                 StringTable.GetString4277(), new TexCoords(0.502f, 0.882f, 0.618f, 0.994f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4359());
+                Log.LogError(StringTable.GetString4359());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2968(), 1,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4360());
+                Log.LogError(StringTable.GetString4360());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2968(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4361());
+                Log.LogError(StringTable.GetString4361());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot06,
                 ColorRole.Normal, 0.829f, 0.829f,
                 0.829f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4362());
+                Log.LogError(StringTable.GetString4362());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot06,
                 ColorRole.Hover, 1f, 1f,
                 1f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4362());
+                Log.LogError(StringTable.GetString4362());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot06,
                 ColorRole.Pressed, 0.846f, 0.846f,
                 0.846f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4362());
+                Log.LogError(StringTable.GetString4362());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot06,
                 ColorRole.Disabled, 0.558f, 0.558f,
                 0.558f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4362());
+                Log.LogError(StringTable.GetString4362());
                 hasErrors = true;
             }
 
@@ -677,47 +677,47 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.631f, 0.882f, 0.748f, 0.994f),
                 StringTable.GetString4277(), new TexCoords(0.631f, 0.882f, 0.748f, 0.994f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4363());
+                Log.LogError(StringTable.GetString4363());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2970(), 1,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4364());
+                Log.LogError(StringTable.GetString4364());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2970(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4365());
+                Log.LogError(StringTable.GetString4365());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot07,
                 ColorRole.Normal, 0.883f, 0.883f,
                 0.883f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4366());
+                Log.LogError(StringTable.GetString4366());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot07,
                 ColorRole.Hover, 1f, 1f,
                 1f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4366());
+                Log.LogError(StringTable.GetString4366());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot07,
                 ColorRole.Pressed, 0.892f, 0.892f,
                 0.892f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4366());
+                Log.LogError(StringTable.GetString4366());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot07,
                 ColorRole.Disabled, 0.533f, 0.533f,
                 0.533f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4366());
+                Log.LogError(StringTable.GetString4366());
                 hasErrors = true;
             }
 
@@ -728,19 +728,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4367());
+                Log.LogError(StringTable.GetString4367());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2972(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4368());
+                Log.LogError(StringTable.GetString4368());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2972(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4369());
+                Log.LogError(StringTable.GetString4369());
                 hasErrors = true;
             }
 
@@ -751,19 +751,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4370());
+                Log.LogError(StringTable.GetString4370());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2974(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4371());
+                Log.LogError(StringTable.GetString4371());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2974(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4372());
+                Log.LogError(StringTable.GetString4372());
                 hasErrors = true;
             }
 
@@ -774,40 +774,40 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.506f, 0.504f, 0.619f, 0.563f),
                 StringTable.GetString4277(), new TexCoords(0.506f, 0.504f, 0.619f, 0.563f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4373());
+                Log.LogError(StringTable.GetString4373());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2976(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4374());
+                Log.LogError(StringTable.GetString4374());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2976(), 0f, 0.5f, 0.5f))
             {
-                Diagnostics2.LogError(StringTable.GetString4375());
+                Log.LogError(StringTable.GetString4375());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot10,
                 ColorRole.Normal, 0.933f, 0.933f,
                 0.933f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4376());
+                Log.LogError(StringTable.GetString4376());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot10,
                 ColorRole.Pressed, 0.907f, 0.907f,
                 0.907f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4376());
+                Log.LogError(StringTable.GetString4376());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot10,
                 ColorRole.Disabled, 0.716f, 0.716f,
                 0.716f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4376());
+                Log.LogError(StringTable.GetString4376());
                 hasErrors = true;
             }
 
@@ -820,26 +820,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.GetString4277(), new TexCoords(0.501f, 0.128f, 0.749f, 0.185f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4377());
+                Log.LogError(StringTable.GetString4377());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2978(), 2,
                 0.08f, 6f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4378());
+                Log.LogError(StringTable.GetString4378());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2978(), 2.5f, 0.75f, 0.75f))
             {
-                Diagnostics2.LogError(StringTable.GetString4379());
+                Log.LogError(StringTable.GetString4379());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot11,
                 ColorRole.Disabled, 0.443f, 0.443f,
                 0.443f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4380());
+                Log.LogError(StringTable.GetString4380());
                 hasErrors = true;
             }
 
@@ -850,19 +850,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4381());
+                Log.LogError(StringTable.GetString4381());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2980(), 0,
                 0f, 0f,
                 2, 0.15f, 4f))
             {
-                Diagnostics2.LogError(StringTable.GetString4382());
+                Log.LogError(StringTable.GetString4382());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2980(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4383());
+                Log.LogError(StringTable.GetString4383());
                 hasErrors = true;
             }
 
@@ -873,19 +873,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4384());
+                Log.LogError(StringTable.GetString4384());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2982(), 0,
                 0f, 0f,
                 2, 0.14f, 13f))
             {
-                Diagnostics2.LogError(StringTable.GetString4385());
+                Log.LogError(StringTable.GetString4385());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2982(), 2f, 0.65f, 0.65f))
             {
-                Diagnostics2.LogError(StringTable.GetString4386());
+                Log.LogError(StringTable.GetString4386());
                 hasErrors = true;
             }
 
@@ -896,19 +896,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4387());
+                Log.LogError(StringTable.GetString4387());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2984(), 2,
                 0.08f, 4f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4388());
+                Log.LogError(StringTable.GetString4388());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2984(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4389());
+                Log.LogError(StringTable.GetString4389());
                 hasErrors = true;
             }
 
@@ -919,19 +919,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4390());
+                Log.LogError(StringTable.GetString4390());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2986(), 2,
                 0.08f, 4f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4391());
+                Log.LogError(StringTable.GetString4391());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2986(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4392());
+                Log.LogError(StringTable.GetString4392());
                 hasErrors = true;
             }
 
@@ -942,19 +942,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4393());
+                Log.LogError(StringTable.GetString4393());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2988(), 2,
                 0.08f, 4f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4394());
+                Log.LogError(StringTable.GetString4394());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2988(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4395());
+                Log.LogError(StringTable.GetString4395());
                 hasErrors = true;
             }
 
@@ -965,19 +965,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4396());
+                Log.LogError(StringTable.GetString4396());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2990(), 2,
                 0.08f, 4f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4397());
+                Log.LogError(StringTable.GetString4397());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2990(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4398());
+                Log.LogError(StringTable.GetString4398());
                 hasErrors = true;
             }
 
@@ -988,19 +988,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4399());
+                Log.LogError(StringTable.GetString4399());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2992(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4400());
+                Log.LogError(StringTable.GetString4400());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2992(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4401());
+                Log.LogError(StringTable.GetString4401());
                 hasErrors = true;
             }
 
@@ -1011,19 +1011,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4402());
+                Log.LogError(StringTable.GetString4402());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2994(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4403());
+                Log.LogError(StringTable.GetString4403());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2994(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4404());
+                Log.LogError(StringTable.GetString4404());
                 hasErrors = true;
             }
 
@@ -1034,26 +1034,26 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.015f, 0.267f, 0.234f, 0.296f),
                 StringTable.GetString4277(), new TexCoords(0.015f, 0.267f, 0.234f, 0.296f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4405());
+                Log.LogError(StringTable.GetString4405());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2996(), 2,
                 0.18f, 12f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4406());
+                Log.LogError(StringTable.GetString4406());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2996(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4407());
+                Log.LogError(StringTable.GetString4407());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot20,
                 ColorRole.Disabled, 0.69f, 0.69f,
                 0.69f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4408());
+                Log.LogError(StringTable.GetString4408());
                 hasErrors = true;
             }
 
@@ -1064,26 +1064,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4409());
+                Log.LogError(StringTable.GetString4409());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString2998(), 0,
                 0f, 0f,
                 1, 0.21f, 4f))
             {
-                Diagnostics2.LogError(StringTable.GetString4410());
+                Log.LogError(StringTable.GetString4410());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString2998(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4411());
+                Log.LogError(StringTable.GetString4411());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot21,
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.339f))
             {
-                Diagnostics2.LogError(StringTable.GetString4412());
+                Log.LogError(StringTable.GetString4412());
                 hasErrors = true;
             }
 
@@ -1094,26 +1094,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4413());
+                Log.LogError(StringTable.GetString4413());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3000(), 2,
                 0.18f, 12f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4414());
+                Log.LogError(StringTable.GetString4414());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3000(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4415());
+                Log.LogError(StringTable.GetString4415());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot22,
                 ColorRole.Normal, 0.545f, 0.545f,
                 0.545f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4416());
+                Log.LogError(StringTable.GetString4416());
                 hasErrors = true;
             }
 
@@ -1124,26 +1124,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4417());
+                Log.LogError(StringTable.GetString4417());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3002(), 2,
                 0.18f, 12f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4418());
+                Log.LogError(StringTable.GetString4418());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3002(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4419());
+                Log.LogError(StringTable.GetString4419());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot23,
                 ColorRole.Normal, 0.727f, 0.727f,
                 0.727f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4420());
+                Log.LogError(StringTable.GetString4420());
                 hasErrors = true;
             }
 
@@ -1154,26 +1154,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4421());
+                Log.LogError(StringTable.GetString4421());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3004(), 2,
                 0.18f, 12f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4422());
+                Log.LogError(StringTable.GetString4422());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3004(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4423());
+                Log.LogError(StringTable.GetString4423());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot24,
                 ColorRole.Normal, 1f, 1f,
                 1f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4424());
+                Log.LogError(StringTable.GetString4424());
                 hasErrors = true;
             }
 
@@ -1184,26 +1184,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4425());
+                Log.LogError(StringTable.GetString4425());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3006(), 2,
                 0.18f, 12f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4426());
+                Log.LogError(StringTable.GetString4426());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3006(), 4f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4427());
+                Log.LogError(StringTable.GetString4427());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot25,
                 ColorRole.Normal, 0.379f, 0.379f,
                 0.379f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4428());
+                Log.LogError(StringTable.GetString4428());
                 hasErrors = true;
             }
 
@@ -1214,19 +1214,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4429());
+                Log.LogError(StringTable.GetString4429());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3008(), 2,
                 0.04f, 3f,
                 2, 0.18f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4430());
+                Log.LogError(StringTable.GetString4430());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3008(), 4.025f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4431());
+                Log.LogError(StringTable.GetString4431());
                 hasErrors = true;
             }
 
@@ -1237,19 +1237,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4432());
+                Log.LogError(StringTable.GetString4432());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3010(), 2,
                 0.18f, 12f,
                 2, 0.24f, 11f))
             {
-                Diagnostics2.LogError(StringTable.GetString4433());
+                Log.LogError(StringTable.GetString4433());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3010(), 4.011f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4434());
+                Log.LogError(StringTable.GetString4434());
                 hasErrors = true;
             }
 
@@ -1263,33 +1263,33 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.752f, 0.13f, 0.998f, 0.183f),
                 StringTable.GetString4277(), new TexCoords(0.75f, 0.19f, 1f, 0.247f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4435());
+                Log.LogError(StringTable.GetString4435());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3012(), 2,
                 0.122f, 7.5f,
                 2, 0.335f, 4.8f))
             {
-                Diagnostics2.LogError(StringTable.GetString4436());
+                Log.LogError(StringTable.GetString4436());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3012(), 6f, 1.75f, 1.75f))
             {
-                Diagnostics2.LogError(StringTable.GetString4437());
+                Log.LogError(StringTable.GetString4437());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot28,
                 ColorRole.Normal, 0.874f, 0.874f,
                 0.874f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4438());
+                Log.LogError(StringTable.GetString4438());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot28,
                 ColorRole.Pressed, 0.81f, 0.81f,
                 0.81f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4438());
+                Log.LogError(StringTable.GetString4438());
                 hasErrors = true;
             }
 
@@ -1300,40 +1300,40 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.312f, 0.746f, 0.374f),
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.25f, 0.746f, 0.311f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4439());
+                Log.LogError(StringTable.GetString4439());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3014(), 2,
                 0.04f, 5f,
                 2, 0.14f, 5f))
             {
-                Diagnostics2.LogError(StringTable.GetString4440());
+                Log.LogError(StringTable.GetString4440());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3014(), 0f, 2f, 2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4441());
+                Log.LogError(StringTable.GetString4441());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot29,
                 ColorRole.Normal, 0.837f, 0.837f,
                 0.837f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4442());
+                Log.LogError(StringTable.GetString4442());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot29,
                 ColorRole.Hover, 1f, 1f,
                 1f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4442());
+                Log.LogError(StringTable.GetString4442());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot29,
                 ColorRole.Disabled, 0.625f, 0.625f,
                 0.625f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4442());
+                Log.LogError(StringTable.GetString4442());
                 hasErrors = true;
             }
 
@@ -1344,33 +1344,33 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.439f, 0.746f, 0.498f),
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.377f, 0.746f, 0.436f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4443());
+                Log.LogError(StringTable.GetString4443());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3016(), 2,
                 0.08f, 8f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4444());
+                Log.LogError(StringTable.GetString4444());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3016(), 2f, 1.05f, 1.05f))
             {
-                Diagnostics2.LogError(StringTable.GetString4445());
+                Log.LogError(StringTable.GetString4445());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot30,
                 ColorRole.Hover, 0.925f, 0.925f,
                 0.925f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4446());
+                Log.LogError(StringTable.GetString4446());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot30,
                 ColorRole.Disabled, 0.543f, 0.543f,
                 0.543f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4446());
+                Log.LogError(StringTable.GetString4446());
                 hasErrors = true;
             }
 
@@ -1381,26 +1381,26 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.442f, 0.746f, 0.496f),
                 StringTable.GetString4277(), new TexCoords(0.503f, 0.379f, 0.746f, 0.434f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4447());
+                Log.LogError(StringTable.GetString4447());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3018(), 2,
                 0.09f, 6f,
                 1, 0.18f, 3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4448());
+                Log.LogError(StringTable.GetString4448());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3018(), 2f, 1.8f, 1.8f))
             {
-                Diagnostics2.LogError(StringTable.GetString4449());
+                Log.LogError(StringTable.GetString4449());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(SkinSlots.Slot31,
                 ColorRole.Disabled, 0.475f, 0.475f,
                 0.475f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4450());
+                Log.LogError(StringTable.GetString4450());
                 hasErrors = true;
             }
 
@@ -1411,19 +1411,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4451());
+                Log.LogError(StringTable.GetString4451());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3020(), 2,
                 0.08f, 1.2f,
                 2, 0.08f, 1.2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4452());
+                Log.LogError(StringTable.GetString4452());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3020(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4453());
+                Log.LogError(StringTable.GetString4453());
                 hasErrors = true;
             }
 
@@ -1434,19 +1434,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4454());
+                Log.LogError(StringTable.GetString4454());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3022(), 2,
                 0.08f, 1.2f,
                 2, 0.08f, 1.2f))
             {
-                Diagnostics2.LogError(StringTable.GetString4455());
+                Log.LogError(StringTable.GetString4455());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3022(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4456());
+                Log.LogError(StringTable.GetString4456());
                 hasErrors = true;
             }
 
@@ -1457,19 +1457,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4457());
+                Log.LogError(StringTable.GetString4457());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3024(), 1,
                 0f, 0f,
                 2, 0.08f, 1f))
             {
-                Diagnostics2.LogError(StringTable.GetString4458());
+                Log.LogError(StringTable.GetString4458());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3024(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4459());
+                Log.LogError(StringTable.GetString4459());
                 hasErrors = true;
             }
 
@@ -1482,19 +1482,19 @@ namespace App.Screens2
                 StringTable.GetString4277(), new TexCoords(0.75f, 0.25f, 0.875f, 0.375f),
                 StringTable.GetString4277(), new TexCoords(0.75f, 0.25f, 0.875f, 0.375f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4460());
+                Log.LogError(StringTable.GetString4460());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3026(), 2,
                 0.228f, 7.3f,
                 2, 0.21f, 5.3f))
             {
-                Diagnostics2.LogError(StringTable.GetString4461());
+                Log.LogError(StringTable.GetString4461());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3026(), 12f, 6f, 6f))
             {
-                Diagnostics2.LogError(StringTable.GetString4462());
+                Log.LogError(StringTable.GetString4462());
                 hasErrors = true;
             }
 
@@ -1508,19 +1508,19 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4463());
+                Log.LogError(StringTable.GetString4463());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3099(), 1,
                 0f, 0f,
                 1, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4464());
+                Log.LogError(StringTable.GetString4464());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3099(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4465());
+                Log.LogError(StringTable.GetString4465());
                 hasErrors = true;
             }
             // The icons are tinted white with alpha of about 0.8, so they draw slightly
@@ -1529,7 +1529,7 @@ namespace App.Screens2
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.803f))
             {
-                Diagnostics2.LogError(StringTable.GetString4466());
+                Log.LogError(StringTable.GetString4466());
                 hasErrors = true;
             }
 
@@ -1540,26 +1540,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4467());
+                Log.LogError(StringTable.GetString4467());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3100(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4468());
+                Log.LogError(StringTable.GetString4468());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3100(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4469());
+                Log.LogError(StringTable.GetString4469());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(Styles.Icons.Icon02,
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.797f))
             {
-                Diagnostics2.LogError(StringTable.GetString4470());
+                Log.LogError(StringTable.GetString4470());
                 hasErrors = true;
             }
 
@@ -1570,26 +1570,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4471());
+                Log.LogError(StringTable.GetString4471());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3101(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4472());
+                Log.LogError(StringTable.GetString4472());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3101(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4473());
+                Log.LogError(StringTable.GetString4473());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(Styles.Icons.Icon03,
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.803f))
             {
-                Diagnostics2.LogError(StringTable.GetString4474());
+                Log.LogError(StringTable.GetString4474());
                 hasErrors = true;
             }
 
@@ -1600,26 +1600,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4475());
+                Log.LogError(StringTable.GetString4475());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3102(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4476());
+                Log.LogError(StringTable.GetString4476());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3102(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4477());
+                Log.LogError(StringTable.GetString4477());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(Styles.Icons.Icon04,
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.797f))
             {
-                Diagnostics2.LogError(StringTable.GetString4478());
+                Log.LogError(StringTable.GetString4478());
                 hasErrors = true;
             }
 
@@ -1630,26 +1630,26 @@ namespace App.Screens2
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f),
                 StringTable.Text29(), new TexCoords(0f, 0f, 0f, 0f)))
             {
-                Diagnostics2.LogError(StringTable.GetString4479());
+                Log.LogError(StringTable.GetString4479());
                 hasErrors = true;
             }
             if (!data.Skins.SetBorder(StringTable.GetString3103(), 0,
                 0f, 0f,
                 0, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4480());
+                Log.LogError(StringTable.GetString4480());
                 hasErrors = true;
             }
             if (!data.Skins.SetMetrics(StringTable.GetString3103(), 0f, 0f, 0f))
             {
-                Diagnostics2.LogError(StringTable.GetString4481());
+                Log.LogError(StringTable.GetString4481());
                 hasErrors = true;
             }
             if (!data.Skins.SetColor(Styles.Icons.Icon05,
                 ColorRole.Normal, 1f, 1f,
                 1f, 0.797f))
             {
-                Diagnostics2.LogError(StringTable.GetString4482());
+                Log.LogError(StringTable.GetString4482());
                 hasErrors = true;
             }
             // Any logged failure gives false, even though the rest of the skins are still

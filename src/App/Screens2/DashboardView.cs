@@ -71,7 +71,7 @@ namespace App.Screens2
         /// </summary>
         public void Attach(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetContext() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetContext() != null, StringTable.Text29());
             base.Attach(context);
             // CurrentContext holds the inner context, not the one passed in, and Host comes from
             // its Profile.
@@ -84,7 +84,7 @@ namespace App.Screens2
         /// </summary>
         public bool Display(ScreenContext context, InputEvent input)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             Attach(context);
             return context.Show(input, this);
         }
@@ -112,7 +112,7 @@ namespace App.Screens2
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return false;
             }
             if (CreateFrame(manager, manager.GetViewFactory()) == null)
@@ -129,7 +129,7 @@ namespace App.Screens2
             Frame = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return null;
             }
             // A null factory argument falls back to the manager's own factory. It is an error only
@@ -144,7 +144,7 @@ namespace App.Screens2
                 Used_Factory = manager.GetViewFactory();
                 if (Used_Factory == null)
                 {
-                    Diagnostics2.Error(StringTable.NullFactoryError());
+                    Log.Error(StringTable.NullFactoryError());
                     return null;
                 }
             }
@@ -169,7 +169,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.Error(StringTable.DashboardCreateError());
+                Log.Error(StringTable.DashboardCreateError());
                 return null;
             }
             Frame = workspace;
@@ -184,7 +184,7 @@ namespace App.Screens2
             if (panel == null)
             {
                 // A null panel is logged with a null entry and reports false.
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool Applied = false;
@@ -236,7 +236,7 @@ namespace App.Screens2
             Window = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (Window == null)
             {
-                Diagnostics2.Error(StringTable.PanelCreateError());
+                Log.Error(StringTable.PanelCreateError());
                 return null;
             }
             // Every element uses white at alpha 0.7, so the window and each control are drawn at
@@ -249,7 +249,7 @@ namespace App.Screens2
             // returned, so it may be only partly filled.
             if (!BuildControls(Window))
             {
-                Diagnostics2.Error(StringTable.ControlsCreateError());
+                Log.Error(StringTable.ControlsCreateError());
             }
             // The owner is set last, after the controls exist.
             Window.SetOwner(this);
@@ -276,7 +276,7 @@ namespace App.Screens2
             StatusLabel = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             // One failed control does not stop the rest. Each control that fails stays null and
@@ -498,7 +498,7 @@ namespace App.Screens2
 
             if (!Done_Okay)
             {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;

@@ -74,7 +74,7 @@ namespace App.Screens2
         {
             // The next lines read Session.Profile, so the context and its session must both be
             // present.
-            Diagnostics2.Assert(d != null && d.GetSession() != null, StringTable.Text29());
+            Log.Assert(d != null && d.GetSession() != null, StringTable.Text29());
             base.Bind(d);
             this.Session = d.GetSession();
             Host = Session.Profile;
@@ -87,7 +87,7 @@ namespace App.Screens2
         /// </summary>
         public bool BindAndRun(ScreenContext d, InputEvent e)
         {
-            Diagnostics2.Assert(d != null, StringTable.Text29());
+            Log.Assert(d != null, StringTable.Text29());
             this.Bind(d);
             return d.Run(e, this);
         }
@@ -136,7 +136,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
 
                 return false;
             }
@@ -166,7 +166,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
 
                 return null;
             }
@@ -184,7 +184,7 @@ namespace App.Screens2
                 {
 
                     // 误差
-                    Diagnostics2.Error(StringTable.ViewFactoryMissing());
+                    Log.Error(StringTable.ViewFactoryMissing());
 
                     return null;
                 }
@@ -224,7 +224,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.DetailWorkspaceLoadFailed());
+                Log.Error(StringTable.DetailWorkspaceLoadFailed());
 
                 return null;
             }
@@ -244,7 +244,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
 
@@ -319,7 +319,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.WindowCreateFailed());
+                Log.Error(StringTable.WindowCreateFailed());
 
                 return null;
             }
@@ -330,7 +330,7 @@ namespace App.Screens2
             // Missing controls are reported but the window is still returned with its handler set.
             if (this.BuildControls(DetailWindow) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsCreateFailed());
+                Log.Error(StringTable.ControlsCreateFailed());
             }
             DetailWindow.SetHandler(this);
 
@@ -360,7 +360,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
 
                 return false;
             }
@@ -522,7 +522,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.ControlsIncomplete());
+                Log.Error(StringTable.ControlsIncomplete());
 
                 return false;
             }

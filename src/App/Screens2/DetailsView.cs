@@ -65,7 +65,7 @@ namespace App.Screens2
         /// </summary>
         public void Attach(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetContext() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetContext() != null, StringTable.Text29());
             base.Attach(context);
             CurrentContext = context.GetContext();
             Host = CurrentContext.Profile;
@@ -76,7 +76,7 @@ namespace App.Screens2
         /// </summary>
         public bool Display(ScreenContext context, InputEvent input)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             Attach(context);
             return context.Show(input, this);
         }
@@ -104,7 +104,7 @@ namespace App.Screens2
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return false;
             }
             if (CreateNavigator(manager, manager.GetViewFactory()) == null)
@@ -121,7 +121,7 @@ namespace App.Screens2
             Navigator = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.NullManagerError());
+                Log.Error(StringTable.NullManagerError());
                 return null;
             }
             // The factory argument takes priority. The manager's factory is the fallback, and it
@@ -136,7 +136,7 @@ namespace App.Screens2
                 Used_Factory = manager.GetViewFactory();
                 if (Used_Factory == null)
                 {
-                    Diagnostics2.Error(StringTable.NullFactoryError());
+                    Log.Error(StringTable.NullFactoryError());
                     return null;
                 }
             }
@@ -159,7 +159,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.Error(StringTable.DetailsCreateError());
+                Log.Error(StringTable.DetailsCreateError());
                 return null;
             }
             Navigator = workspace;
@@ -172,7 +172,7 @@ namespace App.Screens2
         {
             if (panel == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool Applied = false;
@@ -224,7 +224,7 @@ namespace App.Screens2
             Window = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (Window == null)
             {
-                Diagnostics2.Error(StringTable.PanelCreateError());
+                Log.Error(StringTable.PanelCreateError());
                 return null;
             }
             Window.SetColour(1f, 1f, 1f, 0.7f);
@@ -235,7 +235,7 @@ namespace App.Screens2
             // possibly with some controls null.
             if (!BuildControls(Window))
             {
-                Diagnostics2.Error(StringTable.ControlsCreateError());
+                Log.Error(StringTable.ControlsCreateError());
             }
             Window.SetOwner(this);
             return Window;
@@ -259,7 +259,7 @@ namespace App.Screens2
             FooterLabel = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.NullPanelError());
+                Log.Error(StringTable.NullPanelError());
                 return false;
             }
             bool Done_Okay = true;
@@ -459,7 +459,7 @@ namespace App.Screens2
 
             if (!Done_Okay)
             {
-                Diagnostics2.Error(StringTable.BuildControlsError());
+                Log.Error(StringTable.BuildControlsError());
                 return false;
             }
             return true;

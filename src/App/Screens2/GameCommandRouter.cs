@@ -33,9 +33,9 @@ namespace App.Screens2
         public GameCommandRouter(GameController controller)
         {
             this.controller = controller;
-            Diagnostics2.Assert(this.controller != null, StringTable.CoreExpected());
+            Log.Assert(this.controller != null, StringTable.CoreExpected());
             gui = this.controller.GetTable(false);
-            Diagnostics2.Assert(gui != null, StringTable.DialogExpected());
+            Log.Assert(gui != null, StringTable.DialogExpected());
         }
 
         #endregion
@@ -380,7 +380,7 @@ namespace App.Screens2
             {
                 if (!controller.GetGameCore().CanSave())
                 {
-                    Diagnostics2.Warning(StringTable.SaveNotAllowed());
+                    Log.Warning(StringTable.SaveNotAllowed());
                     return false;
                 }
             }
@@ -407,7 +407,7 @@ namespace App.Screens2
                     save = false;
                     break;
                 default:
-                    Diagnostics2.Error(StringTable.UnknownTargetPrefix() + target.ToString() + StringTable.Text34());
+                    Log.Error(StringTable.UnknownTargetPrefix() + target.ToString() + StringTable.Text34());
                     save = false;
                     break;
             }
@@ -492,7 +492,7 @@ namespace App.Screens2
             }
             if (gui.IsOpen())
             {
-                Diagnostics2.Error(StringTable.MenuAlreadyOpen());
+                Log.Error(StringTable.MenuAlreadyOpen());
                 return;
             }
             QueueAction(TableScreen.ChatAction);

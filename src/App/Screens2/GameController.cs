@@ -125,7 +125,7 @@ namespace App.Screens2
             // The dialog texture is required. Failing to load it aborts the start.
             if (!PrimaryDialog.Load(StringTable.DialogTexture(), false, CardPile.LoadMode.Normal))
             {
-                Diagnostics2.Error(StringTable.DialogLoadFailed());
+                Log.Error(StringTable.DialogLoadFailed());
                 return false;
             }
             // Banners exist only on phones.
@@ -285,7 +285,7 @@ namespace App.Screens2
             // also asks the host to exit.
             if (result.HasValue && !result.Value)
             {
-                Diagnostics2.Error(StringTable.StartupFailed());
+                Log.Error(StringTable.StartupFailed());
                 if ((object)Host != null)
                 {
                     Host.Exit();
@@ -328,7 +328,7 @@ namespace App.Screens2
                     // Only this second attempt can fail the startup.
                     if (CardDealer.Prepare(false, (sbyte)0, true) < 0)
                     {
-                        Diagnostics2.Error(StringTable.DealerInitFailed());
+                        Log.Error(StringTable.DealerInitFailed());
                         return false;
                     }
                     m_DealResult = 0;
@@ -338,7 +338,7 @@ namespace App.Screens2
             {
                 if (!m_BoardLayout.ApplyAction(step - 3))
                 {
-                    Diagnostics2.Error(StringTable.BoardInitFailedPrefix() + (step - 3).ToString() + StringTable.Text38());
+                    Log.Error(StringTable.BoardInitFailedPrefix() + (step - 3).ToString() + StringTable.Text38());
                     return false;
                 }
             }
@@ -433,9 +433,9 @@ namespace App.Screens2
         public GameController(GameScreen host, ScreenController screenController, string title, int slotIndex)
         {
             // Host and the screen controller are asserted but still stored.
-            Diagnostics2.Assert((object)host != null, StringTable.HostMissing());
+            Log.Assert((object)host != null, StringTable.HostMissing());
             Host = host;
-            Diagnostics2.Assert(screenController != null, StringTable.ScreenControllerMissing());
+            Log.Assert(screenController != null, StringTable.ScreenControllerMissing());
             _screenController = screenController;
 
             if (title != null)
@@ -518,7 +518,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public GameSettings GetSettings(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _screenController != null && _screenController.Stage != null, StringTable.Text29());
+            Log.Assert(quiet || _screenController != null && _screenController.Stage != null, StringTable.Text29());
 
             if (_screenController == null || _screenController.Stage == null)
             {
@@ -534,7 +534,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public ref GameSettings.ResolutionSettings GetResolutionSettings()
         {
-            Diagnostics2.Assert(_screenController != null && _screenController.Stage != null, StringTable.Text29());
+            Log.Assert(_screenController != null && _screenController.Stage != null, StringTable.Text29());
             return ref _screenController.Stage.Startup;
         }
 
@@ -544,7 +544,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public UserProfile GetCurrentGame(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || m_User != null, StringTable.Text29());
+            Log.Assert(quiet || m_User != null, StringTable.Text29());
             return m_User;
         }
 
@@ -568,14 +568,14 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public UserOptionsStore GetUserProfile(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _uOptions != null, StringTable.Text29());
+            Log.Assert(quiet || _uOptions != null, StringTable.Text29());
             return _uOptions;
         }
 
         [System.Diagnostics.DebuggerStepThrough]
         public UserOptionsStore.SolUserOptions GetUserOptions(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _uOptions != null, StringTable.Text29());
+            Log.Assert(quiet || _uOptions != null, StringTable.Text29());
 
             if (_uOptions == null)
             {
@@ -588,7 +588,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public UserOptionsStore.UserExtraData GetUserExtraData(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _uOptions != null, StringTable.Text29());
+            Log.Assert(quiet || _uOptions != null, StringTable.Text29());
 
             if (_uOptions == null)
             {
@@ -601,7 +601,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public UserOptionsStore.UserFavs GetUserFavorites(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _uOptions != null, StringTable.Text29());
+            Log.Assert(quiet || _uOptions != null, StringTable.Text29());
 
             if (_uOptions == null)
             {
@@ -617,7 +617,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public GuiManager GetTable(bool quiet = false)
         {
-            Diagnostics2.Assert(quiet || _guiManager != null, StringTable.Text29());
+            Log.Assert(quiet || _guiManager != null, StringTable.Text29());
             return _guiManager;
         }
 
@@ -627,7 +627,7 @@ namespace App.Screens2
         [System.Diagnostics.DebuggerStepThrough]
         public TableScreen GetScreenManager(bool quiet = false)
         {
-            Diagnostics2.Assert(m_AllMenus != null, StringTable.Text29());
+            Log.Assert(m_AllMenus != null, StringTable.Text29());
             return m_AllMenus;
         }
 
@@ -807,7 +807,7 @@ namespace App.Screens2
         {
             if (AppConstants.BuildCode != 7840)
             {
-                Diagnostics2.Error(StringTable.BuildCodeMismatch());
+                Log.Error(StringTable.BuildCodeMismatch());
             }
 
             _sol.ResetForMenus();
@@ -904,7 +904,7 @@ namespace App.Screens2
         {
             if (m_AllMenus == null)
             {
-                Diagnostics2.Bug(null);
+                Log.Bug(null);
                 return false;
             }
 
@@ -1075,7 +1075,7 @@ namespace App.Screens2
             // could then no longer restore the original.
             if (!m_CursorActive && !CursorTools.CaptureState(ref m_CursorState))
             {
-                Diagnostics2.Error(StringTable.CursorCaptureFailed());
+                Log.Error(StringTable.CursorCaptureFailed());
                 return;
             }
 
@@ -1162,7 +1162,7 @@ namespace App.Screens2
                 // Returns -1 when the settings are missing or the stored text is not an integer.
                 if (this.GetSettings(true) == null)
                 {
-                    Diagnostics2.Error(StringTable.SettingsMissing());
+                    Log.Error(StringTable.SettingsMissing());
                     return -1;
                 }
 
@@ -1177,7 +1177,7 @@ namespace App.Screens2
             {
                 if (this.GetSettings(true) == null)
                 {
-                    Diagnostics2.Error(StringTable.SettingsMissing());
+                    Log.Error(StringTable.SettingsMissing());
                     return;
                 }
                 GetResolutionSettings().Extra1 = value.ToString();
@@ -1191,7 +1191,7 @@ namespace App.Screens2
                 // Returns -1 when the settings are missing or the stored text is not an integer.
                 if (this.GetSettings(true) == null)
                 {
-                    Diagnostics2.Error(StringTable.SettingsMissing());
+                    Log.Error(StringTable.SettingsMissing());
                     return -1;
                 }
 
@@ -1206,7 +1206,7 @@ namespace App.Screens2
             {
                 if (this.GetSettings(true) == null)
                 {
-                    Diagnostics2.Error(StringTable.SettingsMissing());
+                    Log.Error(StringTable.SettingsMissing());
                     return;
                 }
                 GetResolutionSettings().Extra2 = value.ToString();
@@ -1253,19 +1253,19 @@ namespace App.Screens2
             // and one at 7.82 gets the first two.
             if (_uOptions.ParseGameVersion() < 7.83f)
             {
-                Diagnostics2.Info(StringTable.UpgradeScoreWarning());
+                Log.Info(StringTable.UpgradeScoreWarning());
                 this.GetUserOptions(false).Misc.ShowScoreReductionWarning = false;
             }
             if (_uOptions.ParseGameVersion() < 7.821f)
             {
-                Diagnostics2.Info(StringTable.UpgradeAwardsPopups());
+                Log.Info(StringTable.UpgradeAwardsPopups());
                 this.GetUserOptions(false).Misc.ShowAwardsPopups = true;
             }
             // This also runs when no menu sound volume was ever stored, whatever the version.
             // Phones default menu sounds to off, other devices to on.
             if (_uOptions.ParseGameVersion() < 7.8f || !GetResolutionSettings().MenuSoundsVolume.HasValue)
             {
-                Diagnostics2.Info(StringTable.UpgradeMenuSounds());
+                Log.Info(StringTable.UpgradeMenuSounds());
                 if (DeviceProfile.IsPhoneFamily())
                 {
                     this.GetUserOptions(false).Sounds.MenuSoundsOn = false;
@@ -1379,13 +1379,13 @@ namespace App.Screens2
             // the 7.8 one also require the default mode.
             if (!quiet && m_User.GameVersion >= 7.83f && m_User.GameVersion < 7.831f && DeviceProfile.IsDefaultMode())
             {
-                Diagnostics2.Warning(string.Format(StringTable.UpgradeLog7830(), (object)m_User.GameVersion));
+                Log.Warning(string.Format(StringTable.UpgradeLog7830(), (object)m_User.GameVersion));
                 title = null;
                 message = StringTable.UpgradeNotice7830();
             }
             else if (!quiet && m_User.GameVersion < 7.83f && DeviceProfile.IsDefaultMode())
             {
-                Diagnostics2.Warning(string.Format(StringTable.UpgradeLog783(), (object)m_User.GameVersion));
+                Log.Warning(string.Format(StringTable.UpgradeLog783(), (object)m_User.GameVersion));
                 title = LanguageManager.GetPhraseAlias(StringTable.InterfaceChangedTitle())?.Value();
                 message = LanguageManager.GetPhraseAlias(StringTable.InterfaceChangedText())?.Value();
                 // Profiles below 7.83 are moved off the legacy interface.
@@ -1394,7 +1394,7 @@ namespace App.Screens2
             }
             else if (!quiet && m_User.GameVersion < 7.8f)
             {
-                Diagnostics2.Warning(string.Format(StringTable.UpgradeLog78(), (object)m_User.GameVersion));
+                Log.Warning(string.Format(StringTable.UpgradeLog78(), (object)m_User.GameVersion));
                 title = LanguageManager.GetPhraseOrDefaultAlias(StringTable.SoundsChangedKey(), StringTable.SoundsChangedDefault(), false)?.Value();
                 message = StringTable.SoundsChangedText();
                 // Award sounds start out matching the card sound setting.
@@ -1403,7 +1403,7 @@ namespace App.Screens2
             }
             else if (!quiet && m_User.GameVersion < 7.5f && DeviceProfile.IsDefaultMode())
             {
-                Diagnostics2.Warning(string.Format(StringTable.UpgradeLog75(), (object)m_User.GameVersion));
+                Log.Warning(string.Format(StringTable.UpgradeLog75(), (object)m_User.GameVersion));
                 title = StringTable.OldVersionTitle();
                 message = StringTable.OldVersionText();
             }
@@ -1430,7 +1430,7 @@ namespace App.Screens2
                 }
                 else
                 {
-                    Diagnostics2.Error(StringTable.PromptSkipped());
+                    Log.Error(StringTable.PromptSkipped());
                 }
             }
 
@@ -1446,7 +1446,7 @@ namespace App.Screens2
         {
             if (m_User == null || !m_User.IsInitialized)
             {
-                Diagnostics2.Bug(null);
+                Log.Bug(null);
                 return;
             }
 
@@ -1561,7 +1561,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.Warning((Diagnostics2.LogEntry)null);
+                Log.Warning((Log.LogEntry)null);
             }
 
             // Level 10 in the startup settings also counts as unlocked, even with no profile
@@ -1580,12 +1580,12 @@ namespace App.Screens2
             allowed = true;
             if (StringUtil.IsNullOrEmpty(deckName))
             {
-                Diagnostics2.Warning((Diagnostics2.LogEntry)null);
+                Log.Warning((Log.LogEntry)null);
                 return false;
             }
             if (m_User == null || !m_User.IsInitialized)
             {
-                Diagnostics2.Bug(null);
+                Log.Bug(null);
                 return false;
             }
             if (source == Cards.CardSource.None)
@@ -1605,12 +1605,12 @@ namespace App.Screens2
         {
             if (StringUtil.IsNullOrEmpty(deckName))
             {
-                Diagnostics2.Warning((Diagnostics2.LogEntry)null);
+                Log.Warning((Log.LogEntry)null);
                 return false;
             }
             if (m_User == null || !m_User.IsInitialized)
             {
-                Diagnostics2.Bug(null);
+                Log.Bug(null);
                 return false;
             }
             if (source == Cards.CardSource.None)
@@ -1677,12 +1677,12 @@ namespace App.Screens2
             // The last screen is not restored while a prompt or the host countdown is active.
             if (_guiManager.HasPrompt())
             {
-                Diagnostics2.Debug(StringTable.ResumeBlockedByPrompt());
+                Log.Debug(StringTable.ResumeBlockedByPrompt());
                 return;
             }
             if (Host.countdownStep.HasValue)
             {
-                Diagnostics2.Info(StringTable.ResumeBlockedByCountdown());
+                Log.Info(StringTable.ResumeBlockedByCountdown());
                 return;
             }
 
@@ -1755,13 +1755,13 @@ namespace App.Screens2
         {
             if (m_User == null)
             {
-                Diagnostics2.Critical(StringTable.NoUserProfile());
+                Log.Critical(StringTable.NoUserProfile());
                 return;
             }
 
             if (!m_User.IsInitialized)
             {
-                Diagnostics2.Critical(StringTable.UserProfileInvalid());
+                Log.Critical(StringTable.UserProfileInvalid());
                 return;
             }
 
@@ -1869,7 +1869,7 @@ namespace App.Screens2
                 }
                 else
                 {
-                    Diagnostics2.Warning(StringTable.RendererUnavailable());
+                    Log.Warning(StringTable.RendererUnavailable());
                 }
             }
         }
@@ -2016,7 +2016,7 @@ namespace App.Screens2
                 }
                 else
                 {
-                    Diagnostics2.Error(StringTable.UnknownPlayState() + state.ToString());
+                    Log.Error(StringTable.UnknownPlayState() + state.ToString());
                     m_CommandRouter.NavigateTo(GameCommandRouter.NavigationTarget.Exit);
                 }
             }
@@ -2083,7 +2083,7 @@ namespace App.Screens2
         {
             if (m_User == null || !m_User.IsInitialized)
             {
-                Diagnostics2.Bug(null);
+                Log.Bug(null);
                 return;
             }
 
@@ -2278,7 +2278,7 @@ namespace App.Screens2
                         // TouchCancel or TouchEnd event arrived.
                         if (DateTime.Now >= m_PressStartTime.Value.AddSeconds(2d))
                         {
-                            Diagnostics2.Debug(StringTable.LongPressCancelled());
+                            Log.Debug(StringTable.LongPressCancelled());
                             m_PressStartTime = null;
                         }
                     }
@@ -2566,7 +2566,7 @@ namespace App.Screens2
                         }
                         else
                         {
-                            Diagnostics2.Error(StringTable.NoGameOptions());
+                            Log.Error(StringTable.NoGameOptions());
                         }
 
                         scoreLine = LanguageManager.FormatPhrase(StringTable.ScoreLinePhrase(), m_ScoreManager.GetScoreDisplay().Value());

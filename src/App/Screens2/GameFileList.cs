@@ -18,7 +18,7 @@ namespace App.Screens2
         public GameFileList(GameController d)
         {
             controller = d;
-            Diagnostics2.B(controller != null, Resources.StringTable.aec());
+            Log.B(controller != null, Resources.StringTable.aec());
             games = new List<ReplayController.ReplayRequest>();
         }
         /// <summary>
@@ -84,7 +84,7 @@ namespace App.Screens2
                         int versionPos = baseName.IndexOf(Resources.StringTable.gr());
                         if (versionPos >= 0)
                         {
-                            Diagnostics2.e(Resources.StringTable.aPC() + baseName + Resources.StringTable.Text38());
+                            Log.e(Resources.StringTable.aPC() + baseName + Resources.StringTable.Text38());
                         }
 
                         // Find a candidate name, trimmed...
@@ -255,7 +255,7 @@ namespace App.Screens2
         {
             if (index < 0 || index >= games.Count)
             {
-                Diagnostics2.e(Resources.StringTable.XE() + index.ToString() + Resources.StringTable.Text27() + GetCount().ToString() + Resources.StringTable.Text28());
+                Log.e(Resources.StringTable.XE() + index.ToString() + Resources.StringTable.Text27() + GetCount().ToString() + Resources.StringTable.Text28());
                 return null;
             }
 

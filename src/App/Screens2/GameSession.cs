@@ -5,8 +5,8 @@ namespace App.Screens2 { using System; public class GameSession { private App.Sc
 /// </summary>
 private int qualityPercent;
 public bool IsTableReady() { if (table != null) { if (table.A()) { return true; } } return false; }
-public global::Core.Table GetTable() { if (table == null) { global::Core.Diagnostics2.h(null); } return table; }
-public global::Core.Table.TableSettings GetTableSettings() { if (tableSettings == null) { global::Core.Diagnostics2.h(null); } return tableSettings; }
+public global::Core.Table GetTable() { if (table == null) { global::Core.Log.h(null); } return table; }
+public global::Core.Table.TableSettings GetTableSettings() { if (tableSettings == null) { global::Core.Log.h(null); } return tableSettings; }
 /// <summary>
 /// The table starts null and only the settings object exists, so ConfigureTable must run before
 /// StartNewTable; the clear colour is fixed here and used only when RenderTable is asked for it.
@@ -18,7 +18,7 @@ public GameSession(App.Screens.GameScreen host) { screen = host; table = null; t
 /// built, because tableSettings is null.
 /// </summary>
 public void ReleaseTable() { table = null; tableSettings = null; }
-public bool ConfigureTable(int quality, float scale, global::Core.CardPile background) { if (tableSettings == null) { global::Core.Diagnostics2.h(null); return false; } qualityPercent = quality; if (background != null) { if (background.g()) { tableSettings.avz = background; } else { tableSettings.avz = null; } } else { tableSettings.avz = null; } tableSettings.avZ = 1;
+public bool ConfigureTable(int quality, float scale, global::Core.CardPile background) { if (tableSettings == null) { global::Core.Log.h(null); return false; } qualityPercent = quality; if (background != null) { if (background.g()) { tableSettings.avz = background; } else { tableSettings.avz = null; } } else { tableSettings.avz = null; } tableSettings.avZ = 1;
 // Detail is 50 scaled by quality percent with integer division, clamped to at least 1: quality 100
 // gives 50, quality 1 gives 0 and is raised to 1. A non-positive scale keeps the base size of
 // 1.414844 on both axes.
@@ -31,16 +31,16 @@ tableSettings.aWT.auG.aue = 6.283185f; tableSettings.aWS.auF.auE = 0f; tableSett
 /// An existing table is kept and false returned unless replace is set. The detail formula repeats
 /// the one in ConfigureTable and must stay in step with it.
 /// </summary>
-public bool StartNewTable(bool animate, bool replace) { if (tableSettings == null) { global::Core.Diagnostics2.h(null); return false; } if (table != null) { if (!replace) { global::Core.Diagnostics2.e(global::Resources.StringTable.Ur()); return false; } } table = null; table = new global::Core.Table(screen); if (qualityPercent > 0) { int detail = (50 * qualityPercent) / 100; if (detail < 1) { detail = 1; } if (!table.A(detail, tableSettings, true)) { return false; } } else { if (!table.A(50, tableSettings, true)) { return false; } } if (animate) { table.A(0.1f, 1); elapsed = 0.1f; } return true; }
+public bool StartNewTable(bool animate, bool replace) { if (tableSettings == null) { global::Core.Log.h(null); return false; } if (table != null) { if (!replace) { global::Core.Log.e(global::Resources.StringTable.Ur()); return false; } } table = null; table = new global::Core.Table(screen); if (qualityPercent > 0) { int detail = (50 * qualityPercent) / 100; if (detail < 1) { detail = 1; } if (!table.A(detail, tableSettings, true)) { return false; } } else { if (!table.A(50, tableSettings, true)) { return false; } } if (animate) { table.A(0.1f, 1); elapsed = 0.1f; } return true; }
 public void StartGame() { this.StartNewTable(true, true); }
 /// <summary>
 /// Elapsed time grows by the screen's frame delta; when the table call returns 0 a fresh animated
 /// table replaces the current one, so play loops without a separate restart.
 /// </summary>
-public void AdvanceTimer(bool unused) { if (table == null || !table.A()) { global::Core.Diagnostics2.h(null); return; } elapsed += screen.NY; if (table.A(elapsed, 0) == 0) { this.StartGame(); return; } }
+public void AdvanceTimer(bool unused) { if (table == null || !table.A()) { global::Core.Log.h(null); return; } elapsed += screen.NY; if (table.A(elapsed, 0) == 0) { this.StartGame(); return; } }
 /// <summary>
 /// Push and pop of state, and begin and end of scene, are paired around the table draw; the order
 /// must stay mirrored or state leaks into later draws.
 /// </summary>
-public void RenderTable(bool beginScene, bool pushState, bool unused, bool useClearColour) { if (table == null || !table.A()) { global::Core.Diagnostics2.h(null); return; } if (pushState) { screen.No.F(true); } if (beginScene) { screen.No.aN(); if (useClearColour) { screen.No.C(ref clearColour); } else { screen.No.aO(); } } table.e(); if (beginScene) { screen.No.an(); } if (pushState) { screen.No.ak(); } }
-public void DrawTable() { if (table == null) { global::Core.Diagnostics2.h(null); return; } table.a(true); } } }
+public void RenderTable(bool beginScene, bool pushState, bool unused, bool useClearColour) { if (table == null || !table.A()) { global::Core.Log.h(null); return; } if (pushState) { screen.No.F(true); } if (beginScene) { screen.No.aN(); if (useClearColour) { screen.No.C(ref clearColour); } else { screen.No.aO(); } } table.e(); if (beginScene) { screen.No.an(); } if (pushState) { screen.No.ak(); } }
+public void DrawTable() { if (table == null) { global::Core.Log.h(null); return; } table.a(true); } } }

@@ -44,7 +44,7 @@ private string GetFilePath ( bool forWrite )
     {
         if (!this.game.GetCurrentGame(false).Ko)
         {
-            Diagnostics2.e(StringTable.aNF());
+            Log.e(StringTable.aNF());
             return null;
         }
         return this.game.GetCurrentGame(false).Kk.A(
@@ -77,7 +77,7 @@ internal bool TryLoadHeader ()
 
     if (!this.ReadHeader(file).HasValue)
     {
-        Diagnostics2.e(StringTable.any());
+        Log.e(StringTable.any());
         file.Close();
         StorageFile.DeleteFile(src, true);
         return false;
@@ -97,20 +97,20 @@ private
         int? size = BinaryHelper.a(header);
         if (size != 16)
         {
-            Diagnostics2.e(StringTable.anZ() + size.ToString());
+            Log.e(StringTable.anZ() + size.ToString());
             return null;
         }
 
         if (!game.Host.BLW.A<HistoryHeader>(file, ref header))
         {
-            Diagnostics2.e(StringTable.anz());
+            Log.e(StringTable.anz());
             file.Close();
             return null;
         }
 
         if ( ! CursorTools.A ( header.Threshold, 4.3f ) )
         {
-		    Diagnostics2.e ( StringTable.aOA() + header.Threshold.ToString() );
+		    Log.e ( StringTable.aOA() + header.Threshold.ToString() );
             return null;
         }
 
@@ -161,21 +161,21 @@ private HistoryRecord? ReadRecord ( StorageFile file, out bool end )
     int? size = BinaryHelper.a(record);
     if (size != RecordSize)
     {
-        Diagnostics2.e(StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
+        Log.e(StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
                + StringTable.Text34());
         return null;
     }
 
 	if ( !game.Host.BLW.A <HistoryRecord> ( file, ref record ) )
 	{
-		Diagnostics2.e ( StringTable.aOB() );
+		Log.e ( StringTable.aOB() );
 		file.Close();
 		return null;
 	}
 
     if (!record.IsValid())
 	{
-		Diagnostics2.e ( StringTable.aOb() );
+		Log.e ( StringTable.aOb() );
 		return null;
 	}
 
@@ -190,7 +190,7 @@ bool WriteRecord ( StorageFile file, [In][TrackedAttribute] ref HistoryRecord li
     HistoryRecord check = line;
     if (!check.IsValid())
     {
-        Diagnostics2.e(StringTable.aOC());
+        Log.e(StringTable.aOC());
         return false;
     }
 
@@ -223,7 +223,7 @@ internal bool AppendRecord ( GameDate date, bool win, int sec )
     int? size = BinaryHelper.a(record);
     if (size != RecordSize)
     {
-        Diagnostics2.e(StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
+        Log.e(StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
                + StringTable.Text34());
         return false;
     }
@@ -252,7 +252,7 @@ internal bool AppendRecord ( GameDate date, bool win, int sec )
 
 	if ( !file.HasStream() )
 	{
-		Diagnostics2.e ( StringTable.aOc() );
+		Log.e ( StringTable.aOc() );
 		return false;
 	}
 
@@ -316,14 +316,14 @@ internal void ReplaceFile ()
 
 	if ( !StorageFile.MoveFile ( fileName, fileNameOld ) )
 	{
-		Diagnostics2.e ( StringTable.aOd() + fileName + StringTable.aOE() + fileNameOld + StringTable.Text174() );
+		Log.e ( StringTable.aOd() + fileName + StringTable.aOE() + fileNameOld + StringTable.Text174() );
 		return;
 	}
 
 	StorageFile fc_to = new StorageFile();
 	if ( !fc_to.OpenTextReader ( fileNameOld, true ) )
 	{
-		Diagnostics2.e ( StringTable.vx() + fileNameOld + StringTable.Text174() );
+		Log.e ( StringTable.vx() + fileNameOld + StringTable.Text174() );
 		StorageFile.DeleteFile ( fileNameOld, true );
 		return;
 	}
@@ -332,7 +332,7 @@ internal void ReplaceFile ()
 	StorageFile fc_from = new StorageFile();
 	if ( !fc_from.CreateStream ( fileName, false ) )
 	{
-		Diagnostics2.e ( StringTable.vx() + fileName + StringTable.Text174() );
+		Log.e ( StringTable.vx() + fileName + StringTable.Text174() );
 		fc_to.Close();
 		StorageFile.DeleteFile ( fileNameOld, true );
 		return;
@@ -341,7 +341,7 @@ internal void ReplaceFile ()
 
 	bool copied = false;
 	if ( !this.ReadHeader ( fc_to ).HasValue )
-		Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+		Log.c ( (Log.LogEntry)null );
 	else if ( !this.WriteHeader ( fc_from ) )
 	{
 		;
@@ -355,7 +355,7 @@ internal void ReplaceFile ()
 			HistoryRecord? record = this.ReadRecord ( fc_to, out end );
 			if ( record == null )
 			{
-				Diagnostics2.e ( StringTable.Text160() );
+				Log.e ( StringTable.Text160() );
 				copied = end;
 				break;
 			}
@@ -425,7 +425,7 @@ internal int ReadRecords ( List<StatsRecorder.DayTally> days )
 		if ( record == null )
 		{
 			if ( end )
-				Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+				Log.c ( (Log.LogEntry)null );
 			file.Close();
 			return 0;
 		}
@@ -464,7 +464,7 @@ internal int ReadRecords ( List<StatsRecorder.DayTally> days )
 					( record.Value.Result == 1,
 				  	record.Value.Duration );
 			else
-				Diagnostics2.e ( StringTable.aOe() );
+				Log.e ( StringTable.aOe() );
 		}
 	}
 
@@ -511,7 +511,7 @@ internal int FindEarliestDate ( out GameDate date )
 		HistoryRecord? record = this.ReadRecord ( file, out end );
 		if ( record == null )
 		{
-			Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+			Log.c ( (Log.LogEntry)null );
 			file.Close();
 			return 0;
 		}
@@ -564,7 +564,7 @@ internal int FindEarliestDate ( out GameDate date )
 
 	if ( nf >= 50000 )
 	{
-		Diagnostics2.e ( StringTable.aOF()
+		Log.e ( StringTable.aOF()
 		       + GameDate.f().ToString()
 		       + StringTable.aOf()
 		       + min_da.ToString()
@@ -586,7 +586,7 @@ private string GetPlayerName ()
 	string name = game.GetGameCore().O ( game.GetGameCore().aDT );
 	if (StringUtil.A(name))
 	{
-		Diagnostics2.e(StringTable.aOi());
+		Log.e(StringTable.aOi());
 		return StringTable.aOJ();
 	}
 
@@ -628,7 +628,7 @@ internal List<HistoryRecord> ReadAllRecords ()
 		HistoryRecord? record = this.ReadRecord ( file, out end );
 		if ( record == null )
 		{
-			Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+			Log.c ( (Log.LogEntry)null );
 			file.Close();
 			return null;
 		}

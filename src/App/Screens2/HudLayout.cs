@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Resources;
 using System.Runtime.InteropServices;
-using Diagnostics2 = Core.Diagnostics2;
+using Log = Core.Log;
 using ScreenRotation = Core.DeviceProfile.ScreenRotation;
 
 namespace App.Screens2
@@ -118,15 +118,15 @@ namespace App.Screens2
 		public HudLayout(GameController controller)
 		{
 			this.controller = controller;
-			Diagnostics2.B(this.controller != null, StringTable.aec());
+			Log.B(this.controller != null, StringTable.aec());
 			screen = this.controller.GetHost();
-			Diagnostics2.B(screen != null, StringTable.La());
+			Log.B(screen != null, StringTable.La());
 			gui = this.controller.GetTable(false);
-			Diagnostics2.B(gui != null, StringTable.alH());
+			Log.B(gui != null, StringTable.alH());
 			actionPanel = this.controller.GetScreenManager(false).h();
-			Diagnostics2.B(actionPanel != null, StringTable.aPe());
+			Log.B(actionPanel != null, StringTable.aPe());
 			optionsHud = this.controller.GetScreenManager(false).m();
-			Diagnostics2.B(optionsHud != null, StringTable.aPF());
+			Log.B(optionsHud != null, StringTable.aPF());
 			HudViewport = new Viewport(0, 0, 99, 99, 0f, 1f);
 			menuShown = true;
 			scoreShown = true;
@@ -701,7 +701,7 @@ namespace App.Screens2
 				// frame. The rest of Draw, including the hint, is also skipped.
 				if ((object)optionsHud.activePanel.vH != (object)gui)
 				{
-					Diagnostics2.c((Diagnostics2.LogEntry)null);
+					Log.c((Log.LogEntry)null);
 					optionsHud.currentPanel = null;
 					optionsHud.activePanel = null;
 					return;

@@ -51,7 +51,7 @@ namespace App.Screens2 {
 		/// after a successful attach.
 		/// </summary>
 		public void AttachController(ScreenContext d) {
-			Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+			Log.B(d != null && d.C() != null, StringTable.Text29());
 
 			base.A(d);
 			xA = d.C();
@@ -59,7 +59,7 @@ namespace App.Screens2 {
 		}
 
 		public bool AttachTo(ScreenContext d, InputEvent e) {
-			Diagnostics2.B(d != null, StringTable.Text29());
+			Log.B(d != null, StringTable.Text29());
 
 			AttachController(d);
 			return d.A(e, this);
@@ -78,7 +78,7 @@ namespace App.Screens2 {
 
 		public override bool A(GuiManager d) {
 			if (d == null) {
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return false;
 			}
 			// Success only means a workspace was created; control build failures are logged inside
@@ -98,7 +98,7 @@ namespace App.Screens2 {
 		public Workspace CreateView(GuiManager d, ViewFactory e) {
 			currentLayout = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return null;
 			}
 
@@ -110,7 +110,7 @@ namespace App.Screens2 {
 			} else {
 				f = d.l();
 				if (f == null) {
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 					return null;
 				}
 			}
@@ -156,7 +156,7 @@ namespace App.Screens2 {
 					h = true;
 				}
 			} else {
-				Diagnostics2.e(StringTable.aVI());
+				Log.e(StringTable.aVI());
 				return null;
 			}
 			currentLayout = g;
@@ -170,7 +170,7 @@ namespace App.Screens2 {
 		/// </summary>
 		public bool ApplyLayout(DeviceProfile.Layout d, Panel e) {
 			if (e == null) {
-				Diagnostics2.b();
+				Log.b();
 				return false;
 			}
 
@@ -218,7 +218,7 @@ namespace App.Screens2 {
 			d.SetLayout(DeviceProfile.Layout.Desktop);
 			rootPanel = d.AddPanel(StringTable.aRt(), ref e);
 			if (rootPanel == null) {
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 			rootPanel.A(1, 1, 1, 0.7f);
@@ -229,7 +229,7 @@ namespace App.Screens2 {
 			// A failed control build is logged but the panel is still returned and wired to this
 			// screen.
 			if (!BuildDesktopControls(rootPanel)) {
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			rootPanel.A(this);
@@ -248,7 +248,7 @@ namespace App.Screens2 {
 			cancelButton = null;
 			deleteButton = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -307,7 +307,7 @@ namespace App.Screens2 {
 			}
 
 			if (!e) {
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -319,7 +319,7 @@ namespace App.Screens2 {
 			d.SetLayout(DeviceProfile.Layout.PhonePortrait);
 			rootPanel = d.AddPanel(StringTable.aRt(), ref e);
 			if (rootPanel == null) {
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 			rootPanel.A(1, 1, 1, 0.7f);
@@ -328,7 +328,7 @@ namespace App.Screens2 {
 			rootPanel.B(0, 0);
 
 			if (!BuildPhonePortraitControls(rootPanel)) {
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			rootPanel.A(this);
@@ -343,7 +343,7 @@ namespace App.Screens2 {
 			cancelButton = null;
 			deleteButton = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -398,7 +398,7 @@ namespace App.Screens2 {
 			}
 
 			if (!e) {
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -410,7 +410,7 @@ namespace App.Screens2 {
 			d.SetLayout(DeviceProfile.Layout.PhoneLandscape);
 			rootPanel = d.AddPanel(StringTable.aRt(), ref e);
 			if (rootPanel == null) {
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 			rootPanel.A(1, 1, 1, 0.7f);
@@ -419,7 +419,7 @@ namespace App.Screens2 {
 			rootPanel.B(0, 0);
 
 			if (!BuildPhoneLandscapeControls(rootPanel)) {
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			rootPanel.A(this);
@@ -434,7 +434,7 @@ namespace App.Screens2 {
 			cancelButton = null;
 			deleteButton = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -490,7 +490,7 @@ namespace App.Screens2 {
 			}
 
 			if (!e) {
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -502,7 +502,7 @@ namespace App.Screens2 {
 			d.SetLayout(DeviceProfile.Layout.TabletPortrait);
 			rootPanel = d.AddPanel(StringTable.aRt(), ref e);
 			if (rootPanel == null) {
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 			rootPanel.A(1, 1, 1, 0.7f);
@@ -511,7 +511,7 @@ namespace App.Screens2 {
 			rootPanel.B(0, 0);
 
 			if (!BuildTabletPortraitControls(rootPanel)) {
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			rootPanel.A(this);
@@ -526,7 +526,7 @@ namespace App.Screens2 {
 			cancelButton = null;
 			deleteButton = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -581,7 +581,7 @@ namespace App.Screens2 {
 			}
 
 			if (!e) {
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			return true;
@@ -593,7 +593,7 @@ namespace App.Screens2 {
 			d.SetLayout(DeviceProfile.Layout.TabletLandscape);
 			rootPanel = d.AddPanel(StringTable.aRt(), ref e);
 			if (rootPanel == null) {
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 			rootPanel.A(1, 1, 1, 0.7f);
@@ -602,7 +602,7 @@ namespace App.Screens2 {
 			rootPanel.B(0, 0);
 
 			if (!BuildTabletLandscapeControls(rootPanel)) {
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			rootPanel.A(this);
@@ -617,7 +617,7 @@ namespace App.Screens2 {
 			cancelButton = null;
 			deleteButton = null;
 			if (d == null) {
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -671,7 +671,7 @@ namespace App.Screens2 {
 			}
 
 			if (!e) {
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 			return true;

@@ -73,7 +73,7 @@ namespace App.Screens2
         /// </summary>
         public void AttachContext(ScreenContext context)
         {
-            Diagnostics2.Assert(context != null && context.GetContext() != null, StringTable.Text29());
+            Log.Assert(context != null && context.GetContext() != null, StringTable.Text29());
             base.AttachContext(context);
             this.Context = context.GetContext();
             this.Profile = this.Context.Profile;
@@ -85,7 +85,7 @@ namespace App.Screens2
         /// </summary>
         public bool NavigateTo(ScreenContext context, InputEvent input)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text29());
+            Log.Assert(context != null, StringTable.Text29());
             this.AttachContext(context);
             return context.Navigate(input, this);
         }
@@ -118,7 +118,7 @@ namespace App.Screens2
         {
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.ManagerMissingText());
+                Log.Error(StringTable.ManagerMissingText());
                 return false;
             }
             if (this.BuildScreen(manager, manager.GetViewFactory()) == null)
@@ -141,7 +141,7 @@ namespace App.Screens2
             this.CurrentScreen = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.ManagerMissingText());
+                Log.Error(StringTable.ManagerMissingText());
                 return null;
             }
             // A factory passed in wins. Otherwise the manager's own factory is used, and only that
@@ -156,7 +156,7 @@ namespace App.Screens2
                 source = manager.GetViewFactory();
                 if (source == null)
                 {
-                    Diagnostics2.Error(StringTable.FactoryMissingText());
+                    Log.Error(StringTable.FactoryMissingText());
                     return null;
                 }
             }
@@ -206,7 +206,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.Error(StringTable.WorkspaceFailedText());
+                Log.Error(StringTable.WorkspaceFailedText());
                 return null;
             }
             // Reached only when the workspace exists, whatever happened to the panel inside it.
@@ -226,7 +226,7 @@ namespace App.Screens2
             {
                 // A null panel is logged with a null entry rather than a message, then reported as
                 // false.
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return false;
             }
             bool flag = false;
@@ -303,7 +303,7 @@ namespace App.Screens2
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -314,7 +314,7 @@ namespace App.Screens2
             // getting its handler. Callers get a panel that may be partly filled.
             if (!this.BuildDesktopControls(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             // The handler is attached after the controls exist, so events from the panel reach
             // this screen's overrides (OnEvent, OnControlEvent). Those overrides ignore them at
@@ -346,7 +346,7 @@ namespace App.Screens2
             this.HelpButton = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             // One failed Add clears the flag but does not stop the later controls. The method
@@ -533,7 +533,7 @@ namespace App.Screens2
             }
             if (!flag)
             {
-                Diagnostics2.Error(StringTable.LayoutFailedText());
+                Log.Error(StringTable.LayoutFailedText());
                 return false;
             }
             return true;
@@ -572,7 +572,7 @@ namespace App.Screens2
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -581,7 +581,7 @@ namespace App.Screens2
             this.MainPanel.SetOffset(0f, 0f);
             if (!this.BuildPhonePortraitControls(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.MainPanel.SetHandler(this);
             return this.MainPanel;
@@ -602,7 +602,7 @@ namespace App.Screens2
             this.ThirdButton = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool flag = true;
@@ -707,7 +707,7 @@ namespace App.Screens2
             }
             if (!flag)
             {
-                Diagnostics2.Error(StringTable.LayoutFailedText());
+                Log.Error(StringTable.LayoutFailedText());
                 return false;
             }
             return true;
@@ -746,7 +746,7 @@ namespace App.Screens2
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -755,7 +755,7 @@ namespace App.Screens2
             this.MainPanel.SetOffset(0f, 0f);
             if (!this.BuildPhoneLandscapeControls(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.MainPanel.SetHandler(this);
             return this.MainPanel;
@@ -777,7 +777,7 @@ namespace App.Screens2
             this.Subtitle = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool flag = true;
@@ -899,7 +899,7 @@ namespace App.Screens2
             }
             if (!flag)
             {
-                Diagnostics2.Error(StringTable.LayoutFailedText());
+                Log.Error(StringTable.LayoutFailedText());
                 return false;
             }
             return true;
@@ -937,7 +937,7 @@ namespace App.Screens2
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -946,7 +946,7 @@ namespace App.Screens2
             this.MainPanel.SetOffset(0f, 0f);
             if (!this.BuildTabletPortraitControls(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.MainPanel.SetHandler(this);
             return this.MainPanel;
@@ -967,7 +967,7 @@ namespace App.Screens2
             this.Watermark = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool flag = true;
@@ -1084,7 +1084,7 @@ namespace App.Screens2
             }
             if (!flag)
             {
-                Diagnostics2.Error(StringTable.LayoutFailedText());
+                Log.Error(StringTable.LayoutFailedText());
                 return false;
             }
             return true;
@@ -1122,7 +1122,7 @@ namespace App.Screens2
             this.MainPanel = workspace.AddPanel(StringTable.MainPanelName(), ref options);
             if (this.MainPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             this.MainPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1131,7 +1131,7 @@ namespace App.Screens2
             this.MainPanel.SetOffset(0f, 0f);
             if (!this.BuildTabletLandscapeControls(this.MainPanel))
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             this.MainPanel.SetHandler(this);
             return this.MainPanel;
@@ -1152,7 +1152,7 @@ namespace App.Screens2
             this.Watermark = null;
             if (panel == null)
             {
-                Diagnostics2.Error(StringTable.PanelMissingText());
+                Log.Error(StringTable.PanelMissingText());
                 return false;
             }
             bool flag = true;
@@ -1266,7 +1266,7 @@ namespace App.Screens2
             }
             if (!flag)
             {
-                Diagnostics2.Error(StringTable.LayoutFailedText());
+                Log.Error(StringTable.LayoutFailedText());
                 return false;
             }
             return true;

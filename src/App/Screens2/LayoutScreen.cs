@@ -176,7 +176,7 @@ namespace App.Screens2
   /// </summary>
   public void Bind(ScreenContext context)
   {
-   Diagnostics2.Assert(context != null && context.GetManager() != null, StringTable.Text29());
+   Log.Assert(context != null && context.GetManager() != null, StringTable.Text29());
    // The base binding runs first, and the manager fetched from this context then overwrites
    // whatever the base set. CurrentLayout therefore always matches the manager passed in here.
    base.Bind(context);
@@ -194,7 +194,7 @@ namespace App.Screens2
   /// </summary>
   public bool Attach(ScreenContext context, InputEvent inputEvent)
   {
-   Diagnostics2.Assert(context != null, StringTable.Text29());
+   Log.Assert(context != null, StringTable.Text29());
 
    Bind(context);
    return context.Register(inputEvent, this);
@@ -239,7 +239,7 @@ namespace App.Screens2
   {
    if (guiManager == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullGuiManager());
+    Log.Error(StringTable.ErrorNullGuiManager());
     return false;
    }
    // The returned workspace is not kept here; BuildLayout stores it in CurrentRoot itself.
@@ -262,7 +262,7 @@ namespace App.Screens2
    CurrentRoot = null;
    if (guiManager == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullGuiManager());
+    Log.Error(StringTable.ErrorNullGuiManager());
     return null;
    }
 
@@ -276,7 +276,7 @@ namespace App.Screens2
     factory = guiManager.GetViewFactory();
     if (factory == null)
     {
-     Diagnostics2.Error(StringTable.ErrorNullViewFactory());
+     Log.Error(StringTable.ErrorNullViewFactory());
      return null;
     }
    }
@@ -284,7 +284,7 @@ namespace App.Screens2
    Workspace workspace = factory.CreateWorkspace(StringTable.WorkspaceName());
    if (workspace == null)
    {
-    Diagnostics2.Error(StringTable.ErrorWorkspaceFailed());
+    Log.Error(StringTable.ErrorWorkspaceFailed());
     return null;
    }
 
@@ -357,7 +357,7 @@ namespace App.Screens2
    // nor changes the workspace layout. A null panel is reported and returns false.
    if (panel == null)
    {
-    Diagnostics2.Report(null);
+    Log.Report(null);
     return false;
    }
 
@@ -483,7 +483,7 @@ namespace App.Screens2
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
    if (CurrentPanel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorPanelFailed());
+    Log.Error(StringTable.ErrorPanelFailed());
     return null;
    }
    // The panel alpha of 0.8 applies to the whole page. Controls carry their own alpha as well.
@@ -494,7 +494,7 @@ namespace App.Screens2
 
    // A population failure is only logged. The panel is still attached and returned, with some
    // control fields null.
-   if (!PopulateDesktopControls(CurrentPanel)) { Diagnostics2.Error(StringTable.ErrorPopulateFailed()); }
+   if (!PopulateDesktopControls(CurrentPanel)) { Log.Error(StringTable.ErrorPopulateFailed()); }
    // Attached after population, so the screen receives the panel with its controls already in
    // place.
    CurrentPanel.AttachTo(this);
@@ -577,7 +577,7 @@ namespace App.Screens2
    // empty.
    if (panel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullPanel());
+    Log.Error(StringTable.ErrorNullPanel());
     return false;
    }
 
@@ -664,7 +664,7 @@ namespace App.Screens2
    // Checked once at the end, so every control is attempted even after an early failure.
    if (!complete)
    {
-    Diagnostics2.Error(StringTable.ErrorControlsFailed());
+    Log.Error(StringTable.ErrorControlsFailed());
     return false;
    }
    return true;
@@ -704,7 +704,7 @@ namespace App.Screens2
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
    if (CurrentPanel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorPanelFailed());
+    Log.Error(StringTable.ErrorPanelFailed());
     return null;
    }
    CurrentPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -713,7 +713,7 @@ namespace App.Screens2
    CurrentPanel.SetPosition(0f, 0f);
 
    // Same order as desktop: a failure is logged, and the panel is still attached and returned.
-   if (!PopulatePhonePortraitControls(CurrentPanel)) { Diagnostics2.Error(StringTable.ErrorPopulateFailed()); }
+   if (!PopulatePhonePortraitControls(CurrentPanel)) { Log.Error(StringTable.ErrorPopulateFailed()); }
    CurrentPanel.AttachTo(this);
    return CurrentPanel;
   }
@@ -767,7 +767,7 @@ namespace App.Screens2
 
    if (panel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullPanel());
+    Log.Error(StringTable.ErrorNullPanel());
     return false;
    }
 
@@ -831,7 +831,7 @@ namespace App.Screens2
    // Any failed AddControl above makes this return false.
    if (!complete)
    {
-    Diagnostics2.Error(StringTable.ErrorControlsFailed());
+    Log.Error(StringTable.ErrorControlsFailed());
     return false;
    }
    return true;
@@ -871,7 +871,7 @@ namespace App.Screens2
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
    if (CurrentPanel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorPanelFailed());
+    Log.Error(StringTable.ErrorPanelFailed());
     return null;
    }
    CurrentPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -879,7 +879,7 @@ namespace App.Screens2
    CurrentPanel.SetAlign(TextBlock.HorizontalAlign.Center);
    CurrentPanel.SetPosition(0f, 0f);
 
-   if (!PopulatePhoneLandscapeControls(CurrentPanel)) { Diagnostics2.Error(StringTable.ErrorPopulateFailed()); }
+   if (!PopulatePhoneLandscapeControls(CurrentPanel)) { Log.Error(StringTable.ErrorPopulateFailed()); }
    CurrentPanel.AttachTo(this);
    return CurrentPanel;
   }
@@ -932,7 +932,7 @@ namespace App.Screens2
 
    if (panel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullPanel());
+    Log.Error(StringTable.ErrorNullPanel());
     return false;
    }
 
@@ -992,7 +992,7 @@ namespace App.Screens2
    // Any failed AddControl above makes this return false.
    if (!complete)
    {
-    Diagnostics2.Error(StringTable.ErrorControlsFailed());
+    Log.Error(StringTable.ErrorControlsFailed());
     return false;
    }
    return true;
@@ -1032,7 +1032,7 @@ namespace App.Screens2
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
    if (CurrentPanel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorPanelFailed());
+    Log.Error(StringTable.ErrorPanelFailed());
     return null;
    }
    CurrentPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -1040,7 +1040,7 @@ namespace App.Screens2
    CurrentPanel.SetAlign(TextBlock.HorizontalAlign.Center);
    CurrentPanel.SetPosition(0f, 0f);
 
-   if (!PopulateTabletPortraitControls(CurrentPanel)) { Diagnostics2.Error(StringTable.ErrorPopulateFailed()); }
+   if (!PopulateTabletPortraitControls(CurrentPanel)) { Log.Error(StringTable.ErrorPopulateFailed()); }
    CurrentPanel.AttachTo(this);
    return CurrentPanel;
   }
@@ -1095,7 +1095,7 @@ namespace App.Screens2
 
    if (panel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullPanel());
+    Log.Error(StringTable.ErrorNullPanel());
     return false;
    }
 
@@ -1155,7 +1155,7 @@ namespace App.Screens2
    // Any failed AddControl above makes this return false.
    if (!complete)
    {
-    Diagnostics2.Error(StringTable.ErrorControlsFailed());
+    Log.Error(StringTable.ErrorControlsFailed());
     return false;
    }
    return true;
@@ -1195,7 +1195,7 @@ namespace App.Screens2
    CurrentPanel = workspace.AddPanel(StringTable.PanelName(), ref options);
    if (CurrentPanel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorPanelFailed());
+    Log.Error(StringTable.ErrorPanelFailed());
     return null;
    }
    CurrentPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -1203,7 +1203,7 @@ namespace App.Screens2
    CurrentPanel.SetAlign(TextBlock.HorizontalAlign.Center);
    CurrentPanel.SetPosition(0f, 0f);
 
-   if (!PopulateTabletLandscapeControls(CurrentPanel)) { Diagnostics2.Error(StringTable.ErrorPopulateFailed()); }
+   if (!PopulateTabletLandscapeControls(CurrentPanel)) { Log.Error(StringTable.ErrorPopulateFailed()); }
    CurrentPanel.AttachTo(this);
    return CurrentPanel;
   }
@@ -1257,7 +1257,7 @@ namespace App.Screens2
 
    if (panel == null)
    {
-    Diagnostics2.Error(StringTable.ErrorNullPanel());
+    Log.Error(StringTable.ErrorNullPanel());
     return false;
    }
 
@@ -1317,7 +1317,7 @@ namespace App.Screens2
    // Any failed AddControl above makes this return false.
    if (!complete)
    {
-    Diagnostics2.Error(StringTable.ErrorControlsFailed());
+    Log.Error(StringTable.ErrorControlsFailed());
     return false;
    }
    return true;

@@ -103,7 +103,7 @@ namespace App.Screens2
         {
             // Both the context and its session must be present, because the next lines read
             // Session.Profile without a null check.
-            Diagnostics2.Assert(d != null && d.GetSession() != null, StringTable.Text29());
+            Log.Assert(d != null && d.GetSession() != null, StringTable.Text29());
             base.Bind(d);
             // The session is stored before Host is read so that Host always comes from the session
             // just bound.
@@ -119,7 +119,7 @@ namespace App.Screens2
         /// </summary>
         public bool BindAndRun(ScreenContext d, InputEvent e)
         {
-            Diagnostics2.Assert(d != null, StringTable.Text29());
+            Log.Assert(d != null, StringTable.Text29());
             this.Bind(d);
             return d.Run(e, this);
         }
@@ -168,7 +168,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
 
                 return false;
             }
@@ -199,7 +199,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
 
                 return null;
             }
@@ -218,7 +218,7 @@ namespace App.Screens2
                 {
 
                     // 误差
-                    Diagnostics2.Error(StringTable.ViewFactoryMissing());
+                    Log.Error(StringTable.ViewFactoryMissing());
 
                     return null;
                 }
@@ -258,7 +258,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.WorkspaceLoadFailed());
+                Log.Error(StringTable.WorkspaceLoadFailed());
 
                 // Panel was cleared at the start and stays null on this path.
                 return null;
@@ -280,7 +280,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 // A null panel is logged with an empty entry and nothing is built.
                 return false;
             }
@@ -355,7 +355,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.WindowCreateFailed());
+                Log.Error(StringTable.WindowCreateFailed());
 
                 return null;
             }
@@ -367,7 +367,7 @@ namespace App.Screens2
             // given its handler.
             if (this.BuildControls(MainWindow) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsCreateFailed());
+                Log.Error(StringTable.ControlsCreateFailed());
             }
             // The handler is set last, after the controls exist.
             MainWindow.SetHandler(this);
@@ -407,7 +407,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.PanelMissing());
+                Log.Error(StringTable.PanelMissing());
 
                 return false;
             }
@@ -691,7 +691,7 @@ namespace App.Screens2
             {
 
                 // 误差
-                Diagnostics2.Error(StringTable.ControlsIncomplete());
+                Log.Error(StringTable.ControlsIncomplete());
 
                 return false;
             }

@@ -101,7 +101,7 @@ namespace App.Screens2 {
     public void BindSource(ScreenContext context) {
       // The assert covers null screen data too. If it does not stop execution, a null result from
       // GetScreenData makes the Profile read below throw.
-      Diagnostics2.Assert(context != null && context.GetScreenData() != null, StringTable.Text29());
+      Log.Assert(context != null && context.GetScreenData() != null, StringTable.Text29());
       base.BindSource(context);
       ScreenData = context.GetScreenData();
       Source = ScreenData.Profile;
@@ -112,7 +112,7 @@ namespace App.Screens2 {
     /// reflect the context that delivers the event.
     /// </summary>
     public bool Execute(ScreenContext context, InputEvent input) {
-      Diagnostics2.Assert(context != null, StringTable.Text29());
+      Log.Assert(context != null, StringTable.Text29());
       this.BindSource(context);
       return context.Dispatch(input, this);
     }
@@ -136,7 +136,7 @@ namespace App.Screens2 {
     /// <summary>Loads and inits the screen's window and widgets.</summary>
     public override bool A(GuiManager manager) {
       if(manager == null) {
-        Diagnostics2.LogError(StringTable.ManagerMissing());
+        Log.LogError(StringTable.ManagerMissing());
 
         return false;
       }
@@ -157,7 +157,7 @@ namespace App.Screens2 {
       Window = null;
 
       if(manager == null) {
-        Diagnostics2.LogError(StringTable.ManagerMissing());
+        Log.LogError(StringTable.ManagerMissing());
 
         return null;
       }
@@ -170,7 +170,7 @@ namespace App.Screens2 {
         factory = manager.GetViewFactory();
 
         if(factory == null) {
-          Diagnostics2.LogError(StringTable.FactoryMissing());
+          Log.LogError(StringTable.FactoryMissing());
 
           return null;
         }
@@ -196,7 +196,7 @@ namespace App.Screens2 {
           shown = true;
         }
       } else {
-        Diagnostics2.LogError(StringTable.MainWindowFailed());
+        Log.LogError(StringTable.MainWindowFailed());
 
         return null;
       }
@@ -212,7 +212,7 @@ namespace App.Screens2 {
     /// </summary>
     public bool ShowPanel(DeviceProfile.Layout layout, Panel panel) {
       if(panel == null) {
-        Diagnostics2.Log((Diagnostics2.LogEntry)null);
+        Log.Info((Log.LogEntry)null);
 
         return false;
       }
@@ -268,7 +268,7 @@ namespace App.Screens2 {
       Panel = workspace.AddPanel(StringTable.PanelId(), ref options);
 
       if(Panel == null) {
-        Diagnostics2.LogError(StringTable.PanelCreateFailed());
+        Log.LogError(StringTable.PanelCreateFailed());
 
         return null;
       }
@@ -281,7 +281,7 @@ namespace App.Screens2 {
       // A partial widget set is logged but the panel is still returned and owned, so the screen
       // can show with some fields missing. Fields that failed to load are null.
       if(!this.AddControls(Panel)) {
-        Diagnostics2.LogError(StringTable.ControlsCreateFailed());
+        Log.LogError(StringTable.ControlsCreateFailed());
       }
 
       // Ownership is set last, after every widget has been attached.
@@ -315,7 +315,7 @@ namespace App.Screens2 {
       InfoPanelText = null;
 
       if(panel == null) {
-        Diagnostics2.LogError(StringTable.PanelMissing());
+        Log.LogError(StringTable.PanelMissing());
 
         return false;
       }
@@ -536,7 +536,7 @@ namespace App.Screens2 {
       }
 
       if(failed) {
-        Diagnostics2.LogError(StringTable.ControlsIncomplete());
+        Log.LogError(StringTable.ControlsIncomplete());
 
         return false;
       }

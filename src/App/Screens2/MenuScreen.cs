@@ -76,7 +76,7 @@ namespace App.Screens2
 		public void Attach(ScreenContext Context)
 		{
 			// Attach requires a context whose C() is not null, because xA.vP is read right after.
-			Diagnostics2.B(Context != null && Context.C() != null, StringTable.Text29());
+			Log.B(Context != null && Context.C() != null, StringTable.Text29());
 
 			base.A(Context);
 
@@ -87,7 +87,7 @@ namespace App.Screens2
 
 		public bool AttachAndHandle(ScreenContext Context, InputEvent Input)
 		{
-			Diagnostics2.B(Context != null, StringTable.Text29());
+			Log.B(Context != null, StringTable.Text29());
 
 			this.Attach(Context);
 
@@ -116,7 +116,7 @@ namespace App.Screens2
 		{
 			if (Gui == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 
 				return false;
 			}
@@ -137,7 +137,7 @@ namespace App.Screens2
 
 			if (Gui == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 
 				return null;
 			}
@@ -154,7 +154,7 @@ namespace App.Screens2
 
 				if (factory == null)
 				{
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 
 					return null;
 				}
@@ -186,7 +186,7 @@ namespace App.Screens2
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.avM());
+				Log.e(StringTable.avM());
 
 				return null;
 			}
@@ -201,7 +201,7 @@ namespace App.Screens2
 		{
 			if (Target == null)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 
 				return false;
 			}
@@ -262,7 +262,7 @@ namespace App.Screens2
 
 			if (window == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 
 				return null;
 			}
@@ -279,7 +279,7 @@ namespace App.Screens2
 			// attached to this screen.
 			if (!this.CreateControls(window))
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			window.A((ScreenBase)this);
@@ -301,7 +301,7 @@ namespace App.Screens2
 
 			if (Target == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 
 				return false;
 			}
@@ -431,7 +431,7 @@ namespace App.Screens2
 
 			if (!success)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 
 				return false;
 			}

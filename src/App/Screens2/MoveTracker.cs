@@ -31,7 +31,7 @@ namespace App.Screens2 {
       // Without a controller nothing can be confirmed, so the request is logged and refused.
       if (_controller == null)
       {
-        Diagnostics2.c((Diagnostics2.LogEntry)null);
+        Log.c((Log.LogEntry)null);
         return false;
       }
 
@@ -39,7 +39,7 @@ namespace App.Screens2 {
       if (ins == MoveKind.Accepted)
         return _controller.HasDecksUnlocked();
       else
-        global::Core.Diagnostics2.e(Resources.StringTable.uH() + ins.ToString());
+        global::Core.Log.e(Resources.StringTable.uH() + ins.ToString());
 
       return false;
     }
@@ -52,7 +52,7 @@ namespace App.Screens2 {
     {
       if (_controller == null)
       {
-        Diagnostics2.c((Diagnostics2.LogEntry)null);
+        Log.c((Log.LogEntry)null);
         return false;
       }
 
@@ -63,7 +63,7 @@ namespace App.Screens2 {
         return true;
       }
 
-      global::Core.Diagnostics2.e(Resources.StringTable.uH() + ins.ToString());
+      global::Core.Log.e(Resources.StringTable.uH() + ins.ToString());
       return false;
     }
 
@@ -92,13 +92,13 @@ namespace App.Screens2 {
       // A leftover kind or non-idle state is logged and cleared before the new request starts.
       if (_kind != MoveKind.None)
       {
-        global::Core.Diagnostics2.C(Resources.StringTable.aNC() + _kind.ToString());
+        global::Core.Log.C(Resources.StringTable.aNC() + _kind.ToString());
         Reset();
       }
 
       if (_state != PendingState.Idle)
       {
-        global::Core.Diagnostics2.C(Resources.StringTable.aNc() + _state.ToString());
+        global::Core.Log.C(Resources.StringTable.aNc() + _state.ToString());
         Reset();
       }
 
@@ -108,7 +108,7 @@ namespace App.Screens2 {
         showMsg = true;
 
       if (!showMsg)
-        global::Core.Diagnostics2.C(Resources.StringTable.aND());
+        global::Core.Log.C(Resources.StringTable.aND());
 
       _kind = playType;
       _state = PendingState.Waiting;
@@ -116,7 +116,7 @@ namespace App.Screens2 {
       if (showMsg)
         _gui.a(Resources.StringTable.Ib(), Resources.StringTable.aNd());
 
-      Diagnostics2.F((Diagnostics2.LogEntry)null);
+      Log.F((Log.LogEntry)null);
 
       // The kind is cleared again before returning, while the state stays Waiting; the method
       // always returns false.

@@ -102,7 +102,7 @@ namespace App.Screens2
 			// This asserts that the context and the host it yields are present before the base is
 			// bound. Manager is then read from that host, so a null host would fail at the
 			// dereference below.
-			Diagnostics2.B(d != null && d.C() != null, StringTable.Text29());
+			Log.B(d != null && d.C() != null, StringTable.Text29());
 			base.A(d);
 
 			xA = d.C();
@@ -111,7 +111,7 @@ namespace App.Screens2
 
 		public bool HandleInput(ScreenContext d, InputEvent e)
 		{
-			Diagnostics2.B(d != null, StringTable.Text29());
+			Log.B(d != null, StringTable.Text29());
 
 			// Every input event rebinds the host first, so Manager follows the context that
 			// delivered the event.
@@ -140,7 +140,7 @@ namespace App.Screens2
 		{
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return false;
 			}
 
@@ -160,7 +160,7 @@ namespace App.Screens2
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.gP());
+				Log.e(StringTable.gP());
 				return null;
 			}
 
@@ -176,7 +176,7 @@ namespace App.Screens2
 				f = d.l();
 				if (f == null)
 				{
-					Diagnostics2.e(StringTable.aRr());
+					Log.e(StringTable.aRr());
 					return null;
 				}
 			}
@@ -207,7 +207,7 @@ namespace App.Screens2
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.arp());
+				Log.e(StringTable.arp());
 				return null;
 			}
 
@@ -219,7 +219,7 @@ namespace App.Screens2
 		{
 			if (e == null)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 				return false;
 			}
 
@@ -273,7 +273,7 @@ namespace App.Screens2
 				Dialog = d.AddPanel(StringTable.aRt(), ref e);
 			if (Dialog == null)
 			{
-				Diagnostics2.e(StringTable.aRU());
+				Log.e(StringTable.aRU());
 				return null;
 			}
 
@@ -285,7 +285,7 @@ namespace App.Screens2
 			// registered with this screen and returned, and it may be missing some fields.
 			if (!BuildControls(Dialog))
 			{
-				Diagnostics2.e(StringTable.aRu());
+				Log.e(StringTable.aRu());
 			}
 
 			// The panel is registered with this screen only after its controls are built.
@@ -334,7 +334,7 @@ namespace App.Screens2
 
 			if (d == null)
 			{
-				Diagnostics2.e(StringTable.GR());
+				Log.e(StringTable.GR());
 				return false;
 			}
 
@@ -705,7 +705,7 @@ namespace App.Screens2
 			// created stay attached to the panel.
 			if (!e)
 			{
-				Diagnostics2.e(StringTable.aRW());
+				Log.e(StringTable.aRW());
 				return false;
 			}
 

@@ -99,7 +99,7 @@ namespace App.Screens2
 
             // Attach expects both the context and c1.C() to be non-null; Host is read from xA.vP
             // right after, so a null C() would fail there.
-            Diagnostics2.B(c1 != null && c1.C() != null, StringTable.Text29());
+            Log.B(c1 != null && c1.C() != null, StringTable.Text29());
             // The base call runs before xA is assigned, so xA still holds its previous value while
             // the base class attaches.
             base.A(c1);
@@ -114,7 +114,7 @@ namespace App.Screens2
         public bool Enter(ScreenContext c1, InputEvent adr_p_p)
         {
 
-            Diagnostics2.B(c1 != null, StringTable.Text29());
+            Log.B(c1 != null, StringTable.Text29());
 
 
             Attach(c1);
@@ -149,7 +149,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
 
@@ -180,7 +180,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -201,7 +201,7 @@ namespace App.Screens2
                     /*
                     * Log
                     */
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -240,7 +240,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.e(StringTable.asG());
+                Log.e(StringTable.asG());
                 return null;
             }
 
@@ -263,7 +263,7 @@ namespace App.Screens2
 
             if (c1 == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -318,7 +318,7 @@ namespace App.Screens2
 
             if (Root == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -337,7 +337,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             Root.A(this);
             return Root;
@@ -384,7 +384,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -705,7 +705,7 @@ namespace App.Screens2
             // One failure log covers all controls; the caller logs again on a false result.
             if (!on_b)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 

@@ -23,7 +23,7 @@ namespace App.Screens2 {
 
 		internal PlayClock(GameController owner) {
 			controller = owner;
-			Diagnostics2.Assert(controller != null, StringTable.ClockNeedsController());
+			Log.Assert(controller != null, StringTable.ClockNeedsController());
 
 			isActive = false;
 			isPaused = false;
@@ -65,7 +65,7 @@ namespace App.Screens2 {
 				(controller.GetGameCore().NowDat.MetaData.NumPlays > 8 && controller.GetUserProfile(false).GetMetaData().GameTimeDeciSecs < 10) ||
 				(controller.GetGameCore().NowDat.MetaData.NumPlays > 30 && controller.GetUserProfile(false).GetMetaData().GameTimeDeciSecs < 30)
 			) {
-				Diagnostics2.LogWarning(StringTable.ScoreProblemPrefix() + tag + StringTable.Text31() + controller.GetGameCore().NowDat.MetaData.NumPlays.ToString() +
+				Log.LogWarning(StringTable.ScoreProblemPrefix() + tag + StringTable.Text31() + controller.GetGameCore().NowDat.MetaData.NumPlays.ToString() +
 				       StringTable.Text31() + controller.GetUserProfile(false).GetMetaData().GameTimeDeciSecs.ToString());
 
 				// The flag is only ever set here, never cleared, so one failed check marks the
@@ -168,7 +168,7 @@ namespace App.Screens2 {
 		public void Lock() {
 			// A second lock is logged and ignored so the first lock time is kept.
 			if (isLocked) {
-				Diagnostics2.LogError(StringTable.AlreadyLockedMessage());
+				Log.LogError(StringTable.AlreadyLockedMessage());
 				return;
 			}
 			lockSecs = controller.GetHost().NowNumSecs;
@@ -253,7 +253,7 @@ namespace App.Screens2 {
 			}
 
 			if (elapsed < 0) {
-				Diagnostics2.LogError(StringTable.NegativeTimePrefix() + elapsed + StringTable.NegativeTimeSuffix());
+				Log.LogError(StringTable.NegativeTimePrefix() + elapsed + StringTable.NegativeTimeSuffix());
 				controller.GetGameCore().NowDat.MetaData.ScoreProblem = true;
 				elapsed = 0;
 			}

@@ -103,19 +103,19 @@ namespace App.Screens2
         internal ReplayController(GameController par)
         {
             controller = par;
-            Diagnostics2.B(controller != null, StringTable.aec());
+            Log.B(controller != null, StringTable.aec());
 
             screen = par.GetHost();
-            Diagnostics2.B((object)screen != null, StringTable.La());
+            Log.B((object)screen != null, StringTable.La());
 
             genclass = par.GetGameCore();
-            Diagnostics2.B(genclass != null, StringTable.aeD());
+            Log.B(genclass != null, StringTable.aeD());
 
             cards = par.GetCards();
-            Diagnostics2.B(cards != null, StringTable.aed());
+            Log.B(cards != null, StringTable.aed());
 
             dealer = par.GetDealer();
-            Diagnostics2.B(dealer != null, StringTable.aeM());
+            Log.B(dealer != null, StringTable.aeM());
 
             // Indexed by ActionType. Entries 0 to 2 stay zero because those kinds carry no
             // payload. The parser and loader both rely on this table, so a new kind needs an entry
@@ -185,12 +185,12 @@ namespace App.Screens2
         {
             if (isReplaying)
             {
-                Diagnostics2.e(StringTable.aem());
+                Log.e(StringTable.aem());
             }
 
             if (!controller.GetTable(false).O() || !controller.GetTable(false).I().a())
             {
-                Diagnostics2.e(StringTable.aeN());
+                Log.e(StringTable.aeN());
                 return false;
             }
 
@@ -198,13 +198,13 @@ namespace App.Screens2
             // as it was.
             if (!LoadReplay(BuildCardLabel(request.GameName, request.Mode, 0, true)))
             {
-                Diagnostics2.e(StringTable.aen());
+                Log.e(StringTable.aen());
                 return false;
             }
 
             if (!StringUtil.A(hdr.GetAuthor(), request.ExpectedName))
             {
-                Diagnostics2.e(StringTable.aeO() + hdr.GetAuthor() + StringTable.Text57() + request.ExpectedName + StringTable.aeo());
+                Log.e(StringTable.aeO() + hdr.GetAuthor() + StringTable.Text57() + request.ExpectedName + StringTable.aeo());
             }
 
             lastConfig = BuildCardLabel(request.GameName, request.Mode, 0, true);
@@ -263,20 +263,20 @@ namespace App.Screens2
             {
                 if (logErrors)
                 {
-                    Diagnostics2.e(StringTable.aeP());
+                    Log.e(StringTable.aeP());
                 }
                 return PlayState.Stopped;
             }
 
             if (!isReplaying)
             {
-                Diagnostics2.e(StringTable.aep());
+                Log.e(StringTable.aep());
                 return PlayState.Stopped;
             }
 
             if (playState == PlayState.Stopped)
             {
-                Diagnostics2.e(StringTable.aeQ());
+                Log.e(StringTable.aeQ());
                 return PlayState.Stopped;
             }
 
@@ -290,7 +290,7 @@ namespace App.Screens2
         {
             if (!isReplaying)
             {
-                Diagnostics2.e(StringTable.aep());
+                Log.e(StringTable.aep());
                 return;
             }
 
@@ -299,7 +299,7 @@ namespace App.Screens2
                 && playState != PlayState.Paused
                 && playState != PlayState.Finished)
             {
-                Diagnostics2.e(StringTable.aeq() + playState.ToString());
+                Log.e(StringTable.aeq() + playState.ToString());
             }
 
             // Restores in the opposite direction from StartReplay. savedView was filled there, so
@@ -334,7 +334,7 @@ namespace App.Screens2
 
         public bool IgnoreSeedRequest(uint seed)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -346,7 +346,7 @@ namespace App.Screens2
             // A header Seed of 0 means nothing is loaded. Every accessor checks it first.
             if (hdr.Seed == 0u)
             {
-                Diagnostics2.e(StringTable.aeR());
+                Log.e(StringTable.aeR());
                 return null;
             }
 
@@ -360,7 +360,7 @@ namespace App.Screens2
         {
             if (hdr.Seed == 0u)
             {
-                Diagnostics2.e(StringTable.aeR());
+                Log.e(StringTable.aeR());
                 return 0u;
             }
 
@@ -369,7 +369,7 @@ namespace App.Screens2
 
         public bool IsPlaybackBlocked(bool par)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -414,7 +414,7 @@ namespace App.Screens2
             }
             else if (pos.Pile >= LegacyBase && pos.Pile < LegacyBase + 28)
             {
-                Diagnostics2.C(StringTable.aer() + pos.Pile.ToString() + StringTable.Text31() + hdr.GetAuthor());
+                Log.C(StringTable.aer() + pos.Pile.ToString() + StringTable.Text31() + hdr.GetAuthor());
                 if (pos.Pile - LegacyBase < genclass.CurrentGame.BkF.A())
                 {
                     group = genclass.CurrentGame.BkF.a(pos.Pile - LegacyBase);
@@ -423,7 +423,7 @@ namespace App.Screens2
 
             if (group == null)
             {
-                Diagnostics2.e(StringTable.aeS() + pos.Pile.ToString());
+                Log.e(StringTable.aeS() + pos.Pile.ToString());
                 return false;
             }
 
@@ -437,18 +437,18 @@ namespace App.Screens2
                 {
                     if (debugLevel >= 1)
                     {
-                        Diagnostics2.e(StringTable.aes());
+                        Log.e(StringTable.aes());
                     }
                     // The percentage is the share of moves reached. currentMove 49 of 200 moves
                     // gives 25.
-                    Diagnostics2.e(StringTable.aeT() + pos.Index.ToString()
+                    Log.e(StringTable.aeT() + pos.Index.ToString()
                                    + StringTable.Text31() + group.w.NumCards.ToString()
                                    + StringTable.Text31() + currentMove.ToString()
                                    + StringTable.aet() + ((currentMove + 1) * 100 / hdr.MoveCount).ToString()
                                    + StringTable.aeU());
                     if (debugLevel >= 1)
                     {
-                        Diagnostics2.e(StringTable.aes());
+                        Log.e(StringTable.aes());
                     }
                 }
 
@@ -498,7 +498,7 @@ namespace App.Screens2
 
             if (debugLevel >= 2)
             {
-                Diagnostics2.b(StringTable.aeu() + BoolConverter.B(silent)
+                Log.b(StringTable.aeu() + BoolConverter.B(silent)
                                + StringTable.aeV() + pos.Pile.ToString()
                                + StringTable.Text31() + pos.Index.ToString()
                                + StringTable.Text31() + pos.OffsetX.ToString()
@@ -511,7 +511,7 @@ namespace App.Screens2
 
         public bool RequestHint(bool par)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -524,7 +524,7 @@ namespace App.Screens2
 
         public bool ApplyClickAction(sbyte type, bool playBackward, bool drag, bool drop, bool followUp)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -592,7 +592,7 @@ namespace App.Screens2
             input = note.GetNoteText();
             if (StringUtil.A(input))
             {
-                Diagnostics2.e(StringTable.TX());
+                Log.e(StringTable.TX());
                 noteText = null;
                 return;
             }
@@ -608,7 +608,7 @@ namespace App.Screens2
                 // If the alias is not found, one substitution is tried before the note is dropped.
                 if (input.Contains(StringTable.aeW()))
                 {
-                    Diagnostics2.d(StringTable.aew() + input);
+                    Log.d(StringTable.aew() + input);
                     input = input.Replace(StringTable.aeW(), StringTable.aeX());
                     phrase = LanguageManager.GetPhraseAlias(input)?.Value();
                 }
@@ -627,37 +627,37 @@ namespace App.Screens2
 
         public bool IsFileLoadBlocked(string path)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
         public bool CanUndo()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
         public bool CanRedo()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
         public bool CanSave()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
         public bool CanRestart()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
         public bool CanAutoplayStep(bool playBackward)
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -678,7 +678,7 @@ namespace App.Screens2
             ReplayHeader header = default(ReplayHeader);
             if (!ReplaySerializer.A<ReplayHeader>(file, ref header, ReplayHeader.ReadHeader))
             {
-                Diagnostics2.e(StringTable.aex());
+                Log.e(StringTable.aex());
                 file.Close();
                 return false;
             }
@@ -688,7 +688,7 @@ namespace App.Screens2
             total += BinaryHelper.B(header);
             if (total != ExpectedScore)
             {
-                Diagnostics2.e(StringTable.aeY() + total.ToString() + StringTable.aey() + ExpectedScore.ToString() + StringTable.Text32());
+                Log.e(StringTable.aeY() + total.ToString() + StringTable.aey() + ExpectedScore.ToString() + StringTable.Text32());
                 file.Close();
                 return false;
             }
@@ -696,7 +696,7 @@ namespace App.Screens2
             gameCode = header.GetAuthor();
             if (StringUtil.A(gameCode))
             {
-                Diagnostics2.e(StringTable.aeZ());
+                Log.e(StringTable.aeZ());
                 file.Close();
                 return false;
             }
@@ -705,7 +705,7 @@ namespace App.Screens2
             // differently.
             if (header.Version != 5f && header.Version != 7f)
             {
-                Diagnostics2.e(StringTable.aez() + header.Version.ToString() + StringTable.aFA());
+                Log.e(StringTable.aez() + header.Version.ToString() + StringTable.aFA());
                 file.Close();
                 return false;
             }
@@ -716,7 +716,7 @@ namespace App.Screens2
 
                 if (!ReplaySerializer.A<MoveRecord>(file, ref record, MoveRecord.ReadMoveRecord))
                 {
-                    Diagnostics2.e(StringTable.aFa());
+                    Log.e(StringTable.aFa());
                     file.Close();
                     return false;
                 }
@@ -724,7 +724,7 @@ namespace App.Screens2
                 if (record.ActionType < 0 || record.ActionType >= ActionKindCount)
                 {
                     file.Close();
-                    Diagnostics2.e(StringTable.aFB() + record.ActionType.ToString() + StringTable.Text34());
+                    Log.e(StringTable.aFB() + record.ActionType.ToString() + StringTable.Text34());
                     return false;
                 }
 
@@ -733,7 +733,7 @@ namespace App.Screens2
                 if (recordSize != 4)
                 {
                     file.Close();
-                    Diagnostics2.e(StringTable.aFb() + recordSize.ToString() + StringTable.Text34());
+                    Log.e(StringTable.aFb() + recordSize.ToString() + StringTable.Text34());
                     return false;
                 }
 
@@ -746,7 +746,7 @@ namespace App.Screens2
                 {
                     if (file.ReadBytes(payloadSize) == null)
                     {
-                        Diagnostics2.e(StringTable.aFC() + record.ToString());
+                        Log.e(StringTable.aFC() + record.ToString());
                         file.Close();
                         return false;
                     }
@@ -764,7 +764,7 @@ namespace App.Screens2
             long? fileSize = StorageFile.GetFileSize(path, false);
             if (fileSize.HasValue && total != fileSize.Value)
             {
-                Diagnostics2.e(StringTable.aFc() + total.ToString() + StringTable.Text57() + StorageFile.GetFileSize(path, true).ToString()
+                Log.e(StringTable.aFc() + total.ToString() + StringTable.Text57() + StorageFile.GetFileSize(path, true).ToString()
                                + StringTable.Ee() + path + StringTable.Text174());
                 return false;
             }
@@ -794,7 +794,7 @@ namespace App.Screens2
             hdr = default(ReplayHeader);
             if (!ReplaySerializer.A<ReplayHeader>(file, ref hdr, ReplayHeader.ReadHeader))
             {
-                Diagnostics2.e(StringTable.aex());
+                Log.e(StringTable.aex());
                 ClearReplayData();
                 return false;
             }
@@ -803,7 +803,7 @@ namespace App.Screens2
             // was valid.
             if (StringUtil.A(hdr.GetAuthor()) || hdr.Version == 0f || hdr.MoveCount == 0)
             {
-                Diagnostics2.e(StringTable.aFD());
+                Log.e(StringTable.aFD());
                 file.Close();
                 ClearReplayData();
                 return false;
@@ -815,7 +815,7 @@ namespace App.Screens2
 
                 if (!ReplaySerializer.A<MoveRecord>(file, ref record, MoveRecord.ReadMoveRecord))
                 {
-                    Diagnostics2.e(StringTable.aFa());
+                    Log.e(StringTable.aFa());
                     file.Close();
                     ClearReplayData();
                     return false;
@@ -824,7 +824,7 @@ namespace App.Screens2
                 if (record.ActionType < 0 || record.ActionType >= ActionKindCount)
                 {
                     file.Close();
-                    Diagnostics2.e(StringTable.aFB() + record.ActionType.ToString() + StringTable.Text34());
+                    Log.e(StringTable.aFB() + record.ActionType.ToString() + StringTable.Text34());
                     ClearReplayData();
                     return false;
                 }
@@ -839,7 +839,7 @@ namespace App.Screens2
                     byte[] payload = file.ReadBytes(payloadSize);
                     if (payload == null)
                     {
-                        Diagnostics2.e(StringTable.aFC() + record.ToString());
+                        Log.e(StringTable.aFC() + record.ToString());
                         file.Close();
                         return false;
                     }
@@ -869,7 +869,7 @@ namespace App.Screens2
                     }
                     else
                     {
-                        Diagnostics2.e(StringTable.aFd() + step.Kind.ToString());
+                        Log.e(StringTable.aFd() + step.Kind.ToString());
                         file.Close();
                         ClearReplayData();
                         return false;
@@ -877,7 +877,7 @@ namespace App.Screens2
 
                     if (failed)
                     {
-                        Diagnostics2.e(StringTable.aFE() + step.Kind.ToString() + StringTable.Text32());
+                        Log.e(StringTable.aFE() + step.Kind.ToString() + StringTable.Text32());
                         file.Close();
                         ClearReplayData();
                         return false;
@@ -891,7 +891,7 @@ namespace App.Screens2
 
             if (debugLevel >= 1)
             {
-                Diagnostics2.b(StringTable.aFe() + path + StringTable.aFF() + hdr.GetAuthor()
+                Log.b(StringTable.aFe() + path + StringTable.aFF() + hdr.GetAuthor()
                                + StringTable.Text31() + hdr.SeedValue.ToString()
                                + StringTable.Text31() + hdr.Category.ToString()
                                + StringTable.Text78());
@@ -927,7 +927,7 @@ namespace App.Screens2
         {
             if (scale != 0)
             {
-                Diagnostics2.g(null);
+                Log.g(null);
             }
 
             string label = SystemPaths.CombineWithDocuments(StringTable.fb(), StringTable.aFf(), true);
@@ -940,7 +940,7 @@ namespace App.Screens2
         {
             if (gameName == null || StringUtil.A(gameName))
             {
-                Diagnostics2.e(StringTable.zc());
+                Log.e(StringTable.zc());
                 return null;
             }
 
@@ -989,19 +989,19 @@ namespace App.Screens2
 
             if (hdr.Seed == 0u)
             {
-                Diagnostics2.e(StringTable.aFg());
+                Log.e(StringTable.aFg());
                 return false;
             }
 
             if (playbackState == 1)
             {
-                Diagnostics2.e(StringTable.aFH());
+                Log.e(StringTable.aFH());
                 return false;
             }
 
             if (!StringUtil.A(hdr.GetAuthor(), genclass.GetGameCodeText(genclass.CurrentGameIndex)))
             {
-                Diagnostics2.e(StringTable.aFh() + hdr.GetAuthor() + StringTable.gz() + genclass.GetGameCodeText(genclass.CurrentGameIndex) + StringTable.Text38());
+                Log.e(StringTable.aFh() + hdr.GetAuthor() + StringTable.gz() + genclass.GetGameCodeText(genclass.CurrentGameIndex) + StringTable.Text38());
                 return false;
             }
 
@@ -1009,7 +1009,7 @@ namespace App.Screens2
             // different deal.
             if (hdr.SeedValue != seedExpected || genclass.CurrentGame.Bkd.ShuffleSeed != seedExpected)
             {
-                Diagnostics2.e(StringTable.aFI() + seedExpected.ToString()
+                Log.e(StringTable.aFI() + seedExpected.ToString()
                                + StringTable.Text31() + hdr.SeedValue.ToString()
                                + StringTable.Text31() + genclass.CurrentGame.Bkd.ShuffleSeed.ToString()
                                + StringTable.Text78());
@@ -1040,7 +1040,7 @@ namespace App.Screens2
 
             if (debugLevel >= 1)
             {
-                Diagnostics2.b(StringTable.aFi());
+                Log.b(StringTable.aFi());
             }
 
             return true;
@@ -1050,7 +1050,7 @@ namespace App.Screens2
         {
             if (!IsActive())
             {
-                Diagnostics2.e(StringTable.aeP());
+                Log.e(StringTable.aeP());
                 return false;
             }
 
@@ -1213,12 +1213,12 @@ namespace App.Screens2
 
                 if (genclass.CurrentGame.BkD)
                 {
-                    Diagnostics2.b(StringTable.aFJ());
+                    Log.b(StringTable.aFJ());
                 }
 
                 if (debugLevel >= 1)
                 {
-                    Diagnostics2.b(StringTable.aFj());
+                    Log.b(StringTable.aFj());
                 }
 
                 if (TextSettingExtensions.IsBlank(noteText))
@@ -1299,7 +1299,7 @@ namespace App.Screens2
                 case ActionKind.Deal:
                     if (debugLevel >= 1)
                     {
-                        Diagnostics2.b(StringTable.aFK() + hdr.GetAuthor() + StringTable.Text31() + hdr.SeedValue.ToString() + StringTable.Text78());
+                        Log.b(StringTable.aFK() + hdr.GetAuthor() + StringTable.Text31() + hdr.SeedValue.ToString() + StringTable.Text78());
                     }
 
                     int gameIndex = genclass.FindGameIndexByCode(hdr.GetAuthor(), true);
@@ -1314,7 +1314,7 @@ namespace App.Screens2
                         ApplySingleMove(singleMoves[step.ItemIndex]);
                         break;
                     }
-                    Diagnostics2.e(StringTable.aFk() + step.ItemIndex.ToString() + StringTable.Text27() + singleMoves.Count.ToString() + StringTable.Text28());
+                    Log.e(StringTable.aFk() + step.ItemIndex.ToString() + StringTable.Text27() + singleMoves.Count.ToString() + StringTable.Text28());
                     break;
 
                 case ActionKind.Stack:
@@ -1324,7 +1324,7 @@ namespace App.Screens2
                         ApplyStackMove(in move);
                         break;
                     }
-                    Diagnostics2.e(StringTable.aFL() + step.ItemIndex.ToString() + StringTable.Text27() + stackMoves.Count.ToString() + StringTable.Text28());
+                    Log.e(StringTable.aFL() + step.ItemIndex.ToString() + StringTable.Text27() + stackMoves.Count.ToString() + StringTable.Text28());
                     break;
 
                 case ActionKind.Note:
@@ -1334,7 +1334,7 @@ namespace App.Screens2
                         ShowNote(in note);
                         break;
                     }
-                    Diagnostics2.e(StringTable.aFl() + step.ItemIndex.ToString() + StringTable.Text27() + notes.Count.ToString() + StringTable.Text28());
+                    Log.e(StringTable.aFl() + step.ItemIndex.ToString() + StringTable.Text27() + notes.Count.ToString() + StringTable.Text28());
                     break;
 
                 case ActionKind.Wait:
@@ -1345,7 +1345,7 @@ namespace App.Screens2
                     break;
 
                 default:
-                    Diagnostics2.e(StringTable.aFM() + step.Kind.ToString());
+                    Log.e(StringTable.aFM() + step.Kind.ToString());
                     break;
             }
 
@@ -1497,7 +1497,7 @@ namespace App.Screens2
 
         public bool IsPaused()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -1643,7 +1643,7 @@ namespace App.Screens2
 
             if (currentMove < target)
             {
-                Diagnostics2.e(StringTable.aFN() + target.ToString());
+                Log.e(StringTable.aFN() + target.ToString());
             }
         }
 
@@ -1787,7 +1787,7 @@ namespace App.Screens2
         {
             if (hdr.Seed == 0u)
             {
-                Diagnostics2.e(StringTable.aFn());
+                Log.e(StringTable.aFn());
                 return 0;
             }
 
@@ -1810,7 +1810,7 @@ namespace App.Screens2
 
         public bool CanCancel()
         {
-            Diagnostics2.g(null);
+            Log.g(null);
             return false;
         }
 
@@ -1826,7 +1826,7 @@ namespace App.Screens2
 
             if (debugLevel >= 1)
             {
-                Diagnostics2.b(StringTable.aFO() + par.ToString() + StringTable.Text32());
+                Log.b(StringTable.aFO() + par.ToString() + StringTable.Text32());
             }
 
             playbackState = 0;

@@ -120,7 +120,7 @@ namespace App.Screens2
         {
             // The parent must be non-null and must have a manager. Manager and LayoutSpec are both
             // taken from it.
-            Diagnostics2.Assert(parent != null && parent.GetManager() != null, StringTable.Text29());
+            Log.Assert(parent != null && parent.GetManager() != null, StringTable.Text29());
             base.AttachContext(parent);
             // The page's manager is replaced by the parent's, so a manager given to the
             // constructor is overridden once a parent is attached.
@@ -136,7 +136,7 @@ namespace App.Screens2
         {
             // Registration goes through the parent only after attaching, so the page already
             // carries the parent's manager. The result of Register is returned unchanged.
-            Diagnostics2.Assert(parent != null, StringTable.Text29());
+            Log.Assert(parent != null, StringTable.Text29());
             AttachContext(parent);
             return(parent.Register(child, this));
         }
@@ -170,7 +170,7 @@ namespace App.Screens2
             // whose panel failed still counts as a success.
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.MissingManagerText());
+                Log.Error(StringTable.MissingManagerText());
                 return(false);
             }
             if (CreateContainer(manager, manager.GetViewFactory()) == null)
@@ -193,7 +193,7 @@ namespace App.Screens2
             CurrentContainer = null;
             if (manager == null)
             {
-                Diagnostics2.Error(StringTable.MissingManagerText());
+                Log.Error(StringTable.MissingManagerText());
                 return null;
             }
 
@@ -205,7 +205,7 @@ namespace App.Screens2
                 viewFactory = manager.GetViewFactory();
                 if (viewFactory == null)
                 {
-                    Diagnostics2.Error(StringTable.MissingFactoryText());
+                    Log.Error(StringTable.MissingFactoryText());
                     return null;
                 }
             }
@@ -214,7 +214,7 @@ namespace App.Screens2
             // Error checking for {Create container}
             if (container == null)
             {
-                Diagnostics2.Error(StringTable.ContainerFailedText());
+                Log.Error(StringTable.ContainerFailedText());
                 return null;
             }
 
@@ -286,7 +286,7 @@ namespace App.Screens2
             // A null panel is the only case that returns false.
             if (frameLayout == null)
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return(false);
             }
 
@@ -382,7 +382,7 @@ namespace App.Screens2
             // Error checking for {Create background for desktop}
             if (CurrentPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             CurrentPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -392,7 +392,7 @@ namespace App.Screens2
             // Add the controls to the panel
             if (LayoutDesktopControls(CurrentPanel) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             // Ownership is set only after the controls are in place, and only on the success path.
             // A null panel returns before this point.
@@ -422,7 +422,7 @@ namespace App.Screens2
             // Error checking for {Setting the parameters for the desktop}
             if (layout == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return(false);
             }
 
@@ -537,7 +537,7 @@ namespace App.Screens2
             // Error checking for {Creating every component for the desktop layout}
             if (status == false)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return(false);
             }
 
@@ -583,7 +583,7 @@ namespace App.Screens2
             // Error checking for {Create background for phone potrait}
             if (CurrentPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             CurrentPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -593,7 +593,7 @@ namespace App.Screens2
             // Add the controls to the panel
             if (LayoutPhonePortraitControls(CurrentPanel) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             CurrentPanel.SetOwner(this);
 
@@ -621,7 +621,7 @@ namespace App.Screens2
             // Error checking for {Setting the parameters for the portrait mobile}
             if (layout == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return(false);
             }
 
@@ -737,7 +737,7 @@ namespace App.Screens2
             // Error checking for {Creating every component for the portrait layout}
             if (status == false)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return(false);
             }
 
@@ -782,7 +782,7 @@ namespace App.Screens2
             // Error checking for {Create background for phone landscape}
             if (CurrentPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             CurrentPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -792,7 +792,7 @@ namespace App.Screens2
             // Add the controls to the panel
             if (LayoutPhoneLandscapeControls(CurrentPanel) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             CurrentPanel.SetOwner(this);
 
@@ -820,7 +820,7 @@ namespace App.Screens2
             // Error checking for {Setting the parameters for the landscape mobile}
             if (layout == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return(false);
             }
 
@@ -935,7 +935,7 @@ namespace App.Screens2
             // Error checking for {Creating every component for the landscape layout}
             if (status == false)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return(false);
             }
 
@@ -978,7 +978,7 @@ namespace App.Screens2
             // Error checking for {Create background for tablet potrait}
             if (CurrentPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             CurrentPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -988,7 +988,7 @@ namespace App.Screens2
             // Add the controls to the panel
             if (LayoutTabletPortraitControls(CurrentPanel) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             CurrentPanel.SetOwner(this);
 
@@ -1016,7 +1016,7 @@ namespace App.Screens2
             // Error checking for {Setting the parameters for the portrait tablet}
             if (layout == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return(false);
             }
 
@@ -1131,7 +1131,7 @@ namespace App.Screens2
             // Error checking for {Creating every component for the portrait layout}
             if (status == false)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return(false);
             }
 
@@ -1174,7 +1174,7 @@ namespace App.Screens2
             // Error checking for {Create background for tablet landscape}
             if (CurrentPanel == null)
             {
-                Diagnostics2.Error(StringTable.PanelFailedText());
+                Log.Error(StringTable.PanelFailedText());
                 return null;
             }
             CurrentPanel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1184,7 +1184,7 @@ namespace App.Screens2
             // Add the controls to the panel
             if (LayoutTabletLandscapeControls(CurrentPanel) == false)
             {
-                Diagnostics2.Error(StringTable.ControlsFailedText());
+                Log.Error(StringTable.ControlsFailedText());
             }
             CurrentPanel.SetOwner(this);
 
@@ -1212,7 +1212,7 @@ namespace App.Screens2
             // Error checking for {Setting the parameters for the landscape tablet}
             if (layout == null)
             {
-                Diagnostics2.Error(StringTable.MissingPanelText());
+                Log.Error(StringTable.MissingPanelText());
                 return(false);
             }
 
@@ -1328,7 +1328,7 @@ namespace App.Screens2
             // Error checking for {Creating every component for the landscape layout}
             if (status == false)
             {
-                Diagnostics2.Error(StringTable.ControlsIncompleteText());
+                Log.Error(StringTable.ControlsIncompleteText());
                 return(false);
             }
 

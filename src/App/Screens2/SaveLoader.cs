@@ -37,7 +37,7 @@ namespace App.Screens2
             // An existing profile is never overwritten; the import stops instead.
             if (StorageFile.FileExists(newProfilePath, false))
             {
-                Diagnostics2.e(Resources.StringTable.aos() + newProfilePath);
+                Log.e(Resources.StringTable.aos() + newProfilePath);
                 return false;
             }
 
@@ -50,7 +50,7 @@ namespace App.Screens2
             long? fileSize = StorageFile.GetFileSize(oldSavePath, true);
             if (!fileSize.HasValue)
             {
-                Diagnostics2.e(Resources.StringTable.aoT());
+                Log.e(Resources.StringTable.aoT());
                 return false;
             }
             // The file must be exactly the struct size plus 16 extra bytes. For example, a struct
@@ -59,25 +59,25 @@ namespace App.Screens2
             {
                 // On a size mismatch, logs the size of each sub-struct so a layout change can be
                 // traced to one block.
-                Diagnostics2.B(Resources.StringTable.aot() + BinaryHelper.B(save).ToString());
-                Diagnostics2.B(Resources.StringTable.aoU() + BinaryHelper.B(new UserOptionsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aou() + BinaryHelper.B(new CardBacksRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aoV() + BinaryHelper.B(new DeckSlotsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aov() + BinaryHelper.B(new LightOptionsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aoW() + BinaryHelper.B(new SetsOptionsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aow() + BinaryHelper.B(new MiscOptionsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aoX() + BinaryHelper.B(new PrintCardsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aow() + BinaryHelper.B(new MenuOptionsRaw()).ToString());
-                Diagnostics2.B(Resources.StringTable.aou() + BinaryHelper.B(new BlobRaw()).ToString());
+                Log.B(Resources.StringTable.aot() + BinaryHelper.B(save).ToString());
+                Log.B(Resources.StringTable.aoU() + BinaryHelper.B(new UserOptionsRaw()).ToString());
+                Log.B(Resources.StringTable.aou() + BinaryHelper.B(new CardBacksRaw()).ToString());
+                Log.B(Resources.StringTable.aoV() + BinaryHelper.B(new DeckSlotsRaw()).ToString());
+                Log.B(Resources.StringTable.aov() + BinaryHelper.B(new LightOptionsRaw()).ToString());
+                Log.B(Resources.StringTable.aoW() + BinaryHelper.B(new SetsOptionsRaw()).ToString());
+                Log.B(Resources.StringTable.aow() + BinaryHelper.B(new MiscOptionsRaw()).ToString());
+                Log.B(Resources.StringTable.aoX() + BinaryHelper.B(new PrintCardsRaw()).ToString());
+                Log.B(Resources.StringTable.aow() + BinaryHelper.B(new MenuOptionsRaw()).ToString());
+                Log.B(Resources.StringTable.aou() + BinaryHelper.B(new BlobRaw()).ToString());
 
-                Diagnostics2.e(Resources.StringTable.aox() + fileSize.Value.ToString() + Resources.StringTable.Text57() + expectedSize.ToString() + Resources.StringTable.xv() + 16.ToString());
+                Log.e(Resources.StringTable.aox() + fileSize.Value.ToString() + Resources.StringTable.Text57() + expectedSize.ToString() + Resources.StringTable.xv() + 16.ToString());
                 return false;
             }
 
 
             if (store == null)
             {
-                Diagnostics2.e(Resources.StringTable.rz());
+                Log.e(Resources.StringTable.rz());
                 return false;
             }
             // The file is read through the crypto store, so the struct is only filled once the
@@ -93,7 +93,7 @@ namespace App.Screens2
             {
                 // Rejects the file unless CursorTools.A accepts the stored version against
                 // LegacySaveVersion.
-                Diagnostics2.e(Resources.StringTable.aoY() + save.Version.ToString() + Resources.StringTable.Text34());
+                Log.e(Resources.StringTable.aoY() + save.Version.ToString() + Resources.StringTable.Text34());
                 return false;
             }
             // Range checks before any field is used: Flags must be positive, Version must be at
@@ -104,7 +104,7 @@ namespace App.Screens2
                 save.Options.ClickedDlcButton < 0 ||
                 save.Options.DeckSlots.SlotCount < 0 || save.Options.DeckSlots.SlotCount > 12)
             {
-                Diagnostics2.e(Resources.StringTable.aoy());
+                Log.e(Resources.StringTable.aoy());
                 return false;
             }
 
@@ -119,13 +119,13 @@ namespace App.Screens2
             int userId;
             if (!int.TryParse(identStr, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out userId))
             {
-                Diagnostics2.e(Resources.StringTable.aoZ() + identStr);
+                Log.e(Resources.StringTable.aoZ() + identStr);
                 return false;
             }
             // The range keeps the game version in 2.0 to 6.999. For example, 4300 becomes 4.3.
             if (userId < 2000 || userId >= 7000)
             {
-                Diagnostics2.e(Resources.StringTable.aoz() + userId.ToString());
+                Log.e(Resources.StringTable.aoz() + userId.ToString());
                 return false;
             }
             // An empty player name ends the import, because the profile is keyed on it.
@@ -332,8 +332,8 @@ namespace App.Screens2
             }
             catch (Exception ex)
             {
-                Diagnostics2.d(Resources.StringTable.aPA());
-                Diagnostics2.A(ex, null);
+                Log.d(Resources.StringTable.aPA());
+                Log.A(ex, null);
             }
 
             // Favourites sit in a sibling file next to the old save. An unreadable file is treated
@@ -371,7 +371,7 @@ namespace App.Screens2
                         }
                         catch (Exception err)
                         {
-                            Diagnostics2.A(err, null);
+                            Log.A(err, null);
                         }
                     }
 

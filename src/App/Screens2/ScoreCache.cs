@@ -348,7 +348,7 @@ namespace App.Screens2
 			bool valid = paramScore != null && paramScore.Version != 0 && paramScore.Date.A(2000, true) && !StringUtil.A(paramScore.Name);
 			if (!valid && paramVerbose)
 			{
-				Diagnostics2.e(typeof(ScoreEntry).Name);
+				Log.e(typeof(ScoreEntry).Name);
 			}
 			return valid;
 		}
@@ -399,7 +399,7 @@ namespace App.Screens2
 			}
 			catch (Exception e)
 			{
-				Diagnostics2.A(e);
+				Log.A(e);
 				return null;
 			}
 		}

@@ -58,13 +58,13 @@ namespace App.Screens2
 		internal ScoreManager(GameController paramController)
 		{
 			gameController = paramController;
-			Diagnostics2.B(gameController != null, StringTable.aec());
+			Log.B(gameController != null, StringTable.aec());
 			
 			guiManager = gameController.GetTable(false);
-			Diagnostics2.B(guiManager != null, StringTable.alH());
+			Log.B(guiManager != null, StringTable.alH());
 			
 			solitaire = paramController.GetGameCore();
-			Diagnostics2.B(solitaire != null, StringTable.aeD());
+			Log.B(solitaire != null, StringTable.aeD());
 			
 			scoreText = new TextSetting(StringTable.rM());
 			
@@ -308,7 +308,7 @@ namespace App.Screens2
 		{
 			if (solitaire.CurrentGameIndex < 0 || solitaire.CurrentGameIndex >= solitaire.SlotCount)
 			{
-				Diagnostics2.e(StringTable.alY() + solitaire.CurrentGameIndex.ToString());
+				Log.e(StringTable.alY() + solitaire.CurrentGameIndex.ToString());
 				return null;
 			}
 			
@@ -337,7 +337,7 @@ namespace App.Screens2
 			
 			if (!gameController.GetCurrentGame(false).Ko)
 			{
-				Diagnostics2.e(StringTable.aNF());
+				Log.e(StringTable.aNF());
 				return;
 			}
 			
@@ -350,13 +350,13 @@ namespace App.Screens2
 			
 			if (score > 200000)
 			{
-				Diagnostics2.C(StringTable.aNf());
+				Log.C(StringTable.aNf());
 				return;
 			}
 			
 			if (gameController.GetUserProfile(false).F().GameTimeDeciSecs == 0)
 			{
-				Diagnostics2.C(StringTable.aNG());
+				Log.C(StringTable.aNG());
 				return;
 			}
 			
@@ -364,7 +364,7 @@ namespace App.Screens2
 			
 			if (solitaire.CurrentGame.Bkd.ScoreProblem)
 			{
-				Diagnostics2.C(StringTable.aNg());
+				Log.C(StringTable.aNg());
 				return;
 			}
 			
@@ -508,7 +508,7 @@ namespace App.Screens2
 			if (RefAccessors.RefLevelInt(markedScore) <= 0)
 			{
 				if (paramFlag)
-					Diagnostics2.e(StringTable.aNH());
+					Log.e(StringTable.aNH());
 				
 				return null;
 			}
@@ -526,7 +526,7 @@ namespace App.Screens2
 		{
 			if (paramA == null || paramB == null)
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry) null);
+				Log.B((Log.LogEntry) null);
 				return false;
 			}
 			
@@ -627,7 +627,7 @@ namespace App.Screens2
 			
 			if (!gameController.Host.BLW.B<LocalScoresFileData>(savefn, localscoresfiledata))
 			{
-				Diagnostics2.e(StringTable.aNh());
+				Log.e(StringTable.aNh());
 				return false;
 			}
 			
@@ -665,7 +665,7 @@ namespace App.Screens2
 			
 			if (localscoresfiledata.FormatVersion != LocalScoresFileData.VERSION)
 			{
-				Diagnostics2.e(StringTable.aNI() + localscoresfiledata.FormatVersion.ToString() + StringTable.Text57() + LocalScoresFileData.VERSION.ToString());
+				Log.e(StringTable.aNI() + localscoresfiledata.FormatVersion.ToString() + StringTable.Text57() + LocalScoresFileData.VERSION.ToString());
 				StorageFile.DeleteFile(savefn, true);
 				gameController.GetScreenManager(false).d().C();
 				return;
@@ -685,7 +685,7 @@ namespace App.Screens2
 						// are kept.
 						if (ls.SeedId == 0)
 						{
-							Diagnostics2.d(StringTable.aNi());
+							Log.d(StringTable.aNi());
 							ls.SeedId = localbyte;
 						}
 						
@@ -716,7 +716,7 @@ namespace App.Screens2
 							Scores.Add(p);
 						}
 						else
-							Diagnostics2.e(string.Format(StringTable.aNJ(), ls.SeedId, localbyte));
+							Log.e(string.Format(StringTable.aNJ(), ls.SeedId, localbyte));
 					}
 				}
 			}
@@ -735,13 +735,13 @@ namespace App.Screens2
 		{
 			if (paramGameIdOld == 0 || StringUtil.A(paramNameOld) || StringUtil.A(paramNameNew))
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry) null);
+				Log.B((Log.LogEntry) null);
 				return false;
 			}
 			
 			if (solitaire.SlotCount < 1)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			
@@ -769,7 +769,7 @@ namespace App.Screens2
 								if (ls.GameId == paramGameIdOld && !StringUtil.A(ls.PlayerName, paramNameNew))
 								{
 									if (!StringUtil.A(ls.PlayerName, paramNameOld))
-										Diagnostics2.d(StringTable.aNj() + ls.PlayerName + StringTable.aNK() + paramNameOld + StringTable.KT());
+										Log.d(StringTable.aNj() + ls.PlayerName + StringTable.aNK() + paramNameOld + StringTable.KT());
 									
 									ls.PlayerName = paramNameNew;
 									
@@ -781,7 +781,7 @@ namespace App.Screens2
 								gameController.Host.BLW.B<LocalScoresFileData>(savefn, localscoresfiledata);
 						}
 						else
-							Diagnostics2.e(StringTable.aNk() + PathUtil.c(savefn));
+							Log.e(StringTable.aNk() + PathUtil.c(savefn));
 					}
 				}
 				
@@ -842,7 +842,7 @@ namespace App.Screens2
 			}
 			
 			if (Scores.Count != cou)
-				Diagnostics2.c((Diagnostics2.LogEntry) null);
+				Log.c((Log.LogEntry) null);
 			
 			SaveScores();
 		}
@@ -900,7 +900,7 @@ namespace App.Screens2
 			}
 			
 			if (Scores.Count != cou)
-				Diagnostics2.c((Diagnostics2.LogEntry) null);
+				Log.c((Log.LogEntry) null);
 			
 			SaveScores();
 			
@@ -949,7 +949,7 @@ namespace App.Screens2
 					}
 				}
 				else
-					Diagnostics2.e(string.Format(StringTable.aNL(), p.Version, matchedlocalbyte));
+					Log.e(string.Format(StringTable.aNL(), p.Version, matchedlocalbyte));
 			}
 			
 			return true;
@@ -1267,11 +1267,11 @@ namespace App.Screens2
 					else if (solitaire.CurrentGameIndex == solitaire.ReserveGameId)
 						str = LanguageManager.GetPhraseAlias(StringTable.ana())?.Value();
 					else
-						Diagnostics2.e(StringTable.anB() + solitaire.CurrentGameIndex.ToString());
+						Log.e(StringTable.anB() + solitaire.CurrentGameIndex.ToString());
 					break;
 
 				default:
-					Diagnostics2.e(StringTable.anb() + paramSeqVal.ToString());
+					Log.e(StringTable.anb() + paramSeqVal.ToString());
 					break;
 			}
 			
@@ -1388,13 +1388,13 @@ namespace App.Screens2
 						if (solitaire.CurrentGameIndex == solitaire.DefaultGameIndex)
 							return 0;
 						
-						Diagnostics2.e(StringTable.anB() + solitaire.CurrentGameIndex.ToString());
+						Log.e(StringTable.anB() + solitaire.CurrentGameIndex.ToString());
 					}
 					
 					break;
 
 				default:
-					Diagnostics2.e(StringTable.anb() + paramSeqVal.ToString());
+					Log.e(StringTable.anb() + paramSeqVal.ToString());
 					break;
 			}
 			
@@ -1410,7 +1410,7 @@ namespace App.Screens2
 		{
 			if (!gameController.GetCurrentGame(false).Ko)
 			{
-				Diagnostics2.e(StringTable.ams());
+				Log.e(StringTable.ams());
 				return null;
 			}
 			
@@ -1434,7 +1434,7 @@ namespace App.Screens2
 					}
 				}
 				else
-					Diagnostics2.e(string.Format(StringTable.aNL(), p.Version, localbyte));
+					Log.e(string.Format(StringTable.aNL(), p.Version, localbyte));
 			}
 			
 			if (bestindex < 0)
@@ -1448,7 +1448,7 @@ namespace App.Screens2
 		{
 			if (!gameController.GetCurrentGame(false).Ko)
 			{
-				Diagnostics2.e(StringTable.ams());
+				Log.e(StringTable.ams());
 				return null;
 			}
 			
@@ -1475,7 +1475,7 @@ namespace App.Screens2
 					}
 				}
 				else
-					Diagnostics2.e(string.Format(StringTable.aNL(), p.Version, localbyte));
+					Log.e(string.Format(StringTable.aNL(), p.Version, localbyte));
 			}
 			
 			if (latestindex < 0)
@@ -1495,7 +1495,7 @@ namespace App.Screens2
 		{
 			if (!gameController.GetCurrentGame(false).Ko)
 			{
-				Diagnostics2.e(StringTable.ams());
+				Log.e(StringTable.ams());
 				return null;
 			}
 			
@@ -1522,7 +1522,7 @@ namespace App.Screens2
 					}
 				}
 				else
-					Diagnostics2.e(string.Format(StringTable.aNL(), p.Version, localbyte));
+					Log.e(string.Format(StringTable.aNL(), p.Version, localbyte));
 			}
 			
 			if (bestindex < 0)
@@ -1540,7 +1540,7 @@ namespace App.Screens2
 		{
 			if (!gameController.GetCurrentGame(false).Ko)
 			{
-				Diagnostics2.e(StringTable.ams());
+				Log.e(StringTable.ams());
 				return null;
 			}
 			
@@ -1588,7 +1588,7 @@ namespace App.Screens2
 					}
 				}
 				else
-					Diagnostics2.e(string.Format(StringTable.aNL(), p.Version, localbyte));
+					Log.e(string.Format(StringTable.aNL(), p.Version, localbyte));
 			}
 			
 			if (bestindex < 0)
@@ -1629,14 +1629,14 @@ namespace App.Screens2
 			
 			if (paramScore == null)
 			{
-				Diagnostics2.e(StringTable.anC());
+				Log.e(StringTable.anC());
 				guiManager.A((TextSetting) null, LanguageManager.GetPhraseAlias(StringTable.hu()));
 				return false;
 			}
 			
 			if (!ScoreCache.Validate(ref paramScore, false))
 			{
-				Diagnostics2.e(StringTable.anc());
+				Log.e(StringTable.anc());
 				guiManager.A((TextSetting) null, LanguageManager.GetPhraseAlias(StringTable.hu()));
 				return false;
 			}
@@ -1649,7 +1649,7 @@ namespace App.Screens2
 			
 			if (RefAccessors.RefLevelInt(paramScore) == 0)
 			{
-				Diagnostics2.e(StringTable.@and());
+				Log.e(StringTable.@and());
 				guiManager.A((TextSetting) null, LanguageManager.GetPhraseAlias(StringTable.hu()));
 				return false;
 			}
@@ -1674,7 +1674,7 @@ namespace App.Screens2
 			
 			if ((int) result < 1 || result == ScoreCache.SubmitResult.OldVersion)
 			{
-				Diagnostics2.e(StringTable.anE() + result.ToString() + StringTable.Text78());
+				Log.e(StringTable.anE() + result.ToString() + StringTable.Text78());
 				return false;
 			}
 			
@@ -1760,7 +1760,7 @@ namespace App.Screens2
 				else if (ch >= '0' && ch <= '9')
 					digit = (char) (ch - '0' + 26);
 				else
-					Diagnostics2.e(string.Concat(StringTable.anF(), ch.ToString(), StringTable.anf(), code, StringTable.Text174()));
+					Log.e(string.Concat(StringTable.anF(), ch.ToString(), StringTable.anf(), code, StringTable.Text174()));
 				
 				uint weight = 1;
 				if (i > 0)
@@ -1784,7 +1784,7 @@ namespace App.Screens2
 			}
 			
 			if (seed >= limit)
-				Diagnostics2.e(StringTable.anG() + code + StringTable.Text174());
+				Log.e(StringTable.anG() + code + StringTable.Text174());
 			
 			return seed;
 		}
@@ -1797,7 +1797,7 @@ namespace App.Screens2
 		{
 			if (scoreCache == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			
@@ -1805,7 +1805,7 @@ namespace App.Screens2
 			
 			if (!scoreCache.Open(GetSubmitScope(), 710, 120, 710, MaxHighScores, ComputeGameSeed(false), gameController.GetUserOptions(false).Scores.Range, null, gameController.GetUserOptions(false).Scores.UpdateAutomatically, RefreshSeconds))
 			{
-				Diagnostics2.e(StringTable.ang());
+				Log.e(StringTable.ang());
 				return false;
 			}
 			
@@ -1824,7 +1824,7 @@ namespace App.Screens2
 		{
 			if (scoreCache == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return 0;
 			}
 			
@@ -1838,7 +1838,7 @@ namespace App.Screens2
 		{
 			if (scoreCache == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			
@@ -1852,7 +1852,7 @@ namespace App.Screens2
 		{
 			if (scoreCache == null || !scoreCache.IsOpen())
 			{
-				Diagnostics2.e(StringTable.anH());
+				Log.e(StringTable.anH());
 				return 0;
 			}
 			
@@ -1895,7 +1895,7 @@ namespace App.Screens2
 			
 			if (scoreCache == null)
 			{
-				Diagnostics2.e(StringTable.anh());
+				Log.e(StringTable.anh());
 				return;
 			}
 			
@@ -1920,7 +1920,7 @@ namespace App.Screens2
 		{
 			if (scoreCache == null || !scoreCache.IsOpen())
 			{
-				Diagnostics2.e(StringTable.anI());
+				Log.e(StringTable.anI());
 				return false;
 			}
 			

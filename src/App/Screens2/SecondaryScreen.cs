@@ -92,7 +92,7 @@ namespace App.Screens2 {
     public void BindSource(ScreenContext context) {
       // The assert covers null screen data too. If it does not stop execution, a null result makes
       // the Profile read throw.
-      Diagnostics2.Assert(context != null && context.GetScreenData() != null, StringTable.Text29());
+      Log.Assert(context != null && context.GetScreenData() != null, StringTable.Text29());
       base.BindSource(context);
       ScreenData = context.GetScreenData();
       Source = ScreenData.Profile;
@@ -103,7 +103,7 @@ namespace App.Screens2 {
     /// input.
     /// </summary>
     public bool Execute(ScreenContext context, InputEvent input) {
-      Diagnostics2.Assert(context != null, StringTable.Text29());
+      Log.Assert(context != null, StringTable.Text29());
       this.BindSource(context);
       return context.Dispatch(input, this);
     }
@@ -124,7 +124,7 @@ namespace App.Screens2 {
     /// <summary>Loads and inits the screen's window and widgets.</summary>
     public override bool A(GuiManager manager) {
       if(manager == null) {
-        Diagnostics2.LogError(StringTable.ManagerMissing());
+        Log.LogError(StringTable.ManagerMissing());
 
         return false;
       }
@@ -144,7 +144,7 @@ namespace App.Screens2 {
       Window = null;
 
       if(manager == null) {
-        Diagnostics2.LogError(StringTable.ManagerMissing());
+        Log.LogError(StringTable.ManagerMissing());
 
         return null;
       }
@@ -157,7 +157,7 @@ namespace App.Screens2 {
         factory = manager.GetViewFactory();
 
         if(factory == null) {
-          Diagnostics2.LogError(StringTable.FactoryMissing());
+          Log.LogError(StringTable.FactoryMissing());
 
           return null;
         }
@@ -181,7 +181,7 @@ namespace App.Screens2 {
           shown = true;
         }
       } else {
-        Diagnostics2.LogError(StringTable.SecondaryWindowFailed());
+        Log.LogError(StringTable.SecondaryWindowFailed());
 
         return null;
       }
@@ -196,7 +196,7 @@ namespace App.Screens2 {
     /// </summary>
     public bool ShowPanel(DeviceProfile.Layout layout, Panel panel) {
       if(panel == null) {
-        Diagnostics2.Log((Diagnostics2.LogEntry)null);
+        Log.Info((Log.LogEntry)null);
 
         return false;
       }
@@ -248,7 +248,7 @@ namespace App.Screens2 {
       Panel = workspace.AddPanel(StringTable.PanelId(), ref options);
 
       if(Panel == null) {
-        Diagnostics2.LogError(StringTable.PanelCreateFailed());
+        Log.LogError(StringTable.PanelCreateFailed());
 
         return null;
       }
@@ -261,7 +261,7 @@ namespace App.Screens2 {
       // Missing widgets are logged only. The panel is still returned and owned, with null fields
       // for the widgets that failed.
       if(!this.AddControls(Panel)) {
-        Diagnostics2.LogError(StringTable.ControlsCreateFailed());
+        Log.LogError(StringTable.ControlsCreateFailed());
       }
 
       Panel.SetOwner(this);
@@ -290,7 +290,7 @@ namespace App.Screens2 {
       InfoPanelText = null;
 
       if(panel == null) {
-        Diagnostics2.LogError(StringTable.PanelMissing());
+        Log.LogError(StringTable.PanelMissing());
 
         return false;
       }
@@ -474,7 +474,7 @@ namespace App.Screens2 {
       }
 
       if(failed) {
-        Diagnostics2.LogError(StringTable.ControlsIncomplete());
+        Log.LogError(StringTable.ControlsIncomplete());
 
         return false;
       }

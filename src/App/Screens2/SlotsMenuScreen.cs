@@ -105,7 +105,7 @@ namespace App.Screens2
 
             // Requires a non-null context with a non-null C(); Host is read from xA.vP straight
             // after assignment.
-            Diagnostics2.B(c1 != null && c1.C() != null, StringTable.Text29());
+            Log.B(c1 != null && c1.C() != null, StringTable.Text29());
             base.A(c1);
             this.xA = c1.C();
             Host = xA.vP;
@@ -118,7 +118,7 @@ namespace App.Screens2
         public bool Enter(ScreenContext c1, InputEvent adr_p_p)
         {
 
-            Diagnostics2.B(c1 != null, StringTable.Text29());
+            Log.B(c1 != null, StringTable.Text29());
 
 
             Attach(c1);
@@ -152,7 +152,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return false;
             }
 
@@ -181,7 +181,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return null;
             }
 
@@ -201,7 +201,7 @@ namespace App.Screens2
                     /*
                     * Log
                     */
-                    Diagnostics2.e(StringTable.aRr());
+                    Log.e(StringTable.aRr());
                     return null;
                 }
             }
@@ -239,7 +239,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.e(StringTable.aSM());
+                Log.e(StringTable.aSM());
                 return null;
             }
 
@@ -262,7 +262,7 @@ namespace App.Screens2
 
             if (c1 == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return false;
             }
 
@@ -313,7 +313,7 @@ namespace App.Screens2
 
             if (Root == null)
             {
-                Diagnostics2.e(StringTable.aRU());
+                Log.e(StringTable.aRU());
                 return null;
             }
 
@@ -331,7 +331,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.aRu());
+                Log.e(StringTable.aRu());
             }
             Root.A(this);
             return Root;
@@ -390,7 +390,7 @@ namespace App.Screens2
                 /*
                 * Log
                 */
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
@@ -873,7 +873,7 @@ namespace App.Screens2
             // One log covers all failed controls; CreateRoot logs again on a false result.
             if (!on_b)
             {
-                Diagnostics2.e(StringTable.aRW());
+                Log.e(StringTable.aRW());
                 return false;
             }
 

@@ -35,7 +35,7 @@ namespace App.Screens2
 			if( music != null )
 			{
 				// already set, exit
-				Diagnostics2.Trace( null );
+				Log.Trace( null );
 				return true;
 			}
 			music = new MusicPlayer( e, MusicPlayer.PlaybackState.Playing, false, false, false, null );
@@ -57,7 +57,7 @@ namespace App.Screens2
 		public SoundManager( GameController e )
 		{
 			controller = e;
-			Diagnostics2.Assert( controller != null, "setting master jukebox, but menu is null" );
+			Log.Assert( controller != null, "setting master jukebox, but menu is null" );
 			soundsLoaded = false;
 			musicPlaying = false;
 			for( int i = 0; i < SoundSlotCount; i++ )
@@ -74,7 +74,7 @@ namespace App.Screens2
 			// note: this function is for constant sounds, do not call it repeatedly.
 			if( soundsLoaded )
 			{
-				Diagnostics2.Error( "card sounds are already initliaized and cannot be initialized twice" );
+				Log.Error( "card sounds are already initliaized and cannot be initialized twice" );
 				return true;
 			}
 
@@ -84,7 +84,7 @@ namespace App.Screens2
 
 			if( music == null )
 			{
-				Diagnostics2.Error( "Error, initializing card sounds, main music is null" );
+				Log.Error( "Error, initializing card sounds, main music is null" );
 				return false;
 			}
 
@@ -136,7 +136,7 @@ namespace App.Screens2
 					soundBank.SetPitch( soundIds[RankSoundBase + i], vol ); // gives different waves, so they don't rub sound
 				}
 				else
-					Diagnostics2.Error( "Setting SandCard sound" );
+					Log.Error( "Setting SandCard sound" );
 			}
 			// applies to fire work sounds and other sounds non render time senstitive
 			soundIds[ControllerSoundIndex] = soundBank.Load( "2:FireworkEnd.mp3", 5 );
@@ -153,7 +153,7 @@ namespace App.Screens2
 				}
 			}
 			if( !soundsLoaded )
-				Diagnostics2.Warning( "Could not find any valid card sound files" );
+				Log.Warning( "Could not find any valid card sound files" );
 
 			// The volumes are applied after loading, because UpdateVolumes does nothing until
 			// soundsLoaded is true.
@@ -194,7 +194,7 @@ namespace App.Screens2
 			}
 			else
 			{
-				Diagnostics2.Report( (Diagnostics2.LogEntry)null );
+				Log.Report( (Log.LogEntry)null );
 			}
 		}
 
@@ -296,7 +296,7 @@ namespace App.Screens2
 
 			if( e == RankSoundBase )
 			{
-				Diagnostics2.Error(
+				Log.Error(
 					"A sound of 300 was fed in. Can only handle random of 13 to 20 and direct values of 0 to 19" );
 				// cycle through the available sounds
 				lastRankSound++;
@@ -308,7 +308,7 @@ namespace App.Screens2
 
 			if( e < 0 || e >= SoundSlotCount )
 			{
-				Diagnostics2.Error( "Sound code was fed in bad, e=" + e.ToString() + "." );
+				Log.Error( "Sound code was fed in bad, e=" + e.ToString() + "." );
 				return;
 			}
 			if( soundIds[e] >= 0 )
@@ -342,7 +342,7 @@ namespace App.Screens2
 
 			if( val < 0 || val >= SoundSlotCount )
 			{
-				Diagnostics2.Error( "Sound code was fed in bad, e=" + val.ToString() + "." );
+				Log.Error( "Sound code was fed in bad, e=" + val.ToString() + "." );
 				return;
 			}
 
@@ -377,7 +377,7 @@ namespace App.Screens2
 
 			if( e < 0 || e >= SoundSlotCount )
 			{
-				Diagnostics2.Error( "Sound code was fed in bad, e=" + e.ToString() + "." );
+				Log.Error( "Sound code was fed in bad, e=" + e.ToString() + "." );
 				return;
 			}
 			// The only difference from PlaySoundSlot is the second argument passed to Play.

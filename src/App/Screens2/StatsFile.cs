@@ -33,7 +33,7 @@ private string GetFilePath ( bool forWrite )
 {
 	if (!this.game.GetCurrentGame(false).Ko)
 	{
-		Diagnostics2.e ( StringTable.aNF() );
+		Log.e ( StringTable.aNF() );
 		return null;
 	}
 
@@ -84,7 +84,7 @@ internal bool TryLoadHeader ()
 
 	if ( !this.ReadHeader ( file ).HasValue )
 	{
-		Diagnostics2.e ( StringTable.any() );
+		Log.e ( StringTable.any() );
 		file.Close();
 		StorageFile.DeleteFile ( src, true );
 		return false;
@@ -102,20 +102,20 @@ private StatsHeader? ReadHeader ( StorageFile file )
 	int? size = BinaryHelper.a ( header );
 	if ( size != 4 )
 	{
-		Diagnostics2.e ( StringTable.anZ() + size.ToString() );
+		Log.e ( StringTable.anZ() + size.ToString() );
 		return null;
 	}
 
 	if ( !game.Host.BLW.A <StatsHeader> ( file, ref header ) )
 	{
-		Diagnostics2.e ( StringTable.anz() );
+		Log.e ( StringTable.anz() );
 		file.Close();
 		return null;
 	}
 
 	if (!CursorTools.A(header.Threshold, 7.5f))
 	{
-		Diagnostics2.e(StringTable.aOA() + header.Threshold.ToString());
+		Log.e(StringTable.aOA() + header.Threshold.ToString());
 		return null;
 	}
 
@@ -180,21 +180,21 @@ StatsRecord? ReadRecord ( StorageFile file, out bool end )
 	int? size = BinaryHelper.a ( record );
 	if ( size != RecordSize )
 	{
-		Diagnostics2.e ( StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
+		Log.e ( StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
 		       + StringTable.Text34() );
 		return null;
 	}
 
 	if ( !game.Host.BLW.A <StatsRecord> ( file, ref record ) )
 	{
-		Diagnostics2.e ( StringTable.aOB() );
+		Log.e ( StringTable.aOB() );
 		file.Close();
 		return null;
 	}
 
 	if ( record.IsValid() == false )
 	{
-		Diagnostics2.e ( StringTable.aOb() );
+		Log.e ( StringTable.aOb() );
 		return null;
 	}
 
@@ -212,7 +212,7 @@ private bool WriteRecord ( StorageFile file, [In][TrackedAttribute] ref StatsRec
 	StatsRecord check = line;
 	if ( check.IsValid() == false )
 	{
-		Diagnostics2.e ( StringTable.aOC() );
+		Log.e ( StringTable.aOC() );
 		return false;
 	}
 
@@ -242,7 +242,7 @@ internal bool AppendRecord ( GameDate date, bool win, int sec )
 	int? size = BinaryHelper.a ( record );
 	if ( size != RecordSize )
 	{
-		Diagnostics2.e ( StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
+		Log.e ( StringTable.aOa() + size.ToString() + StringTable.ZM() + RecordSize.ToString()
 		       + StringTable.Text34() );
 		return false;
 	}
@@ -273,7 +273,7 @@ internal bool AppendRecord ( GameDate date, bool win, int sec )
 
 	if ( !file.HasStream() )
 	{
-		Diagnostics2.e ( StringTable.aOc() );
+		Log.e ( StringTable.aOc() );
 		return false;
 	}
 
@@ -335,7 +335,7 @@ internal void ReplaceFile ()
 
 	if ( !StorageFile.MoveFile ( fileName, fileNameOld ) )
 	{
-		Diagnostics2.e ( StringTable.aOd() + fileName + StringTable.aOE() + fileNameOld + StringTable.Text174() );
+		Log.e ( StringTable.aOd() + fileName + StringTable.aOE() + fileNameOld + StringTable.Text174() );
 		return;
 	}
 
@@ -343,7 +343,7 @@ internal void ReplaceFile ()
 	StorageFile fc_to = new StorageFile();
 	if ( !fc_to.OpenTextReader ( fileNameOld, true ) )
 	{
-		Diagnostics2.e ( StringTable.vx() + fileNameOld + StringTable.Text174() );
+		Log.e ( StringTable.vx() + fileNameOld + StringTable.Text174() );
 		StorageFile.MoveFile ( fileNameOld, fileName );
 		return;
 	}
@@ -352,7 +352,7 @@ internal void ReplaceFile ()
 	StorageFile fc_from = new StorageFile();
 	if ( !fc_from.CreateStream ( fileName, false ) )
 	{
-		Diagnostics2.e ( StringTable.vx() + fileName + StringTable.Text174() );
+		Log.e ( StringTable.vx() + fileName + StringTable.Text174() );
 		fc_to.Close();
 		if ( StorageFile.FileExists ( fileName, false ) )
 			StorageFile.DeleteFile ( fileName, true );
@@ -363,7 +363,7 @@ internal void ReplaceFile ()
 
 	bool copied = false;
 	if ( !this.ReadHeader ( fc_to ).HasValue )
-		Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+		Log.c ( (Log.LogEntry)null );
 	else if ( !this.WriteHeader ( fc_from ) )
 	{
 		fc_from.Close();
@@ -382,7 +382,7 @@ internal void ReplaceFile ()
 			StatsRecord? record = this.ReadRecord ( fc_to, out end );
 			if ( record == null )
 			{
-				Diagnostics2.e ( StringTable.Text160() );
+				Log.e ( StringTable.Text160() );
 				copied = end;
 				break;
 			}
@@ -456,7 +456,7 @@ public int ReadRecords ( List<StatsRecorder.DayTally> days )
 		if ( record == null )
 		{
 			if ( end )
-				Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+				Log.c ( (Log.LogEntry)null );
 			file.Close();
 			return 0;
 		}
@@ -488,7 +488,7 @@ public int ReadRecords ( List<StatsRecorder.DayTally> days )
                 if ( go >= 0 )
                     days[go].Add ( record.Value.Result == 1, record.Value.Duration );
                 else
-                    Diagnostics2.e ( StringTable.aOe() );
+                    Log.e ( StringTable.aOe() );
 		}
 	}
 
@@ -535,7 +535,7 @@ internal int FindEarliestDate ( out GameDate date )
 		StatsRecord? record = this.ReadRecord ( file, out end );
 		if ( record == null )
 		{
-			Diagnostics2.c ( (Diagnostics2.LogEntry)null );
+			Log.c ( (Log.LogEntry)null );
 			file.Close();
 			return 0;
 		}
@@ -568,7 +568,7 @@ internal int FindEarliestDate ( out GameDate date )
 
 	if ( count >= 50000 )
 	{
-		Diagnostics2.e ( StringTable.aOF()
+		Log.e ( StringTable.aOF()
 		       + GameDate.f().ToString()
 		       + StringTable.aOf()
 		       + minDate.ToString()
@@ -596,7 +596,7 @@ internal bool ImportRecords ( List<HistoryFile.HistoryRecord> records )
 {
 	if ( records == null || records.Count == 0 )
 	{
-		Diagnostics2.B ( (Diagnostics2.LogEntry)null );
+		Log.B ( (Log.LogEntry)null );
 		return false;
 	}
 
@@ -606,7 +606,7 @@ internal bool ImportRecords ( List<HistoryFile.HistoryRecord> records )
 
 	if ( StorageFile.FileExists ( fileName, false ) )
 	{
-		Diagnostics2.e ( StringTable.aOg() + fileName + StringTable.aOH() );
+		Log.e ( StringTable.aOg() + fileName + StringTable.aOH() );
 		StorageFile.DeleteFile ( fileName, true );
 	}
 
@@ -646,7 +646,7 @@ internal bool ImportRecords ( List<HistoryFile.HistoryRecord> records )
 		}
 		else
 		{
-			Diagnostics2.e ( StringTable.aOh() + name );
+			Log.e ( StringTable.aOh() + name );
 		}
 	}
 

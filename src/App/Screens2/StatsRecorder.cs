@@ -42,7 +42,7 @@ public class StatsRecorder
 	public StatsRecorder ( GameController _context )
 	{
 		this.context = _context;
-		Diagnostics2.B ( this.context != null, StringTable.aec() );
+		Log.B ( this.context != null, StringTable.aec() );
 		this.days = new List<DayTally>();
 		this.statsFile = new StatsFile ( _context );
 	}
@@ -63,7 +63,7 @@ public class StatsRecorder
 		// Exactly one of win and right must be set; both or neither is logged and ignored.
 		if ( (!win && !right) || (win && right) )   // Shouldnt just happen, code error...
 		{
-			Diagnostics2.e ( StringTable.aef() );
+			Log.e ( StringTable.aef() );
 			return;
 		}
 
@@ -76,7 +76,7 @@ public class StatsRecorder
 			}
 			else
 			{
-				Diagnostics2.e ( StringTable.anx() + win.ToString() + StringTable.Text31() + right.ToString() + StringTable.Text28() );
+				Log.e ( StringTable.anx() + win.ToString() + StringTable.Text31() + right.ToString() + StringTable.Text28() );
 			}
 			return;
 		}
@@ -276,7 +276,7 @@ public bool SaveStats ()
 {
 	if(!this.context.HasActiveGame ())
 	{
-		Diagnostics2.h ( null );
+		Log.h ( null );
 		return false;
 	}
 

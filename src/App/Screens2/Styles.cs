@@ -78,7 +78,7 @@ namespace App.Screens2
 
             if (String.IsNullOrEmpty(texName))
             {
-                Diagnostics2.e(StringTable.aEj());
+                Log.e(StringTable.aEj());
                 return false;
             }
 
@@ -135,7 +135,7 @@ namespace App.Screens2
                 // When no candidate exists, the image is not added and false is returned.
                 if (!found)
                 {
-                    Diagnostics2.e(StringTable.uu() + texName);
+                    Log.e(StringTable.uu() + texName);
                     return false;
                 }
             }
@@ -157,7 +157,7 @@ namespace App.Screens2
 
             if (isEmpty)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return false;
             }
 
@@ -175,7 +175,7 @@ namespace App.Screens2
         {
             if (String.IsNullOrEmpty(key))
             {
-                Diagnostics2.e(StringTable.aEk());
+                Log.e(StringTable.aEk());
                 return null;
             }
 
@@ -185,7 +185,7 @@ namespace App.Screens2
             {
                 if (key.Equals(Sprites[index].GetName()))
                 {
-                    Diagnostics2.e(StringTable.aEL() + key);
+                    Log.e(StringTable.aEL() + key);
                     return null;
                 }
             }
@@ -298,7 +298,7 @@ namespace App.Screens2
         {
             if (String.IsNullOrEmpty(spriteKey))
             {
-                Diagnostics2.e(StringTable.aEk());
+                Log.e(StringTable.aEk());
                 return false;
             }
 
@@ -316,7 +316,7 @@ namespace App.Screens2
 
             if (found < 0)
             {
-                Diagnostics2.e(StringTable.aEl() + spriteKey);
+                Log.e(StringTable.aEl() + spriteKey);
                 return false;
             }
 
@@ -325,7 +325,7 @@ namespace App.Screens2
 
             if (primary.ImageIndex < 0)
             {
-                Diagnostics2.e(StringTable.aEM() + spriteKey);
+                Log.e(StringTable.aEM() + spriteKey);
                 return false;
             }
 
@@ -333,7 +333,7 @@ namespace App.Screens2
             for (int index = 1; index <= 3; ++index)
             {
                 Quad target = sprite.Quads[index];
-                Diagnostics2.k(null);
+                Log.k(null);
                 BinaryHelper.A<Quad>(target, primary);
             }
 
@@ -351,7 +351,7 @@ namespace App.Screens2
 
             if (sprite == null || String.IsNullOrEmpty(name))
             {
-                Diagnostics2.e(StringTable.aEm());
+                Log.e(StringTable.aEm());
                 return false;
             }
 
@@ -371,7 +371,7 @@ namespace App.Screens2
 
             if (found < 0)
             {
-                Diagnostics2.e(StringTable.aEN() + name);
+                Log.e(StringTable.aEN() + name);
                 return false;
             }
 
@@ -386,7 +386,7 @@ namespace App.Screens2
         {
             if (String.IsNullOrEmpty(key) || String.IsNullOrEmpty(name))
             {
-                Diagnostics2.e(StringTable.aEm());
+                Log.e(StringTable.aEm());
                 return false;
             }
 
@@ -394,7 +394,7 @@ namespace App.Screens2
 
             if (spriteIdx < 0)
             {
-                Diagnostics2.e(StringTable.aEn() + key);
+                Log.e(StringTable.aEn() + key);
                 return false;
             }
 
@@ -410,7 +410,7 @@ namespace App.Screens2
 
             if (spriteIdx < 0)
             {
-                Diagnostics2.e(StringTable.aEn() + spriteKey);
+                Log.e(StringTable.aEn() + spriteKey);
                 return false;
             }
 
@@ -431,7 +431,7 @@ namespace App.Screens2
 
             if (spriteIdx < 0)
             {
-                Diagnostics2.e(StringTable.aEn() + spriteKey);
+                Log.e(StringTable.aEn() + spriteKey);
                 return false;
             }
 
@@ -454,7 +454,7 @@ namespace App.Screens2
             // A cast can carry any int into the enum, hence the range check against SlotCount.
             if ((int)slot < 0 || (int)slot >= SlotCount)
             {
-                Diagnostics2.e(StringTable.aEO() + ((int)slot).ToString());
+                Log.e(StringTable.aEO() + ((int)slot).ToString());
                 return false;
             }
 
@@ -480,7 +480,7 @@ namespace App.Screens2
 
             if (found < 0)
             {
-                Diagnostics2.e(StringTable.aEn() + spriteKey);
+                Log.e(StringTable.aEn() + spriteKey);
                 return false;
             }
 
@@ -492,7 +492,7 @@ namespace App.Screens2
         {
             if ((int)state < 0 || (int)state >= StateCount)
             {
-                Diagnostics2.e(StringTable.aEo() + ((int)state).ToString());
+                Log.e(StringTable.aEo() + ((int)state).ToString());
                 return false;
             }
 
@@ -515,7 +515,7 @@ namespace App.Screens2
 
             if (found < 0)
             {
-                Diagnostics2.e(StringTable.aEn() + spriteKey);
+                Log.e(StringTable.aEn() + spriteKey);
                 return false;
             }
 
@@ -618,7 +618,7 @@ namespace App.Screens2
         {
             if (String.IsNullOrEmpty(key))
             {
-                Diagnostics2.e(StringTable.aEP());
+                Log.e(StringTable.aEP());
                 return false;
             }
 
@@ -626,7 +626,7 @@ namespace App.Screens2
 
             if (spriteIdx < 0)
             {
-                Diagnostics2.e(StringTable.aEp() + key);
+                Log.e(StringTable.aEp() + key);
                 return false;
             }
 
@@ -697,7 +697,7 @@ namespace App.Screens2
         {
             if ((int)slot < 0 || (int)slot >= SlotCount)
             {
-                Diagnostics2.e(StringTable.aEQ() + ((int)slot).ToString());
+                Log.e(StringTable.aEQ() + ((int)slot).ToString());
                 return false;
             }
 
@@ -720,7 +720,7 @@ namespace App.Screens2
         {
             if ((int)state < 0 || (int)state >= StateCount)
             {
-                Diagnostics2.e(StringTable.aEq() + ((int)state).ToString());
+                Log.e(StringTable.aEq() + ((int)state).ToString());
                 return false;
             }
 
@@ -743,7 +743,7 @@ namespace App.Screens2
 
             if ((int)slot < 0 || (int)slot >= SlotCount)
             {
-                Diagnostics2.e(StringTable.aEQ() + (slot).ToString());
+                Log.e(StringTable.aEQ() + (slot).ToString());
                 return -1;
             }
 
@@ -761,7 +761,7 @@ namespace App.Screens2
 
             if ((int)state < 0 || (int)state >= StateCount)
             {
-                Diagnostics2.e(StringTable.aEq() + (state).ToString());
+                Log.e(StringTable.aEq() + (state).ToString());
                 return -1;
             }
 
@@ -777,7 +777,7 @@ namespace App.Screens2
         {
             if ((int)slot < 0 || (int)slot >= SlotCount)
             {
-                Diagnostics2.e(StringTable.aEQ() + ((int)slot).ToString());
+                Log.e(StringTable.aEQ() + ((int)slot).ToString());
                 return null;
             }
 
@@ -785,7 +785,7 @@ namespace App.Screens2
 
             if (!valid)
             {
-                Diagnostics2.e(String.Format(StringTable.aER(), slotIndices[(int)slot], slot));
+                Log.e(String.Format(StringTable.aER(), slotIndices[(int)slot], slot));
                 return null;
             }
 
@@ -796,7 +796,7 @@ namespace App.Screens2
         {
             if ((int)state < 0 || (int)state >= StateCount)
             {
-                Diagnostics2.e(StringTable.aEq() + ((int)state).ToString());
+                Log.e(StringTable.aEq() + ((int)state).ToString());
                 return null;
             }
 
@@ -804,7 +804,7 @@ namespace App.Screens2
 
             if (!valid)
             {
-                Diagnostics2.e(String.Format(StringTable.aER(), stateIndices[(int)state], state));
+                Log.e(String.Format(StringTable.aER(), stateIndices[(int)state], state));
                 return null;
             }
 
@@ -815,7 +815,7 @@ namespace App.Screens2
         {
             if ((int)slot < 0 || (int)slot >= SlotCount)
             {
-                Diagnostics2.e(StringTable.aEQ() + ((int)slot).ToString());
+                Log.e(StringTable.aEQ() + ((int)slot).ToString());
                 return null;
             }
 
@@ -825,7 +825,7 @@ namespace App.Screens2
             {
                 if (show)
                 {
-                    Diagnostics2.e(String.Format(StringTable.aER(), slotIndices[(int)slot], slot));
+                    Log.e(String.Format(StringTable.aER(), slotIndices[(int)slot], slot));
                 }
                 return null;
             }
@@ -836,7 +836,7 @@ namespace App.Screens2
         {
             if ((int)state < 0 || (int)state >= StateCount)
             {
-                Diagnostics2.e(StringTable.aEq() + ((int)state).ToString());
+                Log.e(StringTable.aEq() + ((int)state).ToString());
                 return null;
             }
 
@@ -846,7 +846,7 @@ namespace App.Screens2
             {
                 if (show)
                 {
-                    Diagnostics2.e(String.Format(StringTable.aER(), stateIndices[(int)state], state));
+                    Log.e(String.Format(StringTable.aER(), stateIndices[(int)state], state));
                 }
                 return null;
             }
@@ -857,7 +857,7 @@ namespace App.Screens2
         {
             if (StringUtil.A(spriteKey))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return -1;
             }
 
@@ -869,7 +869,7 @@ namespace App.Screens2
                 }
             }
 
-            Diagnostics2.e(StringTable.aEr() + spriteKey);
+            Log.e(StringTable.aEr() + spriteKey);
             return -1;
         }
 
@@ -904,7 +904,7 @@ namespace App.Screens2
         {
             if (StringUtil.A(spriteKey))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return null;
             }
 
@@ -918,7 +918,7 @@ namespace App.Screens2
                 }
             }
 
-            Diagnostics2.e(StringTable.aES() + spriteKey);
+            Log.e(StringTable.aES() + spriteKey);
             return null;
         }
 
@@ -962,7 +962,7 @@ namespace App.Screens2
         {
             bool success = true;
 
-            if (!Diagnostics2.a(!(this.built), StringTable.aEs()))
+            if (!Log.a(!(this.built), StringTable.aEs()))
             {
                 this.ReleaseImages();
             }
@@ -988,7 +988,7 @@ namespace App.Screens2
 
         internal void ReleaseImages()
         {
-            Diagnostics2.a(this.built, StringTable.aEt());
+            Log.a(this.built, StringTable.aEt());
 
             for (Int32 index = 0; index < Images.Count; index++)
             {
@@ -1128,7 +1128,7 @@ namespace App.Screens2
             // the lookup below.
             if (part == QuadPart.None || part == QuadPart.Invalid)
             {
-                Diagnostics2.e(StringTable.aEU() + part.ToString());
+                Log.e(StringTable.aEU() + part.ToString());
                 return false;
             }
 

@@ -81,9 +81,9 @@ namespace App.Screens2
 		public TutorialController(GameController m)
 		{
 			this.controller = m;
-			Core.Diagnostics2.B(this.controller != null, StringTable.aec());
+			Core.Log.B(this.controller != null, StringTable.aec());
 			this.gameCore = m.GetGameCore();
-			Core.Diagnostics2.B(this.gameCore != null, StringTable.aeD());
+			Core.Log.B(this.gameCore != null, StringTable.aeD());
 			this.host = this.controller.GetHost();
 			this.Renderer = new Core.CardPile(this.host, null, false);
 			this.Reset();
@@ -1026,7 +1026,7 @@ namespace App.Screens2
 
 		public bool ReportFailure()
 		{
-			Core.Diagnostics2.e(StringTable.aOO() + this.controller.GetGameCore().CurrentGameIndex.ToString());
+			Core.Log.e(StringTable.aOO() + this.controller.GetGameCore().CurrentGameIndex.ToString());
 			return false;
 		}
 
@@ -1245,7 +1245,7 @@ namespace App.Screens2
 		{
 			if (this.gameCore.CurrentGameIndex == this.gameCore.SlotSpid) { return StringTable.aOQ(); }
 			if (this.gameCore.CurrentGameIndex == this.gameCore.ExemptSlotOne) { return StringTable.aOQ(); }
-			Core.Diagnostics2.c((Core.Diagnostics2.LogEntry)null);
+			Core.Log.c((Core.Log.LogEntry)null);
 			return null;
 		}
 
@@ -1253,7 +1253,7 @@ namespace App.Screens2
 		{
 			if (this.controller.GetGameState() != GameController.GameState.MainMenu || !this.controller.GetTable(false).O() || this.controller.GetTable(false).I() != TableScreen.CheckAction)
 			{
-				Core.Diagnostics2.e(StringTable.aOq());
+				Core.Log.e(StringTable.aOq());
 				return;
 			}
 			if (this.GetHintKind() == 1)
@@ -1265,7 +1265,7 @@ namespace App.Screens2
 			string text = this.GetMessageKey();
 			if (text == null)
 			{
-				Core.Diagnostics2.c((Core.Diagnostics2.LogEntry)null);
+				Core.Log.c((Core.Log.LogEntry)null);
 				return;
 			}
 			int num = this.gameCore.FindCardIndexByName(text);
@@ -1281,7 +1281,7 @@ namespace App.Screens2
 				this.controller.GetTable(false).B(null, text2, new GuiManager.ResultHandler(this.OnPromptResult));
 				return;
 			}
-			Core.Diagnostics2.c((Core.Diagnostics2.LogEntry)null);
+			Core.Log.c((Core.Log.LogEntry)null);
 			return;
 		}
 

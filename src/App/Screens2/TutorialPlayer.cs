@@ -64,8 +64,8 @@ private TutPlayPartType customRule3Type = new TutPlayPartType(0, 0f, 0, 0f, 0, 0
 
 public TutorialPlayer(GameController owner)
 {
-controller = owner; Diagnostics2.B(controller != null, StringTable.aec());
-game = owner.GetGameCore(); Diagnostics2.B(game != null, StringTable.aeD());
+controller = owner; Log.B(controller != null, StringTable.aec());
+game = owner.GetGameCore(); Log.B(game != null, StringTable.aeD());
 gameState = game.CurrentGame;
 
 AllocTutPlayData();
@@ -171,7 +171,7 @@ public void BuildParts()
 	showAllTogether = false;
 	if (game.CurrentGameIndex < 0)
 		{
-		Diagnostics2.e(StringTable.aOS());
+		Log.e(StringTable.aOS());
 		return;
 		}
 
@@ -389,7 +389,7 @@ public string GetHintText(int index, bool report)
 {
 	if (game.CurrentGameIndex < 0)
 		{
-		Diagnostics2.e(StringTable.aOS());
+		Log.e(StringTable.aOS());
 		return null;
 		}
 
@@ -403,12 +403,12 @@ public string GetHintText(int index, bool report)
 			case 7 : return StringTable.aoG();
 			case 8 : return StringTable.aog();
 			default:
-				if (report) Diagnostics2.e(StringTable.aoh() + index.ToString() + StringTable.aoI());
+				if (report) Log.e(StringTable.aoh() + index.ToString() + StringTable.aoI());
 				return null;
 			}
 		}
 
-	if (report) Diagnostics2.e(StringTable.aoH());
+	if (report) Log.e(StringTable.aoH());
 	return null;
 }
 
@@ -418,13 +418,13 @@ public void AddPlayPart(string token1, string token2, string token3, Solitaire.C
 
 	if (gameIndex < 0 || gameIndex >= game.SlotCount)
 		{
-		Diagnostics2.c((Diagnostics2.LogEntry)null); return;
+		Log.c((Log.LogEntry)null); return;
 		}
 
 	PartBucket bucket = buckets[gameIndex];
 	if (bucket == null || bucket.Parts2 == null)
 		{
-		Diagnostics2.c((Diagnostics2.LogEntry)null); return;
+		Log.c((Log.LogEntry)null); return;
 		}
 
 	TutPlayPart part = new TutPlayPart();
@@ -486,7 +486,7 @@ public void AddPlayPart(string token1, string token2, string token3, Solitaire.C
 	{
 		if (game.CurrentGameIndex < 0 || game.CurrentGameIndex >= game.SlotCount)
 		{
-			Diagnostics2.e(StringTable.alY() + game.CurrentGameIndex.ToString());
+			Log.e(StringTable.alY() + game.CurrentGameIndex.ToString());
 			return false;
 		}
 
@@ -531,7 +531,7 @@ public bool CollectHints()
 	PartBucket bucket = buckets[game.CurrentGameIndex];
 	if (bucket == null || bucket.Parts2 == null)
 		{
-		Diagnostics2.e(StringTable.aoj());
+		Log.e(StringTable.aoj());
 		return false;
 		}
 
@@ -569,7 +569,7 @@ public bool CollectHints()
 			else if (fromPiles != null) source = fromPiles.a(sourceIndex);
 			else
 				{
-				Diagnostics2.c((Diagnostics2.LogEntry)null);
+				Log.c((Log.LogEntry)null);
 				return false;
 				}
 
@@ -649,7 +649,7 @@ public bool CollectHints()
 					else if (toPiles != null) target = toPiles.a(targetIndex);
 					else
 						{
-						Diagnostics2.c((Diagnostics2.LogEntry)null);
+						Log.c((Log.LogEntry)null);
 						return false;
 						}
 
@@ -683,7 +683,7 @@ public bool CollectHints()
 									if (game.CurrentGame.Bkd.SelDropRule.FanRule != 21)
 										inSequence = game.A(game.CurrentGame.Bkd.SelDropRule.FanRule, below, card, true);
 									}
-								else Diagnostics2.e(StringTable.aoK() + part.FromWhere.ToString() + StringTable.Text34());
+								else Log.e(StringTable.aoK() + part.FromWhere.ToString() + StringTable.Text34());
 
 								if (inSequence) show = false; // Already in sequence, so don't highlight the move
 								}
@@ -772,9 +772,9 @@ public bool CollectHints()
 										}
 									current.BkI.BkB = savedFrom; game.CurrentPlace = savedPlace; game.SavedPlaceCode = savedPlaceCode; // restore
 									}
-								else Diagnostics2.e(StringTable.aok());
+								else Log.e(StringTable.aok());
 								}
-							else Diagnostics2.e(StringTable.aoL());
+							else Log.e(StringTable.aoL());
 							}
 						weight = 0;
 						if (show) weight = ScoreMove(true, partIndex, part, source, sourceIndex, cardIndex, card, target, targetIndex, target.w.NumCards - 1, targetCard);
@@ -872,7 +872,7 @@ public bool CollectHints()
 			clickGroup = gameState.BkE;
 			groupIndex = 0;
 			}
-		else Diagnostics2.e(StringTable.aol() + part.FromWhere.ToString() + StringTable.Text38());
+		else Log.e(StringTable.aol() + part.FromWhere.ToString() + StringTable.Text38());
 
 		if (clickGroup != null)
 			{
@@ -1044,7 +1044,7 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 		if (card != null && targetCard == card)
 			{
 			if (precise)
-				Diagnostics2.c((Diagnostics2.LogEntry)null); // Never show a move onto the same card
+				Log.c((Log.LogEntry)null); // Never show a move onto the same card
 			return 0;
 			}
 
@@ -1052,7 +1052,7 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 		{
 			if (source == null || card != source.A(sourceCardIndex))
 			{
-				Diagnostics2.e(StringTable.Text146());
+				Log.e(StringTable.Text146());
 				return 0;
 			}
 		}
@@ -1061,7 +1061,7 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 		{
 			if (target == null || targetCard != target.A(targetCardIndex))
 			{
-				Diagnostics2.e(StringTable.aoM());
+				Log.e(StringTable.aoM());
 				return 0;
 			}
 		}
@@ -1236,7 +1236,7 @@ private bool IsPartApplicable(TutPlayPart part, ref PartSearchState searchState)
 			// Only logged; the wrap handling below follows the part's flag and not the game's.
 			if (game.CurrentGame.Bkd.RankWrapped != type.RanksAreWrapped)
 				{
-				Diagnostics2.e(StringTable.aom());
+				Log.e(StringTable.aom());
 				}
 
 			if (type.RanksAreWrapped)
@@ -1542,7 +1542,7 @@ public void Draw()
 		{
 		if (selected >= hints.Count)
 			{
-			Diagnostics2.e(StringTable.aoO());
+			Log.e(StringTable.aoO());
 			selected = 0;
 			}
 
@@ -1571,7 +1571,7 @@ public void Draw()
 
 		if (firstHint < 0 || firstHint >= hints.Count)
 			{
-			Diagnostics2.e(string.Format(StringTable.aoo(), firstHint, hints.Count));
+			Log.e(string.Format(StringTable.aoo(), firstHint, hints.Count));
 			return;
 			}
 
@@ -1636,7 +1636,7 @@ public void Draw()
 		if (candidate.ArrowLength <= 0)
 			{
 			candidate.ArrowTransform = Matrix.Identity;
-			Diagnostics2.e(StringTable.aoP());
+			Log.e(StringTable.aoP());
 			candidate.PointCount = 0;
 			return;
 			}
@@ -1841,7 +1841,7 @@ public void RefreshCardReferences()
 			hint.SourceCard = hint.SourceGroup.A(hint.SourceCardIndex, true);
 		else
 			{
-			Diagnostics2.e(StringTable.aop() + index.ToString() + StringTable.Text38());
+			Log.e(StringTable.aop() + index.ToString() + StringTable.Text38());
 			hint.SourceCard = null;
 			}
 		}
@@ -1852,7 +1852,7 @@ public void RefreshCardReferences()
 			hint.TargetCard = hint.TargetGroup.A(hint.TargetCardIndex, true);
 		else
 			{
-			Diagnostics2.e(StringTable.aop() + index.ToString() + StringTable.Text38());
+			Log.e(StringTable.aop() + index.ToString() + StringTable.Text38());
 			hint.TargetCard = null;
 			}
 		}
@@ -1873,18 +1873,18 @@ private bool LoadTutPlayFile(Solitaire.Core.GameCore.GameCode code)
 	TutPlayFileData data = StorageFile.ReadJsonSafe<TutPlayFileData>(GetTutPlayFilePath(code), true);
 	if (data == null)
 	{
-		Diagnostics2.e(StringTable.Eo() + code.ToString()); return false;
+		Log.e(StringTable.Eo() + code.ToString()); return false;
 	}
 
 	// Only files of this exact version are accepted; other versions are logged and give no parts.
 	if (data.Version != TutPlayFileVersion)
 	{
-		Diagnostics2.e(StringTable.aoQ() + data.Version.ToString() + StringTable.aoq() + code.ToString()); return false;
+		Log.e(StringTable.aoQ() + data.Version.ToString() + StringTable.aoq() + code.ToString()); return false;
 	}
 
 	if (data.Parts == null)
 	{
-		Diagnostics2.e(StringTable.aoR() + code.ToString()); return false;
+		Log.e(StringTable.aoR() + code.ToString()); return false;
 	}
 
 	// A From or To string that does not parse leaves the enum at its default value, and

@@ -651,7 +651,7 @@ namespace App.Screens2
                 }
                 else
                 {
-                    Diagnostics2.LogError(StringTable.MissingSlotGameText() + i.ToString() + StringTable.Text34());
+                    Log.LogError(StringTable.MissingSlotGameText() + i.ToString() + StringTable.Text34());
                 }
             }
         }
@@ -661,21 +661,21 @@ namespace App.Screens2
             GameCore.GameCode gameCode = code;
             if ((int)gameCode == 0)
             {
-                Diagnostics2.Report(null);
+                Log.Report(null);
                 return false;
             }
             // Codes with no card index are refused before an entry is made, so the list only holds
             // games the game core knows.
             if (controller.GetGameCore().FindCardIndex(gameCode) < 0)
             {
-                Diagnostics2.LogError(StringTable.UnknownGameCodeText() + gameCode.ToString() + StringTable.Text38());
+                Log.LogError(StringTable.UnknownGameCodeText() + gameCode.ToString() + StringTable.Text38());
                 return false;
             }
             // A duplicate code is logged but counted as success, so callers treat an existing
             // entry as added and the list keeps one entry per code.
             if (allGames.Games.Where(game => StringUtil.AreEqual(game.GameCode, gameCode.ToString())).FirstOrDefault() != null)
             {
-                Diagnostics2.LogError(StringTable.GameAlreadyAddedText() + gameCode.ToString());
+                Log.LogError(StringTable.GameAlreadyAddedText() + gameCode.ToString());
                 return true;
             }
             UserSingleGameOptions entry = new UserSingleGameOptions
@@ -698,12 +698,12 @@ namespace App.Screens2
             GameCore.GameCode gameCode = code;
             if (controller == null)
             {
-                Diagnostics2.LogError(StringTable.MissingControllerText());
+                Log.LogError(StringTable.MissingControllerText());
                 return;
             }
             if ((int)gameCode == 0)
             {
-                Diagnostics2.Report(null);
+                Log.Report(null);
                 return;
             }
             UserSingleGameOptions userSingleGameOptions = (from game in allGames.Games
@@ -711,7 +711,7 @@ namespace App.Screens2
                                                            select game).FirstOrDefault<UserSingleGameOptions>();
             if (userSingleGameOptions == null)
             {
-                Diagnostics2.LogError(StringTable.GameOptionsNotFoundText() + gameCode.ToString() + StringTable.Text34());
+                Log.LogError(StringTable.GameOptionsNotFoundText() + gameCode.ToString() + StringTable.Text34());
                 return;
             }
             int num = controller.GetGameCore().FindCardIndex(gameCode);
@@ -767,7 +767,7 @@ namespace App.Screens2
         /// </summary>
         public UserExtraData GetExtraData(bool allowMissingUser = false)
         {
-            Diagnostics2.Assert((allowMissingUser || profile != null), StringTable.MissingUserText());
+            Log.Assert((allowMissingUser || profile != null), StringTable.MissingUserText());
 
             if (profile == null)
             {
@@ -780,7 +780,7 @@ namespace App.Screens2
             if (profile.ExtraData is UserExtraData)
                 return (UserExtraData)profile.ExtraData;
 
-            Diagnostics2.LogError(StringTable.WrongExtraDataTypeText() + profile.ExtraData.GetType()?.ToString());
+            Log.LogError(StringTable.WrongExtraDataTypeText() + profile.ExtraData.GetType()?.ToString());
             return null;
         }
 
@@ -793,7 +793,7 @@ namespace App.Screens2
                 case SaveFileKind.AllGames: return StringTable.AllGamesFileKeyText();
                 case SaveFileKind.Favorites: return StringTable.FavoritesFileKeyText();
                 default:
-                    Diagnostics2.LogError(StringTable.UnknownFileKindText() + kind.ToString());
+                    Log.LogError(StringTable.UnknownFileKindText() + kind.ToString());
                     return null;
             }
         }
@@ -807,7 +807,7 @@ namespace App.Screens2
         {
             if (profile == null || StringUtil.IsNullOrEmpty(profile.GetName()))
             {
-                Diagnostics2.LogError(StringTable.MissingUserNameText());
+                Log.LogError(StringTable.MissingUserNameText());
                 return null;
             }
             string path = GetFileKeyText(kind);
@@ -884,7 +884,7 @@ namespace App.Screens2
             // defaults.
             if (!CursorTools.NearlyEqual(options.FileVersion, 7f))
             {
-                Diagnostics2.LogError(StringTable.SettingsVersionMismatchText() + options.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
+                Log.LogError(StringTable.SettingsVersionMismatchText() + options.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
                 StorageFile.DeleteFileAt(null, text, true);
                 return false;
             }
@@ -933,7 +933,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.LogError(StringTable.MissingCameraText());
+                Log.LogError(StringTable.MissingCameraText());
             }
             if (controller.GetPersistence() != null)
             {
@@ -941,7 +941,7 @@ namespace App.Screens2
             }
             else
             {
-                Diagnostics2.LogError(StringTable.MissingPersistenceText());
+                Log.LogError(StringTable.MissingPersistenceText());
             }
             if (controller.GetDeckManager() != null && options.DeckOptionsStore != null)
             {
@@ -950,7 +950,7 @@ namespace App.Screens2
                 controller.GetDeckManager().CurrentOptions.Assign(ref options.DeckOptionsStore, true);
                 return;
             }
-            Diagnostics2.LogError(StringTable.MissingDeckManagerText());
+            Log.LogError(StringTable.MissingDeckManagerText());
         }
 
         
@@ -979,7 +979,7 @@ namespace App.Screens2
             }
             if (!CursorTools.NearlyEqual(allGames.FileVersion, 7f))
             {
-                Diagnostics2.LogError(StringTable.AllGamesVersionMismatchText() + allGames.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
+                Log.LogError(StringTable.AllGamesVersionMismatchText() + allGames.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
                 StorageFile.DeleteFileAt(null, text, true);
                 return false;
             }
@@ -1014,7 +1014,7 @@ namespace App.Screens2
             }
             if (!CursorTools.NearlyEqual(favorites.FileVersion, 7f))
             {
-                Diagnostics2.LogError(StringTable.FavoritesVersionMismatchText() + favorites.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
+                Log.LogError(StringTable.FavoritesVersionMismatchText() + favorites.FileVersion.ToString() + StringTable.ExpectedVersionText() + (7f).ToString() + StringTable.Text28());
                 StorageFile.DeleteFile(text, true);
                 return false;
             }
@@ -1112,7 +1112,7 @@ namespace App.Screens2
         {
             if (data == null)
             {
-                Diagnostics2.Report(null);
+                Log.Report(null);
                 return false;
             }
             if (StringUtil.IsNullOrEmpty(path))
@@ -1125,7 +1125,7 @@ namespace App.Screens2
             }
             catch (Exception e)
             {
-                Diagnostics2.LogException(e, null);
+                Log.LogException(e, null);
             }
             return false;
         }
@@ -1135,7 +1135,7 @@ namespace App.Screens2
         {
             if (data == null)
             {
-                Diagnostics2.Report(null);
+                Log.Report(null);
                 return false;
             }
             if (StringUtil.IsNullOrEmpty(path))
@@ -1148,7 +1148,7 @@ namespace App.Screens2
             }
             catch (Exception e)
             {
-                Diagnostics2.LogException(e, null);
+                Log.LogException(e, null);
             }
             return false;
         }
@@ -1158,7 +1158,7 @@ namespace App.Screens2
         {
             if (data == null)
             {
-                Diagnostics2.Report(null);
+                Log.Report(null);
                 return false;
             }
             if (StringUtil.IsNullOrEmpty(path))
@@ -1171,7 +1171,7 @@ namespace App.Screens2
             }
             catch (Exception e)
             {
-                Diagnostics2.LogException(e, null);
+                Log.LogException(e, null);
             }
             return false;
         }
@@ -1191,17 +1191,17 @@ namespace App.Screens2
         {
             if (controller == null)
             {
-                Diagnostics2.LogError(StringTable.MissingControllerText());
+                Log.LogError(StringTable.MissingControllerText());
                 return fallbackGame;
             }
             if (profile == null || !profile.IsInitialized)
             {
-                Diagnostics2.LogError(StringTable.UserNotInitializedText());
+                Log.LogError(StringTable.UserNotInitializedText());
                 return fallbackGame;
             }
             if (controller.GetGameCore().CurrentGameIndex < 0 || controller.GetGameCore().CurrentGameIndex >= controller.GetGameCore().SlotCount)
             {
-                Diagnostics2.LogError(StringTable.GameIndexOutOfRangeText() + controller.GetGameCore().CurrentGameIndex.ToString() + StringTable.Text69() + controller.GetGameCore().SlotCount.ToString() + StringTable.Text38());
+                Log.LogError(StringTable.GameIndexOutOfRangeText() + controller.GetGameCore().CurrentGameIndex.ToString() + StringTable.Text69() + controller.GetGameCore().SlotCount.ToString() + StringTable.Text38());
                 return fallbackGame;
             }
             // A list whose version is not 7 is rebuilt from the slot table before lookup, so a
@@ -1213,7 +1213,7 @@ namespace App.Screens2
             GameCore.GameCode? gameCode = controller.GetGameCore().GetGameCode(controller.GetGameCore().CurrentGameIndex);
             if (!gameCode.HasValue || (int)gameCode.Value == 0)
             {
-                Diagnostics2.LogError(StringTable.MissingGameCodeText());
+                Log.LogError(StringTable.MissingGameCodeText());
                 return fallbackGame;
             }
             string code2 = gameCode.ToString();
@@ -1234,7 +1234,7 @@ namespace App.Screens2
             }
             if (!AddGameOptions(gameCode.Value))
             {
-                Diagnostics2.LogError(StringTable.AddGameFailedText());
+                Log.LogError(StringTable.AddGameFailedText());
                 return fallbackGame;
             }
             // AddGameOptions also returns true when the code is already present, without appending
@@ -1242,7 +1242,7 @@ namespace App.Screens2
             // last entry's code guards that case before it is cached.
             if (allGames.Games.Count == 0 || !StringUtil.AreEqual(allGames.Games[allGames.Games.Count - 1].GameCode, code2))
             {
-                Diagnostics2.LogError(StringTable.GameNotAddedText() + gameCode.ToString());
+                Log.LogError(StringTable.GameNotAddedText() + gameCode.ToString());
                 return fallbackGame;
             }
             cachedGameIndex = allGames.Games.Count - 1;

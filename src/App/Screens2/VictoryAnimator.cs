@@ -206,13 +206,13 @@ namespace App.Screens2
 		internal VictoryAnimator(GameController owner)
 		{
 			controller = owner;
-			Diagnostics2.Assert(controller != null, StringTable.AnimatorControllerCheck());
+			Log.Assert(controller != null, StringTable.AnimatorControllerCheck());
 			game = owner.GetGameCore();
-			Diagnostics2.Assert(game != null, StringTable.AnimatorGameCheck());
+			Log.Assert(game != null, StringTable.AnimatorGameCheck());
 			cards = owner.GetCards();
-			Diagnostics2.Assert(cards != null, StringTable.AnimatorCardsCheck());
+			Log.Assert(cards != null, StringTable.AnimatorCardsCheck());
 			history = owner.GetMoveHistory();
-			Diagnostics2.Assert(history != null, StringTable.AnimatorHistoryCheck());
+			Log.Assert(history != null, StringTable.AnimatorHistoryCheck());
 			screen = controller.GetHost();
 			fadeOverlay = new TouchHandler(screen);
 			backgroundTexture = null;
@@ -367,7 +367,7 @@ namespace App.Screens2
 			// For example, longest 50 and base 25 gives 1 / (50 / 25) = 0.5, while longest 10
 			// gives 1 / (25 / 25) = 1.
 			textScale = 1f / ((float)Math.Max(longest, baseLength) / (float)baseLength);
-			Diagnostics2.Info(StringTable.TextLengthLabel() + longest + StringTable.TextBaseLabel() + baseLength + StringTable.TextScaleLabel() + textScale);
+			Log.Info(StringTable.TextLengthLabel() + longest + StringTable.TextBaseLabel() + baseLength + StringTable.TextScaleLabel() + textScale);
 			if (StringUtil.NeedsUpperCase(titleText))
 			{
 				titleText = titleText.ToUpper();
@@ -1000,7 +1000,7 @@ namespace App.Screens2
 					{
 						// Any other card reaching the target would mean the order has broken,
 						// which is treated as a failure.
-						Diagnostics2.Fail(null);
+						Log.Fail(null);
 					}
 				}
 			}
@@ -1849,7 +1849,7 @@ namespace App.Screens2
 			backgroundTexture = new CardPile(screen, null, false);
 			if (!backgroundTexture.Load(StringTable.VictoryBackground(), false, CardPile.LoadMode.Texture))
 			{
-				Diagnostics2.Error(StringTable.VictoryBackgroundFailed());
+				Log.Error(StringTable.VictoryBackgroundFailed());
 				return;
 			}
 			backgroundTexture.SetSourceRect(0f, 0f, 640f, 480f);
@@ -2111,7 +2111,7 @@ namespace App.Screens2
 				{
 					if (j + offset >= controller.GetCards().SpriteGroups[0].Count())
 					{
-						Diagnostics2.Fail(null);
+						Log.Fail(null);
 						return;
 					}
 					Cards.SwapFaces(controller.GetCards().SpriteGroups[0].Sprites[j + offset].Face, controller.GetCards().SpriteGroups[0].Sprites[j].Face, false);

@@ -52,13 +52,13 @@ namespace App.Sessions {
 		public bool SetDataPath(string path) {
 			// The path must name an existing file. Otherwise the previous path is kept.
 			if (path == null || global::App.Toolkit.StringUtil.A(path)) {
-				global::Core.Diagnostics2.e(global::Resources.StringTable.EH());
+				global::Core.Log.e(global::Resources.StringTable.EH());
 
 				return false;
 			}
 
 			if (global::App.Toolkit.StorageFile.FileExists(path, false) == false) {
-				global::Core.Diagnostics2.e(global::Resources.StringTable.KE() + path + global::Resources.StringTable.Ke());
+				global::Core.Log.e(global::Resources.StringTable.KE() + path + global::Resources.StringTable.Ke());
 
 				return false;
 			}
@@ -102,7 +102,7 @@ namespace App.Sessions {
 			// On a failed load the field is nulled, so Draw must not be called until Open returns
 			// true.
 			if (texture.A(dataPath, true, global::Core.CardPile.LoadMode.aXY) == false) {
-				global::Core.Diagnostics2.e(global::Resources.StringTable.KF());
+				global::Core.Log.e(global::Resources.StringTable.KF());
 
 				texture = null;
 				return false;
@@ -311,7 +311,7 @@ namespace App.Sessions {
 
 				return true;
 			} catch (Exception e) {
-				global::Core.Diagnostics2.A(e, null);
+				global::Core.Log.A(e, null);
 
 				return false;
 			}

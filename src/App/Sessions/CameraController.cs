@@ -209,7 +209,7 @@ namespace App.Sessions
         /// </summary>
         public CameraController(Core.DeviceProfile core, CameraOverrideHandler func = null)
         {
-            Diagnostics2.Assert(core != null, StringTable.Text126());
+            Log.Assert(core != null, StringTable.Text126());
 
             _core = core;
             LookFrom = new Vector3(0, 1, 1);
@@ -267,7 +267,7 @@ namespace App.Sessions
         {
             if (_core == null)
             {
-                Diagnostics2.BadError(null);
+                Log.BadError(null);
                 return;
             }
 
@@ -282,7 +282,7 @@ namespace App.Sessions
         {
             if (_core == null)
             {
-                Diagnostics2.BadError(null);
+                Log.BadError(null);
                 return null;
             }
             if (_core.Camera == null || !_core.Camera.HasFarPlane())
@@ -300,7 +300,7 @@ namespace App.Sessions
             // result depend on Current staying in range.
             if (Presets.Current < 0 || Presets.Current >= Presets.Cams.Length)
             {
-                Diagnostics2.LogLine(StringTable.CurrentOutOfRangeText() + Presets.Current.ToString());
+                Log.LogLine(StringTable.CurrentOutOfRangeText() + Presets.Current.ToString());
                 return null;
             }
 
@@ -324,7 +324,7 @@ namespace App.Sessions
 
             if (index < -1 || index >= CameraCount)
             {
-                Diagnostics2.LogLine(StringTable.InvalidIndexText() + index.ToString() + StringTable.Text34());
+                Log.LogLine(StringTable.InvalidIndexText() + index.ToString() + StringTable.Text34());
                 return;
             }
 
@@ -468,7 +468,7 @@ namespace App.Sessions
             }
             if (_core == null)
             {
-                Diagnostics2.BadError(null);
+                Log.BadError(null);
                 return;
             }
             if (_core.Camera == null) return;
@@ -482,7 +482,7 @@ namespace App.Sessions
             {
                 if (Presets.Current < 0 || Presets.Current >= CameraCount)
                 {
-                    Diagnostics2.LogLine(StringTable.InvalidCurrentIndexText() + Presets.Current.ToString() + StringTable.Text27() + CameraCount.ToString() + StringTable.Text28());
+                    Log.LogLine(StringTable.InvalidCurrentIndexText() + Presets.Current.ToString() + StringTable.Text27() + CameraCount.ToString() + StringTable.Text28());
                     // An out-of-range current slot falls back to slot 0 rather than failing.
                     Presets.Current = 0;
                 }
@@ -494,7 +494,7 @@ namespace App.Sessions
             // uses the restored values.
             if (setting.FOV == 0 || setting.Aspect == 0)
             {
-                Diagnostics2.LogLine(StringTable.InvalidSettingText() + index.ToString() + StringTable.Text27() + Presets.Current.ToString() + StringTable.InvalidSettingCurrentSuffixText());
+                Log.LogLine(StringTable.InvalidSettingText() + index.ToString() + StringTable.Text27() + Presets.Current.ToString() + StringTable.InvalidSettingCurrentSuffixText());
                 if (index >= 0)
                     ApplyCamera(index);
                 else
@@ -530,7 +530,7 @@ namespace App.Sessions
         {
             if (_core == null || _core.Game == null)
             {
-                Diagnostics2.BadError(null);
+                Log.BadError(null);
                 return;
             }
             if (_core.Camera == null) return;
@@ -544,7 +544,7 @@ namespace App.Sessions
             // The broken slot is restored, but nothing is applied on this call.
             if (setting.FOV == 0 || setting.Aspect == 0)
             {
-                Diagnostics2.LogLine(StringTable.InvalidSettingText() + index.ToString() + StringTable.InvalidSettingSuffixText());
+                Log.LogLine(StringTable.InvalidSettingText() + index.ToString() + StringTable.InvalidSettingSuffixText());
                 ApplyPreset(Presets, index);
                 return;
             }
@@ -593,15 +593,15 @@ namespace App.Sessions
             if (App.Toolkit.DeviceProfile.IsDefaultMode()) return DefaultScale;
             if (App.Toolkit.DeviceProfile.IsTabletExplicit())
             {
-                Diagnostics2.Warning(null);
+                Log.Warning(null);
                 return DefaultScale;
             }
             if (App.Toolkit.DeviceProfile.IsPhoneFamily())
             {
-                Diagnostics2.Warning(null);
+                Log.Warning(null);
                 return DefaultScale;
             }
-            Diagnostics2.BadError(null);
+            Log.BadError(null);
             return DefaultScale;
         }
 

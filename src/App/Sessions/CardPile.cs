@@ -13,7 +13,7 @@ namespace App.Sessions
             // A capacity below 1 is reported and raised to 1, so Capacity is always at least 1.
             if (capacity < 1)
             {
-                Diagnostics2.B(null);
+                Log.B(null);
 
                 capacity = 1;
             }
@@ -57,7 +57,7 @@ namespace App.Sessions
             // reported and the old Position is kept.
             if ((position < 0) || (position > Capacity))
             {
-                Diagnostics2.B(null);
+                Log.B(null);
 
                 return;
             }
@@ -73,7 +73,7 @@ namespace App.Sessions
                 // still be read and written. A bad index is reported and yields null.
                 if ((index < 0) || (index >= this.Capacity))
                 {
-                    Diagnostics2.e(Resources.StringTable.Text94() + index.ToString() + Resources.StringTable.Text27() + this.Capacity.ToString() + Resources.StringTable.Text32());
+                    Log.e(Resources.StringTable.Text94() + index.ToString() + Resources.StringTable.Text27() + this.Capacity.ToString() + Resources.StringTable.Text32());
 
                     return null;
                 }
@@ -84,7 +84,7 @@ namespace App.Sessions
             {
                 if ((index < 0) || (index >= this.Capacity))
                 {
-                    Diagnostics2.e(Resources.StringTable.Text94() + index.ToString() + Resources.StringTable.Text27() + this.Capacity.ToString() + Resources.StringTable.Text32());
+                    Log.e(Resources.StringTable.Text94() + index.ToString() + Resources.StringTable.Text27() + this.Capacity.ToString() + Resources.StringTable.Text32());
 
                     return;
                 }
@@ -113,7 +113,7 @@ namespace App.Sessions
         {
             if (source == null)
             {
-                Diagnostics2.e(Resources.StringTable.Text95());
+                Log.e(Resources.StringTable.Text95());
 
                 return false;
             }
@@ -122,7 +122,7 @@ namespace App.Sessions
             // must match.
             if (source.GetCapacity() != this.GetCapacity())
             {
-                Diagnostics2.e(Resources.StringTable.Text96() + this.GetCapacity().ToString() + Resources.StringTable.Text97() + source.GetCapacity().ToString() + Resources.StringTable.Text34());
+                Log.e(Resources.StringTable.Text96() + this.GetCapacity().ToString() + Resources.StringTable.Text97() + source.GetCapacity().ToString() + Resources.StringTable.Text34());
 
                 return false;
             }

@@ -38,32 +38,32 @@ namespace App.Sessions {
 
         public ScreenController RequireSessionState() {
             // Each Require method asserts that its member is set before returning it.
-            Diagnostics2.Assert(this.controller != null, Resources.StringTable.Text29());
+            Log.Assert(this.controller != null, Resources.StringTable.Text29());
             return this.controller;
         }
 
         public InputChannel RequireInbound() {
-            Diagnostics2.Assert(this.Inbound != null, Resources.StringTable.Text29());
+            Log.Assert(this.Inbound != null, Resources.StringTable.Text29());
             return this.Inbound;
         }
 
         public OutputChannel RequireOutbound() {
-            Diagnostics2.Assert(this.Outbound != null, Resources.StringTable.Text29());
+            Log.Assert(this.Outbound != null, Resources.StringTable.Text29());
             return this.Outbound;
         }
 
         public ErrorChannel RequireErrors() {
-            Diagnostics2.Assert(this.Errors != null, Resources.StringTable.Text29());
+            Log.Assert(this.Errors != null, Resources.StringTable.Text29());
             return this.Errors;
         }
 
         public ControlChannel RequireControl() {
-            Diagnostics2.Assert(this.Control != null, Resources.StringTable.Text29());
+            Log.Assert(this.Control != null, Resources.StringTable.Text29());
             return this.Control;
         }
 
         public PageChannel RequirePages() {
-            Diagnostics2.Assert(this.Pages != null, Resources.StringTable.Text29());
+            Log.Assert(this.Pages != null, Resources.StringTable.Text29());
             return this.Pages;
         }
 
@@ -72,7 +72,7 @@ namespace App.Sessions {
         public ChannelHost(Core.DeviceProfile profile, ScreenController screenController, ScreenContext screenContext, GuiManager gui, RequestHandler handler, StatusCallback status, string pageName, bool pageFlag ) {
             this.deviceProfile = profile;
             this.controller = screenController;
-            Diagnostics2.Assert(screenContext != null, Resources.StringTable.ContextNullText());
+            Log.Assert(screenContext != null, Resources.StringTable.ContextNullText());
             this.context = screenContext;
             this.requestHandler = handler;
             this.onStatus = status;
@@ -191,12 +191,12 @@ namespace App.Sessions {
             // A null user and a missing handler are logged and return false, the same result as a
             // handler refusing the request.
             if (user == null) {
-                Diagnostics2.Error(Resources.StringTable.NullUserText());
+                Log.Error(Resources.StringTable.NullUserText());
                 return false;
             }
 
             if (this.requestHandler == null) {
-                Diagnostics2.Error(Resources.StringTable.NoHandlerText());
+                Log.Error(Resources.StringTable.NoHandlerText());
                 return false;
             }
 

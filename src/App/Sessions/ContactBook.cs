@@ -63,7 +63,7 @@ namespace App.Sessions {
 			// An out-of-range index is logged and returns null instead of throwing, so callers
 			// must check for null.
 			if (index < 0 || index >= contacts.Count) {
-				global::Core.Diagnostics2.e(global::Resources.StringTable.jw() + index.ToString());
+				global::Core.Log.e(global::Resources.StringTable.jw() + index.ToString());
 
 				return null;
 			}
@@ -150,7 +150,7 @@ namespace App.Sessions {
 		//========
 		public bool RemoveContact(int index) {
 			if (index < 0 || index >= contacts.Count) {
-				global::Core.Diagnostics2.e(global::Resources.StringTable.hk() + index.ToString());
+				global::Core.Log.e(global::Resources.StringTable.hk() + index.ToString());
 
 				return false;
 			}
@@ -162,7 +162,7 @@ namespace App.Sessions {
 
 				Save();
 			} catch (Exception e) {
-				global::Core.Diagnostics2.A(e, null);
+				global::Core.Log.A(e, null);
 
 				return false;
 			}
@@ -223,7 +223,7 @@ namespace App.Sessions {
 		//========
 		private void AddEntry(ContactBook.Contact newEntry) {
 			if (newEntry == null) {
-				global::Core.Diagnostics2.B((global::Core.Diagnostics2.LogEntry)null);
+				global::Core.Log.B((global::Core.Log.LogEntry)null);
 
 				return;
 			}
@@ -276,13 +276,13 @@ namespace App.Sessions {
 				folderUrl = device.C(forceOverride);
 
 				if (folderUrl == null || global::App.Toolkit.StorageFile.DirectoryExists(folderUrl, false) == false) {
-					global::Core.Diagnostics2.d(global::Resources.StringTable.KC());
+					global::Core.Log.d(global::Resources.StringTable.KC());
 
 					// If the preferred folder is missing, the other device folder is used instead.
 					folderUrl = device.b(false);
 				}
 			} else {
-				global::Core.Diagnostics2.d(global::Resources.StringTable.Kc());
+				global::Core.Log.d(global::Resources.StringTable.Kc());
 
 				folderUrl = device.b(false);
 			}

@@ -332,7 +332,7 @@ namespace App.Sessions
             // An empty path clears the sheet and fails before any CardPile is created.
             if (StringUtil.A(this.GetFlagPath()))
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 this.sheet = null;
                 justLoaded = false;
                 return false;
@@ -376,7 +376,7 @@ namespace App.Sessions
 
             if (index < 0)
             {
-                Diagnostics2.e(StringTable.pr());
+                Log.e(StringTable.pr());
                 return -1;
             }
             else return index;
@@ -438,7 +438,7 @@ namespace App.Sessions
         {
             if (name == null || StringUtil.A(name))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return StringTable.ps();
             }
 
@@ -455,7 +455,7 @@ namespace App.Sessions
                 return this.GetCodeForName(StringTable.mk());
             }
 
-            Diagnostics2.C(StringTable.pt() + name + StringTable.pU());
+            Log.C(StringTable.pt() + name + StringTable.pU());
 
             return StringTable.ps();
         }
@@ -468,7 +468,7 @@ namespace App.Sessions
         {
             if (code == null || StringUtil.A(code))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return StringTable.pS();
             }
 
@@ -485,7 +485,7 @@ namespace App.Sessions
                 return this.GetNameForCode(StringTable.mL());
             }
 
-            Diagnostics2.C(StringTable.pV() + code + StringTable.pv());
+            Log.C(StringTable.pV() + code + StringTable.pv());
 
             return StringTable.pS();
         }
@@ -498,7 +498,7 @@ namespace App.Sessions
         {
             if (name == null || StringUtil.A(name))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return -1;
             }
 
@@ -515,7 +515,7 @@ namespace App.Sessions
                 return this.IndexOfName(StringTable.mk());
             }
 
-            Diagnostics2.C(StringTable.pt() + name + StringTable.pU());
+            Log.C(StringTable.pt() + name + StringTable.pU());
 
             return -1;
         }
@@ -530,7 +530,7 @@ namespace App.Sessions
         {
             if (code == null || StringUtil.A(code))
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return -1;
             }
 
@@ -551,7 +551,7 @@ namespace App.Sessions
                 return CountryFlagSet.UnknownIndex;
             }
 
-            Diagnostics2.C(StringTable.pV() + code + StringTable.pU());
+            Log.C(StringTable.pV() + code + StringTable.pU());
 
             return -1;
         }
@@ -786,7 +786,7 @@ namespace App.Sessions
             }
             catch (Exception ex)
             {
-                Diagnostics2.A(ex, (string)null);
+                Log.A(ex, (string)null);
 
                 baseSize = 20f;
                 margin = 2f;
@@ -866,7 +866,7 @@ namespace App.Sessions
 
                 // This is reached when neither candidate fits. The size from the fitting loop is
                 // kept and the event is logged.
-                Diagnostics2.e(StringTable.pW());
+                Log.e(StringTable.pW());
             }
         }
 
@@ -944,12 +944,12 @@ namespace App.Sessions
         {
             if (this.sheet == null)
             {
-                Diagnostics2.b((Diagnostics2.LogEntry)null);
+                Log.b((Log.LogEntry)null);
                 return null;
             }
             if (!this.sheet.g())
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return null;
             }
 

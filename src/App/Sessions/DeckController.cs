@@ -24,25 +24,25 @@ namespace App.Sessions
 
         public EditDeckScreen GetEditDeckCommand()
         {
-            Diagnostics2.Assert(this.EditDeckCommand != null, StringTable.Text29());
+            Log.Assert(this.EditDeckCommand != null, StringTable.Text29());
             return this.EditDeckCommand;
         }
 
         public ExportScreen GetExportCommand()
         {
-            Diagnostics2.Assert(this.ExportCommand != null, StringTable.Text29());
+            Log.Assert(this.ExportCommand != null, StringTable.Text29());
             return this.ExportCommand;
         }
 
         public App.Options.PrintCardsCommand GetPrintCardsCommand()
         {
-            Diagnostics2.Assert(this.PrintCardsCommand != null, StringTable.Text29());
+            Log.Assert(this.PrintCardsCommand != null, StringTable.Text29());
             return this.PrintCardsCommand;
         }
 
         public App.Options.PublishDeckCommand GetPublishDeckCommand()
         {
-            Diagnostics2.Assert(this.PublishDeckCommand != null, StringTable.Text29());
+            Log.Assert(this.PublishDeckCommand != null, StringTable.Text29());
             return this.PublishDeckCommand;
         }
 
@@ -67,7 +67,7 @@ namespace App.Sessions
           string deckName,
           EditDeckScreen.DeckEditedDelegate onEdited)
         {
-            Diagnostics2.Assert(context != null, StringTable.Text1086());
+            Log.Assert(context != null, StringTable.Text1086());
             this.context = context;
             this.menus = menus;
             this.EditDeckCommand = new EditDeckScreen(context, screens, menus, input, editable, getCards, getDeck, getDealer, firstOption, secondOption, deckName, onEdited);
@@ -84,7 +84,7 @@ namespace App.Sessions
         {
             if (this.menus == null || this.menus.GetMenu(false) == null)
             {
-                Diagnostics2.ReportNull(null);
+                Log.ReportNull(null);
             }
             else
             {

@@ -211,14 +211,14 @@ namespace App.Sessions {
                     cards.SetCardNames(ExtraUserDeckLocations);
                 }
                 else if (callCheckUserFiles) {
-                    Diagnostics2.e(StringTable.auX());
+                    Log.e(StringTable.auX());
                 }
             }
         } // end class
 
         public void ShowDeckMissingError() {
             if (!cards.LoadCardDefinition(Options.CurDeckNameDesktop)) {
-                Diagnostics2.e(StringTable.kb() + Options.CurDeckNameDesktop);
+                Log.e(StringTable.kb() + Options.CurDeckNameDesktop);
             }
         }
 
@@ -333,7 +333,7 @@ namespace App.Sessions {
             }
 
             if (!deck.a()) {
-                Diagnostics2.e(StringTable.kD());
+                Log.e(StringTable.kD());
                 return false;
             }
 
@@ -403,16 +403,16 @@ namespace App.Sessions {
 
         public DeckManager(Core.DeviceProfile device, ScreenController screens, CardsCore.Cards cards, Dealer dealer, ValidityCheck captureCompleteDelegate) {
             this.device = device;
-            Diagnostics2.B(this.device != null, StringTable.Text29());
+            Log.B(this.device != null, StringTable.Text29());
 
             this.screens = screens;
-            Diagnostics2.B(this.screens != null, StringTable.Text29());
+            Log.B(this.screens != null, StringTable.Text29());
 
             this.cards = cards;
-            Diagnostics2.B(this.cards != null, StringTable.Text29());
+            Log.B(this.cards != null, StringTable.Text29());
 
             this.dealer = dealer;
-            Diagnostics2.B(this.dealer != null, StringTable.Text29());
+            Log.B(this.dealer != null, StringTable.Text29());
 
             captureComplete = captureCompleteDelegate; // Not checked for null; this may be intentional.
 
@@ -430,7 +430,7 @@ namespace App.Sessions {
 
         public short? FindDeckSlot(string file) { // returns NULL if not found; returns index, if found
             if (StringUtil.A(file)) {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return null;
             }
 
@@ -440,7 +440,7 @@ namespace App.Sessions {
                 }
             }
 
-            Diagnostics2.e(StringTable.kR() + file + StringTable.kr());
+            Log.e(StringTable.kR() + file + StringTable.kr());
             return null;
         }
 
@@ -454,7 +454,7 @@ namespace App.Sessions {
                 Options.CurDeckNameDesktop = StringTable.kd();
                 curDeckIndex = FindDeckSlot(Options.CurDeckNameDesktop);
                 if (curDeckIndex == null) {
-                    Diagnostics2.e(StringTable.kS());
+                    Log.e(StringTable.kS());
                     return 0;
                 }
             }
@@ -468,7 +468,7 @@ namespace App.Sessions {
         /// </summary>
         public void SetDeckSlot(int index) { // "index" here is a 0-based index into the card list.
             if (index < 0 || index >= cards.GetCardCount()) {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return;
             }
 
@@ -551,7 +551,7 @@ namespace App.Sessions {
 
         public void ApplyCardBack(bool updateXFile) {
             if (App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                Diagnostics2.e(StringTable.Text197());
+                Log.e(StringTable.Text197());
                 return;
             }
 
@@ -562,7 +562,7 @@ namespace App.Sessions {
             // MaxCardBacks (32): check - 22 indexes UserCardBacksDesktop, which has only 10
             // entries.
             if (check < 0 || ((check >= GetBackCount()) && check < BuiltInBackCount)) {
-                Diagnostics2.e(StringTable.ku() + check.ToString() + StringTable.Text34());
+                Log.e(StringTable.ku() + check.ToString() + StringTable.Text34());
                 Options.CurBackDesktop = 0;
                 check = Options.CurBackDesktop;
             }
@@ -611,7 +611,7 @@ namespace App.Sessions {
 
         public short GetValidDeckSlot() {
             if (!App.Toolkit.DeviceProfile.IsDefaultMode()) {
-                Diagnostics2.e(StringTable.kV());
+                Log.e(StringTable.kV());
             }
 
             return GetCurrentDeckSlot();
@@ -644,7 +644,7 @@ namespace App.Sessions {
         /// </summary>
         public bool SetBlurMode(sbyte mode) {
             if (mode < 0 || mode > 2) {
-                Diagnostics2.e(StringTable.Text29());
+                Log.e(StringTable.Text29());
                 return false;
             }
             blurMode = mode;
@@ -770,13 +770,13 @@ namespace App.Sessions {
 
         public Dealer(Core.DeviceProfile device, ScreenController screens, CardsCore.Cards CoreCards, bool loadBacks_) {
             this.device = device;
-            Diagnostics2.B(this.device != null, StringTable.Text126());
+            Log.B(this.device != null, StringTable.Text126());
 
             this.screens = screens;
-            Diagnostics2.B(this.screens != null, StringTable.kv());
+            Log.B(this.screens != null, StringTable.kv());
 
             cards = CoreCards;
-            Diagnostics2.B(cards != null, StringTable.Text164());
+            Log.B(cards != null, StringTable.Text164());
 
             spaceRefresh = null;
 
@@ -800,7 +800,7 @@ namespace App.Sessions {
 
         DeckManager GetDeckManager() {
             if (deckManager == null) {
-                Diagnostics2.e(StringTable.kW());
+                Log.e(StringTable.kW());
                 return null;
             }
 
@@ -809,12 +809,12 @@ namespace App.Sessions {
 
         DeckManager.DecksOptions GetOptions() {
             if (deckManager == null) {
-                Diagnostics2.e(StringTable.kw());
+                Log.e(StringTable.kw());
                 return null;
             }
 
             if (deckManager.Options == null) {
-                Diagnostics2.e(StringTable.kX());
+                Log.e(StringTable.kX());
                 return null;
             }
 
@@ -855,7 +855,7 @@ namespace App.Sessions {
         }
 
         void PurgeCachedTextures(string codePath) {
-            Diagnostics2.B(StringTable.ky());
+            Log.B(StringTable.ky());
 
             // Purges the numbered cache directories 2 and 4 ((i * 2) + 2). In each one, filtered
             // files in every subdirectory are deleted, then the subdirectories, then the directory
@@ -867,7 +867,7 @@ namespace App.Sessions {
                     List<string> layerMethodTabOKResDirs = LineReader.ListExisting(path, out codeBackFilename);
                     if (layerMethodTabOKResDirs != null) {
                         foreach (string letrsFile in layerMethodTabOKResDirs) {
-                            Diagnostics2.B(StringTable.kz() + letrsFile);
+                            Log.B(StringTable.kz() + letrsFile);
 
                             string letrsFileDirAndLetrsFile = path + StringTable.Text196() + letrsFile;
 
@@ -885,12 +885,12 @@ namespace App.Sessions {
                     StorageFile.DeleteDirectory(path); // Clobber directory.
 
                     if (StringUtil.a(codeBackFilename)) {
-                        Diagnostics2.e(codeBackFilename);
+                        Log.e(codeBackFilename);
                     }
                 }
             }
 
-            Diagnostics2.B(StringTable.LA());
+            Log.B(StringTable.LA());
         }
 
         public void ApplyLayout(float cardSectionWidth, float cardSectionHeight, Core.DeviceProfile.Layout layout = Core.DeviceProfile.Layout.Unset) {
@@ -928,12 +928,12 @@ namespace App.Sessions {
 
         public sbyte PrepareDeck(bool isScreenShot, sbyte desktopDefaultTexQuality, bool updateWithNeither = true) { // Returns -1 on error; 0 if nothing more to do; otherwise the load result.
             if (App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                Diagnostics2.e(StringTable.Text197());
+                Log.e(StringTable.Text197());
                 return -1;
             }
 
             if (device == null) {
-                Diagnostics2.e(StringTable.La());
+                Log.e(StringTable.La());
                 return -1;
             }
 
@@ -948,7 +948,7 @@ namespace App.Sessions {
             deckManager.ApplyCardBack(false);
 
             if ((screens == null) || (screens.Stage == null)) {
-                Diagnostics2.e(StringTable.LB());
+                Log.e(StringTable.LB());
                 return -1;
             }
 
@@ -981,14 +981,14 @@ namespace App.Sessions {
                 // current name is empty, missing from the list, or flagged by its card entry. The
                 // fallback name is stored in the options, not just used for this call.
                 if (StringUtil.A(curDeckNameDesktop) || (cards.GetCard(curDeckNameDesktop) == null) || cards.GetCard(curDeckNameDesktop).a()) {
-                    Diagnostics2.e(StringTable.Lb());
+                    Log.e(StringTable.Lb());
                     GetOptions().CurDeckNameDesktop = StringTable.kd();
                     rt = cards.TryActivateCard(GetOptions().CurDeckNameDesktop, desktopDefaultTexQuality, isScreenShot);
                 }
             }
 
             if (rt < 0) {
-                Diagnostics2.e(StringTable.LC());
+                Log.e(StringTable.LC());
                 return -1;
             }
 
@@ -998,7 +998,7 @@ namespace App.Sessions {
                 }
 
                 if (!CheckAllCards(-1)) {
-                    Diagnostics2.e(StringTable.Lc());
+                    Log.e(StringTable.Lc());
                     return -1;
                 }
 
@@ -1017,7 +1017,7 @@ namespace App.Sessions {
 
         public bool SetTextureQuality(sbyte texQualityIndex) {
             if ((screens == null) || (screens.Stage == null)) {
-                Diagnostics2.e(StringTable.LD());
+                Log.e(StringTable.LD());
                 return false;
             }
 
@@ -1026,7 +1026,7 @@ namespace App.Sessions {
 
         public bool Rebuild(DeckManager mainClass) {
             if ((device) == null) {
-                Diagnostics2.e(StringTable.Ld());
+                Log.e(StringTable.Ld());
                 return false;
             }
 
@@ -1053,7 +1053,7 @@ namespace App.Sessions {
                 PrepareDeck(true, 0);
 
                 if (!CheckAllCards(-1)) {
-                    Diagnostics2.e(StringTable.Lc());
+                    Log.e(StringTable.Lc());
                     return false;
                 }
 
@@ -1061,7 +1061,7 @@ namespace App.Sessions {
             }
 
             if (!AreCardsLoaded()) {
-                Diagnostics2.e(StringTable.LE());
+                Log.e(StringTable.LE());
             }
 
             IsCardLayoutReady();
@@ -1080,7 +1080,7 @@ namespace App.Sessions {
             }
 
             if (!cards.SetScale(scaledWidth, scaledHeight, 0.01f)) {
-                Diagnostics2.e(StringTable.Le());
+                Log.e(StringTable.Le());
             }
             return true;
         }
@@ -1093,7 +1093,7 @@ namespace App.Sessions {
         /// </summary>
         public bool CheckAllCards(int index) { // -1 checks all cards.
             if (App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                Diagnostics2.e(StringTable.Text197());
+                Log.e(StringTable.Text197());
                 return false;
             }
 
@@ -1134,7 +1134,7 @@ namespace App.Sessions {
                 break;
             default:
                 ret = StringTable.Text29();
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 break;
             }
 
@@ -1158,13 +1158,13 @@ namespace App.Sessions {
         /// </summary>
         public static string GetCardBackPath(ref short backCode) {
             if (!App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return null;
             }
 
             if (App.Toolkit.DeviceProfile.IsTabletExplicit()) {
                 if ((backCode < 0) || (backCode >= Dealer.WideBackCount)) {
-                    Diagnostics2.e(StringTable.Lg() + backCode.ToString());
+                    Log.e(StringTable.Lg() + backCode.ToString());
                     backCode = 0;
                 }
 
@@ -1181,7 +1181,7 @@ namespace App.Sessions {
 
 
             if ((backCode < 0) || (backCode >= Dealer.StandardBackCount)) {
-                Diagnostics2.e(StringTable.LH() + backCode.ToString());
+                Log.e(StringTable.LH() + backCode.ToString());
                 backCode = 0;
             }
 
@@ -1223,7 +1223,7 @@ namespace App.Sessions {
             switch (txtName_) {
             case CardsCore.Cards.TextureFilenameType.CardBack:
                 if (App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                    Diagnostics2.e(StringTable.Lh());
+                    Log.e(StringTable.Lh());
                 }
                 string charmName = cards.GetBasePath();
                 if (StringUtil.a(charmName)) {
@@ -1303,7 +1303,7 @@ namespace App.Sessions {
         /// </summary>
         public bool SetCardShape(sbyte cardPackZIndex, CardsCore.Cards.Suit suit, CardsCore.Cards.Rank rank) {
             if (App.Toolkit.DeviceProfile.IsPhoneFamily()) {
-                Diagnostics2.e(StringTable.Text197());
+                Log.e(StringTable.Text197());
                 return false;
             }
 

@@ -247,14 +247,14 @@ namespace App.Sessions
         {
             if(fileList==null)
             {
-                Diagnostics2.e(StringTable.fY());
+                Log.e(StringTable.fY());
                 return false;
             }
 
             Panel owner=fileList.p();
             if(owner==null || owner.YF==null || owner.YF.Host==null || owner.YF.Host.Xr==null || (object)owner.YF.Host.Xr!=(object)fileList.Host)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return false;
             }
 
@@ -409,7 +409,7 @@ namespace App.Sessions
             {
                 if(list[i]!=null && list[i].StartsWith(StringTable.Text34()))
                 {
-                    Diagnostics2.e(StringTable.fy());
+                    Log.e(StringTable.fy());
                     extensions[i]=list[i].Substring(1);
                 }
                 else
@@ -442,13 +442,13 @@ namespace App.Sessions
             {
                 if(path.Length>MaxPathLength)
                 {
-                    Diagnostics2.e(StringTable.fZ());
+                    Log.e(StringTable.fZ());
                     SetPath(null);
                     return;
                 }
                 if(!StorageFile.DirectoryExists(path, false))
                 {
-                    Diagnostics2.e(StringTable.fz()+path);
+                    Log.e(StringTable.fz()+path);
                     SetPath(null);
                     return;
                 }
@@ -494,7 +494,7 @@ namespace App.Sessions
 
             if(StringUtil.A(currentPath))
             {
-                Diagnostics2.e(StringTable.GA());
+                Log.e(StringTable.GA());
                 currentPath=StringTable.Text34();
             }
 
@@ -528,7 +528,7 @@ namespace App.Sessions
                             }
                         }
                         testPath+=currentPath;
-                        Diagnostics2.c(StringTable.Ga()+testPath+StringTable.GB());
+                        Log.c(StringTable.Ga()+testPath+StringTable.GB());
 
                         if(StorageFile.DirectoryExists(testPath, false))
                         {
@@ -539,7 +539,7 @@ namespace App.Sessions
 
                     if(!success)
                     {
-                        Diagnostics2.e(StringTable.Gb()+currentPath+StringTable.GC()+root+StringTable.Gc());
+                        Log.e(StringTable.Gb()+currentPath+StringTable.GC()+root+StringTable.Gc());
                         if(StringUtil.a(path))
                         {
                             SetPath(null);
@@ -562,7 +562,7 @@ namespace App.Sessions
         {
             if(!App.Toolkit.DeviceProfile.IsSupported())
             {
-                Diagnostics2.d((Diagnostics2.LogEntry)null);
+                Log.d((Log.LogEntry)null);
                 return false;
             }
             currentPath=SystemPaths.GetDesktopPath(true);
@@ -582,7 +582,7 @@ namespace App.Sessions
         {
             if(!App.Toolkit.DeviceProfile.HasAudio())
             {
-                Diagnostics2.d((Diagnostics2.LogEntry)null);
+                Log.d((Log.LogEntry)null);
                 return false;
             }
             currentPath=SystemPaths.GetDocumentsPath(true);
@@ -618,7 +618,7 @@ namespace App.Sessions
             {
                 if(path.Length>MaxPathLength)
                 {
-                    Diagnostics2.e(StringTable.fZ());
+                    Log.e(StringTable.fZ());
                     root=StringTable.Text196();
                     return false;
                 }
@@ -638,7 +638,7 @@ namespace App.Sessions
 
             if(!StorageFile.DirectoryExists(root, false))
             {
-                Diagnostics2.e(StringTable.GD()+path+StringTable.Gd());
+                Log.e(StringTable.GD()+path+StringTable.Gd());
                 root=StringTable.Text196();
                 return false;
             }
@@ -659,7 +659,7 @@ namespace App.Sessions
         {
             if(okButton==null)
             {
-                Diagnostics2.e(StringTable.GE());
+                Log.e(StringTable.GE());
                 return;
             }
             pathHandler=handler;
@@ -727,19 +727,19 @@ namespace App.Sessions
         {
             if(IsOpen())
             {
-                Diagnostics2.e(StringTable.Ge());
+                Log.e(StringTable.Ge());
                 Reset();
             }
 
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return false;
             }
 
             if(workspace==null || panel==null || fileList==null)
             {
-                Diagnostics2.e(StringTable.Gf());
+                Log.e(StringTable.Gf());
                 return false;
             }
 
@@ -920,7 +920,7 @@ namespace App.Sessions
             }
             catch(Exception ex)
             {
-                Diagnostics2.A(ex, (string)null);
+                Log.A(ex, (string)null);
             }
 
             if(drives!=null)
@@ -1087,7 +1087,7 @@ namespace App.Sessions
             {
                 if(StringUtil.a(currentPath))
                 {
-                    Diagnostics2.e(StringTable.GJ()+currentPath);
+                    Log.e(StringTable.GJ()+currentPath);
                 }
 
                 if(App.Toolkit.DeviceProfile.HasAudio())
@@ -1206,9 +1206,9 @@ namespace App.Sessions
                     }
                     else
                     {
-                        Diagnostics2.e(StringTable.Gj());
-                        Diagnostics2.D(StringTable.GK()+root+StringTable.Gd());
-                        Diagnostics2.D(StringTable.Gk()+currentPath+StringTable.Gd());
+                        Log.e(StringTable.Gj());
+                        Log.D(StringTable.GK()+root+StringTable.Gd());
+                        Log.D(StringTable.Gk()+currentPath+StringTable.Gd());
                         pathText.B(currentPath);
                     }
                 }
@@ -1231,7 +1231,7 @@ namespace App.Sessions
             // refreshed.
             if(!scanner.A(currentPath, (DirectoryScanner.EntryFilter)null, true))
             {
-                Diagnostics2.e(StringTable.GL());
+                Log.e(StringTable.GL());
                 return;
             }
 
@@ -1491,7 +1491,7 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.Gm());
+                Log.e(StringTable.Gm());
                 return new TextSetting(StringTable.GN());
             }
             return GetDriveLabel(index);
@@ -1533,7 +1533,7 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.Gm());
+                Log.e(StringTable.Gm());
                 return new TextSetting(StringTable.GN());
             }
             return GetEntryLabel(index);
@@ -1584,14 +1584,14 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.GR());
+                Log.e(StringTable.GR());
                 return false;
             }
 
             FileBrowser browser=(FileBrowser)source.a(true);
             if(browser==null)
             {
-                Diagnostics2.e(StringTable.Gr());
+                Log.e(StringTable.Gr());
                 return false;
             }
 
@@ -1623,7 +1623,7 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.Gm());
+                Log.e(StringTable.Gm());
                 return;
             }
             SelectDrive(pressId);
@@ -1678,7 +1678,7 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.Gm());
+                Log.e(StringTable.Gm());
                 return;
             }
             ClickEntry(pressId, button);
@@ -1711,7 +1711,7 @@ namespace App.Sessions
         {
             if(source==null)
             {
-                Diagnostics2.e(StringTable.Gm());
+                Log.e(StringTable.Gm());
                 return false;
             }
             return HandleFileListKey(command);
@@ -1958,7 +1958,7 @@ namespace App.Sessions
         {
             if(request==null || request.Owner==null)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
             Finish(ActionKind.Activate);
@@ -1968,7 +1968,7 @@ namespace App.Sessions
         {
             if(request==null || request.Owner==null)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
             Finish(ActionKind.Cancel);
@@ -2061,7 +2061,7 @@ namespace App.Sessions
         {
             if(entries==null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return 0;
             }
             return entryCount;
@@ -2072,12 +2072,12 @@ namespace App.Sessions
             kind=0;
             if(entries==null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return null;
             }
             if(index<0 || index>=entryCount)
             {
-                Diagnostics2.e(StringTable.GS()+index.ToString()+StringTable.Gs());
+                Log.e(StringTable.GS()+index.ToString()+StringTable.Gs());
                 return null;
             }
 
@@ -2091,12 +2091,12 @@ namespace App.Sessions
             kind=0;
             if(entries==null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return null;
             }
             if(index<0 || index>=entryCount)
             {
-                Diagnostics2.e(StringTable.GS()+index.ToString()+StringTable.Gs());
+                Log.e(StringTable.GS()+index.ToString()+StringTable.Gs());
                 return null;
             }
 
@@ -2111,7 +2111,7 @@ namespace App.Sessions
         {
             if(entries==null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return 0;
             }
 
@@ -2134,7 +2134,7 @@ namespace App.Sessions
         {
             if(entries==null)
             {
-                Diagnostics2.h(null);
+                Log.h(null);
                 return null;
             }
             int directory=0;
@@ -2149,7 +2149,7 @@ namespace App.Sessions
                     ++directory;
                 }
             }
-            Diagnostics2.e(StringTable.GT()+index.ToString()+StringTable.Gs());
+            Log.e(StringTable.GT()+index.ToString()+StringTable.Gs());
             return null;
         }
 
@@ -2157,7 +2157,7 @@ namespace App.Sessions
         {
             if(request==null || request.Owner==null)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
             ToggleEditMode();
@@ -2319,7 +2319,7 @@ namespace App.Sessions
         {
             if(request==null || request.Owner==null)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
 
@@ -2439,7 +2439,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 
@@ -2629,7 +2629,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 
@@ -2692,7 +2692,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 
@@ -2753,7 +2753,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 
@@ -2776,7 +2776,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 
@@ -2823,7 +2823,7 @@ namespace App.Sessions
         {
             if(gui==null)
             {
-                Diagnostics2.e(StringTable.GF());
+                Log.e(StringTable.GF());
                 return;
             }
 

@@ -109,7 +109,7 @@ namespace App.Sessions
             ResolutionSettings loaded = store.LoadSerialized<ResolutionSettings>(path, out ok);
             if (!ok || loaded.FileVersion != FileVersion)
             {
-                Diagnostics2.e(StringTable.SettingsVersionMismatchText() + path);
+                Log.e(StringTable.SettingsVersionMismatchText() + path);
                 return false;
             }
             Startup = loaded;
@@ -123,7 +123,7 @@ namespace App.Sessions
             {
                 if (!quiet)
                 {
-                    Diagnostics2.e(StringTable.SettingsMissing() + path);
+                    Log.e(StringTable.SettingsMissing() + path);
                 }
                 return false;
             }

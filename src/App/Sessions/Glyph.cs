@@ -101,7 +101,7 @@ namespace App.Sessions
             // A layout that does not belong to the box is refused and the old pair kept.
             if (layout == null || box == null || layout.settings != box)
             {
-                Diagnostics2.Unexpected();
+                Log.Unexpected();
                 return;
             }
             this.layout = layout;
@@ -154,7 +154,7 @@ namespace App.Sessions
         {
             if (layout.settings != box)
             {
-                Diagnostics2.Unexpected();
+                Log.Unexpected();
                 return;
             }
             // Built as scale, then rotation, then translation by Advance plus shake, so effects
@@ -347,7 +347,7 @@ namespace App.Sessions
             {
                 if (box.hasShadow)
                 {
-                    Diagnostics2.Unsupported();
+                    Log.Unsupported();
                 }
                 if (alpha != -99f)
                 {

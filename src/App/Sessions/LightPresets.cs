@@ -32,7 +32,7 @@ public static class LightPresets {
       break;
     }
     default: {
-      Diagnostics2.e(StringTable.pX() + colourSet.ToString());
+      Log.e(StringTable.pX() + colourSet.ToString());
       break;
     }
     }
@@ -80,7 +80,7 @@ public static class LightPresets {
     public void EnsureValidColour() {
       ColourRGB black = Colour.Black;
       if (MainColour.a(ref black) || PointIntensity < 0.1f) {
-        Diagnostics2.e(StringTable.avE());
+        Log.e(StringTable.avE());
         this.ResetDefaults();
         return;
       }

@@ -142,22 +142,22 @@ namespace App.Sessions
 		{
 			if (StringUtil.A(picture))
 			{
-				Diagnostics2.e(StringTable.fl());
+				Log.e(StringTable.fl());
 				return false;
 			}
-			if (!Diagnostics2.a(StorageFile.FileExists(picture, false), StringTable.fM() + picture))
+			if (!Log.a(StorageFile.FileExists(picture, false), StringTable.fM() + picture))
 			{
 				return false;
 			}
-			if (StringUtil.a(picture2) && !Diagnostics2.a(StorageFile.FileExists(picture2, false), StringTable.fm() + picture2))
+			if (StringUtil.a(picture2) && !Log.a(StorageFile.FileExists(picture2, false), StringTable.fm() + picture2))
 			{
 				return false;
 			}
-			if (StringUtil.a(picture3) && !Diagnostics2.a(StorageFile.FileExists(picture3, false), StringTable.fN() + picture3))
+			if (StringUtil.a(picture3) && !Log.a(StorageFile.FileExists(picture3, false), StringTable.fN() + picture3))
 			{
 				return false;
 			}
-			if (StringUtil.a(picture4) && !Diagnostics2.a(StorageFile.FileExists(picture4, false), StringTable.fn() + picture4))
+			if (StringUtil.a(picture4) && !Log.a(StorageFile.FileExists(picture4, false), StringTable.fn() + picture4))
 			{
 				return false;
 			}
@@ -191,7 +191,7 @@ namespace App.Sessions
 			logoFile = logoPath;
 			if (StringUtil.a(backgroundPath))
 			{
-				if (!Diagnostics2.a(StorageFile.FileExists(backgroundPath, false), StringTable.fO() + backgroundPath))
+				if (!Log.a(StorageFile.FileExists(backgroundPath, false), StringTable.fO() + backgroundPath))
 				{
 					return false;
 				}
@@ -204,7 +204,7 @@ namespace App.Sessions
 			}
 			if (StringUtil.a(particlePath))
 			{
-				if (!Diagnostics2.a(StorageFile.FileExists(particlePath, false), StringTable.fo() + particlePath))
+				if (!Log.a(StorageFile.FileExists(particlePath, false), StringTable.fo() + particlePath))
 				{
 					return false;
 				}
@@ -255,7 +255,7 @@ namespace App.Sessions
 			hasBackground = false;
 			if (StringUtil.a(particlePath))
 			{
-				if (!Diagnostics2.a(StorageFile.FileExists(particlePath, false), StringTable.fo() + particlePath))
+				if (!Log.a(StorageFile.FileExists(particlePath, false), StringTable.fo() + particlePath))
 				{
 					return false;
 				}
@@ -316,11 +316,11 @@ namespace App.Sessions
 		/// </summary>
 		public bool Start()
 		{
-			if (!Diagnostics2.a(mode > 0, StringTable.fP()))
+			if (!Log.a(mode > 0, StringTable.fP()))
 			{
 				return false;
 			}
-			if (!Diagnostics2.a(!active, StringTable.fp()))
+			if (!Log.a(!active, StringTable.fp()))
 			{
 				return false;
 			}
@@ -334,13 +334,13 @@ namespace App.Sessions
 			active = true;
 			if (!this.LoadAssets())
 			{
-				Diagnostics2.e(StringTable.fQ());
+				Log.e(StringTable.fQ());
 				active = false;
 				return false;
 			}
 			if (hasBackground)
 			{
-				Diagnostics2.F((Diagnostics2.LogEntry)null);
+				Log.F((Log.LogEntry)null);
 			}
 			device.u();
 			if (hasParticles)
@@ -504,7 +504,7 @@ namespace App.Sessions
 			translation = Matrix.CreateTranslation(offsetX, offsetY, 0f);
 			if (hasBackground)
 			{
-				Diagnostics2.D((Diagnostics2.LogEntry)null);
+				Log.D((Log.LogEntry)null);
 			}
 		}
 
@@ -543,7 +543,7 @@ namespace App.Sessions
 			}
 			if (hasParticles && particlesActive)
 			{
-				Diagnostics2.D((Diagnostics2.LogEntry)null);
+				Log.D((Log.LogEntry)null);
 			}
 			if (phase == 1)
 			{

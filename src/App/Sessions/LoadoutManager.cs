@@ -398,7 +398,7 @@ namespace App.Sessions
                 }
             }
 
-            Diagnostics2.e(StringTable.jA());
+            Log.e(StringTable.jA());
 
             return null;
         }
@@ -423,13 +423,13 @@ namespace App.Sessions
         {
             if (baseUrl == null || StringUtil.A(baseUrl) || baseUrl.Length < 5 || baseUrl.Length > 400 || baseUrl[baseUrl.Length - 1] != '/')
             {
-                Diagnostics2.e(StringTable.ja());
+                Log.e(StringTable.ja());
                 return;
             }
 
             if (appKey == null || StringUtil.A(appKey) || appKey.Length < 5 || appKey.Length > 63)
             {
-                Diagnostics2.e(StringTable.jB());
+                Log.e(StringTable.jB());
                 return;
             }
 
@@ -459,7 +459,7 @@ namespace App.Sessions
 
             if (kindInfo == null)
             {
-                Diagnostics2.e(StringTable.jb() + GetCurrentItem().GetKind().ToString());
+                Log.e(StringTable.jb() + GetCurrentItem().GetKind().ToString());
             }
 
             return kindInfo;
@@ -490,7 +490,7 @@ namespace App.Sessions
 
             if (definition == null)
             {
-                Diagnostics2.e(StringTable.jC() + GetCurrentItem().GetKind().ToString());
+                Log.e(StringTable.jC() + GetCurrentItem().GetKind().ToString());
             }
 
             return definition;
@@ -504,7 +504,7 @@ namespace App.Sessions
         {
             if (m_index < 0 || m_index >= SlotCount)
             {
-                Diagnostics2.e(StringTable.jc() + m_index.ToString() + StringTable.Text34());
+                Log.e(StringTable.jc() + m_index.ToString() + StringTable.Text34());
                 m_index = 0;
             }
             return m_items[m_index];
@@ -514,7 +514,7 @@ namespace App.Sessions
         {
             if (m_index < 0 || m_index >= SlotCount)
             {
-                Diagnostics2.e(StringTable.jc() + m_index.ToString() + StringTable.Text34());
+                Log.e(StringTable.jc() + m_index.ToString() + StringTable.Text34());
                 m_index = 0;
             }
             return m_items[m_index].GetKind();
@@ -536,7 +536,7 @@ namespace App.Sessions
         {
             if (m_index < 0 || m_index >= SlotCount)
             {
-                Diagnostics2.e(StringTable.jD() + m_index.ToString());
+                Log.e(StringTable.jD() + m_index.ToString());
                 m_index = 0;
             }
 
@@ -739,7 +739,7 @@ namespace App.Sessions
             }
             if ((object)m_device == null)
             {
-                Diagnostics2.e(StringTable.Text126());
+                Log.e(StringTable.Text126());
                 return false;
             }
 
@@ -747,7 +747,7 @@ namespace App.Sessions
             string path = BuildAssetPath(0);
             if (StringUtil.A(path))
             {
-                Diagnostics2.e(StringTable.jd() + m_index.ToString() + StringTable.EO() + 0.ToString());
+                Log.e(StringTable.jd() + m_index.ToString() + StringTable.EO() + 0.ToString());
                 return false;
             }
 
@@ -840,7 +840,7 @@ namespace App.Sessions
             {
                 if (logErrors)
                 {
-                    Diagnostics2.e(StringTable.jE());
+                    Log.e(StringTable.jE());
                 }
                 return null;
             }
@@ -856,19 +856,19 @@ namespace App.Sessions
         {
             if (gui == null)
             {
-                Diagnostics2.e(StringTable.gP());
+                Log.e(StringTable.gP());
                 return;
             }
 
             if (!gui.O())
             {
-                Diagnostics2.e(StringTable.je());
+                Log.e(StringTable.je());
                 return;
             }
 
             if (gui.ah())
             {
-                Diagnostics2.e(StringTable.jF());
+                Log.e(StringTable.jF());
                 return;
             }
 
@@ -901,13 +901,13 @@ namespace App.Sessions
             string path = GetItemTitle();
             if (StringUtil.A(path))
             {
-                Diagnostics2.e(StringTable.jg());
+                Log.e(StringTable.jg());
                 return;
             }
 
             if ((object)m_device == null)
             {
-                Diagnostics2.e(StringTable.Text126());
+                Log.e(StringTable.Text126());
                 return;
             }
 
@@ -922,7 +922,7 @@ namespace App.Sessions
         {
             if ((object)m_device == null)
             {
-                Diagnostics2.e(StringTable.Text126());
+                Log.e(StringTable.Text126());
                 return;
             }
 
@@ -939,7 +939,7 @@ namespace App.Sessions
         {
             if ((object)m_device == null)
             {
-                Diagnostics2.e(StringTable.Text126());
+                Log.e(StringTable.Text126());
                 return;
             }
 
@@ -977,7 +977,7 @@ namespace App.Sessions
             }
             else
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return null;
             }
 
@@ -985,7 +985,7 @@ namespace App.Sessions
             {
                 if (variant == 0)
                 {
-                    Diagnostics2.e(StringTable.jH() + variant.ToString() + StringTable.Text34());
+                    Log.e(StringTable.jH() + variant.ToString() + StringTable.Text34());
                 }
                 return null;
             }
@@ -1052,7 +1052,7 @@ namespace App.Sessions
             }
             else
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
                 return;
             }
 
@@ -1076,7 +1076,7 @@ namespace App.Sessions
                 return;
             }
 
-            Diagnostics2.e(StringTable.jk());
+            Log.e(StringTable.jk());
             string kindName = GetCurrentItem().GetKind().ToString();
             string url = StringTable.jL() + m_appKey + StringTable.jl() + kindName + StringTable.jM() + m_userName;
             ScheduleAction(url);
@@ -1133,7 +1133,7 @@ namespace App.Sessions
                     edition = UpdateChecker.UpdateEdition.Custom;
                     return true;
                 default:
-                    Diagnostics2.B((Diagnostics2.LogEntry)null);
+                    Log.B((Log.LogEntry)null);
                     edition = UpdateChecker.UpdateEdition.Unset;
                     return false;
             }
@@ -1162,7 +1162,7 @@ namespace App.Sessions
                 default:
                     if (logErrors)
                     {
-                        Diagnostics2.e(StringTable.jp() + kind.ToString() + StringTable.Text34());
+                        Log.e(StringTable.jp() + kind.ToString() + StringTable.Text34());
                     }
                     return null;
             }

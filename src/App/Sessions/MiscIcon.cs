@@ -21,7 +21,7 @@ namespace App.Sessions {
 		public bool LoadSprite() {
 			// Reloading logs and releases the previous texture first, so only one texture is held.
 			if (texture != null) {
-				global::Core.Diagnostics2.A((global::Core.Diagnostics2.LogEntry)null);
+				global::Core.Log.A((global::Core.Log.LogEntry)null);
 
 				texture.e();
 
@@ -63,7 +63,7 @@ namespace App.Sessions {
 		//========
 		public void Draw(Dimension area, float? force90DegreeRotation = null) {
 			if (texture == null) {
-				global::Core.Diagnostics2.b((global::Core.Diagnostics2.LogEntry)null);
+				global::Core.Log.b((global::Core.Log.LogEntry)null);
 
 				return;
 			}

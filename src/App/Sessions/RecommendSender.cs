@@ -31,7 +31,7 @@ namespace App.Sessions
         public static Boolean SetSender(String p0, String p1, Boolean p2)
         {
             // Sending fails until a sender email that passes this check has been set.
-            if(global::App.Toolkit.StringUtil.A(p0)){global::Core.Diagnostics2.e(Resources.StringTable.Lu()); return false;}
+            if(global::App.Toolkit.StringUtil.A(p0)){global::Core.Log.e(Resources.StringTable.Lu()); return false;}
             RecommendSender.senderEmail = p0;
             RecommendSender.senderName = p1;
             RecommendSender.useHtml = p2;
@@ -50,11 +50,11 @@ namespace App.Sessions
         /// <returns>True on success, else False</returns>
         public static Boolean SendRecommendation(String p0, String p1, String p2, String p3, String p4, String p5)
         {
-            if(global::App.Toolkit.StringUtil.A(RecommendSender.senderEmail)) {global::Core.Diagnostics2.h(); return false;}
+            if(global::App.Toolkit.StringUtil.A(RecommendSender.senderEmail)) {global::Core.Log.h(); return false;}
             // An invalid recipient address fails the send. An invalid optional p1 is only logged
             // and dropped to null.
-            if(!global::Core.CursorTools.A(p2, -1)) {global::Core.Diagnostics2.e(Resources.StringTable.LV()); return false;}
-            if(global::App.Toolkit.StringUtil.a(p1) && !global::Core.CursorTools.A(p1, -1)){global::Core.Diagnostics2.d(Resources.StringTable.Lv()); p1 = null;}
+            if(!global::Core.CursorTools.A(p2, -1)) {global::Core.Log.e(Resources.StringTable.LV()); return false;}
+            if(global::App.Toolkit.StringUtil.a(p1) && !global::Core.CursorTools.A(p1, -1)){global::Core.Log.d(Resources.StringTable.Lv()); p1 = null;}
             var message = Resources.StringTable.Text29();
             if(p0 != null) message = p0;
             var displayName = Resources.StringTable.Text29();
@@ -88,15 +88,15 @@ namespace App.Sessions
                     );
                 if(global::App.Toolkit.StringUtil.A(response))
                 {
-                    global::Core.Diagnostics2.e(Resources.StringTable.LY());
+                    global::Core.Log.e(Resources.StringTable.LY());
                     return false;
                 }
                 // Only a response equal to the Ly string counts as success. Any other reply is
                 // logged together with the response text.
                 if(!global::App.Toolkit.StringUtil.A(response, Resources.StringTable.Ly()))
                 {
-                    global::Core.Diagnostics2.e(Resources.StringTable.LZ());
-                    global::Core.Diagnostics2.e(Resources.StringTable.Lz() + response);
+                    global::Core.Log.e(Resources.StringTable.LZ());
+                    global::Core.Log.e(Resources.StringTable.Lz() + response);
                     return false;
                 }
                 server1Success = true;
@@ -106,7 +106,7 @@ namespace App.Sessions
             #region Return success or failure
             if(!server1Success)
             {
-                global::Core.Diagnostics2.e(Resources.StringTable.lA());
+                global::Core.Log.e(Resources.StringTable.lA());
                 return false;
             }
             // The sent flag is only ever set to true, and nothing in this class sets it back to

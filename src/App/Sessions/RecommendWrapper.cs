@@ -38,7 +38,7 @@ namespace App.Sessions
         /// <returns>True if successful, else False</returns>
         public bool Open()
         {
-            if(this.screenContext == null || this.recommendPage == null) {global::Core.Diagnostics2.h(); return false;}
+            if(this.screenContext == null || this.recommendPage == null) {global::Core.Log.h(); return false;}
             // If registration fails the page is dropped, so later OpenWithInput calls fail their
             // null check until a new wrapper is created.
             if(!this.screenContext.A(recommendService, this.recommendPage))
@@ -60,8 +60,8 @@ namespace App.Sessions
         /// <returns>True if successful, else False</returns>
         public bool OpenWithInput(App.Options.RecommendPage.RecommendInput p0, App.Options.RecommendPage.ResultCallback p1 = null)
         {
-            if(this.recommendPage == null || this.screenContext == null) {global::Core.Diagnostics2.h(); return false;}
-            if(!this.screenContext.h()) {global::Core.Diagnostics2.e(Resources.StringTable.Ls()); return false;}
+            if(this.recommendPage == null || this.screenContext == null) {global::Core.Log.h(); return false;}
+            if(!this.screenContext.h()) {global::Core.Log.e(Resources.StringTable.Ls()); return false;}
             // A null callback leaves any earlier callback in place.
             if(p1 != null) this.recommendPage.SetClosedCallback(p1);
             // The input goes to the page's HandleData through the registered service key.

@@ -48,7 +48,7 @@ public class ScreenController {
   public ScreenController(Core.DeviceProfile device, string name, float baseScale, TextResolver textResolver) {
     this.device = device;
     if (name != null) {
-      Diagnostics2.B(NameText.A(name, false, false, false, false), StringTable.px());
+      Log.B(NameText.A(name, false, false, false, false), StringTable.px());
       Name = name;
     }
     else {
@@ -110,7 +110,7 @@ public class ScreenController {
       return StringTable.py();
     }
     default: {
-      Diagnostics2.e(StringTable.pZ() + key.ToString());
+      Log.e(StringTable.pZ() + key.ToString());
       return null;
     }
     }
@@ -139,7 +139,7 @@ public class ScreenController {
     if (pathResolver != null) {
       return pathResolver(name, key);
     }
-    Diagnostics2.e(StringTable.QC() + key + StringTable.Text174());
+    Log.e(StringTable.QC() + key + StringTable.Text174());
     return null;
   }
 
@@ -274,7 +274,7 @@ public class ScreenController {
     // Unknown layouts get 1×1 with no offset and return at once, skipping the store and layout
     // scaling.
     default: {
-      Diagnostics2.e(StringTable.Qc());
+      Log.e(StringTable.Qc());
       width = 1.0f;
       height = 1.0f;
       offset = 0.0f;
@@ -286,7 +286,7 @@ public class ScreenController {
     }
     if (heightScale.HasValue) {
       height = height * heightScale.Value;
-      Diagnostics2.e(StringTable.QD());
+      Log.e(StringTable.QD());
     }
     // Tablets reuse the phone sizes, stretched by the ratio of camera aspects. With tablet aspect
     // 0.75 and phone portrait 0.5625, width 45 becomes 60.
@@ -365,7 +365,7 @@ public class ScreenController {
   /// </summary>
   public float GetScaleFactor(Core.DeviceProfile.Layout layout) {
     if (!device.a(layout)) {
-      Diagnostics2.c();
+      Log.c();
       return 1.0f;
     }
     if (device.B(layout)) {

@@ -28,7 +28,7 @@ namespace App.Sessions {
         
         public string GetFullPath() {
             if (browser == null) {
-                Diagnostics2.Error(StringTable.BrowserMissing());
+                Log.Error(StringTable.BrowserMissing());
                 return null;
             }
             return browser.GetFullPath();
@@ -36,7 +36,7 @@ namespace App.Sessions {
         
         public string GetCurrentPath() {
             if (browser == null) {
-                Diagnostics2.Error(StringTable.BrowserMissing());
+                Log.Error(StringTable.BrowserMissing());
                 return null;
             }
             return browser.GetCurrentPath();
@@ -62,7 +62,7 @@ namespace App.Sessions {
         
         public bool Open(GuiManager guiManager, string initialPath, string fileName, bool saveMode, bool folderMode, StatusHandler handler, string[] filters) {
             if (guiManager == null) {
-                Diagnostics2.Error(StringTable.GuiManagerMissing());
+                Log.Error(StringTable.GuiManagerMissing());
                 return false;
             }
             gui = guiManager;
@@ -82,7 +82,7 @@ namespace App.Sessions {
             binding = new ConnectionBinding(gui, null);
             workspace = binding.BuildLayout(gui, gui.GetDesktop());
             if (workspace == null) {
-                Diagnostics2.Error(StringTable.WorkspaceFailed());
+                Log.Error(StringTable.WorkspaceFailed());
                 Close();
                 return false;
             }
@@ -168,7 +168,7 @@ namespace App.Sessions {
         
         private static void OnBrowserAction(FileBrowser.ActionKind action, object userData) {
             if (userData == null) {
-                Diagnostics2.Error(StringTable.SessionMissing());
+                Log.Error(StringTable.SessionMissing());
                 return;
             }
             ((SessionController)userData).HandleAction(action);

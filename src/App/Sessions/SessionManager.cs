@@ -29,7 +29,7 @@ namespace App.Sessions
 		{
 			if (context == null || itemListScreen == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			// Registration is ordered: if the primary channel fails, the prompt is never
@@ -53,13 +53,13 @@ namespace App.Sessions
 		{
 			if (itemListScreen == null || context == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			// When this check fails, the callback is left unchanged and no state is posted.
 			if (!context.h())
 			{
-				Diagnostics2.e(Resources.StringTable.Ls());
+				Log.e(Resources.StringTable.Ls());
 				return false;
 			}
 			// The callback is set before the state is posted, so the screen sees the new callback
@@ -73,7 +73,7 @@ namespace App.Sessions
 		{
 			if (passwordPrompt == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			// The refresh runs only after Send succeeds; Submit additionally requires the password

@@ -391,7 +391,7 @@ namespace App.Sessions
 			bool result = true;
 			if (path != null && !StorageFile.FileExists(path, false))
 			{
-				Diagnostics2.e(StringTable.Km() + path + StringTable.Text78());
+				Log.e(StringTable.Km() + path + StringTable.Text78());
 				path = null;
 				result = false;
 			}
@@ -419,12 +419,12 @@ namespace App.Sessions
 			// section per pair is enough. Duplicate ids are refused.
 			if ((StringUtil.A(nameKey) && StringUtil.A(nameSection)) || (StringUtil.A(textKey) && StringUtil.A(textSection)))
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				result = false;
 			}
 			else if (this.FindTask(id, false) != null)
 			{
-				Diagnostics2.e(string.Concat(new string[]
+				Log.e(string.Concat(new string[]
 				{
 					StringTable.KN(),
 					id.ToString(),
@@ -475,7 +475,7 @@ namespace App.Sessions
 			{
 				if (log)
 				{
-					Diagnostics2.b((Diagnostics2.LogEntry)null);
+					Log.b((Log.LogEntry)null);
 				}
 				result = null;
 			}
@@ -502,7 +502,7 @@ namespace App.Sessions
 			}
 			if (log)
 			{
-				Diagnostics2.b((Diagnostics2.LogEntry)null);
+				Log.b((Log.LogEntry)null);
 			}
 			return null;
 		}
@@ -528,7 +528,7 @@ namespace App.Sessions
 			bool result;
 			if (this.unlockCheck == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				result = false;
 			}
 			else
@@ -619,7 +619,7 @@ namespace App.Sessions
 					}
 					else if (previous != current.Status)
 					{
-						Diagnostics2.e(string.Format(StringTable.KO(), previous, current.Status));
+						Log.e(string.Format(StringTable.KO(), previous, current.Status));
 					}
 					// num is the score of the next level up. It stays null at Gold, where there is
 					// nothing left to reach.
@@ -736,25 +736,25 @@ namespace App.Sessions
 		{
 			if (task == null || StringUtil.A(task.ResolveName()))
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				return false;
 			}
 			if (this.device == null || this.rows == null || this.device.NN == null)
 			{
-				Diagnostics2.c((Diagnostics2.LogEntry)null);
+				Log.c((Log.LogEntry)null);
 				return false;
 			}
 			// A locked level has no badge or caption worth announcing, so it is rejected before
 			// any layout work.
 			if ((int)task.Status == 0)
 			{
-				Diagnostics2.e(StringTable.KP());
+				Log.e(StringTable.KP());
 				return false;
 			}
 			TextBlock text = this.device.NN;
 			if (text == null)
 			{
-				Diagnostics2.e(StringTable.Kp());
+				Log.e(StringTable.Kp());
 				return false;
 			}
 			TaskTracker.LevelStyle style = this.levelStyles[(int)task.Status];
@@ -781,12 +781,12 @@ namespace App.Sessions
 			float num = text.MeasureText(row.TitleText.Value(), true);
 			if (num <= 0f)
 			{
-				Diagnostics2.e(StringTable.KQ());
+				Log.e(StringTable.KQ());
 			}
 			float num2 = text.MeasureText(row.CaptionText.Value(), true);
 			if (num2 <= 0f)
 			{
-				Diagnostics2.e(StringTable.Kq());
+				Log.e(StringTable.Kq());
 			}
 			float num3 = Math.Max(num, num2);
 			row.Bounds = new Dimension
@@ -842,12 +842,12 @@ namespace App.Sessions
 		{
 			if (path == null || StringUtil.A(path) || version <= 0f)
 			{
-				Diagnostics2.B((Diagnostics2.LogEntry)null);
+				Log.B((Log.LogEntry)null);
 				return false;
 			}
 			if (this.tasks == null || this.tasks.Count == 0)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return false;
 			}
 			if (!this.unsaved)
@@ -864,7 +864,7 @@ namespace App.Sessions
 			{
 				if (this.tasks[i] == null)
 				{
-					Diagnostics2.e(StringTable.aRq() + i.ToString() + StringTable.Text34());
+					Log.e(StringTable.aRq() + i.ToString() + StringTable.Text34());
 					return false;
 				}
 				// Only ids and levels are stored. Amounts and progress are rebuilt from scores,
@@ -896,7 +896,7 @@ namespace App.Sessions
 			}
 			else
 			{
-				Diagnostics2.e(StringTable.aRR());
+				Log.e(StringTable.aRR());
 				if (!StorageFile.WriteJson<TaskTracker.FileData>(path, fileData))
 				{
 					if (previous != null)
@@ -920,7 +920,7 @@ namespace App.Sessions
 			{
 				if (this.unsaved)
 				{
-					Diagnostics2.e(StringTable.KR());
+					Log.e(StringTable.KR());
 					return false;
 				}
 				if (!StorageFile.FileExists(path, true))
@@ -945,12 +945,12 @@ namespace App.Sessions
 				// comparison.
 				if (!CursorTools.A(fileData.Version, version))
 				{
-					Diagnostics2.e(string.Format(StringTable.Kr(), fileData.Version, version));
+					Log.e(string.Format(StringTable.Kr(), fileData.Version, version));
 					return false;
 				}
 				if (fileData.TaskIDs == null || fileData.Levels == null || fileData.TaskIDs.Length == 0 || fileData.Levels.Length != fileData.TaskIDs.Length)
 				{
-					Diagnostics2.e(StringTable.KS());
+					Log.e(StringTable.KS());
 					return false;
 				}
 				for (int i = 0; i < fileData.TaskIDs.Length; i++)
@@ -969,12 +969,12 @@ namespace App.Sessions
 					}
 					if (j < 0)
 					{
-						Diagnostics2.e(StringTable.Ks() + new InputEvent(fileData.TaskIDs[i]).ToString() + StringTable.KT());
+						Log.e(StringTable.Ks() + new InputEvent(fileData.TaskIDs[i]).ToString() + StringTable.KT());
 					}
 				}
 				return true;
 			}
-			Diagnostics2.B((Diagnostics2.LogEntry)null);
+			Log.B((Log.LogEntry)null);
 			return false;
 		}
 		public void ClearTasks()
@@ -1105,7 +1105,7 @@ namespace App.Sessions
 			case TaskTracker.Level.Gold:
 				return TaskTracker.GoldColour;
 			default:
-				Diagnostics2.e(StringTable.Kt() + level.ToString());
+				Log.e(StringTable.Kt() + level.ToString());
 				return Colour.Gray;
 			}
 		}
@@ -1272,7 +1272,7 @@ namespace App.Sessions
 			{
 				if (log)
 				{
-					Diagnostics2.e(StringTable.KU() + level.ToString());
+					Log.e(StringTable.KU() + level.ToString());
 				}
 				result = false;
 			}

@@ -147,7 +147,7 @@ namespace App.Sessions
 		public SpriteFont GetFont (bool quiet = false)
 		{
 			if (Font == null && !quiet) {
-				Diagnostics2.h (null);
+				Log.h (null);
 			}
 			return Font;
 		}
@@ -239,18 +239,18 @@ namespace App.Sessions
 					break;
 				case FontSource.Custom:
 					if (CustomFontLoader == null) {
-						Diagnostics2.e (StringTable.ST ());
+						Log.e (StringTable.ST ());
 						return false;
 					}
 					Font = CustomFontLoader (Options.AssetName, device.GraphicsDevice, Options.AntiAlias);
 					break;
 				default:
-					Diagnostics2.e (StringTable.St () + Options.Source.ToString ());
+					Log.e (StringTable.St () + Options.Source.ToString ());
 					return false;
 				}
 
 				if (Font == null && DynamicFont == null) {
-					Diagnostics2.e (StringTable.SU ());
+					Log.e (StringTable.SU ());
 					return false;
 				}
 
@@ -270,7 +270,7 @@ namespace App.Sessions
 				effect = newEffect;
 
 			} catch (Exception err) {
-				Diagnostics2.A (err, null);
+				Log.A (err, null);
 
 				Font = null;
 				DynamicFont = null;
@@ -338,7 +338,7 @@ namespace App.Sessions
 			}
 
 			if (Font == null) {
-				Diagnostics2.h (null);
+				Log.h (null);
 				return false;
 			}
 
@@ -354,7 +354,7 @@ namespace App.Sessions
 				}
 			}
 			if (maxChar < 0) {
-				Diagnostics2.e (StringTable.Su ());
+				Log.e (StringTable.Su ());
 				return false;
 			}
 
@@ -439,11 +439,11 @@ namespace App.Sessions
 				if (Font != null) {
 					return Font.MeasureString (text);
 				} else {
-					Diagnostics2.h (null);
+					Log.h (null);
 					return null;
 				}
 			} catch (Exception err) {
-				Diagnostics2.A (err, null);
+				Log.A (err, null);
 				return null;
 			}
 		}
@@ -460,17 +460,17 @@ namespace App.Sessions
 
 					return true;
 				}
-				Diagnostics2.h (null);
+				Log.h (null);
 				return false;
 			} catch (Exception err) {
 				// Only the first 20 draw failures are logged, and reaching that count is logged
 				// once; the counter is static, so it is shared by all instances.
 				if (errorCount < 20) {
-					Diagnostics2.A (err, null);
+					Log.A (err, null);
 					errorCount++;
 
 					if (errorCount >= 20) {
-						Diagnostics2.e (StringTable.SV ());
+						Log.e (StringTable.SV ());
 					}
 				}
 				return false;
@@ -498,7 +498,7 @@ namespace App.Sessions
 			}
 
 			if (glyphWidths == null) {
-				Diagnostics2.h (null);
+				Log.h (null);
 				return 0;
 			}
 			// Codes past the table fall back to their substitute, and give zero width if the
@@ -953,7 +953,7 @@ namespace App.Sessions
 			// Mode 2 is served by BeginFrame, which sets the effect matrices for orthographic
 			// drawing; the request is logged first.
 			if (scissorMode == 2) {
-				Diagnostics2.e (StringTable.Sv ());
+				Log.e (StringTable.Sv ());
 				BeginFrame ();
 				return;
 			}
@@ -994,11 +994,11 @@ namespace App.Sessions
 		public void UpdateEffectWorld ()
 		{
 			if (begun == false || drawMode != 2) {
-				Diagnostics2.h (null);
+				Log.h (null);
 				return;
 			}
 			if (effect == null) {
-				Diagnostics2.g (null);
+				Log.g (null);
 				return;
 			}
 			effect.World = Matrix.Multiply (Matrix.CreateRotationX (MathHelper.Pi), renderer.aG ());
@@ -1007,7 +1007,7 @@ namespace App.Sessions
 		public void End ()
 		{
 			if (begun == false) {
-				Diagnostics2.h (null);
+				Log.h (null);
 				return;
 			}
 
@@ -1043,7 +1043,7 @@ namespace App.Sessions
 				// Switching between mode 0 and any other mode needs a fresh begin, so the open
 				// pass is ended and the call retried; the retry always takes the not-begun branch.
 				if (((drawMode != 0) && (expectedIndex == 0)) || ((drawMode == 0) && (expectedIndex != 0))) {
-					Diagnostics2.e (StringTable.SW ());
+					Log.e (StringTable.SW ());
 					End ();
 					return TryBegin (expectedIndex, out lastTransferredState);
 				}
@@ -1063,7 +1063,7 @@ namespace App.Sessions
 		{
 			if (IsBegun ()) {
 				if (((drawMode != 0) && (expectedIndex == 0)) || ((drawMode == 0) && (expectedIndex != 0))) {
-					Diagnostics2.e (StringTable.SW ());
+					Log.e (StringTable.SW ());
 					End ();
 					return TryBegin2 (expectedIndex, out lastTransferredState);
 				}
@@ -1162,7 +1162,7 @@ namespace App.Sessions
 				// Draw failures are logged at most once every two seconds, since this runs every
 				// frame.
 				if (nextErrorLogTime == null || nextErrorLogTime.Value < DateTime.Now) {
-					Diagnostics2.A (theError, null);
+					Log.A (theError, null);
 					nextErrorLogTime = DateTime.Now.AddSeconds (2);
 				}
 
@@ -1370,7 +1370,7 @@ namespace App.Sessions
 
 							// Lines of 256 characters or more are clamped to 255 and logged.
 							if (counter >= 256) {
-								Diagnostics2.e (StringTable.Sw ());
+								Log.e (StringTable.Sw ());
 								counter = 255;
 							}
 
@@ -1482,12 +1482,12 @@ namespace App.Sessions
 					}
 				} else {
 					if ((i != end) && (thisChar != '\r')) {
-						Diagnostics2.e (StringTable.SX () + ((int)thisChar).ToString (StringTable.Sx ()) + StringTable.Text92 () + thisChar.ToString () + StringTable.Text32 ());
+						Log.e (StringTable.SX () + ((int)thisChar).ToString (StringTable.Sx ()) + StringTable.Text92 () + thisChar.ToString () + StringTable.Text32 ());
 					}
 				}
 			}
 
-			Diagnostics2.I (null);
+			Log.I (null);
 		}
 
 		private bool IsSpaceOrTab (char a)

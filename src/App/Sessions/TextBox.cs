@@ -160,7 +160,7 @@ namespace App.Sessions
         {
             if (value == null)
             {
-                Diagnostics2.Warn();
+                Log.Warn();
                 return false;
             }
             this.font = value;
@@ -195,7 +195,7 @@ namespace App.Sessions
         {
             if (value == null)
             {
-                Diagnostics2.Warn();
+                Log.Warn();
                 return false;
             }
             this.renderer = value;
@@ -240,7 +240,7 @@ namespace App.Sessions
             this.hasLines = false;
             if (text == null || StringUtil.IsBlank(text))
             {
-                Diagnostics2.Warn();
+                Log.Warn();
                 return false;
             }
             // Splits on '\n' only; with "\r\n" text the '\r' stays at the end of each part.
@@ -250,7 +250,7 @@ namespace App.Sessions
             });
             if (parts == null || parts.Length == 0)
             {
-                Diagnostics2.Error(StringTable.NoLinesText());
+                Log.Error(StringTable.NoLinesText());
                 return false;
             }
             List<float> widths = new List<float>();
@@ -295,7 +295,7 @@ namespace App.Sessions
                 float y = 0f;
                 if (this.font != null & measure)
                 {
-                    Diagnostics2.Unsupported();
+                    Log.Unsupported();
                 }
                 // One failed line drops all lines: the text is laid out completely or not at all.
                 if (!this.lines[last].Layout(parts[i], x, y))
@@ -383,7 +383,7 @@ namespace App.Sessions
         {
             if (!this.hasLines || index < 0 || index >= this.lines.Count)
             {
-                Diagnostics2.Error(StringTable.LineIndexText() + index + StringTable.Text34());
+                Log.Error(StringTable.LineIndexText() + index + StringTable.Text34());
                 return null;
             }
             return this.lines[index];
@@ -653,7 +653,7 @@ namespace App.Sessions
         {
             if (this.begun)
             {
-                Diagnostics2.Redundant();
+                Log.Redundant();
                 return true;
             }
             if (this.font == null)
@@ -681,12 +681,12 @@ namespace App.Sessions
             // Must run between Show and Hide.
             if (!this.begun)
             {
-                Diagnostics2.InvalidState();
+                Log.InvalidState();
                 return false;
             }
             if (this.device.Graphics == null)
             {
-                Diagnostics2.Unexpected();
+                Log.Unexpected();
                 return false;
             }
             // Font scale and colour are set before letters refresh, so glyphs without their own
@@ -715,14 +715,14 @@ namespace App.Sessions
             {
                 if (this.begun)
                 {
-                    Diagnostics2.Unexpected();
+                    Log.Unexpected();
                     this.begun = false;
                 }
                 return;
             }
             if (!this.begun || this.font == null)
             {
-                Diagnostics2.InvalidState();
+                Log.InvalidState();
                 return;
             }
             this.font.End();
@@ -751,7 +751,7 @@ namespace App.Sessions
         {
             if (!this.IsLaidOut())
             {
-                Diagnostics2.InvalidState();
+                Log.InvalidState();
                 return;
             }
             this.RefreshLines();

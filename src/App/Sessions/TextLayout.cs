@@ -181,7 +181,7 @@ namespace App.Sessions
 				// A zero total would divide in the position pass below, so it is clamped to a
 				// small positive width.
 				if(totalWidth <= 0) {
-					Diagnostics2.LogError((Diagnostics2.LogEntry)null);
+					Log.LogError((Log.LogEntry)null);
 					totalWidth = 0.01f;
 				}
 
@@ -212,14 +212,14 @@ namespace App.Sessions
 					position += charWidth;
 				}
 			} else {
-				Diagnostics2.LogErrorMessage(StringTable.FontCharSizesMissing());
+				Log.LogErrorMessage(StringTable.FontCharSizesMissing());
 			}
 
 			// Calculate average letter width
 			if(letterCount > 0) {
 				averageWidth = totalWidth / letterCount;
 			} else {
-				Diagnostics2.LogError((Diagnostics2.LogEntry)null);
+				Log.LogError((Log.LogEntry)null);
 				averageWidth = 1;
 			}
 			
@@ -283,7 +283,7 @@ namespace App.Sessions
 		public Glyph GetLetter(int index)
 		{
 			if((letterCount == 0) || (index < 0) || (index >= letters.Count)) {
-				Diagnostics2.LogWarning(StringTable.GetLetterErrorPrefix() + index.ToString() + StringTable.Text34());
+				Log.LogWarning(StringTable.GetLetterErrorPrefix() + index.ToString() + StringTable.Text34());
 				
 				return null;
 			}

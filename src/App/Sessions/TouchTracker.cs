@@ -35,7 +35,7 @@ public class TouchTracker {
   /// </summary>
   public void BeginTouch(sbyte slot, Vector2 position, bool locked) {
     if (slot < 0 || slot > 2) {
-      Diagnostics2.B();
+      Log.B();
       return;
     }
     activeSlot = slot;
@@ -84,7 +84,7 @@ public class TouchTracker {
   /// </summary>
   public void EndTouch(sbyte slot, Vector2 position) {
     if (slot < 0 || slot > 2) {
-      Diagnostics2.B();
+      Log.B();
       return;
     }
     TouchSlot touch = slots[(int)slot];

@@ -142,7 +142,7 @@ namespace App.Sessions
                 case UpdateEdition.Canary: return StringTable.Text515();
                 default:
                     {
-                        Diagnostics2.e(StringTable.Text516() + edition.ToString());
+                        Log.e(StringTable.Text516() + edition.ToString());
                         return null;
                     }
             }
@@ -152,7 +152,7 @@ namespace App.Sessions
         {
             if (label == null)
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return;
             }
 
@@ -170,7 +170,7 @@ namespace App.Sessions
         {
             if (device == null || label == null)
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return;
             }
 
@@ -192,19 +192,19 @@ namespace App.Sessions
         {
             if (device == null || info == null || gui == null)
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return;
             }
 
             if (info.ResponseText == null || !info.IsAvailable)
             {
-                Diagnostics2.c(null);
+                Log.c(null);
                 return;
             }
 
             if (!gui.O() || gui.ah())
             {
-                Diagnostics2.e(StringTable.Text524());
+                Log.e(StringTable.Text524());
                 return;
             }
 
@@ -248,7 +248,7 @@ namespace App.Sessions
         {
             if (pendingInfo == null)
             {
-                Diagnostics2.c(null);
+                Log.c(null);
                 return;
             }
 
@@ -282,13 +282,13 @@ namespace App.Sessions
         {
             if (promptDevice == null)
             {
-                Diagnostics2.c(null);
+                Log.c(null);
                 return;
             }
 
             if (StringUtil.A(url))
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return;
             }
 
@@ -302,13 +302,13 @@ namespace App.Sessions
         {
             if (promptDevice == null || promptGui == null)
             {
-                Diagnostics2.c(null);
+                Log.c(null);
                 return;
             }
 
             if (StringUtil.A(target))
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return;
             }
 
@@ -340,7 +340,7 @@ namespace App.Sessions
                     CursorTools.A(CursorTools.LogLevel.avn, null, StringTable.Text533(), null);
                 }
 
-                Diagnostics2.e(StringTable.Text534());
+                Log.e(StringTable.Text534());
 
                 return false;
             }
@@ -349,7 +349,7 @@ namespace App.Sessions
             {
                 if (progressForm != null)
                 {
-                    Diagnostics2.A(null);
+                    Log.A(null);
                     progressForm.Dispose();
                     progressForm = null;
                 }
@@ -413,7 +413,7 @@ namespace App.Sessions
                 }
                 else
                 {
-                    Diagnostics2.e(StringTable.Text538());
+                    Log.e(StringTable.Text538());
                     return false;
                 }
             }
@@ -572,7 +572,7 @@ namespace App.Sessions
                     packageName = StringTable.Text556();
                     break;
                 default:
-                    Diagnostics2.e(StringTable.Text557() + edition.ToString());
+                    Log.e(StringTable.Text557() + edition.ToString());
                     return false;
             }
 
@@ -654,7 +654,7 @@ namespace App.Sessions
                 case UpdateEdition.Custom:
                     return StringTable.Text583();
                 default:
-                    Diagnostics2.e(StringTable.Text584());
+                    Log.e(StringTable.Text584());
                     return null;
             }
         }
@@ -673,7 +673,7 @@ namespace App.Sessions
 
             if (StringUtil.A(response) || (response.Length >= 2 && response[0] == ' ' && response[1] == 'X'))
             {
-                Diagnostics2.e(StringTable.Text585() + response);
+                Log.e(StringTable.Text585() + response);
                 error = StringTable.Text586();
                 return false;
             }
@@ -689,7 +689,7 @@ namespace App.Sessions
 
                     if (StringUtil.a(downloadUrl) && downloadUrl.Length > 256)
                     {
-                        Diagnostics2.e(StringTable.Text588());
+                        Log.e(StringTable.Text588());
                         downloadUrl = null;
                     }
                 }
@@ -717,7 +717,7 @@ namespace App.Sessions
 
             if (downloadUrl == null || StringUtil.A(downloadUrl) || downloadUrl.Length >= 256)
             {
-                Diagnostics2.B(null);
+                Log.B(null);
                 return false;
             }
 
@@ -735,7 +735,7 @@ namespace App.Sessions
             }
             if (StringUtil.A(folder))
             {
-                Diagnostics2.e(StringTable.Text593());
+                Log.e(StringTable.Text593());
                 return false;
             }
 
@@ -764,7 +764,7 @@ namespace App.Sessions
                 {
                     StorageFile.DeleteFile(tempPath, true);
 
-                    Diagnostics2.e(StringTable.Text4494() + tempPath + StringTable.Text174());
+                    Log.e(StringTable.Text4494() + tempPath + StringTable.Text174());
 
                     onComplete?.Invoke(false, StringTable.Text4495());
                     return;

@@ -176,7 +176,7 @@ namespace App.Sessions
 			{
 				if (ShowError)
 				{
-					Diagnostics2.e(string.Format(StringTable.ry(), UserIdLarge, (ushort)1));
+					Log.e(string.Format(StringTable.ry(), UserIdLarge, (ushort)1));
 				}
 
 				return false;
@@ -186,7 +186,7 @@ namespace App.Sessions
 			{
 				if (ShowError)
 				{
-					Diagnostics2.e(string.Format(StringTable.rZ(), UserIdLarge, (ushort)30000));
+					Log.e(string.Format(StringTable.rZ(), UserIdLarge, (ushort)30000));
 				}
 
 				return false;
@@ -241,7 +241,7 @@ namespace App.Sessions
 		/// </summary>
 		public Core.DeviceProfile GetGame(bool AntiNull = false)
 		{
-			Diagnostics2.B(AntiNull || (object)deviceProfile != null, StringTable.Text29());
+			Log.B(AntiNull || (object)deviceProfile != null, StringTable.Text29());
 
 			return deviceProfile;
 		}
@@ -252,7 +252,7 @@ namespace App.Sessions
 		/// </summary>
 		public UserContext GetContext(bool AntiNull = false)
 		{
-			Diagnostics2.B(AntiNull || Context != null, StringTable.Text29());
+			Log.B(AntiNull || Context != null, StringTable.Text29());
 
 			return Context;
 		}
@@ -349,7 +349,7 @@ namespace App.Sessions
 				{
 					// Empty or null names are kept as given after the diagnostic call. Only names
 					// longer than 20 characters are cut.
-					Diagnostics2.B((Diagnostics2.LogEntry)null);
+					Log.B((Log.LogEntry)null);
 					Name = Value;
 
 					return;
@@ -358,7 +358,7 @@ namespace App.Sessions
 				// A 25-character name is stored as its first 20 characters.
 				if (Value.Length > 20)
 				{
-					Diagnostics2.e(StringTable.avK());
+					Log.e(StringTable.avK());
 					Name = Value.Substring(0, 20);
 
 					return;
@@ -392,7 +392,7 @@ namespace App.Sessions
 
 				if (Value.Length > 20)
 				{
-					Diagnostics2.e(StringTable.avk());
+					Log.e(StringTable.avk());
 					DisplayName = Value.Substring(0, 20);
 
 					return;
@@ -417,7 +417,7 @@ namespace App.Sessions
 			{
 				if (StringUtil.A(Value))
 				{
-					Diagnostics2.B((Diagnostics2.LogEntry)null);
+					Log.B((Log.LogEntry)null);
 					CountryCode = Value;
 
 					return;
@@ -426,7 +426,7 @@ namespace App.Sessions
 				// A 5-character code such as "ABCDE" is stored as "ABC".
 				if (Value.Length > 3)
 				{
-					Diagnostics2.e(StringTable.avL());
+					Log.e(StringTable.avL());
 					CountryCode = Value.Substring(0, 3);
 
 					return;
@@ -493,7 +493,7 @@ namespace App.Sessions
 			// UserFileData, so accepted values reach the file unchanged.
 			if (userName == null || userName.Length > 20 || userCountryCode == null || userCountryCode.Length > 3)
 			{
-				Diagnostics2.e(StringTable.SA());
+				Log.e(StringTable.SA());
 				return null;
 			}
 
@@ -508,7 +508,7 @@ namespace App.Sessions
 			// unsaved profile.
 			if (!this.SaveProfile(newUser, true, true))
 			{
-				Diagnostics2.e(StringTable.Sa());
+				Log.e(StringTable.Sa());
 				return null;
 			}
 
@@ -522,7 +522,7 @@ namespace App.Sessions
 		{
 			if (StringUtil.A(UserFileName))
 			{
-				Diagnostics2.e(StringTable.SB());
+				Log.e(StringTable.SB());
 
 				return false;
 			}
@@ -550,7 +550,7 @@ namespace App.Sessions
 			// The null check runs before StringUtil.A so that helper never sees a null name.
 			if (UserNameToFind == null || StringUtil.A(UserNameToFind))
 			{
-				Diagnostics2.e(StringTable.SB());
+				Log.e(StringTable.SB());
 
 				return false;
 			}
@@ -559,7 +559,7 @@ namespace App.Sessions
 			{
 				if (!LoadNullIfNotFound)
 				{
-					Diagnostics2.e(StringTable.Sb() + UserNameToFind + StringTable.Text174());
+					Log.e(StringTable.Sb() + UserNameToFind + StringTable.Text174());
 				}
 
 				return false;
@@ -619,14 +619,14 @@ namespace App.Sessions
 			// load.
 			if (!dataFailedToLoad && loadedData.FileVersion != fileVersion)
 			{ // Check if the file version is not up-to-date.
-				Diagnostics2.C(StringTable.SC() + loadedData.FileVersion.ToString() + StringTable.gz() + fileVersion.ToString() + StringTable.Sc() + UserNameToFind + StringTable.Text32());
+				Log.C(StringTable.SC() + loadedData.FileVersion.ToString() + StringTable.gz() + fileVersion.ToString() + StringTable.Sc() + UserNameToFind + StringTable.Text32());
 
 				dataFailedToLoad = true;
 			}
 
 			if (!dataFailedToLoad && !UserProfile.IsValidUserId(loadedData.UserIdLarge, true))
 			{ // Check if user ID is not valid.
-				Diagnostics2.C(StringTable.SD() + loadedData.UserIdLarge.ToString() + StringTable.Sc() + UserNameToFind + StringTable.Text32());
+				Log.C(StringTable.SD() + loadedData.UserIdLarge.ToString() + StringTable.Sc() + UserNameToFind + StringTable.Text32());
 
 				dataFailedToLoad = true;
 			}
@@ -643,14 +643,14 @@ namespace App.Sessions
 				// the caller does not report it again.
 				if (!autoCreate)
 				{
-					Diagnostics2.e(StringTable.Sd() + UserNameToFind + StringTable.Text34());
+					Log.e(StringTable.Sd() + UserNameToFind + StringTable.Text34());
 
 					ErrorMessageShown = true;
 
 					return false;
 				}
 				
-				Diagnostics2.C(StringTable.SE() + UserNameToFind + StringTable.Se());
+				Log.C(StringTable.SE() + UserNameToFind + StringTable.Se());
 
 				dataFromTemplateFile = true;
 
@@ -674,7 +674,7 @@ namespace App.Sessions
 				// damaged file.
 				loadedData.SetCountryCode(screenController.Background.c());
 
-				Diagnostics2.d(StringTable.SF());
+				Log.d(StringTable.SF());
 			}
 			else
 			{
@@ -688,7 +688,7 @@ namespace App.Sessions
 					}
 					catch (Exception ex)
 					{
-						Diagnostics2.A(ex, null);
+						Log.A(ex, null);
 					}
 				}
 			}
@@ -726,14 +726,14 @@ namespace App.Sessions
 		{
 			if (UserToSave == null)
 			{
-				Diagnostics2.e(StringTable.qQ());
+				Log.e(StringTable.qQ());
 
 				return false;
 			}
 
 			if (!UserToSave.IsInitialized)
 			{
-				Diagnostics2.e(StringTable.Sf());
+				Log.e(StringTable.Sf());
 
 				return false;
 			}
@@ -744,7 +744,7 @@ namespace App.Sessions
 			// characters.
 			if (!ProfileStorage.IsValidProfileName(UserToSave.GetName(), 20, deviceProfile.NN, out failedValue, false))
 			{
-				Diagnostics2.e(StringTable.SG() + failedValue.ToString() + StringTable.Text32());
+				Log.e(StringTable.SG() + failedValue.ToString() + StringTable.Text32());
 
 				return false;
 			}
@@ -755,7 +755,7 @@ namespace App.Sessions
 
 			if (profilePath == null)
 			{
-				Diagnostics2.e(StringTable.Sg() + UserToSave.GetName() + StringTable.Text34());
+				Log.e(StringTable.Sg() + UserToSave.GetName() + StringTable.Text34());
 
 				return false;
 			}
@@ -827,7 +827,7 @@ namespace App.Sessions
 		{
 			if (UserToFind == null || StringUtil.A(UserToFind))
 			{
-				Diagnostics2.e(StringTable.SB());
+				Log.e(StringTable.SB());
 
 				return null;
 			}
@@ -836,7 +836,7 @@ namespace App.Sessions
 			// here.
 			if (StringUtil.A(UserToFind) || UserToFind.Length > 20)
 			{
-				Diagnostics2.e(StringTable.SH());
+				Log.e(StringTable.SH());
 
 				return null;
 			}
@@ -878,7 +878,7 @@ namespace App.Sessions
 		{
 			if (StringUtil.A(UserFileName))
 			{
-				Diagnostics2.e(StringTable.SB());
+				Log.e(StringTable.SB());
 
 				return false;
 			}
@@ -892,7 +892,7 @@ namespace App.Sessions
 
 			if (!StorageFile.FileExistsAt(null, profilePath, false))
 			{
-				Diagnostics2.e(StringTable.Si() + UserFileName + StringTable.SJ());
+				Log.e(StringTable.Si() + UserFileName + StringTable.SJ());
 
 				return false;
 			}
@@ -903,13 +903,13 @@ namespace App.Sessions
 			{
 				if (DeleteAllData)
 				{
-					Diagnostics2.c(StringTable.Sj() + UserFileName);
+					Log.c(StringTable.Sj() + UserFileName);
 
 					StorageFile.DeleteFileAt(null, profilePath, true);
 				}
 				else
 				{
-					Diagnostics2.c(StringTable.SK() + UserFileName);
+					Log.c(StringTable.SK() + UserFileName);
 
 					StorageFile.MoveUnsupported(null, profilePath, true);
 				}
@@ -918,13 +918,13 @@ namespace App.Sessions
 			{
 				if (DeleteAllData)
 				{
-					Diagnostics2.c(StringTable.Sk() + UserFileName);
+					Log.c(StringTable.Sk() + UserFileName);
 
 					StorageFile.DeleteFile(profilePath, true);
 				}
 				else
 				{
-					Diagnostics2.c(StringTable.SL() + UserFileName);
+					Log.c(StringTable.SL() + UserFileName);
 
 					string usersFolder = this.GetUsersFolder(false, false);
 
@@ -1128,7 +1128,7 @@ namespace App.Sessions
 
 			if (NullCheck != null && (object)NullCheck.GetFont(true) != null && NullCheck.NeedsSubstitution(UserName))
 			{
-				Diagnostics2.B(StringTable.SS() + UserName);
+				Log.B(StringTable.SS() + UserName);
 
 				return false;
 			}

@@ -69,7 +69,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex, typeof(T).FullName);
+                Core.Log.A(ex, typeof(T).FullName);
                 return null;
             }
         }
@@ -96,7 +96,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex, typeof(T).FullName);
+                Core.Log.A(ex, typeof(T).FullName);
                 return null;
             }
             finally
@@ -113,7 +113,7 @@ namespace App.Toolkit
             int? size = GetStructLength(structure);
             if (bytes == null || !size.HasValue || bytes.Length < size.Value)
             {
-                Core.Diagnostics2.InvalidArgument(null);
+                Core.Log.InvalidArgument(null);
                 return false;
             }
             IntPtr buffer = Marshal.AllocHGlobal(size.Value);
@@ -125,7 +125,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex, typeof(T).FullName);
+                Core.Log.A(ex, typeof(T).FullName);
                 return false;
             }
             finally
@@ -158,7 +158,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex, typeof(T).FullName);
+                Core.Log.A(ex, typeof(T).FullName);
                 return null;
             }
         }
@@ -176,7 +176,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex, typeof(T).FullName);
+                Core.Log.A(ex, typeof(T).FullName);
                 return default(T);
             }
         }
@@ -186,7 +186,7 @@ namespace App.Toolkit
         {
             if (target == null || source == null)
             {
-                Core.Diagnostics2.InvalidArgument(null);
+                Core.Log.InvalidArgument(null);
                 return;
             }
             for (Type type = typeof(T); type != null && type != typeof(object); type = type.BaseType)

@@ -78,7 +78,7 @@ namespace App.Toolkit
 		{
 			if ((encryptionKey == null) || StringUtil.IsNullOrEmpty(encryptionKey) || (encryptionKey.Length > KEYSIZE))
 			{
-				Diagnostics2.ShowError(StringTable.InvalidKey());
+				Log.ShowError(StringTable.InvalidKey());
 				return (false);
 			}
 
@@ -103,13 +103,13 @@ namespace App.Toolkit
 		{
 			if(!m_isReady)
 			{
-				Diagnostics2.ShowError(StringTable.KeyNotSet());
+				Log.ShowError(StringTable.KeyNotSet());
 				return null;
 			}
 
 			if((encryptData == null) || (encryptData.Length == 0))
 			{
-				Diagnostics2.ShowError(StringTable.EmptyData());
+				Log.ShowError(StringTable.EmptyData());
 				return null;
 			}
 
@@ -139,7 +139,7 @@ namespace App.Toolkit
 			}
             catch (Exception exception)
 			{
-				Diagnostics2.BuildException(exception, null);
+				Log.BuildException(exception, null);
 				return (null);
 			}
 		}
@@ -148,12 +148,12 @@ namespace App.Toolkit
 		{
 			if(!m_isReady)
 			{
-				Diagnostics2.ShowError(StringTable.KeyNotSet());
+				Log.ShowError(StringTable.KeyNotSet());
 				return null;
 			}
 			if((decryptData == null) || (decryptData.Length == 0))
 			{
-				Diagnostics2.ShowError(StringTable.EmptyData());
+				Log.ShowError(StringTable.EmptyData());
 				return null;
 			}
 			
@@ -172,7 +172,7 @@ namespace App.Toolkit
 			}
             catch (Exception exception)
 			{
-				Diagnostics2.BuildException(exception, null);
+				Log.BuildException(exception, null);
 				return (null);
 			}
 		}
@@ -207,7 +207,7 @@ namespace App.Toolkit
 			string resultString = Convert.ToBase64String(resultData);
 			if(resultString == null)
 			{
-				Diagnostics2.ShowError(StringTable.Base64EncodeFailed());
+				Log.ShowError(StringTable.Base64EncodeFailed());
 				return null;
 			}
 
@@ -241,7 +241,7 @@ namespace App.Toolkit
 
 				if((encryptedData == null) || (encryptedData.Length == 0))
 				{
-					Diagnostics2.ShowError(StringTable.Base64DecodeFailed());
+					Log.ShowError(StringTable.Base64DecodeFailed());
 					return null;
 				}
 
@@ -251,7 +251,7 @@ namespace App.Toolkit
 			}
             catch (Exception exception)
 			{
-				Diagnostics2.BuildException(exception, null);
+				Log.BuildException(exception, null);
 				return (null);
 			}
 		}
@@ -289,13 +289,13 @@ namespace App.Toolkit
 		{
 			if (outputFile == null)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
 			if ((outputFileData == null) || (outputFileData.Length == 0))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 			
@@ -317,7 +317,7 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(outputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
@@ -360,7 +360,7 @@ namespace App.Toolkit
 		{
 			if (outputFile == null)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
@@ -389,13 +389,13 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(outputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
 			if (outputObj == null)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
@@ -434,7 +434,7 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(outputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 			return (SaveObject<TClassObject>(outputFile, outputObj));
@@ -445,13 +445,13 @@ namespace App.Toolkit
         {
             if (outputFile == null)
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
 
             if (outputObj == null)
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
 
@@ -480,13 +480,13 @@ namespace App.Toolkit
 		{
 			if (file == null)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (null);
 			}
 
 			if (decryptFileDataLength <= 0)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (null);
 			}
 			
@@ -505,7 +505,7 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(inputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (null);
 			}
 
@@ -530,7 +530,7 @@ namespace App.Toolkit
         {
             if (inputFile == null)
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
 
@@ -567,7 +567,7 @@ namespace App.Toolkit
             // A null, zero or negative length is rejected before any read.
             if (inputFile == null || !fileOffset.HasValue || fileOffset.Value <= 0)
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (default(TStruct?));
             }
 
@@ -592,7 +592,7 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(inputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (false);
 			}
 
@@ -645,7 +645,7 @@ namespace App.Toolkit
 		{
 			if(StringUtil.IsNullOrEmpty(inputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (default(TClassObject));
 			}
 
@@ -670,7 +670,7 @@ namespace App.Toolkit
 		{
 			if(StringUtil.IsNullOrEmpty(inputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (default(TClassObject));
 			}
 
@@ -693,7 +693,7 @@ namespace App.Toolkit
 		{
 			if(StringUtil.IsNullOrEmpty(inputFile))
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (default(TClassObject));
 			}
 
@@ -716,7 +716,7 @@ namespace App.Toolkit
 		{
 			if (outputObj == null)
 			{
-				Diagnostics2.LogInvalidArgument(null);
+				Log.LogInvalidArgument(null);
 				return (null);
 			}
 
@@ -729,7 +729,7 @@ namespace App.Toolkit
 			}
             catch (Exception exception)
 			{
-				Diagnostics2.BuildException(exception, null);
+				Log.BuildException(exception, null);
 				return (null);
 			}
 		}
@@ -739,7 +739,7 @@ namespace App.Toolkit
             isSuccess = false;
             if (inputData == null)
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (default(TClassObject));
             }
 
@@ -760,7 +760,7 @@ namespace App.Toolkit
             }
             catch (Exception exception)
             {
-                Diagnostics2.BuildException(exception, null);
+                Log.BuildException(exception, null);
 				isSuccess = false;
                 return default(TClassObject);
             }
@@ -770,7 +770,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsNullOrEmpty(outputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
 
@@ -792,7 +792,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsNullOrEmpty(outputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
 
@@ -814,7 +814,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsNullOrEmpty(outputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
             return (SaveSerialized<TClassObject>(outputFile, outputObj));
@@ -824,7 +824,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsNullOrEmpty(outputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (false);
             }
             return (await SaveSerializedAsync<TClassObject>(outputFile, outputObj));
@@ -835,7 +835,7 @@ namespace App.Toolkit
             isSuccess = false;
             if (StringUtil.IsNullOrEmpty(inputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (default(TClassObject));
             }
 
@@ -853,7 +853,7 @@ namespace App.Toolkit
             isSuccess = false;
             if (StringUtil.IsNullOrEmpty(inputFile))
             {
-                Diagnostics2.LogInvalidArgument(null);
+                Log.LogInvalidArgument(null);
                 return (default(TClassObject));
             }
 
@@ -894,14 +894,14 @@ namespace App.Toolkit
         {
             if ((data == null) || (data.Length == 0))
             {
-                Diagnostics2.ShowError(StringTable.EmptyBuffer());
+                Log.ShowError(StringTable.EmptyBuffer());
                 return (false);
             }
 
             // Keys shorter than 8 characters are refused before a cipher is built.
             if ((key == null) || (key.Length < 8))
             {
-                Diagnostics2.ShowError(StringTable.KeyTooShort());
+                Log.ShowError(StringTable.KeyTooShort());
                 return (false);
             }
 
@@ -916,7 +916,7 @@ namespace App.Toolkit
             }
             catch (Exception exception)
             {
-                Diagnostics2.BuildException(exception, null);
+                Log.BuildException(exception, null);
                 return (false);
             }
         }
@@ -925,13 +925,13 @@ namespace App.Toolkit
         {
             if ((data == null) || (data.Length == 0))
             {
-                Diagnostics2.ShowError(StringTable.EmptyBuffer());
+                Log.ShowError(StringTable.EmptyBuffer());
                 return (false);
             }
 
             if ((key == null) || (key.Length < 8))
             {
-                Diagnostics2.ShowError(StringTable.KeyTooShort());
+                Log.ShowError(StringTable.KeyTooShort());
                 return (false);
             }
 
@@ -946,7 +946,7 @@ namespace App.Toolkit
             }
             catch (Exception exception)
             {
-                Diagnostics2.BuildException(exception, null);
+                Log.BuildException(exception, null);
                 return (false);
             }
         }

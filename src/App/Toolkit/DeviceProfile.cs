@@ -119,7 +119,7 @@ namespace App.Toolkit
 					// result is Unknown.
 					if (report)
 					{
-						Diagnostics2.e(StringTable.uh() + character.ToString());
+						Log.e(StringTable.uh() + character.ToString());
 					}
 					return DeviceProfile.ProfileKind.Unknown;
 			}
@@ -190,7 +190,7 @@ namespace App.Toolkit
 			{
 				return true;
 			}
-			Diagnostics2.e(StringTable.aAm());
+			Log.e(StringTable.aAm());
 			return false;
 		}
 		public static DeviceProfile.HybridMode GetMode()
@@ -198,7 +198,7 @@ namespace App.Toolkit
 			// A mode already set is returned as it is, and the early return is logged.
 			if (!IsDetectMode())
 			{
-				Diagnostics2.e(StringTable.aAN() + ActiveMode.ToString());
+				Log.e(StringTable.aAN() + ActiveMode.ToString());
 				return ActiveMode;
 			}
 			// These checks all need HasExplicitMode, which is false here because the mode is
@@ -217,7 +217,7 @@ namespace App.Toolkit
 			}
 			if (IsPhoneFamily())
 			{
-				Diagnostics2.c(null);
+				Log.c(null);
 				return DeviceProfile.HybridMode.Phone;
 			}
 			return DeviceProfile.HybridMode.Desktop;
@@ -350,7 +350,7 @@ namespace App.Toolkit
 				return DeviceProfile.Profiles[5];
 			}
 			// Reached only when no detector matches; callers must handle a null result.
-			Diagnostics2.e(StringTable.aAn());
+			Log.e(StringTable.aAn());
 			return null;
 		}
 		public static DeviceProfile.ProfileKind GetProfileKind(bool skipDense = false, bool skipOutdoor = false, bool skipWidescreen = false, bool skipNarrow = false)
@@ -396,7 +396,7 @@ namespace App.Toolkit
 			}
 			if (report)
 			{
-				Diagnostics2.e(StringTable.aAO() + ((char)code).ToString());
+				Log.e(StringTable.aAO() + ((char)code).ToString());
 			}
 			return false;
 		}
@@ -410,7 +410,7 @@ namespace App.Toolkit
 			{
 				if (CrossDeviceInfo.Current == null)
 				{
-					Diagnostics2.e(StringTable.aAo());
+					Log.e(StringTable.aAo());
 					return null;
 				}
 				Version versionNumber = CrossDeviceInfo.Current.VersionNumber;
@@ -420,7 +420,7 @@ namespace App.Toolkit
 			{
 				// Any exception is logged and null is returned, so callers get null in place of an
 				// exception.
-				Diagnostics2.A(ex, null);
+				Log.A(ex, null);
 			}
 			return null;
 		}

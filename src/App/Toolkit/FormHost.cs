@@ -192,12 +192,12 @@ namespace App.Toolkit
 		{
 			if (isCreated)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yd());
+				Core.Log.e(Resources.StringTable.yd());
 				return -1;
 			}
 			if (title == null || StringUtil.A(title))
 			{
-				Core.Diagnostics2.B();
+				Core.Log.B();
 				return -1;
 			}
 			var item = new ItemGroup
@@ -215,12 +215,12 @@ namespace App.Toolkit
 		{
 			if (isCreated)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yd());
+				Core.Log.e(Resources.StringTable.yd());
 				return -1;
 			}
 			if (groupIndex < 0 || groupIndex >= groups.Groups.Count)
 			{
-				Core.Diagnostics2.B();
+				Core.Log.B();
 				return -1;
 			}
 			var item = new ItemValue
@@ -243,11 +243,11 @@ namespace App.Toolkit
 		/// </summary>
 		public bool Show(FormOptions options)
 		{
-			if (!Core.Diagnostics2.a(options != null, Resources.StringTable.yE()))
+			if (!Core.Log.a(options != null, Resources.StringTable.yE()))
 			{
 				return false;
 			}
-			if (!Core.Diagnostics2.a(!isCreated, Resources.StringTable.ye()))
+			if (!Core.Log.a(!isCreated, Resources.StringTable.ye()))
 			{
 				return false;
 			}
@@ -304,7 +304,7 @@ namespace App.Toolkit
 
 		public bool GetBounds(out int width, out int height)
 		{
-			if (!Core.Diagnostics2.a(isCreated, Resources.StringTable.GR()))
+			if (!Core.Log.a(isCreated, Resources.StringTable.GR()))
 			{
 				width = 0;
 				height = 0;
@@ -364,12 +364,12 @@ namespace App.Toolkit
 		{
 			if (!isCreated)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			if (!RunDialog(timeoutSeconds, callback))
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yf());
+				Core.Log.e(Resources.StringTable.yf());
 				return false;
 			}
 			return true;
@@ -379,12 +379,12 @@ namespace App.Toolkit
 		{
 			if (!isCreated)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			if (!CloseForm())
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yG());
+				Core.Log.e(Resources.StringTable.yG());
 				return false;
 			}
 			isCreated = false;
@@ -405,7 +405,7 @@ namespace App.Toolkit
 		/// </summary>
 		public void Dispose()
 		{
-			if (!Core.Diagnostics2.a(isCreated, Resources.StringTable.GR()))
+			if (!Core.Log.a(isCreated, Resources.StringTable.GR()))
 			{
 				return;
 			}
@@ -420,7 +420,7 @@ namespace App.Toolkit
 		/// </summary>
 		public int AddControl(ControlKind kind, Engine.IDimension bounds, string text)
 		{
-			if (!Core.Diagnostics2.a(isCreated, Resources.StringTable.GR()))
+			if (!Core.Log.a(isCreated, Resources.StringTable.GR()))
 			{
 				return -1;
 			}
@@ -554,11 +554,11 @@ namespace App.Toolkit
 		{
 			if (!isCreated || index < 0 || index >= controls.Count)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			_ = controls[index];
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
@@ -576,13 +576,13 @@ namespace App.Toolkit
 		{
 			if (!isCreated || index < 0 || index >= controls.Count)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			ControlEntry obj = controls[index];
 			if (obj.Control == null)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yg());
+				Core.Log.e(Resources.StringTable.yg());
 				return false;
 			}
 			obj.Control.Text = text;
@@ -593,13 +593,13 @@ namespace App.Toolkit
 		{
 			if (!isCreated || index < 0 || index >= controls.Count)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			ControlEntry obj = controls[index];
 			if (obj.Control == null)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yg());
+				Core.Log.e(Resources.StringTable.yg());
 				return false;
 			}
 			// The cast to the native type relies on Kind matching the control built in
@@ -644,7 +644,7 @@ namespace App.Toolkit
 				{
 					if (obj.Kind != ControlKind.TextBox)
 					{
-						Core.Diagnostics2.e(Resources.StringTable.uJ() + obj.Kind);
+						Core.Log.e(Resources.StringTable.uJ() + obj.Kind);
 						return false;
 					}
 					((System.Windows.Forms.TextBox)obj.Control).TextAlign = horizontalAlignment;
@@ -653,7 +653,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Core.Diagnostics2.A(ex);
+				Core.Log.A(ex);
 				return false;
 			}
 		}
@@ -662,11 +662,11 @@ namespace App.Toolkit
 		{
 			if (!isCreated || index < 0 || index >= controls.Count)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			// Click handlers only attach to buttons; any other kind returns false.
-			if (!Core.Diagnostics2.a(controls[index].Kind == ControlKind.Button, Resources.StringTable.yH()))
+			if (!Core.Log.a(controls[index].Kind == ControlKind.Button, Resources.StringTable.yH()))
 			{
 				return false;
 			}
@@ -676,91 +676,91 @@ namespace App.Toolkit
 
 		public bool RemoveControl(int index)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetItemValue(int index, int item, string text)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetCheckedHandler(int index, StateCallback handler)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetFlags(int index, bool first, bool second)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool Remove(int index)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetCaptionFlag(int index, string text, bool value)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool Hide(int index)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetItemText(int index, int item, string text)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetItemProvider(int index, int count, TextProvider provider)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetIndexHandler(int index, IndexCallback handler)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetRange(int index, int range)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool ReadValue(int index, ref int val)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public bool SetName(int index, string name)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
 		public int GetState(int index)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return 0;
 		}
 
 		public bool SetTag(int index, string txt)
 		{
-			Core.Diagnostics2.F();
+			Core.Log.F();
 			return false;
 		}
 
@@ -768,7 +768,7 @@ namespace App.Toolkit
 		{
 			if (form != null)
 			{
-				Core.Diagnostics2.a();
+				Core.Log.a();
 			}
 			// Form bounds use the outer window rectangle, then ClientSize is set from the
 			// unclamped option size. CenterScreen then overrides the computed X and Y when the
@@ -786,7 +786,7 @@ namespace App.Toolkit
 			// Forms with groups fail here, so Show returns false whenever a group was added.
 			if (groups.Groups.Count > 0)
 			{
-				Core.Diagnostics2.F();
+				Core.Log.F();
 				return false;
 			}
 			form.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -801,7 +801,7 @@ namespace App.Toolkit
 			var rect = new System.Drawing.Rectangle(bounds.X, bounds.Y, bounds.W, bounds.H);
 			if (kind == ControlKind.None)
 			{
-				Core.Diagnostics2.F();
+				Core.Log.F();
 				return false;
 			}
 			if (kind == ControlKind.Label)
@@ -848,15 +848,15 @@ namespace App.Toolkit
 			}
 			if (kind == ControlKind.ListBox)
 			{
-				Core.Diagnostics2.F();
+				Core.Log.F();
 				return false;
 			}
 			if (kind == ControlKind.ComboBox)
 			{
-				Core.Diagnostics2.F();
+				Core.Log.F();
 				return false;
 			}
-			Core.Diagnostics2.e(Resources.StringTable.yh() + kind);
+			Core.Log.e(Resources.StringTable.yh() + kind);
 			return false;
 		}
 
@@ -864,12 +864,12 @@ namespace App.Toolkit
 		{
 			if (index < 0 || index >= controls.Count)
 			{
-				Core.Diagnostics2.B();
+				Core.Log.B();
 				return null;
 			}
 			if (controls[index].Control == null)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return null;
 			}
 			return controls[index].Control;
@@ -877,7 +877,7 @@ namespace App.Toolkit
 
 		private bool RunDialog(double timeoutSeconds, TimeoutCallback callback)
 		{
-			if (!Core.Diagnostics2.a(isCreated, Resources.StringTable.GR()))
+			if (!Core.Log.a(isCreated, Resources.StringTable.GR()))
 			{
 				return false;
 			}
@@ -907,7 +907,7 @@ namespace App.Toolkit
 				timeoutCallback = null;
 				timer?.Stop();
 				timer = null;
-				Core.Diagnostics2.A(e);
+				Core.Log.A(e);
 				return false;
 			}
 			return true;
@@ -921,7 +921,7 @@ namespace App.Toolkit
 		{
 			if (timeoutCallback == null)
 			{
-				Core.Diagnostics2.c();
+				Core.Log.c();
 			}
 			else if (!timeoutCallback())
 			{
@@ -934,7 +934,7 @@ namespace App.Toolkit
 		{
 			if (form == null)
 			{
-				Core.Diagnostics2.b();
+				Core.Log.b();
 				return false;
 			}
 			DestroyForm();

@@ -243,7 +243,7 @@ namespace App.Toolkit
 					return (Styles.SpriteSlot)(n - Styles.StateCount);
 			}
 			if (log)
-				Diagnostics2.Error(StringTable.Text29() + name);
+				Log.Error(StringTable.Text29() + name);
 			return null;
 		}
 
@@ -469,7 +469,7 @@ namespace App.Toolkit
 					return context.Show(id, data);
 				}
 			}
-			Diagnostics2.Error(StringTable.Text29() + id.ToString());
+			Log.Error(StringTable.Text29() + id.ToString());
 			return false;
 		}
 

@@ -101,7 +101,7 @@ namespace App.Toolkit
 		{
 			if (this.texCoords == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return default(Engine.TexCoords);
 			}
 			// The icon value is used directly as an index; values outside 0 to 21 throw.
@@ -111,7 +111,7 @@ namespace App.Toolkit
 		{
 			if (this.texCoords == null)
 			{
-				Diagnostics2.h(null);
+				Log.h(null);
 				return;
 			}
 			if (this.profile.No == null)
@@ -130,7 +130,7 @@ namespace App.Toolkit
 		{
 			if (batch == null)
 			{
-				Diagnostics2.B(null);
+				Log.B(null);
 				return;
 			}
 			batch.A(this.texture, 0);
@@ -168,7 +168,7 @@ namespace App.Toolkit
 					batch.d(106f, 50f, width, 17f);
 					break;
 				default:
-					Diagnostics2.e(StringTable.aAW() + slot.ToString());
+					Log.e(StringTable.aAW() + slot.ToString());
 					break;
 			}
 			batch.o(opacity);
@@ -177,7 +177,7 @@ namespace App.Toolkit
 		{
 			if (batch == null)
 			{
-				Diagnostics2.B(null);
+				Log.B(null);
 				return;
 			}
 			batch.bZ();

@@ -37,7 +37,7 @@ namespace App.Toolkit
         {
             if (StringUtil.A(target))
             {
-                Core.Diagnostics2.B(null);
+                Core.Log.B(null);
                 return false;
             }
             try
@@ -47,7 +47,7 @@ namespace App.Toolkit
             }
             catch (Exception ex)
             {
-                Core.Diagnostics2.A(ex);
+                Core.Log.A(ex);
                 Core.CursorTools.A(Core.CursorTools.LogLevel.avn, title, ex.Message, null);
                 return false;
             }

@@ -43,7 +43,7 @@ namespace App.Toolkit
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					global::Core.Diagnostics2.Report(global::Core.Diagnostics2.LogMessageKind.NullArgument);
+					global::Core.Log.Report(global::Core.Log.LogMessageKind.NullArgument);
 					name = null;
 					return false;
 				}
@@ -55,7 +55,7 @@ namespace App.Toolkit
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					global::Core.Diagnostics2.Report(global::Core.Diagnostics2.LogMessageKind.NullArgument);
+					global::Core.Log.Report(global::Core.Log.LogMessageKind.NullArgument);
 					code = null;
 					return false;
 				}
@@ -67,7 +67,7 @@ namespace App.Toolkit
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					global::Core.Diagnostics2.Report(global::Core.Diagnostics2.LogMessageKind.NullArgument);
+					global::Core.Log.Report(global::Core.Log.LogMessageKind.NullArgument);
 					author = null;
 					return false;
 				}

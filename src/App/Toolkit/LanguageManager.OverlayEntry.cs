@@ -28,7 +28,7 @@ namespace App.Toolkit
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					global::Core.Diagnostics2.Report(global::Core.Diagnostics2.LogMessageKind.NullArgument);
+					global::Core.Log.Report(global::Core.Log.LogMessageKind.NullArgument);
 					this.ClearPath();
 					return false;
 				}

@@ -107,7 +107,7 @@ namespace App.Toolkit
             // if already initialized, then finalize
             if (status != 0)
             {
-                Diagnostics2.Report(Diagnostics2.LogMessageKind.AlreadyInitialized);
+                Log.Report(Log.LogMessageKind.AlreadyInitialized);
                 // Loading again drops back to the uninitialized state, so ApplyOverlay and
                 // CommitLanguage are refused until this call finishes.
                 status = 0;
@@ -123,7 +123,7 @@ namespace App.Toolkit
             // check whether folder exists
             if (!StorageFile.DirectoryExists(folder, false))
             {
-                Diagnostics2.Error(StringTable.Text2675() + folder);
+                Log.Error(StringTable.Text2675() + folder);
                 // finalize
                 ResetLanguage();
                 return false;
@@ -134,7 +134,7 @@ namespace App.Toolkit
             // language file extension. That is what makes the four-character cut below safe.
             if (!enumerator.Open(folder, new FileEnumerator.LineHandler(LanguageManager.IsLanguageFileName), true))
             {
-                Diagnostics2.Error(StringTable.Text2676());
+                Log.Error(StringTable.Text2676());
                 // finalize
                 ResetLanguage();
                 return false;
@@ -183,7 +183,7 @@ namespace App.Toolkit
             // IS IT EMPTY LIST
             if (languages.Count == 0)
             {
-                Diagnostics2.Error(StringTable.Text2679() + folder);
+                Log.Error(StringTable.Text2679() + folder);
                 // finalize
                 ResetLanguage();
                 return false;
@@ -193,11 +193,11 @@ namespace App.Toolkit
             {
                 if (StringUtil.HasText(languageName))
                 {
-                    Diagnostics2.Error(StringTable.Text2680() + languageName + StringTable.Text2681() + languages[0].GetName() + StringTable.Text174());
+                    Log.Error(StringTable.Text2680() + languageName + StringTable.Text2681() + languages[0].GetName() + StringTable.Text174());
                 }
                 else
                 {
-                    Diagnostics2.Error(StringTable.Text2682() + languages[0].GetName() + StringTable.Text174());
+                    Log.Error(StringTable.Text2682() + languages[0].GetName() + StringTable.Text174());
                 }
                 currentIndex = 0;
             }
@@ -216,7 +216,7 @@ namespace App.Toolkit
                 if (!LanguageManager.LoadLanguageFiles(i, true))
                 {
                     // error message displayed
-                    Diagnostics2.Error(StringTable.Text2683() + languages[i].GetName() + StringTable.Text174());
+                    Log.Error(StringTable.Text2683() + languages[i].GetName() + StringTable.Text174());
                     // no need for action
                 }
             }
@@ -247,7 +247,7 @@ namespace App.Toolkit
             // check whether folder exists
             if (!StorageFile.DirectoryExists(folder, false))
             {
-                Diagnostics2.Error(StringTable.Text2675() + folder);
+                Log.Error(StringTable.Text2675() + folder);
                 return false;
             }
             // IS IT DUPLICATE PATH
@@ -256,7 +256,7 @@ namespace App.Toolkit
             {
                 if (StringUtil.AreEqual(overlays[i].GetPath(), folder))
                 {
-                    Diagnostics2.Error(StringTable.Text2684() + folder);
+                    Log.Error(StringTable.Text2684() + folder);
                     return false;
                 }
             }
@@ -290,7 +290,7 @@ namespace App.Toolkit
             // the loaded phrases would not include the new folder.
             if (LanguageManager.status != 1)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return false;
             }
             // register folder
@@ -306,7 +306,7 @@ namespace App.Toolkit
         {
             if (LanguageManager.status != 1)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return;
             }
             // set flag
@@ -336,7 +336,7 @@ namespace App.Toolkit
             {
                 if (report)
                 {
-                    Diagnostics2.Report(Diagnostics2.LogMessageKind.NullArgument);
+                    Log.Report(Log.LogMessageKind.NullArgument);
                 }
                 return null;
             }
@@ -346,7 +346,7 @@ namespace App.Toolkit
             }
             if (StringUtil.IsEmpty(name) & report)
             {
-                Diagnostics2.Write(Diagnostics2.LogCategory.Language, StringTable.Text2685());
+                Log.Write(Log.LogCategory.Language, StringTable.Text2685());
             }
             if (name.Equals(StringTable.Text2678()))
             {
@@ -386,7 +386,7 @@ namespace App.Toolkit
             // IF LANGUAGE COUNT IS 0
             if (LanguageManager.languages.Count == 0)
             {
-                Diagnostics2.Error(StringTable.Text2687());
+                Log.Error(StringTable.Text2687());
                 LanguageManager.pluralForm = LanguageManager.PluralForm.Default;
                 return;
             }
@@ -394,7 +394,7 @@ namespace App.Toolkit
             // THEN CONTINUE WITH CORRECTED INDEX
             if (LanguageManager.currentIndex < 0 || LanguageManager.currentIndex >= LanguageManager.languages.Count)
             {
-                Diagnostics2.Error(StringTable.Text2688() + LanguageManager.currentIndex.ToString()
+                Log.Error(StringTable.Text2688() + LanguageManager.currentIndex.ToString()
                     + StringTable.Text27()
                     + LanguageManager.languages.Count.ToString()
                     + StringTable.Text28()
@@ -410,7 +410,7 @@ namespace App.Toolkit
             // IS IT NULL OR EMPTY STRING
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.Error(StringTable.Text2689());
+                Log.Error(StringTable.Text2689());
                 LanguageManager.pluralForm = LanguageManager.PluralForm.Default;
                 return;
             }
@@ -454,7 +454,7 @@ namespace App.Toolkit
                 LanguageManager.pluralForm = LanguageManager.PluralForm.Seventh;
                 return;
             }
-            Diagnostics2.Error(StringTable.Text2698()
+            Log.Error(StringTable.Text2698()
                 + name
             );
             LanguageManager.pluralForm = LanguageManager.PluralForm.Default;
@@ -510,17 +510,17 @@ namespace App.Toolkit
             // has set status 2.
             if (!headerOnly && LanguageManager.status != 2)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return false;
             }
             if (LanguageManager.overlays.Count < 1)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return false;
             }
             if (index < 0 || index >= LanguageManager.languages.Count)
             {
-                Diagnostics2.Report(Diagnostics2.LogMessageKind.IndexOutOfRange);
+                Log.Report(Log.LogMessageKind.IndexOutOfRange);
                 return false;
             }
             // clear existing
@@ -562,7 +562,7 @@ namespace App.Toolkit
             StorageFile reader = new StorageFile();
             if (!reader.OpenTextReader(path, true))
             {
-                Diagnostics2.Error(StringTable.Text230()
+                Log.Error(StringTable.Text230()
                     + path
                 );
                 return false;
@@ -644,11 +644,11 @@ namespace App.Toolkit
                 }
                 if (!codeFound)
                 {
-                    Diagnostics2.Error(StringTable.Text2701());
+                    Log.Error(StringTable.Text2701());
                 }
                 if (!authorFound)
                 {
-                    Diagnostics2.Error(StringTable.Text2702());
+                    Log.Error(StringTable.Text2702());
                 }
 
                 reader.Close();
@@ -908,7 +908,7 @@ namespace App.Toolkit
         {
             if (LanguageManager.languages.Count < 1)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return 0;
             }
             // CORRECT THE INDEX IF IT IS INVALID
@@ -916,7 +916,7 @@ namespace App.Toolkit
                 || LanguageManager.currentIndex >= LanguageManager.languages.Count
                 )
             {
-                Diagnostics2.Error(StringTable.Text2705()
+                Log.Error(StringTable.Text2705()
                     + LanguageManager.currentIndex.ToString()
                 );
                 // CHOOSE DEFAULT
@@ -960,7 +960,7 @@ namespace App.Toolkit
                     return true;
                 }
             }
-            Diagnostics2.Error(StringTable.Text2706() + name);
+            Log.Error(StringTable.Text2706() + name);
             return false;
         }
 
@@ -970,7 +970,7 @@ namespace App.Toolkit
         {
             if (i < 0 || i >= LanguageManager.languages.Count)
             {
-                Diagnostics2.Error(StringTable.Text2707() + i.ToString());
+                Log.Error(StringTable.Text2707() + i.ToString());
                 return false;
             }
             if (LanguageManager.currentIndex == i)
@@ -998,7 +998,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsEmpty(code))
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return null;
             }
             // NO LANGUAGES
@@ -1104,7 +1104,7 @@ namespace App.Toolkit
                 return StringTable.Text2710();
             }
             // UNKNOWN CODE
-            Diagnostics2.Warning(StringTable.Text2711()
+            Log.Warning(StringTable.Text2711()
                 + code
             );
             return null;
@@ -1165,7 +1165,7 @@ namespace App.Toolkit
             int i = LanguageManager.FindSectionIndex(name, index, true);
             if (i < 0)
             {
-                Diagnostics2.Error(StringTable.Text2712()
+                Log.Error(StringTable.Text2712()
                     + name
                     + StringTable.Text444()
                     + index.ToString()
@@ -1271,7 +1271,7 @@ namespace App.Toolkit
         {
             if (i < 0 || i >= LanguageManager.sections[LanguageManager.activeTable].Count)
             {
-                Diagnostics2.Error(StringTable.Text2713()
+                Log.Error(StringTable.Text2713()
                     + i.ToString()
                     + StringTable.Text2654()
                 );
@@ -1281,7 +1281,7 @@ namespace App.Toolkit
 
             if (index < 0 || index >= section.phrases.Count)
             {
-                Diagnostics2.Error(StringTable.Text2714()
+                Log.Error(StringTable.Text2714()
                     + index.ToString()
                     + StringTable.Text2715()
                     + section.GetName()
@@ -1332,7 +1332,7 @@ namespace App.Toolkit
                 || StringUtil.IsEmpty(arg1)
             )
             {
-                Diagnostics2.Report(Diagnostics2.LogMessageKind.NullArgument);
+                Log.Report(Log.LogMessageKind.NullArgument);
                 return null;
             }
             TextSetting pattern = LanguageManager.GetPhrase(name);
@@ -1498,12 +1498,12 @@ namespace App.Toolkit
         {
             if (!LanguageManager.HasLanguages())
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return -1;
             }
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.Error(StringTable.Text2716());
+                Log.Error(StringTable.Text2716());
                 return -1;
             }
             int count = LanguageManager.sections[LanguageManager.activeTable].Count;
@@ -1513,7 +1513,7 @@ namespace App.Toolkit
                 {
                     if (index < 0 || index >= LanguageManager.sections[LanguageManager.activeTable][i].phrases.Count)
                     {
-                        Diagnostics2.Error(StringTable.Text2717() + index.ToString()
+                        Log.Error(StringTable.Text2717() + index.ToString()
                             + StringTable.Text2718()
                             + name
                         );
@@ -1539,7 +1539,7 @@ namespace App.Toolkit
                 // create the record in the current table
                 if (LanguageManager.sections[1].Count == 0)
                 {
-                    Diagnostics2.Info(StringTable.Text2719());
+                    Log.Info(StringTable.Text2719());
                     LanguageManager.activeTable = 1;
                     int savedIndex = LanguageManager.currentIndex;
                     LanguageManager.currentIndex = 0;
@@ -1549,7 +1549,7 @@ namespace App.Toolkit
                 }
                 if (LanguageManager.sections[1].Count == 0)
                 {
-                    Diagnostics2.Error(StringTable.Text2720());
+                    Log.Error(StringTable.Text2720());
                     return -1;
                 }
                 // SEARCH DEFAULT LANGUAGE
@@ -1581,7 +1581,7 @@ namespace App.Toolkit
                 }
             }
 
-            Diagnostics2.Error(StringTable.Text2712()
+            Log.Error(StringTable.Text2712()
                 + name
             );
             // not found
@@ -1597,7 +1597,7 @@ namespace App.Toolkit
             count = 0;
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.Error(StringTable.Text2721());
+                Log.Error(StringTable.Text2721());
                 return -1;
             }
             int total = LanguageManager.sections[LanguageManager.activeTable].Count;
@@ -1611,7 +1611,7 @@ namespace App.Toolkit
                     return i;
                 }
             }
-            Diagnostics2.Error(StringTable.Text2722() + name);
+            Log.Error(StringTable.Text2722() + name);
             return -1;
         }
 
@@ -1633,7 +1633,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsEmpty(text))
             {
-                Diagnostics2.Report(Diagnostics2.LogMessageKind.NullArgument);
+                Log.Report(Log.LogMessageKind.NullArgument);
                 return -1;
             }
             int count = LanguageManager.GetSectionCount();
@@ -1652,7 +1652,7 @@ namespace App.Toolkit
             {
                 if (reportMissing)
                 {
-                    Diagnostics2.Error(StringTable.Text2723() + text);
+                    Log.Error(StringTable.Text2723() + text);
                 }
                 return -1;
             }
@@ -1667,7 +1667,7 @@ namespace App.Toolkit
             }
             if (reportMissing)
             {
-                Diagnostics2.Error(StringTable.Text2723() + text);
+                Log.Error(StringTable.Text2723() + text);
             }
             return -1;
         }
@@ -1680,7 +1680,7 @@ namespace App.Toolkit
         {
             if (StringUtil.IsEmpty(name))
             {
-                Diagnostics2.Log((Diagnostics2.LogEntry)null);
+                Log.Info((Log.LogEntry)null);
                 return -1;
             }
             for (int i = 0; i < LanguageManager.GetSectionCount(); i++)
@@ -1692,7 +1692,7 @@ namespace App.Toolkit
             }
             if (LanguageManager.overlays.Count < 1)
             {
-                Diagnostics2.Fail(null);
+                Log.Fail(null);
                 return -1;
             }
             for (int j = 0; j < LanguageManager.languages.Count; j++)
@@ -1724,13 +1724,13 @@ namespace App.Toolkit
                             }
                             if (!file.WriteLine(path))
                             {
-                                Diagnostics2.Error(StringTable.Text2724());
+                                Log.Error(StringTable.Text2724());
                             }
                             file.Close();
                         } else
                         {
                             file.Close();
-                            Diagnostics2.Error(StringTable.Text230()
+                            Log.Error(StringTable.Text230()
                                 + path
                             );
                         }
@@ -1741,7 +1741,7 @@ namespace App.Toolkit
             // no longer be valid.
             if (!LanguageManager.LoadLanguageFiles(LanguageManager.currentIndex, false))
             {
-                Diagnostics2.Error(StringTable.Text2725()
+                Log.Error(StringTable.Text2725()
                     + LanguageManager.languages[LanguageManager.currentIndex].GetName()
                 );
             }
@@ -1752,14 +1752,14 @@ namespace App.Toolkit
                     return k;
                 }
             }
-            Diagnostics2.Error(StringTable.Text2726());
+            Log.Error(StringTable.Text2726());
             return -1;
         }
 
         // SPECIAL TYPES
         private static void RefreshSpecialTypes()
         {
-            Diagnostics2.Flush(null);
+            Log.Flush(null);
         }
 
         // CLEAN ALL GROUPS
@@ -1839,7 +1839,7 @@ namespace App.Toolkit
             {
                 if (TextSettingExtensions.IsBlank(value))
                 {
-                    Diagnostics2.Report(Diagnostics2.LogMessageKind.NullArgument);
+                    Log.Report(Log.LogMessageKind.NullArgument);
                     this.Clear();
                     return false;
                 }
@@ -1881,7 +1881,7 @@ namespace App.Toolkit
             {
                 if (string.IsNullOrEmpty(value))
                 {
-                    Diagnostics2.Report(Diagnostics2.LogMessageKind.NullArgument);
+                    Log.Report(Log.LogMessageKind.NullArgument);
                     this.ClearName();
                     return false;
                 }

@@ -61,14 +61,14 @@ namespace App.Toolkit
 
             if (root == null || StringUtil.utilsIsStrNullOrEmpty(root))
             {
-                Diagnostics2.loge(StringTable.Text2590());
+                Log.loge(StringTable.Text2590());
                 
                 return false;
             }
 
             if (checkExists && !StorageFile.DirectoryExists(root, false))
             {
-                Diagnostics2.loge(StringTable.Text2591() + root);
+                Log.loge(StringTable.Text2591() + root);
                 
                 return false;
             }
@@ -97,7 +97,7 @@ namespace App.Toolkit
         {
             if (StringUtil.utilsIsStrNullOrEmpty(rootPath))
             {
-                Diagnostics2.loge(StringTable.Text2498());
+                Log.loge(StringTable.Text2498());
 
                 return null;
             }
@@ -114,14 +114,14 @@ namespace App.Toolkit
                 string[] subDirNames = Directory.GetDirectories(newRootPath); // rootPath是选定的根目录
                 if (subDirNames == null)
                 {
-                    Diagnostics2.logw(StringTable.Text2592());
+                    Log.logw(StringTable.Text2592());
 
                     return new List<string>();
                 }
                 string[] fileNames = Directory.GetFiles(newRootPath);
                 if (fileNames == null)
                 {
-                    Diagnostics2.logw(StringTable.Text2593());
+                    Log.logw(StringTable.Text2593());
                     
                     return new List<string>();
                 }
@@ -187,7 +187,7 @@ namespace App.Toolkit
             catch (Exception e)
             {
                 // Any I/O failure gives null, and every caller treats null as failure.
-                Diagnostics2.excep(e, (string)null);
+                Log.excep(e, (string)null);
                 
                 return null;
             }
@@ -198,13 +198,13 @@ namespace App.Toolkit
         {
             if (state == STATE_NONE)
             {
-                Diagnostics2.loge(StringTable.Text2597());
+                Log.loge(StringTable.Text2597());
 
                 return 0;
             }
             else if (state == STATE_SCAN)
             {
-                Diagnostics2.loge(StringTable.Text2598());
+                Log.loge(StringTable.Text2598());
                 
                 return 0;
             }
@@ -241,13 +241,13 @@ namespace App.Toolkit
         {
             if (state == STATE_NONE || rootPath == null)
             {
-                Diagnostics2.loge(StringTable.Text2597());
+                Log.loge(StringTable.Text2597());
 
                 return false;
             }
             else if (state == STATE_SCAN)
             {
-                Diagnostics2.loge(StringTable.Text2598());
+                Log.loge(StringTable.Text2598());
 
                 return false;
             }
@@ -289,7 +289,7 @@ namespace App.Toolkit
         {
             if (this.state != STATE_SCAN || this.rootPath == null || this.nameList == null)
             {
-                Diagnostics2.loge(StringTable.Text2599());
+                Log.loge(StringTable.Text2599());
 
                 // Wrong state gives Text29, and the end of the list gives null. Callers should
                 // stop on either.
@@ -322,13 +322,13 @@ namespace App.Toolkit
             // disk.
             if (this.state == STATE_NONE || rootPath == null)
             {
-                Diagnostics2.logv(null);
+                Log.logv(null);
 
                 return StringTable.Text29();
             }
             if (name == null || StringUtil.utilsIsStrNullOrEmpty(name))
             {
-                Diagnostics2.loge(StringTable.Text472());
+                Log.loge(StringTable.Text472());
 
                 return StringTable.Text29();
             }
@@ -345,7 +345,7 @@ namespace App.Toolkit
         {
             if (this.state != STATE_SCAN || rootPath == null)
             {
-                Diagnostics2.loge(StringTable.Text2600());
+                Log.loge(StringTable.Text2600());
 
                 return;
             }
@@ -484,29 +484,29 @@ namespace App.Toolkit
             {
                 if (isDetailPrint)
                 {
-                    Diagnostics2.logd(outSep);
+                    Log.logd(outSep);
                 }
-                Diagnostics2.logd(sep + StringTable.Text2603() + root);
+                Log.logd(sep + StringTable.Text2603() + root);
                 if (filterExts != null)
                 {
                     foreach (string f in filterExts)
                     {
                         if (StringUtil.utilsIsStrNotEmpty(f))
                         {
-                            Diagnostics2.logd(sep + StringTable.Text2604() + f);
+                            Log.logd(sep + StringTable.Text2604() + f);
                         }
                     }
                 }
                 if (isDetailPrint)
                 {
-                    Diagnostics2.logd(outSep);
+                    Log.logd(outSep);
                 }
             }
             else
             {
                 if (isDetailPrint)
                 {
-                    Diagnostics2.logd(outSep);
+                    Log.logd(outSep);
                 }
             }
 
@@ -515,13 +515,13 @@ namespace App.Toolkit
             // A listing error is only logged. The rest of the output still prints.
             if (StringUtil.utilsIsStrNotEmpty(err))
             {
-                Diagnostics2.logd(sep + StringTable.Text2605() + err);
+                Log.logd(sep + StringTable.Text2605() + err);
             }
             if (names != null)
             {
                 foreach (string name in names)
                 {
-                    Diagnostics2.logd(sep + name);
+                    Log.logd(sep + name);
                     // Recursion happens only when printEmpty is set. Subfolders are reached only
                     // if their names passed the extension filter. Each level puts Text1195 in
                     // front of sep.
@@ -538,7 +538,7 @@ namespace App.Toolkit
 
             if (isDetailPrint)
             {
-                Diagnostics2.logd(outSep);
+                Log.logd(outSep);
             }
         }
 

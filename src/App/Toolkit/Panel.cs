@@ -295,7 +295,7 @@ namespace App.Screens2
 					return widget;
 			}
 			if (throwError)
-				Diagnostics2.Error(StringTable.PanelNotFoundPrefix() + name);
+				Log.Error(StringTable.PanelNotFoundPrefix() + name);
 			return null;
 		}
 

@@ -102,7 +102,7 @@ namespace App.Toolkit
             {
                 if (logErrors)
                 {
-                    Core.Diagnostics2.InvalidArgument(null);
+                    Core.Log.InvalidArgument(null);
                 }
                 return null;
             }
@@ -117,7 +117,7 @@ namespace App.Toolkit
                 {
                     if (logErrors)
                     {
-                        Core.Diagnostics2.A(ex, path);
+                        Core.Log.A(ex, path);
                     }
                     return null;
                 }

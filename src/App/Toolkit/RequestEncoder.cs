@@ -13,7 +13,7 @@ namespace App.Toolkit
         {
             if (StringUtil.A(key) || data == null)
             {
-                Core.Diagnostics2.B(null);
+                Core.Log.B(null);
                 return null;
             }
             byte[] keyBytes = Encoding.UTF8.GetBytes(key);

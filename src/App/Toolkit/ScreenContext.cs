@@ -109,12 +109,12 @@ namespace App.Screens2
 		{
 			if (screen == null || !id.IsValid())
 			{
-				Diagnostics2.Error(StringTable.Text29());
+				Log.Error(StringTable.Text29());
 				return false;
 			}
 			if (screens.ContainsKey(id))
 			{
-				Diagnostics2.Error(StringTable.Text29() + id.ToString());
+				Log.Error(StringTable.Text29() + id.ToString());
 				return false;
 			}
 			screens[id] = screen;

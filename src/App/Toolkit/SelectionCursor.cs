@@ -150,7 +150,7 @@ namespace App.Toolkit
 			}
 			catch (Exception ex)
 			{
-				Diagnostics2.A(ex, null);
+				Log.A(ex, null);
 				this.spriteBatch = null;
 				// Release also frees the texture that was just loaded.
 				this.Release();

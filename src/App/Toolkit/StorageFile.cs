@@ -101,7 +101,7 @@ namespace App.Toolkit
 		{
 			if (this.HasStream())
 			{
-				Diagnostics2.Error("文件已打开：" + fileName);
+				Log.Error("文件已打开：" + fileName);
 				this.Close();
 			}
 			this.isCreated = false;
@@ -109,7 +109,7 @@ namespace App.Toolkit
 			{
 				if (results)
 				{
-					Diagnostics2.Error("文件名不能为空。");
+					Log.Error("文件名不能为空。");
 				}
 				return false;
 			}
@@ -121,7 +121,7 @@ namespace App.Toolkit
 			{
 				if (results)
 				{
-					Diagnostics2.Error(ex, null);
+					Log.Error(ex, null);
 				}
 				return false;
 			}
@@ -132,14 +132,14 @@ namespace App.Toolkit
 		{
 			if (this.HasStream())
 			{
-				Diagnostics2.Error("文件已打开：" + fileName);
+				Log.Error("文件已打开：" + fileName);
 				this.Close();
 			}
 			if (String.IsNullOrEmpty(fileName))
 			{
 				if (results)
 				{
-					Diagnostics2.Error("文件名不能为空。");
+					Log.Error("文件名不能为空。");
 				}
 				return false;
 			}
@@ -159,7 +159,7 @@ namespace App.Toolkit
 			{
 				if (results)
 				{
-					Diagnostics2.Error(ex, null);
+					Log.Error(ex, null);
 				}
 				isSucceed = false;
 			}
@@ -180,7 +180,7 @@ namespace App.Toolkit
 				{
 					return this.Create_n(fileName);
 				}
-				Diagnostics2.NotSupported(null);
+				Log.NotSupported(null);
 				return false;
 			}
 			return this.Create_n(fileName);
@@ -189,12 +189,12 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			if (this.HasStream())
 			{
-				Diagnostics2.Error("文件已打开：" + fileName);
+				Log.Error("文件已打开：" + fileName);
 				return false;
 			}
 			System.Boolean isSucceed = true;
@@ -204,7 +204,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				isSucceed = false;
 			}
 			if (!isSucceed)
@@ -220,7 +220,7 @@ namespace App.Toolkit
 		{
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				Diagnostics2.NotSupported(null);
+				Log.NotSupported(null);
 				return false;
 			}
 			return this.CreateToRead_Info(fileName);
@@ -230,12 +230,12 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			if (this.HasStream())
 			{
-				Diagnostics2.Error("文件已打开：" + fileName);
+				Log.Error("文件已打开：" + fileName);
 				return false;
 			}
 			try
@@ -244,7 +244,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			this.isCreated = false;
@@ -260,12 +260,12 @@ namespace App.Toolkit
 		{
 			if (!this.HasStream())
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._reader != null)
 			{
-				Diagnostics2.Error("文件读取器已打开。");
+				Log.Error("文件读取器已打开。");
 				return false;
 			}
 			try
@@ -274,7 +274,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -285,12 +285,12 @@ namespace App.Toolkit
 		{
 			if (!this.HasStream())
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._writer != null)
 			{
-				Diagnostics2.Error("文件写入器已打开。");
+				Log.Error("文件写入器已打开。");
 				return false;
 			}
 			try
@@ -307,7 +307,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -371,12 +371,12 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return null;
 			}
 			if (this._reader == null)
 			{
-				Diagnostics2.Error("文件读取器未打开。");
+				Log.Error("文件读取器未打开。");
 				return null;
 			}
 			try
@@ -385,7 +385,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -397,12 +397,12 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._writer == null)
 			{
-				Diagnostics2.Error("文件写入器未打开。");
+				Log.Error("文件写入器未打开。");
 				return false;
 			}
 			try
@@ -412,7 +412,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 		}
@@ -451,13 +451,13 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				hasException = true;
 				return default(T);
 			}
 			if (this._reader != null)
 			{
-				Diagnostics2.Error("文件读取器不能打开。");
+				Log.Error("文件读取器不能打开。");
 				hasException = true;
 				return default(T);
 			}
@@ -468,7 +468,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				hasException = true;
 				return default(T);
 			}
@@ -479,22 +479,22 @@ namespace App.Toolkit
 		{
 			if (this.isCreated)
 			{
-				Diagnostics2.Error("文件不能以只读方式打开。");
+				Log.Error("文件不能以只读方式打开。");
 				return false;
 			}
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._reader != null)
 			{
-				Diagnostics2.Error("文件读取器不能打开。");
+				Log.Error("文件读取器不能打开。");
 				return false;
 			}
 			if (value == null)
 			{
-				Diagnostics2.Error("结构数据不能为空。");
+				Log.Error("结构数据不能为空。");
 				return false;
 			}
 			try
@@ -503,7 +503,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -515,12 +515,12 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return null;
 			}
 			if (length < 1)
 			{
-				Diagnostics2.InvalidArgument(null);
+				Log.InvalidArgument(null);
 				return null;
 			}
 			Byte[] bytes = null;
@@ -533,7 +533,7 @@ namespace App.Toolkit
 					var readLength = this._stream.Read(array, 0, array.Length);
 					if (readLength != length)
 					{
-						Diagnostics2.Error("实际读取字节长度：" + readLength.ToString() + "。理论读取字节长度：" + length.ToString() + StringTable.Text34());
+						Log.Error("实际读取字节长度：" + readLength.ToString() + "。理论读取字节长度：" + length.ToString() + StringTable.Text34());
 						return null;
 					}
 					manageStream.Write(array, 0, readLength);
@@ -541,7 +541,7 @@ namespace App.Toolkit
 					bytes = manageStream.ToArray();
 					if (bytes.Length != length)
 					{
-						Diagnostics2.InvalidOperation(null);
+						Log.InvalidOperation(null);
 						return null;
 					}
 					return bytes;
@@ -549,7 +549,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -558,12 +558,12 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return null;
 			}
 			if (length < 1)
 			{
-				Diagnostics2.InvalidArgument(null);
+				Log.InvalidArgument(null);
 				return null;
 			}
 			Byte[] returns = null;
@@ -575,14 +575,14 @@ namespace App.Toolkit
 					var readLength = await this._stream.ReadAsync(array, 0, array.Length);
 					if (readLength != length)
 					{
-						Diagnostics2.Error("实际读取字节长度：" + readLength.ToString() + "。理论读取字节长度：" + length.ToString() + StringTable.Text34());
+						Log.Error("实际读取字节长度：" + readLength.ToString() + "。理论读取字节长度：" + length.ToString() + StringTable.Text34());
 						return null;
 					}
 					await manageStream.WriteAsync(array, 0, readLength);
 					returns = manageStream.ToArray();
 					if (returns.Length != length)
 					{
-						Diagnostics2.InvalidOperation(null);
+						Log.InvalidOperation(null);
 						return null;
 					}
 					return returns;
@@ -590,7 +590,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -603,12 +603,12 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (array == null || array.Length == 0)
 			{
-				Diagnostics2.Error("数据为空。");
+				Log.Error("数据为空。");
 				return false;
 			}
 			if (!count.HasValue)
@@ -617,7 +617,7 @@ namespace App.Toolkit
 			}
 			if (offset < 0 || offset > array.Length || offset + count.Value > array.Length)
 			{
-				Diagnostics2.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
+				Log.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
 				return false;
 			}
 			try
@@ -625,13 +625,13 @@ namespace App.Toolkit
 				var readLength = this._stream.Read(array, offset, count.Value);
 				if (readLength < count.Value)
 				{
-					Diagnostics2.Error("实际读取字节长度：" + readLength + "。理论读取字节长度：" + count.Value);
+					Log.Error("实际读取字节长度：" + readLength + "。理论读取字节长度：" + count.Value);
 					return false;
 				}
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -642,22 +642,22 @@ namespace App.Toolkit
 		{
 			if (this.isCreated)
 			{
-				Diagnostics2.Error("文件不能以只读方式打开。");
+				Log.Error("文件不能以只读方式打开。");
 				return false;
 			}
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._reader != null)
 			{
-				Diagnostics2.Error("文件读取器不能打开。");
+				Log.Error("文件读取器不能打开。");
 				return false;
 			}
 			if (array == null || array.Length == 0)
 			{
-				Diagnostics2.Error("数据为空。");
+				Log.Error("数据为空。");
 				return false;
 			}
 			if (!count.HasValue)
@@ -666,7 +666,7 @@ namespace App.Toolkit
 			}
 			if (offset < 0 || offset > array.Length || offset + count.Value > array.Length)
 			{
-				Diagnostics2.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
+				Log.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
 				return false;
 			}
 			try
@@ -675,7 +675,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -685,22 +685,22 @@ namespace App.Toolkit
 		{
 			if (this.isCreated)
 			{
-				Diagnostics2.Error("文件不能以只读方式打开。");
+				Log.Error("文件不能以只读方式打开。");
 				return false;
 			}
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._reader != null)
 			{
-				Diagnostics2.Error("文件读取器不能打开。");
+				Log.Error("文件读取器不能打开。");
 				return false;
 			}
 			if (array == null || array.Length == 0)
 			{
-				Diagnostics2.Error("数据为空。");
+				Log.Error("数据为空。");
 				return false;
 			}
 			if (!count.HasValue)
@@ -709,7 +709,7 @@ namespace App.Toolkit
 			}
 			if (offset < 0 || offset > array.Length || offset + count.Value > array.Length)
 			{
-				Diagnostics2.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
+				Log.Error("数组偏移量：" + offset + StringTable.Text31() + count.Value + StringTable.Text31() + array.Length);
 				return false;
 			}
 			try
@@ -718,7 +718,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			return true;
@@ -767,7 +767,7 @@ namespace App.Toolkit
 			var sizeL = BinaryHelper.IntPtrSize(structure);
 			if (!sizeL.HasValue || sizeL.Value <= 0)
 			{
-				Diagnostics2.Error("结构体大小无效。");
+				Log.Error("结构体大小无效。");
 				return false;
 			}
 			var array = new Byte[sizeL.Value];
@@ -786,7 +786,7 @@ namespace App.Toolkit
 			var sizeL = BinaryHelper.IntPtrSize(structure);
 			if (!sizeL.HasValue || sizeL.Value <= 0)
 			{
-				Diagnostics2.Error("结构体大小无效。");
+				Log.Error("结构体大小无效。");
 				return false;
 			}
 			var array = new Byte[sizeL.Value];
@@ -830,27 +830,27 @@ namespace App.Toolkit
 		#region 不支持
 		public System.Boolean ReadUnsupported()
 		{
-			Diagnostics2.Report(Diagnostics2.LogMessageKind.NotAvailable);
+			Log.Report(Log.LogMessageKind.NotAvailable);
 			return false;
 		}
 		public System.Boolean SeekAbsolute(System.UInt64 position)
 		{
-			Diagnostics2.Report(Diagnostics2.LogMessageKind.NotAvailable);
+			Log.Report(Log.LogMessageKind.NotAvailable);
 			return false;
 		}
 		public System.Boolean SeekRelative(System.UInt64 offset)
 		{
-			Diagnostics2.Report(Diagnostics2.LogMessageKind.NotAvailable);
+			Log.Report(Log.LogMessageKind.NotAvailable);
 			return false;
 		}
 		public System.Boolean ResetUnsupported()
 		{
-			Diagnostics2.Report(Diagnostics2.LogMessageKind.NotAvailable);
+			Log.Report(Log.LogMessageKind.NotAvailable);
 			return false;
 		}
 		public System.UInt64 GetPosition()
 		{
-			Diagnostics2.Report(Diagnostics2.LogMessageKind.NotAvailable);
+			Log.Report(Log.LogMessageKind.NotAvailable);
 			return 0ul;
 		}
 		#endregion
@@ -860,7 +860,7 @@ namespace App.Toolkit
 		{
 			if (this._stream == null)
 			{
-				Diagnostics2.Error("文件未打开。");
+				Log.Error("文件未打开。");
 				return false;
 			}
 			if (this._stream.Position >= this._stream.Length)
@@ -926,7 +926,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -938,7 +938,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -970,7 +970,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -982,7 +982,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -1004,7 +1004,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -1026,7 +1026,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -1043,7 +1043,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 			}
 			return bytes;
 		}
@@ -1056,7 +1056,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return null;
 			}
 		}
@@ -1073,7 +1073,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return default(T);
 			}
 		}
@@ -1090,7 +1090,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				isSucceed = false;
 				return default(T);
 			}
@@ -1101,7 +1101,7 @@ namespace App.Toolkit
 		{
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
 			try
@@ -1112,7 +1112,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 		}
@@ -1155,7 +1155,7 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			var sizeL = BinaryHelper.IntPtrSize(structure);
@@ -1170,18 +1170,18 @@ namespace App.Toolkit
 			}
 			if (sizeL.Value != fileLength.Value)
 			{
-				Diagnostics2.Error("文件长度与结构体大小不一致，文件长度：" + fileLength.Value.ToString() + "，结构体大小：" + sizeL.Value.ToString());
+				Log.Error("文件长度与结构体大小不一致，文件长度：" + fileLength.Value.ToString() + "，结构体大小：" + sizeL.Value.ToString());
 				return false;
 			}
 			var manage_c = new StorageFile();
 			if (!manage_c.OpenTextReader(fileName, true))
 			{
-				Diagnostics2.Error(StringTable.Text230() + fileName);
+				Log.Error(StringTable.Text230() + fileName);
 				return false;
 			}
 			if (!manage_c.ReadStruct<T>(ref structure))
 			{
-				Diagnostics2.Error("结构体读取失败：" + fileName);
+				Log.Error("结构体读取失败：" + fileName);
 				manage_c.Close();
 				return false;
 			}
@@ -1192,7 +1192,7 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			var sizeL = BinaryHelper.IntPtrSize(structure);
@@ -1207,18 +1207,18 @@ namespace App.Toolkit
 			}
 			if (sizeL.Value != fileLength.Value)
 			{
-				Diagnostics2.Error("文件长度与结构体大小不一致，文件长度：" + fileLength.Value.ToString() + "，结构体大小：" + sizeL.Value.ToString());
+				Log.Error("文件长度与结构体大小不一致，文件长度：" + fileLength.Value.ToString() + "，结构体大小：" + sizeL.Value.ToString());
 				return false;
 			}
 			var manage_c = new StorageFile();
 			if (!manage_c.OpenTextReader(fileName, true))
 			{
-				Diagnostics2.Error(StringTable.Text230() + fileName);
+				Log.Error(StringTable.Text230() + fileName);
 				return false;
 			}
 			if (!manage_c.ReadStructConverted<T>(ref structure, tMapper))
 			{
-				Diagnostics2.Error("结构体读取失败：" + fileName);
+				Log.Error("结构体读取失败：" + fileName);
 				manage_c.Close();
 				return false;
 			}
@@ -1232,19 +1232,19 @@ namespace App.Toolkit
 		{
 			if (System.String.IsNullOrEmpty(directoryName))
 			{
-				Diagnostics2.Error("目录名不能为空。");
+				Log.Error("目录名不能为空。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(directoryName))
 			{
-				Diagnostics2.Report(Diagnostics2.LogMessageKind.WriteNotSupported);
+				Log.Report(Log.LogMessageKind.WriteNotSupported);
 				return false;
 			}
 			try
 			{
 				if (System.IO.Directory.CreateDirectory(directoryName) == null)
 				{
-					Diagnostics2.Error("文件夹创建失败。");
+					Log.Error("文件夹创建失败。");
 					return false;
 				}
 			}
@@ -1252,7 +1252,7 @@ namespace App.Toolkit
 			{
 				if (isLog)
 				{
-					Diagnostics2.Error(ex, null);
+					Log.Error(ex, null);
 				}
 				return false;
 			}
@@ -1260,7 +1260,7 @@ namespace App.Toolkit
 			{
 				if (isLog)
 				{
-					Diagnostics2.Error("未能检测到已创建的文件夹：" + directoryName);
+					Log.Error("未能检测到已创建的文件夹：" + directoryName);
 				}
 				return false;
 			}
@@ -1272,7 +1272,7 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return null;
 			}
 			System.Int64? returns = null;
@@ -1285,12 +1285,12 @@ namespace App.Toolkit
 			{
 				if (isLog)
 				{
-					Diagnostics2.Error("当前系统环境不支持获取文件长度。");
+					Log.Error("当前系统环境不支持获取文件长度。");
 				}
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 			}
 			return returns;
 		}
@@ -1298,7 +1298,7 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return null;
 			}
 			System.DateTime? lastWriteTime = null;
@@ -1308,7 +1308,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 			}
 			return lastWriteTime;
 		}
@@ -1318,12 +1318,12 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
 			var isSucceed = true;
@@ -1333,7 +1333,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				isSucceed = false;
 			}
 			return isSucceed;
@@ -1344,7 +1344,7 @@ namespace App.Toolkit
 		}
 		public static System.Boolean MoveUnsupported(System.String directoryName, System.String fileName, System.Boolean isLog = true)
 		{
-			Diagnostics2.NotAvailable(null);
+			Log.NotAvailable(null);
 			return false;
 		}
 		public static System.Boolean DeleteFileIfExists(System.String fileName, System.Boolean isLog = true)
@@ -1367,12 +1367,12 @@ namespace App.Toolkit
 		{
 			if (System.String.IsNullOrEmpty(directoryName))
 			{
-				Diagnostics2.Error("目录名不能为空。");
+				Log.Error("目录名不能为空。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(directoryName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
 			var isSucceed = true;
@@ -1382,7 +1382,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				isSucceed = false;
 			}
 			return isSucceed;
@@ -1395,7 +1395,7 @@ namespace App.Toolkit
 		{
 			if (StringUtil.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.InvalidArgument(null);
+				Log.InvalidArgument(null);
 				return false;
 			}
 			if (fileName.Length >= 2 && fileName[1] == ':')
@@ -1414,19 +1414,19 @@ namespace App.Toolkit
 			{
 				return true;
 			}
-			Diagnostics2.Error("匹配不到合适文件路径：" + DeviceProfile.KeyPrefix + "。");
+			Log.Error("匹配不到合适文件路径：" + DeviceProfile.KeyPrefix + "。");
 			return true;
 		}
 		public static System.String StripPackagePrefix(System.String path, System.Boolean results)
 		{
 			if (StringUtil.IsNullOrEmpty(path))
 			{
-				Diagnostics2.InvalidArgument(null);
+				Log.InvalidArgument(null);
 				return path;
 			}
 			if ((!path.StartsWith(Macro.CONTENT) && !path.StartsWith(DeviceProfile.KeyPrefix + StringTable.Text196())))
 			{
-				Diagnostics2.Error("文件路径格式不正确，在" + DeviceProfile.KeyPrefix + "盘符位置或当前盘符位置均不匹配：" + path);
+				Log.Error("文件路径格式不正确，在" + DeviceProfile.KeyPrefix + "盘符位置或当前盘符位置均不匹配：" + path);
 				return path;
 			}
 			System.String clippedPath;
@@ -1460,7 +1460,7 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(fileName))
@@ -1476,7 +1476,7 @@ namespace App.Toolkit
 				{
 					if (isLog)
 					{
-						Diagnostics2.Error(ex, null);
+						Log.Error(ex, null);
 					}
 					return false;
 				}
@@ -1485,7 +1485,7 @@ namespace App.Toolkit
 			{
 				if (isLog)
 				{
-					Diagnostics2.Error("文件不存在：" + fileName);
+					Log.Error("文件不存在：" + fileName);
 				}
 				return false;
 			}
@@ -1501,14 +1501,14 @@ namespace App.Toolkit
 		{
 			if (System.String.IsNullOrEmpty(directoryName))
 			{
-				Diagnostics2.Error("目录名不能为空。");
+				Log.Error("目录名不能为空。");
 				return false;
 			}
 			if (!System.IO.Directory.Exists(directoryName))
 			{
 				if (isLog)
 				{
-					Diagnostics2.Error("目录不存在：" + directoryName);
+					Log.Error("目录不存在：" + directoryName);
 				}
 				return false;
 			}
@@ -1523,17 +1523,17 @@ namespace App.Toolkit
 		{
 			if (!StorageFile.FileExists(sourceFileName, false))
 			{
-				Diagnostics2.Error("未能检测到待拷贝的文件：" + sourceFileName);
+				Log.Error("未能检测到待拷贝的文件：" + sourceFileName);
 				return false;
 			}
 			if (overwrite && StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("目标文件已存在：" + destFileName);
+				Log.Error("目标文件已存在：" + destFileName);
 				return false;
 			}
 			if (StorageFile.IsPackagePath(destFileName))
 			{
-				Diagnostics2.Error("相对和绝对路径下不能跨互相拷贝。");
+				Log.Error("相对和绝对路径下不能跨互相拷贝。");
 				return false;
 			}
 			try
@@ -1542,12 +1542,12 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			if (!StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("未能检测到已拷贝的文件：" + sourceFileName + "=>" + destFileName);
+				Log.Error("未能检测到已拷贝的文件：" + sourceFileName + "=>" + destFileName);
 				return false;
 			}
 			return true;
@@ -1556,18 +1556,18 @@ namespace App.Toolkit
 		{
 			if (!StorageFile.FileExists(sourceFileName, false))
 			{
-				Diagnostics2.Error("未能检测到待拷贝的文件：" + sourceFileName);
+				Log.Error("未能检测到待拷贝的文件：" + sourceFileName);
 				return false;
 			}
 			var destFileName = destDirectoryName + StringTable.Text196() + PathUtil.GetFileName(sourceFileName);
 			if (overwrite && StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("目标文件已存在：" + destFileName);
+				Log.Error("目标文件已存在：" + destFileName);
 				return false;
 			}
 			if (StorageFile.IsPackagePath(destFileName))
 			{
-				Diagnostics2.Error("相对和绝对路径下不能跨互相拷贝。");
+				Log.Error("相对和绝对路径下不能跨互相拷贝。");
 				return false;
 			}
 			var isSucceed = true;
@@ -1577,7 +1577,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				isSucceed = false;
 			}
 			if (!isSucceed)
@@ -1586,7 +1586,7 @@ namespace App.Toolkit
 			}
 			if (!StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("未能检测到已拷贝的文件：" + sourceFileName + "=>" + destFileName);
+				Log.Error("未能检测到已拷贝的文件：" + sourceFileName + "=>" + destFileName);
 				return false;
 			}
 			return true;
@@ -1595,17 +1595,17 @@ namespace App.Toolkit
 		{
 			if (!StorageFile.FileExists(sourceFileName, false))
 			{
-				Diagnostics2.Error("未能检测到待移动的文件：" + sourceFileName);
+				Log.Error("未能检测到待移动的文件：" + sourceFileName);
 				return false;
 			}
 			if (StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("目标文件已存在：" + destFileName);
+				Log.Error("目标文件已存在：" + destFileName);
 				return false;
 			}
 			if (StorageFile.IsPackagePath(sourceFileName) || StorageFile.IsPackagePath(destFileName))
 			{
-				Diagnostics2.Error("相对和绝对路径下不能跨互相拷贝。");
+				Log.Error("相对和绝对路径下不能跨互相拷贝。");
 				return false;
 			}
 			try
@@ -1614,17 +1614,17 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			if (!StorageFile.FileExists(destFileName, false))
 			{
-				Diagnostics2.Error("未能检测到已移动的文件：" + sourceFileName + "=>" + destFileName);
+				Log.Error("未能检测到已移动的文件：" + sourceFileName + "=>" + destFileName);
 				return false;
 			}
 			if (StorageFile.FileExists(sourceFileName, false))
 			{
-				Diagnostics2.Error("未能成功移动该文件：" + sourceFileName + "=>" + destFileName);
+				Log.Error("未能成功移动该文件：" + sourceFileName + "=>" + destFileName);
 				return false;
 			}
 			return true;
@@ -1633,17 +1633,17 @@ namespace App.Toolkit
 		{
 			if (!StorageFile.DirectoryExists(sourceDirectoryName, false))
 			{
-				Diagnostics2.Error("未能检测到待移动的文件夹：" + sourceDirectoryName);
+				Log.Error("未能检测到待移动的文件夹：" + sourceDirectoryName);
 				return false;
 			}
 			if (StorageFile.DirectoryExists(destDirectoryName, false))
 			{
-				Diagnostics2.Error("目标文件夹已存在：" + destDirectoryName);
+				Log.Error("目标文件夹已存在：" + destDirectoryName);
 				return false;
 			}
 			if (StorageFile.IsPackagePath(sourceDirectoryName) || StorageFile.IsPackagePath(destDirectoryName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
 			try
@@ -1652,17 +1652,17 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			if (!StorageFile.DirectoryExists(destDirectoryName, false))
 			{
-				Diagnostics2.Error("未能检测到已移动的文件夹：" + sourceDirectoryName + "=>" + destDirectoryName);
+				Log.Error("未能检测到已移动的文件夹：" + sourceDirectoryName + "=>" + destDirectoryName);
 				return false;
 			}
 			if (StorageFile.DirectoryExists(sourceDirectoryName, false))
 			{
-				Diagnostics2.Error("未能成功移动该文件夹：" + sourceDirectoryName + "=>" + destDirectoryName);
+				Log.Error("未能成功移动该文件夹：" + sourceDirectoryName + "=>" + destDirectoryName);
 				return false;
 			}
 			return true;
@@ -1671,22 +1671,22 @@ namespace App.Toolkit
 		{
 			if (String.IsNullOrEmpty(oldName) || String.IsNullOrEmpty(newName))
 			{
-				Diagnostics2.Error("文件和目录名都不能为空。");
+				Log.Error("文件和目录名都不能为空。");
 				return false;
 			}
 			if (StorageFile.DirectoryExists(newName, false))
 			{
-				Diagnostics2.Error("目标文件夹已存在：" + newName + "。");
+				Log.Error("目标文件夹已存在：" + newName + "。");
 				return false;
 			}
 			if (!StorageFile.DirectoryExists(oldName, false))
 			{
-				Diagnostics2.Error("未能检测到待移动的文件夹：" + oldName + "。");
+				Log.Error("未能检测到待移动的文件夹：" + oldName + "。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(oldName) || StorageFile.IsPackagePath(newName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
 			try
@@ -1695,16 +1695,16 @@ namespace App.Toolkit
 			}
 			catch (System.Exception ex)
 			{
-				Diagnostics2.Error(ex, null);
+				Log.Error(ex, null);
 				return false;
 			}
 			if (!StorageFile.DirectoryExists(newName, false))
 			{
-				Diagnostics2.Error("未能检测到已移动的文件夹：" + oldName + "=>" + newName);
+				Log.Error("未能检测到已移动的文件夹：" + oldName + "=>" + newName);
 			}
 			if (StorageFile.DirectoryExists(oldName, false))
 			{
-				Diagnostics2.Error("未能成功移动该文件夹：" + oldName + "=>" + newName);
+				Log.Error("未能成功移动该文件夹：" + oldName + "=>" + newName);
 				return false;
 			}
 			return true;
@@ -1715,20 +1715,20 @@ namespace App.Toolkit
 		{
 			if (System.String.IsNullOrEmpty(fileName))
 			{
-				Diagnostics2.Error("文件名不能为空。");
+				Log.Error("文件名不能为空。");
 				return false;
 			}
 			if (!StorageFile.FileExists(fileName, false))
 			{
-				Diagnostics2.Error("文件不存在。");
+				Log.Error("文件不存在。");
 				return false;
 			}
 			if (StorageFile.IsPackagePath(fileName))
 			{
-				Diagnostics2.Error("数据存储UnicodeX51路径不支持写操作。");
+				Log.Error("数据存储UnicodeX51路径不支持写操作。");
 				return false;
 			}
-			Diagnostics2.NotAvailable(null);
+			Log.NotAvailable(null);
 			return false;
 		}
 		#endregion
@@ -1738,23 +1738,23 @@ namespace App.Toolkit
 		{
 			if (value == null)
 			{
-				Diagnostics2.InvalidArgument(null);
+				Log.InvalidArgument(null);
 				return null;
 			}
 			if (value.Length == 0)
 			{
-				Diagnostics2.Error("文件路径值不能为空。");
+				Log.Error("文件路径值不能为空。");
 				return value;
 			}
 			var realFileNameStantIndex = value.IndexOf(StringTable.Text34());
 			if (realFileNameStantIndex < 0)
 			{
-				Diagnostics2.Error("文件路径值格式不正确，缺少文件名。");
+				Log.Error("文件路径值格式不正确，缺少文件名。");
 				return value;
 			}
 			if (realFileNameStantIndex == 0)
 			{
-				Diagnostics2.Error("文件路径值格式不正确，会舍弃整个文件路径。");
+				Log.Error("文件路径值格式不正确，会舍弃整个文件路径。");
 				return StringTable.Text29();
 			}
 			return value.Substring(0, realFileNameStantIndex);

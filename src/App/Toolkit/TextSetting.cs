@@ -74,7 +74,7 @@ namespace App.Toolkit
 			}
 			if (verbose)
 			{
-				Diagnostics2.e(StringTable.aAv() + this.Text);
+				Log.e(StringTable.aAv() + this.Text);
 			}
 			this.substituted = block.ApplySubstitutions(this.Text);
 			// When substitution gives back text equal to Value, the copy is dropped and Value is

@@ -23,7 +23,7 @@ namespace App.Toolkit
 
 		private byte[] data;
 
-		private Core.Diagnostics2.TimedStep progress;
+		private Core.Log.TimedStep progress;
 
 		private System.Threading.Timer timeoutTimer;
 
@@ -51,7 +51,7 @@ namespace App.Toolkit
 			Tag = caller;
 			if (useProgress)
 			{
-				progress = new Core.Diagnostics2.TimedStep(StringUtil.a(caller) ? caller : Resources.StringTable.yi(), null, false, 0, Resources.StringTable.yJ(), Resources.StringTable.yj(), 70);
+				progress = new Core.Log.TimedStep(StringUtil.a(caller) ? caller : Resources.StringTable.yi(), null, false, 0, Resources.StringTable.yJ(), Resources.StringTable.yj(), 70);
 			}
 			Downloader.A();
 			DownloadDataCompleted += OnDownloadCompleted;
@@ -66,17 +66,17 @@ namespace App.Toolkit
 		{
 			if (IsDisposed)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yK());
+				Core.Log.e(Resources.StringTable.yK());
 				return false;
 			}
 			if (url == null)
 			{
-				Core.Diagnostics2.B();
+				Core.Log.B();
 				return false;
 			}
 			if (!url.StartsWith(Resources.StringTable.Io()) && !url.StartsWith(Resources.StringTable.yk()))
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yL() + url);
+				Core.Log.e(Resources.StringTable.yL() + url);
 				return false;
 			}
 			try
@@ -95,7 +95,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception eObj)
 			{
-				Core.Diagnostics2.A(eObj);
+				Core.Log.A(eObj);
 				MarkFinished();
 				return false;
 			}
@@ -156,7 +156,7 @@ namespace App.Toolkit
 			}
 			if (isCancelled)
 			{
-				Core.Diagnostics2.d(Resources.StringTable.yM());
+				Core.Log.d(Resources.StringTable.yM());
 				IsTimedOut = true;
 			}
 			else if (error != null)
@@ -166,16 +166,16 @@ namespace App.Toolkit
 				{
 					if (StringUtil.a(error.Message))
 					{
-						Core.Diagnostics2.e(Resources.StringTable.ym() + error.Message);
+						Core.Log.e(Resources.StringTable.ym() + error.Message);
 						ErrorMessage = error.Message;
 						return;
 					}
-					Core.Diagnostics2.e(Resources.StringTable.yN() + error);
+					Core.Log.e(Resources.StringTable.yN() + error);
 					ErrorMessage = Resources.StringTable.yn();
 				}
 				else
 				{
-					Core.Diagnostics2.e(Resources.StringTable.ym() + error);
+					Core.Log.e(Resources.StringTable.ym() + error);
 					ErrorMessage = Resources.StringTable.yO();
 				}
 			}
@@ -184,24 +184,24 @@ namespace App.Toolkit
 				HasError = true;
 				if (verbose)
 				{
-					Core.Diagnostics2.e(Resources.StringTable.ym() + extra);
+					Core.Log.e(Resources.StringTable.ym() + extra);
 					ErrorMessage = error.Message;
 				}
 				else
 				{
-					Core.Diagnostics2.e(Resources.StringTable.ym() + extra);
+					Core.Log.e(Resources.StringTable.ym() + extra);
 					ErrorMessage = Resources.StringTable.yO();
 				}
 			}
 			else if (maxDataSize > 0 && result.Length > maxDataSize)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yo() + result.Length + Resources.StringTable.TO() + maxDataSize + Resources.StringTable.Text32());
+				Core.Log.e(Resources.StringTable.yo() + result.Length + Resources.StringTable.TO() + maxDataSize + Resources.StringTable.Text32());
 				HasError = true;
 				ErrorMessage = Resources.StringTable.yP();
 			}
 			else if (result == null || result.Length == 0)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yp());
+				Core.Log.e(Resources.StringTable.yp());
 				HasError = true;
 				ErrorMessage = Resources.StringTable.yp();
 			}
@@ -242,12 +242,12 @@ namespace App.Toolkit
 		{
 			if (IsDisposed)
 			{
-				Core.Diagnostics2.d(Resources.StringTable.yQ());
+				Core.Log.d(Resources.StringTable.yQ());
 				return true;
 			}
 			if (!IsDone && !IsDownloading)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yq());
+				Core.Log.e(Resources.StringTable.yq());
 				return true;
 			}
 			return IsDone;
@@ -257,12 +257,12 @@ namespace App.Toolkit
 		{
 			if (IsDownloading)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yR());
+				Core.Log.e(Resources.StringTable.yR());
 				return null;
 			}
 			if (data == null)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.VX());
+				Core.Log.e(Resources.StringTable.VX());
 				return null;
 			}
 			return data;
@@ -272,12 +272,12 @@ namespace App.Toolkit
 		{
 			if (IsDownloading)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.yr());
+				Core.Log.e(Resources.StringTable.yr());
 				return null;
 			}
 			if (data == null)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.VX());
+				Core.Log.e(Resources.StringTable.VX());
 				return null;
 			}
 			try
@@ -285,15 +285,15 @@ namespace App.Toolkit
 				string @string = System.Text.Encoding.UTF8.GetString(data);
 				if (@string == null)
 				{
-					Core.Diagnostics2.e(Resources.StringTable.yS());
+					Core.Log.e(Resources.StringTable.yS());
 					return null;
 				}
 				return @string;
 			}
 			catch (System.Exception eObj)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.ys());
-				Core.Diagnostics2.A(eObj);
+				Core.Log.e(Resources.StringTable.ys());
+				Core.Log.A(eObj);
 				return null;
 			}
 		}
@@ -320,7 +320,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception eObj)
 			{
-				Core.Diagnostics2.A(eObj);
+				Core.Log.A(eObj);
 				return null;
 			}
 		}
@@ -345,7 +345,7 @@ namespace App.Toolkit
 		{
 			if (text == null)
 			{
-				Core.Diagnostics2.e(Resources.StringTable.VQ());
+				Core.Log.e(Resources.StringTable.VQ());
 				return false;
 			}
 			if (StringUtil.A(text))
@@ -359,7 +359,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception eObj)
 			{
-				Core.Diagnostics2.A(eObj);
+				Core.Log.A(eObj);
 				return false;
 			}
 		}
@@ -377,7 +377,7 @@ namespace App.Toolkit
 			}
 			catch (System.Exception eObj)
 			{
-				Core.Diagnostics2.A(eObj);
+				Core.Log.A(eObj);
 				return null;
 			}
 			if (trimToSize > 0 && StringUtil.a(response) && response.Length > trimToSize)

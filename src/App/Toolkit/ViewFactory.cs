@@ -26,7 +26,7 @@ namespace App.Toolkit
 		{
 			if (string.IsNullOrEmpty(name))
 			{
-				Diagnostics2.Error(StringTable.PanelNameEmpty());
+				Log.Error(StringTable.PanelNameEmpty());
 				return null;
 			}
 			Workspace workspace = new Workspace(Manager, name, this);

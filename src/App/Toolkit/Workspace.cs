@@ -123,7 +123,7 @@ namespace App.Toolkit
             // Replacing an existing filter is warned about unless warn is false, since only one
             // filter is kept.
             if(warn && inputFilter != null)
-                Diagnostics2.Warning(null);
+                Log.Warning(null);
 
             this.inputFilter = filter;
         }
@@ -149,7 +149,7 @@ namespace App.Toolkit
         internal Workspace(GuiManager context, string title, PanelHost host)
         {
             if(context == null)
-                Diagnostics2.Fatal(StringTable.ContextMissing());
+                Log.Fatal(StringTable.ContextMissing());
             Context = context;
 
             //Create the containers
@@ -326,7 +326,7 @@ namespace App.Toolkit
             }
 
             if(!StorageFile.FileExists(opening, false)) {
-                Diagnostics2.Error(StringTable.FileNotFound() + opening);
+                Log.Error(StringTable.FileNotFound() + opening);
 
                 ClosePage();
 
@@ -370,7 +370,7 @@ namespace App.Toolkit
 
             // On a failed load the name is cleared, so later reloads do not retry the same file.
             if(cutscene.Load(_opening, opening_fade, _openingTransition) == false) {
-                Diagnostics2.Error(StringTable.PageLoadFailed() + _opening);
+                Log.Error(StringTable.PageLoadFailed() + _opening);
                 _opening = null;
                 cutscene = null;
                 return false;
@@ -435,7 +435,7 @@ namespace App.Toolkit
             // returns the earlier one.
             if(FindPanel(name, false) != null)
             {
-                Diagnostics2.Error(StringTable.DuplicatePanelPrefix() + name + StringTable.DuplicatePanelSuffix());
+                Log.Error(StringTable.DuplicatePanelPrefix() + name + StringTable.DuplicatePanelSuffix());
             }
 
             Panel newPanel = new Panel(Context, name, this, currentLayout, info);
@@ -468,7 +468,7 @@ namespace App.Toolkit
             // The null check on the layer list is reported with the same null-panel message.
             if(panel == null || Layers[(byte)currentLayout] == null)
             {
-                Diagnostics2.Error(StringTable.PanelIsNull());
+                Log.Error(StringTable.PanelIsNull());
                 return false;
             }
             
@@ -481,7 +481,7 @@ namespace App.Toolkit
 
             catch(Exception exception)
             {
-                Diagnostics2.LogException(exception, null);
+                Log.LogException(exception, null);
                 return false;
             }
 
@@ -496,7 +496,7 @@ namespace App.Toolkit
         internal bool RemoveAbove(Panel panel)
         {
             if(panel == null || Layers[(byte)currentLayout] == null) {
-                Diagnostics2.Error(StringTable.PanelIsNull());
+                Log.Error(StringTable.PanelIsNull());
                 return false;
             }
 
@@ -511,7 +511,7 @@ namespace App.Toolkit
             }
 
             if(index < 0) {
-                Diagnostics2.Error(StringTable.PanelNotInLayer());
+                Log.Error(StringTable.PanelNotInLayer());
                 return false;
             }
 
@@ -523,7 +523,7 @@ namespace App.Toolkit
             }
 
             if(count < 0) {
-                Diagnostics2.Failure(null);
+                Log.Failure(null);
                 return false;
             }
 
@@ -1043,7 +1043,7 @@ namespace App.Toolkit
         {
             if(Context == null)
             {
-                Diagnostics2.Report(Diagnostics2.LogMessageKind.MissingContext);
+                Log.Report(Log.LogMessageKind.MissingContext);
                 return false;
             }
 
@@ -1160,7 +1160,7 @@ namespace App.Toolkit
             // move.
             if(x == 0 && y == 0)
             {
-                Diagnostics2.Trace(null);
+                Log.Trace(null);
                 return false;
             }
 
@@ -1333,14 +1333,14 @@ namespace App.Toolkit
             if(string.IsNullOrEmpty(name))
             {
                 if(throwError)
-                    Diagnostics2.Error(StringTable.PanelNameEmpty());
+                    Log.Error(StringTable.PanelNameEmpty());
                 return null;
             }
 
             Panel panel = Layers[(byte)currentLayout].Where(x => x.Name.Equals(name)).FirstOrDefault();
             if(panel == null) {
                 if(throwError)
-                    Diagnostics2.Error(StringTable.PanelNotFoundPrefix() + name + StringTable.PanelNotFoundInfix() + Title);
+                    Log.Error(StringTable.PanelNotFoundPrefix() + name + StringTable.PanelNotFoundInfix() + Title);
                 return null;
             }
             
@@ -1391,7 +1391,7 @@ namespace App.Toolkit
             // The range check covers only the five lists that are created, and any layer index is
             // accepted.
             if(layer < 0 || layer >= 5) {
-                Diagnostics2.Error(StringTable.LayerOutOfRange());
+                Log.Error(StringTable.LayerOutOfRange());
                 return null;
             } else if(Layers[layer].Count < 1)
                 return null;
@@ -1405,7 +1405,7 @@ namespace App.Toolkit
         public Panel GetPanel(int id)
         {
             if(id < 0 || id >= Layers[(byte)currentLayout].Count) {
-                Diagnostics2.Error(StringTable.IndexOutOfRangePrefix() + id.ToString() + StringTable.IndexOutOfRangeSuffix());
+                Log.Error(StringTable.IndexOutOfRangePrefix() + id.ToString() + StringTable.IndexOutOfRangeSuffix());
                 return null;
             }
 
@@ -1451,7 +1451,7 @@ namespace App.Toolkit
         {
             if(Host == null)
             {
-                Diagnostics2.Error(StringTable.HostMissing());
+                Log.Error(StringTable.HostMissing());
                 return -1;
             }
 
@@ -1461,7 +1461,7 @@ namespace App.Toolkit
                     return i;
             }
 
-            Diagnostics2.Error(StringTable.WorkspaceNotInHost());
+            Log.Error(StringTable.WorkspaceNotInHost());
             return -1;
         }
 

@@ -448,7 +448,7 @@ namespace Solitaire.Core
 		{
 			if (index < 0 || index >= SlotCount)
 			{
-				Diagnostics2.e(Resources.StringTable.ajl());
+				Log.e(Resources.StringTable.ajl());
 				return false;
 			}
 			CurrentGameIndex = index;

@@ -5,7 +5,7 @@ using App.Screens;
 using App.Screens2;
 using App.Sessions;
 using Resources;
-using Diagnostics2 = Core.Diagnostics2;
+using Log = Core.Log;
 
 namespace Solitaire.Core
 {
@@ -24,7 +24,7 @@ namespace Solitaire.Core
         {
             if (Layout == null)
             {
-                Diagnostics2.e(StringTable.ajF());
+                Log.e(StringTable.ajF());
                 return State.A(global::Core.DeviceProfile.Layout.Unset);
             }
             return Layout.B();
@@ -126,7 +126,7 @@ namespace Solitaire.Core
                     {
                         return true;
                     }
-                    Diagnostics2.e(StringTable.ajf());
+                    Log.e(StringTable.ajf());
                     return false; 
                 }
             }
@@ -177,7 +177,7 @@ namespace Solitaire.Core
         {
             if(game == GameCode.UNSET)
             {
-                Diagnostics2.e(StringTable.ajG());
+                Log.e(StringTable.ajG());
                 return false;
             }
 
@@ -193,7 +193,7 @@ namespace Solitaire.Core
                 string path = GetGameFileName(true);
                 if(StringUtil.A(path))
                 {
-                    Diagnostics2.e(StringTable.ajg());
+                    Log.e(StringTable.ajg());
                     return false;
                 }
                 // A missing local file is not an error. The base values simply stand.
@@ -216,7 +216,7 @@ namespace Solitaire.Core
         {
             if (game == GameCode.UNSET)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return;
             }
 
@@ -226,12 +226,12 @@ namespace Solitaire.Core
             string[] lines = StorageFile.ReadAllLines(path);
             if (lines == null)
             {
-                Diagnostics2.e(StringTable.ajH()); 
+                Log.e(StringTable.ajH()); 
                 return;
             }
             if (lines.Length == 0)
             {
-                Diagnostics2.e(StringTable.ajh());
+                Log.e(StringTable.ajh());
                 return;
             }
 
@@ -248,7 +248,7 @@ namespace Solitaire.Core
             }
             if (cardIndex < 0)
             {
-                Diagnostics2.e(StringTable.ajI() + game.ToString());
+                Log.e(StringTable.ajI() + game.ToString());
                 return;
             }
             string key = GetCardName(cardIndex);
@@ -282,14 +282,14 @@ namespace Solitaire.Core
                             } 
                             else 
                             { 
-                                Diagnostics2.e(StringTable.ajJ() + line); 
+                                Log.e(StringTable.ajJ() + line); 
                             }
                         } 
                         catch (Exception error)
                         {
                             // A parse failure is logged and the line is skipped. Later lines are
                             // still processed.
-                            Diagnostics2.A(error, (string)null);
+                            Log.A(error, (string)null);
                         }
                     }
 
@@ -343,7 +343,7 @@ namespace Solitaire.Core
             // Keys of two characters or fewer are rejected as malformed.
             if (line == null || key == null || key.Length <= 2)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return false;
             }
             if (line.StartsWith(key + StringTable.EO()) == false)
@@ -355,13 +355,13 @@ namespace Solitaire.Core
             string text = line.Substring(key.Length + 1).Trim();
             if (StringUtil.A(text))
             {
-                Diagnostics2.e(StringTable.ajk() + line);
+                Log.e(StringTable.ajk() + line);
                 return false;
             }
             float parsed;
             if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsed) == false)
             {
-                Diagnostics2.e(StringTable.ajL() + line);
+                Log.e(StringTable.ajL() + line);
                 return false;
             }
             value = parsed;
@@ -377,7 +377,7 @@ namespace Solitaire.Core
         {
             if(index < 0 || index >= SlotCount)
             {
-                Diagnostics2.e(StringTable.ajl());
+                Log.e(StringTable.ajl());
                 return -1;
             }
 
@@ -764,7 +764,7 @@ namespace Solitaire.Core
                 {
                     return 0.0f;
                 }
-                Diagnostics2.e(StringTable.ajN() + slot.ToString());
+                Log.e(StringTable.ajN() + slot.ToString());
                 return 0.0f;
             }
             return HorizontalValues[slot];
@@ -797,7 +797,7 @@ namespace Solitaire.Core
                 {
                     return 0.0f;
                 }
-                Diagnostics2.e(StringTable.ajN() + slot.ToString());
+                Log.e(StringTable.ajN() + slot.ToString());
                 return 0.0f;
             }
             return VerticalValues[slot];
@@ -842,7 +842,7 @@ namespace Solitaire.Core
             // but the build still continues.
             if(LastBuildState >= 0)
             {
-                Diagnostics2.c((Diagnostics2.LogEntry)null);
+                Log.c((Log.LogEntry)null);
             }
 
             ListBuildCount = 0;
@@ -864,7 +864,7 @@ namespace Solitaire.Core
             ListBuildCount++;
             if (ListBuildCount != 1)
             {
-                Diagnostics2.e(StringTable.ajn() + ListBuildCount.ToString() + StringTable.Text28());
+                Log.e(StringTable.ajn() + ListBuildCount.ToString() + StringTable.Text28());
                 return false;
             }
 
@@ -891,7 +891,7 @@ namespace Solitaire.Core
         {
             if(game == GameCode.UNSET)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return false;
             }
 
@@ -940,12 +940,12 @@ namespace Solitaire.Core
         {
             if (games == null)
             {
-                Diagnostics2.B((Diagnostics2.LogEntry)null);
+                Log.B((Log.LogEntry)null);
                 return;
             }
             if (game == GameCode.UNSET)
             {
-                Diagnostics2.e(StringTable.ajO());
+                Log.e(StringTable.ajO());
                 return;
             }
 
@@ -958,7 +958,7 @@ namespace Solitaire.Core
             }
             if (games.Count >= 125)
             {
-                Diagnostics2.e(StringTable.ajo());
+                Log.e(StringTable.ajo());
                 return;
             }
             games.Add(game); 
@@ -1137,7 +1137,7 @@ namespace Solitaire.Core
 
             if (count != 125)
             {
-                Diagnostics2.e(string.Format(StringTable.ajP(), count, 125));
+                Log.e(string.Format(StringTable.ajP(), count, 125));
             }
         }
 
@@ -1149,7 +1149,7 @@ namespace Solitaire.Core
         {
             if(slot != SlotCount - 1)
             {
-                Diagnostics2.e(StringTable.ajp() + slot.ToString() + StringTable.Text69() + SlotCount.ToString() + StringTable.Text38());
+                Log.e(StringTable.ajp() + slot.ToString() + StringTable.Text69() + SlotCount.ToString() + StringTable.Text38());
                 return false;
             }
 
@@ -1168,7 +1168,7 @@ namespace Solitaire.Core
                 }
             }
 
-            Diagnostics2.e(StringTable.ajQ() + game.ToString() + StringTable.Text174());
+            Log.e(StringTable.ajQ() + game.ToString() + StringTable.Text174());
             return false;
         }
 

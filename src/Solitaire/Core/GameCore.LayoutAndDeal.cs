@@ -32,7 +32,7 @@ namespace Solitaire.Core
 				}
 				if (StringUtil.IsEmpty(folder))
 				{
-					global::Core.Diagnostics2.Error(StringTable.SharedPathMissing());
+					global::Core.Log.Error(StringTable.SharedPathMissing());
 					return result;
 				}
 				result.Body = folder + StringTable.Text196() + GetSaveName(CurrentGameIndex) + StringTable.SaveExtension();
@@ -49,7 +49,7 @@ namespace Solitaire.Core
 			// Any mode other than the four known ones is logged and returns an empty result.
 			if (mode != PathMode.ProfileBackup)
 			{
-				global::Core.Diagnostics2.Error(StringTable.UnknownPathMode() + mode.ToString());
+				global::Core.Log.Error(StringTable.UnknownPathMode() + mode.ToString());
 				return result;
 			}
 			result.Body = basePath + StringTable.BackupExtension();
@@ -407,7 +407,7 @@ namespace Solitaire.Core
 			// A count outside 0..52 is rejected before the column list is resized.
 			if (count < 0 || count > 52)
 			{
-				global::Core.Diagnostics2.Error(StringTable.TableauCountInvalid() + count.ToString() + StringTable.Text174());
+				global::Core.Log.Error(StringTable.TableauCountInvalid() + count.ToString() + StringTable.Text174());
 				return;
 			}
 			CurrentGame.Tableau.Resize(count);
@@ -458,7 +458,7 @@ namespace Solitaire.Core
 		{
 			if (count < 0 || count > 64)
 			{
-				global::Core.Diagnostics2.Error(StringTable.StockPileCountInvalid() + count.ToString() + StringTable.Text174());
+				global::Core.Log.Error(StringTable.StockPileCountInvalid() + count.ToString() + StringTable.Text174());
 				return;
 			}
 			// The list only grows here: a smaller count leaves the extra piles in place and just
@@ -536,7 +536,7 @@ namespace Solitaire.Core
 			{
 				if (maxCards.HasValue)
 				{
-					global::Core.Diagnostics2.Write((global::Core.Diagnostics2.LogEntry)null);
+					global::Core.Log.Write((global::Core.Log.LogEntry)null);
 				}
 				// When dealt from, the waste holds at most the cards not dealt at the start, and
 				// this limit replaces the default of 156. A given maxCards still overrides it in
@@ -610,14 +610,14 @@ namespace Solitaire.Core
 		{
 			if (count < 0 || count > 28)
 			{
-				global::Core.Diagnostics2.Error(StringTable.ReserveCountInvalid() + count.ToString() + StringTable.Text174());
+				global::Core.Log.Error(StringTable.ReserveCountInvalid() + count.ToString() + StringTable.Text174());
 				return;
 			}
 			// The reserve fan is either a row or a column; setting both spacings is rejected
 			// before the reserve is resized.
 			if (spacingX != 0f && spacingY != 0f)
 			{
-				global::Core.Diagnostics2.Error(StringTable.ReserveSpacingInvalid());
+				global::Core.Log.Error(StringTable.ReserveSpacingInvalid());
 				return;
 			}
 			CurrentGame.Reserve.Resize(count);
@@ -702,7 +702,7 @@ namespace Solitaire.Core
 		{
 			if (groups == null || groups.Count <= 0)
 			{
-				global::Core.Diagnostics2.Error(StringTable.NoGroupsToCenter());
+				global::Core.Log.Error(StringTable.NoGroupsToCenter());
 				return;
 			}
 			float minX = 0f;
@@ -714,7 +714,7 @@ namespace Solitaire.Core
 			{
 				if (groups[i] == null)
 				{
-					global::Core.Diagnostics2.Error(StringTable.NullGroupAt() + i.ToString() + StringTable.Text27() + groups.Count.ToString() + StringTable.Text32());
+					global::Core.Log.Error(StringTable.NullGroupAt() + i.ToString() + StringTable.Text27() + groups.Count.ToString() + StringTable.Text32());
 					return;
 				}
 				ref CardsCore.CardGroup.Vars info = ref groups[i].Info;

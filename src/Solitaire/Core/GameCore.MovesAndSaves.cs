@@ -124,21 +124,21 @@ namespace Solitaire.Core
                             // handler reports I() and at another only when no drag object exists.
                             if (this.Presenter.GetDragHandler().I())
                             {
-                                Diagnostics2.C(StringTable.aKk() + fromClick.ToString() + StringTable.aKL() + preferredGroup.ToString());
+                                Log.C(StringTable.aKk() + fromClick.ToString() + StringTable.aKL() + preferredGroup.ToString());
                             }
                             else if (this.Drag.Bkm == null)
                             {
-                                Diagnostics2.e(StringTable.aKl() + fromClick.ToString() + StringTable.aKL() + preferredGroup.ToString());
+                                Log.e(StringTable.aKl() + fromClick.ToString() + StringTable.aKL() + preferredGroup.ToString());
                             }
                         }
                         else
                         {
-                            Diagnostics2.e(StringTable.aKM() + preferredGroup.ToString());
+                            Log.e(StringTable.aKM() + preferredGroup.ToString());
                         }
                     }
                     else
                     {
-                        Diagnostics2.e(StringTable.aKm());
+                        Log.e(StringTable.aKm());
                     }
                 }
                 else if (preferredSet == 500)
@@ -165,12 +165,12 @@ namespace Solitaire.Core
                     }
                     else
                     {
-                        Diagnostics2.e(StringTable.aKN());
+                        Log.e(StringTable.aKN());
                     }
                 }
                 else
                 {
-                    Diagnostics2.e(StringTable.aKn() + preferredSet.ToString());
+                    Log.e(StringTable.aKn() + preferredSet.ToString());
                 }
             }
             if (checkFoundations)
@@ -476,12 +476,12 @@ namespace Solitaire.Core
                 SelectionPickedUpDetails selection = this.CurrentGame.BkI.Bkb;
                 if (selection.FromPlace <= 0)
                 {
-                    Diagnostics2.e(StringTable.aKO() + selection.FromPlace + StringTable.Text34());
+                    Log.e(StringTable.aKO() + selection.FromPlace + StringTable.Text34());
                     return false;
                 }
                 if (selection.FromGroupSet <= 0 || selection.NumCards < 1)
                 {
-                    Diagnostics2.e(StringTable.aKo());
+                    Log.e(StringTable.aKo());
                     return false;
                 }
                 // Place codes are set plus index, so a match means the candidate is the group the
@@ -526,7 +526,7 @@ namespace Solitaire.Core
         {
             if (this.CurrentGame.BkI.Bka.w.NumCards == 0)
             {
-                Diagnostics2.e(StringTable.aKP());
+                Log.e(StringTable.aKP());
                 return false;
             }
             // Dropping onto the group the cards came from is never treated as a move.
@@ -624,7 +624,7 @@ namespace Solitaire.Core
             }
             if ((int)numCards <= 0)
             {
-                Diagnostics2.e(StringTable.Text86() + numCards.ToString() + StringTable.Text34());
+                Log.e(StringTable.Text86() + numCards.ToString() + StringTable.Text34());
                 return;
             }
             if (destination == source)
@@ -831,7 +831,7 @@ namespace Solitaire.Core
             }
             if (!handled)
             {
-                Diagnostics2.e(StringTable.aKp());
+                Log.e(StringTable.aKp());
                 return;
             }
             // Final step for every handled move.
@@ -851,7 +851,7 @@ namespace Solitaire.Core
         {
             if (this.CurrentGameIndex < 0 || this.CurrentGameIndex >= this.SlotCount)
             {
-                Diagnostics2.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
+                Log.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
                 return false;
             }
             this.Bt();
@@ -873,7 +873,7 @@ namespace Solitaire.Core
             // Work still pending after the deadline is logged and then cleared with A(true).
             if (this.Presenter.GetMoveHistory().d())
             {
-                Diagnostics2.e(StringTable.aKq());
+                Log.e(StringTable.aKq());
                 this.Presenter.GetMoveHistory().A(true);
             }
             this.isAutoPlaying = false;
@@ -887,7 +887,7 @@ namespace Solitaire.Core
             GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, true);
             if (!this.WriteGameToSlot(path, this.CurrentGame, true))
             {
-                Diagnostics2.e(StringTable.aKR());
+                Log.e(StringTable.aKR());
                 return false;
             }
             if (global::App.Toolkit.DeviceProfile.IsDefaultMode())
@@ -906,20 +906,20 @@ namespace Solitaire.Core
         {
             if (state == null)
             {
-                Diagnostics2.e(StringTable.aKr());
+                Log.e(StringTable.aKr());
                 return null;
             }
             // The capacity check runs before the null checks below, so it would dereference a
             // missing collection first.
             if (state.BkF.a() != 28 || state.Bkf.a() != 12 || state.BkG.a() != 52 || state.Bkg.a() != 64 || state.BkH.a() != 11)
             {
-                Diagnostics2.e(StringTable.aKS());
+                Log.e(StringTable.aKS());
                 return null;
             }
             int reserveCount = this.GetReserveGroupCount(state);
             if (reserveCount < 0 || state.Bkf == null || state.BkG == null || state.Bkg == null || state.BkH == null)
             {
-                Diagnostics2.e(StringTable.aKs());
+                Log.e(StringTable.aKs());
                 return null;
             }
             GameCore.GenCompact genCompact = new GameCore.GenCompact();
@@ -1101,12 +1101,12 @@ namespace Solitaire.Core
         {
             if (state == null)
             {
-                Diagnostics2.e(StringTable.aKU());
+                Log.e(StringTable.aKU());
                 return false;
             }
             if (path == null || StringUtil.A(path.Body))
             {
-                Diagnostics2.e(StringTable.Yb());
+                Log.e(StringTable.Yb());
                 return false;
             }
             this.currentSaveName = null;
@@ -1117,7 +1117,7 @@ namespace Solitaire.Core
             genSaveFileData.GenCompact = this.BuildCompactGame(state);
             if (genSaveFileData.GenCompact == null)
             {
-                Diagnostics2.e(StringTable.aKu());
+                Log.e(StringTable.aKu());
                 return false;
             }
             if (includeUndo)
@@ -1142,32 +1142,32 @@ namespace Solitaire.Core
             success = false;
             if (path == null || StringUtil.A(path.Body))
             {
-                Diagnostics2.e(StringTable.Yb());
+                Log.e(StringTable.Yb());
                 return null;
             }
             if (!StorageFile.FileExistsAt(path.Prefix, path.Body, false))
             {
                 if (logMissing)
                 {
-                    Diagnostics2.e(StringTable.Km() + path + StringTable.Text78());
+                    Log.e(StringTable.Km() + path + StringTable.Text78());
                 }
                 return null;
             }
             GameCore.GenSaveFileData genSaveFileData = this.State.loadingIndicator.A<GameCore.GenSaveFileData>(path.Prefix, path.Body);
             if (genSaveFileData == null)
             {
-                Diagnostics2.e(StringTable.aKV() + path);
+                Log.e(StringTable.aKV() + path);
                 return null;
             }
             if (genSaveFileData.FileVersion != 7.2f)
             {
                 if (genSaveFileData.FileVersion == 0f)
                 {
-                    Diagnostics2.e(StringTable.aKv() + path + StringTable.Text38());
+                    Log.e(StringTable.aKv() + path + StringTable.Text38());
                 }
                 else if (genSaveFileData.FileVersion < 7.2f)
                 {
-                    Diagnostics2.e(string.Concat(new string[]
+                    Log.e(string.Concat(new string[]
                     {
                         StringTable.aKW(),
                         genSaveFileData.FileVersion.ToString(),
@@ -1178,7 +1178,7 @@ namespace Solitaire.Core
                 }
                 else
                 {
-                    Diagnostics2.e(string.Concat(new string[]
+                    Log.e(string.Concat(new string[]
                     {
                         StringTable.aez(),
                         genSaveFileData.FileVersion.ToString(),
@@ -1191,12 +1191,12 @@ namespace Solitaire.Core
             }
             if (genSaveFileData.GenCompact == null)
             {
-                Diagnostics2.e(StringTable.aKX() + path);
+                Log.e(StringTable.aKX() + path);
                 return null;
             }
             if (genSaveFileData.GenCompact.FileVersion <= 0f)
             {
-                Diagnostics2.e(StringTable.aKx() + genSaveFileData.GenCompact.FileVersion.ToString() + StringTable.aKY() + path);
+                Log.e(StringTable.aKx() + genSaveFileData.GenCompact.FileVersion.ToString() + StringTable.aKY() + path);
                 return null;
             }
             // If the caller supplies undoData, it receives the saved undo history, or a null list
@@ -1249,7 +1249,7 @@ namespace Solitaire.Core
         {
             if (this.CurrentGameIndex < 0 || this.CurrentGameIndex >= this.SlotCount)
             {
-                Diagnostics2.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
+                Log.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
                 return false;
             }
             GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);
@@ -1293,7 +1293,7 @@ namespace Solitaire.Core
         {
             if (state == null)
             {
-                Diagnostics2.e(StringTable.aKU());
+                Log.e(StringTable.aKU());
                 return;
             }
             state.BkE.B(this.cardPool);
@@ -1321,7 +1321,7 @@ namespace Solitaire.Core
             state.BkI.Bka.B(this.cardPool);
             if ((object)state != (object)this.CurrentGame)
             {
-                Diagnostics2.e(StringTable.aKy());
+                Log.e(StringTable.aKy());
                 return;
             }
             this.Presenter.GetLayout().A((short)state.Bkd.FoundationRank);
@@ -1360,7 +1360,7 @@ namespace Solitaire.Core
         {
             if (this.CurrentGameIndex < 0 || this.CurrentGameIndex >= this.SlotCount)
             {
-                Diagnostics2.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
+                Log.e(StringTable.aKQ() + this.CurrentGameIndex.ToString());
                 return false;
             }
             GameCore.LabeledText path = this.BuildPath(GameCore.PathMode.BKx, false);

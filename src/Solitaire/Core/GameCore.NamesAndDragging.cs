@@ -24,12 +24,12 @@ namespace Solitaire.Core {
 		try {
 		if (groupIndex < 0 || (entryIndex < 0) && (kind != LabelKind.BKD && kind != LabelKind.BKd))
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.A(Solitaire.Core.GenClass+InfoType, s32, s32): Invalid ids passed, returning string.Empty");
+			Log.e("Solitaire.Core.GenClass.A(Solitaire.Core.GenClass+InfoType, s32, s32): Invalid ids passed, returning string.Empty");
 			return string.Empty;
 		}
 		if (this.pileList == null || this.pileList[groupIndex] == null)
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.A(Solitaire.Core.GenClass+InfoType, s32, s32): Cannot retrieve infos from card with ID '" + groupIndex + "', because it doesn't exist (yet).");
+			Log.e("Solitaire.Core.GenClass.A(Solitaire.Core.GenClass+InfoType, s32, s32): Cannot retrieve infos from card with ID '" + groupIndex + "', because it doesn't exist (yet).");
 			return string.Empty;
 		}
 		if (kind == LabelKind.BKE || kind == LabelKind.BKe)
@@ -155,12 +155,12 @@ namespace Solitaire.Core {
 		try {
 		if (ListBuildCount <= 0)
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.I(s32): The game cards have not been loaded, returning \"\" instead.");
+			Log.e("Solitaire.Core.GenClass.I(s32): The game cards have not been loaded, returning \"\" instead.");
 			return string.Empty;
 		}
 		if (index < 0 || index >= SlotCount)
 		{
-			Diagnostics2.e(StringTable.ajl());
+			Log.e(StringTable.ajl());
 			return string.Empty;
 		}
 		return SlotArray[index].Name;
@@ -170,12 +170,12 @@ namespace Solitaire.Core {
 		try {
 		if (ListBuildCount <= 0)
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.I(s32): The game cards have not been loaded, returning \"\" instead.");
+			Log.e("Solitaire.Core.GenClass.I(s32): The game cards have not been loaded, returning \"\" instead.");
 			return GameCore.GameCode.UNSET;
 		}
 		if (index < 0 || index >= SlotCount)
 		{
-			Diagnostics2.e(StringTable.ajl());
+			Log.e(StringTable.ajl());
 			return GameCore.GameCode.UNSET;
 		}
 		return SlotArray[index].Code;
@@ -207,7 +207,7 @@ namespace Solitaire.Core {
 				return index;
 		}
 		if (logUnexistence)
-			Diagnostics2.e("Solitaire.Core.GenClass.B(s32): An entry with Game Code " + code + StringTable.Text174());
+			Log.e("Solitaire.Core.GenClass.B(s32): An entry with Game Code " + code + StringTable.Text174());
 		return -1;
 		} finally {}
 	}
@@ -228,7 +228,7 @@ namespace Solitaire.Core {
 		try {
 		if (name == null || StringUtil.A(name))
 		{
-			Diagnostics2.e(StringTable.eC());
+			Log.e(StringTable.eC());
 			return -1;
 		}
 		// Searches every defined slot (MaxGameCount), not only the built list, so the index
@@ -238,7 +238,7 @@ namespace Solitaire.Core {
 		if (StringUtil.a(Slots[index].Name, name))
 			return index;
 		}
-		Diagnostics2.e("Solitaire.Core.GenClass.B(string): Game Search Code '" + name + StringTable.Text174());
+		Log.e("Solitaire.Core.GenClass.B(string): Game Search Code '" + name + StringTable.Text174());
 		return -1;
 		} finally {}
 	}
@@ -246,7 +246,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= SlotCount)
 		{
-			Diagnostics2.e(StringTable.ajU() + index + StringTable.Text69() + SlotCount + StringTable.Text38());
+			Log.e(StringTable.ajU() + index + StringTable.Text69() + SlotCount + StringTable.Text38());
 			return "[OutOfRangeException]";
 		}
 		string sp = "GameName" + this.GetGameNameForIndex(index);
@@ -265,7 +265,7 @@ namespace Solitaire.Core {
 			// The fallback is the pile heading found by game code.
 			if (this.ErrorLogCount < 25)
 			{
-				Diagnostics2.d("Solitaire.Core.GenClass.K(u8): The string \"" + sp + "\" can not be found in the language pack.");
+				Log.d("Solitaire.Core.GenClass.K(u8): The string \"" + sp + "\" can not be found in the language pack.");
 				this.ErrorLogCount++;
 			}
 			int id = FindCardIndex(this.SlotArray[index].Code);
@@ -302,7 +302,7 @@ namespace Solitaire.Core {
 	}
 		if (!this.act.ContainsKey(key))
 		{
-			Diagnostics2.e(StringTable.ajW() + key);
+			Log.e(StringTable.ajW() + key);
 			return null;
 		}
 		return this.act[key];
@@ -322,7 +322,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= SlotCount)
 		{
-			Diagnostics2.e(StringTable.ajU() + index + StringTable.Text69() + SlotCount + StringTable.Text38());
+			Log.e(StringTable.ajU() + index + StringTable.Text69() + SlotCount + StringTable.Text38());
 			return "[OutOfRangeException]";
 		}
 		if (typeNameFirst && DeviceProfile.IsPhoneFamily())
@@ -355,7 +355,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= MaxGameCount)
 		{
-			Diagnostics2.e(StringTable.aKA() + index);
+			Log.e(StringTable.aKA() + index);
 			return "[OutOfRangeException]";
 		}
 		string spKey = "GameName" + this.GetCardName(index);
@@ -370,7 +370,7 @@ namespace Solitaire.Core {
 		int spId = LanguageManager.GetSectionIndex(spKey);
 		if (spId < 0)
 		{
-			Diagnostics2.d("Solitaire.Core.GenClass.k(u8): The string " + spKey + StringTable.Text174());
+			Log.d("Solitaire.Core.GenClass.k(u8): The string " + spKey + StringTable.Text174());
 			return this.pileList[index].Heading;
 		}
 		return LanguageManager.GetSectionFirstPhrase(spId);
@@ -380,7 +380,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= MaxGameCount)
 		{
-			Diagnostics2.e(StringTable.aKA() + index);
+			Log.e(StringTable.aKA() + index);
 			return "Invalid";
 		}
 		return this.Slots[index].Name;
@@ -390,7 +390,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= MaxGameCount)
 		{
-			Diagnostics2.e(StringTable.aKA() + index);
+			Log.e(StringTable.aKA() + index);
 			return null;
 		}
 		return new GameCode?(this.Slots[index].Code);
@@ -400,7 +400,7 @@ namespace Solitaire.Core {
 		try {
 		if (code == GameCore.GameCode.UNSET)
 		{
-			Diagnostics2.e("Cannot retrieve an index from the unset game code library, you must specify a game code that is existing.");
+			Log.e("Cannot retrieve an index from the unset game code library, you must specify a game code that is existing.");
 			return -1;
 		}
 		for (int index = 0;index < MaxGameCount;index++)
@@ -408,7 +408,7 @@ namespace Solitaire.Core {
 			if (this.Slots[index].Code == code)
 				return index;
 		}
-		Diagnostics2.e("Solitaire.Core.GenClass.B(s8): Game Card Type '" + code + StringTable.Text38());
+		Log.e("Solitaire.Core.GenClass.B(s8): Game Card Type '" + code + StringTable.Text38());
 		return -1;
 		} finally {}
 	}
@@ -424,7 +424,7 @@ namespace Solitaire.Core {
 		try {
 		if (StringUtil.A(codeText))
 		{
-			Diagnostics2.e("Cannot retrieve an index from the unset game code library, you must specify a game code that is existing.");
+			Log.e("Cannot retrieve an index from the unset game code library, you must specify a game code that is existing.");
 			return null;
 		}
 		try
@@ -433,13 +433,13 @@ namespace Solitaire.Core {
 			if (Enum.TryParse(codeText, out tempGameCode))
 			return tempGameCode;
 			else {
-				Diagnostics2.e("Solitaire.Core.GenClass.c(string): Cannot find the game code with preference " + codeText + " please make sure the code is correct.");
+				Log.e("Solitaire.Core.GenClass.c(string): Cannot find the game code with preference " + codeText + " please make sure the code is correct.");
 				return null;
 			}
 		}
 		catch (Exception x)
 		{
-			Diagnostics2.A(x, null);
+			Log.A(x, null);
 			return null;
 		}
 		} finally {}
@@ -472,7 +472,7 @@ namespace Solitaire.Core {
 		try {
 		if (index < 0 || index >= this.Slots.Count)
 		{
-			Diagnostics2.e(StringTable.aKc() + index);
+			Log.e(StringTable.aKc() + index);
 			return null;
 		}
 		return this.Slots[index];
@@ -494,7 +494,7 @@ namespace Solitaire.Core {
 			return false;
 		if (this.FindCardIndex(gc.Value) < 0)
 		{
-			Diagnostics2.e(StringTable.aKA() + index);
+			Log.e(StringTable.aKA() + index);
 			return false;
 		}
 		if (this.FindGameIndex(gc.Value, false) < 0)
@@ -506,12 +506,12 @@ namespace Solitaire.Core {
 		try {
 		if (name == null || StringUtil.A(name))
 		{
-			Diagnostics2.e(StringTable.eC());
+			Log.e(StringTable.eC());
 			return false;
 		}
 		if (this.SlotCount <= 0)
 		{
-			Diagnostics2.e(StringTable.aKD());
+			Log.e(StringTable.aKD());
 			return false;
 		}
 		for (int index = 0;index < this.SlotCount;index++)
@@ -526,12 +526,12 @@ namespace Solitaire.Core {
 		try {
 		if (code == GameCore.GameCode.UNSET)
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.C(s8): Cannot retrieve the validity of an unset game code library, you must specify a game code that is existing.");
+			Log.e("Solitaire.Core.GenClass.C(s8): Cannot retrieve the validity of an unset game code library, you must specify a game code that is existing.");
 			return false;
 		}
 		if (this.SlotCount <= 0)
 		{
-			Diagnostics2.e(StringTable.aKD());
+			Log.e(StringTable.aKD());
 			return false;
 		}
 		for (int index = 0;index < this.SlotCount;index++)
@@ -559,7 +559,7 @@ namespace Solitaire.Core {
 		try {
 		if (LastBuildState >= 0)
 		{
-			Diagnostics2.e("Solitaire.Core.GenClass.BN(): Already loaded game ID, cannot redirect a game id back to the main state until it's resetted.");
+			Log.e("Solitaire.Core.GenClass.BN(): Already loaded game ID, cannot redirect a game id back to the main state until it's resetted.");
 			return false;
 		}
 		// A negative index is stored as 0, so EndTemporaryMode never restores -1.
@@ -587,7 +587,7 @@ namespace Solitaire.Core {
 	public void EndTemporaryMode() {
 		try {
 		if (LastBuildState < 0)
-			Diagnostics2.e("Solitaire.Core.GenClass.BO(): You cannot use the Main Game Card By ID Switch ability if nothing is using it.");
+			Log.e("Solitaire.Core.GenClass.BO(): You cannot use the Main Game Card By ID Switch ability if nothing is using it.");
 		this.CurrentGameIndex = this.LastBuildState;
 		if (this.ListFlagA.HasValue)
 			this.Presenter.GetUserExtraData(false).ExtraGameUnlocked = (Engine.BoolOneByte)this.ListFlagA.Value;
@@ -904,7 +904,7 @@ namespace Solitaire.Core {
 		try {
 		if (group == null && card == null)
 		{
-			Diagnostics2.B((Diagnostics2.LogEntry)null);
+			Log.B((Log.LogEntry)null);
 			return false;
 		}
 		Vector3 position;

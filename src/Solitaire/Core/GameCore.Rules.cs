@@ -217,7 +217,7 @@ namespace Solitaire.Core
 					LayoutWaste(w + gap, Positions.Top - 4.5f * h, 1, true, null, true);
 					return true;
 			}
-			Diagnostics2.e(Resources.StringTable.ajG());
+			Log.e(Resources.StringTable.ajG());
 			return false;
 		}
 
@@ -363,7 +363,7 @@ namespace Solitaire.Core
 			GameCode game = CurrentBase();
 			if (game == GameCode.UNSET)
 			{
-				Diagnostics2.e(Resources.StringTable.aKQ() + CurrentGameIndex.ToString());
+				Log.e(Resources.StringTable.aKQ() + CurrentGameIndex.ToString());
 				return false;
 			}
 			ResetSelection();
@@ -576,7 +576,7 @@ namespace Solitaire.Core
 			if (CurrentPlace > 0 && GroupAtPlace(CurrentGame, CurrentPlace) != null)
 				return true;
 			if (!quiet)
-				Diagnostics2.e(Resources.StringTable.aKO() + CurrentPlace.ToString());
+				Log.e(Resources.StringTable.aKO() + CurrentPlace.ToString());
 			return false;
 		}
 

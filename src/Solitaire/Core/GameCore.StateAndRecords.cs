@@ -93,7 +93,7 @@ namespace Solitaire.Core
 		{
 			if (card == null || target == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return false;
 			}
 			if (!card.IsFaceUp || !target.IsFaceUp)
@@ -110,7 +110,7 @@ namespace Solitaire.Core
 		{
 			if (card == null || target == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return false;
 			}
 			if (!card.IsFaceUp || !target.IsFaceUp)
@@ -124,17 +124,17 @@ namespace Solitaire.Core
 		{
 			if (CurrentGameIndex < 0 || CurrentGameIndex >= SlotCount)
 			{
-				Diagnostics2.ReportError(StringTable.SlotIndexOutOfRangeText() + CurrentGameIndex.ToString() + StringTable.Text27() + SlotCount.ToString() + StringTable.Text28());
+				Log.ReportError(StringTable.SlotIndexOutOfRangeText() + CurrentGameIndex.ToString() + StringTable.Text27() + SlotCount.ToString() + StringTable.Text28());
 				return false;
 			}
 			if (SlotArray[CurrentGameIndex] == null)
 			{
-				Diagnostics2.ReportError(StringTable.SlotMissingText());
+				Log.ReportError(StringTable.SlotMissingText());
 				return false;
 			}
 			if (StringUtil.IsNullOrEmpty(SlotArray[CurrentGameIndex].Name))
 			{
-				Diagnostics2.ReportError(StringTable.SlotNameMissingText() + CurrentGameIndex.ToString() + StringTable.Text27() + SlotCount.ToString() + StringTable.Text28());
+				Log.ReportError(StringTable.SlotNameMissingText() + CurrentGameIndex.ToString() + StringTable.Text27() + SlotCount.ToString() + StringTable.Text28());
 				return false;
 			}
 			return SlotArray[CurrentGameIndex].IsAvailable;
@@ -152,12 +152,12 @@ namespace Solitaire.Core
 			{
 				if (source.Vars.ReservesNumGroupsForSave < source.Reserves.Count())
 				{
-					Diagnostics2.ReportWarning(null);
+					Log.ReportWarning(null);
 					return source.Reserves.Count();
 				}
 				if (source.Vars.ReservesNumGroupsForSave > source.Reserves.MaxCount())
 				{
-					Diagnostics2.ReportWarning(null);
+					Log.ReportWarning(null);
 					return source.Reserves.MaxCount();
 				}
 				return source.Vars.ReservesNumGroupsForSave;
@@ -169,7 +169,7 @@ namespace Solitaire.Core
 		{
 			if (state == null)
 			{
-				Diagnostics2.ReportError(StringTable.NullStateText());
+				Log.ReportError(StringTable.NullStateText());
 				return;
 			}
 			state.Deck.Reset(true);
@@ -193,7 +193,7 @@ namespace Solitaire.Core
 		{
 			if (state == null)
 			{
-				Diagnostics2.ReportError(StringTable.NullStateText());
+				Log.ReportError(StringTable.NullStateText());
 				return;
 			}
 			state.Deck.Clear();
@@ -213,7 +213,7 @@ namespace Solitaire.Core
 		{
 			if (src == null || target == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return false;
 			}
 			// The target is reset before copying so that nothing left over from its previous
@@ -251,7 +251,7 @@ namespace Solitaire.Core
 		{
 			if (source == null || target == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return false;
 			}
 			target.ElapsedTime = source.ElapsedTime;
@@ -265,7 +265,7 @@ namespace Solitaire.Core
 		{
 			if (target == null || src == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return;
 			}
 			target.CopyFrom(src, copyCards, true, true, true, true);
@@ -282,7 +282,7 @@ namespace Solitaire.Core
 		{
 			if (target == null || src == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return;
 			}
 			target.CopyFrom(src, true, true, true, true);
@@ -294,7 +294,7 @@ namespace Solitaire.Core
 		{
 			if (target == null || src == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return;
 			}
 			target.Index = src.Index;
@@ -308,7 +308,7 @@ namespace Solitaire.Core
 		{
 			if (target == null || src == null)
 			{
-				Diagnostics2.ReportBadArgument(null);
+				Log.ReportBadArgument(null);
 				return;
 			}
 			target.CopyFrom(src);
@@ -332,7 +332,7 @@ namespace Solitaire.Core
 		{
 			if (!CurrentGame.IsDealt)
 			{
-				Diagnostics2.ReportError(StringTable.GameNotDealtText());
+				Log.ReportError(StringTable.GameNotDealtText());
 				return false;
 			}
 
@@ -340,7 +340,7 @@ namespace Solitaire.Core
 			byte[] tally = new byte[52];
 			if (!AreGroupsReady())
 			{
-				Diagnostics2.ReportError(StringTable.Text91() + context + StringTable.GroupsNotReadyText());
+				Log.ReportError(StringTable.Text91() + context + StringTable.GroupsNotReadyText());
 				return false;
 			}
 
@@ -359,7 +359,7 @@ namespace Solitaire.Core
 					decks = 3;
 					break;
 				default:
-					Diagnostics2.ReportError(StringTable.Text91() + context + StringTable.BadTotalCardsText() + CurrentGame.Vars.TotalCards.ToString());
+					Log.ReportError(StringTable.Text91() + context + StringTable.BadTotalCardsText() + CurrentGame.Vars.TotalCards.ToString());
 					return false;
 			}
 
@@ -387,7 +387,7 @@ namespace Solitaire.Core
 			// the half-deck slot, both 26 and TotalCards are accepted.
 			if (cardsFound != CurrentGame.Vars.TotalCards && cardsFound != expectedCards)
 			{
-				Diagnostics2.ReportError(StringTable.Text91() + context + StringTable.CardCountMismatchText() + cardsFound.ToString() + StringTable.Text57() + expectedCards.ToString() + StringTable.Text34());
+				Log.ReportError(StringTable.Text91() + context + StringTable.CardCountMismatchText() + cardsFound.ToString() + StringTable.Text57() + expectedCards.ToString() + StringTable.Text34());
 				return false;
 			}
 
@@ -424,7 +424,7 @@ namespace Solitaire.Core
 						|| CurrentGameIndex == ExemptSlotFour || CurrentGameIndex == ExemptSlotFive || CurrentGameIndex == ExemptSlotSix)
 						continue;
 
-					Diagnostics2.ReportError(StringTable.Text91() + context + StringTable.BadCardTallyText() + index.ToString() + StringTable.Text72() + tally[index].ToString());
+					Log.ReportError(StringTable.Text91() + context + StringTable.BadCardTallyText() + index.ToString() + StringTable.Text72() + tally[index].ToString());
 					hasError = true;
 				}
 				if (hasError)
@@ -690,7 +690,7 @@ namespace Solitaire.Core
 				{
 					if (PileIndex < 0 || PileIndex >= Pile.Count())
 					{
-						Diagnostics2.ReportError(string.Format(StringTable.BadPileIndexText(), PileIndex));
+						Log.ReportError(string.Format(StringTable.BadPileIndexText(), PileIndex));
 						Pile = null;
 						Group = null;
 						PileIndex = -1;
@@ -699,7 +699,7 @@ namespace Solitaire.Core
 
 				if (Pile != null && !ReferenceEquals(Group, Pile.GroupAt(PileIndex)))
 				{
-					Diagnostics2.ReportError(StringTable.GroupNotInPileText());
+					Log.ReportError(StringTable.GroupNotInPileText());
 					Pile = null;
 					Group = null;
 					PileIndex = -1;
@@ -707,13 +707,13 @@ namespace Solitaire.Core
 
 				if (Group == null && CardIndex >= 0)
 				{
-					Diagnostics2.ReportError(StringTable.CardWithoutGroupText());
+					Log.ReportError(StringTable.CardWithoutGroupText());
 					CardIndex = -1;
 				}
 
 				if (Group != null && CardIndex >= 0 && CardIndex >= Group.CardCount())
 				{
-					Diagnostics2.ReportError(string.Format(StringTable.BadCardIndexText(), CardIndex));
+					Log.ReportError(string.Format(StringTable.BadCardIndexText(), CardIndex));
 					CardIndex = -1;
 				}
 

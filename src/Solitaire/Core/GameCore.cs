@@ -19,7 +19,7 @@ namespace Solitaire.Core
 			// no retry path.
 			if (this.pileList.Count > 0)
 			{
-				global::Core.Diagnostics2.a((global::Core.Diagnostics2.LogEntry)null);
+				global::Core.Log.a((global::Core.Log.LogEntry)null);
 				// pileList is untouched on this path, so a repeated call neither duplicates nor
 				// clears the groups already there.
 				return false;
@@ -2922,7 +2922,7 @@ namespace Solitaire.Core
 				// The actual count comes first in the message and MaxGameCount second, so 124
 				// groups against 125 would show 124, then 125. int.ToString with no format writes
 				// plain digits without group separators.
-				global::Core.Diagnostics2.e(StringTable.aje() + this.pileList.Count.ToString() + StringTable.gz() + MaxGameCount.ToString() + StringTable.Text34());
+				global::Core.Log.e(StringTable.aje() + this.pileList.Count.ToString() + StringTable.gz() + MaxGameCount.ToString() + StringTable.Text34());
 				// The groups added above stay in pileList on this return. Together with the guard
 				// at the top, this means a mismatch is reported once and a later call does not
 				// rebuild the list.

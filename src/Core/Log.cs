@@ -5,11 +5,11 @@ using System.IO;
 namespace Core
 {
     /// <summary>
-    /// The program's log (also called Log). Setup names the log file; each message is written
+    /// The program's log. Setup names the log file; each message is written
     /// with its level to that file, to the console and to the host's logger. Trace and Debug
     /// lines are written only while IsVerbose is set.
     /// </summary>
-    public static class Diagnostics2
+    public static class Log
     {
         public enum LogMessageKind
         {
@@ -166,7 +166,7 @@ namespace Core
             foreach (StackFrame frame in frames)
             {
                 var method = frame.GetMethod();
-                if (method != null && method.DeclaringType != typeof(Diagnostics2))
+                if (method != null && method.DeclaringType != typeof(Log))
                 {
                     return method.DeclaringType?.FullName + "." + method.Name;
                 }
@@ -266,7 +266,6 @@ namespace Core
         public static void d(LogEntry entry = null) => Warning(entry);
         public static void Redundant(LogEntry entry = null) => Warning(entry);
         public static void Notice(LogEntry entry = null) => Info(entry);
-        public static void Log(LogEntry entry = null) => Info(entry);
         public static void LogLine(LogEntry entry = null) => Info(entry);
         public static void Write(LogEntry entry = null) => Info(entry);
         public static void Flush(LogEntry entry = null) => Info(entry);
