@@ -484,7 +484,7 @@ namespace CardsCore
    return constraint;
   }
 
-  public string GetFace(int index, global::App.Toolkit.TextBox2 overrideDeckArg = null, bool scramble = false)
+  public string GetFace(int index, global::App.Toolkit.Widget overrideDeckArg = null, bool scramble = false)
   {
    if(global::App.Toolkit.DeviceProfile.IsPhoneFamily())
    {
@@ -601,27 +601,27 @@ namespace CardsCore
 
    return stage.Entries[iterations].Value;
   }
-  public string GetSlot0(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot0(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(0, iterations);
   }
-  public string GetSlot1(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot1(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(1, iterations);
   }
-  public string GetSlot2(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot2(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(2, iterations);
   }
-  public string GetSlot3(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot3(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(3, iterations);
   }
-  public string GetSlot4(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot4(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(4, iterations);
   }
-  public string GetSlot5(int iterations, global::App.Toolkit.TextBox2 overrideDeckArg = null)
+  public string GetSlot5(int iterations, global::App.Toolkit.Widget overrideDeckArg = null)
   {
    return this.GetEntry(5, iterations);
   }

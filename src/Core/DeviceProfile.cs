@@ -154,7 +154,7 @@ namespace Core
 
 		/// <summary>
 		/// The keys that stand for a command, as the text fields read them (KeyMap's characters,
-		/// TextBox2's editing keys).
+		/// Widget's editing keys).
 		/// </summary>
 		private static readonly Dictionary<Keys, App.Screens2.GameCommand> keyCommands = new Dictionary<Keys, App.Screens2.GameCommand>
 		{

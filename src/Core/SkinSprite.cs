@@ -1,6 +1,6 @@
 namespace Core
 {
-	/// <summary>A skin sprite of a control state (TextBox2's normal, hover and focus sprites).</summary>
+	/// <summary>A skin sprite of a control state (Widget's normal, hover and focus sprites).</summary>
 	public class SkinSprite
 	{
 	}

@@ -1,7 +1,7 @@
 namespace Core
 {
     /// <summary>
-    /// A value kept in an object, so that a control bound to it (TextBox2, FormHost) and its owner
+    /// A value kept in an object, so that a control bound to it (Widget, FormHost) and its owner
     /// share it: A() or Get() reads it, A(value) or Set(value) writes it.
     /// </summary>
     public class ValueHolder<T>

@@ -43,7 +43,7 @@ namespace Engine
     }
 
     /// <summary>
-    /// The margin a text box may be given (TextBox2 options).
+    /// The margin a text box may be given (Widget options).
     /// </summary>
     public struct Margin
     {

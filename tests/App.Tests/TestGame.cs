@@ -103,7 +103,7 @@ namespace App.Tests
         }
 
         // A click at the centre of a button: the pointer moves there, presses and releases.
-        public static void Click(GuiManager gui, TextBox2 button)
+        public static void Click(GuiManager gui, Widget button)
         {
             Engine.Dimension bounds = button.GetScreenBounds();
             Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W / 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2)) * gui.Scaler.Scale;

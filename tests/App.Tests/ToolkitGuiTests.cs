@@ -104,8 +104,8 @@ namespace App.Tests
         {
             MenuScreen screen = Build(out GuiManager gui, out Registry registry);
             int ran = 0;
-            TextBox2.PendingRequest seen = null;
-            screen.cancelButton.A(new TextBox2.TextInputCallback((ui, request, type, value) => { ran++; seen = request; }), 0, 0, false);
+            Widget.PendingRequest seen = null;
+            screen.cancelButton.A(new Widget.TextInputCallback((ui, request, type, value) => { ran++; seen = request; }), 0, 0, false);
             Assert.True(gui.ShowScreen(MenuId, null));
             Assert.Equal(MenuId, gui.GetCurrentScreen());
 
@@ -128,7 +128,7 @@ namespace App.Tests
         {
             MenuScreen screen = Build(out GuiManager gui, out Registry registry);
             int ran = 0;
-            screen.cancelButton.A(new TextBox2.TextInputCallback((ui, request, type, value) => ran++), 0, 0, false);
+            screen.cancelButton.A(new Widget.TextInputCallback((ui, request, type, value) => ran++), 0, 0, false);
             gui.ShowScreen(MenuId, null);
 
             Vector2 on = new Vector2(gui.Scaler.ScaleWidth(270f), gui.Scaler.ScaleHeight(422f));
@@ -151,7 +151,7 @@ namespace App.Tests
             MenuScreen screen = Build(out GuiManager gui, out Registry registry);
             gui.ShowScreen(MenuId, null);
             int ran = 0;
-            screen.cancelButton.A(new TextBox2.TextInputCallback((ui, request, type, value) => ran++), 0, 0, false);
+            screen.cancelButton.A(new Widget.TextInputCallback((ui, request, type, value) => ran++), 0, 0, false);
             GuiManager.PromptResult result = GuiManager.PromptResult.None;
             gui.ShowQuestion(null, "q", r => result = r);
 
@@ -281,7 +281,7 @@ namespace App.Tests
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
                 Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel, null));
                 App.Options.ItemListScreen list = (App.Options.ItemListScreen)table.GetScreen(App.Sessions.SessionManager.PrimaryChannel);
-                TextBox2 close = ((TextBox2)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
+                Widget close = ((Widget)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
                 TestGame.Click(controller.GetTable(false), close);
 
                 Assert.Equal(App.Screens.TableScreen.CallAction, table.GetCurrentScreen());

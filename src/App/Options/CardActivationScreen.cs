@@ -77,7 +77,7 @@ public class CardActivationScreen : FormScreen
 
 	}
 
-	override public bool A(TextBox2 obj, TextBox2.PendingRequest par)
+	override public bool A(Widget obj, Widget.PendingRequest par)
 	{
 		if(Header != null && Header.Contains(obj))
 		{

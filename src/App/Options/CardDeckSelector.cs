@@ -213,7 +213,7 @@ public class CardDeckSelector : LayoutPage
 
 	}
 
-    override public bool A(TextBox2 cwO, TextBox2.PendingRequest par)
+    override public bool A(Widget cwO, Widget.PendingRequest par)
     {
         if (MainPanel != null && MainPanel.Contains(cwO))
         {

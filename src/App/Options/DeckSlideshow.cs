@@ -101,7 +101,7 @@ public class DeckSlideshow : PreviewScreen
         UpdatePreview();
     }
 
-    override public bool A(TextBox2 obj, TextBox2.PendingRequest par)
+    override public bool A(Widget obj, Widget.PendingRequest par)
     {
         if (obj == PrevButton)
         {
@@ -370,7 +370,7 @@ public class DeckSlideshow : PreviewScreen
 		Gui.GoBack();
 	}
 
-	private string FormatItem(int index, TextBox2 item)
+	private string FormatItem(int index, Widget item)
 	{
 		return game.GetGameCore().GetItemName(index);
 	}

@@ -21,7 +21,7 @@ namespace App.Options
 		}
 		public override void A(object _data = null) {
 		}
-		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event) {
+		public override bool A(Widget _source, Widget.PendingRequest _event) {
 			return false;
 		}
 		public override void a() {

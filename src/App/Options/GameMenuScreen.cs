@@ -194,7 +194,7 @@ namespace App.Options
 		/// Returns true when the event was handled here and false so that other handlers can
 		/// process it.
 		/// </summary>
-		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event)
+		public override bool A(Widget _source, Widget.PendingRequest _event)
 		{
 			if (this.MainPanel != null && this.MainPanel.Contains(_source))
 			{

@@ -42,11 +42,11 @@ namespace App.Options
             CloseButton.Focus();
             // The -1 passed for timeElapsed makes HandleButton only refresh the caption, without
             // flipping the setting.
-            HandleButton(new TextBox2.PendingRequest
+            HandleButton(new Widget.PendingRequest
             {
                 Owner = BackButton
             }, -1, -1);
-            HandleButton(new TextBox2.PendingRequest
+            HandleButton(new Widget.PendingRequest
             {
                 Owner = NextButton
             }, -1, -1);
@@ -239,7 +239,7 @@ namespace App.Options
             }
         }
 
-        public override bool A(TextBox2 batch, TextBox2.PendingRequest data)
+        public override bool A(Widget batch, Widget.PendingRequest data)
         {
             return HandleButton(data, 0, 0);
         }
@@ -254,7 +254,7 @@ namespace App.Options
             {
                 return;
             }
-            HandleButton(new TextBox2.PendingRequest
+            HandleButton(new Widget.PendingRequest
             {
                 Owner = SaveButton
             }, -1, -1);
@@ -312,14 +312,14 @@ namespace App.Options
             }
             if (_game.GetUserOptions(false).Misc.GameOverWhatToDo == 0)
             {
-                HandleButton(new TextBox2.PendingRequest
+                HandleButton(new Widget.PendingRequest
                 {
                     Owner = CloseButton
                 }, -1, -1);
             }
             else if (_game.GetUserOptions(false).Misc.GameOverWhatToDo == 1)
             {
-                HandleButton(new TextBox2.PendingRequest
+                HandleButton(new Widget.PendingRequest
                 {
                     Owner = LoadButton
                 }, -1, -1);
@@ -330,7 +330,7 @@ namespace App.Options
                 {
                     return;
                 }
-                HandleButton(new TextBox2.PendingRequest
+                HandleButton(new Widget.PendingRequest
                 {
                     Owner = HelpButton
                 }, -1, -1);
@@ -341,7 +341,7 @@ namespace App.Options
         /// Handles a button. A negative timeElapsed only refreshes the caption, while a value of 0
         /// or more also changes the setting. Returns false for buttons this screen does not own.
         /// </summary>
-        public bool HandleButton(TextBox2.PendingRequest buttonData, int timeElapsed, int mouseHoverTimeElapsed)
+        public bool HandleButton(Widget.PendingRequest buttonData, int timeElapsed, int mouseHoverTimeElapsed)
         {
             Host.MarkActivity();
             if (buttonData.Owner == BackButton)

@@ -74,8 +74,8 @@ namespace App.Options
 
             // Walks the sibling chain from the first button up to the eleventh and collects the
             // visible ones; stopping at the eleventh ends the walk even when later siblings exist.
-            TextBox2 button = FirstOptionButton;
-            List<TextBox2> visibleButtons = new List<TextBox2>();
+            Widget button = FirstOptionButton;
+            List<Widget> visibleButtons = new List<Widget>();
             while (button != null)
             {
                 if (button.l())
@@ -105,7 +105,7 @@ namespace App.Options
             // The first button is marked in red when this check fails.
             if (!BinaryHelper.A(true))
             {
-                TextBox2 first = FirstOptionButton;
+                Widget first = FirstOptionButton;
                 if (first != null)
                 {
                     ColourRGBA? colour = (ColourRGBA)Colour.Red;
@@ -138,7 +138,7 @@ namespace App.Options
             controller.GetScreenManager(false).N().B().d();
         }
 
-        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(Widget widget, Widget.PendingRequest request)
         {
             if (widget == FirstOptionButton)
             {
@@ -218,9 +218,9 @@ namespace App.Options
             // with command Ten or Three.
             if (DeviceProfile.IsDefaultMode() && ActiveProfile.A(GameCommand.mD))
             {
-                TextBox2 focused = TitleLabel.p().E(false);
+                Widget focused = TitleLabel.p().E(false);
                 if (focused == null ||
-                    (focused.uN != TextBox2.CommandCode.Ten && focused.uN != TextBox2.CommandCode.Three))
+                    (focused.uN != Widget.CommandCode.Ten && focused.uN != Widget.CommandCode.Three))
                 {
                     Quit();
                 }

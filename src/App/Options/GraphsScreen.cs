@@ -163,13 +163,13 @@ namespace App.Options
 			this.BottomBar.a(5, Resources.StringTable.BOW());
 			// The picker starts on the saved ScPieSet, and OnPieSetChanged writes the choice back
 			// to it.
-			this.BottomBar.A<sbyte>(this.controller.GetUserOptions(false).Menus.ScPieSet, new TextBox2.ControlEventHandler(this.OnPieSetChanged), false);
+			this.BottomBar.A<sbyte>(this.controller.GetUserOptions(false).Menus.ScPieSet, new Widget.ControlEventHandler(this.OnPieSetChanged), false);
 
 			this.LoadPieChart();
 
 			this.FooterBar.F(true);
 			this.FooterBar.a(4, Resources.StringTable.BOw());
-			this.FooterBar.A<sbyte>(this.controller.GetUserOptions(false).Menus.ScGraphSet, new TextBox2.ControlEventHandler(this.OnGraphSetChanged), false);
+			this.FooterBar.A<sbyte>(this.controller.GetUserOptions(false).Menus.ScGraphSet, new Widget.ControlEventHandler(this.OnGraphSetChanged), false);
 
 			ColourSet.GraphStyle graphStyle;
 			graphStyle = new ColourSet.GraphStyle
@@ -218,13 +218,13 @@ namespace App.Options
 		/// footer, container and graph then follow, keeping the gaps they had before the move, so
 		/// the graph keeps its top and bottom margins inside its container.
 		/// </summary>
-		internal void ShiftRows(TextBox2 anchor, float offset)
+		internal void ShiftRows(Widget anchor, float offset)
 		{
 			float shift;
 			// A positive shift moves the rows up; for example, SearchBox at 300 with anchor at 200
 			// and offset 40 gives a shift of 60.
 			shift = this.SearchBox.aB() - (anchor.aB() + offset);
-			for (TextBox2 row = this.SearchBox; row != null && row != this.RightPanel.BL(); row = row.BL())
+			for (Widget row = this.SearchBox; row != null && row != this.RightPanel.BL(); row = row.BL())
 			{
 				row.E(row.Z() - shift);
 			}
@@ -246,7 +246,7 @@ namespace App.Options
 		/// Returns true only for senders this page handles, so any other event can go to other
 		/// handlers.
 		/// </summary>
-		public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
+		public override bool A(Widget sender, Widget.PendingRequest request)
 		{
 			if (sender == null)
 			{
@@ -299,7 +299,7 @@ namespace App.Options
 			int total = 0;
 			int won = 0;
 
-			TextBox2 row;
+			Widget row;
 			for (row = this.LogoImage; row != this.TotalValue.BL(); row = row.BL())
 			{
 				row.L();
@@ -337,7 +337,7 @@ namespace App.Options
 		/// filled in the empty colour and shows the placeholder text instead of percentages, which
 		/// avoids dividing by zero.
 		/// </summary>
-		public void LayoutBars(TextBox2 pie, TextBox2 sizeReference, TextBox2 wonLabel, TextBox2 wonPercentLabel, TextBox2 lostLabel, TextBox2 lostPercentLabel, TextBox2 totalLabel, int total, int won)
+		public void LayoutBars(Widget pie, Widget sizeReference, Widget wonLabel, Widget wonPercentLabel, Widget lostLabel, Widget lostPercentLabel, Widget totalLabel, int total, int won)
 		{
 			if (DeviceProfile.IsPhoneFamily() && this.LayoutInfo.al())
 			{
@@ -413,7 +413,7 @@ namespace App.Options
 			todayWithYear = today.Day + Resources.StringTable.Text26() + LanguageManager.GetPhraseAtAlias(Resources.StringTable.BOx(), (int) today.Month) + Resources.StringTable.Text26() + today.Year;
 			string endLabel;
 			endLabel = today.Day + Resources.StringTable.Text26() + LanguageManager.GetPhraseAtAlias(Resources.StringTable.BOx(), (int) today.Month) + Resources.StringTable.BLJ() + GameDate.b(today.Year);
-			((TextBox2)this.ScrollBar).L();
+			((Widget)this.ScrollBar).L();
 			this.SectionHeader.ap();
 
 			int days;
@@ -955,12 +955,12 @@ namespace App.Options
 			this.xA.A();
 		}
 
-		private void OnPieSetChanged(TextBox2 control)
+		private void OnPieSetChanged(Widget control)
 		{
 			this.controller.GetUserOptions(false).Menus.ScPieSet = control.BR();
 		}
 
-		private void OnGraphSetChanged(TextBox2 control)
+		private void OnGraphSetChanged(Widget control)
 		{
 			this.controller.GetUserOptions(false).Menus.ScGraphSet = control.BR();
 		}

@@ -34,7 +34,7 @@ namespace App.Options
         {
         }
 
-        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(Widget widget, Widget.PendingRequest request)
         {
             return false;
         }

@@ -101,7 +101,7 @@ namespace App.Options {
 				listBox.A(new[] { StringTable.GetString6360() });
 			}
 
-			((TextBox2)listBox).A(contactBook.GetCount() > 0);
+			((Widget)listBox).A(contactBook.GetCount() > 0);
 		}
 
 		private void UpdateButtons() {
@@ -123,7 +123,7 @@ namespace App.Options {
 		public override void a() {
 		}
 
-		public override bool A(TextBox2 e, TextBox2.PendingRequest f) {
+		public override bool A(Widget e, Widget.PendingRequest f) {
 			if (e == confirmButton) {
 				Confirm();
 			} else if (e.aT()) {

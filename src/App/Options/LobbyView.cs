@@ -20,7 +20,7 @@ public class LobbyView : LobbyViewLayout
 		Gui.GoBack();
 	}
 
-	override public bool A(TextBox2 control, TextBox2.PendingRequest par)
+	override public bool A(Widget control, Widget.PendingRequest par)
 	{
 		return false;
 	}

@@ -15,7 +15,7 @@ namespace App.Options
 		/// Lays out the continue label: it keeps its first bounds, and shows only when asked and a
 		/// dealt game is still open.
 		/// </summary>
-		public static void A(GameController controller, TextBox2 label, bool show, ref Dimension? bounds)
+		public static void A(GameController controller, Widget label, bool show, ref Dimension? bounds)
 		{
 			if (label == null)
 			{
@@ -31,7 +31,7 @@ namespace App.Options
 		/// <summary>
 		/// Keeps the continue label's visibility in step with the game each frame.
 		/// </summary>
-		public static void A(GameController controller, TextBox2 label)
+		public static void A(GameController controller, Widget label)
 		{
 			if (label == null)
 			{

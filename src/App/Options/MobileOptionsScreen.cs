@@ -102,7 +102,7 @@ namespace App.Options
 						// Otherwise every control after row 5 moves up by the gap between row 5
 						// and the next control, and the title frame shrinks by the same amount.
 						float __delta = this.SharedItem05.GetNext().GetBounds().Y - this.SharedItem05.GetBounds().Y;
-						for (TextBox2 __control = this.SharedItem05.GetNext(); __control != null; __control = __control.GetNext()) {
+						for (Widget __control = this.SharedItem05.GetNext(); __control != null; __control = __control.GetNext()) {
 							Engine.Dimension __size = __control.GetBounds();
 							__size.Y -= __delta;
 							__control.SetBounds(ref __size);
@@ -394,7 +394,7 @@ namespace App.Options
 		/// Converts the stored percentages into factors and tints the table, cards and overlay.
 		/// Games without brightness support always use 1.0.
 		/// </summary>
-		private void ApplyBrightness(TextBox2.PendingRequest _event)
+		private void ApplyBrightness(Widget.PendingRequest _event)
 		{
 			if (!DeviceProfile.IsPhoneFamily())
 			{
@@ -444,7 +444,7 @@ namespace App.Options
 		/// Routes control changes to their refresh actions; returns false for controls not handled
 		/// here.
 		/// </summary>
-		public override bool A(TextBox2 _source, TextBox2.PendingRequest _event)
+		public override bool A(Widget _source, Widget.PendingRequest _event)
 		{
 			if (_source == this.DesktopRow4Value)
 			{
@@ -624,9 +624,9 @@ namespace App.Options
 		{
 			this.UpdateStatsVisibility();
 		}
-		public void Attach(TextBox2.PendingRequest _event, bool _force) { LayoutBattery(_event, _force); }
+		public void Attach(Widget.PendingRequest _event, bool _force) { LayoutBattery(_event, _force); }
 
-		public void LayoutBattery(TextBox2.PendingRequest _event, bool _force)
+		public void LayoutBattery(Widget.PendingRequest _event, bool _force)
 		{
 			BatteryMeter _fuelGauge = this.game.GetHelpOverlay();
 			if (_fuelGauge != null)
@@ -698,27 +698,27 @@ namespace App.Options
 			this.game.GetScreenManager(false).GetActiveMenu().Close();
 		}
 
-		private void OnHideMenuButtonChanged(TextBox2 _control)
+		private void OnHideMenuButtonChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.HideMenuButton = _control.IsChecked();
 		}
-		private void OnHideMenuMobileChanged(TextBox2 _control)
+		private void OnHideMenuMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.HideMenuMobile = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnMenuSizeMobileChanged(TextBox2 _control)
+		private void OnMenuSizeMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.MenuSizeMobile = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnHideStatsbarMobileChanged(TextBox2 _control)
+		private void OnHideStatsbarMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.HideStatsbarMobile = _control.IsChecked();
 		}
-		private void OnHideTypeMobileChanged(TextBox2 _control)
+		private void OnHideTypeMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.HideTypeMobile = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnMenuPosMobileChanged(TextBox2 _control)
+		private void OnMenuPosMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.MenuPosMobile = (sbyte)_control.GetSelectedIndex();
 		}
@@ -734,35 +734,35 @@ namespace App.Options
 		{
 			this.game.GetUserOptions(false).Misc.BgBrightnessMobile = _control.GetIntValue();
 		}
-		private void OnShowBatteryMobileChanged(TextBox2 _control)
+		private void OnShowBatteryMobileChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowBatteryMobile = _control.IsChecked();
 		}
-		private void OnCardAlignChanged(TextBox2 _control)
+		private void OnCardAlignChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.CardAlign = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnCardSpacingChanged(TextBox2 _control)
+		private void OnCardSpacingChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.CardSpacing = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnShowDeckNumCardsChanged(TextBox2 _control)
+		private void OnShowDeckNumCardsChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowDeckNumCards = _control.IsChecked();
 		}
-		private void OnShowTimeValueChanged(TextBox2 _control)
+		private void OnShowTimeValueChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowTime = _control.IsChecked();
 		}
-		private void OnShowTimeFormatChanged(TextBox2 _control)
+		private void OnShowTimeFormatChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowTimeFormat = (sbyte)_control.GetSelectedIndex();
 		}
-		private void OnShowScoreChanged(TextBox2 _control)
+		private void OnShowScoreChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowScore = _control.IsChecked();
 		}
-		private void OnShowClockValueChanged(TextBox2 _control)
+		private void OnShowClockValueChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.ShowClock = _control.IsChecked();
 		}
@@ -770,11 +770,11 @@ namespace App.Options
 		{
 			this.game.GetUserOptions(false).Misc.ScoreTimeBlend = _control.GetFloatValue();
 		}
-		private void OnBatteryShowTypeChanged(TextBox2 _control)
+		private void OnBatteryShowTypeChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.BatteryShowType = _control.GetSpinValue();
 		}
-		private void OnBatteryPosChanged(TextBox2 _control)
+		private void OnBatteryPosChanged(Widget _control)
 		{
 			this.game.GetUserOptions(false).Misc.BatteryPos = (sbyte)_control.GetSelectedIndex();
 		}

@@ -301,7 +301,7 @@ namespace App.Options
         /// Routes control events. Anything else inside RootScreen applies the settings and closes
         /// the page.
         /// </summary>
-        public override bool A(TextBox2 batch, TextBox2.PendingRequest data)
+        public override bool A(Widget batch, Widget.PendingRequest data)
         {
             if (batch == NameValue)
             {
@@ -476,7 +476,7 @@ namespace App.Options
             Gui.ShowMessage(LanguageManager.GetPhraseAlias(StringTable.CursorSpeedHelpText()));
         }
 
-        public void Attach(GuiManager aChildPage, TextBox2.PendingRequest clickedButtonData, int selectedItemArrayIndex, int selectedItemListIndex)
+        public void Attach(GuiManager aChildPage, Widget.PendingRequest clickedButtonData, int selectedItemArrayIndex, int selectedItemListIndex)
         {
             OnDialogDismissed();
         }
@@ -529,62 +529,62 @@ namespace App.Options
             _game.GetScreenManager(false).GetNavigator().GoBack();
         }
 
-        private void UndoLevelSelected(TextBox2 batch)
+        private void UndoLevelSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.UndoLevel = (sbyte)batch.GetValue();
         }
 
-        private void ScoreWarningToggled(TextBox2 batch)
+        private void ScoreWarningToggled(Widget batch)
         {
             _game.GetUserOptions(false).Misc.ShowScoreReductionWarning = batch.IsChecked();
         }
 
-        private void RotationSelected(TextBox2 batch)
+        private void RotationSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.RotationSettingMobile = (GameSettings.RotationSetting)batch.GetValue();
         }
 
-        private void PlayableMovesToggled(TextBox2 batch)
+        private void PlayableMovesToggled(Widget batch)
         {
             _game.GetUserOptions(false).Misc.ShowPlayableMoves = batch.IsChecked();
         }
 
-        private void FoundationEffectsSelected(TextBox2 batch)
+        private void FoundationEffectsSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.FoundationEffects = batch.GetListValue();
         }
 
-        private void FoundationEffectsMobileSelected(TextBox2 batch)
+        private void FoundationEffectsMobileSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.FoundationEffects = (sbyte)batch.GetValue();
         }
 
-        private void SwapMouseButtonsToggled(TextBox2 batch)
+        private void SwapMouseButtonsToggled(Widget batch)
         {
             _game.GetUserOptions(false).Misc.SwapMouseButtons = batch.IsChecked();
         }
 
-        private void CursorSpeedSelected(TextBox2 batch)
+        private void CursorSpeedSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.CursorSpeed = (sbyte)batch.GetValue();
         }
 
-        private void DateFormatSelected(TextBox2 batch)
+        private void DateFormatSelected(Widget batch)
         {
             _game.GetModulesOptions().DateFormat = (ScreenController.DateFormat)batch.GetValue();
         }
 
-        private void UpdateScoresToggled(TextBox2 batch)
+        private void UpdateScoresToggled(Widget batch)
         {
             _game.GetUserOptions(false).Scores.UpdateAutomatically = batch.IsChecked();
         }
 
-        private void AwardsPopupsToggled(TextBox2 batch)
+        private void AwardsPopupsToggled(Widget batch)
         {
             _game.GetUserOptions(false).Misc.ShowAwardsPopups = batch.IsChecked();
         }
 
-        private void GameOverMoveCardsToggled(TextBox2 batch)
+        private void GameOverMoveCardsToggled(Widget batch)
         {
             _game.GetUserOptions(false).Misc.GameOverMoveCards = batch.IsChecked();
         }
@@ -593,7 +593,7 @@ namespace App.Options
         /// Stores the list index, not the list value, because CheckGameOver compares it with 0, 1
         /// and 2.
         /// </summary>
-        private void GameOverActionSelected(TextBox2 batch)
+        private void GameOverActionSelected(Widget batch)
         {
             _game.GetUserOptions(false).Misc.GameOverWhatToDo = (sbyte)batch.GetListIndex();
         }

@@ -50,19 +50,19 @@ namespace App.Options {
 				return;
 			}
 			// Field limits: first 40 characters, second 50, third 254 with a restricted filter.
-			ThirdValue.A(TextBox2.InputFilter.Restricted);
+			ThirdValue.A(Widget.InputFilter.Restricted);
 			ThirdValue.b(254);
-			FirstValue.A(TextBox2.InputFilter.Any);
+			FirstValue.A(Widget.InputFilter.Any);
 			FirstValue.CO();
 			FirstValue.b(40);
-			SecondValue.A(TextBox2.InputFilter.Any);
+			SecondValue.A(Widget.InputFilter.Any);
 			SecondValue.CO();
 			SecondValue.b(50);
 		}
 
 		public override void a() { }
 
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+		public override bool A(Widget d, Widget.PendingRequest e) {
 			if (d == ActionButton) {
 				PasteText();
 			} else if (d == TitleLabel) {

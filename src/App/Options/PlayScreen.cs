@@ -23,7 +23,7 @@ namespace App.Options
         private GameCore _game;
         private GameCore.GameState _snapshot;
         private float _baseArrowWidth;
-        private TextBox2 _baseArrow;
+        private Widget _baseArrow;
         private Viewport _viewport;
         private StringHolder _seedText;
         private Dimension? _detailTagBounds;
@@ -147,7 +147,7 @@ namespace App.Options
             _controller.GetScreenManager(false).GetSession().Update();
             if (_controller.GetScreenManager(false).GetSession().HasViewport())
             {
-                TextBox2 panel = ListPanel;
+                Widget panel = ListPanel;
                 if (DeviceProfile.IsPhoneFamily())
                 {
                     panel = DetailPanel;
@@ -158,11 +158,11 @@ namespace App.Options
             {
                 if (ActiveProfile.IsWideLayout())
                 {
-                    TextBox2.ChainFocus(new List<TextBox2> { DetailTagBox, DetailSubValueBox, DetailValueBox });
+                    Widget.ChainFocus(new List<Widget> { DetailTagBox, DetailSubValueBox, DetailValueBox });
                 }
                 else
                 {
-                    TextBox2.ChainFocus(new List<TextBox2> { DetailSubValueBox, DetailTagBox });
+                    Widget.ChainFocus(new List<Widget> { DetailSubValueBox, DetailTagBox });
                 }
             }
             // Repair runs last, after the preview and options are set up. It may start a new game
@@ -176,18 +176,18 @@ namespace App.Options
         /// walk climbs parents until it reaches FooterHintLabel's parent, so that shared container
         /// never moves.
         /// </summary>
-        internal void AlignPanels(TextBox2 anchor, float margin)
+        internal void AlignPanels(Widget anchor, float margin)
         {
             // The gap is measured before anything moves, so the list can be placed at the same
             // distance afterwards.
             float listOffset = FooterPanel.GetTop() - ListPanel.GetBottom();
             float shiftUp = TitleLabel.GetTop() - (anchor.GetTop() + margin);
-            for (TextBox2 box = TitleLabel; box != null && box != FooterHintLabel.GetParent(); box = box.GetParent())
+            for (Widget box = TitleLabel; box != null && box != FooterHintLabel.GetParent(); box = box.GetParent())
             {
                 box.SetY(box.GetY() - shiftUp);
             }
             float shiftDown = anchor.GetBottom() - margin - FooterPanel.GetBottom();
-            for (TextBox2 box = FooterPanel; box != null && box != FooterHintLabel.GetParent(); box = box.GetParent())
+            for (Widget box = FooterPanel; box != null && box != FooterHintLabel.GetParent(); box = box.GetParent())
             {
                 box.SetY(box.GetY() + shiftDown);
             }
@@ -200,7 +200,7 @@ namespace App.Options
         /// Returns true only for widgets this screen handles. The detail boxes count as handled
         /// even on non-phone devices, where they do nothing.
         /// </summary>
-        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(Widget widget, Widget.PendingRequest request)
         {
             if (widget == FooterNoteBox)
             {
@@ -534,7 +534,7 @@ namespace App.Options
         /// Maps a list index back to a level label using the same counting as
         /// UpdateAutoplayOptions. An index beyond the available items gets the unknown label.
         /// </summary>
-        public string GetAutoplayLabel(int index, TextBox2 box)
+        public string GetAutoplayLabel(int index, Widget box)
         {
             int position = 0;
             for (int level = 0; level < 4; level++)
@@ -694,7 +694,7 @@ namespace App.Options
             }
             // Input is capped at 10 characters, the number of digits in the uint maximum
             // 4294967295.
-            Gui.ShowInput(null, LanguageManager.GetPhraseAlias(StringTable.EnterSeedKey())?.GetText(), _seedText, new GuiManager.ResultHandler(OnSeedEntered), 10, null, TextBox2.InputFilter.SignedInteger, null);
+            Gui.ShowInput(null, LanguageManager.GetPhraseAlias(StringTable.EnterSeedKey())?.GetText(), _seedText, new GuiManager.ResultHandler(OnSeedEntered), 10, null, Widget.InputFilter.SignedInteger, null);
         }
 
         public void OnSeedEntered(GuiManager.PromptResult result)
@@ -790,7 +790,7 @@ namespace App.Options
         /// Turns a panel's bounds on a 640x480 virtual screen into a pixel viewport, inset 4 units
         /// on each side. The panel is left unchanged if it is null.
         /// </summary>
-        internal static void ComputeViewport(GameController controller, TextBox2 panel, ref Viewport viewport)
+        internal static void ComputeViewport(GameController controller, Widget panel, ref Viewport viewport)
         {
             if (panel == null)
             {

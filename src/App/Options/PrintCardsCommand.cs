@@ -99,11 +99,11 @@ namespace App.Options
                 this.FirstNameLabel.SetupChoices(3, StringTable.GetString6275());
                 // Each control is bound to its current setting. The binder writes the value back
                 // to the deck settings whenever the control changes.
-                this.FirstNameLabel.BindSelection<sbyte>(binder.deck.Settings.PrintCardsCardsShape, new TextBox2.ControlEventHandler(binder.ApplyCardsShape), false);
+                this.FirstNameLabel.BindSelection<sbyte>(binder.deck.Settings.PrintCardsCardsShape, new Widget.ControlEventHandler(binder.ApplyCardsShape), false);
                 this.SecondNameLabel.SetupOptions(2, StringTable.GetString6276());
-                this.SecondNameLabel.BindValue<sbyte>(binder.deck.Settings.PrintCardsImagesSize, new TextBox2.ControlEventHandler(binder.ApplyImagesSize), false);
+                this.SecondNameLabel.BindValue<sbyte>(binder.deck.Settings.PrintCardsImagesSize, new Widget.ControlEventHandler(binder.ApplyImagesSize), false);
                 this.ThirdNameLabel.SetupOptions(2, StringTable.GetString6197());
-                this.ThirdNameLabel.BindValue<bool>(binder.deck.Settings.PrintCardsBlurCards, new TextBox2.ControlEventHandler(binder.ApplyBlurCards), false);
+                this.ThirdNameLabel.BindValue<bool>(binder.deck.Settings.PrintCardsBlurCards, new Widget.ControlEventHandler(binder.ApplyBlurCards), false);
             }
         }
 
@@ -134,7 +134,7 @@ namespace App.Options
                 this.printPending = new bool?(true);
         }
 
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             if ((object) control == (object) this.FirstNameButton)
                 this.ShowPrintNotice();
@@ -546,17 +546,17 @@ namespace App.Options
         {
             public DeckManager deck;
 
-            internal void ApplyCardsShape(TextBox2 control)
+            internal void ApplyCardsShape(Widget control)
             {
                 this.deck.Settings.PrintCardsCardsShape = control.GetChoice();
             }
 
-            internal void ApplyImagesSize(TextBox2 control)
+            internal void ApplyImagesSize(Widget control)
             {
                 this.deck.Settings.PrintCardsImagesSize = control.GetOption();
             }
 
-            internal void ApplyBlurCards(TextBox2 control)
+            internal void ApplyBlurCards(Widget control)
             {
                 this.deck.Settings.PrintCardsBlurCards = control.GetChecked();
             }

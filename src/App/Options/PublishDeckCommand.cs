@@ -143,11 +143,11 @@ namespace App.Options
                         binder.deck.Settings.PublishName = this.GetPublishName();
                     if (StringUtil.IsEmpty(binder.deck.Settings.PublishCountryCode))
                         binder.deck.Settings.PublishCountryCode = this.GetCountryCode();
-                    this.FirstItemLabel.BindText(binder.deck.Settings.PublishName, new TextBox2.ControlEventHandler(binder.SetName), new int?(PublishDeckCommand.MaxNameLength));
+                    this.FirstItemLabel.BindText(binder.deck.Settings.PublishName, new Widget.ControlEventHandler(binder.SetName), new int?(PublishDeckCommand.MaxNameLength));
                     // The country selector starts at the index of the stored country code.
                     int num = this.adac.Background.FindCountryIndex(binder.deck.Settings.PublishCountryCode, true);
                     this.SecondItemLabel.SetItems(this.adac.Background.GetCountries(), new GuiManager.ItemFormatter(binder.LookupCountryName));
-                    this.SecondItemLabel.BindSelection<int>(num, new TextBox2.ControlEventHandler(binder.SetCountryCode), false);
+                    this.SecondItemLabel.BindSelection<int>(num, new Widget.ControlEventHandler(binder.SetCountryCode), false);
                     this.ThirdItemLabel.SetupOptions(2, StringTable.GetString6197());
                     this.FourthItemLabel.SetupOptions(2, StringTable.GetString6197());
                     // Both option selectors start at index 0, so the user must change them before
@@ -168,7 +168,7 @@ namespace App.Options
         {
         }
 
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             if (control != null && control.GetOwner() != null && control.GetOwner().IsCloseControl(control))
                 this.ShowError();
@@ -550,7 +550,7 @@ namespace App.Options
             public DeckManager deck;
             public PublishDeckCommand owner;
 
-            internal void SetName(TextBox2 control)
+            internal void SetName(Widget control)
             {
                 this.deck.Settings.PublishName = control.GetText();
             }
@@ -559,12 +559,12 @@ namespace App.Options
             /// The country name is looked up by index through the screen controller's background,
             /// not through the control.
             /// </summary>
-            internal string LookupCountryName(int index, TextBox2 control)
+            internal string LookupCountryName(int index, Widget control)
             {
-                return this.owner.adac.Background.GetCountryName(index, (TextBox2) null, (object) null);
+                return this.owner.adac.Background.GetCountryName(index, (Widget) null, (object) null);
             }
 
-            internal void SetCountryCode(TextBox2 control)
+            internal void SetCountryCode(Widget control)
             {
                 this.deck.Settings.PublishCountryCode = this.owner.adac.Background.GetCountryCode(control.GetSelectedIndex());
             }

@@ -148,11 +148,11 @@ namespace App.Options
                 var cnt = this.contacts.GetCount();
                 // All three arrays are sized to the current contact count. The row index is passed
                 // to each handler as p2 and used as the contact index.
-                this.sendButtons = new TextBox2[cnt];
-                this.removeButtons = new TextBox2[cnt];
+                this.sendButtons = new Widget[cnt];
+                this.removeButtons = new Widget[cnt];
                 if(this.showDetails)
                 {
-                    this.verifyButtons = new TextBox2[cnt];
+                    this.verifyButtons = new Widget[cnt];
                 }
                 else this.verifyButtons = null;
                 for(var row = 0; row < cnt; row++)
@@ -176,16 +176,16 @@ namespace App.Options
                     var nameClean = global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.GetString6364(), Resources.StringTable.aVj(), false)?.A();
                     // The row number is appended to the button name so each row's buttons have
                     // distinct names.
-                    this.sendButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6365() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), nameClean, 0f, 0f, 1f, 1f);
+                    this.sendButtons[row] = new Widget(this.xA, Resources.StringTable.GetString6365() + row.ToString(), null, Widget.CommandCode.One, Resources.StringTable.FF(), nameClean, 0f, 0f, 1f, 1f);
                     this.sendButtons[row].A(this.SubmitRecommendation, row, 0, false);
                     
-                    this.removeButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6366() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text2(), 0f, 0f, 1f, 1f);
+                    this.removeButtons[row] = new Widget(this.xA, Resources.StringTable.GetString6366() + row.ToString(), null, Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text2(), 0f, 0f, 1f, 1f);
                     this.removeButtons[row].A(this.ConfirmRemove, row, 0, false);
                     
                     if(this.showDetails)
                     {
                         var lbl2 = global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.GetString6368(), Resources.StringTable.GetString6369(), false);
-                        this.verifyButtons[row] = new TextBox2(this.xA, Resources.StringTable.GetString6367() + row.ToString(), null, TextBox2.CommandCode.One, Resources.StringTable.FF(), lbl2?.A(), 0f, 0f, 1f, 1f);
+                        this.verifyButtons[row] = new Widget(this.xA, Resources.StringTable.GetString6367() + row.ToString(), null, Widget.CommandCode.One, Resources.StringTable.FF(), lbl2?.A(), 0f, 0f, 1f, 1f);
                         this.verifyButtons[row].A(this.ForceVerify, row, 0, false);
                     }
                     
@@ -242,7 +242,7 @@ namespace App.Options
                 this.sendButtons = null;
                 this.verifyButtons = null;
             }
-            ((TextBox2)this.backdrop).A(this.contacts != null && this.contacts.GetCount() > 0);
+            ((Widget)this.backdrop).A(this.contacts != null && this.contacts.GetCount() > 0);
             this.backdrop.a();
         }
         
@@ -283,7 +283,7 @@ namespace App.Options
         /// <summary>
         /// Returns false for inputs this page does not recognise so they can be handled elsewhere.
         /// </summary>
-        public override Boolean A(TextBox2 p0, TextBox2.PendingRequest p1)
+        public override Boolean A(Widget p0, Widget.PendingRequest p1)
         {
             if(p0.aT())
             {
@@ -330,7 +330,7 @@ namespace App.Options
         /// <param name="p1">Press type</param>
         /// <param name="p2">UI index 1</param>
         /// <param name="p3">UI index 2</param>
-        public void SubmitRecommendation(GuiManager p0, TextBox2.PendingRequest p1, Int32 p2, Int32 p3)
+        public void SubmitRecommendation(GuiManager p0, Widget.PendingRequest p1, Int32 p2, Int32 p3)
         {
             if(this.contacts == null) {global::Core.Log.c(); return;}
             // Send limit per page instance: sendCount starts at 0 and is checked before
@@ -390,15 +390,15 @@ namespace App.Options
         /// <param name="p1">Press type</param>
         /// <param name="p2">UI index 1</param>
         /// <param name="p3">UI index 2</param>
-        private void ForceVerify(GuiManager p0, TextBox2.PendingRequest p1, Int32 p2, Int32 p3)
+        private void ForceVerify(GuiManager p0, Widget.PendingRequest p1, Int32 p2, Int32 p3)
         {
             if(this.contacts == null) {global::Core.Log.c(); return;}
             this.codeInput = new StringHolder();
             // The prompt answers later through OnVerifyCodeEntered, so the row index is stored
             // until then.
             this.verifyIndex = p2;
-            this.xA.A(global::App.Toolkit.TextBox2.InputFilter.SignedInteger, false);
-            this.xA.A(null, global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.BJV(), Resources.StringTable.BJv(), false)?.A()+Resources.StringTable.EO(), this.codeInput, this.OnVerifyCodeEntered, 4, this.IsValidCode, default(Nullable<TextBox2.InputFilter>), default(Nullable<Int32>));
+            this.xA.A(global::App.Toolkit.Widget.InputFilter.SignedInteger, false);
+            this.xA.A(null, global::App.Toolkit.LanguageManager.GetPhraseOrDefaultAlias(Resources.StringTable.BJV(), Resources.StringTable.BJv(), false)?.A()+Resources.StringTable.EO(), this.codeInput, this.OnVerifyCodeEntered, 4, this.IsValidCode, default(Nullable<Widget.InputFilter>), default(Nullable<Int32>));
         }
         private void OnVerifyCodeEntered(GuiManager.PromptResult p0)
         {
@@ -457,7 +457,7 @@ namespace App.Options
         /// <param name="p1">Press type</param>
         /// <param name="p2">UI index 1</param>
         /// <param name="p3">UI index 2</param>
-        private void ConfirmRemove(GuiManager p0, TextBox2.PendingRequest p1, Int32 p2, Int32 p3)
+        private void ConfirmRemove(GuiManager p0, Widget.PendingRequest p1, Int32 p2, Int32 p3)
         {
             // Confirmation is asynchronous, so the row is stored until OnRemoveConfirmed runs.
             this.removeIndex = p2;
@@ -518,7 +518,7 @@ namespace App.Options
         private Int32? presetIndex;
         private String presetName;
 
-        private TextBox2[] sendButtons, verifyButtons, removeButtons;
+        private Widget[] sendButtons, verifyButtons, removeButtons;
         private DateTime? lastSent;
         private Int32 sendCount;
 

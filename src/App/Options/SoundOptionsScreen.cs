@@ -171,13 +171,13 @@ namespace App.Options
 
             List<Panel.WidgetRow> rows = new List<Panel.WidgetRow>();
             // Blank rows separate each caption/slider pair; row order sets the navigation order.
-            rows.Add(new Panel.WidgetRow(TitleCaption, (TextBox2)ToggleOne));
+            rows.Add(new Panel.WidgetRow(TitleCaption, (Widget)ToggleOne));
             rows.Add(new Panel.WidgetRow());
-            rows.Add(new Panel.WidgetRow(CaptionThree, (TextBox2)ToggleFour));
+            rows.Add(new Panel.WidgetRow(CaptionThree, (Widget)ToggleFour));
             rows.Add(new Panel.WidgetRow());
-            rows.Add(new Panel.WidgetRow(CaptionOne, (TextBox2)ToggleTwo));
+            rows.Add(new Panel.WidgetRow(CaptionOne, (Widget)ToggleTwo));
             rows.Add(new Panel.WidgetRow());
-            rows.Add(new Panel.WidgetRow(CaptionTwo, (TextBox2)ToggleThree));
+            rows.Add(new Panel.WidgetRow(CaptionTwo, (Widget)ToggleThree));
 
             Panel panel = ToggleOne.ParentScreen;
             if (panel == null)
@@ -251,7 +251,7 @@ namespace App.Options
             }
         }
 
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             if (control == ToggleOne)
             {
@@ -285,7 +285,7 @@ namespace App.Options
             return true;
         }
 
-        public void OnCardSoundChanged(TextBox2.PendingRequest request)
+        public void OnCardSoundChanged(Widget.PendingRequest request)
         {
             // The on flag always follows the volume: zero means off, anything above zero means on.
             controller.GetUserOptions(false).Sounds.CardSoundsOn =
@@ -331,7 +331,7 @@ namespace App.Options
             nextSoundTime = DateTime.Now.AddSeconds(0.1);
         }
 
-        public void OnControllerSoundChanged(TextBox2.PendingRequest request)
+        public void OnControllerSoundChanged(Widget.PendingRequest request)
         {
             controller.GetUserOptions(false).Sounds.ControllerSoundsOn =
                     controller.GetUserOptions(false).Sounds.ControllerSoundsVol > 0f;
@@ -366,7 +366,7 @@ namespace App.Options
             nextSoundTime = DateTime.Now.AddSeconds(0.1);
         }
 
-        private void OnMenuSoundChanged(TextBox2.PendingRequest request)
+        private void OnMenuSoundChanged(Widget.PendingRequest request)
         {
             controller.GetUserOptions(false).Sounds.MenuSoundsOn =
                     controller.GetUserOptions(false).Sounds.MenuSoundsVol > 0f;
@@ -410,7 +410,7 @@ namespace App.Options
             }
         }
 
-        private void OnAwardsSoundChanged(TextBox2.PendingRequest request)
+        private void OnAwardsSoundChanged(Widget.PendingRequest request)
         {
             controller.GetUserOptions(false).Sounds.AwardsSoundsOn =
                     controller.GetUserOptions(false).Sounds.AwardsSoundsVol > 0f;
@@ -459,7 +459,7 @@ namespace App.Options
             return Math.Round((double)(volume * 100f)).ToString();
         }
 
-        private void OnMusicChanged(TextBox2.PendingRequest request)
+        private void OnMusicChanged(Widget.PendingRequest request)
         {
             controller.GetUserOptions(false).Sounds.GameMusicOn =
                     controller.GetUserOptions(false).Sounds.GameMusicVol100 > 0;

@@ -87,7 +87,7 @@ namespace App.Options
 				this.controller.GetUserOptions(false).VideosType = 0;
 			}
 
-			this.HeaderLabel.A<sbyte>(this.controller.GetUserOptions(false).VideosType, new TextBox2.ControlEventHandler(this.OnVideosTypeChanged), false);
+			this.HeaderLabel.A<sbyte>(this.controller.GetUserOptions(false).VideosType, new Widget.ControlEventHandler(this.OnVideosTypeChanged), false);
 
 			this.UpdateVideoPanel();
 
@@ -139,7 +139,7 @@ namespace App.Options
 			}
 		}
 
-		public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
+		public override bool A(Widget sender, Widget.PendingRequest request)
 		{
 			if (this.Panel != null && this.Panel.A(sender))
 			{
@@ -226,7 +226,7 @@ namespace App.Options
 		/// first and second are unused. The footer and submit button are hidden and then shown
 		/// again only for special cases such as a reserved name or a missing game.
 		/// </summary>
-		public void SaveSelection(TextBox2.PendingRequest request, int first, int second)
+		public void SaveSelection(Widget.PendingRequest request, int first, int second)
 		{
 			if (this.FooterLabel == null || this.SubmitButton == null)
 			{
@@ -325,7 +325,7 @@ namespace App.Options
 			this.controller.GetTimerService().a();
 		}
 
-		private void OnVideosTypeChanged(TextBox2 control)
+		private void OnVideosTypeChanged(Widget control)
 		{
 			this.controller.GetUserOptions(false).VideosType = control.BR();
 		}

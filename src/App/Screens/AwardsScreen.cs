@@ -156,7 +156,7 @@ namespace App.Screens
                     Backdrop.SizeKey.VisibleRows,
                     rows);
 
-                ((TextBox2)this.Items).SetLayoutCallback(new TextBox2.TextLayoutCallback(this.DrawRow), 0);
+                ((Widget)this.Items).SetLayoutCallback(new Widget.TextLayoutCallback(this.DrawRow), 0);
                 this.Items.SetScrolling(true, true);
 
                 this.RebuildList();
@@ -402,7 +402,7 @@ namespace App.Screens
         /// <param name="mode">Drawing mode.</param>
         /// <param name="row">Index of the row being drawn.</param>
         private void DrawRow
-            (TextBox2 sender, in Dimension area, App.Screens2.Styles.DrawMode mode, int row)
+            (Widget sender, in Dimension area, App.Screens2.Styles.DrawMode mode, int row)
         {
             if (this.Items == null)
             {
@@ -579,7 +579,7 @@ namespace App.Screens
         /// <param name="request">Info about the event.</param>
         /// <returns>True if handled, false otherwise.</returns>
         public override bool A
-            (TextBox2 sender, TextBox2.PendingRequest request)
+            (Widget sender, Widget.PendingRequest request)
         {
             // The action and close buttons are checked before the list, and a click on any of
             // these three controls counts as handled.

@@ -11,42 +11,42 @@ namespace App.Screens
         public DeviceProfile CurrentWindow;
         public Workspace ActiveScene;
         public Panel MainCanvas;
-        public TextBox2 HeaderBar;
-        public TextBox2 BodyPanel;
-        public TextBox2 TitleLabel;
-        public TextBox2 FirstButton;
-        public TextBox2 FirstValueBox;
-        public TextBox2 SecondButton;
-        public TextBox2 SecondValueBox;
-        public TextBox2 ThirdButton;
-        public TextBox2 ThirdValueBox;
-        public TextBox2 FourthButton;
-        public TextBox2 FourthValueBox;
-        public TextBox2 RightTitleLabel;
-        public TextBox2 RightFirstButton;
-        public TextBox2 RightFirstValueBox;
-        public TextBox2 RightSecondTitleLabel;
-        public TextBox2 RightSecondButton;
-        public TextBox2 RightSecondValueBox;
-        public TextBox2 LowerFirstButton;
-        public TextBox2 LowerFirstValueBox;
-        public TextBox2 RightThirdButton;
-        public TextBox2 RightThirdValueBox;
-        public TextBox2 RightFourthButton;
-        public TextBox2 RightFourthValueBox;
-        public TextBox2 RightFifthButton;
-        public TextBox2 RightFifthValueBox;
-        public TextBox2 LeftTitleLabel;
-        public TextBox2 LeftSecondButton;
-        public TextBox2 LeftSecondValueBox;
-        public TextBox2 LeftThirdButton;
-        public TextBox2 LeftThirdValueBox;
-        public TextBox2 LeftFourthButton;
-        public TextBox2 LeftFourthValueBox;
-        public TextBox2 FooterLeftLabel;
-        public TextBox2 FooterMiddleLabel;
-        public TextBox2 FooterRightLabel;
-        public TextBox2 FooterCenterLabel;
+        public Widget HeaderBar;
+        public Widget BodyPanel;
+        public Widget TitleLabel;
+        public Widget FirstButton;
+        public Widget FirstValueBox;
+        public Widget SecondButton;
+        public Widget SecondValueBox;
+        public Widget ThirdButton;
+        public Widget ThirdValueBox;
+        public Widget FourthButton;
+        public Widget FourthValueBox;
+        public Widget RightTitleLabel;
+        public Widget RightFirstButton;
+        public Widget RightFirstValueBox;
+        public Widget RightSecondTitleLabel;
+        public Widget RightSecondButton;
+        public Widget RightSecondValueBox;
+        public Widget LowerFirstButton;
+        public Widget LowerFirstValueBox;
+        public Widget RightThirdButton;
+        public Widget RightThirdValueBox;
+        public Widget RightFourthButton;
+        public Widget RightFourthValueBox;
+        public Widget RightFifthButton;
+        public Widget RightFifthValueBox;
+        public Widget LeftTitleLabel;
+        public Widget LeftSecondButton;
+        public Widget LeftSecondValueBox;
+        public Widget LeftThirdButton;
+        public Widget LeftThirdValueBox;
+        public Widget LeftFourthButton;
+        public Widget LeftFourthValueBox;
+        public Widget FooterLeftLabel;
+        public Widget FooterMiddleLabel;
+        public Widget FooterRightLabel;
+        public Widget FooterCenterLabel;
 
         /// <summary>
         /// Initialize new instance of the screen.
@@ -151,7 +151,7 @@ namespace App.Screens
         /// <summary>
         /// Returning false reports every input as not handled by this screen.
         /// </summary>
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -417,7 +417,7 @@ namespace App.Screens
             // Header bar spans x 25..615 at y 30..66. Its slight extra scale (1.3, 1.42) and 0.75
             // alpha set it apart from the body frame, which starts at y 65 and so overlaps it by
             // one unit.
-            HeaderBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.One, StringTable.aPI(), StringTable.BBA(), 25f, 30f, 590f, 36f);
+            HeaderBar = d.ax().A(StringTable.apj(), Widget.CommandCode.One, StringTable.aPI(), StringTable.BBA(), 25f, 30f, 590f, 36f);
 
             // Validate.
             if (HeaderBar != null)
@@ -432,7 +432,7 @@ namespace App.Screens
                 e = false;
             }
 
-            BodyPanel = d.ax().A(StringTable.aXI(), TextBox2.CommandCode.One, StringTable.aPI(), StringTable.Text29(), 25f, 65f, 590f, 365f);
+            BodyPanel = d.ax().A(StringTable.aXI(), Widget.CommandCode.One, StringTable.aPI(), StringTable.Text29(), 25f, 65f, 590f, 365f);
 
             // Validate.
             if (BodyPanel != null)
@@ -450,7 +450,7 @@ namespace App.Screens
             // Group titles share a style: 140 by 15, left aligned, with a faint secondary tint
             // (alpha about 0.2). The items under them use the same secondary tint at alpha about
             // 0.7.
-            TitleLabel = d.ax().A(StringTable.BBa(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBB(), 25f, 70f, 140f, 15f);
+            TitleLabel = d.ax().A(StringTable.BBa(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBB(), 25f, 70f, 140f, 15f);
 
             // Validate message.
             if (TitleLabel != null)
@@ -469,7 +469,7 @@ namespace App.Screens
             // Label boxes are 80 wide at x 30 (or 325), right aligned, so their text ends near the
             // value box that starts 10 units after them at x 120 (or 415). For example, 30+80=110,
             // plus a 10-unit gap, gives 120.
-            FirstButton = d.ax().A(StringTable.BBb(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.aKZ(), 30f, 90f, 80f, 30f);
+            FirstButton = d.ax().A(StringTable.BBb(), Widget.CommandCode.One, StringTable.aCb(), StringTable.aKZ(), 30f, 90f, 80f, 30f);
 
             // Validate message.
             if (FirstButton != null)
@@ -488,7 +488,7 @@ namespace App.Screens
             // Value boxes use command code Nine, or Seven for RightFirstValueBox, while labels use
             // One. Rows step by 35 units (90, 125, 160, 195), which is a 30-unit height plus a
             // 5-unit gap.
-            FirstValueBox = d.ax().A(StringTable.aKZ(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 90f, 195f, 30f);
+            FirstValueBox = d.ax().A(StringTable.aKZ(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 90f, 195f, 30f);
 
             // Validate message.
             if (FirstValueBox != null)
@@ -503,7 +503,7 @@ namespace App.Screens
                 e = false;
             }
 
-            SecondButton = d.ax().A(StringTable.BBC(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBc(), 30f, 125f, 80f, 30f);
+            SecondButton = d.ax().A(StringTable.BBC(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBc(), 30f, 125f, 80f, 30f);
 
             // Validate message.
             if (SecondButton != null)
@@ -519,7 +519,7 @@ namespace App.Screens
                 e = false;
             }
 
-            SecondValueBox = d.ax().A(StringTable.BBD(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 125f, 195f, 30f);
+            SecondValueBox = d.ax().A(StringTable.BBD(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 125f, 195f, 30f);
 
             // Validate message.
             if (SecondValueBox != null)
@@ -534,7 +534,7 @@ namespace App.Screens
                 e = false;
             }
 
-            ThirdButton = d.ax().A(StringTable.BBd(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBE(), 30f, 160f, 80f, 30f);
+            ThirdButton = d.ax().A(StringTable.BBd(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBE(), 30f, 160f, 80f, 30f);
 
             // Validate message.
             if (ThirdButton != null)
@@ -550,7 +550,7 @@ namespace App.Screens
                 e = false;
             }
 
-            ThirdValueBox = d.ax().A(StringTable.BBe(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 160f, 195f, 30f);
+            ThirdValueBox = d.ax().A(StringTable.BBe(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 120f, 160f, 195f, 30f);
 
             // Validate message.
             if (ThirdValueBox != null)
@@ -565,7 +565,7 @@ namespace App.Screens
                 e = false;
             }
 
-            FourthButton = d.ax().A(StringTable.BBF(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.afc(), 30f, 195f, 80f, 30f);
+            FourthButton = d.ax().A(StringTable.BBF(), Widget.CommandCode.One, StringTable.aCb(), StringTable.afc(), 30f, 195f, 80f, 30f);
 
             // Validate message.
             if (FourthButton != null)
@@ -584,7 +584,7 @@ namespace App.Screens
             // FourthValueBox is the only value box in the top-left group that gets Text29 as its
             // last text argument instead of Text26. The lower and right boxes mix Text29 and aud
             // as well.
-            FourthValueBox = d.ax().A(StringTable.afc(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 120f, 195f, 195f, 30f);
+            FourthValueBox = d.ax().A(StringTable.afc(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 120f, 195f, 195f, 30f);
 
             // Validate message.
             if (FourthValueBox != null)
@@ -599,7 +599,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightTitleLabel = d.ax().A(StringTable.BBf(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBG(), 320f, 70f, 140f, 15f);
+            RightTitleLabel = d.ax().A(StringTable.BBf(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBG(), 320f, 70f, 140f, 15f);
 
             // Validate message.
             if (RightTitleLabel != null)
@@ -615,7 +615,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightFirstButton = d.ax().A(StringTable.BBg(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.QU(), 325f, 90f, 80f, 30f);
+            RightFirstButton = d.ax().A(StringTable.BBg(), Widget.CommandCode.One, StringTable.aCb(), StringTable.QU(), 325f, 90f, 80f, 30f);
 
             // Validate message.
             if (RightFirstButton != null)
@@ -633,7 +633,7 @@ namespace App.Screens
 
             // The right column mirrors the left one shifted by 295 units: x 320, 325 and 415
             // against 25, 30 and 120.
-            RightFirstValueBox = d.ax().A(StringTable.QU(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 415f, 90f, 195f, 30f);
+            RightFirstValueBox = d.ax().A(StringTable.QU(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 415f, 90f, 195f, 30f);
 
             // Validate message.
             if (RightFirstValueBox != null)
@@ -648,7 +648,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightSecondTitleLabel = d.ax().A(StringTable.BBH(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBh(), 325f, 170f, 140f, 15f);
+            RightSecondTitleLabel = d.ax().A(StringTable.BBH(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBh(), 325f, 170f, 140f, 15f);
 
             // Validate message.
             if (RightSecondTitleLabel != null)
@@ -664,7 +664,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightSecondButton = d.ax().A(StringTable.BBI(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBi(), 325f, 190f, 80f, 30f);
+            RightSecondButton = d.ax().A(StringTable.BBI(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBi(), 325f, 190f, 80f, 30f);
 
             // Validate message.
             if (RightSecondButton != null)
@@ -680,7 +680,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightSecondValueBox = d.ax().A(StringTable.BBJ(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 415f, 190f, 195f, 30f);
+            RightSecondValueBox = d.ax().A(StringTable.BBJ(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text26(), 415f, 190f, 195f, 30f);
 
             // Validate message.
             if (RightSecondValueBox != null)
@@ -697,7 +697,7 @@ namespace App.Screens
 
             // LowerFirstButton sits at y 385, after the left lower group that ends at 350, and so
             // continues that column's 35-unit step. It is declared apart from the Left fields.
-            LowerFirstButton = d.ax().A(StringTable.BBj(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBK(), 30f, 385f, 80f, 30f);
+            LowerFirstButton = d.ax().A(StringTable.BBj(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBK(), 30f, 385f, 80f, 30f);
 
             // Validate message.
             if (LowerFirstButton != null)
@@ -713,7 +713,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LowerFirstValueBox = d.ax().A(StringTable.BBk(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 120f, 385f, 195f, 30f);
+            LowerFirstValueBox = d.ax().A(StringTable.BBk(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 120f, 385f, 195f, 30f);
 
             // Validate message.
             if (LowerFirstValueBox != null)
@@ -728,7 +728,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightThirdButton = d.ax().A(StringTable.BBL(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBl(), 325f, 225f, 80f, 30f);
+            RightThirdButton = d.ax().A(StringTable.BBL(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBl(), 325f, 225f, 80f, 30f);
 
             // Validate message.
             if (RightThirdButton != null)
@@ -744,7 +744,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightThirdValueBox = d.ax().A(StringTable.BBM(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 225f, 195f, 30f);
+            RightThirdValueBox = d.ax().A(StringTable.BBM(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 225f, 195f, 30f);
 
             // Validate message.
             if (RightThirdValueBox != null)
@@ -759,7 +759,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightFourthButton = d.ax().A(StringTable.BBm(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBN(), 325f, 260f, 80f, 30f);
+            RightFourthButton = d.ax().A(StringTable.BBm(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBN(), 325f, 260f, 80f, 30f);
 
             // Validate message.
             if (RightFourthButton != null)
@@ -775,7 +775,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightFourthValueBox = d.ax().A(StringTable.BBn(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 260f, 195f, 30f);
+            RightFourthValueBox = d.ax().A(StringTable.BBn(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 260f, 195f, 30f);
 
             // Validate message.
             if (RightFourthValueBox != null)
@@ -790,7 +790,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightFifthButton = d.ax().A(StringTable.BBO(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBo(), 325f, 295f, 80f, 30f);
+            RightFifthButton = d.ax().A(StringTable.BBO(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBo(), 325f, 295f, 80f, 30f);
 
             // Validate message.
             if (RightFifthButton != null)
@@ -806,7 +806,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RightFifthValueBox = d.ax().A(StringTable.BBP(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 295f, 195f, 30f);
+            RightFifthValueBox = d.ax().A(StringTable.BBP(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 415f, 295f, 195f, 30f);
 
             // Validate message.
             if (RightFifthValueBox != null)
@@ -821,7 +821,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftTitleLabel = d.ax().A(StringTable.BBp(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBQ(), 25f, 260f, 140f, 15f);
+            LeftTitleLabel = d.ax().A(StringTable.BBp(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBQ(), 25f, 260f, 140f, 15f);
 
             // Validate message.
             if (LeftTitleLabel != null)
@@ -837,7 +837,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftSecondButton = d.ax().A(StringTable.BBq(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBR(), 30f, 280f, 80f, 30f);
+            LeftSecondButton = d.ax().A(StringTable.BBq(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBR(), 30f, 280f, 80f, 30f);
 
             // Validate message.
             if (LeftSecondButton != null)
@@ -853,7 +853,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftSecondValueBox = d.ax().A(StringTable.qA(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 280f, 195f, 30f);
+            LeftSecondValueBox = d.ax().A(StringTable.qA(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 280f, 195f, 30f);
 
             // Validate message.
             if (LeftSecondValueBox != null)
@@ -868,7 +868,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftThirdButton = d.ax().A(StringTable.BBr(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.BBS(), 30f, 315f, 80f, 30f);
+            LeftThirdButton = d.ax().A(StringTable.BBr(), Widget.CommandCode.One, StringTable.aCb(), StringTable.BBS(), 30f, 315f, 80f, 30f);
 
             // Validate message.
             if (LeftThirdButton != null)
@@ -884,7 +884,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftThirdValueBox = d.ax().A(StringTable.BBs(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 315f, 195f, 30f);
+            LeftThirdValueBox = d.ax().A(StringTable.BBs(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 315f, 195f, 30f);
 
             // Validate message.
             if (LeftThirdValueBox != null)
@@ -899,7 +899,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftFourthButton = d.ax().A(StringTable.BBT(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.aWn(), 30f, 350f, 80f, 30f);
+            LeftFourthButton = d.ax().A(StringTable.BBT(), Widget.CommandCode.One, StringTable.aCb(), StringTable.aWn(), 30f, 350f, 80f, 30f);
 
             // Validate message.
             if (LeftFourthButton != null)
@@ -915,7 +915,7 @@ namespace App.Screens
                 e = false;
             }
 
-            LeftFourthValueBox = d.ax().A(StringTable.BBt(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 350f, 195f, 30f);
+            LeftFourthValueBox = d.ax().A(StringTable.BBt(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 120f, 350f, 195f, 30f);
 
             // Validate message.
             if (LeftFourthValueBox != null)
@@ -933,7 +933,7 @@ namespace App.Screens
             // Footer items use the same string as both key and text, and share the y 435..470 band
             // below the body frame, which ends at 65+365=430. They are built left to right except
             // the center one, which is created last.
-            FooterLeftLabel = d.ax().A(StringTable.BBU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BBU(), 25f, 435f, 65f, 35f);
+            FooterLeftLabel = d.ax().A(StringTable.BBU(), Widget.CommandCode.One, StringTable.FF(), StringTable.BBU(), 25f, 435f, 65f, 35f);
 
             // Validate message.
             if (FooterLeftLabel != null)
@@ -948,7 +948,7 @@ namespace App.Screens
                 e = false;
             }
             
-            FooterMiddleLabel = d.ax().A(StringTable.aYN(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aYN(), 100f, 435f, 65f, 35f);
+            FooterMiddleLabel = d.ax().A(StringTable.aYN(), Widget.CommandCode.One, StringTable.FF(), StringTable.aYN(), 100f, 435f, 65f, 35f);
 
             // Validate message.
             if (FooterMiddleLabel != null)
@@ -963,7 +963,7 @@ namespace App.Screens
                 e = false;
             }
             
-            FooterRightLabel = d.ax().A(StringTable.BBu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BBu(), 505f, 435f, 110f, 35f);
+            FooterRightLabel = d.ax().A(StringTable.BBu(), Widget.CommandCode.One, StringTable.FF(), StringTable.BBu(), 505f, 435f, 110f, 35f);
 
             // Validate message.
             if (FooterRightLabel != null)
@@ -978,7 +978,7 @@ namespace App.Screens
                 e = false;
             }
             
-            FooterCenterLabel = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Gt(), 265f, 435f, 110f, 35f);
+            FooterCenterLabel = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.Gt(), 265f, 435f, 110f, 35f);
 
             // Validate message.
             if (FooterCenterLabel != null)

@@ -12,7 +12,7 @@ namespace App.Screens
 	/// range, each drawn as a line over a filled area, with the axis lines, a grid line at the top
 	/// of the range, and four labels (the top value, the unit, the first and the last point).
 	/// </summary>
-	public class ColourSet : TextBox2
+	public class ColourSet : Widget
 	{
 		public enum bqr
 		{

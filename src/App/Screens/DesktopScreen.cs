@@ -20,22 +20,22 @@ namespace App.Screens
         #endregion
 
         #region Public controls
-        public TextBox2 Background;
-        public TextBox2 Title;
-        public TextBox2 Subtitle;
-        public TextBox2 Caption;
-        public TextBox2 Body;
-        public TextBox2 Highlight;
-        public TextBox2 Footer;
-        public TextBox2 ButtonA;
-        public TextBox2 ButtonB;
-        public TextBox2 ButtonC;
-        public TextBox2 ButtonD;
-        public TextBox2 ButtonE;
-        public TextBox2 ButtonF;
-        public TextBox2 CloseButton;
-        public TextBox2 Badge;
-        public TextBox2 Frame;
+        public Widget Background;
+        public Widget Title;
+        public Widget Subtitle;
+        public Widget Caption;
+        public Widget Body;
+        public Widget Highlight;
+        public Widget Footer;
+        public Widget ButtonA;
+        public Widget ButtonB;
+        public Widget ButtonC;
+        public Widget ButtonD;
+        public Widget ButtonE;
+        public Widget ButtonF;
+        public Widget CloseButton;
+        public Widget Badge;
+        public Widget Frame;
         public Icon Message;
         #endregion
         #endregion
@@ -137,7 +137,7 @@ namespace App.Screens
         /// <summary>
         /// False reports that this screen does not handle any widget event.
         /// </summary>
-        public override bool A(TextBox2 pWidget, TextBox2.PendingRequest pRequest)
+        public override bool A(Widget pWidget, Widget.PendingRequest pRequest)
         {
             return false;
         }
@@ -473,7 +473,7 @@ namespace App.Screens
         /// <summary>
         /// Sets the font, colour, scale and alignment shared by all controls.
         /// </summary>
-        private void ApplyStyle(TextBox2 pWidget, float pAlpha, float pScaleX, float pScaleY)
+        private void ApplyStyle(Widget pWidget, float pAlpha, float pScaleX, float pScaleY)
         {
             // Every control gets the same font, a white tint and centred alignment. Only the alpha
             // and the two scale factors vary by caller. The widget must not be null; each caller
@@ -500,8 +500,8 @@ namespace App.Screens
             this.Message.SetFont(StringTable.FontName());
             this.Message.SetColour(1f, 1f, 1f, 0.7f);
             this.Message.SetScale(0.9f, 0.9f);
-            ((TextBox2)this.Message).SetAlign(TextBlock.HorizontalAlign.Center);
-            // The alignment call goes through TextBox2 rather than Icon.
+            ((Widget)this.Message).SetAlign(TextBlock.HorizontalAlign.Center);
+            // The alignment call goes through Widget rather than Icon.
             return true;
         }
 
@@ -552,7 +552,7 @@ namespace App.Screens
             bool success = true;
 
             // Background
-            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 160f, 5f, 320f, 392.1f);
+            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 160f, 5f, 320f, 392.1f);
             // The background is centred in the 640 wide panel: 160 + 320 / 2 = 320. It is the only
             // layout in which the background stays visible.
             if (this.Background != null)
@@ -565,7 +565,7 @@ namespace App.Screens
             }
 
             // Title
-            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 165f, 10f, 310f, 25f);
+            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 165f, 10f, 310f, 25f);
             if (this.Title != null)
             {
                 // All five layouts give the title the same alpha 0.8 and a non-uniform scale of
@@ -578,7 +578,7 @@ namespace App.Screens
             }
 
             // Subtitle
-            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 231.25f, 45f, 177.5f, 17f);
+            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 231.25f, 45f, 177.5f, 17f);
             // The subtitle is centred as well: 231.25 + 177.5 / 2 = 320.
             if (this.Subtitle != null)
             {
@@ -591,7 +591,7 @@ namespace App.Screens
             }
 
             // Caption
-            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 177.5f, 375f, 285f, 15f);
+            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 177.5f, 375f, 285f, 15f);
             if (this.Caption != null)
             {
                 this.ApplyStyle(this.Caption, 0.7f, 0.9f, 0.9f);
@@ -602,7 +602,7 @@ namespace App.Screens
             }
 
             // Body
-            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 177.5f, 300f, 285f, 60f);
+            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 177.5f, 300f, 285f, 60f);
             if (this.Body != null)
             {
                 this.ApplyStyle(this.Body, 0.7f, 1f, 1f);
@@ -613,7 +613,7 @@ namespace App.Screens
             }
 
             // Highlight
-            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 233.75f, 310f, 172.5f, 18f);
+            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 233.75f, 310f, 172.5f, 18f);
             if (this.Highlight != null)
             {
                 this.ApplyStyle(this.Highlight, 0.7f, 0.9f, 0.9f);
@@ -628,7 +628,7 @@ namespace App.Screens
             }
 
             // Footer
-            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 233.75f, 330f, 172.5f, 25f);
+            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 233.75f, 330f, 172.5f, 25f);
             if (this.Footer != null)
             {
                 this.ApplyStyle(this.Footer, 0.7f, 1f, 1f);
@@ -639,7 +639,7 @@ namespace App.Screens
             }
 
             // Button A
-            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 580f, 5f, 55f, 25f);
+            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 580f, 5f, 55f, 25f);
             if (this.ButtonA != null)
             {
                 this.ApplyStyle(this.ButtonA, 0.7f, 0.75f, 0.9f);
@@ -650,7 +650,7 @@ namespace App.Screens
             }
 
             // Button B
-            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 580f, 35f, 55f, 25f);
+            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 580f, 35f, 55f, 25f);
             if (this.ButtonB != null)
             {
                 this.ApplyStyle(this.ButtonB, 0.7f, 0.75f, 0.9f);
@@ -661,7 +661,7 @@ namespace App.Screens
             }
 
             // Button C
-            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 125f, 415f, 90f, 25f);
+            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 125f, 415f, 90f, 25f);
             if (this.ButtonC != null)
             {
                 this.ApplyStyle(this.ButtonC, 0.7f, 1f, 1f);
@@ -673,7 +673,7 @@ namespace App.Screens
             }
 
             // Button D
-            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 225f, 415f, 90f, 25f);
+            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 225f, 415f, 90f, 25f);
             if (this.ButtonD != null)
             {
                 this.ApplyStyle(this.ButtonD, 0.7f, 1f, 1f);
@@ -685,7 +685,7 @@ namespace App.Screens
             }
 
             // Button E
-            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 425f, 415f, 90f, 25f);
+            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 425f, 415f, 90f, 25f);
             if (this.ButtonE != null)
             {
                 this.ApplyStyle(this.ButtonE, 0.7f, 1f, 1f);
@@ -697,7 +697,7 @@ namespace App.Screens
             }
 
             // Button F
-            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 325f, 415f, 90f, 25f);
+            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 325f, 415f, 90f, 25f);
             if (this.ButtonF != null)
             {
                 this.ApplyStyle(this.ButtonF, 0.7f, 1f, 1f);
@@ -709,7 +709,7 @@ namespace App.Screens
             }
 
             // Close button
-            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 580f, 65f, 55f, 25f);
+            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 580f, 65f, 55f, 25f);
             if (this.CloseButton != null)
             {
                 this.ApplyStyle(this.CloseButton, 0.7f, 0.75f, 0.9f);
@@ -723,7 +723,7 @@ namespace App.Screens
             }
 
             // Badge
-            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 408f, 310f, 50f, 20f);
+            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 408f, 310f, 50f, 20f);
             if (this.Badge != null)
             {
                 // Multiline is set before ApplyStyle, so the font and scale are applied to a
@@ -738,7 +738,7 @@ namespace App.Screens
             }
 
             // Frame
-            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 177.5f, 75.97f, 285f, 211.89f);
+            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 177.5f, 75.97f, 285f, 211.89f);
             if (this.Frame != null)
             {
                 this.ApplyStyle(this.Frame, 0.7f, 1f, 1f);
@@ -783,7 +783,7 @@ namespace App.Screens
             bool success = true;
 
             // Background
-            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 20f, 25f, 70f, 35f);
+            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 20f, 25f, 70f, 35f);
             if (this.Background != null)
             {
                 // In phone portrait the background is scaled 2.2 by 1.5 at full alpha, then hidden
@@ -797,7 +797,7 @@ namespace App.Screens
             }
 
             // Title
-            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 55f, 10f, 530f, 35f);
+            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 55f, 10f, 530f, 35f);
             if (this.Title != null)
             {
                 this.ApplyStyle(this.Title, 0.8f, 1.6f, 1.74f);
@@ -808,7 +808,7 @@ namespace App.Screens
             }
 
             // Subtitle
-            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 190.01f, 55f, 259.99f, 28.91f);
+            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 190.01f, 55f, 259.99f, 28.91f);
             if (this.Subtitle != null)
             {
                 this.ApplyStyle(this.Subtitle, 0.7f, 0.9f, 0.9f);
@@ -820,7 +820,7 @@ namespace App.Screens
             }
 
             // Caption
-            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 110.75f, 335f, 418.5f, 25f);
+            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 110.75f, 335f, 418.5f, 25f);
             if (this.Caption != null)
             {
                 this.ApplyStyle(this.Caption, 0.7f, 0.9f, 0.9f);
@@ -831,7 +831,7 @@ namespace App.Screens
             }
 
             // Body
-            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 25f, 190f, 595f, 90f);
+            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 25f, 190f, 595f, 90f);
             if (this.Body != null)
             {
                 this.ApplyStyle(this.Body, 0.7f, 1f, 1f);
@@ -842,7 +842,7 @@ namespace App.Screens
             }
 
             // Highlight
-            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 182.5f, 195f, 275f, 18f);
+            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 182.5f, 195f, 275f, 18f);
             if (this.Highlight != null)
             {
                 this.ApplyStyle(this.Highlight, 0.7f, 0.9f, 0.9f);
@@ -855,7 +855,7 @@ namespace App.Screens
             }
 
             // Footer
-            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 30f, 245f, 585f, 25f);
+            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 30f, 245f, 585f, 25f);
             if (this.Footer != null)
             {
                 this.ApplyStyle(this.Footer, 0.7f, 1f, 1f);
@@ -866,7 +866,7 @@ namespace App.Screens
             }
 
             // Button A
-            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 250f, 295f, 140f, 25f);
+            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 250f, 295f, 140f, 25f);
             if (this.ButtonA != null)
             {
                 this.ApplyStyle(this.ButtonA, 0.7f, 0.75f, 0.9f);
@@ -877,7 +877,7 @@ namespace App.Screens
             }
 
             // Button B
-            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 397.5f, 295f, 140f, 25f);
+            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 397.5f, 295f, 140f, 25f);
             if (this.ButtonB != null)
             {
                 this.ApplyStyle(this.ButtonB, 0.7f, 0.75f, 0.9f);
@@ -888,7 +888,7 @@ namespace App.Screens
             }
 
             // Button C
-            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 340f, 375f, 160f, 45f);
+            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 340f, 375f, 160f, 45f);
             if (this.ButtonC != null)
             {
                 // In phone portrait the four bottom buttons wrap their text and use the narrow
@@ -903,7 +903,7 @@ namespace App.Screens
             }
 
             // Button D
-            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 10f, 375f, 160f, 45f);
+            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 10f, 375f, 160f, 45f);
             if (this.ButtonD != null)
             {
                 this.ButtonD.SetMultiline(true);
@@ -916,7 +916,7 @@ namespace App.Screens
             }
 
             // Button E
-            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 375f, 120f, 45f);
+            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 375f, 120f, 45f);
             if (this.ButtonE != null)
             {
                 this.ButtonE.SetMultiline(true);
@@ -929,7 +929,7 @@ namespace App.Screens
             }
 
             // Button F
-            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 180f, 375f, 145f, 45f);
+            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 180f, 375f, 145f, 45f);
             if (this.ButtonF != null)
             {
                 this.ButtonF.SetMultiline(true);
@@ -942,7 +942,7 @@ namespace App.Screens
             }
 
             // Close button
-            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 100f, 295f, 140f, 25f);
+            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 100f, 295f, 140f, 25f);
             if (this.CloseButton != null)
             {
                 this.ApplyStyle(this.CloseButton, 0.7f, 0.75f, 0.9f);
@@ -953,7 +953,7 @@ namespace App.Screens
             }
 
             // Badge
-            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 470f, 195f, 145f, 45f);
+            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 470f, 195f, 145f, 45f);
             if (this.Badge != null)
             {
                 this.Badge.SetMultiline(true);
@@ -966,7 +966,7 @@ namespace App.Screens
             }
 
             // Frame
-            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 25f, 95.97f, 595f, 87.67f);
+            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 25f, 95.97f, 595f, 87.67f);
             if (this.Frame != null)
             {
                 this.ApplyStyle(this.Frame, 0.7f, 1f, 1f);
@@ -1008,7 +1008,7 @@ namespace App.Screens
             bool success = true;
 
             // Background
-            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 10f, 35f, 68.35f, 55f);
+            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 10f, 35f, 68.35f, 55f);
             if (this.Background != null)
             {
                 this.ApplyStyle(this.Background, 0.7f, 1f, 1f);
@@ -1020,7 +1020,7 @@ namespace App.Screens
             }
 
             // Title
-            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 112.5f, 10f, 415f, 45f);
+            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 112.5f, 10f, 415f, 45f);
             if (this.Title != null)
             {
                 this.ApplyStyle(this.Title, 0.8f, 1.6f, 1.74f);
@@ -1031,7 +1031,7 @@ namespace App.Screens
             }
 
             // Subtitle
-            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 247.5f, 60f, 145f, 28.91f);
+            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 247.5f, 60f, 145f, 28.91f);
             if (this.Subtitle != null)
             {
                 this.ApplyStyle(this.Subtitle, 0.7f, 0.9f, 0.9f);
@@ -1043,7 +1043,7 @@ namespace App.Screens
             }
 
             // Caption
-            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 135f, 325f, 370f, 34.79f);
+            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 135f, 325f, 370f, 34.79f);
             if (this.Caption != null)
             {
                 this.ApplyStyle(this.Caption, 0.7f, 0.9f, 0.9f);
@@ -1054,7 +1054,7 @@ namespace App.Screens
             }
 
             // Body
-            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 100f, 200f, 440f, 110f);
+            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 100f, 200f, 440f, 110f);
             if (this.Body != null)
             {
                 this.ApplyStyle(this.Body, 0.7f, 1f, 1f);
@@ -1065,7 +1065,7 @@ namespace App.Screens
             }
 
             // Highlight
-            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 250f, 205f, 140f, 26.55f);
+            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 250f, 205f, 140f, 26.55f);
             if (this.Highlight != null)
             {
                 this.ApplyStyle(this.Highlight, 0.7f, 0.9f, 0.9f);
@@ -1078,7 +1078,7 @@ namespace App.Screens
             }
 
             // Footer
-            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 100f, 265f, 440f, 25f);
+            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 100f, 265f, 440f, 25f);
             if (this.Footer != null)
             {
                 this.ApplyStyle(this.Footer, 0.7f, 1f, 1f);
@@ -1089,7 +1089,7 @@ namespace App.Screens
             }
 
             // Button A
-            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 540f, 10f, 90f, 35f);
+            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 540f, 10f, 90f, 35f);
             if (this.ButtonA != null)
             {
                 this.ApplyStyle(this.ButtonA, 0.7f, 0.75f, 0.9f);
@@ -1100,7 +1100,7 @@ namespace App.Screens
             }
 
             // Button B
-            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 540f, 50f, 90f, 35f);
+            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 540f, 50f, 90f, 35f);
             if (this.ButtonB != null)
             {
                 this.ApplyStyle(this.ButtonB, 0.7f, 0.75f, 0.9f);
@@ -1111,7 +1111,7 @@ namespace App.Screens
             }
 
             // Button C
-            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 10f, 370f, 120f, 45f);
+            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 10f, 370f, 120f, 45f);
             // The phone landscape bottom buttons do not set multiline, unlike phone portrait and
             // the tablets.
             if (this.ButtonC != null)
@@ -1125,7 +1125,7 @@ namespace App.Screens
             }
 
             // Button D
-            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 176.67f, 370f, 120f, 45f);
+            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 176.67f, 370f, 120f, 45f);
             if (this.ButtonD != null)
             {
                 this.ApplyStyle(this.ButtonD, 0.7f, 0.75f, 0.9f);
@@ -1137,7 +1137,7 @@ namespace App.Screens
             }
 
             // Button E
-            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 370f, 120f, 45f);
+            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 370f, 120f, 45f);
             if (this.ButtonE != null)
             {
                 this.ApplyStyle(this.ButtonE, 0.7f, 0.75f, 0.9f);
@@ -1149,7 +1149,7 @@ namespace App.Screens
             }
 
             // Button F
-            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 343.33f, 370f, 120f, 45f);
+            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 343.33f, 370f, 120f, 45f);
             if (this.ButtonF != null)
             {
                 this.ApplyStyle(this.ButtonF, 0.7f, 0.75f, 0.9f);
@@ -1161,7 +1161,7 @@ namespace App.Screens
             }
 
             // Close button
-            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 540f, 90f, 90f, 35f);
+            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 540f, 90f, 90f, 35f);
             if (this.CloseButton != null)
             {
                 this.ApplyStyle(this.CloseButton, 0.7f, 0.75f, 0.9f);
@@ -1172,7 +1172,7 @@ namespace App.Screens
             }
 
             // Badge
-            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 400f, 205f, 138f, 50f);
+            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 400f, 205f, 138f, 50f);
             if (this.Badge != null)
             {
                 this.Badge.SetMultiline(true);
@@ -1185,7 +1185,7 @@ namespace App.Screens
             }
 
             // Frame
-            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 113.7f, 95.97f, 412.61f, 100f);
+            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 113.7f, 95.97f, 412.61f, 100f);
             if (this.Frame != null)
             {
                 this.ApplyStyle(this.Frame, 0.7f, 1f, 1f);
@@ -1227,7 +1227,7 @@ namespace App.Screens
             bool success = true;
 
             // Background
-            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 15f, 10f, 70f, 31.25f);
+            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 15f, 10f, 70f, 31.25f);
             if (this.Background != null)
             {
                 this.ApplyStyle(this.Background, 0.7f, 1f, 1f);
@@ -1239,7 +1239,7 @@ namespace App.Screens
             }
 
             // Title
-            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 133.75f, 5f, 372.5f, 25f);
+            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 133.75f, 5f, 372.5f, 25f);
             if (this.Title != null)
             {
                 this.ApplyStyle(this.Title, 0.8f, 1.6f, 1.74f);
@@ -1250,7 +1250,7 @@ namespace App.Screens
             }
 
             // Subtitle
-            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 248f, 45f, 145f, 11f);
+            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 248f, 45f, 145f, 11f);
             if (this.Subtitle != null)
             {
                 this.ApplyStyle(this.Subtitle, 0.7f, 0.9f, 0.9f);
@@ -1262,7 +1262,7 @@ namespace App.Screens
             }
 
             // Caption
-            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 130.65f, 375f, 375f, 20f);
+            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 130.65f, 375f, 375f, 20f);
             if (this.Caption != null)
             {
                 this.ApplyStyle(this.Caption, 0.7f, 0.9f, 0.9f);
@@ -1273,7 +1273,7 @@ namespace App.Screens
             }
 
             // Body
-            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 60f, 270f, 520f, 60f);
+            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 60f, 270f, 520f, 60f);
             if (this.Body != null)
             {
                 this.ApplyStyle(this.Body, 0.7f, 1f, 1f);
@@ -1284,7 +1284,7 @@ namespace App.Screens
             }
 
             // Highlight
-            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 198.75f, 275f, 242.5f, 15f);
+            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 198.75f, 275f, 242.5f, 15f);
             if (this.Highlight != null)
             {
                 this.ApplyStyle(this.Highlight, 0.7f, 0.9f, 0.9f);
@@ -1297,7 +1297,7 @@ namespace App.Screens
             }
 
             // Footer
-            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 95f, 305f, 450f, 20f);
+            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 95f, 305f, 450f, 20f);
             if (this.Footer != null)
             {
                 this.ApplyStyle(this.Footer, 0.7f, 1f, 1f);
@@ -1308,7 +1308,7 @@ namespace App.Screens
             }
 
             // Button A
-            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 520f, 10f, 105f, 20f);
+            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 520f, 10f, 105f, 20f);
             if (this.ButtonA != null)
             {
                 this.ApplyStyle(this.ButtonA, 0.7f, 0.75f, 0.9f);
@@ -1319,7 +1319,7 @@ namespace App.Screens
             }
 
             // Button B
-            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 520f, 35f, 105f, 20f);
+            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 520f, 35f, 105f, 20f);
             if (this.ButtonB != null)
             {
                 this.ApplyStyle(this.ButtonB, 0.7f, 0.75f, 0.9f);
@@ -1330,7 +1330,7 @@ namespace App.Screens
             }
 
             // Button C
-            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 15f, 410f, 120f, 30f);
+            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 15f, 410f, 120f, 30f);
             if (this.ButtonC != null)
             {
                 this.ButtonC.SetMultiline(true);
@@ -1343,7 +1343,7 @@ namespace App.Screens
             }
 
             // Button D
-            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 176.67f, 410f, 120f, 30f);
+            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 176.67f, 410f, 120f, 30f);
             if (this.ButtonD != null)
             {
                 this.ButtonD.SetMultiline(true);
@@ -1356,7 +1356,7 @@ namespace App.Screens
             }
 
             // Button E
-            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 505f, 410f, 120f, 30f);
+            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 505f, 410f, 120f, 30f);
             if (this.ButtonE != null)
             {
                 this.ButtonE.SetMultiline(true);
@@ -1369,7 +1369,7 @@ namespace App.Screens
             }
 
             // Button F
-            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 343.33f, 410f, 120f, 30f);
+            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 343.33f, 410f, 120f, 30f);
             if (this.ButtonF != null)
             {
                 this.ButtonF.SetMultiline(true);
@@ -1382,7 +1382,7 @@ namespace App.Screens
             }
 
             // Close button
-            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 520f, 25f, 105f, 20f);
+            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 520f, 25f, 105f, 20f);
             if (this.CloseButton != null)
             {
                 this.ApplyStyle(this.CloseButton, 0.7f, 0.75f, 0.9f);
@@ -1394,7 +1394,7 @@ namespace App.Screens
             }
 
             // Badge
-            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 465f, 275f, 107.5f, 30f);
+            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 465f, 275f, 107.5f, 30f);
             if (this.Badge != null)
             {
                 this.Badge.SetMultiline(true);
@@ -1407,7 +1407,7 @@ namespace App.Screens
             }
 
             // Frame
-            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 60f, 65.97f, 520f, 200f);
+            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 60f, 65.97f, 520f, 200f);
             if (this.Frame != null)
             {
                 this.ApplyStyle(this.Frame, 0.7f, 1f, 1f);
@@ -1449,7 +1449,7 @@ namespace App.Screens
             bool success = true;
 
             // Background
-            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 15f, 15f, 50f, 50f);
+            this.Background = pPanel.GetWidgetFactory().AddTextBox(StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 15f, 15f, 50f, 50f);
             if (this.Background != null)
             {
                 this.ApplyStyle(this.Background, 0.7f, 1f, 1f);
@@ -1461,7 +1461,7 @@ namespace App.Screens
             }
 
             // Title
-            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 145f, 10f, 350f, 30f);
+            this.Title = pPanel.GetWidgetFactory().AddTextBox(StringTable.TitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 145f, 10f, 350f, 30f);
             if (this.Title != null)
             {
                 this.ApplyStyle(this.Title, 0.8f, 1.6f, 1.74f);
@@ -1472,7 +1472,7 @@ namespace App.Screens
             }
 
             // Subtitle
-            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 207.5f, 55f, 225f, 20f);
+            this.Subtitle = pPanel.GetWidgetFactory().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.SubtitleName(), 207.5f, 55f, 225f, 20f);
             if (this.Subtitle != null)
             {
                 this.ApplyStyle(this.Subtitle, 0.7f, 0.9f, 0.9f);
@@ -1487,7 +1487,7 @@ namespace App.Screens
             }
 
             // Caption
-            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 125.5f, 360f, 385f, 20f);
+            this.Caption = pPanel.GetWidgetFactory().AddTextBox(StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.CaptionText(), 125.5f, 360f, 385f, 20f);
             if (this.Caption != null)
             {
                 this.ApplyStyle(this.Caption, 0.7f, 0.9f, 0.9f);
@@ -1498,7 +1498,7 @@ namespace App.Screens
             }
 
             // Body
-            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 107.35f, 270f, 425f, 70f);
+            this.Body = pPanel.GetWidgetFactory().AddTextBox(StringTable.BodyName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 107.35f, 270f, 425f, 70f);
             if (this.Body != null)
             {
                 this.ApplyStyle(this.Body, 0.7f, 1f, 1f);
@@ -1509,7 +1509,7 @@ namespace App.Screens
             }
 
             // Highlight
-            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 179.64f, 275f, 280f, 14.13f);
+            this.Highlight = pPanel.GetWidgetFactory().AddTextBox(StringTable.HighlightName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HighlightText(), 179.64f, 275f, 280f, 14.13f);
             if (this.Highlight != null)
             {
                 this.ApplyStyle(this.Highlight, 0.7f, 0.9f, 0.9f);
@@ -1522,7 +1522,7 @@ namespace App.Screens
             }
 
             // Footer
-            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 120f, 310f, 400f, 25f);
+            this.Footer = pPanel.GetWidgetFactory().AddTextBox(StringTable.FooterName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.FooterText(), 120f, 310f, 400f, 25f);
             if (this.Footer != null)
             {
                 this.ApplyStyle(this.Footer, 0.7f, 1f, 1f);
@@ -1533,7 +1533,7 @@ namespace App.Screens
             }
 
             // Button A
-            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 550f, 10f, 80f, 30f);
+            this.ButtonA = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonAName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonAText(), 550f, 10f, 80f, 30f);
             if (this.ButtonA != null)
             {
                 this.ApplyStyle(this.ButtonA, 0.7f, 0.75f, 0.9f);
@@ -1544,7 +1544,7 @@ namespace App.Screens
             }
 
             // Button B
-            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 550f, 45f, 80f, 30f);
+            this.ButtonB = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonBName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonBText(), 550f, 45f, 80f, 30f);
             if (this.ButtonB != null)
             {
                 this.ApplyStyle(this.ButtonB, 0.7f, 0.75f, 0.9f);
@@ -1555,7 +1555,7 @@ namespace App.Screens
             }
 
             // Button C
-            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 10f, 395f, 120f, 35f);
+            this.ButtonC = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonCName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonCText(), 10f, 395f, 120f, 35f);
             if (this.ButtonC != null)
             {
                 this.ButtonC.SetMultiline(true);
@@ -1568,7 +1568,7 @@ namespace App.Screens
             }
 
             // Button D
-            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 175f, 395f, 120f, 35f);
+            this.ButtonD = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonDName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonDText(), 175f, 395f, 120f, 35f);
             if (this.ButtonD != null)
             {
                 this.ButtonD.SetMultiline(true);
@@ -1581,7 +1581,7 @@ namespace App.Screens
             }
 
             // Button E
-            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 395f, 120f, 35f);
+            this.ButtonE = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonEName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonEText(), 510f, 395f, 120f, 35f);
             if (this.ButtonE != null)
             {
                 this.ButtonE.SetMultiline(true);
@@ -1594,7 +1594,7 @@ namespace App.Screens
             }
 
             // Button F
-            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 345f, 395f, 120f, 35f);
+            this.ButtonF = pPanel.GetWidgetFactory().AddTextBox(StringTable.ButtonFName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ButtonFName(), 345f, 395f, 120f, 35f);
             if (this.ButtonF != null)
             {
                 this.ButtonF.SetMultiline(true);
@@ -1607,7 +1607,7 @@ namespace App.Screens
             }
 
             // Close button
-            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 555f, 45f, 80f, 30f);
+            this.CloseButton = pPanel.GetWidgetFactory().AddTextBox(StringTable.CloseName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CloseName(), 555f, 45f, 80f, 30f);
             if (this.CloseButton != null)
             {
                 this.ApplyStyle(this.CloseButton, 0.7f, 0.75f, 0.9f);
@@ -1619,7 +1619,7 @@ namespace App.Screens
             }
 
             // Badge
-            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 445f, 275f, 84f, 33f);
+            this.Badge = pPanel.GetWidgetFactory().AddTextBox(StringTable.BadgeName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BadgeText(), 445f, 275f, 84f, 33f);
             if (this.Badge != null)
             {
                 this.ApplyStyle(this.Badge, 0.7f, 1f, 1f);
@@ -1631,7 +1631,7 @@ namespace App.Screens
             }
 
             // Frame
-            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 107.35f, 85.97f, 425f, 180f);
+            this.Frame = pPanel.GetWidgetFactory().AddTextBox(StringTable.FrameName(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 107.35f, 85.97f, 425f, 180f);
             if (this.Frame != null)
             {
                 this.ApplyStyle(this.Frame, 0.7f, 1f, 1f);

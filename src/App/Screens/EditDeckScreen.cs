@@ -64,7 +64,7 @@ namespace App.Screens2
 		/// The row of three buttons opens the deck's other pages, in the order DeckController
 		/// builds and registers them: export, print, publish. Each goes back here when it closes.
 		/// </summary>
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			InputEvent page = (object)control == (object)SecondaryButton ? DeckController.ExportState
 				: (object)control == (object)TertiaryButton ? DeckController.PrintState

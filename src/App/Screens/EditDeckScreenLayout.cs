@@ -16,14 +16,14 @@ namespace App.Screens
         public DeviceProfile ActiveDisplay = null;
         public Workspace RootCanvas = null;
         public Panel MainPanel = null;
-        public TextBox2 Backdrop = null;
-        public TextBox2 Title = null;
-        public TextBox2 Description = null;
-        public TextBox2 PrimaryButton = null;
-        public TextBox2 SecondaryButton = null;
-        public TextBox2 TertiaryButton = null;
-        public TextBox2 QuaternaryButton = null;
-        public TextBox2 FooterLabel = null;
+        public Widget Backdrop = null;
+        public Widget Title = null;
+        public Widget Description = null;
+        public Widget PrimaryButton = null;
+        public Widget SecondaryButton = null;
+        public Widget TertiaryButton = null;
+        public Widget QuaternaryButton = null;
+        public Widget FooterLabel = null;
         #endregion
 
         //******************************************************
@@ -101,7 +101,7 @@ namespace App.Screens
         public override void A(Message message){}
 
         //******************************************************
-        public override bool A(TextBox2 sender, TextBox2.PendingRequest request){ return false; }
+        public override bool A(Widget sender, Widget.PendingRequest request){ return false; }
 
 
         //******************************************************
@@ -337,7 +337,7 @@ namespace App.Screens
 
             // covering rect
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropName(),
-                TextBox2.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
+                Widget.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
                 149f, 125f, 343, 246);
             if (Backdrop != null)
             {
@@ -353,7 +353,7 @@ namespace App.Screens
                 ok = false;
             }
             Title = panel.GetControls().AddTextBox(StringTable.TitleName(),
-                TextBox2.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
+                Widget.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
                 160, 133, 320, 15);
             if (Title != null)
             {
@@ -369,7 +369,7 @@ namespace App.Screens
                 ok = false;
             }
             Description = panel.GetControls().AddTextBox(StringTable.DescriptionName(),
-                TextBox2.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
+                Widget.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
                 160, 160, 323, 140);
             if (Description != null)
             {
@@ -385,7 +385,7 @@ namespace App.Screens
                 ok = false;
             }
             PrimaryButton = panel.GetControls().AddTextBox(StringTable.PrimaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
                 270, 339, 101, 23);
             if (PrimaryButton != null)
             {
@@ -403,7 +403,7 @@ namespace App.Screens
                 ok = false;
             }
             SecondaryButton = panel.GetControls().AddTextBox(StringTable.GetString6040(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
                 170, 375, 90, 23);
             if (SecondaryButton != null)
             {
@@ -418,7 +418,7 @@ namespace App.Screens
                 ok = false;
             }
             TertiaryButton = panel.GetControls().AddTextBox(StringTable.GetString6042(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
                 275, 375, 90, 23);
             if (TertiaryButton != null)
             {
@@ -433,7 +433,7 @@ namespace App.Screens
                 ok = false;
             }
             QuaternaryButton = panel.GetControls().AddTextBox(StringTable.QuaternaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
                 380, 375, 90, 23);
             if (QuaternaryButton != null)
             {
@@ -448,7 +448,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.GetString6045(),
-                TextBox2.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
+                Widget.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
                 213.57f, 308, 212.85f, 20);
             if (FooterLabel != null)
             {
@@ -540,7 +540,7 @@ namespace App.Screens
 
             // covering rect
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropName(),
-                TextBox2.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
+                Widget.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
                 5f, 50, 630, 380);
             if (Backdrop != null)
             {
@@ -554,7 +554,7 @@ namespace App.Screens
                 ok = false;
             }
             Title = panel.GetControls().AddTextBox(StringTable.TitleName(),
-                TextBox2.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
+                Widget.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
                 15f, 60f, 610f, 25f);
             if (Title != null)
             {
@@ -568,7 +568,7 @@ namespace App.Screens
                 ok = false;
             }
             Description = panel.GetControls().AddTextBox(StringTable.DescriptionName(),
-                TextBox2.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
+                Widget.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
                 15, 95, 610, 220);
             if (Description != null)
             {
@@ -583,7 +583,7 @@ namespace App.Screens
                 ok = false;
             }
             PrimaryButton = panel.GetControls().AddTextBox(StringTable.PrimaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
                 260, 375, 160, 45);
             if (PrimaryButton != null)
             {
@@ -599,7 +599,7 @@ namespace App.Screens
                 ok = false;
             }
             SecondaryButton = panel.GetControls().AddTextBox(StringTable.GetString6040(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
                 10, 430, 235, 45);
             if (SecondaryButton != null)
             {
@@ -615,7 +615,7 @@ namespace App.Screens
                 ok = false;
             }
             TertiaryButton = panel.GetControls().AddTextBox(StringTable.GetString6042(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
                 255, 430, 235, 45);
             if (TertiaryButton != null)
             {
@@ -631,7 +631,7 @@ namespace App.Screens
                 ok = false;
             }
             QuaternaryButton = panel.GetControls().AddTextBox(StringTable.QuaternaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
                 500, 430, 125, 45);
             if (QuaternaryButton != null)
             {
@@ -647,7 +647,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.GetString6045(),
-                TextBox2.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
+                Widget.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
                 95, 325, 450, 45);
             if (FooterLabel != null)
             {
@@ -735,7 +735,7 @@ namespace App.Screens
 
             // covering rect
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropName(),
-                TextBox2.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
+                Widget.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
                 45, 20, 550, 440);
             if (Backdrop != null)
             {
@@ -749,7 +749,7 @@ namespace App.Screens
                 ok = false;
             }
             Title = panel.GetControls().AddTextBox(StringTable.TitleName(),
-                TextBox2.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
+                Widget.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
                 50f, 30f, 540f, 35f);
             if (Title != null)
             {
@@ -763,7 +763,7 @@ namespace App.Screens
                 ok = false;
             }
             Description = panel.GetControls().AddTextBox(StringTable.DescriptionName(),
-                TextBox2.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
+                Widget.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
                 55, 75, 530, 245);
             if (Description != null)
             {
@@ -778,7 +778,7 @@ namespace App.Screens
                 ok = false;
             }
             PrimaryButton = panel.GetControls().AddTextBox(StringTable.PrimaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
                 265, 400, 110, 50);
             if (PrimaryButton != null)
             {
@@ -794,7 +794,7 @@ namespace App.Screens
                 ok = false;
             }
             SecondaryButton = panel.GetControls().AddTextBox(StringTable.GetString6040(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
                 55, 225, 170, 50);
             if (SecondaryButton != null)
             {
@@ -810,7 +810,7 @@ namespace App.Screens
                 ok = false;
             }
             TertiaryButton = panel.GetControls().AddTextBox(StringTable.GetString6042(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
                 235, 225, 170, 50);
             if (TertiaryButton != null)
             {
@@ -826,7 +826,7 @@ namespace App.Screens
                 ok = false;
             }
             QuaternaryButton = panel.GetControls().AddTextBox(StringTable.QuaternaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
                 415, 225, 170, 50);
             if (QuaternaryButton != null)
             {
@@ -842,7 +842,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.GetString6045(),
-                TextBox2.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
+                Widget.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
                 135, 335, 370, 50);
             if (FooterLabel != null)
             {
@@ -931,7 +931,7 @@ namespace App.Screens
 
             // covering rect
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropName(),
-                TextBox2.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
+                Widget.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
                 80, 97.5f, 480, 285);
             if (Backdrop != null)
             {
@@ -945,7 +945,7 @@ namespace App.Screens
                 ok = false;
             }
             Title = panel.GetControls().AddTextBox(StringTable.TitleName(),
-                TextBox2.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
+                Widget.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
                 95, 102.5f, 450, 25);
             if (Title != null)
             {
@@ -959,7 +959,7 @@ namespace App.Screens
                 ok = false;
             }
             Description = panel.GetControls().AddTextBox(StringTable.DescriptionName(),
-                TextBox2.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
+                Widget.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
                 90, 137.5f, 460, 155);
             if (Description != null)
             {
@@ -974,7 +974,7 @@ namespace App.Screens
                 ok = false;
             }
             PrimaryButton = panel.GetControls().AddTextBox(StringTable.PrimaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
                 270, 342.5f, 101, 30);
             if (PrimaryButton != null)
             {
@@ -990,7 +990,7 @@ namespace App.Screens
                 ok = false;
             }
             SecondaryButton = panel.GetControls().AddTextBox(StringTable.GetString6040(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
                 105, 415, 165, 30);
             if (SecondaryButton != null)
             {
@@ -1006,7 +1006,7 @@ namespace App.Screens
                 ok = false;
             }
             TertiaryButton = panel.GetControls().AddTextBox(StringTable.GetString6042(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
                 280, 415, 165, 30);
             if (TertiaryButton != null)
             {
@@ -1022,7 +1022,7 @@ namespace App.Screens
                 ok = false;
             }
             QuaternaryButton = panel.GetControls().AddTextBox(StringTable.QuaternaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
                 455, 415, 80, 30);
             if (QuaternaryButton != null)
             {
@@ -1038,7 +1038,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.GetString6045(),
-                TextBox2.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
+                Widget.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
                 160, 302.5f, 320, 30);
             if (FooterLabel != null)
             {
@@ -1128,7 +1128,7 @@ namespace App.Screens
 
             // covering rect
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropName(),
-                TextBox2.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
+                Widget.CommandCode.Two, StringTable.BackdropStyle(), StringTable.Text29(),
                 75, 70, 490, 340);
             if (Backdrop != null)
             {
@@ -1144,7 +1144,7 @@ namespace App.Screens
             // The title spans x 110..530, so its centre is 320, the same as the page's. The
             // description below it spans x 85..555, which also centres it.
             Title = panel.GetControls().AddTextBox(StringTable.TitleName(),
-                TextBox2.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
+                Widget.CommandCode.Two, StringTable.HeaderStyle(), StringTable.HeadingText(),
                 110, 80, 420, 25);
             if (Title != null)
             {
@@ -1158,7 +1158,7 @@ namespace App.Screens
                 ok = false;
             }
             Description = panel.GetControls().AddTextBox(StringTable.DescriptionName(),
-                TextBox2.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
+                Widget.CommandCode.One, StringTable.DescriptionStyle(), StringTable.Text29(),
                 85, 115, 470, 185);
             if (Description != null)
             {
@@ -1175,7 +1175,7 @@ namespace App.Screens
             // The primary button spans x 270..371 and y 365..400. The bottom row starts 15 below
             // it, at y 415.
             PrimaryButton = panel.GetControls().AddTextBox(StringTable.PrimaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(),
                 270, 365, 101, 35);
             if (PrimaryButton != null)
             {
@@ -1193,7 +1193,7 @@ namespace App.Screens
             // Bottom row, all at y 415 with height 35: 130..265, 280..420 and 435..510. The gaps
             // between them are 15 each.
             SecondaryButton = panel.GetControls().AddTextBox(StringTable.GetString6040(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonText(),
                 130, 415, 135, 35);
             if (SecondaryButton != null)
             {
@@ -1209,7 +1209,7 @@ namespace App.Screens
                 ok = false;
             }
             TertiaryButton = panel.GetControls().AddTextBox(StringTable.GetString6042(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6043(),
                 280, 415, 140, 35);
             if (TertiaryButton != null)
             {
@@ -1225,7 +1225,7 @@ namespace App.Screens
                 ok = false;
             }
             QuaternaryButton = panel.GetControls().AddTextBox(StringTable.QuaternaryButtonName(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.QuaternaryButtonName(),
                 435, 415, 75, 35);
             if (QuaternaryButton != null)
             {
@@ -1243,7 +1243,7 @@ namespace App.Screens
             // The footer spans x 213.57..426.42, so its centre is about 320. It has the same x and
             // width as on desktop, but a different y and height.
             FooterLabel = panel.GetControls().AddTextBox(StringTable.GetString6045(),
-                TextBox2.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
+                Widget.CommandCode.Eight, StringTable.ButtonStyle(), StringTable.GetString6046(),
                 213.57f, 315, 212.85f, 35);
             if (FooterLabel != null)
             {

@@ -20,9 +20,9 @@ namespace App.Screens {
 
         public Panel MainCanvas;
 
-        public TextBox2 PrimaryButton;
+        public Widget PrimaryButton;
 
-        public TextBox2 SecondaryButton;
+        public Widget SecondaryButton;
 
         #endregion // public fields.
         
@@ -104,7 +104,7 @@ namespace App.Screens {
         /// <summary>
         /// Returns false for every button, so this screen itself marks no button event as handled.
         /// </summary>
-        public override bool A(TextBox2 textBox, TextBox2.PendingRequest request) {
+        public override bool A(Widget textBox, Widget.PendingRequest request) {
             return false;
         }
 
@@ -391,7 +391,7 @@ namespace App.Screens {
 
             // The primary button is the only one made the default. It is 112 wide starting at x
             // 264, so it ends at 376 and is centred on 320, half the page width of 640.
-            PrimaryButton = panel.GetControls().AddTextBox(Resources.StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, Resources.StringTable.ButtonFont(), Resources.StringTable.PrimaryButtonText(), 264, 305, 112, 30);
+            PrimaryButton = panel.GetControls().AddTextBox(Resources.StringTable.PrimaryButtonName(), Widget.CommandCode.One, Resources.StringTable.ButtonFont(), Resources.StringTable.PrimaryButtonText(), 264, 305, 112, 30);
             if (PrimaryButton != null) {
                 PrimaryButton.MakeDefault();
                 PrimaryButton.SetStyle(Resources.StringTable.ButtonStyle());
@@ -404,7 +404,7 @@ namespace App.Screens {
             }
             // End if.
 
-            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), TextBox2.CommandCode.Two, Resources.StringTable.SecondaryButtonFont(), Resources.StringTable.SecondaryButtonText(), 167, 178, 306, 124);
+            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), Widget.CommandCode.Two, Resources.StringTable.SecondaryButtonFont(), Resources.StringTable.SecondaryButtonText(), 167, 178, 306, 124);
             if (SecondaryButton != null) {
                 SecondaryButton.SetStyle(Resources.StringTable.ButtonStyle());
                 SecondaryButton.SetColour(1, 1, 1, 0.7f);
@@ -492,7 +492,7 @@ namespace App.Screens {
 
             // Starts at x 90.23 and is 459.55 wide, so it ends at 549.78 and is centred on about
             // 320 of the 640-wide page.
-            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), TextBox2.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 90.23f, 203.12f, 459.55f, 73.76f);
+            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), Widget.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 90.23f, 203.12f, 459.55f, 73.76f);
             if (SecondaryButton != null) {
                 SecondaryButton.SetStyle(Resources.StringTable.ButtonStyle());
                 SecondaryButton.SetColour(1, 1, 1, 0.7f);
@@ -579,7 +579,7 @@ namespace App.Screens {
 
             // Starts at x 180.57 and is 278.85 wide, so it ends at 459.42 and is centred on about
             // 320.
-            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), TextBox2.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 180.57f, 179.12f, 278.85f, 121.76f);
+            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), Widget.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 180.57f, 179.12f, 278.85f, 121.76f);
             if (SecondaryButton != null) {
                 SecondaryButton.SetStyle(Resources.StringTable.ButtonStyle());
                 SecondaryButton.SetColour(1, 1, 1, 0.7f);
@@ -666,7 +666,7 @@ namespace App.Screens {
 
             // Starts at x 145.13 and is 349.75 wide, so it ends at 494.88 and is centred on about
             // 320.
-            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), TextBox2.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 145.13f, 216.19f, 349.75f, 47.63f);
+            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), Widget.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 145.13f, 216.19f, 349.75f, 47.63f);
             if (SecondaryButton != null) {
                 SecondaryButton.SetStyle(Resources.StringTable.ButtonStyle());
                 SecondaryButton.SetColour(1, 1, 1, 0.7f);
@@ -753,7 +753,7 @@ namespace App.Screens {
 
             // Starts at x 203.67 and is 232.66 wide, so it ends at 436.33 and is centred on about
             // 320.
-            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), TextBox2.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 203.67f, 212.08f, 232.66f, 55.83f);
+            SecondaryButton = panel.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), Widget.CommandCode.Two, Resources.StringTable.ButtonFont(), Resources.StringTable.SecondaryButtonText(), 203.67f, 212.08f, 232.66f, 55.83f);
             if (SecondaryButton != null) {
                 SecondaryButton.SetStyle(Resources.StringTable.ButtonStyle());
                 SecondaryButton.SetColour(1, 1, 1, 0.7f);

@@ -48,7 +48,7 @@ namespace App.Screens2
 		/// <summary>
 		/// The first button exports the deck and tells the game.
 		/// </summary>
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			if ((object)control != (object)PrimaryButton || !CanExecute())
 				return false;

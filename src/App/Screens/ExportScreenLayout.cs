@@ -15,17 +15,17 @@ namespace App.Screens
         public DeviceProfile Profile;
         public Workspace ActiveLayout;
         public Panel ActivePanel;
-        public TextBox2 PrimaryButton;
-        public TextBox2 SecondaryButton;
-        public TextBox2 TertiaryButton;
-        public TextBox2 QuaternaryButton;
-        public TextBox2 CornerButton;
-        public TextBox2 LeftFooterButton;
-        public TextBox2 CenterFooterButton;
-        public TextBox2 RightFooterButton;
-        public TextBox2 SidePrimaryButton;
-        public TextBox2 SideSecondaryButton;
-        public TextBox2 SideTertiaryButton;
+        public Widget PrimaryButton;
+        public Widget SecondaryButton;
+        public Widget TertiaryButton;
+        public Widget QuaternaryButton;
+        public Widget CornerButton;
+        public Widget LeftFooterButton;
+        public Widget CenterFooterButton;
+        public Widget RightFooterButton;
+        public Widget SidePrimaryButton;
+        public Widget SideSecondaryButton;
+        public Widget SideTertiaryButton;
         #region Construction and Destructor
         /// <summary>
         /// Fields are cleared before binding, so every button starts null. With a null context
@@ -91,7 +91,7 @@ namespace App.Screens
         public override void A(Message d)
         {
         }
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -297,7 +297,7 @@ namespace App.Screens
             // Primary spans x 20..310 and y 105..400. SecondaryButton below lies wholly inside it
             // (x 59..270, y 115..310). Primary and SidePrimary are the only desktop buttons with
             // the larger 1.1 by 1.2 scale.
-            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), TextBox2.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 20.0f, 105.0f, 290.0f, 295.0f);
+            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), Widget.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 20.0f, 105.0f, 290.0f, 295.0f);
             if (PrimaryButton != null)
             {
                 PrimaryButton.SetFont(StringTable.ButtonFont());
@@ -309,7 +309,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 59.0f, 115.0f, 211.0f, 195.0f);
+            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 59.0f, 115.0f, 211.0f, 195.0f);
             if (SecondaryButton != null)
             {
                 SecondaryButton.SetFont(StringTable.ButtonFont());
@@ -323,7 +323,7 @@ namespace App.Screens
             }
             // A thin strip 15 high (y 319..334) sits just above the row that starts at y 335. It
             // shares SecondaryButton's x range, 59..270.
-            TertiaryButton = d.GetWidgets().CreateTextBox(StringTable.TertiaryButtonName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.TertiaryButtonText(), 59.0f, 319.0f, 211.0f, 15.0f);
+            TertiaryButton = d.GetWidgets().CreateTextBox(StringTable.TertiaryButtonName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.TertiaryButtonText(), 59.0f, 319.0f, 211.0f, 15.0f);
             if (TertiaryButton != null)
             {
                 TertiaryButton.SetFont(StringTable.ButtonFont());
@@ -337,7 +337,7 @@ namespace App.Screens
                 e = false;
             }
             // Quaternary (x 64..264) and Corner (x 272..295) share the row y 335..357.
-            QuaternaryButton = d.GetWidgets().CreateTextBox(StringTable.QuaternaryButtonName(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 64.0f, 335.0f, 200.0f, 22.0f);
+            QuaternaryButton = d.GetWidgets().CreateTextBox(StringTable.QuaternaryButtonName(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 64.0f, 335.0f, 200.0f, 22.0f);
             if (QuaternaryButton != null)
             {
                 QuaternaryButton.SetFont(StringTable.ButtonFont());
@@ -349,7 +349,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            CornerButton = d.GetWidgets().CreateTextBox(StringTable.CornerButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 272.0f, 335.0f, 23.0f, 22.0f);
+            CornerButton = d.GetWidgets().CreateTextBox(StringTable.CornerButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 272.0f, 335.0f, 23.0f, 22.0f);
             if (CornerButton != null)
             {
                 CornerButton.SetFont(StringTable.ButtonFont());
@@ -362,7 +362,7 @@ namespace App.Screens
                 e = false;
             }
             // Footer row at y 365..387: left x 36..165, centre x 188..238, right x 245..295.
-            LeftFooterButton = d.GetWidgets().CreateTextBox(StringTable.LeftFooterButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftFooterButtonText(), 36.0f, 365.0f, 129.0f, 22.0f);
+            LeftFooterButton = d.GetWidgets().CreateTextBox(StringTable.LeftFooterButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftFooterButtonText(), 36.0f, 365.0f, 129.0f, 22.0f);
             if (LeftFooterButton != null)
             {
                 LeftFooterButton.SetFont(StringTable.ButtonFont());
@@ -377,7 +377,7 @@ namespace App.Screens
             }
             // The name string is also passed as the displayed text. RightFooterButton does the
             // same.
-            CenterFooterButton = d.GetWidgets().CreateTextBox(StringTable.CenterFooterButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CenterFooterButtonName(), 188.0f, 365.0f, 50.0f, 22.0f);
+            CenterFooterButton = d.GetWidgets().CreateTextBox(StringTable.CenterFooterButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CenterFooterButtonName(), 188.0f, 365.0f, 50.0f, 22.0f);
             if (CenterFooterButton != null)
             {
                 CenterFooterButton.SetFont(StringTable.ButtonFont());
@@ -390,7 +390,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            RightFooterButton = d.GetWidgets().CreateTextBox(StringTable.RightFooterButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightFooterButtonName(), 245.0f, 365.0f, 50.0f, 22.0f);
+            RightFooterButton = d.GetWidgets().CreateTextBox(StringTable.RightFooterButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightFooterButtonName(), 245.0f, 365.0f, 50.0f, 22.0f);
             if (RightFooterButton != null)
             {
                 RightFooterButton.SetFont(StringTable.ButtonFont());
@@ -406,7 +406,7 @@ namespace App.Screens
             // This column mirrors Primary on the right. Width 290 from x 330 ends at 620, leaving
             // the same 20-unit margin as Primary's left edge. At 270 high it ends at y 375, 25
             // above Primary's bottom.
-            SidePrimaryButton = d.GetWidgets().CreateTextBox(StringTable.SidePrimaryButtonName(), TextBox2.CommandCode.Two, StringTable.SidePrimaryButtonStyle(), StringTable.Text29(), 330.0f, 105.0f, 290.0f, 270.0f);
+            SidePrimaryButton = d.GetWidgets().CreateTextBox(StringTable.SidePrimaryButtonName(), Widget.CommandCode.Two, StringTable.SidePrimaryButtonStyle(), StringTable.Text29(), 330.0f, 105.0f, 290.0f, 270.0f);
             if (SidePrimaryButton != null)
             {
                 SidePrimaryButton.SetFont(StringTable.ButtonFont());
@@ -467,7 +467,7 @@ namespace App.Screens
             }
             bool e = true;
             // Tall button on the right, x 360..630 and y 5..365.
-            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 360.0f, 5.0f, 270.0f, 360.0f);
+            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 360.0f, 5.0f, 270.0f, 360.0f);
             if (SecondaryButton != null)
             {
                 SecondaryButton.SetFont(StringTable.ButtonFont());
@@ -483,7 +483,7 @@ namespace App.Screens
             // SideTertiary (x 360..535) leave a 10-unit gap between them and share the outer edges
             // 360 and 630 with SecondaryButton. Wrapping is turned on for both here but not in
             // phone landscape.
-            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 545.0f, 380.0f, 85.0f, 45.0f);
+            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 545.0f, 380.0f, 85.0f, 45.0f);
             if (SideSecondaryButton != null)
             {
                 SideSecondaryButton.SetWrap(true);
@@ -497,7 +497,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 360.0f, 380.0f, 175.0f, 45.0f);
+            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 360.0f, 380.0f, 175.0f, 45.0f);
             if (SideTertiaryButton != null)
             {
                 SideTertiaryButton.SetWrap(true);
@@ -553,7 +553,7 @@ namespace App.Screens
             }
             bool e = true;
             // Narrower than in portrait: x 425..630, y 10..355.
-            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 425.0f, 10.0f, 205.0f, 345.0f);
+            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 425.0f, 10.0f, 205.0f, 345.0f);
             if (SecondaryButton != null)
             {
                 SecondaryButton.SetFont(StringTable.ButtonFont());
@@ -567,7 +567,7 @@ namespace App.Screens
             }
             // Row at y 370..415. SideTertiary takes x 425..555 and this button x 565..630, again
             // lined up with SecondaryButton's edges and a 10-unit gap apart.
-            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 565.0f, 370.0f, 65.0f, 45.0f);
+            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 565.0f, 370.0f, 65.0f, 45.0f);
             if (SideSecondaryButton != null)
             {
                 SideSecondaryButton.SetFont(StringTable.ButtonFont());
@@ -580,7 +580,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 425.0f, 370.0f, 130.0f, 45.0f);
+            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 425.0f, 370.0f, 130.0f, 45.0f);
             if (SideTertiaryButton != null)
             {
                 SideTertiaryButton.SetFont(StringTable.ButtonFont());
@@ -641,7 +641,7 @@ namespace App.Screens
             bool e = true;
             // Primary covers x 20..290, y 15..380. Secondary (x 40..270, y 25..330) sits inside
             // it.
-            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), TextBox2.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 20.0f, 15.0f, 270.0f, 365.0f);
+            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), Widget.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 20.0f, 15.0f, 270.0f, 365.0f);
             if (PrimaryButton != null)
             {
                 PrimaryButton.SetFont(StringTable.ButtonFont());
@@ -653,7 +653,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 40.0f, 25.0f, 230.0f, 305.0f);
+            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 40.0f, 25.0f, 230.0f, 305.0f);
             if (SecondaryButton != null)
             {
                 SecondaryButton.SetFont(StringTable.ButtonFont());
@@ -667,7 +667,7 @@ namespace App.Screens
             }
             // Row at y 340..370 under Secondary. SideTertiary takes x 40..185 and this button x
             // 200..270, so the row ends at Secondary's right edge.
-            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 200.0f, 340.0f, 70.0f, 30.0f);
+            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 200.0f, 340.0f, 70.0f, 30.0f);
             if (SideSecondaryButton != null)
             {
                 SideSecondaryButton.SetWrap(true);
@@ -681,7 +681,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 40.0f, 340.0f, 145.0f, 30.0f);
+            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 40.0f, 340.0f, 145.0f, 30.0f);
             if (SideTertiaryButton != null)
             {
                 SideTertiaryButton.SetWrap(true);
@@ -739,7 +739,7 @@ namespace App.Screens
             bool e = true;
             // Narrower than tablet portrait: x 15..225, y 15..380, with Secondary inside at x
             // 25..215.
-            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), TextBox2.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 15.0f, 15.0f, 210.0f, 365.0f);
+            PrimaryButton = d.GetWidgets().CreateTextBox(StringTable.PrimaryButtonName(), Widget.CommandCode.Two, StringTable.PrimaryButtonStyle(), StringTable.Text29(), 15.0f, 15.0f, 210.0f, 365.0f);
             if (PrimaryButton != null)
             {
                 PrimaryButton.SetFont(StringTable.ButtonFont());
@@ -751,7 +751,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 25.0f, 25.0f, 190.0f, 305.0f);
+            SecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SecondaryButtonName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 25.0f, 25.0f, 190.0f, 305.0f);
             if (SecondaryButton != null)
             {
                 SecondaryButton.SetFont(StringTable.ButtonFont());
@@ -765,7 +765,7 @@ namespace App.Screens
             }
             // Row at y 340..370. SideTertiary takes x 25..145 and this button x 155..215. In this
             // layout this button auto-sizes, and neither button in the row wraps.
-            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 155.0f, 340.0f, 60.0f, 30.0f);
+            SideSecondaryButton = d.GetWidgets().CreateTextBox(StringTable.SideSecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideSecondaryButtonName(), 155.0f, 340.0f, 60.0f, 30.0f);
             if (SideSecondaryButton != null)
             {
                 SideSecondaryButton.SetAutoSize(true);
@@ -779,7 +779,7 @@ namespace App.Screens
             {
                 e = false;
             }
-            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 25.0f, 340.0f, 120.0f, 30.0f);
+            SideTertiaryButton = d.GetWidgets().CreateTextBox(StringTable.SideTertiaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SideTertiaryButtonText(), 25.0f, 340.0f, 120.0f, 30.0f);
             if (SideTertiaryButton != null)
             {
                 SideTertiaryButton.SetFont(StringTable.ButtonFont());

@@ -14,11 +14,11 @@ namespace App.Screens
 		{
 		}
 
-		public TextBox2 Header { get { return FrameBox; } }
-		public TextBox2 AccountField { get { return Row1Input; } }
-		public TextBox2 PasswordField { get { return Row2Input; } }
-		public TextBox2 PinField { get { return Row3Input; } }
-		public TextBox2 KeyButton { get { return Row4Input; } }
-		public TextBox2 SubmitButton { get { return Row9Input; } }
+		public Widget Header { get { return FrameBox; } }
+		public Widget AccountField { get { return Row1Input; } }
+		public Widget PasswordField { get { return Row2Input; } }
+		public Widget PinField { get { return Row3Input; } }
+		public Widget KeyButton { get { return Row4Input; } }
+		public Widget SubmitButton { get { return Row9Input; } }
 	}
 }

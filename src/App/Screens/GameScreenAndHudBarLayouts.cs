@@ -95,7 +95,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 	{
 	}
 	
-	public override bool A(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
+	public override bool A(App.Toolkit.Widget wid, App.Toolkit.Widget.PendingRequest evt)
 	{
 		return false;
 	}
@@ -336,7 +336,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		// Picture area at x 250 to 610, y 67.5 to 412.5, to the right of the option column, which
 		// spans x 30 to 220.
-		this.HeroImage = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6088(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.Text29(), 250.0f, 67.5f, 360.0f, 345.0f );
+		this.HeroImage = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6088(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.Text29(), 250.0f, 67.5f, 360.0f, 345.0f );
 		
 		if( this.HeroImage != null )
 		{
@@ -351,7 +351,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.TitleLabelNameText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.TitleStyleText(), Resources.StringTable.Text29(), 30.0f, 24.0f, 190.0f, 50.0f );
+		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.TitleLabelNameText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.TitleStyleText(), Resources.StringTable.Text29(), 30.0f, 24.0f, 190.0f, 50.0f );
 		
 		if( this.TitleLabel != null )
 		{
@@ -368,7 +368,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		// Option buttons are 190 wide and 27 high, placed 33.9 apart: 90, 123.9, 157.8 and on. The
 		// slot y values are not in field order; Fifth and Eighth sit lower, at 361.2 and 395.1.
-		this.FirstOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FirstOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FirstOptionText(), 30.0f, 90.0f, 190.0f, 27.0f );
+		this.FirstOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FirstOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FirstOptionText(), 30.0f, 90.0f, 190.0f, 27.0f );
 		
 		if( this.FirstOptionButton != null )
 		{
@@ -385,7 +385,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.SecondOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SecondOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SecondOptionText(), 30.0f, 123.9f, 190.0f, 27.0f );
+		this.SecondOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SecondOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SecondOptionText(), 30.0f, 123.9f, 190.0f, 27.0f );
 		
 		if( this.SecondOptionButton != null )
 		{
@@ -402,7 +402,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.ThirdOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.ThirdOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.ThirdOptionText(), 30.0f, 157.8f, 190.0f, 27.0f );
+		this.ThirdOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.ThirdOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.ThirdOptionText(), 30.0f, 157.8f, 190.0f, 27.0f );
 		
 		if( this.ThirdOptionButton != null )
 		{
@@ -419,7 +419,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.FourthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FourthOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FourthOptionText(), 30.0f, 191.7f, 190.0f, 27.0f );
+		this.FourthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FourthOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FourthOptionText(), 30.0f, 191.7f, 190.0f, 27.0f );
 		
 		if( this.FourthOptionButton != null )
 		{
@@ -438,7 +438,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		
 		// Fifth lands at 361.2, slot 9 of the 33.9 step (90 + 8 x 33.9 = 361.2), below Ninth and
 		// Tenth.
-		this.FifthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FifthOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FifthOptionText(), 30.0f, 361.2f, 190.0f, 27.0f );
+		this.FifthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.FifthOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.FifthOptionText(), 30.0f, 361.2f, 190.0f, 27.0f );
 		
 		if( this.FifthOptionButton != null )
 		{
@@ -456,7 +456,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		}
 		
 		// Sixth takes slot 5 at 225.6 (90 + 4 x 33.9).
-		this.SixthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SixthOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SixthOptionText(), 30.0f, 225.6f, 190.0f, 27.0f );
+		this.SixthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SixthOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SixthOptionText(), 30.0f, 225.6f, 190.0f, 27.0f );
 		
 		if( this.SixthOptionButton != null )
 		{
@@ -475,7 +475,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		
 		// From Seventh on, the widget name and the shown text come from different string entries,
 		// unlike the first six buttons, where one entry serves both.
-		this.SeventhOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SeventhOptionNameText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SeventhOptionText(), 30.0f, 259.5f, 190.0f, 27.0f );
+		this.SeventhOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.SeventhOptionNameText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.SeventhOptionText(), 30.0f, 259.5f, 190.0f, 27.0f );
 		
 		if( this.SeventhOptionButton != null )
 		{
@@ -493,7 +493,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		}
 		
 		// Eighth takes slot 10 at 395.1 (90 + 9 x 33.9).
-		this.EighthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.EighthOptionNameText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.EighthOptionText(), 30.0f, 395.1f, 190.0f, 27.0f );
+		this.EighthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.EighthOptionNameText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.EighthOptionText(), 30.0f, 395.1f, 190.0f, 27.0f );
 		
 		if( this.EighthOptionButton != null )
 		{
@@ -511,7 +511,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		}
 		
 		// Ninth is the only option button that gets no tooltip.
-		this.NinthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.NinthOptionNameText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.NinthOptionText(), 30.0f, 293.4f, 190.0f, 27.0f );
+		this.NinthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.NinthOptionNameText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.NinthOptionText(), 30.0f, 293.4f, 190.0f, 27.0f );
 		
 		if( this.NinthOptionButton != null )
 		{
@@ -526,7 +526,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.TenthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.TenthOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.TenthOptionText(), 30.0f, 327.3f, 190.0f, 27.0f );
+		this.TenthOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.TenthOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.TenthOptionText(), 30.0f, 327.3f, 190.0f, 27.0f );
 		
 		if( this.TenthOptionButton != null )
 		{
@@ -545,7 +545,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		
 		// The last button, at 429, ends at 456, inside the 480-high panel; the 0.9 scale draws it
 		// a little smaller than its box.
-		this.EleventhOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.EleventhOptionText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.EleventhOptionText(), 30.0f, 429.0f, 190.0f, 27.0f );
+		this.EleventhOptionButton = root.GetWidgets().AddTextBox( Resources.StringTable.EleventhOptionText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.OptionStyleText(), Resources.StringTable.EleventhOptionText(), 30.0f, 429.0f, 190.0f, 27.0f );
 		
 		if( this.EleventhOptionButton != null )
 		{
@@ -564,7 +564,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 
 		// The popup body spans y 170 to 370 and the callout above it spans 135 to 170, so the two
 		// meet edge to edge at x 260 to 600.
-		this.PopupPanel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6090(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.Text29(), 260.0f, 170.0f, 340.0f, 200.0f );
+		this.PopupPanel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6090(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.Text29(), 260.0f, 170.0f, 340.0f, 200.0f );
 		
 		if( this.PopupPanel != null )
 		{
@@ -581,7 +581,7 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		
 		// The callout uses a 1.6 scale, larger than any other control here, and 0.8 alpha like the
 		// title.
-		this.PopupCalloutButton = root.GetWidgets().AddTextBox( Resources.StringTable.PopupCalloutNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.PopupCalloutText(), 260.0f, 135.0f, 340.0f, 35.0f );
+		this.PopupCalloutButton = root.GetWidgets().AddTextBox( Resources.StringTable.PopupCalloutNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ImageStyleText(), Resources.StringTable.PopupCalloutText(), 260.0f, 135.0f, 340.0f, 35.0f );
 		
 		if( this.PopupCalloutButton != null )
 		{
@@ -608,21 +608,21 @@ public class GameScreenLayout : App.Toolkit.ScreenBase
 		return true;
 	}
 	
-	public App.Toolkit.TextBox2 HeroImage;
-	public App.Toolkit.TextBox2 TitleLabel;
-	public App.Toolkit.TextBox2 FirstOptionButton;
-	public App.Toolkit.TextBox2 SecondOptionButton;
-	public App.Toolkit.TextBox2 ThirdOptionButton;
-	public App.Toolkit.TextBox2 FourthOptionButton;
-	public App.Toolkit.TextBox2 FifthOptionButton;
-	public App.Toolkit.TextBox2 SixthOptionButton;
-	public App.Toolkit.TextBox2 SeventhOptionButton;
-	public App.Toolkit.TextBox2 EighthOptionButton;
-	public App.Toolkit.TextBox2 NinthOptionButton;
-	public App.Toolkit.TextBox2 TenthOptionButton;
-	public App.Toolkit.TextBox2 EleventhOptionButton;
-	public App.Toolkit.TextBox2 PopupPanel;
-	public App.Toolkit.TextBox2 PopupCalloutButton;
+	public App.Toolkit.Widget HeroImage;
+	public App.Toolkit.Widget TitleLabel;
+	public App.Toolkit.Widget FirstOptionButton;
+	public App.Toolkit.Widget SecondOptionButton;
+	public App.Toolkit.Widget ThirdOptionButton;
+	public App.Toolkit.Widget FourthOptionButton;
+	public App.Toolkit.Widget FifthOptionButton;
+	public App.Toolkit.Widget SixthOptionButton;
+	public App.Toolkit.Widget SeventhOptionButton;
+	public App.Toolkit.Widget EighthOptionButton;
+	public App.Toolkit.Widget NinthOptionButton;
+	public App.Toolkit.Widget TenthOptionButton;
+	public App.Toolkit.Widget EleventhOptionButton;
+	public App.Toolkit.Widget PopupPanel;
+	public App.Toolkit.Widget PopupCalloutButton;
 
 
 	/// <summary>
@@ -740,7 +740,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 	{
 	}
 	
-	public override bool A(App.Toolkit.TextBox2 wid, App.Toolkit.TextBox2.PendingRequest evt)
+	public override bool A(App.Toolkit.Widget wid, App.Toolkit.Widget.PendingRequest evt)
 	{
 		return false;
 	}
@@ -947,7 +947,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		bool bOk = true;
 
 		// Boxes are 19.09 high from y 1, so they end at 20.09, inside the 22.8 strip.
-		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 1.0f, 155.0f, 19.09f );
+		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 1.0f, 155.0f, 19.09f );
 		
 		if( this.TitleLabel != null )
 		{
@@ -962,7 +962,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 160.0f, 1.0f, 130.0f, 19.09f );
+		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 160.0f, 1.0f, 130.0f, 19.09f );
 		
 		if( this.SubtitleLabel != null )
 		{
@@ -979,7 +979,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		// The value box sits one unit lower and one unit shorter than the others (y 2, height
 		// 18.09), so its bottom edge matches theirs.
-		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 350.0f, 2.0f, 130.0f, 18.09f );
+		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 350.0f, 2.0f, 130.0f, 18.09f );
 		
 		if( this.ValueLabel != null )
 		{
@@ -994,7 +994,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 483.0f, 1.0f, 155.0f, 19.09f );
+		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 483.0f, 1.0f, 155.0f, 19.09f );
 		
 		if( this.FooterCloseButton != null )
 		{
@@ -1025,10 +1025,10 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 	/// These fields are shared by all four layout builders; each builder clears them first, so they
 	/// hold only the widgets of the last layout built.
 	/// </summary>
-	public App.Toolkit.TextBox2 TitleLabel;
-	public App.Toolkit.TextBox2 SubtitleLabel;
-	public App.Toolkit.TextBox2 ValueLabel;
-	public App.Toolkit.TextBox2 FooterCloseButton;
+	public App.Toolkit.Widget TitleLabel;
+	public App.Toolkit.Widget SubtitleLabel;
+	public App.Toolkit.Widget ValueLabel;
+	public App.Toolkit.Widget FooterCloseButton;
 	
 
 	/// <summary>
@@ -1109,7 +1109,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		// Boxes start at y 1.71 and are 23.40 high, ending at 25.11 inside the 29.8 strip. Close
 		// at 498 ends at 638, the same right margin as portrait.
-		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 1.71f, 140.0f, 23.40f );
+		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 1.71f, 140.0f, 23.40f );
 		
 		if( this.TitleLabel != null )
 		{
@@ -1124,7 +1124,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 150.0f, 1.71f, 140.0f, 23.40f );
+		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 150.0f, 1.71f, 140.0f, 23.40f );
 		
 		if( this.SubtitleLabel != null )
 		{
@@ -1140,7 +1140,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		}
 		
 		// The value box is one unit taller (24.40) than the other three.
-		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 350.0f, 1.71f, 140.0f, 24.40f );
+		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 350.0f, 1.71f, 140.0f, 24.40f );
 		
 		if( this.ValueLabel != null )
 		{
@@ -1155,7 +1155,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 498.0f, 1.71f, 140.0f, 23.40f );
+		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 498.0f, 1.71f, 140.0f, 23.40f );
 		
 		if( this.FooterCloseButton != null )
 		{
@@ -1261,7 +1261,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		// Boxes are 139.5 wide and 10.09 high from y 0, placed at 2.2, 151.75, 356.75 and 498.5;
 		// close ends at 638, 2 units short of the 640 mark and inside the widened panel.
-		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 0.0f, 139.5f, 10.09f );
+		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 0.0f, 139.5f, 10.09f );
 		
 		if( this.TitleLabel != null )
 		{
@@ -1276,7 +1276,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 151.75f, 0.0f, 139.5f, 10.09f );
+		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 151.75f, 0.0f, 139.5f, 10.09f );
 		
 		if( this.SubtitleLabel != null )
 		{
@@ -1293,7 +1293,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		// The value box is inset one unit from the top and two units shorter than the others (8.09
 		// high), like the value box in the phone portrait layout.
-		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 356.75f, 1.0f, 139.5f, 8.09f );
+		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 356.75f, 1.0f, 139.5f, 8.09f );
 		
 		if( this.ValueLabel != null )
 		{
@@ -1308,7 +1308,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 498.5f, 0.0f, 139.5f, 10.09f );
+		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 498.5f, 0.0f, 139.5f, 10.09f );
 		
 		if( this.FooterCloseButton != null )
 		{
@@ -1413,7 +1413,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 
 		// The title, subtitle and close use a smaller 0.75 x 0.90 scale in this layout, while the
 		// value label keeps 0.9 x 0.95.
-		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 0.0f, 99.3f, 14.80f );
+		this.TitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6093(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6094(), 2.2f, 0.0f, 99.3f, 14.80f );
 		
 		if( this.TitleLabel != null )
 		{
@@ -1428,7 +1428,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 165.35f, 0.0f, 99.3f, 14.8f );
+		this.SubtitleLabel = root.GetWidgets().AddTextBox( Resources.StringTable.SubtitleLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.SubtitleLabelText(), 165.35f, 0.0f, 99.3f, 14.8f );
 		
 		if( this.SubtitleLabel != null )
 		{
@@ -1445,7 +1445,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 		
 		// The value box is 15.80 high, one unit taller than the 14.8 of the others. Boxes are 99.3
 		// wide at 2.2, 165.35, 375.35 and 538.7; close ends at 638.
-		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 375.35f, 0.0f, 99.30f, 15.80f );
+		this.ValueLabel = root.GetWidgets().AddTextBox( Resources.StringTable.ValueLabelNameText(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ButtonStyleText(), Resources.StringTable.GetString6095(), 375.35f, 0.0f, 99.30f, 15.80f );
 		
 		if( this.ValueLabel != null )
 		{
@@ -1460,7 +1460,7 @@ public class HudBarLayout : App.Toolkit.ScreenBase
 			bOk = false;
 		}
 		
-		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 538.7f, 0.0f, 99.30f, 14.8f );
+		this.FooterCloseButton = root.GetWidgets().AddTextBox( Resources.StringTable.GetString6096(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyleText(), Resources.StringTable.FooterCloseText(), 538.7f, 0.0f, 99.30f, 14.8f );
 		
 		if( this.FooterCloseButton != null )
 		{

@@ -83,7 +83,7 @@ namespace App.Screens
 		/// <summary>
 		/// The help button shows the mouse help; the back and close buttons leave the dialog.
 		/// </summary>
-		public override bool A(TextBox2 box, TextBox2.PendingRequest request)
+		public override bool A(Widget box, Widget.PendingRequest request)
 		{
 			if ((object)box == (object)HelpButton)
 			{

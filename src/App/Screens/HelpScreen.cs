@@ -27,14 +27,14 @@ namespace App.Screens {
         /// These control fields are reassigned on every Layout call. A control that fails to create
         /// leaves its field null while the others stay set, so callers must check each one.
         /// </summary>
-        public TextBox2 TitleBox;
-        public TextBox2 BodyBox;
-        public TextBox2 RightButton;
-        public TextBox2 LeftButton;
-        public TextBox2 PageLabel;
-        public TextBox2 PreviousButton;
-        public TextBox2 NextButton;
-        public TextBox2 OptionButton;
+        public Widget TitleBox;
+        public Widget BodyBox;
+        public Widget RightButton;
+        public Widget LeftButton;
+        public Widget PageLabel;
+        public Widget PreviousButton;
+        public Widget NextButton;
+        public Widget OptionButton;
 
         /// <summary>
         /// Release runs before Attach so that every field starts null even if the base constructor
@@ -111,7 +111,7 @@ namespace App.Screens {
         /// Always returns false, so no input from any control is reported as handled by this
         /// screen.
         /// </summary>
-        public override bool A(TextBox2 source, TextBox2.PendingRequest request) {
+        public override bool A(Widget source, Widget.PendingRequest request) {
             return false;
         }
 
@@ -367,7 +367,7 @@ namespace App.Screens {
 
             // The title spans x 5 to 635 and y 5 to 40, which leaves a 5 unit margin on each side
             // of the 640 width. It is drawn at 0.75 alpha.
-            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 5f, 5f, 630f, 35f);
+            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 5f, 5f, 630f, 35f);
             if (TitleBox != null) {
                 TitleBox.SetFont(StringTable.FontName());
                 TitleBox.SetColour(1f, 1f, 1f, 0.75f);
@@ -379,7 +379,7 @@ namespace App.Screens {
             }
             // The body spans y 50 to 435, which is 385 high, leaving 5 above the bottom row at
             // 440. Its 1.8 by 2.3 scale is the largest of any control.
-            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 5f, 50f, 630f, 385f);
+            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 5f, 50f, 630f, 385f);
             if (BodyBox != null) {
                 BodyBox.SetFont(StringTable.FontName());
                 BodyBox.SetColour(1f, 1f, 1f, 1f);
@@ -389,7 +389,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The right button spans x 560 to 630 at y 445 to 470, leaving a 10 unit right margin.
-            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 560f, 445f, 70f, 25f);
+            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 560f, 445f, 70f, 25f);
             if (RightButton != null) {
                 RightButton.SetFont(StringTable.FontName());
                 RightButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -401,7 +401,7 @@ namespace App.Screens {
             }
             // The left button spans x 465 to 545, 15 left of the right button. Both corner buttons
             // sit at the right end of the desktop bottom row.
-            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 465f, 445f, 80f, 25f);
+            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 465f, 445f, 80f, 25f);
             if (LeftButton != null) {
                 LeftButton.SetFont(StringTable.FontName());
                 LeftButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -412,7 +412,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The page label spans x 225 to 415. It is centred, since (640 − 190) / 2 = 225.
-            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 225f, 440f, 190f, 35f);
+            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 225f, 440f, 190f, 35f);
             if (PageLabel != null) {
                 PageLabel.SetFont(StringTable.FontName());
                 PageLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -422,7 +422,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The previous arrow spans x 195 to 225, ending exactly where the page label starts.
-            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 195f, 440f, 30f, 35f);
+            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 195f, 440f, 30f, 35f);
             if (PreviousButton != null) {
                 PreviousButton.SetFont(StringTable.FontName());
                 PreviousButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -433,7 +433,7 @@ namespace App.Screens {
             }
             // The next arrow spans x 415 to 445, starting exactly where the page label ends. The
             // label is therefore framed by the two 30 wide arrows, 195 to 445 in all.
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 415f, 440f, 30f, 35f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 415f, 440f, 30f, 35f);
             if (NextButton != null) {
                 NextButton.SetFont(StringTable.FontName());
                 NextButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -444,7 +444,7 @@ namespace App.Screens {
             }
             // The option control spans x 10 to 175 at y 445 to 470, in the bottom left corner. It
             // ends 20 before the previous arrow.
-            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 10f, 445f, 165f, 25f);
+            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 10f, 445f, 165f, 25f);
             if (OptionButton != null) {
                 OptionButton.SetFont(StringTable.FontName());
                 OptionButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -539,7 +539,7 @@ namespace App.Screens {
 
             // The title is edge to edge, x 0 to 640 and y 0 to 45. In portrait it auto fits,
             // unlike the title in the other layouts.
-            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 0f, 0f, 640f, 45f);
+            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 0f, 0f, 640f, 45f);
             if (TitleBox != null) {
                 TitleBox.SetAutoFit(true);
                 TitleBox.SetFont(StringTable.FontName());
@@ -552,7 +552,7 @@ namespace App.Screens {
             }
             // The body runs from y 45 to 480, the full remaining height, with the default style.
             // The control rows at y 385 to 475 are placed over its lower part.
-            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 45f, 640f, 435f);
+            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 45f, 640f, 435f);
             if (BodyBox != null) {
                 BodyBox.SetFont(StringTable.FontName());
                 BodyBox.SetColour(1f, 1f, 1f, 1f);
@@ -563,7 +563,7 @@ namespace App.Screens {
             }
             // The right button spans x 495 to 629.89. The fractional width leaves about 10.11 at
             // the right edge, close to the 10 margin of the left button.
-            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 495f, 430f, 134.89f, 45f);
+            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 495f, 430f, 134.89f, 45f);
             if (RightButton != null) {
                 RightButton.SetAutoFit(true);
                 RightButton.SetFont(StringTable.FontName());
@@ -575,7 +575,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The left button spans x 10 to 145 at y 430 to 475, which is the lowest row.
-            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 10f, 430f, 135f, 45f);
+            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 10f, 430f, 135f, 45f);
             if (LeftButton != null) {
                 LeftButton.SetAutoFit(true);
                 LeftButton.SetFont(StringTable.FontName());
@@ -588,7 +588,7 @@ namespace App.Screens {
             }
             // The page label spans x 95 to 545 at y 385 to 430. It is centred, since (640 − 450) /
             // 2 = 95, and it sits one row above the corner buttons.
-            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 95f, 385f, 450f, 45f);
+            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 95f, 385f, 450f, 45f);
             if (PageLabel != null) {
                 PageLabel.SetAutoFit(true);
                 PageLabel.SetFont(StringTable.FontName());
@@ -600,7 +600,7 @@ namespace App.Screens {
             }
             // The previous arrow spans x 25 to 85, with a 10 gap before the label. Icon mode is
             // used only in the phone layouts.
-            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 25f, 385f, 60f, 45f);
+            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 25f, 385f, 60f, 45f);
             if (PreviousButton != null) {
                 PreviousButton.SetIconMode(true);
                 PreviousButton.SetAutoFit(true);
@@ -613,7 +613,7 @@ namespace App.Screens {
             }
             // The next arrow spans x 555 to 615, with a 10 gap after the label. It mirrors the
             // previous arrow: 640 − 615 = 25.
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 555f, 385f, 60f, 45f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 555f, 385f, 60f, 45f);
             if (NextButton != null) {
                 NextButton.SetIconMode(true);
                 NextButton.SetAutoFit(true);
@@ -626,7 +626,7 @@ namespace App.Screens {
             }
             // The option control spans x 160 to 480, centred since (640 − 320) / 2 = 160. It sits
             // between the corner buttons with a 15 gap on each side.
-            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 160f, 430f, 320f, 45f);
+            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 160f, 430f, 320f, 45f);
             if (OptionButton != null) {
                 OptionButton.SetAutoFit(true);
                 OptionButton.SetFont(StringTable.FontName());
@@ -718,7 +718,7 @@ namespace App.Screens {
             bool ok = true;
 
             // The title spans y 0 to 55, 10 taller than in portrait, and it does not auto fit.
-            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 0f, 0f, 640f, 55f);
+            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 0f, 0f, 640f, 55f);
             if (TitleBox != null) {
                 TitleBox.SetFont(StringTable.FontName());
                 TitleBox.SetColour(1f, 1f, 1f, 0.75f);
@@ -729,7 +729,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The body spans y 55 to 480 and overlaps both the option control and the bottom row.
-            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 55f, 640f, 425f);
+            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 55f, 640f, 425f);
             if (BodyBox != null) {
                 BodyBox.SetFont(StringTable.FontName());
                 BodyBox.SetColour(1f, 1f, 1f, 1f);
@@ -739,7 +739,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The right button spans x 540 to 635, mirroring the left button's 5 unit margin.
-            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 540f, 425f, 95f, 50f);
+            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 540f, 425f, 95f, 50f);
             if (RightButton != null) {
                 RightButton.SetAutoFit(true);
                 RightButton.SetFont(StringTable.FontName());
@@ -752,7 +752,7 @@ namespace App.Screens {
             }
             // The bottom row from left to right: left 5 to 100, previous 120 to 180, label 185 to
             // 455, next 460 to 520, right 540 to 635.
-            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 5f, 425f, 95f, 50f);
+            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 5f, 425f, 95f, 50f);
             if (LeftButton != null) {
                 LeftButton.SetAutoFit(true);
                 LeftButton.SetFont(StringTable.FontName());
@@ -765,7 +765,7 @@ namespace App.Screens {
             }
             // The page label spans x 185 to 455. It is centred, since (640 − 270) / 2 = 185, with
             // a 5 gap to each arrow.
-            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 185f, 425f, 270f, 50f);
+            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 185f, 425f, 270f, 50f);
             if (PageLabel != null) {
                 PageLabel.SetAutoFit(true);
                 PageLabel.SetFont(StringTable.FontName());
@@ -775,7 +775,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 120f, 425f, 60f, 50f);
+            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 120f, 425f, 60f, 50f);
             if (PreviousButton != null) {
                 PreviousButton.SetIconMode(true);
                 PreviousButton.SetAutoFit(true);
@@ -786,7 +786,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 460f, 425f, 60f, 50f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 460f, 425f, 60f, 50f);
             if (NextButton != null) {
                 NextButton.SetIconMode(true);
                 NextButton.SetAutoFit(true);
@@ -799,7 +799,7 @@ namespace App.Screens {
             }
             // The option control spans x 172.5 to 467.5, centred since (640 − 295) / 2 = 172.5. It
             // covers y 375 to 425 and ends exactly where the bottom row starts.
-            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 172.5f, 375f, 295f, 50f);
+            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 172.5f, 375f, 295f, 50f);
             if (OptionButton != null) {
                 OptionButton.SetAutoFit(true);
                 OptionButton.SetFont(StringTable.FontName());
@@ -892,7 +892,7 @@ namespace App.Screens {
 
             // The title spans x 29.57 to 610.42 (29.57 + 580.85), leaving about 29.58 on the
             // right, so it is centred within rounding.
-            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 29.57f, 11.74f, 580.85f, 50f);
+            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 29.57f, 11.74f, 580.85f, 50f);
             if (TitleBox != null) {
                 TitleBox.SetFont(StringTable.FontName());
                 TitleBox.SetColour(1f, 1f, 1f, 0.75f);
@@ -904,7 +904,7 @@ namespace App.Screens {
             }
             // The body spans y 64.89 to 427.32 (64.89 + 362.43). The option control at y 391 to
             // 421 lies inside that band.
-            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 29.57f, 64.89f, 580.85f, 362.43f);
+            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 29.57f, 64.89f, 580.85f, 362.43f);
             if (BodyBox != null) {
                 BodyBox.SetFont(StringTable.FontName());
                 BodyBox.SetColour(1f, 1f, 1f, 1f);
@@ -915,7 +915,7 @@ namespace App.Screens {
             }
             // The right button spans x 489.83 to 609.72, ending 0.7 short of the body's right
             // edge.
-            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 489.83f, 437.91f, 119.89f, 30f);
+            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 489.83f, 437.91f, 119.89f, 30f);
             if (RightButton != null) {
                 RightButton.SetAutoFit(true);
                 RightButton.SetFont(StringTable.FontName());
@@ -927,7 +927,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The left button starts at the body's left edge, 29.57, and spans to 149.46.
-            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 29.57f, 437.91f, 119.89f, 30f);
+            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 29.57f, 437.91f, 119.89f, 30f);
             if (LeftButton != null) {
                 LeftButton.SetAutoFit(true);
                 LeftButton.SetFont(StringTable.FontName());
@@ -940,7 +940,7 @@ namespace App.Screens {
             }
             // The page label spans x 205 to 435, centred since (640 − 230) / 2 = 205, on the row y
             // 437.91 to 467.91.
-            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 205f, 437.91f, 230f, 30f);
+            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 205f, 437.91f, 230f, 30f);
             if (PageLabel != null) {
                 PageLabel.SetAutoFit(true);
                 PageLabel.SetFont(StringTable.FontName());
@@ -952,7 +952,7 @@ namespace App.Screens {
             }
             // The previous arrow spans x 180 to 210, so it overlaps the first 5 units of the
             // label. Unlike the phone layouts, it has no icon mode.
-            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 180f, 437.91f, 30f, 30f);
+            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 180f, 437.91f, 30f, 30f);
             if (PreviousButton != null) {
                 PreviousButton.SetAutoFit(true);
                 PreviousButton.SetFont(StringTable.FontName());
@@ -964,7 +964,7 @@ namespace App.Screens {
             }
             // The next arrow spans x 430 to 460 and overlaps the last 5 units of the label,
             // mirroring the previous arrow about x 320.
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 430f, 437.91f, 30f, 30f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 430f, 437.91f, 30f, 30f);
             if (NextButton != null) {
                 NextButton.SetAutoFit(true);
                 NextButton.SetFont(StringTable.FontName());
@@ -976,7 +976,7 @@ namespace App.Screens {
             }
             // The option control spans x 167.5 to 472.5, centred since (640 − 305) / 2 = 167.5. It
             // sits at y 391 to 421, 16.91 above the bottom row.
-            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 167.5f, 391f, 305f, 30f);
+            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 167.5f, 391f, 305f, 30f);
             if (OptionButton != null) {
                 OptionButton.SetAutoFit(true);
                 OptionButton.SetFont(StringTable.FontName());
@@ -1067,7 +1067,7 @@ namespace App.Screens {
 
             bool ok = true;
 
-            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 29.57f, 11.74f, 580.85f, 50f);
+            TitleBox = panel.GetWidgets().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.TitleText(), 29.57f, 11.74f, 580.85f, 50f);
             if (TitleBox != null) {
                 TitleBox.SetFont(StringTable.FontName());
                 TitleBox.SetColour(1f, 1f, 1f, 0.75f);
@@ -1079,7 +1079,7 @@ namespace App.Screens {
             }
             // The body ends at y 415.32 (64.89 + 350.43), 12 higher than in portrait. The option
             // control at y 375 to 410 still falls inside it.
-            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 29.57f, 64.89f, 580.85f, 350.43f);
+            BodyBox = panel.GetWidgets().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.HeadingStyle(), StringTable.Text29(), 29.57f, 64.89f, 580.85f, 350.43f);
             if (BodyBox != null) {
                 BodyBox.SetFont(StringTable.FontName());
                 BodyBox.SetColour(1f, 1f, 1f, 1f);
@@ -1090,7 +1090,7 @@ namespace App.Screens {
             }
             // The right button spans x 509.72 to 609.72 at y 422.72. That is 1.12 above the left
             // button's y of 423.84.
-            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 509.72f, 422.72f, 100f, 35f);
+            RightButton = panel.GetWidgets().AddTextBox(StringTable.RightButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.RightButtonText(), 509.72f, 422.72f, 100f, 35f);
             if (RightButton != null) {
                 RightButton.SetAutoFit(true);
                 RightButton.SetFont(StringTable.FontName());
@@ -1101,7 +1101,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 29.57f, 423.84f, 100f, 35f);
+            LeftButton = panel.GetWidgets().AddTextBox(StringTable.LeftButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.LeftButtonText(), 29.57f, 423.84f, 100f, 35f);
             if (LeftButton != null) {
                 LeftButton.SetAutoFit(true);
                 LeftButton.SetFont(StringTable.FontName());
@@ -1114,7 +1114,7 @@ namespace App.Screens {
             }
             // The page label and arrows sit at y 440 to 475, lower than both corner buttons, which
             // end at about 458.
-            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 205f, 440f, 230f, 35f);
+            PageLabel = panel.GetWidgets().AddTextBox(StringTable.PageLabelName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.PageLabelText(), 205f, 440f, 230f, 35f);
             if (PageLabel != null) {
                 PageLabel.SetAutoFit(true);
                 PageLabel.SetFont(StringTable.FontName());
@@ -1126,7 +1126,7 @@ namespace App.Screens {
             }
             // The previous arrow spans x 180 to 210 and the next arrow x 430 to 460. Each overlaps
             // the 205 to 435 label by 5, as in tablet portrait.
-            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 180f, 440f, 30f, 35f);
+            PreviousButton = panel.GetWidgets().AddTextBox(StringTable.PreviousButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousButtonText(), 180f, 440f, 30f, 35f);
             if (PreviousButton != null) {
                 PreviousButton.SetAutoFit(true);
                 PreviousButton.SetFont(StringTable.FontName());
@@ -1136,7 +1136,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 430f, 440f, 30f, 35f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 430f, 440f, 30f, 35f);
             if (NextButton != null) {
                 NextButton.SetAutoFit(true);
                 NextButton.SetFont(StringTable.FontName());
@@ -1148,7 +1148,7 @@ namespace App.Screens {
             }
             // The option control spans x 215 to 425, centred since (640 − 210) / 2 = 215. It
             // covers y 375 to 410.
-            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 215f, 375f, 210f, 35f);
+            OptionButton = panel.GetWidgets().AddTextBox(StringTable.OptionName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.OptionText(), 215f, 375f, 210f, 35f);
             if (OptionButton != null) {
                 OptionButton.SetAutoFit(true);
                 OptionButton.SetFont(StringTable.FontName());

@@ -24,22 +24,22 @@ namespace App.Screens
         public Panel PageView;
 
         /// 标题
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
 
         /// 正文
-        public TextBox2 Body;
+        public Widget Body;
 
         /// 进度
         public ArcControl Spinner;
 
         /// 工具栏
-        public TextBox2 ToolBar;
+        public Widget ToolBar;
 
         /// 底部按钮
-        public TextBox2 BottomButton;
+        public Widget BottomButton;
 
         /// 操作按钮
-        public TextBox2 ActionButton;
+        public Widget ActionButton;
 
         /// 实例化
         /// <param name="manager">界面管理</param>
@@ -130,7 +130,7 @@ namespace App.Screens
         {
         }
 
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -450,7 +450,7 @@ namespace App.Screens
         {
             // Returns false on a null text box before any styling, so the setters below never run
             // on null. The field then stays null.
-            TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.TitleText(), x, y, width, height);
+            TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.TitleText(), x, y, width, height);
             if (TitleLabel == null)
             {
                 return false;
@@ -473,7 +473,7 @@ namespace App.Screens
         /// 创建 正文
         private bool AddBody(Panel panel, float x, float y, float width, float height)
         {
-            Body = panel.GetControls().AddTextBox(StringTable.BodyName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.Text29(), x, y, width, height);
+            Body = panel.GetControls().AddTextBox(StringTable.BodyName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.Text29(), x, y, width, height);
             if (Body == null)
             {
                 return false;
@@ -495,15 +495,15 @@ namespace App.Screens
                 return false;
             }
 
-            ((TextBox2)Spinner).SetFont(StringTable.ControlFont());
+            ((Widget)Spinner).SetFont(StringTable.ControlFont());
             Spinner.SetColour(1f, 1f, 1f, 0.7f);
-            ((TextBox2)Spinner).SetScale(scale, scale);
-            ((TextBox2)Spinner).SetAlign(TextBlock.HorizontalAlign.Left);
+            ((Widget)Spinner).SetScale(scale, scale);
+            ((Widget)Spinner).SetAlign(TextBlock.HorizontalAlign.Left);
             return true;
         }
 
         /// 设置 按钮外观
-        private static void StyleButton(TextBox2 button, bool clickable, float scale)
+        private static void StyleButton(Widget button, bool clickable, float scale)
         {
             // Only sets clickable to true and never to false. A false argument leaves the
             // control's default from AddTextBox as it is.
@@ -521,7 +521,7 @@ namespace App.Screens
         /// 创建 工具栏
         private bool AddToolBar(Panel panel, float x, float y, float width, float height, bool clickable, float scale)
         {
-            ToolBar = panel.GetControls().AddTextBox(StringTable.ToolBarName(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), x, y, width, height);
+            ToolBar = panel.GetControls().AddTextBox(StringTable.ToolBarName(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), x, y, width, height);
             if (ToolBar == null)
             {
                 return false;
@@ -536,7 +536,7 @@ namespace App.Screens
         {
             // The control name is also passed as its starting text. Only the desktop layout then
             // replaces it with BottomButtonCaption.
-            BottomButton = panel.GetControls().AddTextBox(StringTable.BottomButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BottomButtonName(), x, y, width, height);
+            BottomButton = panel.GetControls().AddTextBox(StringTable.BottomButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BottomButtonName(), x, y, width, height);
             if (BottomButton == null)
             {
                 return false;
@@ -554,7 +554,7 @@ namespace App.Screens
         /// 创建 操作按钮
         private bool AddActionButton(Panel panel, float x, float y, float width, float height, bool clickable)
         {
-            ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), x, y, width, height);
+            ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), x, y, width, height);
             if (ActionButton == null)
             {
                 return false;

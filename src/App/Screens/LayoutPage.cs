@@ -23,16 +23,16 @@ namespace App.Screens
 		public DeviceProfile CurrentScreen;
 		public Workspace LayoutView;
 		public Panel MainPanel;
-		public TextBox2 TitleLabel;
+		public Widget TitleLabel;
 		public Icon Logo;
-		public TextBox2 CloseButton;
-		public TextBox2 ContentBox;
-		public TextBox2 MenuButton;
-		public TextBox2 HelpButton;
-		public TextBox2 InnerBox;
-		public TextBox2 PrevButton;
-		public TextBox2 NextButton;
-		public TextBox2 BackButton;
+		public Widget CloseButton;
+		public Widget ContentBox;
+		public Widget MenuButton;
+		public Widget HelpButton;
+		public Widget InnerBox;
+		public Widget PrevButton;
+		public Widget NextButton;
+		public Widget BackButton;
 
 		#region Constructors
 
@@ -145,7 +145,7 @@ namespace App.Screens
 		/// <summary>
 		/// Returning false reports every control event as not handled by this page.
 		/// </summary>
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request) 
+		public override bool A(Widget control, Widget.PendingRequest request) 
 		{
 			return false;
 		}
@@ -391,7 +391,7 @@ namespace App.Screens
             // Labels and boxes use CommandCode.Two and buttons use CommandCode.One. This holds in
             // every layout. The title ends at 164.45 + 310.55 = 475, the same right edge as the
             // help button, 445 + 30.
-            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 164.45f, 10f, 310.55f, 35f);
+            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 164.45f, 10f, 310.55f, 35f);
             if (TitleLabel != null)
 			{
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -412,10 +412,10 @@ namespace App.Screens
 			{
                 Logo.SetFont(StringTable.DefaultFont());
                 Logo.SetTextColour(1f, 1f, 1f, 0.7f);
-                // The alignment call after this goes through a TextBox2 cast. It throws an
-                // InvalidCastException at run time if the Icon returned is not a TextBox2.
+                // The alignment call after this goes through a Widget cast. It throws an
+                // InvalidCastException at run time if the Icon returned is not a Widget.
                 Logo.SetTextScale(1f, 1f);
-                ((TextBox2)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
@@ -423,7 +423,7 @@ namespace App.Screens
 			}
             // Runs from 485 to 555 on the title row. Only Close and Back are given a command in
             // any layout.
-            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 485f, 10f, 70f, 35f);
+            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 485f, 10f, 70f, 35f);
             if (CloseButton != null)
 			{
                 CloseButton.SetFont(StringTable.DefaultFont());
@@ -437,7 +437,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Runs from 104.75 to 534.75 horizontally and from 180 to 445 vertically.
-            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 104.75f, 180f, 430f, 265f);
+            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 104.75f, 180f, 430f, 265f);
             if (ContentBox != null)
 			{
                 ContentBox.SetFont(StringTable.DefaultFont());
@@ -450,7 +450,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Shares its origin with the title, at 164.45 by 10, and is 35 wide.
-            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 164.45f, 10f, 35f, 35f);
+            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 164.45f, 10f, 35f, 35f);
             if (MenuButton != null)
 			{
                 MenuButton.SetFont(StringTable.DefaultFont());
@@ -462,7 +462,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 445f, 10f, 30f, 35f);
+            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 445f, 10f, 30f, 35f);
             if (HelpButton != null)
 			{
                 HelpButton.SetFont(StringTable.DefaultFont());
@@ -476,7 +476,7 @@ namespace App.Screens
 			}
             // Set just inside the content box: 0.5 in on the left, 1.5 on the right (533.25
             // against 534.75), 3 at the top and 4 at the bottom (441 against 445).
-            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), TextBox2.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 105.25f, 183f, 428f, 258f);
+            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), Widget.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 105.25f, 183f, 428f, 258f);
             if (InnerBox != null)
 			{
                 InnerBox.SetFont(StringTable.DefaultFont());
@@ -490,7 +490,7 @@ namespace App.Screens
 			}
             // Prev runs from 40 to 75 and Next from 565 to 600. That gives each an equal 40 margin
             // from the panel edges at the same height.
-            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 40f, 297f, 35f, 30f);
+            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 40f, 297f, 35f, 30f);
             if (PrevButton != null)
 			{
                 PrevButton.SetFont(StringTable.DefaultFont());
@@ -502,7 +502,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 565f, 297f, 35f, 30f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 565f, 297f, 35f, 30f);
             if (NextButton != null)
 			{
                 // Only the desktop layout disables Next. The other layouts leave it enabled when
@@ -519,7 +519,7 @@ namespace App.Screens
 			}
             // Runs from 79.63 to 149.63 on the title row. It is the only desktop control with text
             // scale 0.9.
-            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 79.63f, 10f, 70f, 35f);
+            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 79.63f, 10f, 70f, 35f);
             if (BackButton != null)
 			{
                 BackButton.SetFont(StringTable.DefaultFont());
@@ -619,7 +619,7 @@ namespace App.Screens
 			}
 			bool complete = true;
             // Centered: (640 − 440) / 2 = 100, so the title spans 100 to 540.
-            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 100f, 8f, 440f, 45f);
+            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 100f, 8f, 440f, 45f);
             if (TitleLabel != null)
 			{
                 TitleLabel.SetAutoSize(true);
@@ -639,7 +639,7 @@ namespace App.Screens
                 Logo.SetFont(StringTable.DefaultFont());
                 Logo.SetTextColour(1f, 1f, 1f, 0.7f);
                 Logo.SetTextScale(1f, 1f);
-                ((TextBox2)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
@@ -647,7 +647,7 @@ namespace App.Screens
 			}
             // Centered at the bottom: 205 + 230 = 435, so the gaps are 205 on each side. It shares
             // the y of 375 with Back.
-            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 205f, 375f, 230f, 45f);
+            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 205f, 375f, 230f, 45f);
             if (CloseButton != null)
 			{
                 CloseButton.SetAutoSize(true);
@@ -662,7 +662,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Centered between 100 and 540, from 205 to 370 vertically.
-            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 100f, 205f, 440f, 165f);
+            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 100f, 205f, 440f, 165f);
             if (ContentBox != null)
 			{
                 ContentBox.SetFont(StringTable.DefaultFont());
@@ -675,7 +675,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Menu (10 to 90) and Help (550 to 630) mirror each other on the title row.
-            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 10f, 8f, 80f, 45f);
+            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 10f, 8f, 80f, 45f);
             if (MenuButton != null)
 			{
                 MenuButton.SetAutoSize(true);
@@ -688,7 +688,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 550f, 8f, 80f, 45f);
+            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 550f, 8f, 80f, 45f);
             if (HelpButton != null)
 			{
                 HelpButton.SetAutoSize(true);
@@ -703,7 +703,7 @@ namespace App.Screens
 			}
             // Inset from the content box by 5 on each side, 3 at the top and 2 at the bottom (208
             // to 368 against 205 to 370).
-            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), TextBox2.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 105f, 208f, 430f, 160f);
+            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), Widget.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 105f, 208f, 430f, 160f);
             if (InnerBox != null)
 			{
                 InnerBox.SetFont(StringTable.DefaultFont());
@@ -717,7 +717,7 @@ namespace App.Screens
 			}
             // Prev (15 to 95) and Next (545 to 625) mirror each other at y 266, outside the
             // content box's horizontal span.
-            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 15f, 266f, 80f, 45f);
+            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 15f, 266f, 80f, 45f);
             if (PrevButton != null)
 			{
                 PrevButton.SetAutoSize(true);
@@ -730,7 +730,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 545f, 266f, 80f, 45f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 545f, 266f, 80f, 45f);
             if (NextButton != null)
 			{
                 NextButton.SetAutoSize(true);
@@ -744,7 +744,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Same row as Close but on the left edge, from 15 to 85.
-            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 15f, 375f, 70f, 45f);
+            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 15f, 375f, 70f, 45f);
             if (BackButton != null)
 			{
                 BackButton.SetAutoSize(true);
@@ -840,7 +840,7 @@ namespace App.Screens
 			bool complete = true;
             // Centered: 75 + 490 = 565, leaving 75 on each side. It is 55 tall to match the side
             // buttons.
-            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 75f, 5f, 490f, 55f);
+            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 75f, 5f, 490f, 55f);
             if (TitleLabel != null)
 			{
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -859,7 +859,7 @@ namespace App.Screens
                 Logo.SetFont(StringTable.DefaultFont());
                 Logo.SetTextColour(1f, 1f, 1f, 0.7f);
                 Logo.SetTextScale(1f, 1f);
-                ((TextBox2)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
@@ -867,7 +867,7 @@ namespace App.Screens
 			}
             // Close (505 to 625) and Back (15 to 135) mirror each other at y 215 and are 65 tall,
             // beside the content box.
-            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 505f, 215f, 120f, 65f);
+            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 505f, 215f, 120f, 65f);
             if (CloseButton != null)
 			{
                 CloseButton.SetFont(StringTable.DefaultFont());
@@ -881,7 +881,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Centered: 165 + 310 = 475, leaving 165 on each side. It spans 215 to 415 vertically.
-            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 165f, 215f, 310f, 200f);
+            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 165f, 215f, 310f, 200f);
             if (ContentBox != null)
 			{
                 ContentBox.SetFont(StringTable.DefaultFont());
@@ -895,7 +895,7 @@ namespace App.Screens
 			}
             // Menu (10 to 70) and Help (570 to 630) mirror each other. They are only 60 wide,
             // which is why wrap is turned on.
-            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 10f, 5f, 60f, 55f);
+            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 10f, 5f, 60f, 55f);
             if (MenuButton != null)
 			{
                 MenuButton.SetWrap(true);
@@ -908,7 +908,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 570f, 5f, 60f, 55f);
+            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 570f, 5f, 60f, 55f);
             if (HelpButton != null)
 			{
                 HelpButton.SetWrap(true);
@@ -922,7 +922,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Inset by exactly 4 on every side of the content box: 169 to 471 and 219 to 411.
-            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), TextBox2.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 169f, 219f, 302f, 192f);
+            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), Widget.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 169f, 219f, 302f, 192f);
             if (InnerBox != null)
 			{
                 InnerBox.SetFont(StringTable.DefaultFont());
@@ -936,7 +936,7 @@ namespace App.Screens
 			}
             // Prev (95 to 155) and Next (485 to 545) mirror each other at y 360, just outside the
             // content box edges of 165 and 475.
-            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 95f, 360f, 60f, 55f);
+            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 95f, 360f, 60f, 55f);
             if (PrevButton != null)
 			{
                 PrevButton.SetWrap(true);
@@ -949,7 +949,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 485f, 360f, 60f, 55f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 485f, 360f, 60f, 55f);
             if (NextButton != null)
 			{
                 NextButton.SetWrap(true);
@@ -962,7 +962,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 15f, 215f, 120f, 65f);
+            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 15f, 215f, 120f, 65f);
             if (BackButton != null)
 			{
                 BackButton.SetFont(StringTable.DefaultFont());
@@ -1054,7 +1054,7 @@ namespace App.Screens
 			}
 			bool complete = true;
             // Centered: 115 + 410 = 525, leaving 115 on each side.
-            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 115f, 10f, 410f, 30f);
+            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 115f, 10f, 410f, 30f);
             if (TitleLabel != null)
 			{
                 TitleLabel.SetAutoSize(true);
@@ -1074,7 +1074,7 @@ namespace App.Screens
                 Logo.SetFont(StringTable.DefaultFont());
                 Logo.SetTextColour(1f, 1f, 1f, 0.7f);
                 Logo.SetTextScale(1f, 1f);
-                ((TextBox2)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
@@ -1082,7 +1082,7 @@ namespace App.Screens
 			}
             // Centered: 230 + 180 = 410, leaving 230 on each side. It sits at y 400, below the
             // content box's bottom edge of 390.
-            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 230f, 400f, 180f, 30f);
+            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 230f, 400f, 180f, 30f);
             if (CloseButton != null)
 			{
                 CloseButton.SetAutoSize(true);
@@ -1097,7 +1097,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Centered from 145 to 495, and from 180 to 390 vertically.
-            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 145f, 180f, 350f, 210f);
+            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 145f, 180f, 350f, 210f);
             if (ContentBox != null)
 			{
                 ContentBox.SetFont(StringTable.DefaultFont());
@@ -1111,7 +1111,7 @@ namespace App.Screens
 			}
             // Menu (20 to 105) and Help (535 to 620) mirror each other and line up with the logo's
             // 20 margins.
-            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 20f, 10f, 85f, 30f);
+            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 20f, 10f, 85f, 30f);
             if (MenuButton != null)
 			{
                 MenuButton.SetAutoSize(true);
@@ -1124,7 +1124,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 535f, 10f, 85f, 30f);
+            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 535f, 10f, 85f, 30f);
             if (HelpButton != null)
 			{
                 HelpButton.SetAutoSize(true);
@@ -1139,7 +1139,7 @@ namespace App.Screens
 			}
             // Unlike the phone and desktop layouts, the inner box here has exactly the same
             // rectangle as the content box.
-            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), TextBox2.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 145f, 180f, 350f, 210f);
+            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), Widget.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 145f, 180f, 350f, 210f);
             if (InnerBox != null)
 			{
                 InnerBox.SetFont(StringTable.DefaultFont());
@@ -1153,7 +1153,7 @@ namespace App.Screens
 			}
             // Prev (25 to 110) and Next (530 to 615) mirror each other at y 270, outside the
             // content box.
-            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 25f, 270f, 85f, 30f);
+            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 25f, 270f, 85f, 30f);
             if (PrevButton != null)
 			{
                 PrevButton.SetAutoSize(true);
@@ -1166,7 +1166,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 530f, 270f, 85f, 30f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 530f, 270f, 85f, 30f);
             if (NextButton != null)
 			{
                 NextButton.SetAutoSize(true);
@@ -1181,7 +1181,7 @@ namespace App.Screens
 			}
             // Runs from 10 to 130 at y 195. That overlaps Prev's horizontal span but sits above
             // it.
-            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 10f, 195f, 120f, 30f);
+            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 10f, 195f, 120f, 30f);
             if (BackButton != null)
 			{
                 BackButton.SetAutoSize(true);
@@ -1275,7 +1275,7 @@ namespace App.Screens
 			}
 			bool complete = true;
             // Spans 75 to 455, between Menu (ending at 70) and Help (starting at 460).
-            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 75f, 10f, 380f, 35f);
+            TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.TitleText(), 75f, 10f, 380f, 35f);
             if (TitleLabel != null)
 			{
                 TitleLabel.SetAutoSize(true);
@@ -1296,14 +1296,14 @@ namespace App.Screens
                 Logo.SetFont(StringTable.DefaultFont());
                 Logo.SetTextColour(1f, 1f, 1f, 0.7f);
                 Logo.SetTextScale(1f, 1f);
-                ((TextBox2)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)Logo).SetAlignment(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				complete = false;
 			}
             // Ends at 625, the same right edge as the content box and the Next button.
-            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 530f, 10f, 95f, 35f);
+            CloseButton = panel.GetWidgets().AddTextBox(StringTable.CloseButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.CloseText(), 530f, 10f, 95f, 35f);
             if (CloseButton != null)
 			{
                 CloseButton.SetAutoSize(true);
@@ -1319,7 +1319,7 @@ namespace App.Screens
 			}
             // Right column from 280 to 625 across and 60 to 390 down. It starts 15 past the logo's
             // right edge.
-            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 280f, 60f, 345f, 330f);
+            ContentBox = panel.GetWidgets().AddTextBox(StringTable.ContentBoxName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 280f, 60f, 345f, 330f);
             if (ContentBox != null)
 			{
                 ContentBox.SetFont(StringTable.DefaultFont());
@@ -1331,7 +1331,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 20f, 10f, 50f, 35f);
+            MenuButton = panel.GetWidgets().AddTextBox(StringTable.MenuButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 20f, 10f, 50f, 35f);
             if (MenuButton != null)
 			{
                 MenuButton.SetAutoSize(true);
@@ -1344,7 +1344,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 460f, 10f, 50f, 35f);
+            HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 460f, 10f, 50f, 35f);
             if (HelpButton != null)
 			{
                 HelpButton.SetAutoSize(true);
@@ -1358,7 +1358,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Same rectangle as the content box, as in the tablet portrait layout.
-            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), TextBox2.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 280f, 60f, 345f, 330f);
+            InnerBox = panel.GetWidgets().AddTextBox(StringTable.InnerBoxName(), Widget.CommandCode.Two, StringTable.InnerBoxStyle(), StringTable.Text29(), 280f, 60f, 345f, 330f);
             if (InnerBox != null)
 			{
                 InnerBox.SetFont(StringTable.DefaultFont());
@@ -1372,7 +1372,7 @@ namespace App.Screens
 			}
             // Prev (280 to 330) and Next (575 to 625) line up with the content box's left and
             // right edges, at y 395 just below its bottom of 390.
-            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 280f, 395f, 50f, 35f);
+            PrevButton = panel.GetWidgets().AddTextBox(StringTable.PrevButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.LeftButtonText(), 280f, 395f, 50f, 35f);
             if (PrevButton != null)
 			{
                 PrevButton.SetAutoSize(true);
@@ -1385,7 +1385,7 @@ namespace App.Screens
 			{
 				complete = false;
 			}
-            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 575f, 395f, 50f, 35f);
+            NextButton = panel.GetWidgets().AddTextBox(StringTable.NextButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.Text174(), 575f, 395f, 50f, 35f);
             if (NextButton != null)
 			{
                 NextButton.SetAutoSize(true);
@@ -1399,7 +1399,7 @@ namespace App.Screens
 				complete = false;
 			}
             // Placed at 305 by 265, which falls inside the content box's rectangle.
-            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 305f, 265f, 70f, 35f);
+            BackButton = panel.GetWidgets().AddTextBox(StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.EmptyText(), StringTable.BackText(), 305f, 265f, 70f, 35f);
             if (BackButton != null)
 			{
                 BackButton.SetAutoSize(true);

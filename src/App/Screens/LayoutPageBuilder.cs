@@ -38,50 +38,50 @@ namespace App.Screens
         /// after a phone or tablet build it can still refer to a widget from an earlier desktop
         /// build.
         /// </summary>
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
 
-        public TextBox2 SearchBox;
-        public TextBox2 InfoFrame;
-        public TextBox2 LogoImage;
-        public TextBox2 MarkerTop;
-        public TextBox2 MarkerBottom;
-        public TextBox2 RowOneLabel;
-        public TextBox2 RowOneValue;
-        public TextBox2 RowOneExtra;
-
-
-        public TextBox2 RowTwoLabel;
-        public TextBox2 RowTwoValue;
-        public TextBox2 RowTwoExtra;
-        public TextBox2 Divider;
-        public TextBox2 TotalLabel;
-        public TextBox2 TotalValue;
+        public Widget SearchBox;
+        public Widget InfoFrame;
+        public Widget LogoImage;
+        public Widget MarkerTop;
+        public Widget MarkerBottom;
+        public Widget RowOneLabel;
+        public Widget RowOneValue;
+        public Widget RowOneExtra;
 
 
-        public TextBox2 BottomBar;
+        public Widget RowTwoLabel;
+        public Widget RowTwoValue;
+        public Widget RowTwoExtra;
+        public Widget Divider;
+        public Widget TotalLabel;
+        public Widget TotalValue;
 
-        public TextBox2 SectionLabel;
-        public TextBox2 SectionFrame;
+
+        public Widget BottomBar;
+
+        public Widget SectionLabel;
+        public Widget SectionFrame;
 
 
         public ColourSet ScrollBar;
-        public TextBox2 FooterBar;
+        public Widget FooterBar;
 
-        public TextBox2 CloseButton;
-        public TextBox2 InfoHeader;
-        public TextBox2 SectionHeader;
-        public TextBox2 LeftPanel;
-        public TextBox2 RightPanel;
+        public Widget CloseButton;
+        public Widget InfoHeader;
+        public Widget SectionHeader;
+        public Widget LeftPanel;
+        public Widget RightPanel;
 
         /// <summary>
         /// BackButton, HomeButton and HelpButton are only created by the phone and tablet builders.
         /// The desktop builder does not clear them, so they keep whatever they held before a
         /// desktop build.
         /// </summary>
-        public TextBox2 BackButton;
-        public TextBox2 HomeButton;
+        public Widget BackButton;
+        public Widget HomeButton;
 
-        public TextBox2 HelpButton;
+        public Widget HelpButton;
 
         /// <summary>
         /// The call to ResetFields must come before ApplySource. ApplySource only sets the display
@@ -148,7 +148,7 @@ namespace App.Screens
         public override void a() { }
 
         public override void A(Message message) { }
-        public  override bool A(TextBox2 widget, TextBox2.PendingRequest request) { return false; }
+        public  override bool A(Widget widget, Widget.PendingRequest request) { return false; }
 
         /// <summary>
         /// Returns true only if LoadLayout produced a workspace. A null manager is logged and
@@ -370,7 +370,7 @@ namespace App.Screens
 
             // The title box is a 410x320 frame that sits behind the other widgets. It spans x 215
             // to 625 and y 105 to 425.
-            this.TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleId(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 215f, 105f, 410f, 320f);
+            this.TitleLabel = panel.GetWidgets().AddTextBox(StringTable.TitleId(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 215f, 105f, 410f, 320f);
             if (this.TitleLabel != null)
             {
                 this.TitleLabel.SetFont(StringTable.DefaultFont());
@@ -380,7 +380,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 228.56f, 112f, 303f, 23f);
+            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 228.56f, 112f, 303f, 23f);
             if (this.SearchBox != null)
             {
                 this.SearchBox.SetFont(StringTable.DefaultFont());
@@ -392,7 +392,7 @@ namespace App.Screens
             else ok = false;
             // This frame and the bars below share x 228.56 and width 382.4, so they line up on
             // both edges. The right edge is 228.56 + 382.4 = 610.96.
-            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 228.56f, 135f, 382.4f, 86f);
+            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 228.56f, 135f, 382.4f, 86f);
             if (this.InfoFrame != null)
             {
                 this.InfoFrame.SetFont(StringTable.DefaultFont()); 
@@ -402,7 +402,7 @@ namespace App.Screens
             }
             else ok = false;
             // LogoImage is created with command code Twelve, unlike the other boxes.
-            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), TextBox2.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 288f, 149f, 61f, 58f);
+            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), Widget.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 288f, 149f, 61f, 58f);
             if (this.LogoImage != null)
             {
                 this.LogoImage.SetFont(StringTable.DefaultFont());
@@ -412,7 +412,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 375f, 150f, 21f, 15f);
+            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 375f, 150f, 21f, 15f);
             if (this.MarkerTop != null)
             {
                 this.MarkerTop.SetFont(StringTable.DefaultFont());
@@ -421,7 +421,7 @@ namespace App.Screens
                 this.MarkerTop.SetAlign(TextBlock.HorizontalAlign.Center);
             }
             else ok = false;
-            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 375f, 167f, 21f, 15f);
+            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 375f, 167f, 21f, 15f);
             if (this.MarkerBottom != null)
             {
                 this.MarkerBottom.SetFont(StringTable.DefaultFont());
@@ -434,7 +434,7 @@ namespace App.Screens
             // Row one sits in three columns: the label at 370 (width 75), the value at 443 (width
             // 47) and the extra at 498 (width 55). Row two, and the total row's value column,
             // reuse the same x positions.
-            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 370f, 150f, 75f, 15f);
+            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 370f, 150f, 75f, 15f);
             if (this.RowOneLabel != null)
             {
                 this.RowOneLabel.SetFont(StringTable.DefaultFont());
@@ -447,7 +447,7 @@ namespace App.Screens
 
             // The value column starts at x 443, two units before the label's right edge (370 + 75
             // = 445), so the two boxes overlap slightly.
-            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 443f, 150f, 47f, 15f);
+            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 443f, 150f, 47f, 15f);
             if (this.RowOneValue != null)
             {
                 this.RowOneValue.SetFont(StringTable.DefaultFont());
@@ -457,7 +457,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 498f, 150f, 55f, 15f);
+            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 498f, 150f, 55f, 15f);
             if (this.RowOneExtra != null)
             {
                 this.RowOneExtra.SetFont(StringTable.DefaultFont());
@@ -468,7 +468,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 370f , 168f, 75f, 15f);
+            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 370f , 168f, 75f, 15f);
             if (this.RowTwoLabel != null)
             {
                 this.RowTwoLabel.SetFont(StringTable.DefaultFont());
@@ -479,7 +479,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 443f, 168f, 47f, 15f);
+            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 443f, 168f, 47f, 15f);
             if (this.RowTwoValue != null)
             {
                 this.RowTwoValue.SetFont(StringTable.DefaultFont());
@@ -489,7 +489,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 498f, 168f, 55f, 15f);
+            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 498f, 168f, 55f, 15f);
             if (this.RowTwoExtra != null)
             {
                 this.RowTwoExtra.SetFont(StringTable.DefaultFont());
@@ -501,7 +501,7 @@ namespace App.Screens
 
             // The divider is 2 units high at y 186. It falls between row two (which ends at 168 +
             // 15 = 183) and the total row at 192.
-            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 376f, 186f, 117f, 2f);
+            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 376f, 186f, 117f, 2f);
             if (this.Divider != null)
             {
                 this.Divider.SetFont(StringTable.DefaultFont());
@@ -511,7 +511,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 399f, 192f, 47f, 15f);
+            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 399f, 192f, 47f, 15f);
             if (this.TotalLabel != null)
             {
                 this.TotalLabel.SetFont(StringTable.DefaultFont());
@@ -522,7 +522,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 443f, 192f, 47f, 15f);
+            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 443f, 192f, 47f, 15f);
             if (this.TotalValue != null)
             {
                 this.TotalValue.SetFont(StringTable.DefaultFont());
@@ -535,7 +535,7 @@ namespace App.Screens
 
             // BottomBar and FooterBar use command code Nine and are drawn at reduced alpha and 0.9
             // scale.
-            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 228.56f, 221f, 382.4f, 21f);
+            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 228.56f, 221f, 382.4f, 21f);
             if (this.BottomBar != null)
             {
                 this.BottomBar.SetFont(StringTable.DefaultFont());
@@ -545,7 +545,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 228.56f, 266f, 260f, 23f);
+            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 228.56f, 266f, 260f, 23f);
             if (this.SectionLabel != null)
             {
                 this.SectionLabel.SetFont(StringTable.DefaultFont());
@@ -556,7 +556,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 228.56f, 289f, 382.4f, 103f);
+            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 228.56f, 289f, 382.4f, 103f);
             if (this.SectionFrame != null)
             {
                 this.SectionFrame.SetFont(StringTable.DefaultFont());
@@ -568,18 +568,18 @@ namespace App.Screens
 
 
 
-            // The graph (a ColourSet) has its scale and alignment set through a cast to TextBox2.
+            // The graph (a ColourSet) has its scale and alignment set through a cast to Widget.
             this.ScrollBar = (ColourSet)panel.GetWidgets().a(new ColourSet(panel, StringTable.GetString6130(), StringTable.PlainStyle(), 288.96f, 300f, 282.02f, 63f));
             if (this.ScrollBar != null)
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
                 this.ScrollBar.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetScale(0.9f, 0.9f);
-                ((TextBox2)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.ScrollBar).SetScale(0.9f, 0.9f);
+                ((Widget)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
             }
             else ok = false;
 
-            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 228.56f, 392f, 382.4f, 21f);
+            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 228.56f, 392f, 382.4f, 21f);
             if (this.FooterBar != null)
             {
                 this.FooterBar.SetFont(StringTable.DefaultFont());
@@ -591,7 +591,7 @@ namespace App.Screens
 
             // The close button ends at 565.96 + 45 = 610.96, flush with the right edge of the
             // frame. Its x scale is reduced to 0.75 to fit the text into 45 units.
-            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 565.96f, 113.87f, 45f, 19f);
+            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 565.96f, 113.87f, 45f, 19f);
             if (this.CloseButton != null)
             {
                 this.CloseButton.SetFont(StringTable.DefaultFont());
@@ -604,7 +604,7 @@ namespace App.Screens
 
             // The header strings for both InfoHeader and SectionHeader come from the same
             // GetString6133 text.
-            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 356.78f, 165.8f, 126f, 25f);
+            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 356.78f, 165.8f, 126f, 25f);
             if(this.InfoHeader != null)
             {
                 this.InfoHeader.SetFont(StringTable.DefaultFont());
@@ -615,7 +615,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 356.73f, 329.46f, 126f, 21f);
+            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 356.73f, 329.46f, 126f, 21f);
             if (this.SectionHeader != null)
             {
                 this.SectionHeader.SetFont(StringTable.DefaultFont());
@@ -629,7 +629,7 @@ namespace App.Screens
             // Unlike the phone and tablet layouts, the two panel buttons here sit side by side on
             // the section label's row (y 267). RightPanel ends at 560.96 + 50 = 610.96, the
             // frame's right edge.
-            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 495f, 267f, 50f, 19f);
+            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 495f, 267f, 50f, 19f);
             if (this.LeftPanel != null)
             {
                 this.LeftPanel.SetFont(StringTable.DefaultFont());
@@ -640,7 +640,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 560.96f, 267f, 50f, 19f);
+            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 560.96f, 267f, 50f, 19f);
             if (this.RightPanel != null)
             {
                 this.RightPanel.SetFont(StringTable.DefaultFont());
@@ -729,7 +729,7 @@ namespace App.Screens
 
             // Back, home and help share the same rectangle, 20,15 at 199.92x36.19. Because they
             // overlap, showing more than one at a time stacks them in the same spot.
-            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 20f, 15f, 199.92f, 36.19f);
+            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 20f, 15f, 199.92f, 36.19f);
             if (this.BackButton != null)
             {
                 this.BackButton.SetFont(StringTable.DefaultFont());
@@ -739,7 +739,7 @@ namespace App.Screens
                 this.BackButton.SetAlign(TextBlock.HorizontalAlign.Center);
                 this.BackButton.Hide();
             } else ok = false;
-            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 20f, 15f, 199.92f, 36.19f);
+            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 20f, 15f, 199.92f, 36.19f);
             if (this.HomeButton != null)
             {
                 this.HomeButton.SetFont(StringTable.DefaultFont());
@@ -750,7 +750,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 18f, 505.71f, 20f);
+            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 18f, 505.71f, 20f);
             if (this.SearchBox != null)
             {
                 this.SearchBox.SetFont(StringTable.DefaultFont());
@@ -760,7 +760,7 @@ namespace App.Screens
                 this.SearchBox.SetTooltip(StringTable.GetString6100());
             }
             else ok = false;
-            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 35f, 40f, 570f, 107.27f);
+            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 35f, 40f, 570f, 107.27f);
             if (this.InfoFrame != null)
             {
                 this.InfoFrame.SetFont(StringTable.DefaultFont());
@@ -770,7 +770,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), TextBox2.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 45f, 50f, 160f, 89f);
+            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), Widget.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 45f, 50f, 160f, 89f);
             if (this.LogoImage != null)
             {
                 this.LogoImage.SetFont(StringTable.DefaultFont());
@@ -781,7 +781,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 55f, 27.33f, 23f);
+            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 55f, 27.33f, 23f);
             if (this.MarkerTop != null)
             {
                 this.MarkerTop.SetFont(StringTable.DefaultFont());
@@ -791,7 +791,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 80f, 27.33f, 23f);
+            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 80f, 27.33f, 23f);
             if (this.MarkerBottom != null)
             {
                 this.MarkerBottom.SetFont(StringTable.DefaultFont());
@@ -803,7 +803,7 @@ namespace App.Screens
 
             // Phone labels are right-aligned so their text ends next to the value column at 339.
             // The label spans 233.04 + 94.96 = 328 and leaves a gap of 11 units.
-            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 55f, 94.96f, 23f);
+            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 55f, 94.96f, 23f);
             if (this.RowOneLabel != null)
             {
                 this.RowOneLabel.SetFont(StringTable.DefaultFont());
@@ -814,7 +814,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 55f, 76f, 23f);
+            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 55f, 76f, 23f);
             if (this.RowOneValue != null)
             {
                 this.RowOneValue.SetFont(StringTable.DefaultFont());
@@ -824,7 +824,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 55f, 94f, 23f);
+            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 55f, 94f, 23f);
             if (this.RowOneExtra != null)
             {
                 this.RowOneExtra.SetFont(StringTable.DefaultFont());
@@ -835,7 +835,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 85f, 94.96f, 23f);
+            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 85f, 94.96f, 23f);
             if (this.RowTwoLabel != null)
             {
                 this.RowTwoLabel.SetFont(StringTable.DefaultFont());
@@ -846,7 +846,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 85f, 76f, 23f);
+            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 85f, 76f, 23f);
             if (this.RowTwoValue != null)
             {
                 this.RowTwoValue.SetFont(StringTable.DefaultFont());
@@ -856,7 +856,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 85f, 94f, 23f);
+            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 85f, 94f, 23f);
             if (this.RowTwoExtra != null)
             {
                 this.RowTwoExtra.SetFont(StringTable.DefaultFont());
@@ -867,7 +867,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 110f, 296f, 5f);
+            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 110f, 296f, 5f);
             if (this.Divider != null)
             {
                 this.Divider.SetFont(StringTable.DefaultFont());
@@ -878,7 +878,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 115f, 94.96f, 23f);
+            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 115f, 94.96f, 23f);
             if (this.TotalLabel != null)
             {
                 this.TotalLabel.SetFont(StringTable.DefaultFont());
@@ -889,7 +889,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 115f, 76f, 23f);
+            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 115f, 76f, 23f);
             if (this.TotalValue != null)
             {
                 this.TotalValue.SetFont(StringTable.DefaultFont());
@@ -901,7 +901,7 @@ namespace App.Screens
 
             // SetAutoFit is called before the font and scale are set. It is only used for some
             // widgets and layouts, not for all of them.
-            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 20f, 150f, 600f, 45f);
+            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 20f, 150f, 600f, 45f);
             if (this.BottomBar != null)
             {
                 this.BottomBar.SetAutoFit(true);
@@ -912,7 +912,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 66.14f, 213f, 505.71f, 20f);
+            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 66.14f, 213f, 505.71f, 20f);
             if (this.SectionLabel != null)
             {
                 this.SectionLabel.SetFont(StringTable.DefaultFont());
@@ -923,7 +923,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 15f, 235f, 500f, 120f);
+            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 15f, 235f, 500f, 120f);
             if (this.SectionFrame != null)
             {
                 this.SectionFrame.SetFont(StringTable.DefaultFont());
@@ -942,13 +942,13 @@ namespace App.Screens
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
                 this.ScrollBar.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetScale(0.7f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.ScrollBar).SetScale(0.7f, 0.7f);
+                ((Widget)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
             
             }
             else ok = false;
 
-            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 20f, 360f, 600f, 45f);
+            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 20f, 360f, 600f, 45f);
             if (this.FooterBar != null)
             {
                 this.FooterBar.SetAutoFit(true);
@@ -959,7 +959,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 80f, 279.85f, 28f);
+            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 80f, 279.85f, 28f);
             if (this.InfoHeader != null)
             {
                 this.InfoHeader.SetFont(StringTable.DefaultFont());
@@ -972,7 +972,7 @@ namespace App.Screens
 
             // Unlike desktop, SectionHeader here uses the same tooltip as InfoHeader
             // (GetString6134).
-            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 115f, 280f, 300f, 28f);
+            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 115f, 280f, 300f, 28f);
             if (this.SectionHeader != null)
             {
                 this.SectionHeader.SetFont(StringTable.DefaultFont());
@@ -986,7 +986,7 @@ namespace App.Screens
 
             // In portrait the panel buttons are stacked on the right at x 520, 50 units apart (235
             // and 285), each 105x45.
-            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 520f, 235f, 105f, 45f);
+            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 520f, 235f, 105f, 45f);
             if (this.LeftPanel != null)
             {
                 this.LeftPanel.SetAutoFit(true);
@@ -998,7 +998,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 520f, 285f, 105f, 45f);
+            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 520f, 285f, 105f, 45f);
             if (this.RightPanel != null)
             {
                 this.RightPanel.SetAutoFit(true);
@@ -1012,7 +1012,7 @@ namespace App.Screens
 
             // The size is written as sums: width 80 + 21.36 = 101.36 and height 20 + 15.66 =
             // 35.66. The close button is created hidden.
-            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 525f, 15f, 80f + 21.36f, 20f + 15.66f);
+            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 525f, 15f, 80f + 21.36f, 20f + 15.66f);
             if (this.CloseButton != null)
             {
                 this.CloseButton.SetFont(StringTable.DefaultFont());
@@ -1024,7 +1024,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 20f, 15f, 199.92f, 36.19f);
+            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 20f, 15f, 199.92f, 36.19f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetFont(StringTable.DefaultFont());
@@ -1108,7 +1108,7 @@ namespace App.Screens
             bool ok = true;
 
             // Back, home and help share the rectangle 10,10 at 100.49x45.79.
-            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 10f, 10f, 100.49f, 45.79f);
+            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 10f, 10f, 100.49f, 45.79f);
             if (this.BackButton != null)
             {
                 this.BackButton.SetFont(StringTable.DefaultFont());
@@ -1118,7 +1118,7 @@ namespace App.Screens
                 this.BackButton.Hide();
             }
             else ok = false;
-            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 10f, 10f, 100.49f, 45.79f);
+            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 10f, 10f, 100.49f, 45.79f);
             if (this.HomeButton != null)
             {
                 this.HomeButton.SetFont(StringTable.DefaultFont());
@@ -1129,7 +1129,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 9f, 505.71f, 30f);
+            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 9f, 505.71f, 30f);
             if (this.SearchBox != null)
             {
                 this.SearchBox.SetFont(StringTable.DefaultFont());
@@ -1139,7 +1139,7 @@ namespace App.Screens
                 this.SearchBox.SetTooltip(StringTable.GetString6100());
             }
             else ok = false;
-            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 40f, 505.71f, 107.27f);
+            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 40f, 505.71f, 107.27f);
             if (this.InfoFrame != null)
             {
                 this.InfoFrame.SetFont(StringTable.DefaultFont());
@@ -1149,7 +1149,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), TextBox2.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 128f, 50f, 75f, 89f);
+            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), Widget.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 128f, 50f, 75f, 89f);
             if (this.LogoImage != null)
             {
                 this.LogoImage.SetFont(StringTable.DefaultFont());
@@ -1160,7 +1160,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 55f, 27.33f, 23f);
+            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 55f, 27.33f, 23f);
             if (this.MarkerTop != null)
             {
                 this.MarkerTop.SetFont(StringTable.DefaultFont());
@@ -1170,7 +1170,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 80f, 27.33f, 23f);
+            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 80f, 27.33f, 23f);
             if (this.MarkerBottom != null)
             {
                 this.MarkerBottom.SetFont(StringTable.DefaultFont());
@@ -1180,7 +1180,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 55f, 94.96f, 23f);
+            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 55f, 94.96f, 23f);
             if (this.RowOneLabel != null)
             {
                 this.RowOneLabel.SetFont(StringTable.DefaultFont());
@@ -1191,7 +1191,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 55f, 76f, 23f);
+            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 55f, 76f, 23f);
             if (this.RowOneValue != null)
             {
                 this.RowOneValue.SetFont(StringTable.DefaultFont());
@@ -1201,7 +1201,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 55f, 94f, 23f);
+            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 55f, 94f, 23f);
             if (this.RowOneExtra != null)
             {
                 this.RowOneExtra.SetFont(StringTable.DefaultFont());
@@ -1212,7 +1212,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 85f, 94.96f, 23f);
+            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 85f, 94.96f, 23f);
             if (this.RowTwoLabel != null)
             {
                 this.RowTwoLabel.SetFont(StringTable.DefaultFont());
@@ -1223,7 +1223,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 85f, 76f, 23f);
+            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 85f, 76f, 23f);
             if (this.RowTwoValue != null)
             {
                 this.RowTwoValue.SetFont(StringTable.DefaultFont());
@@ -1233,7 +1233,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 85f, 94f, 23f);
+            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 85f, 94f, 23f);
             if (this.RowTwoExtra != null)
             {
                 this.RowTwoExtra.SetFont(StringTable.DefaultFont());
@@ -1244,7 +1244,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 110f, 296f, 5f);
+            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 110f, 296f, 5f);
             if (this.Divider != null)
             {
                 this.Divider.SetFont(StringTable.DefaultFont());
@@ -1255,7 +1255,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 115f, 94.96f, 23f);
+            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 115f, 94.96f, 23f);
             if (this.TotalLabel != null)
             {
                 this.TotalLabel.SetFont(StringTable.DefaultFont());
@@ -1266,7 +1266,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 115f, 76f, 23f);
+            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 115f, 76f, 23f);
             if (this.TotalValue != null)
             {
                 this.TotalValue.SetFont(StringTable.DefaultFont());
@@ -1276,7 +1276,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 150f, 505.71f, 45f);
+            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 150f, 505.71f, 45f);
             if (this.BottomBar != null)
             {
                 this.BottomBar.SetFont(StringTable.DefaultFont());
@@ -1286,7 +1286,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 214f, 505.71f, 30f);
+            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 214f, 505.71f, 30f);
             if (this.SectionLabel != null)
             {
                 this.SectionLabel.SetFont(StringTable.DefaultFont());
@@ -1298,7 +1298,7 @@ namespace App.Screens
             else ok = false;
 
             // Only in this layout is the section frame scaled to 0.7 instead of 0.9.
-            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 245f, 505.71f, 115f);
+            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 245f, 505.71f, 115f);
             if (this.SectionFrame != null)
             {
                 this.SectionFrame.SetFont(StringTable.DefaultFont());
@@ -1313,12 +1313,12 @@ namespace App.Screens
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
                 this.ScrollBar.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetScale(0.7f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.ScrollBar).SetScale(0.7f, 0.7f);
+                ((Widget)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
             }
             else ok = false;
 
-            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 360f, 505.71f, 45f);
+            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 360f, 505.71f, 45f);
             if (this.FooterBar != null)
             {
                 this.FooterBar.SetFont(StringTable.DefaultFont());
@@ -1328,7 +1328,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 80f, 279.85f, 28f);
+            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 80f, 279.85f, 28f);
             if (this.InfoHeader != null)
             {
                 this.InfoHeader.SetFont(StringTable.DefaultFont());
@@ -1339,7 +1339,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 290f, 279.85f, 28f);
+            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 290f, 279.85f, 28f);
             if (this.SectionHeader != null)
             {
                 this.SectionHeader.SetFont(StringTable.DefaultFont());
@@ -1352,7 +1352,7 @@ namespace App.Screens
 
 
             // The panel buttons sit in a narrow 55-wide column at x 575, at y 245 and 295.
-            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 575f, 245f, 55f, 45f);
+            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 575f, 245f, 55f, 45f);
             if (this.LeftPanel != null)
             {
                 this.LeftPanel.SetFont(StringTable.DefaultFont());
@@ -1363,7 +1363,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 575f, 295f, 55f, 45f);
+            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 575f, 295f, 55f, 45f);
             if (this.RightPanel != null)
             {
                 this.RightPanel.SetFont(StringTable.DefaultFont());
@@ -1377,7 +1377,7 @@ namespace App.Screens
             // The close button is a toggle with its own hover colour, slightly below its 0.7
             // normal alpha. It sits at 15,15 and so overlaps the hidden back, home and help
             // rectangle at 10,10.
-            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 15f, 15f, 60f, 45.79f);
+            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 15f, 15f, 60f, 45.79f);
             if (this.CloseButton != null)
             {
                 this.CloseButton.SetToggle(true);
@@ -1391,7 +1391,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 10f, 10f, 100.49f, 45.79f);
+            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 10f, 10f, 100.49f, 45.79f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetFont(StringTable.DefaultFont());
@@ -1475,7 +1475,7 @@ namespace App.Screens
             bool ok = true;
 
             // Back, home and help share the rectangle 15,5 at 120x30.3.
-            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 15f, 5f, 120f, 30.3f);
+            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 15f, 5f, 120f, 30.3f);
             if (this.BackButton != null)
             {
                 this.BackButton.SetFont(StringTable.DefaultFont());
@@ -1485,7 +1485,7 @@ namespace App.Screens
                 this.BackButton.Hide();
             }
             else ok = false;
-            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 15f, 5f, 120f, 30.3f);
+            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 15f, 5f, 120f, 30.3f);
             if (this.HomeButton != null)
             {
                 this.HomeButton.SetFont(StringTable.DefaultFont());
@@ -1496,7 +1496,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 38f, 505.71f, 15f);
+            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 38f, 505.71f, 15f);
             if (this.SearchBox != null)
             {
                 this.SearchBox.SetFont(StringTable.DefaultFont());
@@ -1506,7 +1506,7 @@ namespace App.Screens
                 this.SearchBox.SetTooltip(StringTable.GetString6100());
             }
             else ok = false;
-            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 47.5f, 55f, 545f, 107.27f);
+            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 47.5f, 55f, 545f, 107.27f);
             if (this.InfoFrame != null)
             {
                 this.InfoFrame.SetFont(StringTable.DefaultFont());
@@ -1516,7 +1516,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), TextBox2.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 55f, 65f, 140f, 89f);
+            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), Widget.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 55f, 65f, 140f, 89f);
             if (this.LogoImage != null)
             {
                 this.LogoImage.SetFont(StringTable.DefaultFont());
@@ -1527,7 +1527,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 70f, 27.33f, 23f);
+            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 70f, 27.33f, 23f);
             if (this.MarkerTop != null)
             {
                 this.MarkerTop.SetFont(StringTable.DefaultFont());
@@ -1537,7 +1537,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 95f, 27.33f, 23f);
+            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 95f, 27.33f, 23f);
             if (this.MarkerBottom != null)
             {
                 this.MarkerBottom.SetFont(StringTable.DefaultFont());
@@ -1547,7 +1547,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 70f, 94.96f, 23f);
+            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 70f, 94.96f, 23f);
             if (this.RowOneLabel != null)
             {
                 this.RowOneLabel.SetFont(StringTable.DefaultFont());
@@ -1558,7 +1558,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 70f, 76f, 23f);
+            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 70f, 76f, 23f);
             if (this.RowOneValue != null)
             {
                 this.RowOneValue.SetFont(StringTable.DefaultFont());
@@ -1568,7 +1568,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 70f, 94f, 23f);
+            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 70f, 94f, 23f);
             if (this.RowOneExtra != null)
             {
                 this.RowOneExtra.SetFont(StringTable.DefaultFont());
@@ -1579,7 +1579,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 100f, 94.96f, 23f);
+            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 100f, 94.96f, 23f);
             if (this.RowTwoLabel != null)
             {
                 this.RowTwoLabel.SetFont(StringTable.DefaultFont());
@@ -1590,7 +1590,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 100f, 76f, 23f);
+            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 100f, 76f, 23f);
             if (this.RowTwoValue != null)
             {
                 this.RowTwoValue.SetFont(StringTable.DefaultFont());
@@ -1600,7 +1600,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 100f, 94f, 23f);
+            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 100f, 94f, 23f);
             if (this.RowTwoExtra != null)
             {
                 this.RowTwoExtra.SetFont(StringTable.DefaultFont());
@@ -1611,7 +1611,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 125f, 296f, 5f);
+            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 125f, 296f, 5f);
             if (this.Divider != null)
             {
                 this.Divider.SetFont(StringTable.DefaultFont());
@@ -1622,7 +1622,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 130f, 94.96f, 23f);
+            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 130f, 94.96f, 23f);
             if (this.TotalLabel != null)
             {
                 this.TotalLabel.SetFont(StringTable.DefaultFont());
@@ -1633,7 +1633,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 130f, 76f, 23f);
+            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 130f, 76f, 23f);
             if (this.TotalValue != null)
             {
                 this.TotalValue.SetFont(StringTable.DefaultFont());
@@ -1643,7 +1643,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 15f, 165f, 610f, 30f);
+            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 15f, 165f, 610f, 30f);
             if (this.BottomBar != null)
             {
                 this.BottomBar.SetAutoFit(true);
@@ -1654,7 +1654,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 233f, 505.71f, 15f);
+            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 233f, 505.71f, 15f);
             if (this.SectionLabel != null)
             {
                 this.SectionLabel.SetFont(StringTable.DefaultFont());
@@ -1665,7 +1665,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 20f, 250f, 503.34f, 121.93f);
+            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 20f, 250f, 503.34f, 121.93f);
             if (this.SectionFrame != null)
             {
                 this.SectionFrame.SetFont(StringTable.DefaultFont());
@@ -1682,12 +1682,12 @@ namespace App.Screens
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
                 this.ScrollBar.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetScale(0.9f, 0.9f);
-                ((TextBox2)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.ScrollBar).SetScale(0.9f, 0.9f);
+                ((Widget)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
             }
             else ok = false;
 
-            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 15f, 375f, 610f, 30f);
+            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 15f, 375f, 610f, 30f);
             if (this.FooterBar != null)
             {
                 this.FooterBar.SetAutoFit(true);
@@ -1698,7 +1698,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 95f, 279.85f, 28f);
+            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 95f, 279.85f, 28f);
             if (this.InfoHeader != null)
             {
                 this.InfoHeader.SetFont(StringTable.DefaultFont());
@@ -1709,7 +1709,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 135.58f, 295f, 279.85f, 28f);
+            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 135.58f, 295f, 279.85f, 28f);
             if (this.SectionHeader != null)
             {
                 this.SectionHeader.SetFont(StringTable.DefaultFont());
@@ -1723,7 +1723,7 @@ namespace App.Screens
 
             // The two panel buttons differ by one unit. LeftPanel is at 528.23 with width 96.77
             // and RightPanel at 527.23 with width 97.77, yet both end at 625.
-            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 528.23f, 250f, 96.77f, 30f);
+            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 528.23f, 250f, 96.77f, 30f);
             if (this.LeftPanel != null)
             {
                 this.LeftPanel.SetAutoFit(true);
@@ -1735,7 +1735,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 527.23f, 285f, 97.77f, 30f);
+            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 527.23f, 285f, 97.77f, 30f);
             if (this.RightPanel != null)
             {
                 this.RightPanel.SetAutoFit(true);
@@ -1749,7 +1749,7 @@ namespace App.Screens
 
             // The close button spans 550 to 630 on the top row with a hover colour. Unlike the
             // landscape layouts, it is not a toggle here.
-            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 550f, 5f, 80f, 30.3f);
+            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 550f, 5f, 80f, 30.3f);
             if (this.CloseButton != null)
             {
                 this.CloseButton.SetFont(StringTable.DefaultFont());
@@ -1762,7 +1762,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 15f, 5f, 120f, 30.3f);
+            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 15f, 5f, 120f, 30.3f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetFont(StringTable.DefaultFont());
@@ -1846,7 +1846,7 @@ namespace App.Screens
             bool ok = true;
 
             // Back, home and help share the rectangle 10,5 at 80x35.
-            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 10f, 5f, 80f, 35f);
+            this.BackButton = panel.GetWidgets().AddTextBox(StringTable.GetString6145(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.GetString6146(), 10f, 5f, 80f, 35f);
             if (this.BackButton != null)
             {
                 this.BackButton.SetAutoFit(true);
@@ -1857,7 +1857,7 @@ namespace App.Screens
                 this.BackButton.Hide();
             }
             else ok = false;
-            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), TextBox2.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 10f, 5f, 80f, 35f);
+            this.HomeButton = panel.GetWidgets().AddTextBox(StringTable.HomeId(), Widget.CommandCode.One, StringTable.IconStyle(), StringTable.Text29(), 10f, 5f, 80f, 35f);
             if (this.HomeButton != null)
             {
                 this.HomeButton.SetAutoFit(true);
@@ -1869,7 +1869,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 26f, 505.71f, 23f);
+            this.SearchBox = panel.GetWidgets().AddTextBox(StringTable.GetString6098(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6099(), 67.14f, 26f, 505.71f, 23f);
             if (this.SearchBox != null)
             {
                 this.SearchBox.SetFont(StringTable.DefaultFont());
@@ -1879,7 +1879,7 @@ namespace App.Screens
                 this.SearchBox.SetTooltip(StringTable.GetString6100());
             }
             else ok = false;
-            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 50f, 505.71f, 107.27f);
+            this.InfoFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6101(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 50f, 505.71f, 107.27f);
             if (this.InfoFrame != null)
             {
                 this.InfoFrame.SetFont(StringTable.DefaultFont());
@@ -1889,7 +1889,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), TextBox2.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 128f, 60f, 75f, 89f);
+            this.LogoImage = panel.GetWidgets().AddTextBox(StringTable.GetString6102(), Widget.CommandCode.Twelve, StringTable.PlainStyle(), StringTable.Text29(), 128f, 60f, 75f, 89f);
             if (this.LogoImage != null)
             {
                 this.LogoImage.SetFont(StringTable.DefaultFont());
@@ -1900,7 +1900,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 65f, 27.33f, 23f);
+            this.MarkerTop = panel.GetWidgets().AddTextBox(StringTable.GetString6103(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 65f, 27.33f, 23f);
             if (this.MarkerTop != null)
             {
                 this.MarkerTop.SetFont(StringTable.DefaultFont());
@@ -1910,7 +1910,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 90f, 27.33f, 23f);
+            this.MarkerBottom = panel.GetWidgets().AddTextBox(StringTable.GetString6104(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 209.67f, 90f, 27.33f, 23f);
             if (this.MarkerBottom != null)
             {
                 this.MarkerBottom.SetFont(StringTable.DefaultFont());
@@ -1920,7 +1920,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 65f, 94.96f, 23f);
+            this.RowOneLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6105(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6106(), 233.04f, 65f, 94.96f, 23f);
             if (this.RowOneLabel != null)
             {
                 this.RowOneLabel.SetFont(StringTable.DefaultFont());
@@ -1931,7 +1931,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 65f, 76f, 23f);
+            this.RowOneValue = panel.GetWidgets().AddTextBox(StringTable.GetString6108(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6109(), 339f, 65f, 76f, 23f);
             if (this.RowOneValue != null)
             {
                 this.RowOneValue.SetFont(StringTable.DefaultFont());
@@ -1941,7 +1941,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 65f, 94f, 23f);
+            this.RowOneExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6110(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6111(), 425f, 65f, 94f, 23f);
             if (this.RowOneExtra != null)
             {
                 this.RowOneExtra.SetFont(StringTable.DefaultFont());
@@ -1952,7 +1952,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 95f, 94.96f, 23f);
+            this.RowTwoLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6112(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6113(), 233.04f, 95f, 94.96f, 23f);
             if (this.RowTwoLabel != null)
             {
                 this.RowTwoLabel.SetFont(StringTable.DefaultFont());
@@ -1963,7 +1963,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 95f, 76f, 23f);
+            this.RowTwoValue = panel.GetWidgets().AddTextBox(StringTable.GetString6115(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6116(), 339f, 95f, 76f, 23f);
             if (this.RowTwoValue != null)
             {
                 this.RowTwoValue.SetFont(StringTable.DefaultFont());
@@ -1973,7 +1973,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 95f, 94f, 23f);
+            this.RowTwoExtra = panel.GetWidgets().AddTextBox(StringTable.GetString6117(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6118(), 425f, 95f, 94f, 23f);
             if (this.RowTwoExtra != null)
             {
                 this.RowTwoExtra.SetFont(StringTable.DefaultFont());
@@ -1984,7 +1984,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 120f, 296f, 5f);
+            this.Divider = panel.GetWidgets().AddTextBox(StringTable.GetString6119(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 241f, 120f, 296f, 5f);
             if (this.Divider != null)
             {
                 this.Divider.SetFont(StringTable.DefaultFont());
@@ -1995,7 +1995,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 125f, 94.96f, 23f);
+            this.TotalLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6120(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6121(), 233.04f, 125f, 94.96f, 23f);
             if (this.TotalLabel != null)
             {
                 this.TotalLabel.SetFont(StringTable.DefaultFont());
@@ -2006,7 +2006,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 125f, 76f, 23f);
+            this.TotalValue = panel.GetWidgets().AddTextBox(StringTable.GetString6123(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6124(), 339f, 125f, 76f, 23f);
             if (this.TotalValue != null)
             {
                 this.TotalValue.SetFont(StringTable.DefaultFont());
@@ -2016,7 +2016,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 160f, 505.71f, 35f);
+            this.BottomBar = panel.GetWidgets().AddTextBox(StringTable.GetString6125(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 160f, 505.71f, 35f);
             if (this.BottomBar != null)
             {
                 this.BottomBar.SetAutoFit(true);
@@ -2027,7 +2027,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 225f, 505.71f, 23f);
+            this.SectionLabel = panel.GetWidgets().AddTextBox(StringTable.GetString6126(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6127(), 67.14f, 225f, 505.71f, 23f);
             if (this.SectionLabel != null)
             {
                 this.SectionLabel.SetFont(StringTable.DefaultFont());
@@ -2038,7 +2038,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), TextBox2.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 250f, 505.71f, 115f);
+            this.SectionFrame = panel.GetWidgets().AddTextBox(StringTable.GetString6129(), Widget.CommandCode.Two, StringTable.BoxStyle(), StringTable.Text29(), 67.14f, 250f, 505.71f, 115f);
             if (this.SectionFrame != null)
             {
                 this.SectionFrame.SetFont(StringTable.DefaultFont());
@@ -2055,12 +2055,12 @@ namespace App.Screens
             {
                 this.ScrollBar.SetFont(StringTable.DefaultFont());
                 this.ScrollBar.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.ScrollBar).SetScale(0.9f, 0.9f);
-                ((TextBox2)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.ScrollBar).SetScale(0.9f, 0.9f);
+                ((Widget)this.ScrollBar).SetAlign(TextBlock.HorizontalAlign.Center);
             }
             else ok = false;
 
-            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), TextBox2.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 365f, 505.71f, 35f);
+            this.FooterBar = panel.GetWidgets().AddTextBox(StringTable.GetString6131(), Widget.CommandCode.Nine, StringTable.ButtonStyle(), StringTable.Text29(), 67.14f, 365f, 505.71f, 35f);
             if (this.FooterBar != null)
             {
                 this.FooterBar.SetAutoFit(true);
@@ -2071,7 +2071,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 90f, 279.85f, 28f);
+            this.InfoHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6132(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 90f, 279.85f, 28f);
             if (this.InfoHeader != null)
             {
                 this.InfoHeader.SetFont(StringTable.DefaultFont());
@@ -2082,7 +2082,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 295f, 279.85f, 28f);
+            this.SectionHeader = panel.GetWidgets().AddTextBox(StringTable.GetString6135(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.GetString6133(), 180.08f, 295f, 279.85f, 28f);
             if (this.SectionHeader != null)
             {
                 this.SectionHeader.SetFont(StringTable.DefaultFont());
@@ -2094,7 +2094,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 575f, 250f, 58f, 35.55f);
+            this.LeftPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6137(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6138(), 575f, 250f, 58f, 35.55f);
             if (this.LeftPanel != null)
             {
                 this.LeftPanel.SetFont(StringTable.DefaultFont());
@@ -2105,7 +2105,7 @@ namespace App.Screens
             }
             else ok = false;
 
-            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 575f, 290f, 58f, 35.55f);
+            this.RightPanel = panel.GetWidgets().AddTextBox(StringTable.GetString6140(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6141(), 575f, 290f, 58f, 35.55f);
             if (this.RightPanel != null)
             {
                 this.RightPanel.SetFont(StringTable.DefaultFont());
@@ -2118,7 +2118,7 @@ namespace App.Screens
 
             // The close button is a toggle with auto-fit and a hover colour, at 570,5 on the top
             // row.
-            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 570f, 5f, 60f, 35f);
+            this.CloseButton = panel.GetWidgets().AddTextBox(StringTable.GetString6060(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.GetString6060(), 570f, 5f, 60f, 35f);
             if (this.CloseButton != null)
             {
                 this.CloseButton.SetToggle(true);
@@ -2133,7 +2133,7 @@ namespace App.Screens
             else ok = false;
 
 
-            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 10f, 5f, 80f, 35f);
+            this.HelpButton = panel.GetWidgets().AddTextBox(StringTable.HelpId(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 10f, 5f, 80f, 35f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetAutoFit(true);

@@ -13,11 +13,11 @@ namespace App.Screens
 		public DeviceProfile DeviceProfile;
 		public Workspace RootContainer;
 		public Panel PageView;
-		public TextBox2 PrimaryButton;
-		public TextBox2 Background;
-		public TextBox2 SecondaryButton;
-		public TextBox2 TertiaryButton;
-		public TextBox2 CloseButton;
+		public Widget PrimaryButton;
+		public Widget Background;
+		public Widget SecondaryButton;
+		public Widget TertiaryButton;
+		public Widget CloseButton;
 
 
 		// Constructors
@@ -239,7 +239,7 @@ namespace App.Screens
 		/// 1.0.0
 		/// </since>
 		/// --------------------------------------------------------------------------------------------------------------------
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(Widget d, Widget.PendingRequest e)
 		{
 			// Returning false leaves every element event for other handlers.
 			return false;
@@ -627,7 +627,7 @@ namespace App.Screens
 			// The four numbers give position then size. Desktop row at y 405, height 35, ending at
 			// 440: primary 20–210, secondary 225–360, tertiary 375–405, close 560–620. The gaps
 			// between them are 15, 15 and 155.
-			PrimaryButton = d.ax().A(StringTable.awz(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXA(), 20.0f, 405.0f, 190.0f, 35.0f);
+			PrimaryButton = d.ax().A(StringTable.awz(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXA(), 20.0f, 405.0f, 190.0f, 35.0f);
 			if (PrimaryButton != null)
 			{
 				PrimaryButton.a(StringTable.Ss());
@@ -643,7 +643,7 @@ namespace App.Screens
 
 			// The text area spans x 10–630 and y 5–395. That leaves a 10-unit gap above the button
 			// row at 405.
-			Background = d.ax().A(StringTable.awx(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 390.0f);
+			Background = d.ax().A(StringTable.awx(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 390.0f);
 			if (Background != null)
 			{
 				Background.a(StringTable.Ss());
@@ -658,7 +658,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			SecondaryButton = d.ax().A(StringTable.aXB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXb(), 225.0f, 405.0f, 135.0f, 35.0f);
+			SecondaryButton = d.ax().A(StringTable.aXB(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXb(), 225.0f, 405.0f, 135.0f, 35.0f);
 			if (SecondaryButton != null)
 			{
 				SecondaryButton.a(StringTable.Ss());
@@ -674,7 +674,7 @@ namespace App.Screens
 
 			// The tertiary button gets no C(...) call in any layout, unlike the other three
 			// buttons.
-			TertiaryButton = d.ax().A(StringTable.aXc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 375.0f, 405.0f, 30.0f, 35.0f);
+			TertiaryButton = d.ax().A(StringTable.aXc(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 375.0f, 405.0f, 30.0f, 35.0f);
 			if (TertiaryButton != null)
 			{
 				TertiaryButton.a(StringTable.Ss());
@@ -689,7 +689,7 @@ namespace App.Screens
 
 			// The close button uses the same string for both its name and its text, as it does in
 			// every layout.
-			CloseButton = d.ax().A(StringTable.aXD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXD(), 560.0f, 405.0f, 60.0f, 35.0f);
+			CloseButton = d.ax().A(StringTable.aXD(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXD(), 560.0f, 405.0f, 60.0f, 35.0f);
 			if (CloseButton != null)
 			{
 				CloseButton.a(StringTable.Ss());
@@ -832,7 +832,7 @@ namespace App.Screens
 			// 5–250, secondary 260–420, tertiary 430–505, close 520–635. This layout, like both
 			// tablet layouts, calls E(true) on each button, while desktop and phone landscape
 			// never do.
-			PrimaryButton = d.ax().A(StringTable.awz(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXE(), 5.0f, 380.0f, 245.0f, 45.0f);
+			PrimaryButton = d.ax().A(StringTable.awz(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXE(), 5.0f, 380.0f, 245.0f, 45.0f);
 			if (PrimaryButton != null)
 			{
 				PrimaryButton.E(true);
@@ -848,7 +848,7 @@ namespace App.Screens
 			}
 
 			// The text area ends at 5 + 365 = 370, which leaves 10 units above the buttons at 380.
-			Background = d.ax().A(StringTable.awx(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 365.0f);
+			Background = d.ax().A(StringTable.awx(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 365.0f);
 			if (Background != null)
 			{
 				Background.a(StringTable.Ss());
@@ -861,7 +861,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			SecondaryButton = d.ax().A(StringTable.aXB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXF(), 260.0f, 380.0f, 160.0f, 45.0f);
+			SecondaryButton = d.ax().A(StringTable.aXB(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXF(), 260.0f, 380.0f, 160.0f, 45.0f);
 			if (SecondaryButton != null)
 			{
 				SecondaryButton.E(true);
@@ -876,7 +876,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			TertiaryButton = d.ax().A(StringTable.aXc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 430.0f, 380.0f, 75.0f, 45.0f);
+			TertiaryButton = d.ax().A(StringTable.aXc(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 430.0f, 380.0f, 75.0f, 45.0f);
 			if (TertiaryButton != null)
 			{
 				TertiaryButton.E(true);
@@ -890,7 +890,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			CloseButton = d.ax().A(StringTable.aXD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 380.0f, 115.0f, 45.0f);
+			CloseButton = d.ax().A(StringTable.aXD(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 380.0f, 115.0f, 45.0f);
 			if (CloseButton != null)
 			{
 				CloseButton.E(true);
@@ -1031,7 +1031,7 @@ namespace App.Screens
 
 			// Phone landscape row at y 370, height 45, ending at 415: primary 15–210, secondary
 			// 220–380, tertiary 390–445, close 520–625. No E(true) is called in this layout.
-			PrimaryButton = d.ax().A(StringTable.awz(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXE(), 15.0f, 370.0f, 195.0f, 45.0f);
+			PrimaryButton = d.ax().A(StringTable.awz(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXE(), 15.0f, 370.0f, 195.0f, 45.0f);
 			if (PrimaryButton != null)
 			{
 				PrimaryButton.a(StringTable.Ss());
@@ -1046,7 +1046,7 @@ namespace App.Screens
 			}
 
 			// The text area ends at 5 + 355 = 360, 10 units above the row.
-			Background = d.ax().A(StringTable.awx(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 355.0f);
+			Background = d.ax().A(StringTable.awx(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 355.0f);
 			if (Background != null)
 			{
 				Background.a(StringTable.Ss());
@@ -1059,7 +1059,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			SecondaryButton = d.ax().A(StringTable.aXB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXF(), 220.0f, 370.0f, 160.0f, 45.0f);
+			SecondaryButton = d.ax().A(StringTable.aXB(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXF(), 220.0f, 370.0f, 160.0f, 45.0f);
 			if (SecondaryButton != null)
 			{
 				SecondaryButton.a(StringTable.Ss());
@@ -1073,7 +1073,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			TertiaryButton = d.ax().A(StringTable.aXc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 390.0f, 370.0f, 55.0f, 45.0f);
+			TertiaryButton = d.ax().A(StringTable.aXc(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 390.0f, 370.0f, 55.0f, 45.0f);
 			if (TertiaryButton != null)
 			{
 				TertiaryButton.a(StringTable.Ss());
@@ -1086,7 +1086,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			CloseButton = d.ax().A(StringTable.aXD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 370.0f, 105.0f, 45.0f);
+			CloseButton = d.ax().A(StringTable.aXD(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 370.0f, 105.0f, 45.0f);
 			if (CloseButton != null)
 			{
 				CloseButton.a(StringTable.Ss());
@@ -1226,7 +1226,7 @@ namespace App.Screens
 
 			// Tablet portrait row at y 410, height 30, ending at 440: primary 10–230, secondary
 			// 240–405, tertiary 415–460, close 520–630.
-			PrimaryButton = d.ax().A(StringTable.awz(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXE(), 10.0f, 410.0f, 220.0f, 30.0f);
+			PrimaryButton = d.ax().A(StringTable.awz(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXE(), 10.0f, 410.0f, 220.0f, 30.0f);
 			if (PrimaryButton != null)
 			{
 				PrimaryButton.E(true);
@@ -1243,7 +1243,7 @@ namespace App.Screens
 
 			// The text area ends at 5 + 400 = 405, only 5 units above the row. This is the tallest
 			// text area of the five layouts.
-			Background = d.ax().A(StringTable.awx(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 400.0f);
+			Background = d.ax().A(StringTable.awx(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 400.0f);
 			if (Background != null)
 			{
 				Background.a(StringTable.Ss());
@@ -1256,7 +1256,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			SecondaryButton = d.ax().A(StringTable.aXB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXF(), 240.0f, 410.0f, 165.0f, 30.0f);
+			SecondaryButton = d.ax().A(StringTable.aXB(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXF(), 240.0f, 410.0f, 165.0f, 30.0f);
 			if (SecondaryButton != null)
 			{
 				SecondaryButton.E(true);
@@ -1271,7 +1271,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			TertiaryButton = d.ax().A(StringTable.aXc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 415.0f, 410.0f, 45.0f, 30.0f);
+			TertiaryButton = d.ax().A(StringTable.aXc(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 415.0f, 410.0f, 45.0f, 30.0f);
 			if (TertiaryButton != null)
 			{
 				TertiaryButton.E(true);
@@ -1285,7 +1285,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			CloseButton = d.ax().A(StringTable.aXD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 410.0f, 110.0f, 30.0f);
+			CloseButton = d.ax().A(StringTable.aXD(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXD(), 520.0f, 410.0f, 110.0f, 30.0f);
 			if (CloseButton != null)
 			{
 				CloseButton.E(true);
@@ -1426,7 +1426,7 @@ namespace App.Screens
 
 			// Tablet landscape row at y 400, height 35, ending at 435: primary 15–205, secondary
 			// 220–355, tertiary 370–415, close 540–625.
-			PrimaryButton = d.ax().A(StringTable.awz(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXE(), 15.0f, 400.0f, 190.0f, 35.0f);
+			PrimaryButton = d.ax().A(StringTable.awz(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXE(), 15.0f, 400.0f, 190.0f, 35.0f);
 			if (PrimaryButton != null)
 			{
 				PrimaryButton.E(true);
@@ -1442,7 +1442,7 @@ namespace App.Screens
 			}
 
 			// The text area ends at 5 + 390 = 395, 5 units above the row.
-			Background = d.ax().A(StringTable.awx(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 390.0f);
+			Background = d.ax().A(StringTable.awx(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text26(), 10.0f, 5.0f, 620.0f, 390.0f);
 			if (Background != null)
 			{
 				Background.a(StringTable.Ss());
@@ -1455,7 +1455,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			SecondaryButton = d.ax().A(StringTable.aXB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXF(), 220.0f, 400.0f, 135.0f, 35.0f);
+			SecondaryButton = d.ax().A(StringTable.aXB(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXF(), 220.0f, 400.0f, 135.0f, 35.0f);
 			if (SecondaryButton != null)
 			{
 				SecondaryButton.E(true);
@@ -1470,7 +1470,7 @@ namespace App.Screens
 				e = false;
 			}
 
-			TertiaryButton = d.ax().A(StringTable.aXc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 370.0f, 400.0f, 45.0f, 35.0f);
+			TertiaryButton = d.ax().A(StringTable.aXc(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 370.0f, 400.0f, 45.0f, 35.0f);
 			if (TertiaryButton != null)
 			{
 				TertiaryButton.E(true);
@@ -1486,7 +1486,7 @@ namespace App.Screens
 
 			// The close button starts at 540 here against 520 in the other touch layouts, and its
 			// width of 85 keeps its right edge at 625.
-			CloseButton = d.ax().A(StringTable.aXD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXD(), 540.0f, 400.0f, 85.0f, 35.0f);
+			CloseButton = d.ax().A(StringTable.aXD(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXD(), 540.0f, 400.0f, 85.0f, 35.0f);
 			if (CloseButton != null)
 			{
 				CloseButton.E(true);

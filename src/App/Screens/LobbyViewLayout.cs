@@ -16,19 +16,19 @@ namespace App.Screens
 		public DeviceProfile Device;
 		public Workspace Root;
 		public Panel MainPanel;
-		public TextBox2 Header;
-		public TextBox2 Icon;
-		public TextBox2 NameLabel;
-		public TextBox2 NameField;
-		public TextBox2 NameHint;
-		public TextBox2 EmailLabel;
-		public TextBox2 EmailField;
-		public TextBox2 PhoneLabel;
-		public TextBox2 PhoneField;
-		public TextBox2 SubmitButton;
-		public TextBox2 CancelButton;
-		public TextBox2 HelpButton;
-		public TextBox2 StatusText;
+		public Widget Header;
+		public Widget Icon;
+		public Widget NameLabel;
+		public Widget NameField;
+		public Widget NameHint;
+		public Widget EmailLabel;
+		public Widget EmailField;
+		public Widget PhoneLabel;
+		public Widget PhoneField;
+		public Widget SubmitButton;
+		public Widget CancelButton;
+		public Widget HelpButton;
+		public Widget StatusText;
 		/// <summary>
 		/// Both constructors follow the same order: clear every control reference, bind the context
 		/// if one is given, then copy the device profile from Host. Host may already be set by the
@@ -111,7 +111,7 @@ namespace App.Screens
 		/// <summary>
 		/// Never claims a control event, so every request falls through to the caller.
 		/// </summary>
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(Widget d, Widget.PendingRequest e)
 		{
 			return false;
 		}
@@ -399,7 +399,7 @@ namespace App.Screens
 
 			// The header spans x 65 to 575 (65 + 510), centred on the 640-wide panel: 65 + 255 =
 			// 320.
-			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), TextBox2.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 65.0f, 35.0f, 510.0f, 150.0f);
+			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), Widget.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 65.0f, 35.0f, 510.0f, 150.0f);
 
 			if(Header != null)
 			{
@@ -413,7 +413,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			Icon = d.GetControls().AddTextBox(StringTable.IconName(), TextBox2.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 300.0f, 40.0f, 40.0f, 45.0f);
+			Icon = d.GetControls().AddTextBox(StringTable.IconName(), Widget.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 300.0f, 40.0f, 40.0f, 45.0f);
 
 			if(Icon != null)
 			{
@@ -427,7 +427,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 79.0f, 95.0f, 131.0f, 30.0f);
+			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 79.0f, 95.0f, 131.0f, 30.0f);
 
 			if(NameLabel != null)
 			{
@@ -442,7 +442,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 215.0f, 95.0f, 215.0f, 30.0f);
+			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 215.0f, 95.0f, 215.0f, 30.0f);
 
 			if(NameField != null)
 			{
@@ -456,7 +456,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 455.0f, 95.0f, 105.0f, 30.0f);
+			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 455.0f, 95.0f, 105.0f, 30.0f);
 
 			if(NameHint != null)
 			{
@@ -471,7 +471,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 75.0f, 140.0f, 135.0f, 30.0f);
+			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 75.0f, 140.0f, 135.0f, 30.0f);
 
 			if(EmailLabel != null)
 			{
@@ -486,7 +486,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 215.0f, 140.0f, 120.0f, 30.0f);
+			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 215.0f, 140.0f, 120.0f, 30.0f);
 
 			if(EmailField != null)
 			{
@@ -500,7 +500,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 375.0f, 140.0f, 55.0f, 30.0f);
+			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 375.0f, 140.0f, 55.0f, 30.0f);
 
 			if(PhoneLabel != null)
 			{
@@ -515,7 +515,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldText(), 455.0f, 140.0f, 105.0f, 30.0f);
+			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldText(), 455.0f, 140.0f, 105.0f, 30.0f);
 
 			if(PhoneField != null)
 			{
@@ -531,7 +531,7 @@ namespace App.Screens
 			}
 
 			// Submit is centred: 217.5 + 205 / 2 = 320.
-			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonText(), 217.5f, 225.0f, 205.0f, 35.0f);
+			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonText(), 217.5f, 225.0f, 205.0f, 35.0f);
 
 			if(SubmitButton != null)
 			{
@@ -548,7 +548,7 @@ namespace App.Screens
 
 			// Cancel spans 10 to 70 and Help spans 570 to 630, so both sit 10 in from the panel
 			// edges, on the same row at Y 405.
-			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 10.0f, 405.0f, 60.0f, 35.0f);
+			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 10.0f, 405.0f, 60.0f, 35.0f);
 
 			if(CancelButton != null)
 			{
@@ -564,7 +564,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 570.0f, 405.0f, 60.0f, 35.0f);
+			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 570.0f, 405.0f, 60.0f, 35.0f);
 
 			if(HelpButton != null)
 			{
@@ -582,7 +582,7 @@ namespace App.Screens
 
 			// A narrow 20-wide slot at x 345, between EmailField (ending at 335) and PhoneLabel
 			// (starting at 375).
-			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 345.0f, 140.0f, 20.0f, 30.0f);
+			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 345.0f, 140.0f, 20.0f, 30.0f);
 
 			if(StatusText != null)
 			{
@@ -691,7 +691,7 @@ namespace App.Screens
 
 			// The header nearly fills the panel, at 620 wide with a 10 margin on each side. It is
 			// drawn black and stretched 0.9 by 1.8, unlike the white header on desktop.
-			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), TextBox2.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 10.0f, 620.0f, 335.0f);
+			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), Widget.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 10.0f, 620.0f, 335.0f);
 
 			if(Header != null)
 			{
@@ -705,7 +705,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			Icon = d.GetControls().AddTextBox(StringTable.IconName(), TextBox2.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 15.0f, 15.0f, 105.0f, 65.0f);
+			Icon = d.GetControls().AddTextBox(StringTable.IconName(), Widget.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 15.0f, 15.0f, 105.0f, 65.0f);
 
 			if(Icon != null)
 			{
@@ -719,7 +719,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelShortText(), 120.0f, 65.0f, 400.0f, 20.0f);
+			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelShortText(), 120.0f, 65.0f, 400.0f, 20.0f);
 
 			if(NameLabel != null)
 			{
@@ -733,7 +733,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 20.0f, 95.0f, 600.0f, 30.0f);
+			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 20.0f, 95.0f, 600.0f, 30.0f);
 
 			if(NameField != null)
 			{
@@ -747,7 +747,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 230.0f, 135.0f, 180.0f, 45.0f);
+			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 230.0f, 135.0f, 180.0f, 45.0f);
 
 			if(NameHint != null)
 			{
@@ -763,7 +763,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelShortText(), 20.0f, 215.0f, 600.0f, 20.0f);
+			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelShortText(), 20.0f, 215.0f, 600.0f, 20.0f);
 
 			if(EmailLabel != null)
 			{
@@ -777,7 +777,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 190.0f, 245.0f, 260.0f, 30.0f);
+			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 190.0f, 245.0f, 260.0f, 30.0f);
 
 			if(EmailField != null)
 			{
@@ -791,7 +791,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 25.0f, 245.0f, 135.0f, 30.0f);
+			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 25.0f, 245.0f, 135.0f, 30.0f);
 
 			if(PhoneLabel != null)
 			{
@@ -805,7 +805,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 240.0f, 285.0f, 160.0f, 45.0f);
+			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 240.0f, 285.0f, 160.0f, 45.0f);
 
 			if(PhoneField != null)
 			{
@@ -821,7 +821,7 @@ namespace App.Screens
 			}
 
 			// Centred: 155 + 330 / 2 = 320. Auto-size may change the given box.
-			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonLongText(), 155.0f, 375.0f, 330.0f, 45.0f);
+			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonLongText(), 155.0f, 375.0f, 330.0f, 45.0f);
 
 			if(SubmitButton != null)
 			{
@@ -836,7 +836,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 515.0f, 375.0f, 115.0f, 45.0f);
+			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 515.0f, 375.0f, 115.0f, 45.0f);
 
 			if(CancelButton != null)
 			{
@@ -852,7 +852,7 @@ namespace App.Screens
 			}
 
 			// Help is on the left and Cancel on the right here, the mirror of the desktop order.
-			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 15.0f, 375.0f, 115.0f, 45.0f);
+			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 15.0f, 375.0f, 115.0f, 45.0f);
 
 			if(HelpButton != null)
 			{
@@ -867,7 +867,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 475.0f, 245.0f, 135.0f, 30.0f);
+			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 475.0f, 245.0f, 135.0f, 30.0f);
 
 			if(StatusText != null)
 			{
@@ -972,7 +972,7 @@ namespace App.Screens
 
 			bool _LayoutLoopSucceeded = true;
 
-			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), TextBox2.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 10.0f, 620.0f, 280.0f);
+			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), Widget.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 10.0f, 620.0f, 280.0f);
 
 			if(Header != null)
 			{
@@ -987,7 +987,7 @@ namespace App.Screens
 			}
 
 			// The icon moves to the top-right corner, x 530 to 620.
-			Icon = d.GetControls().AddTextBox(StringTable.IconName(), TextBox2.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 530.0f, 25.0f, 90.0f, 120.0f);
+			Icon = d.GetControls().AddTextBox(StringTable.IconName(), Widget.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 530.0f, 25.0f, 90.0f, 120.0f);
 
 			if(Icon != null)
 			{
@@ -1001,7 +1001,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelShortText(), 15.0f, 20.0f, 315.0f, 40.0f);
+			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelShortText(), 15.0f, 20.0f, 315.0f, 40.0f);
 
 			if(NameLabel != null)
 			{
@@ -1015,7 +1015,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 15.0f, 65.0f, 315.0f, 65.0f);
+			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 15.0f, 65.0f, 315.0f, 65.0f);
 
 			if(NameField != null)
 			{
@@ -1029,7 +1029,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 345.0f, 65.0f, 120.0f, 65.0f);
+			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 345.0f, 65.0f, 120.0f, 65.0f);
 
 			if(NameHint != null)
 			{
@@ -1044,7 +1044,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelShortText(), 15.0f, 165.0f, 315.0f, 40.0f);
+			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelShortText(), 15.0f, 165.0f, 315.0f, 40.0f);
 
 			if(EmailLabel != null)
 			{
@@ -1058,7 +1058,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 15.0f, 210.0f, 245.0f, 65.0f);
+			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 15.0f, 210.0f, 245.0f, 65.0f);
 
 			if(EmailField != null)
 			{
@@ -1072,7 +1072,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 405.0f, 210.0f, 85.0f, 65.0f);
+			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 405.0f, 210.0f, 85.0f, 65.0f);
 
 			if(PhoneLabel != null)
 			{
@@ -1086,7 +1086,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 275.0f, 210.0f, 110.0f, 65.0f);
+			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 275.0f, 210.0f, 110.0f, 65.0f);
 
 			if(PhoneField != null)
 			{
@@ -1101,7 +1101,7 @@ namespace App.Screens
 			}
 
 			// Centred: 150 + 340 / 2 = 320.
-			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 150.0f, 350.0f, 340.0f, 50.0f);
+			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 150.0f, 350.0f, 340.0f, 50.0f);
 
 			if(SubmitButton != null)
 			{
@@ -1116,7 +1116,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 10.0f, 350.0f, 110.0f, 50.0f);
+			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 10.0f, 350.0f, 110.0f, 50.0f);
 
 			if(CancelButton != null)
 			{
@@ -1131,7 +1131,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 520.0f, 350.0f, 110.0f, 50.0f);
+			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 520.0f, 350.0f, 110.0f, 50.0f);
 
 			if(HelpButton != null)
 			{
@@ -1146,7 +1146,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 510.0f, 210.0f, 70.0f, 65.0f);
+			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 510.0f, 210.0f, 70.0f, 65.0f);
 
 			if(StatusText != null)
 			{
@@ -1251,7 +1251,7 @@ namespace App.Screens
 
 			bool _LayoutLoopSucceeded = true;
 
-			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), TextBox2.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 5.0f, 620.0f, 155.0f);
+			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), Widget.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 10.0f, 5.0f, 620.0f, 155.0f);
 
 			if(Header != null)
 			{
@@ -1266,7 +1266,7 @@ namespace App.Screens
 			}
 
 			// Centred: 290 + 60 / 2 = 320. The aspect ratio is kept so the icon does not stretch.
-			Icon = d.GetControls().AddTextBox(StringTable.IconName(), TextBox2.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 290.0f, 10.0f, 60.0f, 45.0f);
+			Icon = d.GetControls().AddTextBox(StringTable.IconName(), Widget.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 290.0f, 10.0f, 60.0f, 45.0f);
 
 			if(Icon != null)
 			{
@@ -1281,7 +1281,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 20.0f, 65.0f, 205.0f, 30.0f);
+			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 20.0f, 65.0f, 205.0f, 30.0f);
 
 			if(NameLabel != null)
 			{
@@ -1296,7 +1296,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 230.0f, 65.0f, 245.0f, 30.0f);
+			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 230.0f, 65.0f, 245.0f, 30.0f);
 
 			if(NameField != null)
 			{
@@ -1311,7 +1311,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 495.0f, 65.0f, 125.0f, 30.0f);
+			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 495.0f, 65.0f, 125.0f, 30.0f);
 
 			if(NameHint != null)
 			{
@@ -1327,7 +1327,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 15.0f, 110.0f, 210.0f, 30.0f);
+			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 15.0f, 110.0f, 210.0f, 30.0f);
 
 			if(EmailLabel != null)
 			{
@@ -1342,7 +1342,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 230.0f, 110.0f, 85.0f, 30.0f);
+			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 230.0f, 110.0f, 85.0f, 30.0f);
 
 			if(EmailField != null)
 			{
@@ -1357,7 +1357,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 380.0f, 110.0f, 85.0f, 30.0f);
+			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 380.0f, 110.0f, 85.0f, 30.0f);
 
 			if(PhoneLabel != null)
 			{
@@ -1372,7 +1372,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 495.0f, 110.0f, 125.0f, 30.0f);
+			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 495.0f, 110.0f, 125.0f, 30.0f);
 
 			if(PhoneField != null)
 			{
@@ -1387,7 +1387,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 170.0f, 220.0f, 300.0f, 30.0f);
+			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 170.0f, 220.0f, 300.0f, 30.0f);
 
 			if(SubmitButton != null)
 			{
@@ -1402,7 +1402,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 5.0f, 405.0f, 75.0f, 30.0f);
+			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 5.0f, 405.0f, 75.0f, 30.0f);
 
 			if(CancelButton != null)
 			{
@@ -1419,7 +1419,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 560.0f, 405.0f, 75.0f, 30.0f);
+			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 560.0f, 405.0f, 75.0f, 30.0f);
 
 			if(HelpButton != null)
 			{
@@ -1434,7 +1434,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 325.0f, 110.0f, 45.0f, 30.0f);
+			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 325.0f, 110.0f, 45.0f, 30.0f);
 
 			if(StatusText != null)
 			{
@@ -1540,7 +1540,7 @@ namespace App.Screens
 			bool _LayoutLoopSucceeded = true;
 
 			// Centred: 40 + 560 / 2 = 320.
-			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), TextBox2.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 40.0f, 5.0f, 560.0f, 155.0f);
+			Header = d.GetControls().AddTextBox(StringTable.HeaderName(), Widget.CommandCode.One, StringTable.HeaderStyle(), StringTable.Text29(), 40.0f, 5.0f, 560.0f, 155.0f);
 
 			if(Header != null)
 			{
@@ -1554,7 +1554,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			Icon = d.GetControls().AddTextBox(StringTable.IconName(), TextBox2.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 300.0f, 10.0f, 40.0f, 45.0f);
+			Icon = d.GetControls().AddTextBox(StringTable.IconName(), Widget.CommandCode.Two, StringTable.IconStyle(), StringTable.Text29(), 300.0f, 10.0f, 40.0f, 45.0f);
 
 			if(Icon != null)
 			{
@@ -1568,7 +1568,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 55.0f, 65.0f, 180.0f, 30.0f);
+			NameLabel = d.GetControls().AddTextBox(StringTable.NameLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NameLabelText(), 55.0f, 65.0f, 180.0f, 30.0f);
 
 			if(NameLabel != null)
 			{
@@ -1582,7 +1582,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 240.0f, 65.0f, 215.0f, 30.0f);
+			NameField = d.GetControls().AddTextBox(StringTable.NameFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 240.0f, 65.0f, 215.0f, 30.0f);
 
 			if(NameField != null)
 			{
@@ -1596,7 +1596,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 480.0f, 65.0f, 105.0f, 30.0f);
+			NameHint = d.GetControls().AddTextBox(StringTable.NameHintName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NameHintText(), 480.0f, 65.0f, 105.0f, 30.0f);
 
 			if(NameHint != null)
 			{
@@ -1611,7 +1611,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 50.0f, 110.0f, 185.0f, 30.0f);
+			EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.EmailLabelText(), 50.0f, 110.0f, 185.0f, 30.0f);
 
 			if(EmailLabel != null)
 			{
@@ -1625,7 +1625,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), TextBox2.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 240.0f, 110.0f, 120.0f, 30.0f);
+			EmailField = d.GetControls().AddTextBox(StringTable.EmailFieldName(), Widget.CommandCode.Two, StringTable.FieldStyle(), StringTable.Text29(), 240.0f, 110.0f, 120.0f, 30.0f);
 
 			if(EmailField != null)
 			{
@@ -1639,7 +1639,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 400.0f, 110.0f, 60.0f, 30.0f);
+			PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneLabelText(), 400.0f, 110.0f, 60.0f, 30.0f);
 
 			if(PhoneLabel != null)
 			{
@@ -1654,7 +1654,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 480.0f, 110.0f, 105.0f, 30.0f);
+			PhoneField = d.GetControls().AddTextBox(StringTable.PhoneFieldName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PhoneFieldShortText(), 480.0f, 110.0f, 105.0f, 30.0f);
 
 			if(PhoneField != null)
 			{
@@ -1669,7 +1669,7 @@ namespace App.Screens
 			}
 
 			// The fractional values keep the button centred: 186.25 + 267.5 / 2 = 320.
-			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 186.25f, 210.0f, 267.5f, 30.0f);
+			SubmitButton = d.GetControls().AddTextBox(StringTable.SubmitButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SubmitButtonShortText(), 186.25f, 210.0f, 267.5f, 30.0f);
 
 			if(SubmitButton != null)
 			{
@@ -1684,7 +1684,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 5.0f, 400.0f, 70.0f, 30.0f);
+			CancelButton = d.GetControls().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonName(), 5.0f, 400.0f, 70.0f, 30.0f);
 
 			if(CancelButton != null)
 			{
@@ -1699,7 +1699,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 565.0f, 400.0f, 70.0f, 30.0f);
+			HelpButton = d.GetControls().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 565.0f, 400.0f, 70.0f, 30.0f);
 
 			if(HelpButton != null)
 			{
@@ -1714,7 +1714,7 @@ namespace App.Screens
 				_LayoutLoopSucceeded = false;
 			}
 
-			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 370.0f, 110.0f, 25.0f, 30.0f);
+			StatusText = d.GetControls().AddTextBox(StringTable.StatusTextName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 370.0f, 110.0f, 25.0f, 30.0f);
 
 			if(StatusText != null)
 			{

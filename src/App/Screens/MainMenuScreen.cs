@@ -11,14 +11,14 @@ public class MainMenuScreen : ScreenBase
 public DeviceProfile Host;
 public Workspace Window;
 public Panel Page;
-public TextBox2 Header;
-public TextBox2 BackButton;
-public TextBox2 NextButton;
-public TextBox2 StatusLabel;
-public TextBox2 SaveButton;
-public TextBox2 LoadButton;
-public TextBox2 HelpButton;
-public TextBox2 CloseButton;
+public Widget Header;
+public Widget BackButton;
+public Widget NextButton;
+public Widget StatusLabel;
+public Widget SaveButton;
+public Widget LoadButton;
+public Widget HelpButton;
+public Widget CloseButton;
 public MainMenuScreen(GuiManager d, ScreenContext e) : base(d, e)
 {
   Host = null;
@@ -81,7 +81,7 @@ public override void A(Message d)
 {
 }
 
-public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+public override bool A(Widget d, Widget.PendingRequest e)
 {
   return false;
 }
@@ -243,7 +243,7 @@ public bool CreateButtons(Panel d)
   // failed.
   bool e = true;
   // The header spans the full 640 width; 445 + 35 ends exactly at the 480 page bottom.
-  Header = d.ax().A(StringTable.aRV(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.Text29(), 0f, 445f, 640f, 35f);
+  Header = d.ax().A(StringTable.aRV(), Widget.CommandCode.One, StringTable.aCb(), StringTable.Text29(), 0f, 445f, 640f, 35f);
   if (Header != null)
   {
     Header.a(StringTable.Ss());
@@ -258,7 +258,7 @@ public bool CreateButtons(Panel d)
 
   // Buttons sit on one row at y 450, height 25, ending at 475; the last, Close at 580 + 53 = 633,
   // stays inside 640.
-  BackButton = d.ax().A(StringTable.BEE(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BEE(), 6f, 450f, 78f, 25f);
+  BackButton = d.ax().A(StringTable.BEE(), Widget.CommandCode.One, StringTable.FF(), StringTable.BEE(), 6f, 450f, 78f, 25f);
   if (BackButton != null)
   {
     BackButton.a(StringTable.Ss());
@@ -272,7 +272,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  NextButton = d.ax().A(StringTable.ayD(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.ayD(), 91f, 450f, 78f, 25f);
+  NextButton = d.ax().A(StringTable.ayD(), Widget.CommandCode.One, StringTable.FF(), StringTable.ayD(), 91f, 450f, 78f, 25f);
   if (NextButton != null)
   {
     NextButton.a(StringTable.Ss());
@@ -286,7 +286,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  StatusLabel = d.ax().A(StringTable.BEf(), TextBox2.CommandCode.One, StringTable.aPw(), StringTable.BEG(), 205f, 450f, 160f, 25f);
+  StatusLabel = d.ax().A(StringTable.BEf(), Widget.CommandCode.One, StringTable.aPw(), StringTable.BEG(), 205f, 450f, 160f, 25f);
   if (StatusLabel != null)
   {
     StatusLabel.a(StringTable.Ss());
@@ -299,7 +299,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  SaveButton = d.ax().A(StringTable.BEg(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BEg(), 370f, 450f, 53f, 25f);
+  SaveButton = d.ax().A(StringTable.BEg(), Widget.CommandCode.One, StringTable.FF(), StringTable.BEg(), 370f, 450f, 53f, 25f);
   if (SaveButton != null)
   {
     SaveButton.aR();
@@ -314,7 +314,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  LoadButton = d.ax().A(StringTable.atF(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 460f, 450f, 53f, 25f);
+  LoadButton = d.ax().A(StringTable.atF(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 460f, 450f, 53f, 25f);
   if (LoadButton != null)
   {
     LoadButton.a(StringTable.Ss());
@@ -328,7 +328,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  HelpButton = d.ax().A(StringTable.aNE(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aNE(), 520f, 450f, 53f, 25f);
+  HelpButton = d.ax().A(StringTable.aNE(), Widget.CommandCode.One, StringTable.FF(), StringTable.aNE(), 520f, 450f, 53f, 25f);
   if (HelpButton != null)
   {
     HelpButton.a(StringTable.Ss());
@@ -342,7 +342,7 @@ public bool CreateButtons(Panel d)
     e = false;
   }
 
-  CloseButton = d.ax().A(StringTable.Ss(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Ss(), 580f, 450f, 53f, 25f);
+  CloseButton = d.ax().A(StringTable.Ss(), Widget.CommandCode.One, StringTable.FF(), StringTable.Ss(), 580f, 450f, 53f, 25f);
   if (CloseButton != null)
   {
     CloseButton.a(StringTable.Ss());

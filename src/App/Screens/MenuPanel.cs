@@ -174,7 +174,7 @@ namespace App.Screens2
 			return true;
 		}
 
-		public override bool A(TextBox2 box, TextBox2.PendingRequest request)
+		public override bool A(Widget box, Widget.PendingRequest request)
 		{
 			if ((object)box == (object)ConfirmButton)
 			{

@@ -13,17 +13,17 @@ namespace App.Screens
 		// UI Controls
 		public App.Toolkit.Workspace RootPanel;
 		public App.Screens2.Panel MainWindow;
-		public App.Toolkit.TextBox2 MainBackdrop, NewGameLabel, TitleBanner, OptionsLabel;
+		public App.Toolkit.Widget MainBackdrop, NewGameLabel, TitleBanner, OptionsLabel;
 		public ButtonControl OptionsButton;
-		public App.Toolkit.TextBox2 QuitLabel, Emblem;
+		public App.Toolkit.Widget QuitLabel, Emblem;
 		public SliderControl VolumeSlider;
-		public App.Toolkit.TextBox2 NameLabel;
+		public App.Toolkit.Widget NameLabel;
 		public ButtonControl NameField;
-		public App.Toolkit.TextBox2 ScoreLabel;
+		public App.Toolkit.Widget ScoreLabel;
 		public ButtonControl ScoreField;
-		public App.Toolkit.TextBox2 LevelLabel;
+		public App.Toolkit.Widget LevelLabel;
 		public ButtonControl LevelField;
-		public App.Toolkit.TextBox2 Footer;
+		public App.Toolkit.Widget Footer;
 		
 		/// <summary>
 		/// Controls are cleared before binding, so a new screen never starts with leftover control
@@ -67,7 +67,7 @@ namespace App.Screens
 		public override void A (object state) { }
 		public override void a () { }
 		public override void A (App.Toolkit.Message message) { }
-		public override bool A (App.Toolkit.TextBox2 control, App.Toolkit.TextBox2.PendingRequest request) { return (false); }
+		public override bool A (App.Toolkit.Widget control, App.Toolkit.Widget.PendingRequest request) { return (false); }
 		
 		/// <summary>
 		/// Success here means only that the root workspace was created; a missing control inside it
@@ -230,7 +230,7 @@ namespace App.Screens
 			bool success = true;
 			// Backdrop and footer are the two 290 by 270 blocks at the top, x 20 and x 330, both
 			// ending at y 375 (105 + 270). The menu items are stacked inside the left block.
-			MainBackdrop = panel.GetControls ().AddTextBox (Resources.StringTable.BackdropName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BackdropImage (), Resources.StringTable.Text29 (), 20, 105, 290, 270);
+			MainBackdrop = panel.GetControls ().AddTextBox (Resources.StringTable.BackdropName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BackdropImage (), Resources.StringTable.Text29 (), 20, 105, 290, 270);
 			if (MainBackdrop != null) {
 				MainBackdrop.SetFont (Resources.StringTable.ControlFont ());
 				MainBackdrop.SetColour (1, 1, 1, 0.7f);
@@ -239,7 +239,7 @@ namespace App.Screens
 			} else { success = false; }
 			// Text rows are inset at x 55 and 219 wide, 36 less than the 270-wide bars below them
 			// at x 30 (55 + 219 = 274, 30 + 270 = 300), so labels sit within the bar width.
-			NewGameLabel = panel.GetControls ().AddTextBox (Resources.StringTable.NewGameLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.NewGameLabelLink (), 55, 105, 219, 18);
+			NewGameLabel = panel.GetControls ().AddTextBox (Resources.StringTable.NewGameLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.NewGameLabelLink (), 55, 105, 219, 18);
 			if (NewGameLabel != null) {
 				NewGameLabel.SetFont (Resources.StringTable.ControlFont ());
 				NewGameLabel.SetColour (1, 1, 1, 0.7f);
@@ -247,14 +247,14 @@ namespace App.Screens
 				NewGameLabel.SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 				NewGameLabel.SetText (Resources.StringTable.NewGameCaption ());
 			} else { success = false; }
-			TitleBanner = panel.GetControls ().AddTextBox (Resources.StringTable.TitleBannerName (), App.Toolkit.TextBox2.CommandCode.Nine, Resources.StringTable.ButtonStyle (), Resources.StringTable.Text26 (), 30, 125, 270, 21);
+			TitleBanner = panel.GetControls ().AddTextBox (Resources.StringTable.TitleBannerName (), App.Toolkit.Widget.CommandCode.Nine, Resources.StringTable.ButtonStyle (), Resources.StringTable.Text26 (), 30, 125, 270, 21);
 			if (TitleBanner != null) {
 				TitleBanner.SetFont (Resources.StringTable.ControlFont ());
 				TitleBanner.SetColour (1, 1, 1, 0.7f);
 				TitleBanner.SetScale (1, 1);
 				TitleBanner.SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
-			OptionsLabel = panel.GetControls ().AddTextBox (Resources.StringTable.OptionsLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.OptionsLabelLink (), 55, 150, 219, 18);
+			OptionsLabel = panel.GetControls ().AddTextBox (Resources.StringTable.OptionsLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.OptionsLabelLink (), 55, 150, 219, 18);
 			if (OptionsLabel != null) {
 				OptionsLabel.SetFont (Resources.StringTable.ControlFont ());
 				OptionsLabel.SetColour (1, 1, 1, 0.7f);
@@ -267,9 +267,9 @@ namespace App.Screens
 				OptionsButton.SetFont (Resources.StringTable.ControlFont ());
 				OptionsButton.SetColour (1, 1, 1, 0.7f);
 				OptionsButton.SetScale (1, 1);
-				((App.Toolkit.TextBox2)OptionsButton).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
+				((App.Toolkit.Widget)OptionsButton).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
-			QuitLabel = panel.GetControls ().AddTextBox (Resources.StringTable.QuitLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.QuitLabelLink (), 55, 188, 219, 18);
+			QuitLabel = panel.GetControls ().AddTextBox (Resources.StringTable.QuitLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.QuitLabelLink (), 55, 188, 219, 18);
 			if (QuitLabel != null) {
 				QuitLabel.SetFont (Resources.StringTable.ControlFont ());
 				QuitLabel.SetColour (1, 1, 1, 0.7f);
@@ -277,7 +277,7 @@ namespace App.Screens
 				QuitLabel.SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 				QuitLabel.SetText (Resources.StringTable.QuitCaption ());
 			} else { success = false; }
-			Emblem = panel.GetControls ().AddTextBox (Resources.StringTable.EmblemName (), App.Toolkit.TextBox2.CommandCode.Nine, Resources.StringTable.ButtonStyle (), Resources.StringTable.Text26 (), 30, 207, 270, 21);
+			Emblem = panel.GetControls ().AddTextBox (Resources.StringTable.EmblemName (), App.Toolkit.Widget.CommandCode.Nine, Resources.StringTable.ButtonStyle (), Resources.StringTable.Text26 (), 30, 207, 270, 21);
 			if (Emblem != null) {
 				Emblem.SetFont (Resources.StringTable.ControlFont ());
 				Emblem.SetColour (1, 1, 1, 0.7f);
@@ -291,12 +291,12 @@ namespace App.Screens
 				VolumeSlider.SetFont (Resources.StringTable.ControlFont ());
 				VolumeSlider.SetColour (1, 1, 1, 0.7f);
 				VolumeSlider.SetScale (1, 1);
-				((App.Toolkit.TextBox2)VolumeSlider).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
+				((App.Toolkit.Widget)VolumeSlider).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
 			// Each label and field pair shares a 21-high row spaced 25 apart (295, 320, 345). The
 			// 65-wide right-aligned label ends at 95 and the field begins at 100, leaving a 5
 			// pixel gap.
-			NameLabel = panel.GetControls ().AddTextBox (Resources.StringTable.NameLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.NameFieldName (), 30, 295, 65, 21);
+			NameLabel = panel.GetControls ().AddTextBox (Resources.StringTable.NameLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.NameFieldName (), 30, 295, 65, 21);
 			if (NameLabel != null) {
 				NameLabel.SetFont (Resources.StringTable.ControlFont ());
 				NameLabel.SetColour (1, 1, 1, 0.7f);
@@ -309,9 +309,9 @@ namespace App.Screens
 				NameField.SetFont (Resources.StringTable.ControlFont ());
 				NameField.SetColour (1, 1, 1, 0.7f);
 				NameField.SetScale (1, 1);
-				((App.Toolkit.TextBox2)NameField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
+				((App.Toolkit.Widget)NameField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
-			ScoreLabel = panel.GetControls ().AddTextBox (Resources.StringTable.ScoreLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.ScoreLabelLink (), 30, 320, 65, 21);
+			ScoreLabel = panel.GetControls ().AddTextBox (Resources.StringTable.ScoreLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.ScoreLabelLink (), 30, 320, 65, 21);
 			if (ScoreLabel != null) {
 				ScoreLabel.SetFont (Resources.StringTable.ControlFont ());
 				ScoreLabel.SetColour (1, 1, 1, 0.7f);
@@ -324,9 +324,9 @@ namespace App.Screens
 				ScoreField.SetFont (Resources.StringTable.ControlFont ());
 				ScoreField.SetColour (1, 1, 1, 0.7f);
 				ScoreField.SetScale (1, 1);
-				((App.Toolkit.TextBox2)ScoreField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
+				((App.Toolkit.Widget)ScoreField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
-			LevelLabel = panel.GetControls ().AddTextBox (Resources.StringTable.LevelLabelName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.LevelFieldName (), 30, 345, 65, 21);
+			LevelLabel = panel.GetControls ().AddTextBox (Resources.StringTable.LevelLabelName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.BlankText (), Resources.StringTable.LevelFieldName (), 30, 345, 65, 21);
 			if (LevelLabel != null) {
 				LevelLabel.SetFont (Resources.StringTable.ControlFont ());
 				LevelLabel.SetColour (1, 1, 1, 0.7f);
@@ -339,9 +339,9 @@ namespace App.Screens
 				LevelField.SetFont (Resources.StringTable.ControlFont ());
 				LevelField.SetColour (1, 1, 1, 0.7f);
 				LevelField.SetScale (1, 1);
-				((App.Toolkit.TextBox2)LevelField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
+				((App.Toolkit.Widget)LevelField).SetAlign (App.Sessions.TextBlock.HorizontalAlign.Center);
 			} else { success = false; }
-			Footer = panel.GetControls ().AddTextBox (Resources.StringTable.FooterName (), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.FooterImage (), Resources.StringTable.Text29 (), 330, 105, 290, 270);
+			Footer = panel.GetControls ().AddTextBox (Resources.StringTable.FooterName (), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.FooterImage (), Resources.StringTable.Text29 (), 330, 105, 290, 270);
 			if (Footer != null) {
 				Footer.SetFont (Resources.StringTable.ControlFont ());
 				Footer.SetColour (1, 1, 1, 0.7f);

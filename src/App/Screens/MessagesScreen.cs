@@ -24,7 +24,7 @@ namespace App.Screens
 			game.GetScoreTracker().Unpause();
 		}
 
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			if ((object)control == (object)PrimaryButton || (object)control == (object)CloseButton)
 			{

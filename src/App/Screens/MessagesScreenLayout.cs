@@ -28,23 +28,23 @@ namespace App.Screens
         /// <summary>
         /// Holds the title of the current page being displayed.
         /// </summary>
-        public TextBox2 HeaderLabel;
+        public Widget HeaderLabel;
         /// <summary>
         /// Holds the message to the player of the current page being displayed.
         /// </summary>
-        public TextBox2 FooterLabel;
+        public Widget FooterLabel;
         /// <summary>
         /// The primary button of the current page.
         /// </summary>
-        public TextBox2 PrimaryButton;
+        public Widget PrimaryButton;
         /// <summary>
         /// The secondary button of the current page.
         /// </summary>
-        public TextBox2 SecondaryButton;
+        public Widget SecondaryButton;
         /// <summary>
         /// The close button of the current page.
         /// </summary>
-        public TextBox2 CloseButton;
+        public Widget CloseButton;
         /// <summary>
         /// Initializes a new instance of the MessagesScreenLayout class.
         /// </summary>
@@ -121,7 +121,7 @@ namespace App.Screens
         /// Returns false for every control and request, so this screen reports no control event as
         /// handled.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -348,7 +348,7 @@ namespace App.Screens
             // Initialize variables.
             bool ok = true;
             // The title of the page.
-            HeaderLabel = panel.ax().A(StringTable.aXI(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(), 5, 4, 630, 443);
+            HeaderLabel = panel.ax().A(StringTable.aXI(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(), 5, 4, 630, 443);
             // Each control is created and styled on its own, so a failure of one does not stop the
             // next. ok collects the failures and is checked once at the end. The last four
             // arguments line up as x, y, width and height: this header spans 4 to 447 vertically
@@ -365,7 +365,7 @@ namespace App.Screens
                 ok = false;
             }
             // The message of the page.
-            FooterLabel = panel.ax().A(StringTable.aXi(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 10, 8, 620, 30);
+            FooterLabel = panel.ax().A(StringTable.aXi(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 10, 8, 620, 30);
             if (FooterLabel != null)
             {
                 FooterLabel.a(StringTable.Ss());
@@ -462,7 +462,7 @@ namespace App.Screens
             // Initialize variables.
             bool ok = true;
             // The primary button.
-            PrimaryButton = panel.ax().A(StringTable.aXJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXj(), 30, 10, 580, 45);
+            PrimaryButton = panel.ax().A(StringTable.aXJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXj(), 30, 10, 580, 45);
             // The buttons share a right edge of 610: primary 30 + 580, close 545 + 65. The
             // secondary ends at 30 + 500 = 530, leaving a gap of 15 before the close button at
             // 545.
@@ -481,7 +481,7 @@ namespace App.Screens
                 ok = false;
             }
             // The secondary button.
-            SecondaryButton = panel.ax().A(StringTable.aXK(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 30, 380, 500, 45);
+            SecondaryButton = panel.ax().A(StringTable.aXK(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 30, 380, 500, 45);
             // The secondary button shares CommandCode.Nine with FooterLabel, and the close button
             // shares CommandCode.One with the primary button. The code alone does not tell them
             // apart.
@@ -498,7 +498,7 @@ namespace App.Screens
                 ok = false;
             }
             // The close button.
-            CloseButton = panel.ax().A(StringTable.aXk(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 545, 380, 65, 45);
+            CloseButton = panel.ax().A(StringTable.aXk(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 545, 380, 65, 45);
             if (CloseButton != null)
             {
                 CloseButton.E(true);
@@ -592,7 +592,7 @@ namespace App.Screens
             // Initialize variables.
             bool ok = true;
             // The primary button.
-            PrimaryButton = panel.ax().A(StringTable.aXJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aXj(), 140, 10, 360, 45);
+            PrimaryButton = panel.ax().A(StringTable.aXJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.aXj(), 140, 10, 360, 45);
             // The buttons share a right edge of 500: primary 140 + 360, close 455 + 45. The
             // secondary ends at 140 + 305 = 445, leaving a gap of 10 before the close button at
             // 455.
@@ -608,7 +608,7 @@ namespace App.Screens
                 ok = false;
             }
             // The secondary button.
-            SecondaryButton = panel.ax().A(StringTable.aXK(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 140, 370, 305, 45);
+            SecondaryButton = panel.ax().A(StringTable.aXK(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 140, 370, 305, 45);
             if (SecondaryButton != null)
             {
                 SecondaryButton.a(StringTable.Ss());
@@ -621,7 +621,7 @@ namespace App.Screens
                 ok = false;
             }
             // The close button.
-            CloseButton = panel.ax().A(StringTable.aXk(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 455, 370, 45, 45);
+            CloseButton = panel.ax().A(StringTable.aXk(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 455, 370, 45, 45);
             if (CloseButton != null)
             {
                 CloseButton.a(StringTable.Ss());
@@ -694,7 +694,7 @@ namespace App.Screens
             // Initialize variables.
             bool ok = true;
             // The title of the page.
-            HeaderLabel = panel.ax().A(StringTable.aXI(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 10, 5, 620, 435);
+            HeaderLabel = panel.ax().A(StringTable.aXI(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 10, 5, 620, 435);
             // The tablet layouts pass aPM where the desktop layout passes aPO. The header also
             // starts at 10, 5 rather than 5, 4.
             if (HeaderLabel != null)
@@ -709,7 +709,7 @@ namespace App.Screens
                 ok = false;
             }
             // The message of the page.
-            FooterLabel = panel.ax().A(StringTable.aXi(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 20, 10, 600, 30);
+            FooterLabel = panel.ax().A(StringTable.aXi(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 20, 10, 600, 30);
             if (FooterLabel != null)
             {
                 // Only the tablet portrait footer calls E(true). The desktop and tablet landscape
@@ -783,7 +783,7 @@ namespace App.Screens
             // Initialize variables.
             bool ok = true;
             // The title of the page.
-            HeaderLabel = panel.ax().A(StringTable.aXI(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 10, 5, 620, 430);
+            HeaderLabel = panel.ax().A(StringTable.aXI(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 10, 5, 620, 430);
             // The header is 5 shorter than in tablet portrait (430 against 435). The footer below
             // is taller, 40 against 30, and starts lower, at 15 against 10.
             if (HeaderLabel != null)
@@ -798,7 +798,7 @@ namespace App.Screens
                 ok = false;
             }
             // The message of the page.
-            FooterLabel = panel.ax().A(StringTable.aXi(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 20, 15, 600, 40);
+            FooterLabel = panel.ax().A(StringTable.aXi(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 20, 15, 600, 40);
             if (FooterLabel != null)
             {
                 FooterLabel.a(StringTable.Ss());

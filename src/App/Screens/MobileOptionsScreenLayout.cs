@@ -20,130 +20,130 @@ namespace App.Screens
 		public Panel Frame = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopTitle = null;
+		public Widget DesktopTitle = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow1Label = null;
+		public Widget DesktopRow1Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow1Value = null;
+		public Widget DesktopRow1Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow2Label = null;
+		public Widget DesktopRow2Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow2Value = null;
+		public Widget DesktopRow2Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow3Label = null;
+		public Widget DesktopRow3Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow3Value = null;
+		public Widget DesktopRow3Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow4Label = null;
+		public Widget DesktopRow4Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow4Value = null;
+		public Widget DesktopRow4Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow5Label = null;
+		public Widget DesktopRow5Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow5Value = null;
+		public Widget DesktopRow5Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow6Label = null;
+		public Widget DesktopRow6Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow6Value = null;
+		public Widget DesktopRow6Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow7Label = null;
+		public Widget DesktopRow7Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow7Value = null;
+		public Widget DesktopRow7Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow8Label = null;
+		public Widget DesktopRow8Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow8Value = null;
+		public Widget DesktopRow8Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow9Label = null;
+		public Widget DesktopRow9Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
 		public Slider DesktopRow9Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow10Label = null;
+		public Widget DesktopRow10Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow10Value = null;
+		public Widget DesktopRow10Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow11Label = null;
+		public Widget DesktopRow11Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow11Value = null;
+		public Widget DesktopRow11Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow12Label = null;
+		public Widget DesktopRow12Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
 		public Slider DesktopRow12Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 DesktopRow13Label = null;
+		public Widget DesktopRow13Label = null;
 
 		//////////////////////////////////////////////////////////////////////////
 		public Slider DesktopRow13Value = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem01 = null;
+		public Widget SharedItem01 = null;
 
 		//////////////////////////////////////////////////////////////////////////
 		public Slider SharedItem02 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem03 = null;
+		public Widget SharedItem03 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem04 = null;
+		public Widget SharedItem04 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem05 = null;
+		public Widget SharedItem05 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem06 = null;
+		public Widget SharedItem06 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem07 = null;
+		public Widget SharedItem07 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem08 = null;
+		public Widget SharedItem08 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem09 = null;
+		public Widget SharedItem09 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem10 = null;
+		public Widget SharedItem10 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem11 = null;
+		public Widget SharedItem11 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem12 = null;
+		public Widget SharedItem12 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem13 = null;
+		public Widget SharedItem13 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem14 = null;
+		public Widget SharedItem14 = null;
 
 		//////////////////////////////////////////////////////////////////////////
-		public TextBox2 SharedItem15 = null;
+		public Widget SharedItem15 = null;
 
 		//////////////////////////////////////////////////////////////////////////
 		public Slider SharedItem16 = null;
@@ -233,7 +233,7 @@ namespace App.Screens
 		}
 
 		//////////////////////////////////////////////////////////////////////////
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(Widget d, Widget.PendingRequest e)
 		{
 			// No widget event is consumed here; returning false lets the caller handle it.
 			return false;
@@ -517,7 +517,7 @@ namespace App.Screens
 			DesktopTitle = d.ax().A
 			(
 				StringTable.aRV(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.aPI(),
 				StringTable.Text29(),
 				81.0f,
@@ -539,7 +539,7 @@ namespace App.Screens
 			DesktopRow1Label = d.ax().A
 			(
 				StringTable.Bbv(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbW(),
 				90.0f,
@@ -561,7 +561,7 @@ namespace App.Screens
 			DesktopRow1Value = d.ax().A
 			(
 				StringTable.BbX(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				270.0f,
@@ -582,7 +582,7 @@ namespace App.Screens
 			DesktopRow2Label = d.ax().A
 			(
 				StringTable.Bbx(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbY(),
 				90.0f,
@@ -603,7 +603,7 @@ namespace App.Screens
 			DesktopRow2Value = d.ax().A
 			(
 				StringTable.BbZ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				270.0f,
@@ -625,7 +625,7 @@ namespace App.Screens
 			DesktopRow3Label = d.ax().A
 			(
 				StringTable.Bbz(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCA(),
 				90.0f,
@@ -646,7 +646,7 @@ namespace App.Screens
 			DesktopRow3Value = d.ax().A
 			(
 				StringTable.BCB(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				395.0f,
@@ -667,7 +667,7 @@ namespace App.Screens
 			DesktopRow4Label = d.ax().A
 			(
 				StringTable.BCb(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCC(),
 				90.0f,
@@ -689,7 +689,7 @@ namespace App.Screens
 			DesktopRow4Value = d.ax().A
 			(
 				StringTable.BCD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				315.0f,
@@ -709,7 +709,7 @@ namespace App.Screens
 			DesktopRow5Label = d.ax().A
 			(
 				StringTable.BCd(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCE(),
 				90.0f,
@@ -730,7 +730,7 @@ namespace App.Screens
 			DesktopRow5Value = d.ax().A
 			(
 				StringTable.BCF(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				315.0f,
@@ -750,7 +750,7 @@ namespace App.Screens
 			DesktopRow6Label = d.ax().A
 			(
 				StringTable.BCf(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCG(),
 				90.0f,
@@ -771,7 +771,7 @@ namespace App.Screens
 			DesktopRow6Value = d.ax().A
 			(
 				StringTable.BCH(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				315.0f,
@@ -791,7 +791,7 @@ namespace App.Screens
 			DesktopRow7Label = d.ax().A
 			(
 				StringTable.BCh(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCI(),
 				90.0f,
@@ -812,7 +812,7 @@ namespace App.Screens
 			DesktopRow7Value = d.ax().A
 			(
 				StringTable.BCJ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				315.0f,
@@ -832,7 +832,7 @@ namespace App.Screens
 			DesktopRow8Label = d.ax().A
 			(
 				StringTable.BCj(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCK(),
 				90.0f,
@@ -853,7 +853,7 @@ namespace App.Screens
 			DesktopRow8Value = d.ax().A
 			(
 				StringTable.BCL(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				315.0f,
@@ -873,7 +873,7 @@ namespace App.Screens
 			DesktopRow9Label = d.ax().A
 			(
 				StringTable.BCl(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCM(),
 				90.0f,
@@ -916,7 +916,7 @@ namespace App.Screens
 			DesktopRow10Label = d.ax().A
 			(
 				StringTable.BCn(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCO(),
 				90.0f,
@@ -939,7 +939,7 @@ namespace App.Screens
 			DesktopRow10Value = d.ax().A
 			(
 				StringTable.BCP(),
-				TextBox2.CommandCode.Seven,
+				Widget.CommandCode.Seven,
 				StringTable.FF(),
 				StringTable.aud(),
 				325.0f,
@@ -959,7 +959,7 @@ namespace App.Screens
 			DesktopRow11Label = d.ax().A
 			(
 				StringTable.BCp(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCQ(),
 				90.0f,
@@ -980,7 +980,7 @@ namespace App.Screens
 			DesktopRow11Value = d.ax().A
 			(
 				StringTable.BCR(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				325.0f,
@@ -1000,7 +1000,7 @@ namespace App.Screens
 			DesktopRow12Label = d.ax().A
 			(
 				StringTable.BCr(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCS(),
 				90.0f,
@@ -1041,7 +1041,7 @@ namespace App.Screens
 			DesktopRow13Label = d.ax().A
 			(
 				StringTable.BCU(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCu(),
 				90.0f,
@@ -1196,7 +1196,7 @@ namespace App.Screens
 			SharedItem01 = d.ax().A
 			(
 				StringTable.BCW(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCw(),
 			    17.35f,
@@ -1243,7 +1243,7 @@ namespace App.Screens
 			SharedItem03 = d.ax().A
 			(
 				StringTable.BCx(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.FF(),
 				StringTable.Text20(),
 				535.0f,
@@ -1266,7 +1266,7 @@ namespace App.Screens
 			SharedItem04 = d.ax().A
 			(
 				StringTable.BCY(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCy(),
 			    17.35f,
@@ -1288,7 +1288,7 @@ namespace App.Screens
 			SharedItem05 = d.ax().A
 			(
 				StringTable.BCz(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1309,7 +1309,7 @@ namespace App.Screens
 			SharedItem06 = d.ax().A
 			(
 				StringTable.BcA(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bca(),
 			    17.35f,
@@ -1333,7 +1333,7 @@ namespace App.Screens
 			DesktopRow4Value = d.ax().A
 			(
 				StringTable.BCD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1354,7 +1354,7 @@ namespace App.Screens
 			SharedItem07 = d.ax().A
 			(
 				StringTable.Bcb(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcC(),
 			    17.35f,
@@ -1376,7 +1376,7 @@ namespace App.Screens
 			SharedItem08 = d.ax().A
 			(
 				StringTable.BcD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1399,7 +1399,7 @@ namespace App.Screens
 			DesktopRow5Label = d.ax().A
 			(
 				StringTable.BCd(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcd(),
 			    17.35f,
@@ -1421,7 +1421,7 @@ namespace App.Screens
 			DesktopRow5Value = d.ax().A
 			(
 				StringTable.BCF(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1442,7 +1442,7 @@ namespace App.Screens
 			DesktopRow6Label = d.ax().A
 			(
 				StringTable.BCf(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bce(),
 			    17.35f,
@@ -1464,7 +1464,7 @@ namespace App.Screens
 			DesktopRow6Value = d.ax().A
 			(
 				StringTable.BCH(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1485,7 +1485,7 @@ namespace App.Screens
 			DesktopRow7Label = d.ax().A
 			(
 				StringTable.BCh(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcf(),
 			    17.35f,
@@ -1507,7 +1507,7 @@ namespace App.Screens
 			DesktopRow7Value = d.ax().A
 			(
 				StringTable.BCJ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1528,7 +1528,7 @@ namespace App.Screens
 			DesktopRow8Label = d.ax().A
 			(
 				StringTable.BCj(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.aha(),
 			    17.35f,
@@ -1550,7 +1550,7 @@ namespace App.Screens
 			DesktopRow8Value = d.ax().A
 			(
 				StringTable.BCL(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1573,7 +1573,7 @@ namespace App.Screens
 			DesktopRow10Label = d.ax().A
 			(
 				StringTable.BCn(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcH(),
 			    17.35f,
@@ -1595,7 +1595,7 @@ namespace App.Screens
 			SharedItem09 = d.ax().A
 			(
 				StringTable.BCP(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1618,7 +1618,7 @@ namespace App.Screens
 			DesktopRow1Label = d.ax().A
 			(
 				StringTable.Bbv(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbW(),
 			    17.35f,
@@ -1641,7 +1641,7 @@ namespace App.Screens
 			DesktopRow1Value = d.ax().A
 			(
 				StringTable.BbX(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				20.0f,
@@ -1662,7 +1662,7 @@ namespace App.Screens
 			DesktopRow2Label = d.ax().A
 			(
 				StringTable.Bbx(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbY(),
 			    17.35f,
@@ -1683,7 +1683,7 @@ namespace App.Screens
 			DesktopRow2Value = d.ax().A
 			(
 				StringTable.BbZ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				20.0f,
@@ -1706,7 +1706,7 @@ namespace App.Screens
 			DesktopRow3Label = d.ax().A
 			(
 				StringTable.Bbz(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCA(),
 			    17.35f,
@@ -1727,7 +1727,7 @@ namespace App.Screens
 			DesktopRow3Value = d.ax().A
 			(
 				StringTable.BCB(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				20.0f,
@@ -1749,7 +1749,7 @@ namespace App.Screens
 			SharedItem10 = d.ax().A
 			(
 				StringTable.BcI(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bci(),
 			    17.35f,
@@ -1771,7 +1771,7 @@ namespace App.Screens
 			SharedItem11 = d.ax().A
 			(
 				StringTable.Bcj(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1792,7 +1792,7 @@ namespace App.Screens
 			SharedItem12 = d.ax().A
 			(
 				StringTable.BcK(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bck(),
 			    17.35f,
@@ -1814,7 +1814,7 @@ namespace App.Screens
 			SharedItem13 = d.ax().A
 			(
 				StringTable.Bcl(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1835,7 +1835,7 @@ namespace App.Screens
 			SharedItem14 = d.ax().A
 			(
 				StringTable.BcM(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcm(),
 			    17.35f,
@@ -1857,7 +1857,7 @@ namespace App.Screens
 			SharedItem15 = d.ax().A
 			(
 				StringTable.Bcn(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				245.0f,
@@ -1990,7 +1990,7 @@ namespace App.Screens
 			SharedItem01 = d.ax().A
 			(
 				StringTable.BCW(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCw(),
 			    5.0f,
@@ -2031,7 +2031,7 @@ namespace App.Screens
 			SharedItem03 = d.ax().A
 			(
 				StringTable.BCx(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.FF(),
 				StringTable.Text20(),
 				535.0f,
@@ -2052,7 +2052,7 @@ namespace App.Screens
 			SharedItem04 = d.ax().A
 			(
 				StringTable.BCY(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCy(),
 			    5.0f,
@@ -2073,7 +2073,7 @@ namespace App.Screens
 			SharedItem05 = d.ax().A
 			(
 				StringTable.BCz(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2093,7 +2093,7 @@ namespace App.Screens
 			SharedItem06 = d.ax().A
 			(
 				StringTable.BcA(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bca(),
 			    5.0f,
@@ -2114,7 +2114,7 @@ namespace App.Screens
 			DesktopRow4Value = d.ax().A
 			(
 				StringTable.BCD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2134,7 +2134,7 @@ namespace App.Screens
 			SharedItem07 = d.ax().A
 			(
 				StringTable.Bcb(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcC(),
 			    5.0f,
@@ -2155,7 +2155,7 @@ namespace App.Screens
 			SharedItem08 = d.ax().A
 			(
 				StringTable.BcD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2177,7 +2177,7 @@ namespace App.Screens
 			DesktopRow5Label = d.ax().A
 			(
 				StringTable.BCd(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcd(),
 			    5.0f,
@@ -2198,7 +2198,7 @@ namespace App.Screens
 			DesktopRow5Value = d.ax().A
 			(
 				StringTable.BCF(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2218,7 +2218,7 @@ namespace App.Screens
 			DesktopRow6Label = d.ax().A
 			(
 				StringTable.BCf(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bce(),
 			    5.0f,
@@ -2239,7 +2239,7 @@ namespace App.Screens
 			DesktopRow6Value = d.ax().A
 			(
 				StringTable.BCH(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2259,7 +2259,7 @@ namespace App.Screens
 			DesktopRow7Label = d.ax().A
 			(
 				StringTable.BCh(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcf(),
 			    5.0f,
@@ -2280,7 +2280,7 @@ namespace App.Screens
 			DesktopRow7Value = d.ax().A
 			(
 				StringTable.BCJ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2300,7 +2300,7 @@ namespace App.Screens
 			DesktopRow8Label = d.ax().A
 			(
 				StringTable.BCj(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.aha(),
 			    5.0f,
@@ -2321,7 +2321,7 @@ namespace App.Screens
 			DesktopRow8Value = d.ax().A
 			(
 				StringTable.BCL(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2341,7 +2341,7 @@ namespace App.Screens
 			DesktopRow10Label = d.ax().A
 			(
 				StringTable.BCn(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcH(),
 			    5.0f,
@@ -2362,7 +2362,7 @@ namespace App.Screens
 			SharedItem09 = d.ax().A
 			(
 				StringTable.BCP(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2384,7 +2384,7 @@ namespace App.Screens
 			DesktopRow1Label = d.ax().A
 			(
 				StringTable.Bbv(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbW(),
 			    5.0f,
@@ -2405,7 +2405,7 @@ namespace App.Screens
 			DesktopRow1Value = d.ax().A
 			(
 				StringTable.BbX(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2425,7 +2425,7 @@ namespace App.Screens
 			DesktopRow2Label = d.ax().A
 			(
 				StringTable.Bbx(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbY(),
 			    5.0f,
@@ -2446,7 +2446,7 @@ namespace App.Screens
 			DesktopRow2Value = d.ax().A
 			(
 				StringTable.BbZ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2468,7 +2468,7 @@ namespace App.Screens
 			DesktopRow3Label = d.ax().A
 			(
 				StringTable.Bbz(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCA(),
 			    10.0f,
@@ -2489,7 +2489,7 @@ namespace App.Screens
 			DesktopRow3Value = d.ax().A
 			(
 				StringTable.BCB(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				395.0f,
@@ -2509,7 +2509,7 @@ namespace App.Screens
 			SharedItem10 = d.ax().A
 			(
 				StringTable.BcI(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bci(),
 			    5.0f,
@@ -2530,7 +2530,7 @@ namespace App.Screens
 			SharedItem11 = d.ax().A
 			(
 				StringTable.Bcj(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2550,7 +2550,7 @@ namespace App.Screens
 			SharedItem12 = d.ax().A
 			(
 				StringTable.BcK(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bck(),
 			    5.0f,
@@ -2571,7 +2571,7 @@ namespace App.Screens
 			SharedItem13 = d.ax().A
 			(
 				StringTable.Bcl(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2591,7 +2591,7 @@ namespace App.Screens
 			SharedItem14 = d.ax().A
 			(
 				StringTable.BcM(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcm(),
 			    5.0f,
@@ -2612,7 +2612,7 @@ namespace App.Screens
 			SharedItem15 = d.ax().A
 			(
 				StringTable.Bcn(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				215.0f,
@@ -2742,7 +2742,7 @@ namespace App.Screens
 			DesktopTitle = d.ax().A
 			(
 				StringTable.aRV(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.aPI(),
 				StringTable.Text29(),
 				15.0f,
@@ -2784,7 +2784,7 @@ namespace App.Screens
 			SharedItem03 = d.ax().A
 			(
 				StringTable.BCx(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.FF(),
 				StringTable.Text20(),
 				565.0f,
@@ -2847,7 +2847,7 @@ namespace App.Screens
 			SharedItem04 = d.ax().A
 			(
 				StringTable.BCY(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCy(),
 				30.0f,
@@ -2868,7 +2868,7 @@ namespace App.Screens
 			SharedItem05 = d.ax().A
 			(
 				StringTable.BCz(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -2888,7 +2888,7 @@ namespace App.Screens
 			SharedItem06 = d.ax().A
 			(
 				StringTable.BcA(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bca(),
 				30.0f,
@@ -2909,7 +2909,7 @@ namespace App.Screens
 			DesktopRow4Value = d.ax().A
 			(
 				StringTable.BCD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -2929,7 +2929,7 @@ namespace App.Screens
 			SharedItem07 = d.ax().A
 			(
 				StringTable.Bcb(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcC(),
 				30.0f,
@@ -2950,7 +2950,7 @@ namespace App.Screens
 			SharedItem08 = d.ax().A
 			(
 				StringTable.BcD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -2972,7 +2972,7 @@ namespace App.Screens
 			DesktopRow5Label = d.ax().A
 			(
 				StringTable.BCd(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcd(),
 				30.0f,
@@ -2993,7 +2993,7 @@ namespace App.Screens
 			DesktopRow5Value = d.ax().A
 			(
 				StringTable.BCF(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3013,7 +3013,7 @@ namespace App.Screens
 			DesktopRow6Label = d.ax().A
 			(
 				StringTable.BCf(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bce(),
 				30.0f,
@@ -3034,7 +3034,7 @@ namespace App.Screens
 			DesktopRow6Value = d.ax().A
 			(
 				StringTable.BCH(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3054,7 +3054,7 @@ namespace App.Screens
 			DesktopRow7Label = d.ax().A
 			(
 				StringTable.BCh(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcf(),
 				30.0f,
@@ -3075,7 +3075,7 @@ namespace App.Screens
 			DesktopRow7Value = d.ax().A
 			(
 				StringTable.BCJ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3095,7 +3095,7 @@ namespace App.Screens
 			DesktopRow8Label = d.ax().A
 			(
 				StringTable.BCj(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.aha(),
 				30.0f,
@@ -3118,7 +3118,7 @@ namespace App.Screens
 			DesktopRow8Value = d.ax().A
 			(
 				StringTable.BCL(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3138,7 +3138,7 @@ namespace App.Screens
 			DesktopRow10Label = d.ax().A
 			(
 				StringTable.BCn(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcH(),
 				30.0f,
@@ -3159,7 +3159,7 @@ namespace App.Screens
 			SharedItem09 = d.ax().A
 			(
 				StringTable.BCP(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3181,7 +3181,7 @@ namespace App.Screens
 			DesktopRow1Label = d.ax().A
 			(
 				StringTable.Bbv(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbW(),
 				30.0f,
@@ -3202,7 +3202,7 @@ namespace App.Screens
 			DesktopRow1Value = d.ax().A
 			(
 				StringTable.BbX(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3222,7 +3222,7 @@ namespace App.Screens
 			DesktopRow2Label = d.ax().A
 			(
 				StringTable.Bbx(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbY(),
 				30.0f,
@@ -3243,7 +3243,7 @@ namespace App.Screens
 			DesktopRow2Value = d.ax().A
 			(
 				StringTable.BbZ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3265,7 +3265,7 @@ namespace App.Screens
 			DesktopRow3Label = d.ax().A
 			(
 				StringTable.Bbz(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCA(),
 				25.0f,
@@ -3286,7 +3286,7 @@ namespace App.Screens
 			DesktopRow3Value = d.ax().A
 			(
 				StringTable.BCB(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				450.0f,
@@ -3306,7 +3306,7 @@ namespace App.Screens
 			SharedItem10 = d.ax().A
 			(
 				StringTable.BcI(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bci(),
 				30.0f,
@@ -3327,7 +3327,7 @@ namespace App.Screens
 			SharedItem11 = d.ax().A
 			(
 				StringTable.Bcj(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3347,7 +3347,7 @@ namespace App.Screens
 			SharedItem14 = d.ax().A
 			(
 				StringTable.BcM(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcm(),
 				30.0f,
@@ -3368,7 +3368,7 @@ namespace App.Screens
 			SharedItem15 = d.ax().A
 			(
 				StringTable.Bcn(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				255.0f,
@@ -3496,7 +3496,7 @@ namespace App.Screens
 			DesktopTitle = d.ax().A
 			(
 				StringTable.aRV(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.aPI(),
 				StringTable.Text29(),
 				10.0f,
@@ -3578,7 +3578,7 @@ namespace App.Screens
 			SharedItem03 = d.ax().A
 			(
 				StringTable.BCx(),
-				TextBox2.CommandCode.One,
+				Widget.CommandCode.One,
 				StringTable.FF(),
 				StringTable.Text20(),
 				585.0f,
@@ -3600,7 +3600,7 @@ namespace App.Screens
 			SharedItem04 = d.ax().A
 			(
 				StringTable.BCY(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCy(),
 			    12.42f,
@@ -3621,7 +3621,7 @@ namespace App.Screens
 			SharedItem05 = d.ax().A
 			(
 				StringTable.BCz(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				157.42f,
@@ -3641,7 +3641,7 @@ namespace App.Screens
 			SharedItem06 = d.ax().A
 			(
 				StringTable.BcA(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bca(),
 			    357.42f,
@@ -3662,7 +3662,7 @@ namespace App.Screens
 			DesktopRow4Value = d.ax().A
 			(
 				StringTable.BCD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				482.42f,
@@ -3682,7 +3682,7 @@ namespace App.Screens
 			SharedItem07 = d.ax().A
 			(
 				StringTable.Bcb(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcC(),
 			    12.42f,
@@ -3703,7 +3703,7 @@ namespace App.Screens
 			SharedItem08 = d.ax().A
 			(
 				StringTable.BcD(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				157.42f,
@@ -3725,7 +3725,7 @@ namespace App.Screens
 			DesktopRow5Label = d.ax().A
 			(
 				StringTable.BCd(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcd(),
 			    12.42f,
@@ -3746,7 +3746,7 @@ namespace App.Screens
 			DesktopRow5Value = d.ax().A
 			(
 				StringTable.BCF(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				157.42f,
@@ -3766,7 +3766,7 @@ namespace App.Screens
 			DesktopRow6Label = d.ax().A
 			(
 				StringTable.BCf(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bce(),
 			    12.42f,
@@ -3787,7 +3787,7 @@ namespace App.Screens
 			DesktopRow6Value = d.ax().A
 			(
 				StringTable.BCH(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				157.42f,
@@ -3807,7 +3807,7 @@ namespace App.Screens
 			DesktopRow7Label = d.ax().A
 			(
 				StringTable.BCh(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcf(),
 			    12.42f,
@@ -3828,7 +3828,7 @@ namespace App.Screens
 			DesktopRow7Value = d.ax().A
 			(
 				StringTable.BCJ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				157.42f,
@@ -3849,7 +3849,7 @@ namespace App.Screens
 			DesktopRow8Label = d.ax().A
 			(
 				StringTable.BCj(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.aha(),
 			    357.42f,
@@ -3870,7 +3870,7 @@ namespace App.Screens
 			DesktopRow8Value = d.ax().A
 			(
 				StringTable.BCL(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				482.42f,
@@ -3890,7 +3890,7 @@ namespace App.Screens
 			DesktopRow10Label = d.ax().A
 			(
 				StringTable.BCn(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BcH(),
 			    357.42f,
@@ -3911,7 +3911,7 @@ namespace App.Screens
 			SharedItem09 = d.ax().A
 			(
 				StringTable.BCP(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				482.42f,
@@ -3932,7 +3932,7 @@ namespace App.Screens
 			DesktopRow1Label = d.ax().A
 			(
 				StringTable.Bbv(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbW(),
 			    55.0f,
@@ -3953,7 +3953,7 @@ namespace App.Screens
 			DesktopRow1Value = d.ax().A
 			(
 				StringTable.BbX(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				230.0f,
@@ -3973,7 +3973,7 @@ namespace App.Screens
 			DesktopRow2Label = d.ax().A
 			(
 				StringTable.Bbx(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BbY(),
 			    55.0f,
@@ -3994,7 +3994,7 @@ namespace App.Screens
 			DesktopRow2Value = d.ax().A
 			(
 				StringTable.BbZ(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				230.0f,
@@ -4016,7 +4016,7 @@ namespace App.Screens
 			DesktopRow3Label = d.ax().A
 			(
 				StringTable.Bbz(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.BCA(),
 			    75.0f,
@@ -4037,7 +4037,7 @@ namespace App.Screens
 			DesktopRow3Value = d.ax().A
 			(
 				StringTable.BCB(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				420.0f,
@@ -4058,7 +4058,7 @@ namespace App.Screens
 			SharedItem10 = d.ax().A
 			(
 				StringTable.BcI(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bci(),
 			    357.42f,
@@ -4079,7 +4079,7 @@ namespace App.Screens
 			SharedItem11 = d.ax().A
 			(
 				StringTable.Bcj(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				482.42f,
@@ -4099,7 +4099,7 @@ namespace App.Screens
 			SharedItem14 = d.ax().A
 			(
 				StringTable.BcM(),
-				TextBox2.CommandCode.Two,
+				Widget.CommandCode.Two,
 				StringTable.aCb(),
 				StringTable.Bcm(),
 			    357.42f,
@@ -4120,7 +4120,7 @@ namespace App.Screens
 			SharedItem15 = d.ax().A
 			(
 				StringTable.Bcn(),
-				TextBox2.CommandCode.Nine,
+				Widget.CommandCode.Nine,
 				StringTable.FF(),
 				StringTable.Text26(),
 				482.42f,

@@ -31,7 +31,7 @@ namespace App.Screens
 			Hide();
 		}
 
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			if ((object)control == (object)CloseButton)
 			{

@@ -23,62 +23,62 @@ namespace App.Screens
 		/// <summary>
 		/// Represents the panel body.
 		/// </summary>
-		public App.Toolkit.TextBox2 body;
+		public App.Toolkit.Widget body;
 
 		/// <summary>
 		/// Represents the title bar.
 		/// </summary>
-		public App.Toolkit.TextBox2 titleBar;
+		public App.Toolkit.Widget titleBar;
 
 		/// <summary>
 		/// Represents the content area.
 		/// </summary>
-		public App.Toolkit.TextBox2 contentArea;
+		public App.Toolkit.Widget contentArea;
 
 		/// <summary>
 		/// Represents the first labelled button.
 		/// </summary>
-		public App.Toolkit.TextBox2 primaryButton;
+		public App.Toolkit.Widget primaryButton;
 
 		/// <summary>
 		/// Represents the second labelled button.
 		/// </summary>
-		public App.Toolkit.TextBox2 secondaryButton;
+		public App.Toolkit.Widget secondaryButton;
 
 		/// <summary>
 		/// Represents the third labelled button.
 		/// </summary>
-		public App.Toolkit.TextBox2 tertiaryButton;
+		public App.Toolkit.Widget tertiaryButton;
 
 		/// <summary>
 		/// Represents the volume slider.
 		/// </summary>
-		public App.Toolkit.TextBox2 volumeSlider;
+		public App.Toolkit.Widget volumeSlider;
 
 		/// <summary>
 		/// Represents the language drop-down list.
 		/// </summary>
-		public App.Toolkit.TextBox2 languageDropdown;
+		public App.Toolkit.Widget languageDropdown;
 
 		/// <summary>
 		/// Represents the resolution drop-down list.
 		/// </summary>
-		public App.Toolkit.TextBox2 resolutionDropdown;
+		public App.Toolkit.Widget resolutionDropdown;
 
 		/// <summary>
 		/// Represents the key binding field.
 		/// </summary>
-		public App.Toolkit.TextBox2 keyBindingField;
+		public App.Toolkit.Widget keyBindingField;
 
 		/// <summary>
 		/// Represents the apply button.
 		/// </summary>
-		public App.Toolkit.TextBox2 applyButton;
+		public App.Toolkit.Widget applyButton;
 
 		/// <summary>
 		/// Represents the full screen toggle.
 		/// </summary>
-		public App.Toolkit.TextBox2 fullscreenToggle;
+		public App.Toolkit.Widget fullscreenToggle;
 
 		/// <summary>
 		/// Creates a new instance of this class from the supplied manager and screen context.
@@ -177,7 +177,7 @@ namespace App.Screens
 		/// <param name="d">The control.</param>
 		/// <param name="e">The pending request.</param>
 		/// <returns>True when handled, otherwise false.</returns>
-		public override bool A(App.Toolkit.TextBox2 d, App.Toolkit.TextBox2.PendingRequest e)
+		public override bool A(App.Toolkit.Widget d, App.Toolkit.Widget.PendingRequest e)
 		{
 			// Every control event is reported as unhandled.
 			return false;
@@ -379,7 +379,7 @@ namespace App.Screens
 			bool e = true;
 			// The body spans x 80 to 560 on the 640-wide panel, with 80 units left on each side,
 			// so it is centred.
-			body = d.GetControls().AddTextBox(Resources.StringTable.BodyName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.FrameStyle(), Resources.StringTable.Text29(), 80f, 10f, 480.0f, 295f);
+			body = d.GetControls().AddTextBox(Resources.StringTable.BodyName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.FrameStyle(), Resources.StringTable.Text29(), 80f, 10f, 480.0f, 295f);
 			if (body != null)
 			{
 				body.SetFont(Resources.StringTable.FontName());
@@ -392,7 +392,7 @@ namespace App.Screens
 				e = false;
 			}
 			// The title bar spans 115 to 525, leaving 115 on each side.
-			titleBar = d.GetControls().AddTextBox(Resources.StringTable.TitleBarName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.OptionsHeading(), 115f, 15f, 410f, 35f);
+			titleBar = d.GetControls().AddTextBox(Resources.StringTable.TitleBarName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.OptionsHeading(), 115f, 15f, 410f, 35f);
 			if (titleBar != null)
 			{
 				titleBar.SetFont(Resources.StringTable.FontName());
@@ -405,7 +405,7 @@ namespace App.Screens
 			{
 				e = false;
 			}
-			contentArea = d.GetControls().AddTextBox(Resources.StringTable.ContentAreaName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.ContentStyle(), Resources.StringTable.Text29(), 95f, 60f, 460f, 160f);
+			contentArea = d.GetControls().AddTextBox(Resources.StringTable.ContentAreaName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.ContentStyle(), Resources.StringTable.Text29(), 95f, 60f, 460f, 160f);
 			if (contentArea != null)
 			{
 				contentArea.SetFont(Resources.StringTable.FontName());
@@ -419,7 +419,7 @@ namespace App.Screens
 			}
 			// The three buttons sit at y 80, 125 and 170. Each is 30 high, so a 15-unit gap
 			// separates them.
-			primaryButton = d.GetControls().AddTextBox(Resources.StringTable.PrimaryButtonName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.PrimaryButtonText(), 105f, 80f, 80f, 30f);
+			primaryButton = d.GetControls().AddTextBox(Resources.StringTable.PrimaryButtonName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.PrimaryButtonText(), 105f, 80f, 80f, 30f);
 			if (primaryButton != null)
 			{
 				primaryButton.SetFont(Resources.StringTable.FontName());
@@ -433,7 +433,7 @@ namespace App.Screens
 			{
 				e = false;
 			}
-			secondaryButton = d.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SecondaryButtonText(), 105f, 125f, 80f, 30f);
+			secondaryButton = d.GetControls().AddTextBox(Resources.StringTable.SecondaryButtonName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SecondaryButtonText(), 105f, 125f, 80f, 30f);
 			if (secondaryButton != null)
 			{
 				secondaryButton.SetFont(Resources.StringTable.FontName());
@@ -447,7 +447,7 @@ namespace App.Screens
 			{
 				e = false;
 			}
-			tertiaryButton = d.GetControls().AddTextBox(Resources.StringTable.TertiaryButtonName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.TertiaryButtonText(), 105f, 170f, 80f, 30f);
+			tertiaryButton = d.GetControls().AddTextBox(Resources.StringTable.TertiaryButtonName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.TertiaryButtonText(), 105f, 170f, 80f, 30f);
 			if (tertiaryButton != null)
 			{
 				tertiaryButton.SetFont(Resources.StringTable.FontName());
@@ -463,7 +463,7 @@ namespace App.Screens
 			}
 			// The slider spans 87.5 to 552.5, leaving 87.5 on each side. Word wrap is set before
 			// the font and scale, as on the toggle.
-			volumeSlider = d.GetControls().AddTextBox(Resources.StringTable.VolumeSliderName(), App.Toolkit.TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.VolumeSliderText(), 87.5f, 225f, 465f, 20f);
+			volumeSlider = d.GetControls().AddTextBox(Resources.StringTable.VolumeSliderName(), App.Toolkit.Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.VolumeSliderText(), 87.5f, 225f, 465f, 20f);
 			if (volumeSlider != null)
 			{
 				volumeSlider.SetWordWrap(true);
@@ -480,7 +480,7 @@ namespace App.Screens
 			}
 			// The drop-down lists start at x 190, which is 5 past the buttons' right edge (105 +
 			// 80 = 185). Their rows line up with the buttons.
-			languageDropdown = d.GetControls().AddTextBox(Resources.StringTable.LanguageDropdownName(), App.Toolkit.TextBox2.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 80f, 160f, 30f);
+			languageDropdown = d.GetControls().AddTextBox(Resources.StringTable.LanguageDropdownName(), App.Toolkit.Widget.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 80f, 160f, 30f);
 			if (languageDropdown != null)
 			{
 				// Only this control takes focus when the controls are built.
@@ -494,7 +494,7 @@ namespace App.Screens
 			{
 				e = false;
 			}
-			resolutionDropdown = d.GetControls().AddTextBox(Resources.StringTable.ResolutionDropdownName(), App.Toolkit.TextBox2.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 125f, 160f, 30f);
+			resolutionDropdown = d.GetControls().AddTextBox(Resources.StringTable.ResolutionDropdownName(), App.Toolkit.Widget.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 125f, 160f, 30f);
 			if (resolutionDropdown != null)
 			{
 				resolutionDropdown.SetFont(Resources.StringTable.FontName());
@@ -507,7 +507,7 @@ namespace App.Screens
 				e = false;
 			}
 			// The field spans 190 to 545, covering the third button's row.
-			keyBindingField = d.GetControls().AddTextBox(Resources.StringTable.KeyBindingFieldName(), App.Toolkit.TextBox2.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 170f, 355f, 30f);
+			keyBindingField = d.GetControls().AddTextBox(Resources.StringTable.KeyBindingFieldName(), App.Toolkit.Widget.CommandCode.Three, Resources.StringTable.ButtonStyle(), Resources.StringTable.Text29(), 190f, 170f, 355f, 30f);
 			if (keyBindingField != null)
 			{
 				keyBindingField.SetFont(Resources.StringTable.FontName());
@@ -521,7 +521,7 @@ namespace App.Screens
 			}
 			// The apply button spans 260 to 380, leaving 260 on each side, so it is centred. It
 			// sits below the slider, which ends at y 245.
-			applyButton = d.GetControls().AddTextBox(Resources.StringTable.ApplyButtonName(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyle(), Resources.StringTable.ApplyButtonText(), 260f, 260f, 120f, 30f);
+			applyButton = d.GetControls().AddTextBox(Resources.StringTable.ApplyButtonName(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyle(), Resources.StringTable.ApplyButtonText(), 260f, 260f, 120f, 30f);
 			if (applyButton != null)
 			{
 				applyButton.SetFont(Resources.StringTable.FontName());
@@ -535,7 +535,7 @@ namespace App.Screens
 				e = false;
 			}
 			// The toggle spans y 145 to 165, which ends before the key binding row starts at 170.
-			fullscreenToggle = d.GetControls().AddTextBox(Resources.StringTable.FullscreenToggleText(), App.Toolkit.TextBox2.CommandCode.One, Resources.StringTable.ButtonStyle(), Resources.StringTable.FullscreenToggleText(), 495f, 145f, 45f, 20f);
+			fullscreenToggle = d.GetControls().AddTextBox(Resources.StringTable.FullscreenToggleText(), App.Toolkit.Widget.CommandCode.One, Resources.StringTable.ButtonStyle(), Resources.StringTable.FullscreenToggleText(), 495f, 145f, 45f, 20f);
 			if (fullscreenToggle != null)
 			{
 				fullscreenToggle.SetWordWrap(true);

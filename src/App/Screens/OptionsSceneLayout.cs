@@ -13,47 +13,47 @@ namespace App.Screens {
         public DeviceProfile Profile;
         public Workspace RootView;
         public Panel RootScreen;
-        public TextBox2 HeaderPanel;
-        public TextBox2 NameLabel;
-        public TextBox2 NameValue;
-        public TextBox2 DateLabel;
-        public TextBox2 DateValue;
-        public TextBox2 DateButton;
-        public TextBox2 TimeLabel;
-        public TextBox2 TimeValue;
-        public TextBox2 TimeButton;
-        public TextBox2 ModeLabel;
-        public TextBox2 ModeValue;
-        public TextBox2 ModeButton;
-        public TextBox2 SizeLabel;
-        public TextBox2 SizeValue;
-        public TextBox2 SpeedLabel;
-        public TextBox2 SpeedValue;
-        public TextBox2 VolumeLabel;
-        public TextBox2 VolumeValue;
-        public TextBox2 ToneLabel;
-        public TextBox2 ToneValue;
-        public TextBox2 ContrastLabel;
-        public TextBox2 ContrastValue;
-        public TextBox2 BrightnessLabel;
-        public TextBox2 BrightnessValue;
-        public TextBox2 LanguageLabel;
-        public TextBox2 LanguageValue;
-        public TextBox2 LocaleLabel;
-        public TextBox2 LocaleValue;
-        public TextBox2 FooterLabel;
-        public TextBox2 SaveButton;
-        public TextBox2 HintLabel;
-        public TextBox2 HintValue;
-        public TextBox2 NoticeLabel;
-        public TextBox2 NoticeValue;
-        public TextBox2 StatusLabel;
-        public TextBox2 BackButton;
-        public TextBox2 BackLabel;
-        public TextBox2 ApplyLabel;
-        public TextBox2 ConfirmLabel;
-        public TextBox2 ConfirmValue;
-        public TextBox2 CancelButton;
+        public Widget HeaderPanel;
+        public Widget NameLabel;
+        public Widget NameValue;
+        public Widget DateLabel;
+        public Widget DateValue;
+        public Widget DateButton;
+        public Widget TimeLabel;
+        public Widget TimeValue;
+        public Widget TimeButton;
+        public Widget ModeLabel;
+        public Widget ModeValue;
+        public Widget ModeButton;
+        public Widget SizeLabel;
+        public Widget SizeValue;
+        public Widget SpeedLabel;
+        public Widget SpeedValue;
+        public Widget VolumeLabel;
+        public Widget VolumeValue;
+        public Widget ToneLabel;
+        public Widget ToneValue;
+        public Widget ContrastLabel;
+        public Widget ContrastValue;
+        public Widget BrightnessLabel;
+        public Widget BrightnessValue;
+        public Widget LanguageLabel;
+        public Widget LanguageValue;
+        public Widget LocaleLabel;
+        public Widget LocaleValue;
+        public Widget FooterLabel;
+        public Widget SaveButton;
+        public Widget HintLabel;
+        public Widget HintValue;
+        public Widget NoticeLabel;
+        public Widget NoticeValue;
+        public Widget StatusLabel;
+        public Widget BackButton;
+        public Widget BackLabel;
+        public Widget ApplyLabel;
+        public Widget ConfirmLabel;
+        public Widget ConfirmValue;
+        public Widget CancelButton;
         /// <summary>
         /// Profile and all control fields are cleared before binding, so a screen whose context is
         /// null starts with no stale references. Profile is then taken from Host if the base
@@ -117,7 +117,7 @@ namespace App.Screens {
         public override void A(Message d) {
         }
 
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(Widget d, Widget.PendingRequest e) {
             return false;
         }
 
@@ -350,7 +350,7 @@ namespace App.Screens {
             bool e = true;
             // The header box spans x 50 to 590 and y 47.5 to 427.5. It is added first, so it sits
             // behind the rows that fall inside it.
-            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), TextBox2.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 50f, 47.5f, 540f, 380f);
+            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), Widget.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 50f, 47.5f, 540f, 380f);
             if ((HeaderPanel != null)) {
                 HeaderPanel.SetFont(Resources.StringTable.ControlFont());
                 HeaderPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -360,7 +360,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            NameLabel = d.GetControls().AddTextBox(Resources.StringTable.NameLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.NameLabelText(), 105f, 55f, 180f, 20f);
+            NameLabel = d.GetControls().AddTextBox(Resources.StringTable.NameLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.NameLabelText(), 105f, 55f, 180f, 20f);
             if ((NameLabel != null)) {
                 NameLabel.SetFramed(true);
                 NameLabel.SetFont(Resources.StringTable.ControlFont());
@@ -372,7 +372,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            NameValue = d.GetControls().AddTextBox(Resources.StringTable.NameLabelText(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text29(), 290f, 55f, 260f, 20f);
+            NameValue = d.GetControls().AddTextBox(Resources.StringTable.NameLabelText(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text29(), 290f, 55f, 260f, 20f);
             if ((NameValue != null)) {
                 NameValue.SetFramed(true);
                 NameValue.SetFont(Resources.StringTable.ControlFont());
@@ -383,7 +383,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 105f, 80f, 180f, 20f);
+            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 105f, 80f, 180f, 20f);
             if ((DateLabel != null)) {
                 DateLabel.SetFramed(true);
                 DateLabel.SetFont(Resources.StringTable.ControlFont());
@@ -395,7 +395,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 290f, 80f, 230f, 20f);
+            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 290f, 80f, 230f, 20f);
             if ((DateValue != null)) {
                 DateValue.SetFramed(true);
                 DateValue.SetFont(Resources.StringTable.ControlFont());
@@ -407,7 +407,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 80f, 21f, 20f);
+            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 80f, 21f, 20f);
             if ((DateButton != null)) {
                 DateButton.SetFramed(true);
                 DateButton.SetFont(Resources.StringTable.ControlFont());
@@ -418,7 +418,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 105f, 105f, 180f, 20f);
+            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 105f, 105f, 180f, 20f);
             if ((TimeLabel != null)) {
                 TimeLabel.SetFramed(true);
                 TimeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -430,7 +430,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 290f, 105f, 230f, 20f);
+            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 290f, 105f, 230f, 20f);
             if ((TimeValue != null)) {
                 TimeValue.SetFramed(true);
                 TimeValue.SetFont(Resources.StringTable.ControlFont());
@@ -442,7 +442,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 105f, 21f, 20f);
+            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 105f, 21f, 20f);
             if ((TimeButton != null)) {
                 TimeButton.SetFramed(true);
                 TimeButton.SetFont(Resources.StringTable.ControlFont());
@@ -455,7 +455,7 @@ namespace App.Screens {
             }
             // From this row on, labels start at x 60 with width 225. They still end at 285, so the
             // value column at 290 stays aligned with the rows above.
-            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 60f, 130f, 225f, 20f);
+            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 60f, 130f, 225f, 20f);
             if ((ModeLabel != null)) {
                 ModeLabel.SetFramed(true);
                 ModeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -467,7 +467,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 130f, 230f, 20f);
+            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 130f, 230f, 20f);
             if ((ModeValue != null)) {
                 ModeValue.SetFramed(true);
                 ModeValue.SetFont(Resources.StringTable.ControlFont());
@@ -478,7 +478,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 130f, 21f, 20f);
+            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 130f, 21f, 20f);
             if ((ModeButton != null)) {
                 ModeButton.SetFramed(true);
                 ModeButton.SetFont(Resources.StringTable.ControlFont());
@@ -489,7 +489,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 60f, 155f, 225f, 20f);
+            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 60f, 155f, 225f, 20f);
             if ((SizeLabel != null)) {
                 SizeLabel.SetFramed(true);
                 SizeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -501,7 +501,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 155f, 259f, 20f);
+            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 155f, 259f, 20f);
             if ((SizeValue != null)) {
                 SizeValue.SetFramed(true);
                 SizeValue.SetFont(Resources.StringTable.ControlFont());
@@ -512,7 +512,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 60f, 180f, 225f, 20f);
+            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 60f, 180f, 225f, 20f);
             if ((SpeedLabel != null)) {
                 SpeedLabel.SetFramed(true);
                 SpeedLabel.SetFont(Resources.StringTable.ControlFont());
@@ -524,7 +524,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), TextBox2.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 290f, 180f, 259f, 20f);
+            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), Widget.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 290f, 180f, 259f, 20f);
             if ((SpeedValue != null)) {
                 SpeedValue.SetFramed(true);
                 SpeedValue.SetFont(Resources.StringTable.ControlFont());
@@ -535,7 +535,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            VolumeLabel = d.GetControls().AddTextBox(Resources.StringTable.VolumeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.VolumeLabelText(), 60f, 205f, 225f, 20f);
+            VolumeLabel = d.GetControls().AddTextBox(Resources.StringTable.VolumeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.VolumeLabelText(), 60f, 205f, 225f, 20f);
             if ((VolumeLabel != null)) {
                 VolumeLabel.SetFramed(true);
                 VolumeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -547,7 +547,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            VolumeValue = d.GetControls().AddTextBox(Resources.StringTable.VolumeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 205f, 259f, 20f);
+            VolumeValue = d.GetControls().AddTextBox(Resources.StringTable.VolumeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 205f, 259f, 20f);
             if ((VolumeValue != null)) {
                 VolumeValue.SetFramed(true);
                 VolumeValue.SetFont(Resources.StringTable.ControlFont());
@@ -558,7 +558,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ToneLabel = d.GetControls().AddTextBox(Resources.StringTable.ToneLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ToneLabelText(), 60f, 230f, 225f, 20f);
+            ToneLabel = d.GetControls().AddTextBox(Resources.StringTable.ToneLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ToneLabelText(), 60f, 230f, 225f, 20f);
             if ((ToneLabel != null)) {
                 ToneLabel.SetFramed(true);
                 ToneLabel.SetFont(Resources.StringTable.ControlFont());
@@ -570,7 +570,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ToneValue = d.GetControls().AddTextBox(Resources.StringTable.ToneValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 230f, 259f, 20f);
+            ToneValue = d.GetControls().AddTextBox(Resources.StringTable.ToneValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 230f, 259f, 20f);
             if ((ToneValue != null)) {
                 ToneValue.SetFramed(true);
                 ToneValue.SetFont(Resources.StringTable.ControlFont());
@@ -581,7 +581,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ContrastLabel = d.GetControls().AddTextBox(Resources.StringTable.ContrastLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ContrastLabelText(), 60f, 255f, 225f, 20f);
+            ContrastLabel = d.GetControls().AddTextBox(Resources.StringTable.ContrastLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ContrastLabelText(), 60f, 255f, 225f, 20f);
             if ((ContrastLabel != null)) {
                 ContrastLabel.SetFramed(true);
                 ContrastLabel.SetFont(Resources.StringTable.ControlFont());
@@ -593,7 +593,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ContrastValue = d.GetControls().AddTextBox(Resources.StringTable.ContrastValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 255f, 230f, 20f);
+            ContrastValue = d.GetControls().AddTextBox(Resources.StringTable.ContrastValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 255f, 230f, 20f);
             if ((ContrastValue != null)) {
                 ContrastValue.SetFramed(true);
                 ContrastValue.SetFont(Resources.StringTable.ControlFont());
@@ -604,7 +604,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BrightnessLabel = d.GetControls().AddTextBox(Resources.StringTable.BrightnessLabelId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 255f, 21f, 20f);
+            BrightnessLabel = d.GetControls().AddTextBox(Resources.StringTable.BrightnessLabelId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 530f, 255f, 21f, 20f);
             if ((BrightnessLabel != null)) {
                 BrightnessLabel.SetFramed(true);
                 BrightnessLabel.SetFont(Resources.StringTable.ControlFont());
@@ -615,7 +615,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 60f, 280f, 225f, 20f);
+            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 60f, 280f, 225f, 20f);
             if ((BrightnessValue != null)) {
                 BrightnessValue.SetFramed(true);
                 BrightnessValue.SetFont(Resources.StringTable.ControlFont());
@@ -627,7 +627,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 280f, 259f, 20f);
+            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 280f, 259f, 20f);
             if ((LanguageLabel != null)) {
                 LanguageLabel.SetFramed(true);
                 LanguageLabel.SetFont(Resources.StringTable.ControlFont());
@@ -638,7 +638,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 60f, 305f, 225f, 20f);
+            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 60f, 305f, 225f, 20f);
             if ((LanguageValue != null)) {
                 LanguageValue.SetFramed(true);
                 LanguageValue.SetFont(Resources.StringTable.ControlFont());
@@ -650,7 +650,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 305f, 259f, 20f);
+            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 305f, 259f, 20f);
             if ((LocaleLabel != null)) {
                 LocaleLabel.SetFramed(true);
                 LocaleLabel.SetFont(Resources.StringTable.ControlFont());
@@ -661,7 +661,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 60f, 330f, 225f, 20f);
+            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 60f, 330f, 225f, 20f);
             if ((LocaleValue != null)) {
                 LocaleValue.SetFramed(true);
                 LocaleValue.SetFont(Resources.StringTable.ControlFont());
@@ -673,7 +673,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 330f, 259f, 20f);
+            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 290f, 330f, 259f, 20f);
             if ((FooterLabel != null)) {
                 FooterLabel.SetFramed(true);
                 FooterLabel.SetFont(Resources.StringTable.ControlFont());
@@ -685,7 +685,7 @@ namespace App.Screens {
                 e = false;
             }
             // The save button uses the same string table entry as both its id and its text.
-            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 58f, 390f, 60f, 30f);
+            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 58f, 390f, 60f, 30f);
             if ((SaveButton != null)) {
                 // The only desktop control made pressable. The other button-sized boxes here are
                 // only framed.
@@ -701,7 +701,7 @@ namespace App.Screens {
             }
             // The hint line is 19 high at y 355 and is not framed, unlike the 20-high rows around
             // it.
-            HintLabel = d.GetControls().AddTextBox(Resources.StringTable.HintLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.HintLabelText(), 125f, 355f, 414f, 19f);
+            HintLabel = d.GetControls().AddTextBox(Resources.StringTable.HintLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.HintLabelText(), 125f, 355f, 414f, 19f);
             if ((HintLabel != null)) {
                 HintLabel.SetFont(Resources.StringTable.ControlFont());
                 HintLabel.SetColour(1f, 1f, 1f, 0.8f);
@@ -712,7 +712,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            HintValue = d.GetControls().AddTextBox(Resources.StringTable.HintValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.HintValueText(), 125f, 375f, 185f, 20f);
+            HintValue = d.GetControls().AddTextBox(Resources.StringTable.HintValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.HintValueText(), 125f, 375f, 185f, 20f);
             if ((HintValue != null)) {
                 HintValue.SetFramed(true);
                 HintValue.SetFont(Resources.StringTable.ControlFont());
@@ -724,7 +724,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            NoticeLabel = d.GetControls().AddTextBox(Resources.StringTable.NoticeLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 315f, 375f, 233f, 20f);
+            NoticeLabel = d.GetControls().AddTextBox(Resources.StringTable.NoticeLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 315f, 375f, 233f, 20f);
             if ((NoticeLabel != null)) {
                 NoticeLabel.SetFramed(true);
                 NoticeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -735,7 +735,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            NoticeValue = d.GetControls().AddTextBox(Resources.StringTable.NoticeValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.NoticeValueText(), 125f, 400f, 185f, 20f);
+            NoticeValue = d.GetControls().AddTextBox(Resources.StringTable.NoticeValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.NoticeValueText(), 125f, 400f, 185f, 20f);
             if ((NoticeValue != null)) {
                 NoticeValue.SetFramed(true);
                 NoticeValue.SetFont(Resources.StringTable.ControlFont());
@@ -747,7 +747,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            StatusLabel = d.GetControls().AddTextBox(Resources.StringTable.StatusLabelId(), TextBox2.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 315f, 400f, 233f, 20f);
+            StatusLabel = d.GetControls().AddTextBox(Resources.StringTable.StatusLabelId(), Widget.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 315f, 400f, 233f, 20f);
             if ((StatusLabel != null)) {
                 StatusLabel.SetFramed(true);
                 StatusLabel.SetFont(Resources.StringTable.ControlFont());
@@ -831,7 +831,7 @@ namespace App.Screens {
             bool e = true;
             // Label boxes in this layout draw at 0.9 scale and 0.7 alpha. Value fields and buttons
             // mostly stay at 1.0 and 0.8.
-            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 105f, 15f, 125f, 45f);
+            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 105f, 15f, 125f, 45f);
             if ((BackButton != null)) {
                 BackButton.SetFramed(true);
                 BackButton.SetFont(Resources.StringTable.ControlFont());
@@ -843,7 +843,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 15f, 375f, 45f);
+            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 15f, 375f, 45f);
             if ((BackLabel != null)) {
                 BackLabel.SetFramed(true);
                 BackLabel.SetFont(Resources.StringTable.ControlFont());
@@ -854,7 +854,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 15f, 70f, 215f, 45f);
+            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 15f, 70f, 215f, 45f);
             if ((DateLabel != null)) {
                 DateLabel.SetFramed(true);
                 DateLabel.SetFont(Resources.StringTable.ControlFont());
@@ -866,7 +866,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 240f, 70f, 300f, 45f);
+            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 240f, 70f, 300f, 45f);
             if ((DateValue != null)) {
                 DateValue.SetFramed(true);
                 DateValue.SetFont(Resources.StringTable.ControlFont());
@@ -878,7 +878,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 70f, 65f, 45f);
+            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 70f, 65f, 45f);
             if ((DateButton != null)) {
                 DateButton.SetFramed(true);
                 DateButton.SetFont(Resources.StringTable.ControlFont());
@@ -889,7 +889,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 15f, 125f, 215f, 45f);
+            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 15f, 125f, 215f, 45f);
             if ((TimeLabel != null)) {
                 TimeLabel.SetFramed(true);
                 TimeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -901,7 +901,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 125f, 300f, 45f);
+            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 125f, 300f, 45f);
             if ((TimeValue != null)) {
                 TimeValue.SetFramed(true);
                 TimeValue.SetFont(Resources.StringTable.ControlFont());
@@ -912,7 +912,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 125f, 65f, 45f);
+            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 125f, 65f, 45f);
             if ((TimeButton != null)) {
                 TimeButton.SetFramed(true);
                 TimeButton.SetFont(Resources.StringTable.ControlFont());
@@ -923,7 +923,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 15f, 185f, 215f, 45f);
+            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 15f, 185f, 215f, 45f);
             if ((ModeLabel != null)) {
                 ModeLabel.SetFramed(true);
                 ModeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -935,7 +935,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 185f, 300f, 45f);
+            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 240f, 185f, 300f, 45f);
             if ((ModeValue != null)) {
                 ModeValue.SetFramed(true);
                 ModeValue.SetFont(Resources.StringTable.ControlFont());
@@ -946,7 +946,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 185f, 65f, 45f);
+            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 185f, 65f, 45f);
             if ((ModeButton != null)) {
                 ModeButton.SetFramed(true);
                 ModeButton.SetFont(Resources.StringTable.ControlFont());
@@ -959,7 +959,7 @@ namespace App.Screens {
             }
             // The caption-and-field pairs start here at y 320, after the block of rows that ends
             // at y 230.
-            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 20f, 320f, 395f, 19f);
+            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 20f, 320f, 395f, 19f);
             if ((SpeedLabel != null)) {
                 SpeedLabel.SetFont(Resources.StringTable.ControlFont());
                 SpeedLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -970,7 +970,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ApplyLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.ApplyLabelText(), 20f, 340f, 595f, 45f);
+            ApplyLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.ApplyLabelText(), 20f, 340f, 595f, 45f);
             if ((ApplyLabel != null)) {
                 ApplyLabel.SetFramed(true);
                 ApplyLabel.SetFont(Resources.StringTable.ControlFont());
@@ -981,7 +981,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 20f, 395f, 395f, 19f);
+            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 20f, 395f, 395f, 19f);
             if ((BrightnessValue != null)) {
                 BrightnessValue.SetFont(Resources.StringTable.ControlFont());
                 BrightnessValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -992,7 +992,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 415f, 595f, 45f);
+            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 415f, 595f, 45f);
             if ((LanguageLabel != null)) {
                 LanguageLabel.SetFramed(true);
                 LanguageLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1003,7 +1003,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 20f, 470f, 395f, 19f);
+            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 20f, 470f, 395f, 19f);
             if ((LocaleValue != null)) {
                 LocaleValue.SetFont(Resources.StringTable.ControlFont());
                 LocaleValue.SetColour(1f, 1f, 1f, 0.8f);
@@ -1014,7 +1014,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 490f, 595f, 45f);
+            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 490f, 595f, 45f);
             if ((FooterLabel != null)) {
                 FooterLabel.SetFramed(true);
                 FooterLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1025,7 +1025,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 20f, 545f, 395f, 19f);
+            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 20f, 545f, 395f, 19f);
             if ((LanguageValue != null)) {
                 LanguageValue.SetFont(Resources.StringTable.ControlFont());
                 LanguageValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1036,7 +1036,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 565f, 595f, 45f);
+            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 565f, 595f, 45f);
             if ((LocaleLabel != null)) {
                 LocaleLabel.SetFramed(true);
                 LocaleLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1049,7 +1049,7 @@ namespace App.Screens {
             }
             // Created last but placed at y 245.02, above the speed caption at 320. Draw order and
             // position differ for this pair.
-            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 20f, 245.02f, 395f, 19f);
+            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 20f, 245.02f, 395f, 19f);
             if ((SizeLabel != null)) {
                 SizeLabel.SetFont(Resources.StringTable.ControlFont());
                 SizeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1060,7 +1060,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 265f, 595f, 45f);
+            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 20f, 265f, 595f, 45f);
             if ((SizeValue != null)) {
                 SizeValue.SetFramed(true);
                 SizeValue.SetFont(Resources.StringTable.ControlFont());
@@ -1139,7 +1139,7 @@ namespace App.Screens {
             bool e = true;
             // None of the controls in this layout are framed. The date, time and mode buttons are
             // made pressable instead.
-            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 5f, 10f, 255f, 65f);
+            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 5f, 10f, 255f, 65f);
             if ((BackButton != null)) {
                 BackButton.SetFont(Resources.StringTable.ControlFont());
                 BackButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -1150,7 +1150,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 10f, 350f, 65f);
+            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 10f, 350f, 65f);
             if ((BackLabel != null)) {
                 BackLabel.SetFont(Resources.StringTable.ControlFont());
                 BackLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1160,7 +1160,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 5f, 85f, 255f, 65f);
+            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 5f, 85f, 255f, 65f);
             if ((DateLabel != null)) {
                 DateLabel.SetFont(Resources.StringTable.ControlFont());
                 DateLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1171,7 +1171,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 265f, 85f, 275f, 65f);
+            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 265f, 85f, 275f, 65f);
             if ((DateValue != null)) {
                 DateValue.SetFont(Resources.StringTable.ControlFont());
                 DateValue.SetColour(1f, 1f, 1f, 0.8f);
@@ -1182,7 +1182,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 85f, 60f, 65f);
+            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 85f, 60f, 65f);
             if ((DateButton != null)) {
                 DateButton.SetPressable(true);
                 DateButton.SetFont(Resources.StringTable.ControlFont());
@@ -1193,7 +1193,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 5f, 160f, 255f, 65f);
+            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 5f, 160f, 255f, 65f);
             if ((TimeLabel != null)) {
                 TimeLabel.SetFont(Resources.StringTable.ControlFont());
                 TimeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1204,7 +1204,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 160f, 275f, 65f);
+            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 160f, 275f, 65f);
             if ((TimeValue != null)) {
                 TimeValue.SetFont(Resources.StringTable.ControlFont());
                 TimeValue.SetColour(1f, 1f, 1f, 0.8f);
@@ -1214,7 +1214,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 160f, 60f, 65f);
+            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 160f, 60f, 65f);
             if ((TimeButton != null)) {
                 TimeButton.SetPressable(true);
                 TimeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1225,7 +1225,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 5f, 235f, 255f, 65f);
+            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 5f, 235f, 255f, 65f);
             if ((ModeLabel != null)) {
                 ModeLabel.SetFont(Resources.StringTable.ControlFont());
                 ModeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1236,7 +1236,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 235f, 275f, 65f);
+            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 235f, 275f, 65f);
             if ((ModeValue != null)) {
                 ModeValue.SetFont(Resources.StringTable.ControlFont());
                 ModeValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1246,7 +1246,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 235f, 60f, 65f);
+            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 550f, 235f, 60f, 65f);
             if ((ModeButton != null)) {
                 ModeButton.SetPressable(true);
                 ModeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1257,7 +1257,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 5f, 310f, 255f, 65f);
+            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 5f, 310f, 255f, 65f);
             if ((SizeLabel != null)) {
                 SizeLabel.SetFont(Resources.StringTable.ControlFont());
                 SizeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1268,7 +1268,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 310f, 350f, 65f);
+            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 310f, 350f, 65f);
             if ((SizeValue != null)) {
                 SizeValue.SetFont(Resources.StringTable.ControlFont());
                 SizeValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1280,7 +1280,7 @@ namespace App.Screens {
             }
             // The speed row is placed at y 460, after the brightness row at 385, although it is
             // created before it.
-            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 5f, 460f, 255f, 65f);
+            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 5f, 460f, 255f, 65f);
             if ((SpeedLabel != null)) {
                 SpeedLabel.SetFont(Resources.StringTable.ControlFont());
                 SpeedLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1291,7 +1291,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ApplyLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.ApplyLabelText(), 265f, 460f, 350f, 65f);
+            ApplyLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.ApplyLabelText(), 265f, 460f, 350f, 65f);
             if ((ApplyLabel != null)) {
                 ApplyLabel.SetFont(Resources.StringTable.ControlFont());
                 ApplyLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1301,7 +1301,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 5f, 385f, 255f, 65f);
+            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 5f, 385f, 255f, 65f);
             if ((BrightnessValue != null)) {
                 BrightnessValue.SetFont(Resources.StringTable.ControlFont());
                 BrightnessValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1312,7 +1312,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 385f, 350f, 65f);
+            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 385f, 350f, 65f);
             if ((LanguageLabel != null)) {
                 LanguageLabel.SetFont(Resources.StringTable.ControlFont());
                 LanguageLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1322,7 +1322,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 5f, 535f, 255f, 65f);
+            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 5f, 535f, 255f, 65f);
             if ((LocaleValue != null)) {
                 LocaleValue.SetFont(Resources.StringTable.ControlFont());
                 LocaleValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1333,7 +1333,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 535f, 350f, 65f);
+            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 535f, 350f, 65f);
             if ((FooterLabel != null)) {
                 FooterLabel.SetFont(Resources.StringTable.ControlFont());
                 FooterLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1343,7 +1343,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 5f, 610f, 255f, 65f);
+            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 5f, 610f, 255f, 65f);
             if ((LanguageValue != null)) {
                 LanguageValue.SetFont(Resources.StringTable.ControlFont());
                 LanguageValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1354,7 +1354,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 610f, 350f, 65f);
+            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 265f, 610f, 350f, 65f);
             if ((LocaleLabel != null)) {
                 LocaleLabel.SetFont(Resources.StringTable.ControlFont());
                 LocaleLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1435,7 +1435,7 @@ namespace App.Screens {
             }
             bool e = true;
             // The header spans x 35 to 605 and y 40 to 450, which encloses every row below it.
-            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), TextBox2.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 35f, 40f, 570f, 410f);
+            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), Widget.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 35f, 40f, 570f, 410f);
             if ((HeaderPanel != null)) {
                 HeaderPanel.SetFont(Resources.StringTable.ControlFont());
                 HeaderPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -1445,7 +1445,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 120f, 50f, 85f, 30f);
+            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 120f, 50f, 85f, 30f);
             if ((BackButton != null)) {
                 BackButton.SetFramed(true);
                 BackButton.SetFont(Resources.StringTable.ControlFont());
@@ -1457,7 +1457,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 50f, 380f, 30f);
+            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 50f, 380f, 30f);
             if ((BackLabel != null)) {
                 BackLabel.SetFramed(true);
                 BackLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1468,7 +1468,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 50f, 90f, 155f, 30f);
+            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 50f, 90f, 155f, 30f);
             if ((DateLabel != null)) {
                 DateLabel.SetFramed(true);
                 DateLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1480,7 +1480,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 215f, 90f, 320f, 30f);
+            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 215f, 90f, 320f, 30f);
             if ((DateValue != null)) {
                 DateValue.SetFramed(true);
                 DateValue.SetFont(Resources.StringTable.ControlFont());
@@ -1492,7 +1492,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 90f, 50f, 30f);
+            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 90f, 50f, 30f);
             if ((DateButton != null)) {
                 DateButton.SetFramed(true);
                 DateButton.SetFont(Resources.StringTable.ControlFont());
@@ -1503,7 +1503,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 50f, 130f, 155f, 30f);
+            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 50f, 130f, 155f, 30f);
             if ((TimeLabel != null)) {
                 TimeLabel.SetFramed(true);
                 TimeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1515,7 +1515,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 130f, 320f, 30f);
+            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 130f, 320f, 30f);
             if ((TimeValue != null)) {
                 TimeValue.SetFramed(true);
                 TimeValue.SetFont(Resources.StringTable.ControlFont());
@@ -1526,7 +1526,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 130f, 50f, 30f);
+            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 130f, 50f, 30f);
             if ((TimeButton != null)) {
                 TimeButton.SetFramed(true);
                 TimeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1537,7 +1537,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 50f, 170f, 155f, 30f);
+            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 50f, 170f, 155f, 30f);
             if ((ModeLabel != null)) {
                 ModeLabel.SetFramed(true);
                 ModeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1549,7 +1549,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 170f, 320f, 30f);
+            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 215f, 170f, 320f, 30f);
             if ((ModeValue != null)) {
                 ModeValue.SetFramed(true);
                 ModeValue.SetFont(Resources.StringTable.ControlFont());
@@ -1560,7 +1560,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 170f, 50f, 30f);
+            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 170f, 50f, 30f);
             if ((ModeButton != null)) {
                 ModeButton.SetFramed(true);
                 ModeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1573,7 +1573,7 @@ namespace App.Screens {
             }
             // The size row is unframed and drawn at 0.9 scale and 0.7 alpha. The rows around it
             // are framed and drawn at 1.0 scale.
-            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 40f, 210f, 245f, 30f);
+            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 40f, 210f, 245f, 30f);
             if ((SizeLabel != null)) {
                 SizeLabel.SetFont(Resources.StringTable.ControlFont());
                 SizeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1584,7 +1584,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 210f, 300f, 30f);
+            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 210f, 300f, 30f);
             if ((SizeValue != null)) {
                 SizeValue.SetFont(Resources.StringTable.ControlFont());
                 SizeValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1594,7 +1594,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 50f, 250f, 235f, 30f);
+            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 50f, 250f, 235f, 30f);
             if ((SpeedLabel != null)) {
                 SpeedLabel.SetFramed(true);
                 SpeedLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1606,7 +1606,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), TextBox2.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 295f, 250f, 300f, 30f);
+            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), Widget.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 295f, 250f, 300f, 30f);
             if ((SpeedValue != null)) {
                 SpeedValue.SetFramed(true);
                 SpeedValue.SetFont(Resources.StringTable.ControlFont());
@@ -1619,7 +1619,7 @@ namespace App.Screens {
             }
             // Brightness sits at y 370, below the language row at 290 and the locale row at 330,
             // although it is created before them.
-            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 50f, 370f, 235f, 30f);
+            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 50f, 370f, 235f, 30f);
             if ((BrightnessValue != null)) {
                 BrightnessValue.SetFramed(true);
                 BrightnessValue.SetFont(Resources.StringTable.ControlFont());
@@ -1631,7 +1631,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 370f, 300f, 30f);
+            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 370f, 300f, 30f);
             if ((LanguageLabel != null)) {
                 LanguageLabel.SetFramed(true);
                 LanguageLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1642,7 +1642,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 50f, 290f, 235f, 30f);
+            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 50f, 290f, 235f, 30f);
             if ((LanguageValue != null)) {
                 LanguageValue.SetFramed(true);
                 LanguageValue.SetFont(Resources.StringTable.ControlFont());
@@ -1654,7 +1654,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 290f, 300f, 30f);
+            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 290f, 300f, 30f);
             if ((LocaleLabel != null)) {
                 LocaleLabel.SetFramed(true);
                 LocaleLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1665,7 +1665,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 50f, 330f, 235f, 30f);
+            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 50f, 330f, 235f, 30f);
             if ((LocaleValue != null)) {
                 LocaleValue.SetFramed(true);
                 LocaleValue.SetFont(Resources.StringTable.ControlFont());
@@ -1677,7 +1677,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 330f, 300f, 30f);
+            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 330f, 300f, 30f);
             if ((FooterLabel != null)) {
                 FooterLabel.SetFramed(true);
                 FooterLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1690,7 +1690,7 @@ namespace App.Screens {
             }
             // The bottom row at y 410 holds, from left to right: save (45 to 140), confirm label
             // (155 to 285), value (295 to 535) and cancel (545 to 595).
-            ConfirmLabel = d.GetControls().AddTextBox(Resources.StringTable.ConfirmLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ConfirmLabelText(), 155f, 410f, 130f, 30f);
+            ConfirmLabel = d.GetControls().AddTextBox(Resources.StringTable.ConfirmLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ConfirmLabelText(), 155f, 410f, 130f, 30f);
             if ((ConfirmLabel != null)) {
                 ConfirmLabel.SetFramed(true);
                 ConfirmLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1702,7 +1702,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ConfirmValue = d.GetControls().AddTextBox(Resources.StringTable.ConfirmValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 410f, 240f, 30f);
+            ConfirmValue = d.GetControls().AddTextBox(Resources.StringTable.ConfirmValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 295f, 410f, 240f, 30f);
             if ((ConfirmValue != null)) {
                 ConfirmValue.SetFramed(true);
                 ConfirmValue.SetFont(Resources.StringTable.ControlFont());
@@ -1713,7 +1713,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            CancelButton = d.GetControls().AddTextBox(Resources.StringTable.CancelButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 410f, 50f, 30f);
+            CancelButton = d.GetControls().AddTextBox(Resources.StringTable.CancelButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 545f, 410f, 50f, 30f);
             if ((CancelButton != null)) {
                 CancelButton.SetFramed(true);
                 CancelButton.SetFont(Resources.StringTable.ControlFont());
@@ -1724,7 +1724,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 45f, 410f, 95f, 30f);
+            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 45f, 410f, 95f, 30f);
             if ((SaveButton != null)) {
                 SaveButton.SetFramed(true);
                 SaveButton.SetFont(Resources.StringTable.ControlFont());
@@ -1806,7 +1806,7 @@ namespace App.Screens {
             bool e = true;
             // The header spans x 40 to 600 and y 35 to 450, which encloses the rows from y 45 to
             // 440.
-            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), TextBox2.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 40f, 35f, 560f, 415f);
+            HeaderPanel = d.GetControls().AddTextBox(Resources.StringTable.HeaderId(), Widget.CommandCode.Two, Resources.StringTable.HeaderStyle(), Resources.StringTable.Text29(), 40f, 35f, 560f, 415f);
             if ((HeaderPanel != null)) {
                 HeaderPanel.SetFont(Resources.StringTable.ControlFont());
                 HeaderPanel.SetColour(1f, 1f, 1f, 0.8f);
@@ -1816,7 +1816,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 95f, 45f, 105f, 35f);
+            BackButton = d.GetControls().AddTextBox(Resources.StringTable.BackButtonId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BackButtonText(), 95f, 45f, 105f, 35f);
             if ((BackButton != null)) {
                 BackButton.SetFramed(true);
                 BackButton.SetFont(Resources.StringTable.ControlFont());
@@ -1828,7 +1828,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 45f, 380f, 35f);
+            BackLabel = d.GetControls().AddTextBox(Resources.StringTable.BackButtonText(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 45f, 380f, 35f);
             if ((BackLabel != null)) {
                 BackLabel.SetFramed(true);
                 BackLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1839,7 +1839,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 45f, 125f, 155f, 35f);
+            TimeLabel = d.GetControls().AddTextBox(Resources.StringTable.TimeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateValueText(), 45f, 125f, 155f, 35f);
             if ((TimeLabel != null)) {
                 TimeLabel.SetFramed(true);
                 TimeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1851,7 +1851,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 125f, 320f, 35f);
+            TimeValue = d.GetControls().AddTextBox(Resources.StringTable.TimeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 125f, 320f, 35f);
             if ((TimeValue != null)) {
                 TimeValue.SetFramed(true);
                 TimeValue.SetFont(Resources.StringTable.ControlFont());
@@ -1862,7 +1862,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 125f, 50f, 35f);
+            TimeButton = d.GetControls().AddTextBox(Resources.StringTable.TimeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 125f, 50f, 35f);
             if ((TimeButton != null)) {
                 TimeButton.SetFramed(true);
                 TimeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1873,7 +1873,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 45f, 85f, 155f, 35f);
+            DateLabel = d.GetControls().AddTextBox(Resources.StringTable.DateLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.DateLabelText(), 45f, 85f, 155f, 35f);
             if ((DateLabel != null)) {
                 DateLabel.SetFramed(true);
                 DateLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1885,7 +1885,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 205f, 85f, 320f, 35f);
+            DateValue = d.GetControls().AddTextBox(Resources.StringTable.DateValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.DateValueText(), 205f, 85f, 320f, 35f);
             if ((DateValue != null)) {
                 DateValue.SetFramed(true);
                 DateValue.SetFont(Resources.StringTable.ControlFont());
@@ -1897,7 +1897,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 85f, 50f, 35f);
+            DateButton = d.GetControls().AddTextBox(Resources.StringTable.DateButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 85f, 50f, 35f);
             if ((DateButton != null)) {
                 DateButton.SetFramed(true);
                 DateButton.SetFont(Resources.StringTable.ControlFont());
@@ -1908,7 +1908,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 45f, 165f, 155f, 35f);
+            ModeLabel = d.GetControls().AddTextBox(Resources.StringTable.ModeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ModeLabelText(), 45f, 165f, 155f, 35f);
             if ((ModeLabel != null)) {
                 ModeLabel.SetFramed(true);
                 ModeLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1920,7 +1920,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 165f, 320f, 35f);
+            ModeValue = d.GetControls().AddTextBox(Resources.StringTable.ModeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 205f, 165f, 320f, 35f);
             if ((ModeValue != null)) {
                 ModeValue.SetFramed(true);
                 ModeValue.SetFont(Resources.StringTable.ControlFont());
@@ -1931,7 +1931,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 165f, 50f, 35f);
+            ModeButton = d.GetControls().AddTextBox(Resources.StringTable.ModeButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 165f, 50f, 35f);
             if ((ModeButton != null)) {
                 ModeButton.SetFramed(true);
                 ModeButton.SetFont(Resources.StringTable.ControlFont());
@@ -1942,7 +1942,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 45f, 205f, 235f, 35f);
+            SizeLabel = d.GetControls().AddTextBox(Resources.StringTable.SizeLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SizeLabelText(), 45f, 205f, 235f, 35f);
             if ((SizeLabel != null)) {
                 SizeLabel.SetFont(Resources.StringTable.ControlFont());
                 SizeLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -1953,7 +1953,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 205f, 300f, 35f);
+            SizeValue = d.GetControls().AddTextBox(Resources.StringTable.SizeValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 205f, 300f, 35f);
             if ((SizeValue != null)) {
                 SizeValue.SetFont(Resources.StringTable.ControlFont());
                 SizeValue.SetColour(1f, 1f, 1f, 0.7f);
@@ -1963,7 +1963,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 45f, 245f, 235f, 35f);
+            SpeedLabel = d.GetControls().AddTextBox(Resources.StringTable.SpeedLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.SpeedLabelText(), 45f, 245f, 235f, 35f);
             if ((SpeedLabel != null)) {
                 SpeedLabel.SetFramed(true);
                 SpeedLabel.SetFont(Resources.StringTable.ControlFont());
@@ -1975,7 +1975,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), TextBox2.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 285f, 245f, 300f, 35f);
+            SpeedValue = d.GetControls().AddTextBox(Resources.StringTable.SpeedValueId(), Widget.CommandCode.Seven, Resources.StringTable.FieldStyle(), Resources.StringTable.SpeedValueText(), 285f, 245f, 300f, 35f);
             if ((SpeedValue != null)) {
                 SpeedValue.SetFramed(true);
                 SpeedValue.SetFont(Resources.StringTable.ControlFont());
@@ -1986,7 +1986,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 45f, 365f, 235f, 35f);
+            BrightnessValue = d.GetControls().AddTextBox(Resources.StringTable.BrightnessValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.BrightnessValueText(), 45f, 365f, 235f, 35f);
             if ((BrightnessValue != null)) {
                 BrightnessValue.SetFramed(true);
                 BrightnessValue.SetFont(Resources.StringTable.ControlFont());
@@ -1998,7 +1998,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 365f, 300f, 35f);
+            LanguageLabel = d.GetControls().AddTextBox(Resources.StringTable.LanguageLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 365f, 300f, 35f);
             if ((LanguageLabel != null)) {
                 LanguageLabel.SetFramed(true);
                 LanguageLabel.SetFont(Resources.StringTable.ControlFont());
@@ -2009,7 +2009,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 45f, 285f, 235f, 35f);
+            LanguageValue = d.GetControls().AddTextBox(Resources.StringTable.LanguageValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LanguageValueText(), 45f, 285f, 235f, 35f);
             if ((LanguageValue != null)) {
                 LanguageValue.SetFramed(true);
                 LanguageValue.SetFont(Resources.StringTable.ControlFont());
@@ -2021,7 +2021,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 285f, 300f, 35f);
+            LocaleLabel = d.GetControls().AddTextBox(Resources.StringTable.LocaleLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 285f, 300f, 35f);
             if ((LocaleLabel != null)) {
                 LocaleLabel.SetFramed(true);
                 LocaleLabel.SetFont(Resources.StringTable.ControlFont());
@@ -2032,7 +2032,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 45f, 325f, 235f, 35f);
+            LocaleValue = d.GetControls().AddTextBox(Resources.StringTable.LocaleValueId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.LocaleValueText(), 45f, 325f, 235f, 35f);
             if ((LocaleValue != null)) {
                 LocaleValue.SetFramed(true);
                 LocaleValue.SetFont(Resources.StringTable.ControlFont());
@@ -2044,7 +2044,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 325f, 300f, 35f);
+            FooterLabel = d.GetControls().AddTextBox(Resources.StringTable.FooterLabelId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 325f, 300f, 35f);
             if ((FooterLabel != null)) {
                 FooterLabel.SetFramed(true);
                 FooterLabel.SetFont(Resources.StringTable.ControlFont());
@@ -2057,7 +2057,7 @@ namespace App.Screens {
             }
             // The bottom row at y 405 holds, from left to right: save (50 to 130), confirm label
             // (140 to 280), value (285 to 525) and cancel (535 to 585).
-            ConfirmLabel = d.GetControls().AddTextBox(Resources.StringTable.ConfirmLabelId(), TextBox2.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ConfirmLabelText(), 140f, 405f, 140f, 35f);
+            ConfirmLabel = d.GetControls().AddTextBox(Resources.StringTable.ConfirmLabelId(), Widget.CommandCode.Two, Resources.StringTable.LabelStyle(), Resources.StringTable.ConfirmLabelText(), 140f, 405f, 140f, 35f);
             if ((ConfirmLabel != null)) {
                 ConfirmLabel.SetFramed(true);
                 ConfirmLabel.SetFont(Resources.StringTable.ControlFont());
@@ -2069,7 +2069,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            ConfirmValue = d.GetControls().AddTextBox(Resources.StringTable.ConfirmValueId(), TextBox2.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 405f, 240f, 35f);
+            ConfirmValue = d.GetControls().AddTextBox(Resources.StringTable.ConfirmValueId(), Widget.CommandCode.Nine, Resources.StringTable.FieldStyle(), Resources.StringTable.Text26(), 285f, 405f, 240f, 35f);
             if ((ConfirmValue != null)) {
                 ConfirmValue.SetFramed(true);
                 ConfirmValue.SetFont(Resources.StringTable.ControlFont());
@@ -2080,7 +2080,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            CancelButton = d.GetControls().AddTextBox(Resources.StringTable.CancelButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 405f, 50f, 35f);
+            CancelButton = d.GetControls().AddTextBox(Resources.StringTable.CancelButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.Text20(), 535f, 405f, 50f, 35f);
             if ((CancelButton != null)) {
                 CancelButton.SetFramed(true);
                 CancelButton.SetFont(Resources.StringTable.ControlFont());
@@ -2091,7 +2091,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), TextBox2.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 50f, 405f, 80f, 35f);
+            SaveButton = d.GetControls().AddTextBox(Resources.StringTable.SaveButtonId(), Widget.CommandCode.One, Resources.StringTable.FieldStyle(), Resources.StringTable.SaveButtonId(), 50f, 405f, 80f, 35f);
             if ((SaveButton != null)) {
                 SaveButton.SetFramed(true);
                 SaveButton.SetFont(Resources.StringTable.ControlFont());

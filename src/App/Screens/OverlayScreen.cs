@@ -18,16 +18,16 @@ namespace App.Screens
         public Workspace CurrentScene;
         public Panel CurrentPage;
 
-        public TextBox2 HeaderLabel;
-        public TextBox2 Backdrop;
-        public TextBox2 TitleLabel;
-        public TextBox2 Thumbnail;
-        public TextBox2 DetailLabel;
-        public TextBox2 FooterLabel;
-        public TextBox2 CloseButton;
-        public TextBox2 ActionButton;
-        public TextBox2 SubtitleLabel;
-        public TextBox2 InfoLabel;
+        public Widget HeaderLabel;
+        public Widget Backdrop;
+        public Widget TitleLabel;
+        public Widget Thumbnail;
+        public Widget DetailLabel;
+        public Widget FooterLabel;
+        public Widget CloseButton;
+        public Widget ActionButton;
+        public Widget SubtitleLabel;
+        public Widget InfoLabel;
 
         /// <summary>
         /// Widgets are cleared before attaching, so no field holds anything until a scene is built.
@@ -96,7 +96,7 @@ namespace App.Screens
         /// <summary>
         /// Always returns false, so no widget action is handled by this screen.
         /// </summary>
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -330,7 +330,7 @@ namespace App.Screens
             // 345, 375.04, 407 and 438.73.
             HeaderLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.HeaderName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.HeaderText(),
                 489.34f, // x-position
@@ -352,7 +352,7 @@ namespace App.Screens
             // 520.
             Backdrop = d.GetWidgetFactory().CreateTextBox(
                 StringTable.BackdropName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 120f, // x-position
@@ -374,7 +374,7 @@ namespace App.Screens
             // below starts at 324.74, a gap of about 4.6.
             TitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.TitleName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.TitleText(),
                 10.29f,  // x-position
@@ -395,7 +395,7 @@ namespace App.Screens
             // runs y 324.74 to 429.74.
             Thumbnail = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ThumbnailName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.LabelStyle(),
                 StringTable.Text29(),
                 10.29f,    // x-position
@@ -413,7 +413,7 @@ namespace App.Screens
             }
             DetailLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.DetailName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.DetailText(),
                 489.34f, // x-position
@@ -433,7 +433,7 @@ namespace App.Screens
             }
             FooterLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.FooterName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.FooterName(),
                 489.34f,  // x-position
@@ -455,7 +455,7 @@ namespace App.Screens
             // edge.
             CloseButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.CloseName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.DefaultFont(),
                 StringTable.Text29(),
                 590f, // x-position
@@ -475,7 +475,7 @@ namespace App.Screens
             // at opposite sides.
             ActionButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ActionName(),
-                TextBox2.CommandCode.Eight,
+                Widget.CommandCode.Eight,
                 StringTable.ButtonStyle(),
                 StringTable.ActionText(),
                 10f,     // x-position
@@ -494,7 +494,7 @@ namespace App.Screens
             }
             SubtitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.SubtitleName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.SubtitleName(),
                 490f,  // x-position
@@ -514,7 +514,7 @@ namespace App.Screens
             }
             InfoLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.InfoName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.InfoText(),
                 489.34f, // x-position
@@ -615,7 +615,7 @@ namespace App.Screens
             // 625.
             HeaderLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.HeaderName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.HeaderText(),
                 15f,  // x-position
@@ -636,7 +636,7 @@ namespace App.Screens
             // The backdrop is centred: (640 - 620) / 2 = 10, spanning x 10 to 630.
             Backdrop = d.GetWidgetFactory().CreateTextBox(
                 StringTable.BackdropName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 10f, // x-position
@@ -656,7 +656,7 @@ namespace App.Screens
             // on desktop.
             TitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.TitleName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.TitleText(),
                 140f, // x-position
@@ -677,7 +677,7 @@ namespace App.Screens
             // They are stacked at y 130 to 355 and y 365 to 410.
             Thumbnail = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ThumbnailName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.LabelStyle(),
                 StringTable.Text29(),
                 60f,  // x-position
@@ -695,7 +695,7 @@ namespace App.Screens
             }
             DetailLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.DetailName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.DetailText(),
                 495f, // x-position
@@ -717,7 +717,7 @@ namespace App.Screens
             }
             ActionButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ActionName(),
-                TextBox2.CommandCode.Eight,
+                Widget.CommandCode.Eight,
                 StringTable.ButtonStyle(),
                 StringTable.ActionText(),
                 60f,  // x-position
@@ -739,7 +739,7 @@ namespace App.Screens
             // side of the title.
             SubtitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.SubtitleName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.SubtitleName(),
                 505f, // x-position
@@ -759,7 +759,7 @@ namespace App.Screens
             }
             CloseButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.CloseName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.DefaultFont(),
                 StringTable.Text29(),
                 10f,  // x-position
@@ -778,7 +778,7 @@ namespace App.Screens
             }
             InfoLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.InfoName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.InfoName(),
                 305f, // x-position
@@ -877,7 +877,7 @@ namespace App.Screens
             // 418.37 to 468.37 with Close and Subtitle.
             HeaderLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.HeaderName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.HeaderText(),
                 222.5f,  // x-position
@@ -897,7 +897,7 @@ namespace App.Screens
             }
             Backdrop = d.GetWidgetFactory().CreateTextBox(
                 StringTable.BackdropName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 120f, // x-position
@@ -916,7 +916,7 @@ namespace App.Screens
             // The title is centred: (640 - 280) / 2 = 180, spanning x 180 to 460.
             TitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.TitleName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.TitleText(),
                 180f, // x-position
@@ -937,7 +937,7 @@ namespace App.Screens
             // 120) and Detail (x 520 to 630) sit beside it at y 165.
             Thumbnail = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ThumbnailName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.LabelStyle(),
                 StringTable.Text29(),
                 135.15f, // x-position
@@ -955,7 +955,7 @@ namespace App.Screens
             }
             DetailLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.DetailName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.DetailText(),
                 520f, // x-position
@@ -977,7 +977,7 @@ namespace App.Screens
             // span (135 to 505).
             ActionButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ActionName(),
-                TextBox2.CommandCode.Eight,
+                Widget.CommandCode.Eight,
                 StringTable.ButtonStyle(),
                 StringTable.ActionText(),
                 135f,  // x-position
@@ -999,7 +999,7 @@ namespace App.Screens
             // from its side edge.
             SubtitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.SubtitleName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.SubtitleName(),
                 520f, // x-position
@@ -1019,7 +1019,7 @@ namespace App.Screens
             }
             CloseButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.CloseName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.DefaultFont(),
                 StringTable.Text29(),
                 10f,  // x-position
@@ -1038,7 +1038,7 @@ namespace App.Screens
             }
             InfoLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.InfoName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.InfoName(),
                 10f, // x-position
@@ -1136,7 +1136,7 @@ namespace App.Screens
             // (x 15 to 115) and Subtitle (x 525 to 625).
             HeaderLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.HeaderName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.HeaderText(),
                 200f,  // x-position
@@ -1157,7 +1157,7 @@ namespace App.Screens
             // The backdrop is centred: (640 - 460) / 2 = 90, spanning x 90 to 550.
             Backdrop = d.GetWidgetFactory().CreateTextBox(
                 StringTable.BackdropName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 90f, // x-position
@@ -1177,7 +1177,7 @@ namespace App.Screens
             // 130. They stack at y 90, 120 to 355, and 365 to 395.
             TitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.TitleName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.TitleText(),
                 130f, // x-position
@@ -1196,7 +1196,7 @@ namespace App.Screens
             }
             Thumbnail = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ThumbnailName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.LabelStyle(),
                 StringTable.Text29(),
                 130f, // x-position
@@ -1216,7 +1216,7 @@ namespace App.Screens
             // y 120. The detail is at 0.9 scale.
             DetailLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.DetailName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.DetailText(),
                 525f, // x-position
@@ -1236,7 +1236,7 @@ namespace App.Screens
             }
             ActionButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ActionName(),
-                TextBox2.CommandCode.Eight,
+                Widget.CommandCode.Eight,
                 StringTable.ButtonStyle(),
                 StringTable.ActionText(),
                 130f,  // x-position
@@ -1256,7 +1256,7 @@ namespace App.Screens
             }
             SubtitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.SubtitleName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.SubtitleName(),
                 525f, // x-position
@@ -1276,7 +1276,7 @@ namespace App.Screens
             }
             CloseButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.CloseName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.DefaultFont(),
                 StringTable.Text29(),
                 15f,  // x-position
@@ -1295,7 +1295,7 @@ namespace App.Screens
             }
             InfoLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.InfoName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.InfoName(),
                 15f, // x-position
@@ -1393,7 +1393,7 @@ namespace App.Screens
             // Subtitle.
             HeaderLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.HeaderName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.HeaderText(),
                 220f,  // x-position
@@ -1414,7 +1414,7 @@ namespace App.Screens
             // The backdrop is centred: (640 - 360) / 2 = 140, spanning x 140 to 500.
             Backdrop = d.GetWidgetFactory().CreateTextBox(
                 StringTable.BackdropName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 140f, // x-position
@@ -1434,7 +1434,7 @@ namespace App.Screens
             // 170. They stack at y 115, 150 to 365, and 375 to 410.
             TitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.TitleName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.TitleText(),
                 170f, // x-position
@@ -1453,7 +1453,7 @@ namespace App.Screens
             }
             Thumbnail = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ThumbnailName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.LabelStyle(),
                 StringTable.Text29(),
                 170f, // x-position
@@ -1473,7 +1473,7 @@ namespace App.Screens
             // edge, at the thumbnail's top y of 150.
             DetailLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.DetailName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.DetailText(),
                 490f, // x-position
@@ -1493,7 +1493,7 @@ namespace App.Screens
             }
             ActionButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.ActionName(),
-                TextBox2.CommandCode.Eight,
+                Widget.CommandCode.Eight,
                 StringTable.ButtonStyle(),
                 StringTable.ActionText(),
                 170f,  // x-position
@@ -1515,7 +1515,7 @@ namespace App.Screens
             // margins as Detail and Info.
             SubtitleLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.SubtitleName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.SubtitleName(),
                 490f, // x-position
@@ -1535,7 +1535,7 @@ namespace App.Screens
             }
             CloseButton = d.GetWidgetFactory().CreateTextBox(
                 StringTable.CloseName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.DefaultFont(),
                 StringTable.Text29(),
                 65f,  // x-position
@@ -1554,7 +1554,7 @@ namespace App.Screens
             }
             InfoLabel = d.GetWidgetFactory().CreateTextBox(
                 StringTable.InfoName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.LabelStyle(),
                 StringTable.InfoName(),
                 65f, // x-position

@@ -56,7 +56,7 @@ namespace App.Sessions
 				ImageView.AddRow(new string[] { countries.GetNameAt(i) });
 		}
 
-		public override bool A(TextBox2 box, TextBox2.PendingRequest request)
+		public override bool A(Widget box, Widget.PendingRequest request)
 		{
 			if ((object)box == (object)ImageView)
 			{

@@ -15,28 +15,28 @@ namespace App.Screens
 
         public Workspace LayoutPanel;
         public Panel MainPage;
-        public TextBox2 MainPanel;
-        public TextBox2 Caption;
-        public TextBox2 Backdrop;
+        public Widget MainPanel;
+        public Widget Caption;
+        public Widget Backdrop;
         public Badge Overlay;
-        public TextBox2 ButtonOne;
-        public TextBox2 ButtonTwo;
-        public TextBox2 ButtonThree;
-        public TextBox2 ButtonFour;
-        public TextBox2 ButtonFive;
-        public TextBox2 ButtonSix;
-        public TextBox2 ButtonSeven;
-        public TextBox2 ButtonEight;
-        public TextBox2 ButtonNine;
-        public TextBox2 ButtonTen;
-        public TextBox2 ButtonEleven;
-        public TextBox2 ButtonTwelve;
-        public TextBox2 ButtonThirteen;
-        public TextBox2 ButtonFourteen;
-        public TextBox2 ButtonFifteen;
-        public TextBox2 ButtonSixteen;
-        public TextBox2 FooterLeft;
-        public TextBox2 FooterRight;
+        public Widget ButtonOne;
+        public Widget ButtonTwo;
+        public Widget ButtonThree;
+        public Widget ButtonFour;
+        public Widget ButtonFive;
+        public Widget ButtonSix;
+        public Widget ButtonSeven;
+        public Widget ButtonEight;
+        public Widget ButtonNine;
+        public Widget ButtonTen;
+        public Widget ButtonEleven;
+        public Widget ButtonTwelve;
+        public Widget ButtonThirteen;
+        public Widget ButtonFourteen;
+        public Widget ButtonFifteen;
+        public Widget ButtonSixteen;
+        public Widget FooterLeft;
+        public Widget FooterRight;
 
         
 
@@ -116,7 +116,7 @@ namespace App.Screens
         /// <summary>
         /// Always reports the event as unhandled.
         /// </summary>
-        public override bool A(TextBox2 _node, TextBox2.PendingRequest _eventType)
+        public override bool A(Widget _node, Widget.PendingRequest _eventType)
         {
             return false;
         }
@@ -400,7 +400,7 @@ namespace App.Screens
             // first failure. Creation continues after a failure so every control that can be built
             // is still built, and one summary error is logged at the end.
             bool _error = true;
-            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 215f, 105f, 410f, 320f);
+            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 215f, 105f, 410f, 320f);
             if (this.MainPanel != null)
             {
                 this.MainPanel.SetStyle(StringTable.StyleName());
@@ -414,7 +414,7 @@ namespace App.Screens
             }
             // The caption is a 36-high strip directly above MainPanel: 69 + 36 = 105, which is
             // MainPanel's top.
-            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 215f, 69f, 410f, 36f);
+            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 215f, 69f, 410f, 36f);
             if (Caption != null)
             {
                 this.Caption.SetStyle(StringTable.StyleName());
@@ -428,7 +428,7 @@ namespace App.Screens
             }
             // The backdrop sits 5 right and 4 down from MainPanel (215,105 -> 220,109) and is 9
             // narrower, inset within the panel. The overlay sits a further 4 in.
-            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), TextBox2.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 220f, 109f, 401f, 261f);
+            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), Widget.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 220f, 109f, 401f, 261f);
             if (Backdrop != null)
             {
                 this.Backdrop.SetStyle(StringTable.StyleName());
@@ -440,15 +440,15 @@ namespace App.Screens
             {
                 _error = false;
             }
-            // Overlay is a Badge and is cast to TextBox2 for alignment. If Badge does not derive
-            // from TextBox2, the cast gives null and the call throws.
+            // Overlay is a Badge and is cast to Widget for alignment. If Badge does not derive
+            // from Widget, the cast gives null and the call throws.
             this.Overlay = _infoL.GetControls().AddBadge(StringTable.OverlayKey(), StringTable.NoSkin(), 224.17f, 113.37f, 393f, 253f);
             if (Overlay != null)
             {
                 this.Overlay.SetStyle(StringTable.StyleName());
                 this.Overlay.SetColour(1f, 1f, 1f, 0.7f);
                 this.Overlay.SetScale(1f, 1f);
-                (this.Overlay as TextBox2).SetAlignment(TextBlock.HorizontalAlign.Left);
+                (this.Overlay as Widget).SetAlignment(TextBlock.HorizontalAlign.Left);
             }
             else
             {
@@ -457,7 +457,7 @@ namespace App.Screens
             // The button grid has 8 columns of 31 wide at a pitch of about 35.5: x = 222, 258,
             // 293, 329, 364, 400, 435, 470. Row one is at y 371 and row two is at y 395, so the
             // rows are 24 apart with 21 high buttons.
-            this.ButtonOne = _infoL.GetControls().AddTextBox(StringTable.ButtonOneKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 222f, 371f, 31f, 21f);
+            this.ButtonOne = _infoL.GetControls().AddTextBox(StringTable.ButtonOneKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 222f, 371f, 31f, 21f);
             if (this.ButtonOne != null)
             {
                 this.ButtonOne.SetStyle(StringTable.StyleName());
@@ -469,7 +469,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonTwo = _infoL.GetControls().AddTextBox(StringTable.ButtonTwoKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 258f, 371f, 31f, 21f);
+            this.ButtonTwo = _infoL.GetControls().AddTextBox(StringTable.ButtonTwoKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 258f, 371f, 31f, 21f);
             if (this.ButtonTwo != null)
             {
                 this.ButtonTwo.SetStyle(StringTable.StyleName());
@@ -481,7 +481,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonThree = _infoL.GetControls().AddTextBox(StringTable.ButtonThreeKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 293f, 371f, 31f, 21f);
+            this.ButtonThree = _infoL.GetControls().AddTextBox(StringTable.ButtonThreeKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 293f, 371f, 31f, 21f);
             if (this.ButtonThree != null)
             {
                 this.ButtonThree.SetStyle(StringTable.StyleName());
@@ -493,7 +493,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonFour = _infoL.GetControls().AddTextBox(StringTable.ButtonFourKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 329f, 371f, 31f, 21f);
+            this.ButtonFour = _infoL.GetControls().AddTextBox(StringTable.ButtonFourKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 329f, 371f, 31f, 21f);
             if (this.ButtonFour != null)
             {
                 this.ButtonFour.SetStyle(StringTable.StyleName());
@@ -505,7 +505,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonFive = _infoL.GetControls().AddTextBox(StringTable.ButtonFiveKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 364f, 371f, 31f, 21f);
+            this.ButtonFive = _infoL.GetControls().AddTextBox(StringTable.ButtonFiveKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 364f, 371f, 31f, 21f);
             if (this.ButtonFive != null)
             {
                 this.ButtonFive.SetStyle(StringTable.StyleName());
@@ -517,7 +517,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonSix = _infoL.GetControls().AddTextBox(StringTable.ButtonSixKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 400f, 371f, 31f, 21f);
+            this.ButtonSix = _infoL.GetControls().AddTextBox(StringTable.ButtonSixKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 400f, 371f, 31f, 21f);
             if (this.ButtonSix != null)
             {
                 this.ButtonSix.SetStyle(StringTable.StyleName());
@@ -529,7 +529,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonSeven = _infoL.GetControls().AddTextBox(StringTable.ButtonSevenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 435f, 371f, 31f, 21f);
+            this.ButtonSeven = _infoL.GetControls().AddTextBox(StringTable.ButtonSevenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 435f, 371f, 31f, 21f);
             if (this.ButtonSeven != null)
             {
                 this.ButtonSeven.SetStyle(StringTable.StyleName());
@@ -541,7 +541,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonEight = _infoL.GetControls().AddTextBox(StringTable.ButtonEightKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 470f, 371f, 31f, 21f);
+            this.ButtonEight = _infoL.GetControls().AddTextBox(StringTable.ButtonEightKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 470f, 371f, 31f, 21f);
             if (this.ButtonEight != null)
             {
                 this.ButtonEight.SetStyle(StringTable.StyleName());
@@ -553,7 +553,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonNine = _infoL.GetControls().AddTextBox(StringTable.ButtonNineKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 222f, 395f, 31f, 21f);
+            this.ButtonNine = _infoL.GetControls().AddTextBox(StringTable.ButtonNineKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 222f, 395f, 31f, 21f);
             if (this.ButtonNine != null)
             {
                 this.ButtonNine.SetStyle(StringTable.StyleName());
@@ -565,7 +565,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonTen = _infoL.GetControls().AddTextBox(StringTable.ButtonTenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 258f, 395f, 31f, 21f);
+            this.ButtonTen = _infoL.GetControls().AddTextBox(StringTable.ButtonTenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 258f, 395f, 31f, 21f);
             if (this.ButtonTen != null)
             {
                 this.ButtonTen.SetStyle(StringTable.StyleName());
@@ -577,7 +577,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonEleven = _infoL.GetControls().AddTextBox(StringTable.ButtonElevenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 293f, 395f, 31f, 21f);
+            this.ButtonEleven = _infoL.GetControls().AddTextBox(StringTable.ButtonElevenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 293f, 395f, 31f, 21f);
             if (this.ButtonEleven != null)
             {
                 this.ButtonEleven.SetStyle(StringTable.StyleName());
@@ -589,7 +589,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonTwelve = _infoL.GetControls().AddTextBox(StringTable.ButtonTwelveKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 329f, 395f, 31f, 21f);
+            this.ButtonTwelve = _infoL.GetControls().AddTextBox(StringTable.ButtonTwelveKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 329f, 395f, 31f, 21f);
             if (this.ButtonTwelve != null)
             {
                 this.ButtonTwelve.SetStyle(StringTable.StyleName());
@@ -601,7 +601,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonThirteen = _infoL.GetControls().AddTextBox(StringTable.ButtonThirteenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 364f, 395f, 31f, 21f);
+            this.ButtonThirteen = _infoL.GetControls().AddTextBox(StringTable.ButtonThirteenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 364f, 395f, 31f, 21f);
             if (this.ButtonThirteen != null)
             {
                 this.ButtonThirteen.SetStyle(StringTable.StyleName());
@@ -613,7 +613,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonFourteen = _infoL.GetControls().AddTextBox(StringTable.ButtonFourteenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 400f, 395f, 31f, 21f);
+            this.ButtonFourteen = _infoL.GetControls().AddTextBox(StringTable.ButtonFourteenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 400f, 395f, 31f, 21f);
             if (this.ButtonFourteen != null)
             {
                 this.ButtonFourteen.SetStyle(StringTable.StyleName());
@@ -625,7 +625,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonFifteen = _infoL.GetControls().AddTextBox(StringTable.ButtonFifteenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 435f, 395f, 31f, 21f);
+            this.ButtonFifteen = _infoL.GetControls().AddTextBox(StringTable.ButtonFifteenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 435f, 395f, 31f, 21f);
             if (this.ButtonFifteen != null)
             {
                 this.ButtonFifteen.SetStyle(StringTable.StyleName());
@@ -637,7 +637,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.ButtonSixteen = _infoL.GetControls().AddTextBox(StringTable.ButtonSixteenKey(), TextBox2.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 470f, 395f, 31f, 21f);
+            this.ButtonSixteen = _infoL.GetControls().AddTextBox(StringTable.ButtonSixteenKey(), Widget.CommandCode.One, StringTable.StyleName(), StringTable.ButtonText(), 470f, 395f, 31f, 21f);
             if (this.ButtonSixteen != null)
             {
                 this.ButtonSixteen.SetStyle(StringTable.StyleName());
@@ -651,7 +651,7 @@ namespace App.Screens
             }
             // Only the footer buttons get an action here. The sixteen grid buttons get none in
             // this method, and HandleControlEvent returns false for every control.
-            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 570f, 391.8f, 49.96f, 26f);
+            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 570f, 391.8f, 49.96f, 26f);
             if (this.FooterLeft != null)
             {
                 this.FooterLeft.SetStyle(StringTable.StyleName());
@@ -666,7 +666,7 @@ namespace App.Screens
             }
             // FooterRight sits under the second half of the grid: x 364 matches ButtonFive's
             // column, and y 426 is about 10 below the second row's bottom (395 + 21 = 416).
-            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightKey(), 364f, 426f, 112f, 31f);
+            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightKey(), 364f, 426f, 112f, 31f);
             if (this.FooterRight != null)
             {
                 this.FooterRight.SetStyle(StringTable.StyleName());
@@ -760,7 +760,7 @@ namespace App.Screens
                 return false;
             }
             bool _error = true;
-            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 45f, 15f, 95f, 50f);
+            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 45f, 15f, 95f, 50f);
             if (Caption != null)
             {
                 this.Caption.SetStyle(StringTable.StyleName());
@@ -783,7 +783,7 @@ namespace App.Screens
                 this.Overlay.SetStyle(StringTable.StyleName());
                 this.Overlay.SetColour(1f, 1f, 1f, 0.7f);
                 this.Overlay.SetScale(1f, 1f);
-                (this.Overlay as TextBox2).SetAlignment(TextBlock.HorizontalAlign.Left);
+                (this.Overlay as Widget).SetAlignment(TextBlock.HorizontalAlign.Left);
             }
             else
             {
@@ -791,7 +791,7 @@ namespace App.Screens
             }
             // The phone and tablet footers show FooterRightText. The desktop footer shows its key
             // string instead.
-            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 470.65f, 380f, 139.77f, 40f);
+            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 470.65f, 380f, 139.77f, 40f);
             if (this.FooterRight != null)
             {
                 this.FooterRight.SetStyle(StringTable.StyleName());
@@ -804,7 +804,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 238.84f, 380f, 162.33f, 40f);
+            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 238.84f, 380f, 162.33f, 40f);
             if (this.FooterLeft != null)
             {
                 this.FooterLeft.SetStyle(StringTable.StyleName());
@@ -888,7 +888,7 @@ namespace App.Screens
             bool _error = true;
             // Landscape enables multiline before styling and fitting, so FitToText measures
             // wrapped text. Portrait leaves it single-line.
-            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 0f, 55.43f, 50f);
+            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 0f, 55.43f, 50f);
             if (Caption != null)
             {
                 this.Caption.SetMultiline(true);
@@ -910,13 +910,13 @@ namespace App.Screens
                 this.Overlay.SetStyle(StringTable.StyleName());
                 this.Overlay.SetColour(1f, 1f, 1f, 0.7f);
                 this.Overlay.SetScale(1f, 1f);
-                (this.Overlay as TextBox2).SetAlignment(TextBlock.HorizontalAlign.Left);
+                (this.Overlay as Widget).SetAlignment(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 _error = false;
             }
-            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 510.42f, 370f, 100f, 50f);
+            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 510.42f, 370f, 100f, 50f);
             if (this.FooterRight != null)
             {
                 this.FooterRight.SetMultiline(true);
@@ -930,7 +930,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 255.29f, 370f, 129.42f, 50f);
+            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 255.29f, 370f, 129.42f, 50f);
             if (this.FooterLeft != null)
             {
                 this.FooterLeft.SetMultiline(true);
@@ -1020,7 +1020,7 @@ namespace App.Screens
             bool _error = true;
             // The full-alpha colour and the 1.8x2.3 scale make this the most prominent text. Its
             // box is centred: 289.79 + 60.43 / 2 = 320, half of 640.
-            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 289.79f, 205f, 60.43f, 35f);
+            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 289.79f, 205f, 60.43f, 35f);
             if (this.MainPanel != null)
             {
                 this.MainPanel.SetStyle(StringTable.StyleName());
@@ -1033,7 +1033,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 0f, 60.43f, 29.73f);
+            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 0f, 60.43f, 29.73f);
             if (Caption != null)
             {
                 this.Caption.SetStyle(StringTable.StyleName());
@@ -1048,7 +1048,7 @@ namespace App.Screens
             }
             // Backdrop and Overlay share the same rectangle, so the overlay covers the backdrop
             // exactly. 31.08 + 577.85 = 608.93 leaves about 31 at each side of 640.
-            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), TextBox2.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 31.08f, 12.5f, 577.85f, 420f);
+            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), Widget.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 31.08f, 12.5f, 577.85f, 420f);
             if (Backdrop != null)
             {
                 this.Backdrop.SetStyle(StringTable.StyleName());
@@ -1068,13 +1068,13 @@ namespace App.Screens
                 this.Overlay.SetStyle(StringTable.StyleName());
                 this.Overlay.SetColour(1f, 1f, 1f, 0.7f);
                 this.Overlay.SetScale(1f, 1f);
-                (this.Overlay as TextBox2).SetAlignment(TextBlock.HorizontalAlign.Left);
+                (this.Overlay as Widget).SetAlignment(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 _error = false;
             }
-            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 469.65f, 405f, 139.77f, 30.4f);
+            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 469.65f, 405f, 139.77f, 30.4f);
             if (this.FooterRight != null)
             {
                 this.FooterRight.SetStyle(StringTable.StyleName());
@@ -1087,7 +1087,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 238.84f, 405f, 162.33f, 30.4f);
+            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 238.84f, 405f, 162.33f, 30.4f);
             if (this.FooterLeft != null)
             {
                 this.FooterLeft.SetStyle(StringTable.StyleName());
@@ -1172,7 +1172,7 @@ namespace App.Screens
             bool _error = true;
             // The landscape MainPanel sits at the top-left (10,5), not centred as in portrait, and
             // is multiline.
-            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 10f, 5f, 45.43f, 35f);
+            this.MainPanel = _infoL.GetControls().AddTextBox(StringTable.MainPanelKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.Text29(), 10f, 5f, 45.43f, 35f);
             if (this.MainPanel != null)
             {
                 this.MainPanel.SetMultiline(true);
@@ -1186,7 +1186,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), TextBox2.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 5f, 95.43f, 50f);
+            this.Caption = _infoL.GetControls().AddTextBox(StringTable.CaptionKey(), Widget.CommandCode.Two, StringTable.PanelSkin(), StringTable.CaptionKey(), 29.57f, 5f, 95.43f, 50f);
             if (Caption != null)
             {
                 this.Caption.SetStyle(StringTable.StyleName());
@@ -1199,7 +1199,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), TextBox2.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 31.08f, 17.5f, 577.85f, 405f);
+            this.Backdrop = _infoL.GetControls().AddTextBox(StringTable.BackdropKey(), Widget.CommandCode.Two, StringTable.BackdropSkin(), StringTable.Text29(), 31.08f, 17.5f, 577.85f, 405f);
             if (Backdrop != null)
             {
                 this.Backdrop.SetStyle(StringTable.StyleName());
@@ -1217,13 +1217,13 @@ namespace App.Screens
                 this.Overlay.SetStyle(StringTable.StyleName());
                 this.Overlay.SetColour(1f, 1f, 1f, 0.7f);
                 this.Overlay.SetScale(1f, 1f);
-                (this.Overlay as TextBox2).SetAlignment(TextBlock.HorizontalAlign.Left);
+                (this.Overlay as Widget).SetAlignment(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 _error = false;
             }
-            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 509.42f, 380f, 100f, 50f);
+            this.FooterRight = _infoL.GetControls().AddTextBox(StringTable.FooterRightKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterRightText(), 509.42f, 380f, 100f, 50f);
             if (this.FooterRight != null)
             {
                 this.FooterRight.SetStyle(StringTable.StyleName());
@@ -1236,7 +1236,7 @@ namespace App.Screens
             {
                 _error = false;
             }
-            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), TextBox2.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 260.29f, 380f, 119.42f, 50f);
+            this.FooterLeft = _infoL.GetControls().AddTextBox(StringTable.FooterLeftKey(), Widget.CommandCode.One, StringTable.ButtonSkin(), StringTable.FooterLeftKey(), 260.29f, 380f, 119.42f, 50f);
             if (this.FooterLeft != null)
             {
                 this.FooterLeft.SetStyle(StringTable.StyleName());

@@ -18,49 +18,49 @@ namespace App.Screens
         public Workspace RootPanel;
 
         public Panel Page;
-        public TextBox2 Backdrop;
-        public TextBox2 HeaderLabel;
-        public TextBox2 FooterLabel;
-        public TextBox2 Caption;
-        public TextBox2 TitleLabel;
-        public TextBox2 StatusLabel;
-        public TextBox2 IconBadge;
-        public TextBox2 ListPane;
-        public TextBox2 ItemLabelA;
-        public TextBox2 ItemLabelB;
-        public TextBox2 SlotMarkerA;
-        public TextBox2 SlotMarkerB;
-        public TextBox2 SlotMarkerC;
-        public TextBox2 SlotMarkerD;
+        public Widget Backdrop;
+        public Widget HeaderLabel;
+        public Widget FooterLabel;
+        public Widget Caption;
+        public Widget TitleLabel;
+        public Widget StatusLabel;
+        public Widget IconBadge;
+        public Widget ListPane;
+        public Widget ItemLabelA;
+        public Widget ItemLabelB;
+        public Widget SlotMarkerA;
+        public Widget SlotMarkerB;
+        public Widget SlotMarkerC;
+        public Widget SlotMarkerD;
         public Slider GuideButton;
         public Slider GuideCaption;
-        public TextBox2 TickA;
-        public TextBox2 TickB;
+        public Widget TickA;
+        public Widget TickB;
         public Slider RouteButton;
-        public TextBox2 RouteTickA;
-        public TextBox2 RouteTickB;
-        public TextBox2 PipA;
-        public TextBox2 PipB;
-        public TextBox2 PipC;
-        public TextBox2 PipD;
-        public TextBox2 PipE;
-        public TextBox2 PipF;
-        public TextBox2 PipG;
-        public TextBox2 PipH;
-        public TextBox2 PipI;
-        public TextBox2 PipJ;
-        public TextBox2 PipK;
-        public TextBox2 PipL;
-        public TextBox2 PipM;
-        public TextBox2 PipN;
-        public TextBox2 PipO;
-        public TextBox2 PipP;
-        public TextBox2 PipQ;
-        public TextBox2 PipR;
-        public TextBox2 BarA;
-        public TextBox2 BarB;
+        public Widget RouteTickA;
+        public Widget RouteTickB;
+        public Widget PipA;
+        public Widget PipB;
+        public Widget PipC;
+        public Widget PipD;
+        public Widget PipE;
+        public Widget PipF;
+        public Widget PipG;
+        public Widget PipH;
+        public Widget PipI;
+        public Widget PipJ;
+        public Widget PipK;
+        public Widget PipL;
+        public Widget PipM;
+        public Widget PipN;
+        public Widget PipO;
+        public Widget PipP;
+        public Widget PipQ;
+        public Widget PipR;
+        public Widget BarA;
+        public Widget BarB;
         public Slider ExitButton;
-        public TextBox2 ExitTick;
+        public Widget ExitTick;
 
         /// <summary>
         /// Fields are cleared before Attach runs, so a null context leaves a screen with no
@@ -144,7 +144,7 @@ namespace App.Screens
         /// Returns false for every control and request, so this screen never reports control input
         /// as handled.
         /// </summary>
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -393,7 +393,7 @@ namespace App.Screens
             // The backdrop spans x 195..630 and y 10..445 (195 + 435, 10 + 435). This leaves the
             // row from y 450 free for the bottom controls, which are 25 high and end at 475,
             // inside the 480-high page.
-            Backdrop = d.ax().A(StringTable.aWH(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 195.0f, 10.0f, 435.000000000000000000000000000f, 435.000000000000000000000000000f);
+            Backdrop = d.ax().A(StringTable.aWH(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 195.0f, 10.0f, 435.000000000000000000000000000f, 435.000000000000000000000000000f);
             if (Backdrop != null)
             {
                 Backdrop.a(StringTable.Ss());
@@ -408,7 +408,7 @@ namespace App.Screens
 
             // The header occupies x 165..190, just left of the backdrop at 195. It sits in line
             // with the title (5..130) and the icon badge (135..160) on row y 25.
-            HeaderLabel = d.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 165.000000000000000000000000000f, 25f, 25f, 20f);
+            HeaderLabel = d.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 165.000000000000000000000000000f, 25f, 25f, 20f);
             if (HeaderLabel != null)
             {
                 HeaderLabel.E(true);
@@ -425,7 +425,7 @@ namespace App.Screens
             // The footer occupies x 580..635, the right end of the y 450 row. The caption
             // (5..315), exit button (350..435), exit tick (440..460) and status label (490..565)
             // also sit on that row and do not overlap.
-            FooterLabel = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Gt(), 580.000000000000000000000000000f, 450f, 55.000000000000000000000000000f, 25.000000000000000000000000000f);
+            FooterLabel = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.Gt(), 580.000000000000000000000000000f, 450f, 55.000000000000000000000000000f, 25.000000000000000000000000000f);
             if (FooterLabel != null)
             {
                 FooterLabel.a(StringTable.Ss());
@@ -438,7 +438,7 @@ namespace App.Screens
                 e = false;
             }
 
-            Caption = d.ax().A(StringTable.BBw(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 5.000000000000000000000000000f, 450f, 310.000000000000000000000000000f, 25.000000000000000000000000000f);
+            Caption = d.ax().A(StringTable.BBw(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 5.000000000000000000000000000f, 450f, 310.000000000000000000000000000f, 25.000000000000000000000000000f);
             if (Caption != null)
             {
                 Caption.a(StringTable.Ss());
@@ -451,7 +451,7 @@ namespace App.Screens
                 e = false;
             }
 
-            TitleLabel = d.ax().A(StringTable.BBX(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 25f, 125f, 20f);
+            TitleLabel = d.ax().A(StringTable.BBX(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 25f, 125f, 20f);
             if (TitleLabel != null)
             {
                 TitleLabel.E(true);
@@ -465,7 +465,7 @@ namespace App.Screens
                 e = false;
             }
 
-            StatusLabel = d.ax().A(StringTable.BBx(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BBY(), 490f, 450f, 75f, 25f);
+            StatusLabel = d.ax().A(StringTable.BBx(), Widget.CommandCode.One, StringTable.FF(), StringTable.BBY(), 490f, 450f, 75f, 25f);
             if (StatusLabel != null)
             {
                 StatusLabel.a(StringTable.Ss());
@@ -478,7 +478,7 @@ namespace App.Screens
                 e = false;
             }
 
-            IconBadge = d.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 135f, 25f, 25f, 20f);
+            IconBadge = d.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 135f, 25f, 25f, 20f);
             if (IconBadge != null)
             {
                 IconBadge.E(true);
@@ -494,7 +494,7 @@ namespace App.Screens
 
             // The list pane and the two item labels below it are left-aligned. Most other text
             // boxes are centered.
-            ListPane = d.ax().A(StringTable.BBZ(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.BBz(), 5f, 320f, 185f, 25f);
+            ListPane = d.ax().A(StringTable.BBZ(), Widget.CommandCode.One, StringTable.aPM(), StringTable.BBz(), 5f, 320f, 185f, 25f);
             if (ListPane != null)
             {
                 ListPane.a(StringTable.Ss());
@@ -507,7 +507,7 @@ namespace App.Screens
                 e = false;
             }
 
-            ItemLabelA = d.ax().A(StringTable.BbA(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 350f, 125f, 25f);
+            ItemLabelA = d.ax().A(StringTable.BbA(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 350f, 125f, 25f);
             if (ItemLabelA != null)
             {
                 ItemLabelA.a(StringTable.Ss());
@@ -520,7 +520,7 @@ namespace App.Screens
                 e = false;
             }
 
-            ItemLabelB = d.ax().A(StringTable.Bba(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 380f, 125f, 25f);
+            ItemLabelB = d.ax().A(StringTable.Bba(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 5f, 380f, 125f, 25f);
             if (ItemLabelB != null)
             {
                 ItemLabelB.a(StringTable.Ss());
@@ -536,7 +536,7 @@ namespace App.Screens
             // The slot markers fill x 135..190 around y 350..425. SlotMarkerC and SlotMarkerD
             // share x 150 and are 50 apart vertically (350 and 400). SlotMarkerA and SlotMarkerB
             // sit between them at y 375.
-            SlotMarkerA = d.ax().A(StringTable.BbB(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 165f, 375f, 25f, 25f);
+            SlotMarkerA = d.ax().A(StringTable.BbB(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 165f, 375f, 25f, 25f);
             if (SlotMarkerA != null)
             {
                 SlotMarkerA.a(StringTable.Ss());
@@ -549,7 +549,7 @@ namespace App.Screens
                 e = false;
             }
 
-            SlotMarkerB = d.ax().A(StringTable.Bbb(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 135f, 375f, 25f, 25f);
+            SlotMarkerB = d.ax().A(StringTable.Bbb(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 135f, 375f, 25f, 25f);
             if (SlotMarkerB != null)
             {
                 SlotMarkerB.a(StringTable.Ss());
@@ -562,7 +562,7 @@ namespace App.Screens
                 e = false;
             }
 
-            SlotMarkerC = d.ax().A(StringTable.BbC(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text207(), 150f, 350f, 25f, 25f);
+            SlotMarkerC = d.ax().A(StringTable.BbC(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text207(), 150f, 350f, 25f, 25f);
             if (SlotMarkerC != null)
             {
                 SlotMarkerC.a(StringTable.Ss());
@@ -575,7 +575,7 @@ namespace App.Screens
                 e = false;
             }
 
-            SlotMarkerD = d.ax().A(StringTable.Bbc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BbD(), 150f, 400f, 25f, 25f);
+            SlotMarkerD = d.ax().A(StringTable.Bbc(), Widget.CommandCode.One, StringTable.FF(), StringTable.BbD(), 150f, 400f, 25f, 25f);
             if (SlotMarkerD != null)
             {
                 SlotMarkerD.a(StringTable.Ss());
@@ -589,14 +589,14 @@ namespace App.Screens
             }
 
             // This overload of A takes no command code, unlike the text box calls. The cast to
-            // TextBox2 below selects that type's alignment overload.
+            // Widget below selects that type's alignment overload.
             GuideButton = d.ax().A(StringTable.Bbd(), StringTable.FF(), StringTable.BbE(), 5f, 140f, 125f, 25f);
             if (GuideButton != null)
             {
                 GuideButton.a(StringTable.Ss());
                 GuideButton.B(1f, 1f, 1f, 0.7f);
                 GuideButton.B(0.75f, 0.9f);
-                ((TextBox2)GuideButton).A(TextBlock.HorizontalAlign.Left);
+                ((Widget)GuideButton).A(TextBlock.HorizontalAlign.Left);
             }
             else
             {
@@ -611,14 +611,14 @@ namespace App.Screens
                 GuideCaption.a(StringTable.Ss());
                 GuideCaption.B(1f, 1f, 1f, 0.7f);
                 GuideCaption.B(0.75f, 0.9f);
-                ((TextBox2)GuideCaption).A(TextBlock.HorizontalAlign.Left);
+                ((Widget)GuideCaption).A(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 e = false;
             }
 
-            TickA = d.ax().A(StringTable.Bbf(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 25f, 170f, 15f, 25f);
+            TickA = d.ax().A(StringTable.Bbf(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 25f, 170f, 15f, 25f);
             if (TickA != null)
             {
                 TickA.a(StringTable.Ss());
@@ -631,7 +631,7 @@ namespace App.Screens
                 e = false;
             }
 
-            TickB = d.ax().A(StringTable.BbG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 5f, 170f, 15f, 25f);
+            TickB = d.ax().A(StringTable.BbG(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 5f, 170f, 15f, 25f);
             if (TickB != null)
             {
                 TickB.a(StringTable.Ss());
@@ -652,14 +652,14 @@ namespace App.Screens
                 RouteButton.a(StringTable.Ss());
                 RouteButton.B(1f, 1f, 1f, 0.7f);
                 RouteButton.B(0.75f, 0.9f);
-                ((TextBox2)RouteButton).A(TextBlock.HorizontalAlign.Left);
+                ((Widget)RouteButton).A(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 e = false;
             }
 
-            RouteTickA = d.ax().A(StringTable.Bbh(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 25f, 200f, 15f, 25f);
+            RouteTickA = d.ax().A(StringTable.Bbh(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 25f, 200f, 15f, 25f);
             if (RouteTickA != null)
             {
                 RouteTickA.a(StringTable.Ss());
@@ -672,7 +672,7 @@ namespace App.Screens
                 e = false;
             }
 
-            RouteTickB = d.ax().A(StringTable.BbI(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 5f, 200f, 15f, 25f);
+            RouteTickB = d.ax().A(StringTable.BbI(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 5f, 200f, 15f, 25f);
             if (RouteTickB != null)
             {
                 RouteTickB.a(StringTable.Ss());
@@ -688,7 +688,7 @@ namespace App.Screens
             // The pips form a grid of three 15-wide columns at x 135, 155 and 175, with 5 between
             // them. The rows come in pairs, 10 high and 15 apart: 140/155, 170/185 and 200/215. In
             // each pair the lower row uses Text2 and the upper row uses Text3.
-            PipA = d.ax().A(StringTable.Bbi(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 185f, 15f, 10f);
+            PipA = d.ax().A(StringTable.Bbi(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 185f, 15f, 10f);
             if (PipA != null)
             {
                 PipA.a(StringTable.Ss());
@@ -701,7 +701,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipB = d.ax().A(StringTable.BbJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 170f, 15f, 10f);
+            PipB = d.ax().A(StringTable.BbJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 170f, 15f, 10f);
             if (PipB != null)
             {
                 PipB.a(StringTable.Ss());
@@ -714,7 +714,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipC = d.ax().A(StringTable.Bbj(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 215f, 15f, 10f);
+            PipC = d.ax().A(StringTable.Bbj(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 215f, 15f, 10f);
             if (PipC != null)
             {
                 PipC.a(StringTable.Ss());
@@ -727,7 +727,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipD = d.ax().A(StringTable.BbK(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 200f, 15f, 10f);
+            PipD = d.ax().A(StringTable.BbK(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 200f, 15f, 10f);
             if (PipD != null)
             {
                 PipD.a(StringTable.Ss());
@@ -740,7 +740,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipE = d.ax().A(StringTable.Bbk(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 185f, 15f, 10f);
+            PipE = d.ax().A(StringTable.Bbk(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 185f, 15f, 10f);
             if (PipE != null)
             {
                 PipE.a(StringTable.Ss());
@@ -753,7 +753,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipF = d.ax().A(StringTable.BbL(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 170f, 15f, 10f);
+            PipF = d.ax().A(StringTable.BbL(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 170f, 15f, 10f);
             if (PipF != null)
             {
                 PipF.a(StringTable.Ss());
@@ -766,7 +766,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipG = d.ax().A(StringTable.Bbl(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 215f, 15f, 10f);
+            PipG = d.ax().A(StringTable.Bbl(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 215f, 15f, 10f);
             if (PipG != null)
             {
                 PipG.a(StringTable.Ss());
@@ -779,7 +779,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipH = d.ax().A(StringTable.BbM(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 200f, 15f, 10f);
+            PipH = d.ax().A(StringTable.BbM(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 200f, 15f, 10f);
             if (PipH != null)
             {
                 PipH.a(StringTable.Ss());
@@ -792,7 +792,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipI = d.ax().A(StringTable.Bbm(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 185f, 15f, 10f);
+            PipI = d.ax().A(StringTable.Bbm(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 185f, 15f, 10f);
             if (PipI != null)
             {
                 PipI.a(StringTable.Ss());
@@ -805,7 +805,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipJ = d.ax().A(StringTable.BbN(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 170f, 15f, 10f);
+            PipJ = d.ax().A(StringTable.BbN(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 170f, 15f, 10f);
             if (PipJ != null)
             {
                 PipJ.a(StringTable.Ss());
@@ -818,7 +818,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipK = d.ax().A(StringTable.Bbn(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 215f, 15f, 10f);
+            PipK = d.ax().A(StringTable.Bbn(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 215f, 15f, 10f);
             if (PipK != null)
             {
                 PipK.a(StringTable.Ss());
@@ -831,7 +831,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipL = d.ax().A(StringTable.BbO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 200f, 15f, 10f);
+            PipL = d.ax().A(StringTable.BbO(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 200f, 15f, 10f);
             if (PipL != null)
             {
                 PipL.a(StringTable.Ss());
@@ -844,7 +844,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipM = d.ax().A(StringTable.Bbo(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 155f, 15f, 10f);
+            PipM = d.ax().A(StringTable.Bbo(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 175f, 155f, 15f, 10f);
             if (PipM != null)
             {
                 PipM.a(StringTable.Ss());
@@ -857,7 +857,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipN = d.ax().A(StringTable.BbP(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 140f, 15f, 10f);
+            PipN = d.ax().A(StringTable.BbP(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 175f, 140f, 15f, 10f);
             if (PipN != null)
             {
                 PipN.a(StringTable.Ss());
@@ -870,7 +870,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipO = d.ax().A(StringTable.Bbp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 155f, 15f, 10f);
+            PipO = d.ax().A(StringTable.Bbp(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 155f, 155f, 15f, 10f);
             if (PipO != null)
             {
                 PipO.a(StringTable.Ss());
@@ -883,7 +883,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipP = d.ax().A(StringTable.BbQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 140f, 15f, 10f);
+            PipP = d.ax().A(StringTable.BbQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 155f, 140f, 15f, 10f);
             if (PipP != null)
             {
                 PipP.a(StringTable.Ss());
@@ -896,7 +896,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipQ = d.ax().A(StringTable.Bbq(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 155f, 15f, 10f);
+            PipQ = d.ax().A(StringTable.Bbq(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text2(), 135f, 155f, 15f, 10f);
             if (PipQ != null)
             {
                 PipQ.a(StringTable.Ss());
@@ -909,7 +909,7 @@ namespace App.Screens
                 e = false;
             }
 
-            PipR = d.ax().A(StringTable.BbR(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 140f, 15f, 10f);
+            PipR = d.ax().A(StringTable.BbR(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text3(), 135f, 140f, 15f, 10f);
             if (PipR != null)
             {
                 PipR.a(StringTable.Ss());
@@ -924,7 +924,7 @@ namespace App.Screens
 
             // Both bars use a second scale pair of 0.7, 0.6 instead of the 0.75, 0.9 used by every
             // other control. BarA sits above the pip grid at x 135..165, y 125..135.
-            BarA = d.ax().A(StringTable.Bbr(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aVJ(), 135f, 125f, 30f, 10f);
+            BarA = d.ax().A(StringTable.Bbr(), Widget.CommandCode.One, StringTable.FF(), StringTable.aVJ(), 135f, 125f, 30f, 10f);
             if (BarA != null)
             {
                 BarA.a(StringTable.Ss());
@@ -938,7 +938,7 @@ namespace App.Screens
             }
 
             // BarB occupies x 65..110, y 230..240, below the route row.
-            BarB = d.ax().A(StringTable.BbS(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bbs(), 65f, 230f, 45f, 10f);
+            BarB = d.ax().A(StringTable.BbS(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bbs(), 65f, 230f, 45f, 10f);
             if (BarB != null)
             {
                 BarB.a(StringTable.Ss());
@@ -957,14 +957,14 @@ namespace App.Screens
                 ExitButton.a(StringTable.Ss());
                 ExitButton.B(1f, 1f, 1f, 0.7f);
                 ExitButton.B(0.75f, 0.9f);
-                ((TextBox2)ExitButton).A(TextBlock.HorizontalAlign.Left);
+                ((Widget)ExitButton).A(TextBlock.HorizontalAlign.Left);
             }
             else
             {
                 e = false;
             }
 
-            ExitTick = d.ax().A(StringTable.BbU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bbu(), 440f, 450f, 20f, 25f);
+            ExitTick = d.ax().A(StringTable.BbU(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bbu(), 440f, 450f, 20f, 25f);
             if (ExitTick != null)
             {
                 ExitTick.a(StringTable.Ss());

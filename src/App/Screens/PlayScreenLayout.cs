@@ -14,31 +14,31 @@ namespace App.Screens {
     public DeviceProfile ActiveProfile;
     public Workspace PageBuilder;
     public Panel CurrentPage;
-    public TextBox2 MainPanel;
-    public TextBox2 TitleLabel;
-    public TextBox2 ListPanel;
-    public TextBox2 FirstBadge;
-    public TextBox2 FirstArrow;
-    public TextBox2 SecondArrow;
-    public TextBox2 ThirdArrow;
-    public TextBox2 FirstValueBox;
-    public TextBox2 SecondBadge;
-    public TextBox2 FourthArrow;
-    public TextBox2 SecondValueBox;
-    public TextBox2 ThirdBadge;
-    public TextBox2 FifthArrow;
-    public TextBox2 ThirdValueBox;
-    public TextBox2 FooterPanel;
-    public TextBox2 FooterLabel;
-    public TextBox2 FooterCheckBox;
-    public TextBox2 FooterValueBox;
-    public TextBox2 FooterNoteBox;
-    public TextBox2 FooterHintLabel;
-    public TextBox2 DetailPanel;
-    public TextBox2 DetailValueBox;
-    public TextBox2 DetailSubValueBox;
-    public TextBox2 DetailTagBox;
-    public TextBox2 DetailNoteBox;
+    public Widget MainPanel;
+    public Widget TitleLabel;
+    public Widget ListPanel;
+    public Widget FirstBadge;
+    public Widget FirstArrow;
+    public Widget SecondArrow;
+    public Widget ThirdArrow;
+    public Widget FirstValueBox;
+    public Widget SecondBadge;
+    public Widget FourthArrow;
+    public Widget SecondValueBox;
+    public Widget ThirdBadge;
+    public Widget FifthArrow;
+    public Widget ThirdValueBox;
+    public Widget FooterPanel;
+    public Widget FooterLabel;
+    public Widget FooterCheckBox;
+    public Widget FooterValueBox;
+    public Widget FooterNoteBox;
+    public Widget FooterHintLabel;
+    public Widget DetailPanel;
+    public Widget DetailValueBox;
+    public Widget DetailSubValueBox;
+    public Widget DetailTagBox;
+    public Widget DetailNoteBox;
     /// <summary>
     /// Both constructors clear every field before attaching a context, so a null context leaves the
     /// screen with all widgets null and no profile.
@@ -104,7 +104,7 @@ namespace App.Screens {
     /// <summary>
     /// Always returns false, so no widget request is consumed by this screen.
     /// </summary>
-    public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+    public override bool A(Widget d, Widget.PendingRequest e) {
       return false;
     }
 
@@ -345,7 +345,7 @@ namespace App.Screens {
       // Positions are x, y, width, height in the 640 by 480 page. The main panel spans 215 to 625
       // across and 105 to 425 down, and every other desktop widget except the footer strip sits
       // inside it.
-      this.MainPanel=d.GetWidgets().Create(StringTable.MainPanelName(), TextBox2.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 215f, 105f, 410f, 320f);
+      this.MainPanel=d.GetWidgets().Create(StringTable.MainPanelName(), Widget.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 215f, 105f, 410f, 320f);
       if (this.MainPanel != null) {
         this.MainPanel.SetFont(StringTable.DefaultFont());
         // Widgets use alpha 0.7, while the page itself is drawn at full alpha.
@@ -357,7 +357,7 @@ namespace App.Screens {
       }
       // The title bar runs from 225 to 615, which gives a 10 unit inset on each side of the main
       // panel (215 + 10, 625 − 10).
-      this.TitleLabel=d.GetWidgets().Create(StringTable.TitleLabelName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 225f, 114.67f, 390f, 35f);
+      this.TitleLabel=d.GetWidgets().Create(StringTable.TitleLabelName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 225f, 114.67f, 390f, 35f);
       if (this.TitleLabel != null) {
         this.TitleLabel.SetFont(StringTable.DefaultFont());
         this.TitleLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -368,7 +368,7 @@ namespace App.Screens {
       }
       // The list inset runs from 250 to 590 and 155 to 375, below the title bar, which ends at
       // 114.67 + 35 = 149.67.
-      this.ListPanel=d.GetWidgets().Create(StringTable.ListPanelName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 250f, 155f, 340f, 220f);
+      this.ListPanel=d.GetWidgets().Create(StringTable.ListPanelName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 250f, 155f, 340f, 220f);
       if (this.ListPanel != null) {
         this.ListPanel.SetFont(StringTable.DefaultFont());
         this.ListPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -379,7 +379,7 @@ namespace App.Screens {
       }
       // The first badge spans 275 to 317. It lies within the title bar's height (120.67 + 22 =
       // 142.67 against 149.67), so the badges and value boxes form a strip inside the title bar.
-      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 275f, 120.67f, 42f, 22f);
+      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 275f, 120.67f, 42f, 22f);
       if (this.FirstBadge != null) {
         this.FirstBadge.SetFont(StringTable.DefaultFont());
         this.FirstBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -392,7 +392,7 @@ namespace App.Screens {
       }
       // The three small arrows are 12.5 units apart and 11 wide: 278, 290.5 and 303. The last one
       // ends at 314, inside the badge that ends at 317.
-      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 278f, 123.67f, 11f, 16f);
+      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 278f, 123.67f, 11f, 16f);
       if (this.FirstArrow != null) {
         this.FirstArrow.SetFont(StringTable.DefaultFont());
         this.FirstArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -401,7 +401,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 290.5f, 123.67f, 11f, 16f);
+      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 290.5f, 123.67f, 11f, 16f);
       if (this.SecondArrow != null) {
         this.SecondArrow.SetFont(StringTable.DefaultFont());
         this.SecondArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -410,7 +410,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 303f, 123.67f, 11f, 16f);
+      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 303f, 123.67f, 11f, 16f);
       if (this.ThirdArrow != null) {
         this.ThirdArrow.SetFont(StringTable.DefaultFont());
         this.ThirdArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -421,7 +421,7 @@ namespace App.Screens {
       }
       // The value boxes are right-aligned so their text ends next to the badge on their right.
       // This box ends at 227 + 47 = 274, just before the first badge at 275.
-      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 227f, 122.67f, 47f, 19f);
+      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 227f, 122.67f, 47f, 19f);
       if (this.FirstValueBox != null) {
         this.FirstValueBox.SetFont(StringTable.DefaultFont());
         this.FirstValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -432,7 +432,7 @@ namespace App.Screens {
         e=false;
       }
       // The second badge spans 395 to 465, and the fourth arrow inside it spans 397 to 462.
-      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 395f, 120.67f, 70f, 22f);
+      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 395f, 120.67f, 70f, 22f);
       if (this.SecondBadge != null) {
         this.SecondBadge.SetFont(StringTable.DefaultFont());
         this.SecondBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -442,7 +442,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 397f, 123.67f, 65f, 16f);
+      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 397f, 123.67f, 65f, 16f);
       if (this.FourthArrow != null) {
         this.FourthArrow.SetFont(StringTable.DefaultFont());
         this.FourthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -452,7 +452,7 @@ namespace App.Screens {
         e=false;
       }
       // The value box ends at 328 + 65 = 393, just before the second badge starts at 395.
-      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 328f, 122.67f, 65f, 19f);
+      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 328f, 122.67f, 65f, 19f);
       if (this.SecondValueBox != null) {
         this.SecondValueBox.SetFont(StringTable.DefaultFont());
         this.SecondValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -464,7 +464,7 @@ namespace App.Screens {
       }
       // The third badge spans 532 to 603, and its arrow spans 535 to 601. The value box before it
       // ends at 468 + 65 = 533, which overlaps the badge by one unit.
-      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 532f, 120.67f, 71f, 22f);
+      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.Text29(), 532f, 120.67f, 71f, 22f);
       if (this.ThirdBadge != null) {
         this.ThirdBadge.SetFont(StringTable.DefaultFont());
         this.ThirdBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -474,7 +474,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 535f, 123.67f, 66f, 16f);
+      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 535f, 123.67f, 66f, 16f);
       if (this.FifthArrow != null) {
         this.FifthArrow.SetFont(StringTable.DefaultFont());
         this.FifthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -483,7 +483,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 468f, 122.67f, 65f, 19f);
+      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 468f, 122.67f, 65f, 19f);
       if (this.ThirdValueBox != null) {
         this.ThirdValueBox.SetFont(StringTable.DefaultFont());
         this.ThirdValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -495,7 +495,7 @@ namespace App.Screens {
       }
       // The footer strip runs from 220 to 620 and from 379.87 to 415.87, below the main panel,
       // which ends at 425. Its top overlaps the main panel's lower edge.
-      this.FooterPanel=d.GetWidgets().Create(StringTable.FooterPanelName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 220f, 379.87f, 400f, 36f);
+      this.FooterPanel=d.GetWidgets().Create(StringTable.FooterPanelName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 220f, 379.87f, 400f, 36f);
       if (this.FooterPanel != null) {
         this.FooterPanel.SetFont(StringTable.DefaultFont());
         this.FooterPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -504,7 +504,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 225.66f, 387.87f, 47f, 21f);
+      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 225.66f, 387.87f, 47f, 21f);
       if (this.FooterLabel != null) {
         this.FooterLabel.SetFont(StringTable.DefaultFont());
         this.FooterLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -518,7 +518,7 @@ namespace App.Screens {
       // The check box passes the font name in the style slot and uses command code One, unlike the
       // labels, which use Two. With auto-size on, its given width of 80.61 is a starting size
       // only.
-      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), TextBox2.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 276.66f, 387.87f, 80.61f, 20f);
+      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), Widget.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 276.66f, 387.87f, 80.61f, 20f);
       if (this.FooterCheckBox != null) {
         this.FooterCheckBox.SetAutoSize(true);
         this.FooterCheckBox.SetFont(StringTable.DefaultFont());
@@ -530,7 +530,7 @@ namespace App.Screens {
       }
       // The footer value box spans 365 to 455, between the check box, which starts at 276.66, and
       // the note box at 458.22.
-      this.FooterValueBox=d.GetWidgets().Create(StringTable.FooterValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterNoteBoxName(), 365f, 387.87f, 90f, 21f);
+      this.FooterValueBox=d.GetWidgets().Create(StringTable.FooterValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterNoteBoxName(), 365f, 387.87f, 90f, 21f);
       if (this.FooterValueBox != null) {
         this.FooterValueBox.SetFont(StringTable.DefaultFont());
         this.FooterValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -542,7 +542,7 @@ namespace App.Screens {
       }
       // The note box is the only widget created with command code Seven. It is auto-sized like the
       // check box.
-      this.FooterNoteBox=d.GetWidgets().Create(StringTable.FooterNoteBoxName(), TextBox2.CommandCode.Seven, StringTable.DefaultFont(), StringTable.NoteText(), 458.22f, 387.87f, 119f, 20f);
+      this.FooterNoteBox=d.GetWidgets().Create(StringTable.FooterNoteBoxName(), Widget.CommandCode.Seven, StringTable.DefaultFont(), StringTable.NoteText(), 458.22f, 387.87f, 119f, 20f);
       if (this.FooterNoteBox != null) {
         this.FooterNoteBox.SetAutoSize(true);
         this.FooterNoteBox.SetFont(StringTable.DefaultFont());
@@ -554,7 +554,7 @@ namespace App.Screens {
       }
       // The hint button is placed one unit lower than the other footer items (388.87) and is 18
       // high, so it stays vertically centred in the 36 unit strip.
-      this.FooterHintLabel=d.GetWidgets().Create(StringTable.FooterHintLabelName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 583.66f, 388.87f, 23f, 18f);
+      this.FooterHintLabel=d.GetWidgets().Create(StringTable.FooterHintLabelName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(), 583.66f, 388.87f, 23f, 18f);
       if (this.FooterHintLabel != null) {
         this.FooterHintLabel.SetFont(StringTable.DefaultFont());
         this.FooterHintLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -648,7 +648,7 @@ namespace App.Screens {
       bool e=true;
       // The detail frame spans 381 to 624 and 110 to 473, the right-hand column of the 640 wide
       // page.
-      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 381f, 110f, 243f, 363f);
+      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 381f, 110f, 243f, 363f);
       if (this.DetailPanel != null) {
         this.DetailPanel.SetFont(StringTable.DefaultFont());
         this.DetailPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -658,7 +658,7 @@ namespace App.Screens {
         e=false;
       }
       // A full-width button, 395 to 610, with the two half-width buttons below it at 164.
-      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 395f, 122f, 215f, 35f);
+      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 395f, 122f, 215f, 35f);
       if (this.DetailValueBox != null) {
         this.DetailValueBox.SetFont(StringTable.DefaultFont());
         this.DetailValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -670,7 +670,7 @@ namespace App.Screens {
       }
       // The two half-width buttons sit side by side: 395 to 500 and 510 to 610, with a 10 unit
       // gap.
-      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 395f, 164f, 105f, 35f);
+      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 395f, 164f, 105f, 35f);
       if (this.DetailSubValueBox != null) {
         this.DetailSubValueBox.SetFont(StringTable.DefaultFont());
         this.DetailSubValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -680,7 +680,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 510f, 164f, 100f, 35f);
+      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 510f, 164f, 100f, 35f);
       if (this.DetailTagBox != null) {
         this.DetailTagBox.SetFont(StringTable.DefaultFont());
         this.DetailTagBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -692,7 +692,7 @@ namespace App.Screens {
       }
       // The rows start 31 units apart (205, 236, 267) and are 32 high, so each row overlaps the
       // next by one unit and no gap shows between them.
-      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), TextBox2.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 205f, 212f, 32f);
+      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), Widget.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 205f, 212f, 32f);
       if (this.FirstBadge != null) {
         this.FirstBadge.SetFont(StringTable.DefaultFont());
         this.FirstBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -703,7 +703,7 @@ namespace App.Screens {
       }
       // The value text sits 5 units below the row top, and the arrows sit at row top + 21, under
       // the text, instead of beside it as on desktop.
-      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 397f, 210f, 178f, 15f);
+      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 397f, 210f, 178f, 15f);
       if (this.FirstValueBox != null) {
         this.FirstValueBox.SetFont(StringTable.DefaultFont());
         this.FirstValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -715,7 +715,7 @@ namespace App.Screens {
       }
       // The three arrows are 61 wide and 66 apart (406, 472, 538). The last one ends at 599,
       // inside the 610 row edge.
-      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 226f, 61f, 6f);
+      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 226f, 61f, 6f);
       if (this.FirstArrow != null) {
         this.FirstArrow.SetFont(StringTable.DefaultFont());
         this.FirstArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -724,7 +724,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 472f, 226f, 61f, 6f);
+      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 472f, 226f, 61f, 6f);
       if (this.SecondArrow != null) {
         this.SecondArrow.SetFont(StringTable.DefaultFont());
         this.SecondArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -733,7 +733,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 538f, 226f, 61f, 6f);
+      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 538f, 226f, 61f, 6f);
       if (this.ThirdArrow != null) {
         this.ThirdArrow.SetFont(StringTable.DefaultFont());
         this.ThirdArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -742,7 +742,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), TextBox2.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 236f, 212f, 32f);
+      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), Widget.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 236f, 212f, 32f);
       if (this.SecondBadge != null) {
         this.SecondBadge.SetFont(StringTable.DefaultFont());
         this.SecondBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -751,7 +751,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 397f, 241f, 178f, 15f);
+      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 397f, 241f, 178f, 15f);
       if (this.SecondValueBox != null) {
         this.SecondValueBox.SetFont(StringTable.DefaultFont());
         this.SecondValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -763,7 +763,7 @@ namespace App.Screens {
       }
       // The second and third rows use one 193 wide arrow, 406 to 599, which spans the same width
       // as the three arrows in the first row.
-      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 257f, 193f, 6f);
+      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 257f, 193f, 6f);
       if (this.FourthArrow != null) {
         this.FourthArrow.SetFont(StringTable.DefaultFont());
         this.FourthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -772,7 +772,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), TextBox2.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 267f, 212f, 32f);
+      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), Widget.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 267f, 212f, 32f);
       if (this.ThirdBadge != null) {
         this.ThirdBadge.SetFont(StringTable.DefaultFont());
         this.ThirdBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -781,7 +781,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 397f, 272f, 178f, 15f);
+      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 397f, 272f, 178f, 15f);
       if (this.ThirdValueBox != null) {
         this.ThirdValueBox.SetFont(StringTable.DefaultFont());
         this.ThirdValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -791,7 +791,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 288f, 193f, 6f);
+      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 406f, 288f, 193f, 6f);
       if (this.FifthArrow != null) {
         this.FifthArrow.SetFont(StringTable.DefaultFont());
         this.FifthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -801,7 +801,7 @@ namespace App.Screens {
         e=false;
       }
       // The note area, 301 to 352, holds the footer label at 305 and the check box at 323 to 346.
-      this.DetailNoteBox=d.GetWidgets().Create(StringTable.DetailNoteBoxName(), TextBox2.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 301f, 212f, 51f);
+      this.DetailNoteBox=d.GetWidgets().Create(StringTable.DetailNoteBoxName(), Widget.CommandCode.Two, StringTable.RowStyle(), StringTable.Text29(), 398f, 301f, 212f, 51f);
       if (this.DetailNoteBox != null) {
         this.DetailNoteBox.SetFont(StringTable.DefaultFont());
         this.DetailNoteBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -810,7 +810,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 397f, 305f, 178f, 15f);
+      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 397f, 305f, 178f, 15f);
       if (this.FooterLabel != null) {
         this.FooterLabel.SetFont(StringTable.DefaultFont());
         this.FooterLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -821,7 +821,7 @@ namespace App.Screens {
         e=false;
       }
       // In portrait the check box is not auto-sized, so its 185 by 23 box is fixed.
-      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), TextBox2.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 410f, 323f, 185f, 23f);
+      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), Widget.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 410f, 323f, 185f, 23f);
       if (this.FooterCheckBox != null) {
         this.FooterCheckBox.SetFont(StringTable.DefaultFont());
         this.FooterCheckBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -908,7 +908,7 @@ namespace App.Screens {
       }
       bool e=true;
       // The detail frame spans 330 to 625 and 145 to 400.
-      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 330f, 145f, 295f, 255f);
+      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 330f, 145f, 295f, 255f);
       if (this.DetailPanel != null) {
         this.DetailPanel.SetFont(StringTable.DefaultFont());
         this.DetailPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -920,7 +920,7 @@ namespace App.Screens {
       // The three buttons are created tag, value, sub-value, but placed left to right as tag
       // (340), sub-value (435) and value (530), 95 units apart. Only in this layout are they
       // auto-sized, so the 85 by 50 sizes are starting sizes.
-      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 340f, 155f, 85f, 50f);
+      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 340f, 155f, 85f, 50f);
       if (this.DetailTagBox != null) {
         this.DetailTagBox.SetAutoSize(true);
         this.DetailTagBox.SetFont(StringTable.DefaultFont());
@@ -931,7 +931,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 530f, 155f, 85f, 50f);
+      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 530f, 155f, 85f, 50f);
       if (this.DetailValueBox != null) {
         this.DetailValueBox.SetAutoSize(true);
         this.DetailValueBox.SetFont(StringTable.DefaultFont());
@@ -942,7 +942,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 435f, 155f, 85f, 50f);
+      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 435f, 155f, 85f, 50f);
       if (this.DetailSubValueBox != null) {
         this.DetailSubValueBox.SetAutoSize(true);
         this.DetailSubValueBox.SetFont(StringTable.DefaultFont());
@@ -955,7 +955,7 @@ namespace App.Screens {
       }
       // The value boxes span 340 to 465 and are right-aligned toward the badges, which start at
       // 470. They are drawn at 0.9 scale.
-      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 340f, 235f, 125f, 28f);
+      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 340f, 235f, 125f, 28f);
       if (this.FirstValueBox != null) {
         this.FirstValueBox.SetFont(StringTable.DefaultFont());
         this.FirstValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -967,7 +967,7 @@ namespace App.Screens {
       }
       // The first badge spans 470 to 538.34, which is just wide enough for the three 19 wide
       // arrows at 475, 495 and 515. The last arrow ends at 534.
-      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), TextBox2.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 235f, 68.34f, 28f);
+      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), Widget.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 235f, 68.34f, 28f);
       if (this.FirstBadge != null) {
         this.FirstBadge.SetFont(StringTable.DefaultFont());
         this.FirstBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -976,7 +976,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 240f, 19f, 18f);
+      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 240f, 19f, 18f);
       if (this.FirstArrow != null) {
         this.FirstArrow.SetFont(StringTable.DefaultFont());
         this.FirstArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -985,7 +985,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 495f, 240f, 19f, 18f);
+      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 495f, 240f, 19f, 18f);
       if (this.SecondArrow != null) {
         this.SecondArrow.SetFont(StringTable.DefaultFont());
         this.SecondArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -994,7 +994,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 515f, 240f, 19f, 18f);
+      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 515f, 240f, 19f, 18f);
       if (this.ThirdArrow != null) {
         this.ThirdArrow.SetFont(StringTable.DefaultFont());
         this.ThirdArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1003,7 +1003,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 340f, 270f, 125f, 28f);
+      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 340f, 270f, 125f, 28f);
       if (this.SecondValueBox != null) {
         this.SecondValueBox.SetFont(StringTable.DefaultFont());
         this.SecondValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1015,7 +1015,7 @@ namespace App.Screens {
       }
       // The second and third badges span 470 to 611, and each single arrow inside spans 475 to
       // 607.
-      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), TextBox2.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 270f, 141f, 28f);
+      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), Widget.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 270f, 141f, 28f);
       if (this.SecondBadge != null) {
         this.SecondBadge.SetFont(StringTable.DefaultFont());
         this.SecondBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1024,7 +1024,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 275f, 132f, 18f);
+      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 275f, 132f, 18f);
       if (this.FourthArrow != null) {
         this.FourthArrow.SetFont(StringTable.DefaultFont());
         this.FourthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1033,7 +1033,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 340f, 305f, 125f, 28f);
+      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 340f, 305f, 125f, 28f);
       if (this.ThirdValueBox != null) {
         this.ThirdValueBox.SetFont(StringTable.DefaultFont());
         this.ThirdValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1043,7 +1043,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), TextBox2.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 305f, 141f, 28f);
+      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), Widget.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 470f, 305f, 141f, 28f);
       if (this.ThirdBadge != null) {
         this.ThirdBadge.SetFont(StringTable.DefaultFont());
         this.ThirdBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1052,7 +1052,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 310f, 132f, 18f);
+      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 475f, 310f, 132f, 18f);
       if (this.FifthArrow != null) {
         this.FifthArrow.SetFont(StringTable.DefaultFont());
         this.FifthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1063,7 +1063,7 @@ namespace App.Screens {
       }
       // The footer label and check box share the row at 355 and are 30 high, leaving a 22 unit gap
       // below the last badge row, which ends at 333.
-      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 340f, 355f, 125f, 30f);
+      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 340f, 355f, 125f, 30f);
       if (this.FooterLabel != null) {
         this.FooterLabel.SetFont(StringTable.DefaultFont());
         this.FooterLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1073,7 +1073,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), TextBox2.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 475f, 355f, 132f, 30f);
+      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), Widget.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 475f, 355f, 132f, 30f);
       if (this.FooterCheckBox != null) {
         this.FooterCheckBox.SetFont(StringTable.DefaultFont());
         this.FooterCheckBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1161,7 +1161,7 @@ namespace App.Screens {
       bool e=true;
       // Only the tablet layouts use the detail frame style. The frame spans 330 to 635 and 95 to
       // 295.
-      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), TextBox2.CommandCode.Two, StringTable.DetailFrameStyle(), StringTable.Text29(), 330f, 95f, 305f, 200f);
+      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), Widget.CommandCode.Two, StringTable.DetailFrameStyle(), StringTable.Text29(), 330f, 95f, 305f, 200f);
       if (this.DetailPanel != null) {
         this.DetailPanel.SetFont(StringTable.DefaultFont());
         this.DetailPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1172,7 +1172,7 @@ namespace App.Screens {
       }
       // The three buttons are 85 wide and 95 apart in creation order: tag 345, value 440,
       // sub-value 535. The last one ends at 620.
-      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 345f, 105f, 85f, 25f);
+      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 345f, 105f, 85f, 25f);
       if (this.DetailTagBox != null) {
         this.DetailTagBox.SetFont(StringTable.DefaultFont());
         this.DetailTagBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1182,7 +1182,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 440f, 105f, 85f, 25f);
+      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 440f, 105f, 85f, 25f);
       if (this.DetailValueBox != null) {
         this.DetailValueBox.SetFont(StringTable.DefaultFont());
         this.DetailValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1192,7 +1192,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 535f, 105f, 85f, 25f);
+      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 535f, 105f, 85f, 25f);
       if (this.DetailSubValueBox != null) {
         this.DetailSubValueBox.SetFont(StringTable.DefaultFont());
         this.DetailSubValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1204,7 +1204,7 @@ namespace App.Screens {
       }
       // The rows start at 155, 180 and 210, so the steps are 25 and then 30. The boxes are 23
       // high, which leaves a 2 unit gap after the first row and a 7 unit gap after the second.
-      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 344.43f, 155f, 105f, 23f);
+      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 344.43f, 155f, 105f, 23f);
       if (this.FirstValueBox != null) {
         this.FirstValueBox.SetFont(StringTable.DefaultFont());
         this.FirstValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1216,7 +1216,7 @@ namespace App.Screens {
       }
       // The first badge spans 455 to 540 and holds the three 25 wide arrows at 460, 485 and 510.
       // The last arrow ends at 535.
-      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 155f, 85f, 23f);
+      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 155f, 85f, 23f);
       if (this.FirstBadge != null) {
         this.FirstBadge.SetFont(StringTable.DefaultFont());
         this.FirstBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1225,7 +1225,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 160f, 25f, 15f);
+      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 160f, 25f, 15f);
       if (this.FirstArrow != null) {
         this.FirstArrow.SetFont(StringTable.DefaultFont());
         this.FirstArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1234,7 +1234,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 485f, 160f, 25f, 15f);
+      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 485f, 160f, 25f, 15f);
       if (this.SecondArrow != null) {
         this.SecondArrow.SetFont(StringTable.DefaultFont());
         this.SecondArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1243,7 +1243,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 510f, 160f, 25f, 15f);
+      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 510f, 160f, 25f, 15f);
       if (this.ThirdArrow != null) {
         this.ThirdArrow.SetFont(StringTable.DefaultFont());
         this.ThirdArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1252,7 +1252,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 344.43f, 180f, 105f, 23f);
+      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 344.43f, 180f, 105f, 23f);
       if (this.SecondValueBox != null) {
         this.SecondValueBox.SetFont(StringTable.DefaultFont());
         this.SecondValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1263,7 +1263,7 @@ namespace App.Screens {
         e=false;
       }
       // The second and third badges span 455 to 615, and their single arrows span 460 to 610.
-      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 180f, 160f, 23f);
+      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 180f, 160f, 23f);
       if (this.SecondBadge != null) {
         this.SecondBadge.SetFont(StringTable.DefaultFont());
         this.SecondBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1272,7 +1272,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 185f, 150f, 15f);
+      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 185f, 150f, 15f);
       if (this.FourthArrow != null) {
         this.FourthArrow.SetFont(StringTable.DefaultFont());
         this.FourthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1281,7 +1281,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 344.43f, 210f, 105f, 23f);
+      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 344.43f, 210f, 105f, 23f);
       if (this.ThirdValueBox != null) {
         this.ThirdValueBox.SetFont(StringTable.DefaultFont());
         this.ThirdValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1291,7 +1291,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 210f, 160f, 23f);
+      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 455f, 210f, 160f, 23f);
       if (this.ThirdBadge != null) {
         this.ThirdBadge.SetFont(StringTable.DefaultFont());
         this.ThirdBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1300,7 +1300,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 215f, 150f, 15f);
+      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 460f, 215f, 150f, 15f);
       if (this.FifthArrow != null) {
         this.FifthArrow.SetFont(StringTable.DefaultFont());
         this.FifthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1311,7 +1311,7 @@ namespace App.Screens {
       }
       // The footer row at 260 starts 27 units below the last badge row, which ends at 233. It
       // still sits inside the frame, which ends at 295.
-      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 344.43f, 260f, 105f, 23f);
+      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 344.43f, 260f, 105f, 23f);
       if (this.FooterLabel != null) {
         this.FooterLabel.SetFont(StringTable.DefaultFont());
         this.FooterLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1321,7 +1321,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), TextBox2.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 460f, 260f, 150f, 23f);
+      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), Widget.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 460f, 260f, 150f, 23f);
       if (this.FooterCheckBox != null) {
         this.FooterCheckBox.SetFont(StringTable.DefaultFont());
         this.FooterCheckBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1409,7 +1409,7 @@ namespace App.Screens {
       }
       bool e=true;
       // The frame spans 313.55 to 620 (313.55 + 306.45) and 125 to 315.
-      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), TextBox2.CommandCode.Two, StringTable.DetailFrameStyle(), StringTable.Text29(), 313.55f, 125f, 306.45f, 190f);
+      this.DetailPanel=d.GetWidgets().Create(StringTable.DetailPanelName(), Widget.CommandCode.Two, StringTable.DetailFrameStyle(), StringTable.Text29(), 313.55f, 125f, 306.45f, 190f);
       if (this.DetailPanel != null) {
         this.DetailPanel.SetFont(StringTable.DefaultFont());
         this.DetailPanel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1420,7 +1420,7 @@ namespace App.Screens {
       }
       // The buttons follow the phone landscape order: tag 322, sub-value 422, value 522, each 90
       // wide and 100 apart. Unlike on the phone, they are not auto-sized.
-      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 322f, 135f, 90f, 40f);
+      this.DetailTagBox=d.GetWidgets().Create(StringTable.DetailTagBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailTagBoxName(), 322f, 135f, 90f, 40f);
       if (this.DetailTagBox != null) {
         this.DetailTagBox.SetFont(StringTable.DefaultFont());
         this.DetailTagBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1430,7 +1430,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 522f, 135f, 90f, 40f);
+      this.DetailValueBox=d.GetWidgets().Create(StringTable.DetailValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailValueBoxName(), 522f, 135f, 90f, 40f);
       if (this.DetailValueBox != null) {
         this.DetailValueBox.SetFont(StringTable.DefaultFont());
         this.DetailValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1440,7 +1440,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 422f, 135f, 90f, 40f);
+      this.DetailSubValueBox=d.GetWidgets().Create(StringTable.DetailSubValueBoxName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.DetailSubValueBoxName(), 422f, 135f, 90f, 40f);
       if (this.DetailSubValueBox != null) {
         this.DetailSubValueBox.SetFont(StringTable.DefaultFont());
         this.DetailSubValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1450,7 +1450,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 327f, 185f, 115f, 30f);
+      this.FirstValueBox=d.GetWidgets().Create(StringTable.FirstValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FirstValueText(), 327f, 185f, 115f, 30f);
       if (this.FirstValueBox != null) {
         this.FirstValueBox.SetFont(StringTable.DefaultFont());
         this.FirstValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1462,7 +1462,7 @@ namespace App.Screens {
       }
       // The first badge spans 446 to 514.34, the same 68.34 width as on the phone. Its arrows at
       // 451, 471 and 491 end at 510.
-      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 185f, 68.34f, 30f);
+      this.FirstBadge=d.GetWidgets().Create(StringTable.FirstBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 185f, 68.34f, 30f);
       if (this.FirstBadge != null) {
         this.FirstBadge.SetFont(StringTable.DefaultFont());
         this.FirstBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1471,7 +1471,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 190f, 19f, 20f);
+      this.FirstArrow=d.GetWidgets().Create(StringTable.FirstArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 190f, 19f, 20f);
       if (this.FirstArrow != null) {
         this.FirstArrow.SetFont(StringTable.DefaultFont());
         this.FirstArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1480,7 +1480,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 471f, 190f, 19f, 20f);
+      this.SecondArrow=d.GetWidgets().Create(StringTable.SecondArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 471f, 190f, 19f, 20f);
       if (this.SecondArrow != null) {
         this.SecondArrow.SetFont(StringTable.DefaultFont());
         this.SecondArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1489,7 +1489,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 491f, 190f, 19f, 20f);
+      this.ThirdArrow=d.GetWidgets().Create(StringTable.ThirdArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 491f, 190f, 19f, 20f);
       if (this.ThirdArrow != null) {
         this.ThirdArrow.SetFont(StringTable.DefaultFont());
         this.ThirdArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1498,7 +1498,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 327f, 215f, 115f, 30f);
+      this.SecondValueBox=d.GetWidgets().Create(StringTable.SecondValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FourthArrowName(), 327f, 215f, 115f, 30f);
       if (this.SecondValueBox != null) {
         this.SecondValueBox.SetFont(StringTable.DefaultFont());
         this.SecondValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1508,7 +1508,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 215f, 139f, 30f);
+      this.SecondBadge=d.GetWidgets().Create(StringTable.SecondBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 215f, 139f, 30f);
       if (this.SecondBadge != null) {
         this.SecondBadge.SetFont(StringTable.DefaultFont());
         this.SecondBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1517,7 +1517,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 220f, 132f, 20f);
+      this.FourthArrow=d.GetWidgets().Create(StringTable.FourthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 220f, 132f, 20f);
       if (this.FourthArrow != null) {
         this.FourthArrow.SetFont(StringTable.DefaultFont());
         this.FourthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1526,7 +1526,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 327f, 245f, 115f, 30f);
+      this.ThirdValueBox=d.GetWidgets().Create(StringTable.ThirdValueBoxName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FifthArrowName(), 327f, 245f, 115f, 30f);
       if (this.ThirdValueBox != null) {
         this.ThirdValueBox.SetFont(StringTable.DefaultFont());
         this.ThirdValueBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1536,7 +1536,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), TextBox2.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 245f, 139f, 30f);
+      this.ThirdBadge=d.GetWidgets().Create(StringTable.ThirdBadgeName(), Widget.CommandCode.Two, StringTable.InsetStyle(), StringTable.Text29(), 446f, 245f, 139f, 30f);
       if (this.ThirdBadge != null) {
         this.ThirdBadge.SetFont(StringTable.DefaultFont());
         this.ThirdBadge.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1545,7 +1545,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), TextBox2.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 250f, 132f, 20f);
+      this.FifthArrow=d.GetWidgets().Create(StringTable.FifthArrowName(), Widget.CommandCode.Two, StringTable.ArrowStyle(), StringTable.Text29(), 451f, 250f, 132f, 20f);
       if (this.FifthArrow != null) {
         this.FifthArrow.SetFont(StringTable.DefaultFont());
         this.FifthArrow.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1556,7 +1556,7 @@ namespace App.Screens {
       }
       // The footer row at 277 starts 2 units after the last badge row ends at 275, and ends at
       // 307, inside the frame's 315 edge.
-      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), TextBox2.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 327f, 277f, 115f, 30f);
+      this.FooterLabel=d.GetWidgets().Create(StringTable.FooterLabelName(), Widget.CommandCode.Two, StringTable.EmptyStyle(), StringTable.FooterLabelText(), 327f, 277f, 115f, 30f);
       if (this.FooterLabel != null) {
         this.FooterLabel.SetFont(StringTable.DefaultFont());
         this.FooterLabel.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
@@ -1566,7 +1566,7 @@ namespace App.Screens {
       } else {
         e=false;
       }
-      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), TextBox2.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 451f, 277f, 132f, 30f);
+      this.FooterCheckBox=d.GetWidgets().Create(StringTable.FooterCheckBoxName(), Widget.CommandCode.One, StringTable.DefaultFont(), StringTable.CheckBoxText(), 451f, 277f, 132f, 30f);
       if (this.FooterCheckBox != null) {
         this.FooterCheckBox.SetFont(StringTable.DefaultFont());
         this.FooterCheckBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);

@@ -15,12 +15,12 @@ namespace App.Screens
 		}
 
 		public Core.DeviceProfile CurrentScreen { get { return Profile; } }
-		public TextBox2 HeadingLabel { get { return TitleBox; } }
-		public TextBox2 PreviewBox { get { return BodyBox; } }
-		public TextBox2 InfoLabel { get { return PageLabel; } }
-		public TextBox2 PrevButton { get { return PreviousButton; } }
-		public TextBox2 ExitButton { get { return RightButton; } }
-		public TextBox2 HelpButton { get { return LeftButton; } }
-		public TextBox2 SortButton { get { return OptionButton; } }
+		public Widget HeadingLabel { get { return TitleBox; } }
+		public Widget PreviewBox { get { return BodyBox; } }
+		public Widget InfoLabel { get { return PageLabel; } }
+		public Widget PrevButton { get { return PreviousButton; } }
+		public Widget ExitButton { get { return RightButton; } }
+		public Widget HelpButton { get { return LeftButton; } }
+		public Widget SortButton { get { return OptionButton; } }
 	}
 }

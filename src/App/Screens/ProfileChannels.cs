@@ -33,7 +33,7 @@ namespace App.Sessions
 			return true;
 		}
 
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			// The name field ends its typing with a commit: 1 is Enter, other ends only keep the text.
 			if ((object)control == (object)NameField && request.CommitReason == 1 || (object)control == (object)NextButton)
@@ -105,7 +105,7 @@ namespace App.Sessions
 				ContentPanel.SetText((string)value);
 		}
 
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			if ((object)control != (object)ActionButton)
 				return false;

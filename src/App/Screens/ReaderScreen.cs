@@ -14,30 +14,30 @@ namespace App.Screens {
     public DeviceProfile ActiveProfile = null;
     public Workspace CurrentPage;
     public Panel LayoutRoot;
-    public TextBox2 TitleBar;
-    public TextBox2 BodyPanel;
-    public TextBox2 InfoLabel;
-    public TextBox2 BackButton;
-    public TextBox2 NextButton;
-    public TextBox2 SearchButton;
-    public TextBox2 RefreshButton;
-    public TextBox2 SaveButton;
-    public TextBox2 CloseButton;
-    public TextBox2 HomeButton;
-    public TextBox2 FooterBar;
-    public TextBox2 ProgressBar;
-    public TextBox2 FirstPageButton;
-    public TextBox2 PrevPageButton;
-    public TextBox2 NextPageButton;
-    public TextBox2 LastPageButton;
-    public TextBox2 ZoomInButton;
-    public TextBox2 ZoomOutButton;
-    public TextBox2 ThumbnailButton;
-    public TextBox2 PrintButton;
-    public TextBox2 ShareButton;
-    public TextBox2 BookmarkButton;
-    public TextBox2 HelpButton;
-    public TextBox2 HeaderBar;
+    public Widget TitleBar;
+    public Widget BodyPanel;
+    public Widget InfoLabel;
+    public Widget BackButton;
+    public Widget NextButton;
+    public Widget SearchButton;
+    public Widget RefreshButton;
+    public Widget SaveButton;
+    public Widget CloseButton;
+    public Widget HomeButton;
+    public Widget FooterBar;
+    public Widget ProgressBar;
+    public Widget FirstPageButton;
+    public Widget PrevPageButton;
+    public Widget NextPageButton;
+    public Widget LastPageButton;
+    public Widget ZoomInButton;
+    public Widget ZoomOutButton;
+    public Widget ThumbnailButton;
+    public Widget PrintButton;
+    public Widget ShareButton;
+    public Widget BookmarkButton;
+    public Widget HelpButton;
+    public Widget HeaderBar;
     /// <summary>
     /// ClearControls runs before BindModel. Any field values left from the base constructor are
     /// therefore nulled before the model is bound.
@@ -94,7 +94,7 @@ namespace App.Screens {
     }
     public override void A(Message d) {
     }
-    public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+    public override bool A(Widget d, Widget.PendingRequest e) {
       return false;
     }
     /// <summary>
@@ -301,7 +301,7 @@ namespace App.Screens {
       // This flag records any control that failed to build. Building continues, so one failure
       // does not stop the remaining controls. The failure is logged once at the end.
       bool e = true;
-      TitleBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aPy(), StringTable.Text29(), 0f, 0f, 640f, 35f);
+      TitleBar = d.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aPy(), StringTable.Text29(), 0f, 0f, 640f, 35f);
       if (TitleBar != null) {
         TitleBar.a(StringTable.Ss());
         TitleBar.B(1f, 1f, 1f, 0.7f);
@@ -313,7 +313,7 @@ namespace App.Screens {
       }
       // BodyPanel starts at y 35, where TitleBar (height 35) ends, and fills the rest of the
       // 480-high page: 35 + 445 = 480.
-      BodyPanel = d.ax().A(StringTable.BfN(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 35f, 640f, 445f);
+      BodyPanel = d.ax().A(StringTable.BfN(), Widget.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 35f, 640f, 445f);
       if (BodyPanel != null) {
         BodyPanel.a(StringTable.Ss());
         BodyPanel.B(1f, 1f, 1f, 0.7f);
@@ -325,7 +325,7 @@ namespace App.Screens {
       }
       // InfoLabel covers x 145–495 and y 440–477. The button row at y 447 (height 22, ending at
       // 469) lies inside it: Back starts at 152 and Close ends at 487.
-      InfoLabel = d.ax().A(StringTable.Bfn(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 145f, 440f, 350f, 37f);
+      InfoLabel = d.ax().A(StringTable.Bfn(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 145f, 440f, 350f, 37f);
       if (InfoLabel != null) {
         InfoLabel.a(StringTable.Ss());
         InfoLabel.B(1f, 1f, 1f, 0.7f);
@@ -339,7 +339,7 @@ namespace App.Screens {
       // The desktop action row runs left to right: Back 152–207, Save 217–282, Search 292–317,
       // Next 317–392, Refresh 392–417, Close 427–487. Search and Next touch at 317, and Next and
       // Refresh touch at 392.
-      BackButton = d.ax().A(StringTable.BfO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFe(), 152f, 447f, 55f, 22f);
+      BackButton = d.ax().A(StringTable.BfO(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFe(), 152f, 447f, 55f, 22f);
       if (BackButton != null) {
         // BackButton alone gets aR() in the desktop layout. The other layouts do not call it.
         BackButton.aR();
@@ -353,7 +353,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextButton = d.ax().A(StringTable.Bfo(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 317f, 447f, 75f, 22f);
+      NextButton = d.ax().A(StringTable.Bfo(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 317f, 447f, 75f, 22f);
       if (NextButton != null) {
         NextButton.a(StringTable.Ss());
         NextButton.B(1f, 1f, 1f, 0.7f);
@@ -365,7 +365,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SearchButton = d.ax().A(StringTable.Bfp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 292f, 447f, 25f, 22f);
+      SearchButton = d.ax().A(StringTable.Bfp(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 292f, 447f, 25f, 22f);
       if (SearchButton != null) {
         SearchButton.a(StringTable.Ss());
         SearchButton.B(1f, 1f, 1f, 0.7f);
@@ -376,7 +376,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      RefreshButton = d.ax().A(StringTable.BfQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 392f, 447f, 25f, 22f);
+      RefreshButton = d.ax().A(StringTable.BfQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 392f, 447f, 25f, 22f);
       if (RefreshButton != null) {
         RefreshButton.a(StringTable.Ss());
         RefreshButton.B(1f, 1f, 1f, 0.7f);
@@ -387,7 +387,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SaveButton = d.ax().A(StringTable.BFG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFG(), 217f, 447f, 65f, 22f);
+      SaveButton = d.ax().A(StringTable.BFG(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFG(), 217f, 447f, 65f, 22f);
       if (SaveButton != null) {
         SaveButton.a(StringTable.Ss());
         SaveButton.B(1f, 1f, 1f, 0.7f);
@@ -400,7 +400,7 @@ namespace App.Screens {
         e = false;
       }
       // Close is the only action button created with CommandCode.Eight in all five layouts.
-      CloseButton = d.ax().A(StringTable.Bfq(), TextBox2.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 427f, 447f, 60f, 22f);
+      CloseButton = d.ax().A(StringTable.Bfq(), Widget.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 427f, 447f, 60f, 22f);
       if (CloseButton != null) {
         CloseButton.a(StringTable.Ss());
         CloseButton.B(1f, 1f, 1f, 0.7f);
@@ -413,7 +413,7 @@ namespace App.Screens {
         e = false;
       }
       // HomeButton sits at 5,5 inside the 35-high title strip: 5 + 27 = 32.
-      HomeButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 5f, 56f, 27f);
+      HomeButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 5f, 56f, 27f);
       if (HomeButton != null) {
         HomeButton.a(StringTable.Ss());
         HomeButton.B(1f, 1f, 1f, 0.7f);
@@ -426,7 +426,7 @@ namespace App.Screens {
       }
       // The footer covers x 40–600 and y 395–431. The page-navigation row at y 400 (height 25,
       // ending at 425) fits inside it.
-      FooterBar = d.ax().A(StringTable.Bfr(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 40f, 395f, 560f, 36f);
+      FooterBar = d.ax().A(StringTable.Bfr(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 40f, 395f, 560f, 36f);
       if (FooterBar != null) {
         FooterBar.a(StringTable.Ss());
         FooterBar.B(1f, 1f, 1f, 0.7f);
@@ -439,7 +439,7 @@ namespace App.Screens {
       }
       // ProgressBar spans x 45–170, which ends before BookmarkButton at x 180 in the row beside
       // it.
-      ProgressBar = d.ax().A(StringTable.BfS(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 45f, 405f, 125f, 15f);
+      ProgressBar = d.ax().A(StringTable.BfS(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 45f, 405f, 125f, 15f);
       if (ProgressBar != null) {
         ProgressBar.a(StringTable.Ss());
         ProgressBar.B(1f, 1f, 1f, 0.7f);
@@ -455,7 +455,7 @@ namespace App.Screens {
       // The desktop navigation row steps by 30 with width 25, leaving 5-pixel gaps: Bookmark 180,
       // First 210, Prev 240, Next 270, Last 300, Help 330. Zoom In (370) and Zoom Out (435) are 55
       // wide, followed by Thumbnail 505, Print 535 and Share 565.
-      FirstPageButton = d.ax().A(StringTable.BfT(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 210f, 400f, 25f, 25f);
+      FirstPageButton = d.ax().A(StringTable.BfT(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 210f, 400f, 25f, 25f);
       if (FirstPageButton != null) {
         FirstPageButton.a(StringTable.Ss());
         FirstPageButton.B(1f, 1f, 1f, 0.7f);
@@ -466,7 +466,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrevPageButton = d.ax().A(StringTable.BfU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 240f, 400f, 25f, 25f);
+      PrevPageButton = d.ax().A(StringTable.BfU(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 240f, 400f, 25f, 25f);
       if (PrevPageButton != null) {
         PrevPageButton.a(StringTable.Ss());
         PrevPageButton.B(1f, 1f, 1f, 0.7f);
@@ -477,7 +477,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextPageButton = d.ax().A(StringTable.Bfu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 270f, 400f, 25f, 25f);
+      NextPageButton = d.ax().A(StringTable.Bfu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 270f, 400f, 25f, 25f);
       if (NextPageButton != null) {
         NextPageButton.a(StringTable.Ss());
         NextPageButton.B(1f, 1f, 1f, 0.7f);
@@ -488,7 +488,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      LastPageButton = d.ax().A(StringTable.BfV(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 300f, 400f, 25f, 25f);
+      LastPageButton = d.ax().A(StringTable.BfV(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 300f, 400f, 25f, 25f);
       if (LastPageButton != null) {
         LastPageButton.a(StringTable.Ss());
         LastPageButton.B(1f, 1f, 1f, 0.7f);
@@ -499,7 +499,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomInButton = d.ax().A(StringTable.BfW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfw(), 370f, 400f, 55f, 25f);
+      ZoomInButton = d.ax().A(StringTable.BfW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfw(), 370f, 400f, 55f, 25f);
       if (ZoomInButton != null) {
         ZoomInButton.a(StringTable.Ss());
         ZoomInButton.B(1f, 1f, 1f, 0.7f);
@@ -510,7 +510,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomOutButton = d.ax().A(StringTable.BfX(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6027(), 435f, 400f, 55f, 25f);
+      ZoomOutButton = d.ax().A(StringTable.BfX(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6027(), 435f, 400f, 55f, 25f);
       if (ZoomOutButton != null) {
         ZoomOutButton.a(StringTable.Ss());
         ZoomOutButton.B(1f, 1f, 1f, 0.7f);
@@ -522,7 +522,7 @@ namespace App.Screens {
         e = false;
       }
       // ThumbnailButton, PrintButton and ShareButton are created only in the desktop layout.
-      ThumbnailButton = d.ax().A(StringTable.GetString6028(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text91(), 505f, 400f, 25f, 25f);
+      ThumbnailButton = d.ax().A(StringTable.GetString6028(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text91(), 505f, 400f, 25f, 25f);
       if (ThumbnailButton != null) {
         ThumbnailButton.a(StringTable.Ss());
         ThumbnailButton.B(1f, 1f, 1f, 0.7f);
@@ -533,7 +533,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrintButton = d.ax().A(StringTable.GetString6029(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text38(), 535f, 400f, 25f, 25f);
+      PrintButton = d.ax().A(StringTable.GetString6029(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text38(), 535f, 400f, 25f, 25f);
       if (PrintButton != null) {
         PrintButton.a(StringTable.Ss());
         PrintButton.B(1f, 1f, 1f, 0.7f);
@@ -544,7 +544,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ShareButton = d.ax().A(StringTable.GetString6030(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Sx(), 565f, 400f, 25f, 25f);
+      ShareButton = d.ax().A(StringTable.GetString6030(), Widget.CommandCode.One, StringTable.FF(), StringTable.Sx(), 565f, 400f, 25f, 25f);
       if (ShareButton != null) {
         ShareButton.a(StringTable.Ss());
         ShareButton.B(1f, 1f, 1f, 0.7f);
@@ -555,7 +555,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BookmarkButton = d.ax().A(StringTable.GetString6031(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6032(), 180f, 400f, 25f, 25f);
+      BookmarkButton = d.ax().A(StringTable.GetString6031(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6032(), 180f, 400f, 25f, 25f);
       if (BookmarkButton != null) {
         BookmarkButton.a(StringTable.Ss());
         BookmarkButton.B(1f, 1f, 1f, 0.7f);
@@ -566,7 +566,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HelpButton = d.ax().A(StringTable.GetString6033(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 330f, 400f, 25f, 25f);
+      HelpButton = d.ax().A(StringTable.GetString6033(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 330f, 400f, 25f, 25f);
       if (HelpButton != null) {
         HelpButton.a(StringTable.Ss());
         HelpButton.B(1f, 1f, 1f, 0.7f);
@@ -643,7 +643,7 @@ namespace App.Screens {
       bool e = true;
       // HeaderBar uses CommandCode.One and the same height (45) as TitleBar, so both fill the same
       // top strip.
-      HeaderBar = d.ax().A(StringTable.GetString6035(), TextBox2.CommandCode.One, StringTable.aPy(), StringTable.Text29(), 0f, 0f, 640f, 45f);
+      HeaderBar = d.ax().A(StringTable.GetString6035(), Widget.CommandCode.One, StringTable.aPy(), StringTable.Text29(), 0f, 0f, 640f, 45f);
       if (HeaderBar != null) {
         // In this layout E(true) is set on the header, the title and every button in the action
         // and navigation rows. It is not set on HomeButton, the body, the info label, the footer
@@ -657,7 +657,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      TitleBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.TI(), 105f, 0f, 430f, 45f);
+      TitleBar = d.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.TI(), 105f, 0f, 430f, 45f);
       if (TitleBar != null) {
         TitleBar.E(true);
         TitleBar.a(StringTable.Ss());
@@ -668,7 +668,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HomeButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.dP(), 10f, 6f, 90f, 35f);
+      HomeButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.dP(), 10f, 6f, 90f, 35f);
       if (HomeButton != null) {
         HomeButton.a(StringTable.Ss());
         HomeButton.B(1f, 1f, 1f, 0.7f);
@@ -680,7 +680,7 @@ namespace App.Screens {
         e = false;
       }
       // BodyPanel starts at 45, below the 45-high header strip: 45 + 435 = 480.
-      BodyPanel = d.ax().A(StringTable.BfN(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 45f, 640f, 435f);
+      BodyPanel = d.ax().A(StringTable.BfN(), Widget.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 45f, 640f, 435f);
       if (BodyPanel != null) {
         BodyPanel.a(StringTable.Ss());
         BodyPanel.B(1f, 1f, 1f, 0.7f);
@@ -691,7 +691,7 @@ namespace App.Screens {
         e = false;
       }
       // InfoLabel spans 5–635 and 419–476. It encloses the action row at y 425–470.
-      InfoLabel = d.ax().A(StringTable.Bfn(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 5f, 419f, 630f, 57f);
+      InfoLabel = d.ax().A(StringTable.Bfn(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 5f, 419f, 630f, 57f);
       if (InfoLabel != null) {
         InfoLabel.a(StringTable.Ss());
         InfoLabel.B(1f, 1f, 1f, 0.7f);
@@ -704,7 +704,7 @@ namespace App.Screens {
       // The phone portrait action row runs: Back 15–120, Save 140–265, Search 285–360, Next
       // 354–439, Refresh 435–510, Close 529–629. Search overlaps Next by 6 pixels, and Next
       // overlaps Refresh by 4.
-      BackButton = d.ax().A(StringTable.BfO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFe(), 15f, 425f, 105f, 45f);
+      BackButton = d.ax().A(StringTable.BfO(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFe(), 15f, 425f, 105f, 45f);
       if (BackButton != null) {
         BackButton.E(true);
         BackButton.a(StringTable.Ss());
@@ -716,7 +716,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextButton = d.ax().A(StringTable.Bfo(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 354f, 425f, 85f, 45f);
+      NextButton = d.ax().A(StringTable.Bfo(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 354f, 425f, 85f, 45f);
       if (NextButton != null) {
         NextButton.E(true);
         NextButton.a(StringTable.Ss());
@@ -728,7 +728,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SearchButton = d.ax().A(StringTable.Bfp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 285f, 425f, 75f, 45f);
+      SearchButton = d.ax().A(StringTable.Bfp(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 285f, 425f, 75f, 45f);
       if (SearchButton != null) {
         SearchButton.E(true);
         SearchButton.a(StringTable.Ss());
@@ -739,7 +739,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      RefreshButton = d.ax().A(StringTable.BfQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 435f, 425f, 75f, 45f);
+      RefreshButton = d.ax().A(StringTable.BfQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 435f, 425f, 75f, 45f);
       if (RefreshButton != null) {
         RefreshButton.E(true);
         RefreshButton.a(StringTable.Ss());
@@ -750,7 +750,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SaveButton = d.ax().A(StringTable.BFG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFG(), 140f, 425f, 125f, 45f);
+      SaveButton = d.ax().A(StringTable.BFG(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFG(), 140f, 425f, 125f, 45f);
       if (SaveButton != null) {
         SaveButton.E(true);
         SaveButton.a(StringTable.Ss());
@@ -762,7 +762,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      CloseButton = d.ax().A(StringTable.Bfq(), TextBox2.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 529f, 425f, 100f, 45f);
+      CloseButton = d.ax().A(StringTable.Bfq(), Widget.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 529f, 425f, 100f, 45f);
       if (CloseButton != null) {
         CloseButton.E(true);
         CloseButton.a(StringTable.Ss());
@@ -777,7 +777,7 @@ namespace App.Screens {
       }
       // The footer covers y 350–405. ProgressBar, at y 330–345 across 10–630, sits above it rather
       // than inside it.
-      FooterBar = d.ax().A(StringTable.Bfr(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 0f, 350f, 640f, 55f);
+      FooterBar = d.ax().A(StringTable.Bfr(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 0f, 350f, 640f, 55f);
       if (FooterBar != null) {
         FooterBar.a(StringTable.Ss());
         FooterBar.B(1f, 1f, 1f, 0.7f);
@@ -787,7 +787,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ProgressBar = d.ax().A(StringTable.BfS(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 10f, 330f, 620f, 15f);
+      ProgressBar = d.ax().A(StringTable.BfS(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 10f, 330f, 620f, 15f);
       if (ProgressBar != null) {
         ProgressBar.a(StringTable.Ss());
         ProgressBar.B(1f, 1f, 1f, 0.7f);
@@ -799,7 +799,7 @@ namespace App.Screens {
       }
       // The phone portrait navigation row steps by 70 with width 65: Bookmark 15, First 85, Prev
       // 155, Next 225, Last 295, Help 365. It is followed by Zoom In 460–540 and Zoom Out 550–625.
-      FirstPageButton = d.ax().A(StringTable.BfT(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 85f, 355f, 65f, 45f);
+      FirstPageButton = d.ax().A(StringTable.BfT(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 85f, 355f, 65f, 45f);
       if (FirstPageButton != null) {
         FirstPageButton.E(true);
         FirstPageButton.a(StringTable.Ss());
@@ -810,7 +810,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrevPageButton = d.ax().A(StringTable.BfU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 155f, 355f, 65f, 45f);
+      PrevPageButton = d.ax().A(StringTable.BfU(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 155f, 355f, 65f, 45f);
       if (PrevPageButton != null) {
         PrevPageButton.E(true);
         PrevPageButton.a(StringTable.Ss());
@@ -821,7 +821,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextPageButton = d.ax().A(StringTable.Bfu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 225f, 355f, 65f, 45f);
+      NextPageButton = d.ax().A(StringTable.Bfu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 225f, 355f, 65f, 45f);
       if (NextPageButton != null) {
         NextPageButton.E(true);
         NextPageButton.a(StringTable.Ss());
@@ -832,7 +832,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      LastPageButton = d.ax().A(StringTable.BfV(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 295f, 355f, 65f, 45f);
+      LastPageButton = d.ax().A(StringTable.BfV(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 295f, 355f, 65f, 45f);
       if (LastPageButton != null) {
         LastPageButton.E(true);
         LastPageButton.a(StringTable.Ss());
@@ -843,7 +843,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomInButton = d.ax().A(StringTable.BfW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 460f, 355f, 80f, 45f);
+      ZoomInButton = d.ax().A(StringTable.BfW(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 460f, 355f, 80f, 45f);
       if (ZoomInButton != null) {
         ZoomInButton.E(true);
         ZoomInButton.a(StringTable.Ss());
@@ -854,7 +854,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomOutButton = d.ax().A(StringTable.BfX(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 550f, 355f, 75f, 45f);
+      ZoomOutButton = d.ax().A(StringTable.BfX(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 550f, 355f, 75f, 45f);
       if (ZoomOutButton != null) {
         ZoomOutButton.E(true);
         ZoomOutButton.a(StringTable.Ss());
@@ -865,7 +865,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BookmarkButton = d.ax().A(StringTable.GetString6031(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6032(), 15f, 355f, 65f, 45f);
+      BookmarkButton = d.ax().A(StringTable.GetString6031(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6032(), 15f, 355f, 65f, 45f);
       if (BookmarkButton != null) {
         BookmarkButton.E(true);
         BookmarkButton.a(StringTable.Ss());
@@ -876,7 +876,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HelpButton = d.ax().A(StringTable.GetString6033(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 365f, 355f, 65f, 45f);
+      HelpButton = d.ax().A(StringTable.GetString6033(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 365f, 355f, 65f, 45f);
       if (HelpButton != null) {
         HelpButton.E(true);
         HelpButton.a(StringTable.Ss());
@@ -946,7 +946,7 @@ namespace App.Screens {
         return false;
       }
       bool e = true;
-      TitleBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 50f);
+      TitleBar = d.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 50f);
       if (TitleBar != null) {
         TitleBar.E(true);
         TitleBar.a(StringTable.Ss());
@@ -957,7 +957,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BodyPanel = d.ax().A(StringTable.BfN(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 50f, 640f, 430f);
+      BodyPanel = d.ax().A(StringTable.BfN(), Widget.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 50f, 640f, 430f);
       if (BodyPanel != null) {
         BodyPanel.a(StringTable.Ss());
         BodyPanel.B(1f, 1f, 1f, 0.7f);
@@ -967,7 +967,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HomeButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 6f, 70f, 40f);
+      HomeButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 6f, 70f, 40f);
       if (HomeButton != null) {
         HomeButton.a(StringTable.Ss());
         HomeButton.B(1f, 1f, 1f, 0.7f);
@@ -979,7 +979,7 @@ namespace App.Screens {
         e = false;
       }
       // InfoLabel covers x 75–560 and y 418–477. It encloses the action row at 85–555.
-      InfoLabel = d.ax().A(StringTable.Bfn(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 75f, 418f, 485f, 59f);
+      InfoLabel = d.ax().A(StringTable.Bfn(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 75f, 418f, 485f, 59f);
       if (InfoLabel != null) {
         InfoLabel.a(StringTable.Ss());
         InfoLabel.B(1f, 1f, 1f, 0.7f);
@@ -991,7 +991,7 @@ namespace App.Screens {
       }
       // The phone landscape action row runs: Back 85–155, Save 175–260, Search 280–335, Next
       // 340–400, Refresh 405–460, Close 480–555.
-      BackButton = d.ax().A(StringTable.BfO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFe(), 85f, 425f, 70f, 45f);
+      BackButton = d.ax().A(StringTable.BfO(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFe(), 85f, 425f, 70f, 45f);
       if (BackButton != null) {
         BackButton.a(StringTable.Ss());
         BackButton.B(1f, 1f, 1f, 0.7f);
@@ -1002,7 +1002,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextButton = d.ax().A(StringTable.Bfo(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 340f, 425f, 60f, 45f);
+      NextButton = d.ax().A(StringTable.Bfo(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 340f, 425f, 60f, 45f);
       if (NextButton != null) {
         // d(true) is set on NextButton here and in both tablet layouts. It is also set on both
         // zoom buttons in the phone landscape and tablet layouts, and on CloseButton in tablet
@@ -1017,7 +1017,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SearchButton = d.ax().A(StringTable.Bfp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 280f, 425f, 55f, 45f);
+      SearchButton = d.ax().A(StringTable.Bfp(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 280f, 425f, 55f, 45f);
       if (SearchButton != null) {
         SearchButton.a(StringTable.Ss());
         SearchButton.B(1f, 1f, 1f, 0.7f);
@@ -1027,7 +1027,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      RefreshButton = d.ax().A(StringTable.BfQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 405f, 425f, 55f, 45f);
+      RefreshButton = d.ax().A(StringTable.BfQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 405f, 425f, 55f, 45f);
       if (RefreshButton != null) {
         RefreshButton.a(StringTable.Ss());
         RefreshButton.B(1f, 1f, 1f, 0.7f);
@@ -1037,7 +1037,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SaveButton = d.ax().A(StringTable.BFG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFG(), 175f, 425f, 85f, 45f);
+      SaveButton = d.ax().A(StringTable.BFG(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFG(), 175f, 425f, 85f, 45f);
       if (SaveButton != null) {
         SaveButton.a(StringTable.Ss());
         SaveButton.B(1f, 1f, 1f, 0.7f);
@@ -1048,7 +1048,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      CloseButton = d.ax().A(StringTable.Bfq(), TextBox2.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 480f, 425f, 75f, 45f);
+      CloseButton = d.ax().A(StringTable.Bfq(), Widget.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 480f, 425f, 75f, 45f);
       if (CloseButton != null) {
         CloseButton.a(StringTable.Ss());
         CloseButton.B(1f, 1f, 1f, 0.7f);
@@ -1061,7 +1061,7 @@ namespace App.Screens {
       }
       // The footer covers x 5–635 and y 360–405. ProgressBar (15–180, 370–395) and the navigation
       // row (365–400) fit inside it.
-      FooterBar = d.ax().A(StringTable.Bfr(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 45f);
+      FooterBar = d.ax().A(StringTable.Bfr(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 45f);
       if (FooterBar != null) {
         FooterBar.a(StringTable.Ss());
         FooterBar.B(1f, 1f, 1f, 0.7f);
@@ -1071,7 +1071,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ProgressBar = d.ax().A(StringTable.BfS(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 370f, 165f, 25f);
+      ProgressBar = d.ax().A(StringTable.BfS(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 370f, 165f, 25f);
       if (ProgressBar != null) {
         ProgressBar.a(StringTable.Ss());
         ProgressBar.B(1f, 1f, 1f, 0.7f);
@@ -1083,7 +1083,7 @@ namespace App.Screens {
       }
       // BookmarkButton uses the Bft() text here, the same text as FirstPageButton. In the desktop
       // and phone portrait layouts it uses GetString6032() instead.
-      BookmarkButton = d.ax().A(StringTable.GetString6031(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 35f);
+      BookmarkButton = d.ax().A(StringTable.GetString6031(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 35f);
       if (BookmarkButton != null) {
         BookmarkButton.a(StringTable.Ss());
         BookmarkButton.B(1f, 1f, 1f, 0.7f);
@@ -1095,7 +1095,7 @@ namespace App.Screens {
       }
       // The navigation row steps by 50 with width 45: Bookmark 190, First 240, Prev 290, Next 340,
       // Last 390, Help 440. It is followed by Zoom In 500–560 and Zoom Out 570–630.
-      FirstPageButton = d.ax().A(StringTable.BfT(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 35f);
+      FirstPageButton = d.ax().A(StringTable.BfT(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 35f);
       if (FirstPageButton != null) {
         FirstPageButton.a(StringTable.Ss());
         FirstPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1105,7 +1105,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrevPageButton = d.ax().A(StringTable.BfU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 35f);
+      PrevPageButton = d.ax().A(StringTable.BfU(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 35f);
       if (PrevPageButton != null) {
         PrevPageButton.a(StringTable.Ss());
         PrevPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1115,7 +1115,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextPageButton = d.ax().A(StringTable.Bfu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 35f);
+      NextPageButton = d.ax().A(StringTable.Bfu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 35f);
       if (NextPageButton != null) {
         NextPageButton.a(StringTable.Ss());
         NextPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1125,7 +1125,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      LastPageButton = d.ax().A(StringTable.BfV(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 35f);
+      LastPageButton = d.ax().A(StringTable.BfV(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 35f);
       if (LastPageButton != null) {
         LastPageButton.a(StringTable.Ss());
         LastPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1135,7 +1135,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HelpButton = d.ax().A(StringTable.GetString6033(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 35f);
+      HelpButton = d.ax().A(StringTable.GetString6033(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 35f);
       if (HelpButton != null) {
         HelpButton.a(StringTable.Ss());
         HelpButton.B(1f, 1f, 1f, 0.7f);
@@ -1145,7 +1145,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomInButton = d.ax().A(StringTable.BfW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 35f);
+      ZoomInButton = d.ax().A(StringTable.BfW(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 35f);
       if (ZoomInButton != null) {
         ZoomInButton.d(true);
         ZoomInButton.a(StringTable.Ss());
@@ -1156,7 +1156,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomOutButton = d.ax().A(StringTable.BfX(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 570f, 365f, 60f, 35f);
+      ZoomOutButton = d.ax().A(StringTable.BfX(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 570f, 365f, 60f, 35f);
       if (ZoomOutButton != null) {
         ZoomOutButton.d(true);
         ZoomOutButton.a(StringTable.Ss());
@@ -1228,7 +1228,7 @@ namespace App.Screens {
         return false;
       }
       bool e = true;
-      TitleBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 30f);
+      TitleBar = d.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 30f);
       if (TitleBar != null) {
         TitleBar.E(true);
         TitleBar.a(StringTable.Ss());
@@ -1239,7 +1239,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BodyPanel = d.ax().A(StringTable.BfN(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 30f, 640f, 450f);
+      BodyPanel = d.ax().A(StringTable.BfN(), Widget.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 30f, 640f, 450f);
       if (BodyPanel != null) {
         BodyPanel.a(StringTable.Ss());
         BodyPanel.B(1f, 1f, 1f, 0.7f);
@@ -1249,7 +1249,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HomeButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.dP(), 8f, 6f, 70f, 20f);
+      HomeButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.dP(), 8f, 6f, 70f, 20f);
       if (HomeButton != null) {
         HomeButton.a(StringTable.Ss());
         HomeButton.B(1f, 1f, 1f, 0.7f);
@@ -1262,7 +1262,7 @@ namespace App.Screens {
       }
       // InfoLabel spans x 92.5–547.5, centered on the 640 width: 92.5 + 455 + 92.5 = 640. Its y
       // range 423–466 encloses the action row at 430–460.
-      InfoLabel = d.ax().A(StringTable.Bfn(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 92.5f, 423f, 455f, 43f);
+      InfoLabel = d.ax().A(StringTable.Bfn(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 92.5f, 423f, 455f, 43f);
       if (InfoLabel != null) {
         InfoLabel.a(StringTable.Ss());
         InfoLabel.B(1f, 1f, 1f, 0.7f);
@@ -1274,7 +1274,7 @@ namespace App.Screens {
       }
       // The tablet portrait action row runs: Back 100–170, Save 190–275, Search 295–335, Next
       // 340–400, Refresh 405–445, Close 465–540.
-      BackButton = d.ax().A(StringTable.BfO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFe(), 100f, 430f, 70f, 30f);
+      BackButton = d.ax().A(StringTable.BfO(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFe(), 100f, 430f, 70f, 30f);
       if (BackButton != null) {
         BackButton.E(true);
         BackButton.a(StringTable.Ss());
@@ -1286,7 +1286,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextButton = d.ax().A(StringTable.Bfo(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 340f, 430f, 60f, 30f);
+      NextButton = d.ax().A(StringTable.Bfo(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 340f, 430f, 60f, 30f);
       if (NextButton != null) {
         NextButton.d(true);
         NextButton.E(true);
@@ -1299,7 +1299,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SearchButton = d.ax().A(StringTable.Bfp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 295f, 430f, 40f, 30f);
+      SearchButton = d.ax().A(StringTable.Bfp(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 295f, 430f, 40f, 30f);
       if (SearchButton != null) {
         SearchButton.E(true);
         SearchButton.a(StringTable.Ss());
@@ -1310,7 +1310,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      RefreshButton = d.ax().A(StringTable.BfQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 405f, 430f, 40f, 30f);
+      RefreshButton = d.ax().A(StringTable.BfQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 405f, 430f, 40f, 30f);
       if (RefreshButton != null) {
         RefreshButton.E(true);
         RefreshButton.a(StringTable.Ss());
@@ -1321,7 +1321,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SaveButton = d.ax().A(StringTable.BFG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFG(), 190f, 430f, 85f, 30f);
+      SaveButton = d.ax().A(StringTable.BFG(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFG(), 190f, 430f, 85f, 30f);
       if (SaveButton != null) {
         SaveButton.E(true);
         SaveButton.a(StringTable.Ss());
@@ -1333,7 +1333,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      CloseButton = d.ax().A(StringTable.Bfq(), TextBox2.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 465f, 430f, 75f, 30f);
+      CloseButton = d.ax().A(StringTable.Bfq(), Widget.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 465f, 430f, 75f, 30f);
       if (CloseButton != null) {
         CloseButton.E(true);
         CloseButton.a(StringTable.Ss());
@@ -1345,7 +1345,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      FooterBar = d.ax().A(StringTable.Bfr(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 40f);
+      FooterBar = d.ax().A(StringTable.Bfr(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 40f);
       if (FooterBar != null) {
         FooterBar.a(StringTable.Ss());
         FooterBar.B(1f, 1f, 1f, 0.7f);
@@ -1357,7 +1357,7 @@ namespace App.Screens {
       }
       // The navigation row here is 30.3 high, so it spans 365–395.3. That stays within the
       // footer's 360–400.
-      ProgressBar = d.ax().A(StringTable.BfS(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 365f, 165f, 30.3f);
+      ProgressBar = d.ax().A(StringTable.BfS(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 365f, 165f, 30.3f);
       if (ProgressBar != null) {
         ProgressBar.a(StringTable.Ss());
         ProgressBar.B(1f, 1f, 1f, 0.7f);
@@ -1367,7 +1367,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BookmarkButton = d.ax().A(StringTable.GetString6031(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 30.3f);
+      BookmarkButton = d.ax().A(StringTable.GetString6031(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 30.3f);
       if (BookmarkButton != null) {
         BookmarkButton.a(StringTable.Ss());
         BookmarkButton.B(1f, 1f, 1f, 0.7f);
@@ -1377,7 +1377,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      FirstPageButton = d.ax().A(StringTable.BfT(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 30.3f);
+      FirstPageButton = d.ax().A(StringTable.BfT(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 30.3f);
       if (FirstPageButton != null) {
         FirstPageButton.a(StringTable.Ss());
         FirstPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1387,7 +1387,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrevPageButton = d.ax().A(StringTable.BfU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 30.3f);
+      PrevPageButton = d.ax().A(StringTable.BfU(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 30.3f);
       if (PrevPageButton != null) {
         PrevPageButton.a(StringTable.Ss());
         PrevPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1397,7 +1397,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextPageButton = d.ax().A(StringTable.Bfu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 30.3f);
+      NextPageButton = d.ax().A(StringTable.Bfu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 30.3f);
       if (NextPageButton != null) {
         NextPageButton.a(StringTable.Ss());
         NextPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1407,7 +1407,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      LastPageButton = d.ax().A(StringTable.BfV(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 30.3f);
+      LastPageButton = d.ax().A(StringTable.BfV(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 30.3f);
       if (LastPageButton != null) {
         LastPageButton.a(StringTable.Ss());
         LastPageButton.B(1f, 1f, 1f, 0.7f);
@@ -1417,7 +1417,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HelpButton = d.ax().A(StringTable.GetString6033(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 30.3f);
+      HelpButton = d.ax().A(StringTable.GetString6033(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 30.3f);
       if (HelpButton != null) {
         HelpButton.a(StringTable.Ss());
         HelpButton.B(1f, 1f, 1f, 0.7f);
@@ -1428,7 +1428,7 @@ namespace App.Screens {
         e = false;
       }
       // Zoom Out starts at 565 in this layout, not 570, and ends at 625.
-      ZoomInButton = d.ax().A(StringTable.BfW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 30.3f);
+      ZoomInButton = d.ax().A(StringTable.BfW(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 30.3f);
       if (ZoomInButton != null) {
         ZoomInButton.d(true);
         ZoomInButton.a(StringTable.Ss());
@@ -1439,7 +1439,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomOutButton = d.ax().A(StringTable.BfX(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 565f, 365f, 60f, 30.3f);
+      ZoomOutButton = d.ax().A(StringTable.BfX(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 565f, 365f, 60f, 30.3f);
       if (ZoomOutButton != null) {
         ZoomOutButton.d(true);
         ZoomOutButton.a(StringTable.Ss());
@@ -1508,7 +1508,7 @@ namespace App.Screens {
         return false;
       }
       bool e = true;
-      TitleBar = d.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 45f);
+      TitleBar = d.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aPy(), StringTable.TI(), 0f, 0f, 640f, 45f);
       if (TitleBar != null) {
         TitleBar.a(StringTable.Ss());
         TitleBar.B(1f, 1f, 1f, 0.7f);
@@ -1518,7 +1518,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      BodyPanel = d.ax().A(StringTable.BfN(), TextBox2.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 45f, 640f, 435f);
+      BodyPanel = d.ax().A(StringTable.BfN(), Widget.CommandCode.One, StringTable.aPM(), StringTable.Text29(), 0f, 45f, 640f, 435f);
       if (BodyPanel != null) {
         BodyPanel.a(StringTable.Ss());
         BodyPanel.B(1f, 1f, 1f, 0.7f);
@@ -1528,7 +1528,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HomeButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 6f, 70f, 35f);
+      HomeButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.dP(), 5f, 6f, 70f, 35f);
       if (HomeButton != null) {
         HomeButton.E(true);
         HomeButton.a(StringTable.Ss());
@@ -1542,7 +1542,7 @@ namespace App.Screens {
       }
       // InfoLabel spans x 120–520, centered: 120 + 400 + 120 = 640. Its y range 418–462 encloses
       // the action row at 425–455.
-      InfoLabel = d.ax().A(StringTable.Bfn(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 120f, 418f, 400f, 44f);
+      InfoLabel = d.ax().A(StringTable.Bfn(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Text29(), 120f, 418f, 400f, 44f);
       if (InfoLabel != null) {
         InfoLabel.a(StringTable.Ss());
         InfoLabel.B(1f, 1f, 1f, 0.7f);
@@ -1554,7 +1554,7 @@ namespace App.Screens {
       }
       // The tablet landscape action row uses half-pixel positions: Back 127.5–182.5, Save
       // 192.5–262.5, Search 287.5–322.5, Next 327.5–387.5, Refresh 392.5–427.5, Close 452.5–512.5.
-      BackButton = d.ax().A(StringTable.BfO(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFe(), 127.5f, 425f, 55f, 30f);
+      BackButton = d.ax().A(StringTable.BfO(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFe(), 127.5f, 425f, 55f, 30f);
       if (BackButton != null) {
         BackButton.a(StringTable.Ss());
         BackButton.B(1f, 1f, 1f, 0.7f);
@@ -1565,7 +1565,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextButton = d.ax().A(StringTable.Bfo(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 327.5f, 425f, 60f, 30f);
+      NextButton = d.ax().A(StringTable.Bfo(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Bfo(), 327.5f, 425f, 60f, 30f);
       if (NextButton != null) {
         NextButton.d(true);
         NextButton.a(StringTable.Ss());
@@ -1577,7 +1577,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SearchButton = d.ax().A(StringTable.Bfp(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 287.5f, 425f, 35f, 30f);
+      SearchButton = d.ax().A(StringTable.Bfp(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 287.5f, 425f, 35f, 30f);
       if (SearchButton != null) {
         SearchButton.a(StringTable.Ss());
         SearchButton.B(1f, 1f, 1f, 0.7f);
@@ -1587,7 +1587,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      RefreshButton = d.ax().A(StringTable.BfQ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 392.5f, 425f, 35f, 30f);
+      RefreshButton = d.ax().A(StringTable.BfQ(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 392.5f, 425f, 35f, 30f);
       if (RefreshButton != null) {
         RefreshButton.a(StringTable.Ss());
         RefreshButton.B(1f, 1f, 1f, 0.7f);
@@ -1597,7 +1597,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      SaveButton = d.ax().A(StringTable.BFG(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFG(), 192.5f, 425f, 70f, 30f);
+      SaveButton = d.ax().A(StringTable.BFG(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFG(), 192.5f, 425f, 70f, 30f);
       if (SaveButton != null) {
         SaveButton.a(StringTable.Ss());
         SaveButton.B(1f, 1f, 1f, 0.7f);
@@ -1608,7 +1608,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      CloseButton = d.ax().A(StringTable.Bfq(), TextBox2.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 452.5f, 425f, 60f, 30f);
+      CloseButton = d.ax().A(StringTable.Bfq(), Widget.CommandCode.Eight, StringTable.FF(), StringTable.Bfq(), 452.5f, 425f, 60f, 30f);
       if (CloseButton != null) {
         CloseButton.d(true);
         CloseButton.a(StringTable.Ss());
@@ -1620,7 +1620,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      FooterBar = d.ax().A(StringTable.Bfr(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 45f);
+      FooterBar = d.ax().A(StringTable.Bfr(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 5f, 360f, 630f, 45f);
       if (FooterBar != null) {
         FooterBar.a(StringTable.Ss());
         FooterBar.B(1f, 1f, 1f, 0.7f);
@@ -1630,7 +1630,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ProgressBar = d.ax().A(StringTable.BfS(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 370f, 165f, 25f);
+      ProgressBar = d.ax().A(StringTable.BfS(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.Bfs(), 15f, 370f, 165f, 25f);
       if (ProgressBar != null) {
         ProgressBar.a(StringTable.Ss());
         ProgressBar.B(1f, 1f, 1f, 0.7f);
@@ -1642,7 +1642,7 @@ namespace App.Screens {
       }
       // Only this layout sets E(true) on every navigation-row button, including both zoom buttons.
       // The action-row buttons are left without it, except HomeButton.
-      BookmarkButton = d.ax().A(StringTable.GetString6031(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 35f);
+      BookmarkButton = d.ax().A(StringTable.GetString6031(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 190f, 365f, 45f, 35f);
       if (BookmarkButton != null) {
         BookmarkButton.E(true);
         BookmarkButton.a(StringTable.Ss());
@@ -1653,7 +1653,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      FirstPageButton = d.ax().A(StringTable.BfT(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 35f);
+      FirstPageButton = d.ax().A(StringTable.BfT(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bft(), 240f, 365f, 45f, 35f);
       if (FirstPageButton != null) {
         FirstPageButton.E(true);
         FirstPageButton.a(StringTable.Ss());
@@ -1664,7 +1664,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      PrevPageButton = d.ax().A(StringTable.BfU(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 35f);
+      PrevPageButton = d.ax().A(StringTable.BfU(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(), 290f, 365f, 45f, 35f);
       if (PrevPageButton != null) {
         PrevPageButton.E(true);
         PrevPageButton.a(StringTable.Ss());
@@ -1675,7 +1675,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      NextPageButton = d.ax().A(StringTable.Bfu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 35f);
+      NextPageButton = d.ax().A(StringTable.Bfu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(), 340f, 365f, 45f, 35f);
       if (NextPageButton != null) {
         NextPageButton.E(true);
         NextPageButton.a(StringTable.Ss());
@@ -1686,7 +1686,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      LastPageButton = d.ax().A(StringTable.BfV(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 35f);
+      LastPageButton = d.ax().A(StringTable.BfV(), Widget.CommandCode.One, StringTable.FF(), StringTable.Bfv(), 390f, 365f, 45f, 35f);
       if (LastPageButton != null) {
         LastPageButton.E(true);
         LastPageButton.a(StringTable.Ss());
@@ -1697,7 +1697,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      HelpButton = d.ax().A(StringTable.GetString6033(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 35f);
+      HelpButton = d.ax().A(StringTable.GetString6033(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6034(), 440f, 365f, 45f, 35f);
       if (HelpButton != null) {
         HelpButton.E(true);
         HelpButton.a(StringTable.Ss());
@@ -1708,7 +1708,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomInButton = d.ax().A(StringTable.BfW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 35f);
+      ZoomInButton = d.ax().A(StringTable.BfW(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6036(), 500f, 365f, 60f, 35f);
       if (ZoomInButton != null) {
         ZoomInButton.d(true);
         ZoomInButton.E(true);
@@ -1720,7 +1720,7 @@ namespace App.Screens {
       else {
         e = false;
       }
-      ZoomOutButton = d.ax().A(StringTable.BfX(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 570f, 365f, 60f, 35f);
+      ZoomOutButton = d.ax().A(StringTable.BfX(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6037(), 570f, 365f, 60f, 35f);
       if (ZoomOutButton != null) {
         ZoomOutButton.d(true);
         ZoomOutButton.E(true);

@@ -17,19 +17,19 @@ namespace App.Screens {
         public DeviceProfile CurrentProfile;
         public Workspace CurrentPanel;
         public Panel CurrentPage;
-        public TextBox2 TitleBar;
-        public TextBox2 MenuButtonTwo;
-        public TextBox2 MenuButtonFour;
-        public TextBox2 MenuButtonSix;
-        public TextBox2 MenuButtonEight;
-        public TextBox2 MenuButtonTen;
-        public TextBox2 MenuButtonTwelve;
-        public TextBox2 MenuButtonOne;
-        public TextBox2 MenuButtonThree;
-        public TextBox2 MenuButtonFive;
-        public TextBox2 MenuButtonSeven;
-        public TextBox2 MenuButtonNine;
-        public TextBox2 MenuButtonEleven;
+        public Widget TitleBar;
+        public Widget MenuButtonTwo;
+        public Widget MenuButtonFour;
+        public Widget MenuButtonSix;
+        public Widget MenuButtonEight;
+        public Widget MenuButtonTen;
+        public Widget MenuButtonTwelve;
+        public Widget MenuButtonOne;
+        public Widget MenuButtonThree;
+        public Widget MenuButtonFive;
+        public Widget MenuButtonSeven;
+        public Widget MenuButtonNine;
+        public Widget MenuButtonEleven;
 
         /// <summary>
         /// ClearControls runs before BindHost, so every field starts out null even if binding fails
@@ -95,7 +95,7 @@ namespace App.Screens {
         /// Returning false leaves every control event unhandled by this screen, so the caller can
         /// pass it on elsewhere.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
+        public override bool A(Widget control, Widget.PendingRequest request) {
             return false;
         }
 
@@ -321,7 +321,7 @@ namespace App.Screens {
             bool ok = true;
             // The title bar spans x 564 to 640 (564 + 76) and y 0 to 366, so it reaches the right
             // edge of the page. The buttons below sit inside it.
-            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), TextBox2.CommandCode.Two, StringTable.TitleBarDesktopStyle(), StringTable.Text29(), 564.0f, 0.0f, 76.0f, 366.0f);
+            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), Widget.CommandCode.Two, StringTable.TitleBarDesktopStyle(), StringTable.Text29(), 564.0f, 0.0f, 76.0f, 366.0f);
             if (TitleBar != null) {
                 TitleBar.SetStyle(StringTable.SharedStyle());
                 TitleBar.SetColour(1f, 1f, 1f, 0.7f);
@@ -332,7 +332,7 @@ namespace App.Screens {
             }
             // The buttons run from x 571 to 633 (571 + 62), which leaves 7 on each side inside the
             // 76-wide title bar. They step down by about 29.64: 7, 36.64, 66.27, 95.91 and so on.
-            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 571.0f, 7.0f, 62.0f, 25.0f);
+            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 571.0f, 7.0f, 62.0f, 25.0f);
             if (MenuButtonOne != null) {
                 MenuButtonOne.SetStyle(StringTable.SharedStyle());
                 MenuButtonOne.SetColour(1f, 1f, 1f, 0.7f);
@@ -342,7 +342,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 571.0f, 36.64f, 62.0f, 25.0f);
+            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 571.0f, 36.64f, 62.0f, 25.0f);
             if (MenuButtonTwo != null) {
                 MenuButtonTwo.SetStyle(StringTable.SharedStyle());
                 MenuButtonTwo.SetColour(1f, 1f, 1f, 0.7f);
@@ -352,7 +352,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 571.0f, 66.27f, 62.0f, 25.0f);
+            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 571.0f, 66.27f, 62.0f, 25.0f);
             if (MenuButtonThree != null) {
                 MenuButtonThree.SetStyle(StringTable.SharedStyle());
                 MenuButtonThree.SetColour(1f, 1f, 1f, 0.7f);
@@ -362,7 +362,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 571.0f, 95.91f, 62.0f, 25.0f);
+            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 571.0f, 95.91f, 62.0f, 25.0f);
             if (MenuButtonFour != null) {
                 MenuButtonFour.SetStyle(StringTable.SharedStyle());
                 MenuButtonFour.SetColour(1f, 1f, 1f, 0.7f);
@@ -372,7 +372,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 571.0f, 125.55f, 62.0f, 25.0f);
+            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 571.0f, 125.55f, 62.0f, 25.0f);
             if (MenuButtonFive != null) {
                 MenuButtonFive.SetStyle(StringTable.SharedStyle());
                 MenuButtonFive.SetColour(1f, 1f, 1f, 0.7f);
@@ -382,7 +382,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 571.0f, 155.18f, 62.0f, 25.0f);
+            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 571.0f, 155.18f, 62.0f, 25.0f);
             if (MenuButtonSix != null) {
                 MenuButtonSix.SetStyle(StringTable.SharedStyle());
                 MenuButtonSix.SetColour(1f, 1f, 1f, 0.7f);
@@ -394,7 +394,7 @@ namespace App.Screens {
             }
             // MenuButtonSeven sits at y 214.45, below MenuButtonEight at 184.82, so on screen
             // Eight comes before Seven even though it is created after it.
-            MenuButtonSeven = panel.GetControls().AddTextBox(StringTable.MenuButtonSevenName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSevenName(), 571.0f, 214.45f, 62.0f, 25.0f);
+            MenuButtonSeven = panel.GetControls().AddTextBox(StringTable.MenuButtonSevenName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSevenName(), 571.0f, 214.45f, 62.0f, 25.0f);
             if (MenuButtonSeven != null) {
                 MenuButtonSeven.SetStyle(StringTable.SharedStyle());
                 MenuButtonSeven.SetColour(1f, 1f, 1f, 0.7f);
@@ -404,7 +404,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 571.0f, 184.82f, 62.0f, 25.0f);
+            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 571.0f, 184.82f, 62.0f, 25.0f);
             if (MenuButtonEight != null) {
                 MenuButtonEight.SetStyle(StringTable.SharedStyle());
                 MenuButtonEight.SetColour(1f, 1f, 1f, 0.7f);
@@ -414,7 +414,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 571.0f, 244.09f, 62.0f, 25.0f);
+            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 571.0f, 244.09f, 62.0f, 25.0f);
             if (MenuButtonNine != null) {
                 MenuButtonNine.SetStyle(StringTable.SharedStyle());
                 MenuButtonNine.SetColour(1f, 1f, 1f, 0.7f);
@@ -424,7 +424,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 571.0f, 273.73f, 62.0f, 25.0f);
+            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 571.0f, 273.73f, 62.0f, 25.0f);
             if (MenuButtonTen != null) {
                 MenuButtonTen.SetStyle(StringTable.SharedStyle());
                 MenuButtonTen.SetColour(1f, 1f, 1f, 0.7f);
@@ -436,7 +436,7 @@ namespace App.Screens {
             }
             // Unlike the other buttons, MenuButtonEleven takes SharedStyle as both its name and
             // its text.
-            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.SharedStyle(), 571.0f, 303.36f, 62.0f, 25.0f);
+            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.SharedStyle(), 571.0f, 303.36f, 62.0f, 25.0f);
             if (MenuButtonEleven != null) {
                 MenuButtonEleven.SetStyle(StringTable.SharedStyle());
                 MenuButtonEleven.SetColour(1f, 1f, 1f, 0.7f);
@@ -448,7 +448,7 @@ namespace App.Screens {
             }
             // The last button ends at y 358 (333 + 25), which is 8 above the bottom of the
             // 366-high title bar.
-            MenuButtonTwelve = panel.GetControls().AddTextBox(StringTable.MenuButtonTwelveName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwelveName(), 571.0f, 333.0f, 62.0f, 25.0f);
+            MenuButtonTwelve = panel.GetControls().AddTextBox(StringTable.MenuButtonTwelveName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwelveName(), 571.0f, 333.0f, 62.0f, 25.0f);
             if (MenuButtonTwelve != null) {
                 MenuButtonTwelve.SetStyle(StringTable.SharedStyle());
                 MenuButtonTwelve.SetColour(1f, 1f, 1f, 0.7f);
@@ -537,7 +537,7 @@ namespace App.Screens {
             bool ok = true;
             // The title bar is 39.71 high. The buttons at y 4.33 with height 31.59 end at 35.92,
             // so they sit inside the bar.
-            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 0f, 630f, 39.71f);
+            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 0f, 0f, 630f, 39.71f);
             if (TitleBar != null) {
                 TitleBar.SetStyle(StringTable.SharedStyle());
                 TitleBar.SetColour(1f, 1f, 1f, 0.7f);
@@ -548,7 +548,7 @@ namespace App.Screens {
             }
             // The buttons step by 64.44 across the row: 0, 64.44, 128.89 up to 580. The last
             // button ends at 640 (580 + 60), which is past the 630-wide title bar.
-            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonOneName(), 0f, 4.33f, 60f, 31.59f);
+            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonOneName(), 0f, 4.33f, 60f, 31.59f);
             if (MenuButtonOne != null) {
                 // Auto-size is turned on only in this layout, so the 60-wide box given here is
                 // where the button starts, not a size it is sure to keep.
@@ -561,7 +561,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTwoName(), 64.44f, 4.33f, 60f, 31.59f);
+            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTwoName(), 64.44f, 4.33f, 60f, 31.59f);
             if (MenuButtonTwo != null) {
                 MenuButtonTwo.SetAutoSize(true);
                 MenuButtonTwo.SetStyle(StringTable.SharedStyle());
@@ -572,7 +572,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonThreeName(), 128.89f, 4.33f, 60f, 31.59f);
+            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonThreeName(), 128.89f, 4.33f, 60f, 31.59f);
             if (MenuButtonThree != null) {
                 MenuButtonThree.SetAutoSize(true);
                 MenuButtonThree.SetStyle(StringTable.SharedStyle());
@@ -583,7 +583,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFourName(), 193.33f, 4.33f, 60f, 31.59f);
+            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFourName(), 193.33f, 4.33f, 60f, 31.59f);
             if (MenuButtonFour != null) {
                 MenuButtonFour.SetAutoSize(true);
                 MenuButtonFour.SetStyle(StringTable.SharedStyle());
@@ -599,7 +599,7 @@ namespace App.Screens {
             }
             // The row order is One to Four, then Eight, Nine, Ten, Six, Five, Eleven. It is not
             // numeric order, and the phone and tablet builders all use this same order.
-            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonEightName(), 257.78f, 4.33f, 60f, 31.59f);
+            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonEightName(), 257.78f, 4.33f, 60f, 31.59f);
             if (MenuButtonEight != null) {
                 MenuButtonEight.SetAutoSize(true);
                 MenuButtonEight.SetStyle(StringTable.SharedStyle());
@@ -610,7 +610,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonNineName(), 322.22f, 4.33f, 60f, 31.59f);
+            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonNineName(), 322.22f, 4.33f, 60f, 31.59f);
             if (MenuButtonNine != null) {
                 MenuButtonNine.SetAutoSize(true);
                 MenuButtonNine.SetStyle(StringTable.SharedStyle());
@@ -621,7 +621,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTenName(), 386.67f, 4.33f, 60f, 31.59f);
+            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTenName(), 386.67f, 4.33f, 60f, 31.59f);
             if (MenuButtonTen != null) {
                 MenuButtonTen.SetAutoSize(true);
                 MenuButtonTen.SetStyle(StringTable.SharedStyle());
@@ -632,7 +632,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonSixName(), 451.11f, 4.33f, 60f, 31.59f);
+            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonSixName(), 451.11f, 4.33f, 60f, 31.59f);
             if (MenuButtonSix != null) {
                 MenuButtonSix.SetAutoSize(true);
                 MenuButtonSix.SetStyle(StringTable.SharedStyle());
@@ -643,7 +643,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFiveName(), 515.56f, 4.33f, 60f, 31.59f);
+            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFiveName(), 515.56f, 4.33f, 60f, 31.59f);
             if (MenuButtonFive != null) {
                 MenuButtonFive.SetAutoSize(true);
                 MenuButtonFive.SetStyle(StringTable.SharedStyle());
@@ -654,7 +654,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonElevenCompactText(), 580f, 4.33f, 60f, 31.59f);
+            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonElevenCompactText(), 580f, 4.33f, 60f, 31.59f);
             if (MenuButtonEleven != null) {
                 MenuButtonEleven.SetAutoSize(true);
                 MenuButtonEleven.SetStyle(StringTable.SharedStyle());
@@ -741,7 +741,7 @@ namespace App.Screens {
             // The buttons are 58 wide and step by about 64.67, which is (640 - 58) / 9, so the
             // tenth starts at 582 and ends at 640. At y 3.33 with height 36.7 they end at 40.03,
             // inside the 45.31 strip.
-            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonOneName(), 0f, 3.33f, 58f, 36.7f);
+            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonOneName(), 0f, 3.33f, 58f, 36.7f);
             if (MenuButtonOne != null) {
                 MenuButtonOne.SetStyle(StringTable.SharedStyle());
                 MenuButtonOne.SetColour(1f, 1f, 1f, 0.7f);
@@ -751,7 +751,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTwoName(), 64.67f, 3.33f, 58f, 36.7f);
+            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTwoName(), 64.67f, 3.33f, 58f, 36.7f);
             if (MenuButtonTwo != null) {
                 MenuButtonTwo.SetStyle(StringTable.SharedStyle());
                 MenuButtonTwo.SetColour(1f, 1f, 1f, 0.7f);
@@ -761,7 +761,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonThreeName(), 129.33f, 3.33f, 58f, 36.7f);
+            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonThreeName(), 129.33f, 3.33f, 58f, 36.7f);
             if (MenuButtonThree != null) {
                 MenuButtonThree.SetStyle(StringTable.SharedStyle());
                 MenuButtonThree.SetColour(1f, 1f, 1f, 0.7f);
@@ -771,7 +771,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFourName(), 194f, 3.33f, 58f, 36.7f);
+            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFourName(), 194f, 3.33f, 58f, 36.7f);
             if (MenuButtonFour != null) {
                 MenuButtonFour.SetStyle(StringTable.SharedStyle());
                 MenuButtonFour.SetColour(1f, 1f, 1f, 0.7f);
@@ -781,7 +781,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonEightName(), 258.67f, 3.33f, 58f, 36.7f);
+            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonEightName(), 258.67f, 3.33f, 58f, 36.7f);
             if (MenuButtonEight != null) {
                 MenuButtonEight.SetStyle(StringTable.SharedStyle());
                 MenuButtonEight.SetColour(1f, 1f, 1f, 0.7f);
@@ -791,7 +791,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonNineName(), 323.33f, 3.33f, 58f, 36.7f);
+            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonNineName(), 323.33f, 3.33f, 58f, 36.7f);
             if (MenuButtonNine != null) {
                 MenuButtonNine.SetStyle(StringTable.SharedStyle());
                 MenuButtonNine.SetColour(1f, 1f, 1f, 0.7f);
@@ -801,7 +801,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTenName(), 388f, 3.33f, 58f, 36.7f);
+            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonTenName(), 388f, 3.33f, 58f, 36.7f);
             if (MenuButtonTen != null) {
                 MenuButtonTen.SetStyle(StringTable.SharedStyle());
                 MenuButtonTen.SetColour(1f, 1f, 1f, 0.7f);
@@ -811,7 +811,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonSixName(), 452.67f, 3.33f, 58f, 36.7f);
+            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonSixName(), 452.67f, 3.33f, 58f, 36.7f);
             if (MenuButtonSix != null) {
                 MenuButtonSix.SetStyle(StringTable.SharedStyle());
                 MenuButtonSix.SetColour(1f, 1f, 1f, 0.7f);
@@ -821,7 +821,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFiveName(), 517.33f, 3.33f, 58f, 36.7f);
+            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonFiveName(), 517.33f, 3.33f, 58f, 36.7f);
             if (MenuButtonFive != null) {
                 MenuButtonFive.SetStyle(StringTable.SharedStyle());
                 MenuButtonFive.SetColour(1f, 1f, 1f, 0.7f);
@@ -831,7 +831,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), TextBox2.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonElevenCompactText(), 582f, 3.33f, 58f, 36.7f);
+            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), Widget.CommandCode.One, StringTable.PhoneButtonStyle(), StringTable.MenuButtonElevenCompactText(), 582f, 3.33f, 58f, 36.7f);
             if (MenuButtonEleven != null) {
                 MenuButtonEleven.SetStyle(StringTable.SharedStyle());
                 MenuButtonEleven.SetColour(1f, 1f, 1f, 0.7f);
@@ -915,7 +915,7 @@ namespace App.Screens {
                 return false;
             }
             bool ok = true;
-            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), TextBox2.CommandCode.Two, StringTable.TitleBarTabletStyle(), StringTable.Text29(), 0f, 0f, 639.76f, 39.71f);
+            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), Widget.CommandCode.Two, StringTable.TitleBarTabletStyle(), StringTable.Text29(), 0f, 0f, 639.76f, 39.71f);
             if (TitleBar != null) {
                 TitleBar.SetStyle(StringTable.SharedStyle());
                 TitleBar.SetColour(1f, 1f, 1f, 0.7f);
@@ -925,7 +925,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The buttons step by 65.22 and are 60 wide: 0, 65.22, 130.44.
-            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 0f, 5f, 60f, 31.59f);
+            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 0f, 5f, 60f, 31.59f);
             if (MenuButtonOne != null) {
                 MenuButtonOne.SetStyle(StringTable.SharedStyle());
                 MenuButtonOne.SetColour(1f, 1f, 1f, 0.7f);
@@ -935,7 +935,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 65.22f, 5f, 60f, 31.59f);
+            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 65.22f, 5f, 60f, 31.59f);
             if (MenuButtonTwo != null) {
                 MenuButtonTwo.SetStyle(StringTable.SharedStyle());
                 MenuButtonTwo.SetColour(1f, 1f, 1f, 0.7f);
@@ -948,7 +948,7 @@ namespace App.Screens {
             // MenuButtonThree is only 53 wide. MenuButtonFour therefore starts at 188.67 (130.44 +
             // 53 + 5.23) rather than on the 65.22 step, and the buttons from Four onward follow
             // from there.
-            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 130.44f, 5f, 53f, 31.59f);
+            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 130.44f, 5f, 53f, 31.59f);
             if (MenuButtonThree != null) {
                 MenuButtonThree.SetStyle(StringTable.SharedStyle());
                 MenuButtonThree.SetColour(1f, 1f, 1f, 0.7f);
@@ -958,7 +958,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 188.67f, 5f, 60f, 31.59f);
+            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 188.67f, 5f, 60f, 31.59f);
             if (MenuButtonFour != null) {
                 MenuButtonFour.SetStyle(StringTable.SharedStyle());
                 MenuButtonFour.SetColour(1f, 1f, 1f, 0.7f);
@@ -968,7 +968,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 253.89f, 5f, 60f, 31.59f);
+            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 253.89f, 5f, 60f, 31.59f);
             if (MenuButtonEight != null) {
                 MenuButtonEight.SetStyle(StringTable.SharedStyle());
                 MenuButtonEight.SetColour(1f, 1f, 1f, 0.7f);
@@ -978,7 +978,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 319.11f, 5f, 60f, 31.59f);
+            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 319.11f, 5f, 60f, 31.59f);
             if (MenuButtonNine != null) {
                 MenuButtonNine.SetStyle(StringTable.SharedStyle());
                 MenuButtonNine.SetColour(1f, 1f, 1f, 0.7f);
@@ -988,7 +988,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 384.33f, 5f, 60f, 31.59f);
+            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 384.33f, 5f, 60f, 31.59f);
             if (MenuButtonTen != null) {
                 MenuButtonTen.SetStyle(StringTable.SharedStyle());
                 MenuButtonTen.SetColour(1f, 1f, 1f, 0.7f);
@@ -998,7 +998,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 449.56f, 5f, 60f, 31.59f);
+            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 449.56f, 5f, 60f, 31.59f);
             if (MenuButtonSix != null) {
                 MenuButtonSix.SetStyle(StringTable.SharedStyle());
                 MenuButtonSix.SetColour(1f, 1f, 1f, 0.7f);
@@ -1008,7 +1008,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 514.78f, 5f, 60f, 31.59f);
+            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 514.78f, 5f, 60f, 31.59f);
             if (MenuButtonFive != null) {
                 MenuButtonFive.SetStyle(StringTable.SharedStyle());
                 MenuButtonFive.SetColour(1f, 1f, 1f, 0.7f);
@@ -1019,7 +1019,7 @@ namespace App.Screens {
                 ok = false;
             }
             // The last button ends at 640 (580 + 60), just past the 639.76-wide title bar.
-            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonElevenCompactText(), 580f, 5f, 60f, 31.59f);
+            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonElevenCompactText(), 580f, 5f, 60f, 31.59f);
             if (MenuButtonEleven != null) {
                 MenuButtonEleven.SetStyle(StringTable.SharedStyle());
                 MenuButtonEleven.SetColour(1f, 1f, 1f, 0.7f);
@@ -1105,7 +1105,7 @@ namespace App.Screens {
             }
             bool ok = true;
             // The title bar starts at x 0.24, so with its 639.76 width it ends exactly at 640.
-            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 0.24f, 0f, 639.76f, 25.18f);
+            TitleBar = panel.GetControls().AddTextBox(StringTable.TitleBarName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 0.24f, 0f, 639.76f, 25.18f);
             if (TitleBar != null) {
                 TitleBar.SetStyle(StringTable.SharedStyle());
                 TitleBar.SetColour(1f, 1f, 1f, 0.7f);
@@ -1117,7 +1117,7 @@ namespace App.Screens {
             // The buttons at y 2 with height 21.18 end at 23.18, which leaves 2 free at the top
             // and bottom of the 25.18 strip. They start at x 2 and step by about 64.44 up to
             // 517.56.
-            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 2f, 2f, 58f, 21.18f);
+            MenuButtonOne = panel.GetControls().AddTextBox(StringTable.MenuButtonOneName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonOneName(), 2f, 2f, 58f, 21.18f);
             if (MenuButtonOne != null) {
                 MenuButtonOne.SetStyle(StringTable.SharedStyle());
                 MenuButtonOne.SetColour(1f, 1f, 1f, 0.7f);
@@ -1127,7 +1127,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 66.44f, 2f, 58f, 21.18f);
+            MenuButtonTwo = panel.GetControls().AddTextBox(StringTable.MenuButtonTwoName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTwoName(), 66.44f, 2f, 58f, 21.18f);
             if (MenuButtonTwo != null) {
                 MenuButtonTwo.SetStyle(StringTable.SharedStyle());
                 MenuButtonTwo.SetColour(1f, 1f, 1f, 0.7f);
@@ -1137,7 +1137,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 130.89f, 2f, 58f, 21.18f);
+            MenuButtonThree = panel.GetControls().AddTextBox(StringTable.MenuButtonThreeName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonThreeName(), 130.89f, 2f, 58f, 21.18f);
             if (MenuButtonThree != null) {
                 MenuButtonThree.SetStyle(StringTable.SharedStyle());
                 MenuButtonThree.SetColour(1f, 1f, 1f, 0.7f);
@@ -1147,7 +1147,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 195.33f, 2f, 58f, 21.18f);
+            MenuButtonFour = panel.GetControls().AddTextBox(StringTable.MenuButtonFourName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFourName(), 195.33f, 2f, 58f, 21.18f);
             if (MenuButtonFour != null) {
                 MenuButtonFour.SetStyle(StringTable.SharedStyle());
                 MenuButtonFour.SetColour(1f, 1f, 1f, 0.7f);
@@ -1157,7 +1157,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 259.78f, 2f, 58f, 21.18f);
+            MenuButtonEight = panel.GetControls().AddTextBox(StringTable.MenuButtonEightName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonEightName(), 259.78f, 2f, 58f, 21.18f);
             if (MenuButtonEight != null) {
                 MenuButtonEight.SetStyle(StringTable.SharedStyle());
                 MenuButtonEight.SetColour(1f, 1f, 1f, 0.7f);
@@ -1167,7 +1167,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 324.22f, 2f, 58f, 21.18f);
+            MenuButtonNine = panel.GetControls().AddTextBox(StringTable.MenuButtonNineName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonNineName(), 324.22f, 2f, 58f, 21.18f);
             if (MenuButtonNine != null) {
                 MenuButtonNine.SetStyle(StringTable.SharedStyle());
                 MenuButtonNine.SetColour(1f, 1f, 1f, 0.7f);
@@ -1177,7 +1177,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 388.67f, 2f, 58f, 21.18f);
+            MenuButtonTen = panel.GetControls().AddTextBox(StringTable.MenuButtonTenName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonTenName(), 388.67f, 2f, 58f, 21.18f);
             if (MenuButtonTen != null) {
                 MenuButtonTen.SetStyle(StringTable.SharedStyle());
                 MenuButtonTen.SetColour(1f, 1f, 1f, 0.7f);
@@ -1187,7 +1187,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 453.11f, 2f, 58f, 21.18f);
+            MenuButtonSix = panel.GetControls().AddTextBox(StringTable.MenuButtonSixName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonSixName(), 453.11f, 2f, 58f, 21.18f);
             if (MenuButtonSix != null) {
                 MenuButtonSix.SetStyle(StringTable.SharedStyle());
                 MenuButtonSix.SetColour(1f, 1f, 1f, 0.7f);
@@ -1197,7 +1197,7 @@ namespace App.Screens {
             } else {
                 ok = false;
             }
-            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 517.56f, 2f, 58f, 21.18f);
+            MenuButtonFive = panel.GetControls().AddTextBox(StringTable.MenuButtonFiveName(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonFiveName(), 517.56f, 2f, 58f, 21.18f);
             if (MenuButtonFive != null) {
                 MenuButtonFive.SetStyle(StringTable.SharedStyle());
                 MenuButtonFive.SetColour(1f, 1f, 1f, 0.7f);
@@ -1209,7 +1209,7 @@ namespace App.Screens {
             }
             // The last button is placed at 582 rather than on the 64.44 step, so it ends flush
             // with the page edge at 640.
-            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), TextBox2.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonElevenCompactText(), 582f, 2f, 58f, 21.18f);
+            MenuButtonEleven = panel.GetControls().AddTextBox(StringTable.SharedStyle(), Widget.CommandCode.One, StringTable.SharedStyle(), StringTable.MenuButtonElevenCompactText(), 582f, 2f, 58f, 21.18f);
             if (MenuButtonEleven != null) {
                 MenuButtonEleven.SetStyle(StringTable.SharedStyle());
                 MenuButtonEleven.SetColour(1f, 1f, 1f, 0.7f);

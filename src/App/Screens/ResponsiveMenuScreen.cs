@@ -20,21 +20,21 @@ namespace App.Screens
         ///<summary>Represents page whose elements are displayed.</summary>
         public Panel CurrentPage;
         ///<summary>Represents background image.</summary>
-        public TextBox2 Background;
+        public Widget Background;
         ///<summary>Represents title text area.</summary>
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
         ///<summary>Represents subtitle text area.</summary>
-        public TextBox2 SubtitleLabel;
+        public Widget SubtitleLabel;
         ///<summary>Represents description text area.</summary>
-        public TextBox2 DescriptionLabel;
+        public Widget DescriptionLabel;
         ///<summary>Represents content text area.</summary>
-        public TextBox2 ContentBox;
+        public Widget ContentBox;
         ///<summary>Represents confirm button.</summary>
-        public TextBox2 ConfirmButton;
+        public Widget ConfirmButton;
         ///<summary>Represents cancel button.</summary>
-        public TextBox2 CancelButton;
+        public Widget CancelButton;
         ///<summary>Represents help button.</summary>
-        public TextBox2 HelpButton;
+        public Widget HelpButton;
 
         ///<summary>Creates menu screen.</summary>
         public ResponsiveMenuScreen( GuiManager manager, ScreenContext context ) : base( manager, context )
@@ -93,7 +93,7 @@ namespace App.Screens
         {
         }
 
-        public override bool A( TextBox2 box, TextBox2.PendingRequest request )
+        public override bool A( Widget box, Widget.PendingRequest request )
         {
             return false;
         }
@@ -224,28 +224,28 @@ namespace App.Screens
             bool ok = true;
             // All boxes are placed on the 640x480 canvas that CreatePage gives the page. Desktop
             // text areas span x 100 to 540, leaving 100 on each side of the 640 width.
-            Background = AddBox( page, StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
+            Background = AddBox( page, StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
             // The background keeps full alpha while text areas use 0.7 to 0.8, so the text is
             // drawn translucent over it.
             ok &= StyleBox( Background, false, 1f, 1f, 1f );
-            TitleLabel = AddBox( page, StringTable.TitleText(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 100f, 10f, 440f, 40f );
+            TitleLabel = AddBox( page, StringTable.TitleText(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 100f, 10f, 440f, 40f );
             ok &= StyleBox( TitleLabel, false, 0.7f, 1f, 1f );
-            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 100f, 50f, 440f, 40f );
+            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 100f, 50f, 440f, 40f );
             ok &= StyleBox( SubtitleLabel, false, 0.7f, 1f, 1f );
-            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 100f, 90f, 440f, 40f );
+            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 100f, 90f, 440f, 40f );
             ok &= StyleBox( DescriptionLabel, false, 0.8f, 1.6f, 1.74f );
-            ContentBox = AddBox( page, StringTable.ContentName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 100f, 137.5f, 440f, 205f );
+            ContentBox = AddBox( page, StringTable.ContentName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 100f, 137.5f, 440f, 205f );
             ok &= StyleBox( ContentBox, false, 0.7f, 1f, 1f );
             // Confirm spans 275 to 365, centred on 320. Cancel starts at the content's left edge
             // of 100 and Help ends at its right edge of 540. The row at y 365 to 395 sits below
             // the content, which ends at 137.5 + 205 = 342.5.
-            ConfirmButton = AddBox( page, StringTable.ConfirmText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 275f, 365f, 90f, 30f );
+            ConfirmButton = AddBox( page, StringTable.ConfirmText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 275f, 365f, 90f, 30f );
             // On desktop the buttons are styled with interactive false; the phone and tablet
             // layouts pass true.
             ok &= StyleBox( ConfirmButton, false, 0.7f, 1f, 1f );
-            CancelButton = AddBox( page, StringTable.CancelText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 100f, 365f, 60f, 30f );
+            CancelButton = AddBox( page, StringTable.CancelText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 100f, 365f, 60f, 30f );
             ok &= StyleBox( CancelButton, false, 0.7f, 1f, 1f );
-            HelpButton = AddBox( page, StringTable.HelpName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 480f, 365f, 60f, 30f );
+            HelpButton = AddBox( page, StringTable.HelpName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 480f, 365f, 60f, 30f );
             ok &= StyleBox( HelpButton, false, 0.7f, 1f, 1f );
             return EndWidgets( ok );
         }
@@ -255,26 +255,26 @@ namespace App.Screens
         {
             if( !BeginWidgets( page ) ) return false;
             bool ok = true;
-            Background = AddBox( page, StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
+            Background = AddBox( page, StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
             // Phone layouts stretch the background by 2.5 horizontally and 1.5 vertically; desktop
             // and tablet keep scale 1.
             ok &= StyleBox( Background, false, 1f, 2.5f, 1.5f );
             // Text areas span x 40 to 600, a 40 margin on each side of 640.
-            TitleLabel = AddBox( page, StringTable.TitleText(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 40f, 10f, 560f, 40f );
+            TitleLabel = AddBox( page, StringTable.TitleText(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 40f, 10f, 560f, 40f );
             ok &= StyleBox( TitleLabel, false, 0.7f, 1f, 1f );
-            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 40f, 50f, 560f, 40f );
+            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 40f, 50f, 560f, 40f );
             ok &= StyleBox( SubtitleLabel, false, 0.7f, 1f, 1f );
-            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 40f, 90f, 560f, 40f );
+            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 40f, 90f, 560f, 40f );
             ok &= StyleBox( DescriptionLabel, false, 0.75f, 1.3f, 1.42f );
-            ContentBox = AddBox( page, StringTable.ContentName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 40f, 140f, 560f, 280f );
+            ContentBox = AddBox( page, StringTable.ContentName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 40f, 140f, 560f, 280f );
             ok &= StyleBox( ContentBox, false, 0.7f, 1f, 1f );
             // Buttons occupy y 430 to 475, below content ending at 140 + 280 = 420 and inside the
             // 480 height. Confirm spans 220 to 420, centred on 320.
-            ConfirmButton = AddBox( page, StringTable.ConfirmText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 430f, 200f, 45f );
+            ConfirmButton = AddBox( page, StringTable.ConfirmText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 430f, 200f, 45f );
             ok &= StyleBox( ConfirmButton, true, 0.7f, 1f, 1f );
-            CancelButton = AddBox( page, StringTable.CancelText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 50f, 430f, 100f, 45f );
+            CancelButton = AddBox( page, StringTable.CancelText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 50f, 430f, 100f, 45f );
             ok &= StyleBox( CancelButton, true, 0.7f, 1f, 1f );
-            HelpButton = AddBox( page, StringTable.HelpName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 490f, 430f, 100f, 45f );
+            HelpButton = AddBox( page, StringTable.HelpName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 490f, 430f, 100f, 45f );
             ok &= StyleBox( HelpButton, true, 0.7f, 1f, 1f );
             return EndWidgets( ok );
         }
@@ -284,24 +284,24 @@ namespace App.Screens
         {
             if( !BeginWidgets( page ) ) return false;
             bool ok = true;
-            Background = AddBox( page, StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
+            Background = AddBox( page, StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
             ok &= StyleBox( Background, false, 1f, 2.5f, 1.5f );
             // Margins shrink to 10, so text areas span x 10 to 630.
-            TitleLabel = AddBox( page, StringTable.TitleText(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 10f, 10f, 620f, 40f );
+            TitleLabel = AddBox( page, StringTable.TitleText(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 10f, 10f, 620f, 40f );
             ok &= StyleBox( TitleLabel, false, 0.7f, 1f, 1f );
-            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 10f, 50f, 620f, 40f );
+            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 10f, 50f, 620f, 40f );
             ok &= StyleBox( SubtitleLabel, false, 0.7f, 1f, 1f );
-            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 10f, 90f, 620f, 40f );
+            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 10f, 90f, 620f, 40f );
             ok &= StyleBox( DescriptionLabel, false, 0.75f, 1.3f, 1.42f );
-            ContentBox = AddBox( page, StringTable.ContentName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 10f, 140f, 620f, 250f );
+            ContentBox = AddBox( page, StringTable.ContentName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 10f, 140f, 620f, 250f );
             ok &= StyleBox( ContentBox, false, 0.7f, 1f, 1f );
             // Content ends at 140 + 250 = 390 and the button row runs from 400 to 450. Cancel (20
             // to 120) and Help (520 to 620) mirror each other around 320.
-            ConfirmButton = AddBox( page, StringTable.ConfirmText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 400f, 200f, 50f );
+            ConfirmButton = AddBox( page, StringTable.ConfirmText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 400f, 200f, 50f );
             ok &= StyleBox( ConfirmButton, true, 0.7f, 1f, 1f );
-            CancelButton = AddBox( page, StringTable.CancelText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 20f, 400f, 100f, 50f );
+            CancelButton = AddBox( page, StringTable.CancelText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 20f, 400f, 100f, 50f );
             ok &= StyleBox( CancelButton, true, 0.7f, 1f, 1f );
-            HelpButton = AddBox( page, StringTable.HelpName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 520f, 400f, 100f, 50f );
+            HelpButton = AddBox( page, StringTable.HelpName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 520f, 400f, 100f, 50f );
             ok &= StyleBox( HelpButton, true, 0.7f, 1f, 1f );
             return EndWidgets( ok );
         }
@@ -311,23 +311,23 @@ namespace App.Screens
         {
             if( !BeginWidgets( page ) ) return false;
             bool ok = true;
-            Background = AddBox( page, StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
+            Background = AddBox( page, StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
             ok &= StyleBox( Background, false, 1f, 1f, 1f );
-            TitleLabel = AddBox( page, StringTable.TitleText(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 40f, 10f, 560f, 40f );
+            TitleLabel = AddBox( page, StringTable.TitleText(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 40f, 10f, 560f, 40f );
             ok &= StyleBox( TitleLabel, false, 0.7f, 1f, 1f );
-            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 40f, 50f, 560f, 40f );
+            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 40f, 50f, 560f, 40f );
             ok &= StyleBox( SubtitleLabel, false, 0.7f, 1f, 1f );
-            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 40f, 90f, 560f, 40f );
+            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 40f, 90f, 560f, 40f );
             ok &= StyleBox( DescriptionLabel, false, 0.8f, 1.6f, 1.74f );
             // Content ends at 140 + 285 = 425, leaving room for the 30-high button row at 435 to
             // 465.
-            ContentBox = AddBox( page, StringTable.ContentName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 40f, 140f, 560f, 285f );
+            ContentBox = AddBox( page, StringTable.ContentName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 40f, 140f, 560f, 285f );
             ok &= StyleBox( ContentBox, false, 0.7f, 1f, 1f );
-            ConfirmButton = AddBox( page, StringTable.ConfirmText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 435f, 200f, 30f );
+            ConfirmButton = AddBox( page, StringTable.ConfirmText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 435f, 200f, 30f );
             ok &= StyleBox( ConfirmButton, true, 0.7f, 1f, 1f );
-            CancelButton = AddBox( page, StringTable.CancelText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 50f, 435f, 100f, 30f );
+            CancelButton = AddBox( page, StringTable.CancelText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 50f, 435f, 100f, 30f );
             ok &= StyleBox( CancelButton, true, 0.7f, 1f, 1f );
-            HelpButton = AddBox( page, StringTable.HelpName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 490f, 435f, 100f, 30f );
+            HelpButton = AddBox( page, StringTable.HelpName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 490f, 435f, 100f, 30f );
             ok &= StyleBox( HelpButton, true, 0.7f, 1f, 1f );
             return EndWidgets( ok );
         }
@@ -337,23 +337,23 @@ namespace App.Screens
         {
             if( !BeginWidgets( page ) ) return false;
             bool ok = true;
-            Background = AddBox( page, StringTable.BackgroundName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
+            Background = AddBox( page, StringTable.BackgroundName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 0f, 0f, 640f, 480f );
             ok &= StyleBox( Background, false, 1f, 1f, 1f );
-            TitleLabel = AddBox( page, StringTable.TitleText(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 10f, 10f, 620f, 40f );
+            TitleLabel = AddBox( page, StringTable.TitleText(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.TitleText(), 10f, 10f, 620f, 40f );
             ok &= StyleBox( TitleLabel, false, 0.7f, 1f, 1f );
-            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 10f, 50f, 620f, 40f );
+            SubtitleLabel = AddBox( page, StringTable.SubtitleName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.SubtitleText(), 10f, 50f, 620f, 40f );
             ok &= StyleBox( SubtitleLabel, false, 0.7f, 1f, 1f );
-            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 10f, 90f, 620f, 40f );
+            DescriptionLabel = AddBox( page, StringTable.DescriptionText(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.DescriptionText(), 10f, 90f, 620f, 40f );
             ok &= StyleBox( DescriptionLabel, false, 0.8f, 1.6f, 1.74f );
             // Content ends at 140 + 290 = 430, and the 35-high button row at 435 to 470 stays
             // within 480.
-            ContentBox = AddBox( page, StringTable.ContentName(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 10f, 140f, 620f, 290f );
+            ContentBox = AddBox( page, StringTable.ContentName(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.Text29(), 10f, 140f, 620f, 290f );
             ok &= StyleBox( ContentBox, false, 0.7f, 1f, 1f );
-            ConfirmButton = AddBox( page, StringTable.ConfirmText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 435f, 200f, 35f );
+            ConfirmButton = AddBox( page, StringTable.ConfirmText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ConfirmText(), 220f, 435f, 200f, 35f );
             ok &= StyleBox( ConfirmButton, true, 0.7f, 1f, 1f );
-            CancelButton = AddBox( page, StringTable.CancelText(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 20f, 435f, 100f, 35f );
+            CancelButton = AddBox( page, StringTable.CancelText(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelText(), 20f, 435f, 100f, 35f );
             ok &= StyleBox( CancelButton, true, 0.7f, 1f, 1f );
-            HelpButton = AddBox( page, StringTable.HelpName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 520f, 435f, 100f, 35f );
+            HelpButton = AddBox( page, StringTable.HelpName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpText(), 520f, 435f, 100f, 35f );
             ok &= StyleBox( HelpButton, true, 0.7f, 1f, 1f );
             return EndWidgets( ok );
         }
@@ -462,7 +462,7 @@ namespace App.Screens
         }
 
         ///<summary>Adds text area to the page.</summary>
-        private static TextBox2 AddBox( Panel page, string name, TextBox2.CommandCode code, string style, string text, float x, float y, float width, float height )
+        private static Widget AddBox( Panel page, string name, Widget.CommandCode code, string style, string text, float x, float y, float width, float height )
         {
             // The page is not null-checked here; callers pass pages already checked by
             // BeginWidgets.
@@ -470,7 +470,7 @@ namespace App.Screens
         }
 
         ///<summary>Sets font, colour, scale and alignment of the text area.</summary>
-        private static bool StyleBox( TextBox2 box, bool interactive, float alpha, float scaleX, float scaleY )
+        private static bool StyleBox( Widget box, bool interactive, float alpha, float scaleX, float scaleY )
         {
             // A null box leaves nothing to style and turns the caller's combined result false.
             if( box == null ) return false;

@@ -17,13 +17,13 @@ namespace App.Screens {
         
         public Panel ActiveScene;
         
-        public TextBox2 HeaderLabel;
+        public Widget HeaderLabel;
         
-        public TextBox2 ActionButton;
+        public Widget ActionButton;
         
-        public TextBox2 ContentPanel;
+        public Widget ContentPanel;
         
-        public TextBox2 FooterLabel;
+        public Widget FooterLabel;
         
         public ResponsivePage(GuiManager d, ScreenContext e)
             : 
@@ -94,7 +94,7 @@ namespace App.Screens {
         public override void A(Message d) {
         }
         
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(Widget d, Widget.PendingRequest e) {
             return false;
         }
         
@@ -307,7 +307,7 @@ namespace App.Screens {
             bool e = true;
             // Coordinates are x, y, width, height in page units on the 640 by 480 page; e.g. the
             // header spans x 189 to 451, centred on 320.
-            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 189, 18, 262, 18);
+            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 189, 18, 262, 18);
             if ((this.HeaderLabel != null)) {
                 this.HeaderLabel.a(Resources.StringTable.Ss());
                 this.HeaderLabel.B(1, 1, 1, 0.75f);
@@ -320,7 +320,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ActionButton = d.ax().A(Resources.StringTable.awg(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 250, 425, 140, 35);
+            this.ActionButton = d.ax().A(Resources.StringTable.awg(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 250, 425, 140, 35);
             if ((this.ActionButton != null)) {
                 this.ActionButton.a(Resources.StringTable.Ss());
                 this.ActionButton.B(1, 1, 1, 0.7f);
@@ -332,7 +332,7 @@ namespace App.Screens {
                 e = false;
             }
             // Centred: 169.5 + 301 / 2 = 320. Only this desktop content area calls aR() first.
-            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), TextBox2.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 169.5f, 50, 301, 323);
+            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), Widget.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 169.5f, 50, 301, 323);
             if ((this.ContentPanel != null)) {
                 this.ContentPanel.aR();
                 this.ContentPanel.a(Resources.StringTable.Ss());
@@ -344,7 +344,7 @@ namespace App.Screens {
                 e = false;
             }
             // 40 + 560 = 600, leaving a 40 unit margin each side of the 640 wide page.
-            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 40, 380, 560, 33);
+            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 40, 380, 560, 33);
             if ((this.FooterLabel != null)) {
                 this.FooterLabel.a(Resources.StringTable.Ss());
                 this.FooterLabel.B(1, 1, 1, 0.7f);
@@ -416,7 +416,7 @@ namespace App.Screens {
                 return false;
             }
             bool e = true;
-            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 25);
+            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 25);
             if ((this.HeaderLabel != null)) {
                 this.HeaderLabel.a(Resources.StringTable.Ss());
                 this.HeaderLabel.B(1, 1, 1, 0.75f);
@@ -427,7 +427,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ActionButton = d.ax().A(Resources.StringTable.awg(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 220, 430, 200, 45);
+            this.ActionButton = d.ax().A(Resources.StringTable.awg(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 220, 430, 200, 45);
             if ((this.ActionButton != null)) {
                 this.ActionButton.E(true);
                 this.ActionButton.a(Resources.StringTable.Ss());
@@ -440,7 +440,7 @@ namespace App.Screens {
                 e = false;
             }
             // Not centred: 115 to 620 on the 640 wide page, unlike the header at 110 to 530.
-            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), TextBox2.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 115, 40, 505, 350);
+            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), Widget.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 115, 40, 505, 350);
             if ((this.ContentPanel != null)) {
                 this.ContentPanel.a(Resources.StringTable.Ss());
                 this.ContentPanel.B(1, 1, 1, 0.7f);
@@ -451,7 +451,7 @@ namespace App.Screens {
                 e = false;
             }
             // Spans the full page width, 0 to 640.
-            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 0, 393, 640, 33);
+            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 0, 393, 640, 33);
             if ((this.FooterLabel != null)) {
                 this.FooterLabel.a(Resources.StringTable.Ss());
                 this.FooterLabel.B(1, 1, 1, 0.7f);
@@ -519,7 +519,7 @@ namespace App.Screens {
                 return false;
             }
             bool e = true;
-            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 35);
+            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 35);
             if ((this.HeaderLabel != null)) {
                 this.HeaderLabel.a(Resources.StringTable.Ss());
                 this.HeaderLabel.B(1, 1, 1, 0.75f);
@@ -530,7 +530,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ActionButton = d.ax().A(Resources.StringTable.awg(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 220, 423, 200, 50);
+            this.ActionButton = d.ax().A(Resources.StringTable.awg(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 220, 423, 200, 50);
             if ((this.ActionButton != null)) {
                 this.ActionButton.E(true);
                 this.ActionButton.a(Resources.StringTable.Ss());
@@ -543,7 +543,7 @@ namespace App.Screens {
                 e = false;
             }
             // Centred: 107.8 + 424.39 / 2 is about 320.
-            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), TextBox2.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 107.8f, 50, 424.39f, 330);
+            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), Widget.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 107.8f, 50, 424.39f, 330);
             if ((this.ContentPanel != null)) {
                 this.ContentPanel.a(Resources.StringTable.Ss());
                 this.ContentPanel.B(1, 1, 1, 0.7f);
@@ -553,7 +553,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 5, 390, 635, 20);
+            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 5, 390, 635, 20);
             if ((this.FooterLabel != null)) {
                 this.FooterLabel.a(Resources.StringTable.Ss());
                 this.FooterLabel.B(1, 1, 1, 0.7f);
@@ -625,7 +625,7 @@ namespace App.Screens {
                 return false;
             }
             bool e = true;
-            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 18);
+            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 10, 420, 18);
             if ((this.HeaderLabel != null)) {
                 this.HeaderLabel.a(Resources.StringTable.Ss());
                 this.HeaderLabel.B(1, 1, 1, 0.75f);
@@ -636,7 +636,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ActionButton = d.ax().A(Resources.StringTable.awg(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 240, 440, 160, 30);
+            this.ActionButton = d.ax().A(Resources.StringTable.awg(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 240, 440, 160, 30);
             if ((this.ActionButton != null)) {
                 this.ActionButton.E(true);
                 this.ActionButton.a(Resources.StringTable.Ss());
@@ -649,7 +649,7 @@ namespace App.Screens {
                 e = false;
             }
             // Centred: 140 + 400 / 2 = 340, 20 units right of the page centre.
-            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), TextBox2.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 140, 40, 400, 350);
+            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), Widget.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 140, 40, 400, 350);
             if ((this.ContentPanel != null)) {
                 this.ContentPanel.a(Resources.StringTable.Ss());
                 this.ContentPanel.B(1, 1, 1, 0.7f);
@@ -659,7 +659,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 10, 400, 620, 33);
+            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 10, 400, 620, 33);
             if ((this.FooterLabel != null)) {
                 this.FooterLabel.a(Resources.StringTable.Ss());
                 this.FooterLabel.B(1, 1, 1, 0.7f);
@@ -727,7 +727,7 @@ namespace App.Screens {
                 return false;
             }
             bool e = true;
-            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 15, 420, 20);
+            this.HeaderLabel = d.ax().A(Resources.StringTable.apj(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awf(), 110, 15, 420, 20);
             if ((this.HeaderLabel != null)) {
                 this.HeaderLabel.a(Resources.StringTable.Ss());
                 this.HeaderLabel.B(1, 1, 1, 0.75f);
@@ -738,7 +738,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ActionButton = d.ax().A(Resources.StringTable.awg(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 240, 435, 160, 35);
+            this.ActionButton = d.ax().A(Resources.StringTable.awg(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awg(), 240, 435, 160, 35);
             if ((this.ActionButton != null)) {
                 this.ActionButton.E(true);
                 this.ActionButton.a(Resources.StringTable.Ss());
@@ -750,7 +750,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), TextBox2.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 145, 50, 380, 330);
+            this.ContentPanel = d.ax().A(Resources.StringTable.aur(), Widget.CommandCode.Ten, Resources.StringTable.FF(), Resources.StringTable.awH(), 145, 50, 380, 330);
             if ((this.ContentPanel != null)) {
                 this.ContentPanel.a(Resources.StringTable.Ss());
                 this.ContentPanel.B(1, 1, 1, 0.7f);
@@ -760,7 +760,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 5, 400, 630, 20);
+            this.FooterLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awh(), 5, 400, 630, 20);
             if ((this.FooterLabel != null)) {
                 this.FooterLabel.a(Resources.StringTable.Ss());
                 this.FooterLabel.B(1, 1, 1, 0.7f);

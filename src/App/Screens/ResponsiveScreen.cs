@@ -20,10 +20,10 @@ namespace App.Screens {
     /// Only the desktop and tablet builders create this. After a phone build it keeps whatever
     /// value it had before.
     /// </summary>
-    public TextBox2 HeaderLabel = null;
-    public TextBox2 NameField = null;
-    public TextBox2 BackButton = null;
-    public TextBox2 NextButton = null;
+    public Widget HeaderLabel = null;
+    public Widget NameField = null;
+    public Widget BackButton = null;
+    public Widget NextButton = null;
     
     /** 
      * Constructor.
@@ -138,7 +138,7 @@ namespace App.Screens {
      * 
      * @return  false, the event is not handled here.
      */
-    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(Widget control, Widget.PendingRequest request) {
       // Control events are never consumed by this screen; it always reports them as not handled.
       return false;
     }
@@ -422,7 +422,7 @@ namespace App.Screens {
       // width.
       this.HeaderLabel = panel.ax().A(
           (Resources.StringTable.aRV()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aPI()),
           (Resources.StringTable.Text29()),
           
@@ -447,7 +447,7 @@ namespace App.Screens {
       // about 3.4 (381.6 to 385) and 6 (502 to 508).
       this.NameField = panel.ax().A(
           (Resources.StringTable.axs()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axT()),
           
@@ -471,7 +471,7 @@ namespace App.Screens {
 
       this.BackButton = panel.ax().A(
           (Resources.StringTable.axU()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
           
@@ -495,7 +495,7 @@ namespace App.Screens {
       // Ends at x 529 (508 + 21), just inside the header's right edge at 539.
       this.NextButton = panel.ax().A(
           (Resources.StringTable.axu()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
           
@@ -621,7 +621,7 @@ namespace App.Screens {
       // 640.
       this.NameField = panel.ax().A(
           (Resources.StringTable.axs()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axT()),
           
@@ -646,7 +646,7 @@ namespace App.Screens {
       // Ends at x 460.78 (180 + 280.78). The next button starts 58.35 further right, at 519.13.
       this.BackButton = panel.ax().A(
           (Resources.StringTable.axU()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
           
@@ -674,7 +674,7 @@ namespace App.Screens {
       // Ends at x 580.83 (519.13 + 61.7).
       this.NextButton = panel.ax().A(
           (Resources.StringTable.axu()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
           
@@ -794,7 +794,7 @@ namespace App.Screens {
       // Same centred span as portrait (36.15 to 603.84), but placed at y 25 with height 35.
       this.NameField = panel.ax().A(
           (Resources.StringTable.axs()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axT()),
           
@@ -820,7 +820,7 @@ namespace App.Screens {
       // height of 150.
       this.BackButton = panel.ax().A(
           (Resources.StringTable.axU()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
           180.0F, 65.0F,
@@ -843,7 +843,7 @@ namespace App.Screens {
 
       this.NextButton = panel.ax().A(
           (Resources.StringTable.axu()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
           519.13F, 65.0F,
@@ -965,7 +965,7 @@ namespace App.Screens {
       // the 1.0 used everywhere else.
       this.HeaderLabel = panel.ax().A(
           (Resources.StringTable.aRV()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aPI()),
           (Resources.StringTable.Text29()),
           
@@ -990,7 +990,7 @@ namespace App.Screens {
       // Right-aligned text ending at x 365 (30 + 335), 15 units before the back button at x 380.
       this.NameField = panel.ax().A(
           (Resources.StringTable.axs()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axT()),
           
@@ -1015,7 +1015,7 @@ namespace App.Screens {
       // Ends at x 525.16 (380 + 145.16). The next button follows at x 555.
       this.BackButton = panel.ax().A(
           (Resources.StringTable.axU()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
           
@@ -1040,7 +1040,7 @@ namespace App.Screens {
       // Ends at x 594.56 (555 + 39.56), inside the header's right edge at 610.
       this.NextButton = panel.ax().A(
           (Resources.StringTable.axu()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
           
@@ -1164,7 +1164,7 @@ namespace App.Screens {
       // scaling as tablet portrait.
       this.HeaderLabel = panel.ax().A(
           (Resources.StringTable.aRV()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aPI()),
           (Resources.StringTable.Text29()),
           
@@ -1188,7 +1188,7 @@ namespace App.Screens {
       // Ends at x 355 (65 + 290), leaving a 10-unit gap before the back button at x 365.
       this.NameField = panel.ax().A(
           (Resources.StringTable.axs()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axT()),
           
@@ -1214,7 +1214,7 @@ namespace App.Screens {
       // Ends at x 510.16 (365 + 145.16). The next button starts at x 535.
       this.BackButton = panel.ax().A(
           (Resources.StringTable.axU()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
           
@@ -1240,7 +1240,7 @@ namespace App.Screens {
       // A 35 by 35 square ending at x 570, inside the header's right edge at 585.
       this.NextButton = panel.ax().A(
           (Resources.StringTable.axu()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
           

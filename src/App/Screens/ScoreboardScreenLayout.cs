@@ -18,25 +18,25 @@ namespace App.Screens
 		public Workspace Host;
 		public Panel Pane;
 
-		public TextBox2 Heading;
-		public TextBox2 Subheading;
-		public TextBox2 Body;
+		public Widget Heading;
+		public Widget Subheading;
+		public Widget Body;
 		public Backdrop Grid;
-		public TextBox2 NavLinkOne;
-		public TextBox2 NavLinkTwo;
-		public TextBox2 NavLinkThree;
-		public TextBox2 NavLinkFour;
-		public TextBox2 ActionOne;
-		public TextBox2 ActionTwo;
-		public TextBox2 ActionThree;
-		public TextBox2 ActionFour;
-		public TextBox2 ActionFive;
-		public TextBox2 ActionSix;
-		public TextBox2 ToggleOne;
-		public TextBox2 Divider;
-		public TextBox2 MarkerOne;
-		public TextBox2 MarkerTwo;
-		public TextBox2 Footer;
+		public Widget NavLinkOne;
+		public Widget NavLinkTwo;
+		public Widget NavLinkThree;
+		public Widget NavLinkFour;
+		public Widget ActionOne;
+		public Widget ActionTwo;
+		public Widget ActionThree;
+		public Widget ActionFour;
+		public Widget ActionFive;
+		public Widget ActionSix;
+		public Widget ToggleOne;
+		public Widget Divider;
+		public Widget MarkerOne;
+		public Widget MarkerTwo;
+		public Widget Footer;
 
 		/// <summary>
 		/// Fields are cleared before the context is applied, so the device profile is the only
@@ -111,7 +111,7 @@ namespace App.Screens
 		/// <summary>
 		/// Always returns false, whatever control or request arrives.
 		/// </summary>
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(Widget d, Widget.PendingRequest e)
 		{
 			return false;
 		}
@@ -345,7 +345,7 @@ namespace App.Screens
 			// Every control is attempted even after one fails; e only records that at least one
 			// failed, and a single summary entry is logged at the end.
 			bool e = true;
-			this.Heading = d.ax ().A (StringTable.GetString6049 (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 215f, 69f, 410f, 36f);
+			this.Heading = d.ax ().A (StringTable.GetString6049 (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 215f, 69f, 410f, 36f);
 			if (this.Heading != null) {
 				this.Heading.a (StringTable.Ss ());
 				this.Heading.B (1f, 1f, 1f, 0.8f);
@@ -354,7 +354,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Subheading = d.ax ().A (StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 230f, 69f, 380f, 36f);
+			this.Subheading = d.ax ().A (StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 230f, 69f, 380f, 36f);
 			if (this.Subheading != null) {
 				this.Subheading.a (StringTable.Ss());
 				this.Subheading.B (1f, 1f, 1f, 0.8f);
@@ -364,7 +364,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Body = d.ax ().A (StringTable.aRV (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 215f, 105f, 410f, 320f);
+			this.Body = d.ax ().A (StringTable.aRV (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 215f, 105f, 410f, 320f);
 			if (this.Body != null) {
 				this.Body.a (StringTable.Ss());
 				this.Body.B (1f, 1f, 1f, 0.8f);
@@ -375,17 +375,17 @@ namespace App.Screens
 			}
 			this.Grid = d.ax ().A (StringTable.aNE (), StringTable.aCb (), 225f, 145f, 390f, 240f);
 			if (this.Grid != null) {
-				((TextBox2)this.Grid).a (StringTable.Ss ());
+				((Widget)this.Grid).a (StringTable.Ss ());
 				(this.Grid).B (1f,1f, 1f, 0.7f);
-				((TextBox2)this.Grid).B (0.9f, 0.9f);
-				((TextBox2)this.Grid).A (TextBlock.HorizontalAlign.Center);
+				((Widget)this.Grid).B (0.9f, 0.9f);
+				((Widget)this.Grid).A (TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
 			// The four nav links sit in one row with equal 6.67 gaps. For example 225 + 80 = 305
 			// and 305 + 6.67 = 311.67. The last ends at 535 + 80 = 615, the right edge of the grid
 			// (225 + 390).
-			this.NavLinkOne = d.ax ().A (StringTable.aXU (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 225f, 116f, 80f, 20f);
+			this.NavLinkOne = d.ax ().A (StringTable.aXU (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 225f, 116f, 80f, 20f);
 			if (this.NavLinkOne != null) {
 				this.NavLinkOne.a (StringTable.Ss ());
 				this.NavLinkOne.B (1f, 1f, 1f, 0.7f);
@@ -394,7 +394,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 311.67f, 116f, 140f, 20f);
+			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 311.67f, 116f, 140f, 20f);
 			if (this.NavLinkTwo != null) {
 				this.NavLinkTwo.a (StringTable.Ss ());
 				this.NavLinkTwo.B (1f, 1f, 1f, 0.7f);
@@ -403,7 +403,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 458.33f, 116f, 70f, 20f);
+			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 458.33f, 116f, 70f, 20f);
 			if (this.NavLinkThree != null) {
 				this.NavLinkThree.a (StringTable.Ss ());
 				this.NavLinkThree.B (1f, 1f, 1f, 0.7f);
@@ -412,7 +412,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 535f, 116f, 80f, 20f);
+			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 535f, 116f, 80f, 20f);
 			if (this.NavLinkFour != null) {
 				this.NavLinkFour.a (StringTable.Ss ());
 				this.NavLinkFour.B (1f, 1f, 1f, 0.7f);
@@ -424,7 +424,7 @@ namespace App.Screens
 			// The action row is spaced with equal 8.71 gaps. For example 225 + 65 = 290 and 290 +
 			// 8.71 = 298.71. The row ends with the toggle at 565 + 50 = 615, flush with the grid's
 			// right edge.
-			this.ActionOne = d.ax ().A (StringTable.BEg (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.BEg (), 225f, 393f, 65f, 25f);
+			this.ActionOne = d.ax ().A (StringTable.BEg (), Widget.CommandCode.One, StringTable.FF (), StringTable.BEg (), 225f, 393f, 65f, 25f);
 			if (this.ActionOne != null) {
 				this.ActionOne.a (StringTable.Ss ());
 				this.ActionOne.B (1f, 1f, 1f, 0.7f);
@@ -434,7 +434,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 298.71f, 393f, 65f, 25f);
+			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 298.71f, 393f, 65f, 25f);
 			if (this.ActionTwo != null) {
 				this.ActionTwo.a (StringTable.Ss ());
 				this.ActionTwo.B (1f, 1f, 1f, 0.7f);
@@ -444,7 +444,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 372.42f, 393f, 31.45f, 25f);
+			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 372.42f, 393f, 31.45f, 25f);
 			if (this.ActionThree != null) {
 				this.ActionThree.a (StringTable.Ss ());
 				this.ActionThree.B (1f, 1f, 1f, 0.7f);
@@ -454,7 +454,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFour = d.ax ().A (StringTable.Bfo (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 412.58f, 393f, 70f, 25f);
+			this.ActionFour = d.ax ().A (StringTable.Bfo (), Widget.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 412.58f, 393f, 70f, 25f);
 			if (this.ActionFour != null) {
 				this.ActionFour.a (StringTable.Ss ());
 				this.ActionFour.B (1f, 1f, 1f, 0.7f);
@@ -464,7 +464,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFive = d.ax ().A (StringTable.qF (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.qF (), 491.29f, 393f, 65f, 25f);
+			this.ActionFive = d.ax ().A (StringTable.qF (), Widget.CommandCode.One, StringTable.FF (), StringTable.qF (), 491.29f, 393f, 65f, 25f);
 			if (this.ActionFive != null) {
 				this.ActionFive.a (StringTable.Ss ());
 				this.ActionFive.B (1f, 1f, 1f, 0.7f);
@@ -475,7 +475,7 @@ namespace App.Screens
 				e = false;
 			}
 			// This action is placed inside the grid area rather than in the bottom row.
-			this.ActionSix = d.ax ().A (StringTable.BFw (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6059 (), 232.85f, 311.03f, 131.71f, 27.04f);
+			this.ActionSix = d.ax ().A (StringTable.BFw (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6059 (), 232.85f, 311.03f, 131.71f, 27.04f);
 			if (this.ActionSix != null) {
 				this.ActionSix.a (StringTable.Ss ());
 				this.ActionSix.B (1f, 1f, 1f, 0.7f);
@@ -485,7 +485,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 565f, 393f, 50f, 25f);
+			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 565f, 393f, 50f, 25f);
 			if (this.ToggleOne != null) {
 				this.ToggleOne.a (StringTable.Ss ());
 				this.ToggleOne.B (1f, 1f, 1f, 0.7f);
@@ -495,7 +495,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Divider = d.ax ().A (StringTable.aua (), TextBox2.CommandCode.Two, StringTable.aPu (), StringTable.aua(), 225f, 370f, 390f, 16f);
+			this.Divider = d.ax ().A (StringTable.aua (), Widget.CommandCode.Two, StringTable.aPu (), StringTable.aua(), 225f, 370f, 390f, 16f);
 			if (this.Divider != null) {
 				this.Divider.a (StringTable.Ss ());
 				this.Divider.B (1f, 1f, 1f, 0.7f);
@@ -504,7 +504,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.fW (), 545f, 141f, 35f, 15f);
+			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), Widget.CommandCode.One, StringTable.FF (), StringTable.fW (), 545f, 141f, 35f, 15f);
 			if (this.MarkerOne != null) {
 				this.MarkerOne.a (StringTable.Ss ());
 				this.MarkerOne.B (1f, 1f, 1f, 0.7f);
@@ -514,7 +514,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.aph (), 585f, 141f, 35f, 15f);
+			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), Widget.CommandCode.One, StringTable.FF (), StringTable.aph (), 585f, 141f, 35f, 15f);
 			if (this.MarkerTwo != null) {
 				this.MarkerTwo.a (StringTable.Ss ());
 				this.MarkerTwo.B (1f, 1f, 1f, 0.7f);
@@ -524,7 +524,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Footer = d.ax ().A (StringTable.Gt (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Gt (), 364f, 426f, 112f, 31f);
+			this.Footer = d.ax ().A (StringTable.Gt (), Widget.CommandCode.One, StringTable.FF (), StringTable.Gt (), 364f, 426f, 112f, 31f);
 			if (this.Footer != null) {
 				this.Footer.a (StringTable.Ss ());
 				this.Footer.B (1f, 1f, 1f, 0.8f);
@@ -618,7 +618,7 @@ namespace App.Screens
 				return false;
 			}
 			bool e = true;
-			this.Heading = d.ax ().A (StringTable.GetString6049 (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 20f, 300f, 85f, 45.87f);
+			this.Heading = d.ax ().A (StringTable.GetString6049 (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 20f, 300f, 85f, 45.87f);
 			if (this.Heading != null) {
 				this.Heading.a (StringTable.Ss ());
 				this.Heading.B (1f, 1f, 1f, 0.8f);
@@ -628,7 +628,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Subheading = d.ax ().A (StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 65f, 310f, 110f, 25f);
+			this.Subheading = d.ax ().A (StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 65f, 310f, 110f, 25f);
 			if (this.Subheading != null) {
 				this.Subheading.a (StringTable.Ss());
 				this.Subheading.B (1f, 1f, 1f, 0.8f);
@@ -638,7 +638,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Body = d.ax ().A (StringTable.aRV (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 465f, 315f, 70f, 40f);
+			this.Body = d.ax ().A (StringTable.aRV (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 465f, 315f, 70f, 40f);
 			if (this.Body != null) {
 				this.Body.a (StringTable.Ss());
 				this.Body.B (1f, 1f, 1f, 0.8f);
@@ -650,14 +650,14 @@ namespace App.Screens
 			}
 			this.Grid = d.ax ().A (StringTable.aNE (), StringTable.aCb (), 10f, 110f, 620f, 260f);
 			if (this.Grid != null) {
-				((TextBox2)this.Grid).a (StringTable.Ss ());
+				((Widget)this.Grid).a (StringTable.Ss ());
 				(this.Grid).B (1f,1f, 1f, 0.7f);
-				((TextBox2)this.Grid).B (0.9f, 0.9f);
-				((TextBox2)this.Grid).A (TextBlock.HorizontalAlign.Center);
+				((Widget)this.Grid).B (0.9f, 0.9f);
+				((Widget)this.Grid).A (TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
-			this.NavLinkOne = d.ax ().A (StringTable.aXU (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 10f, 5f, 258f, 45f);
+			this.NavLinkOne = d.ax ().A (StringTable.aXU (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 10f, 5f, 258f, 45f);
 			if (this.NavLinkOne != null) {
 				this.NavLinkOne.E (true);
 				this.NavLinkOne.a (StringTable.Ss ());
@@ -667,7 +667,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 10f, 55f, 620f, 45f);
+			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 10f, 55f, 620f, 45f);
 			if (this.NavLinkTwo != null) {
 				this.NavLinkTwo.E (true);
 				this.NavLinkTwo.a (StringTable.Ss ());
@@ -677,7 +677,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 470f, 325f, 150f, 25f);
+			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 470f, 325f, 150f, 25f);
 			if (this.NavLinkThree != null) {
 				this.NavLinkThree.a (StringTable.Ss ());
 				this.NavLinkThree.B (1f, 1f, 1f, 0.7f);
@@ -687,7 +687,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 285f, 5f, 260f, 45f);
+			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.aud (), 285f, 5f, 260f, 45f);
 			if (this.NavLinkFour != null) {
 				this.NavLinkFour.E (true);
 				this.NavLinkFour.a (StringTable.Ss ());
@@ -699,7 +699,7 @@ namespace App.Screens
 			}
 			// The bottom actions use a stride of 126.25 with width 115. The last starts at 515 and
 			// ends at 630, the right edge of the grid (10 + 620).
-			this.ActionOne = d.ax ().A (StringTable.BEg (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 380f, 115f, 45f);
+			this.ActionOne = d.ax ().A (StringTable.BEg (), Widget.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 380f, 115f, 45f);
 			if (this.ActionOne != null) {
 				this.ActionOne.E (true);
 				this.ActionOne.a (StringTable.Ss ());
@@ -710,7 +710,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 136.25f, 380f, 115f, 45f);
+			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 136.25f, 380f, 115f, 45f);
 			if (this.ActionTwo != null) {
 				this.ActionTwo.E (true);
 				this.ActionTwo.a (StringTable.Ss ());
@@ -721,7 +721,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 555f, 5f, 75f, 45f);
+			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 555f, 5f, 75f, 45f);
 			if (this.ActionThree != null) {
 				this.ActionThree.E (true);
 				this.ActionThree.a (StringTable.Ss ());
@@ -732,7 +732,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFour = d.ax ().A (StringTable.Bfo (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 262.5f, 380f, 115f, 45f);
+			this.ActionFour = d.ax ().A (StringTable.Bfo (), Widget.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 262.5f, 380f, 115f, 45f);
 			if (this.ActionFour != null) {
 				this.ActionFour.E (true);
 				this.ActionFour.a (StringTable.Ss ());
@@ -743,7 +743,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFive = d.ax ().A (StringTable.qF (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.qF (), 388.75f, 380f, 115f, 45f);
+			this.ActionFive = d.ax ().A (StringTable.qF (), Widget.CommandCode.One, StringTable.FF (), StringTable.qF (), 388.75f, 380f, 115f, 45f);
 			if (this.ActionFive != null) {
 				this.ActionFive.E (true);
 				this.ActionFive.a (StringTable.Ss ());
@@ -754,7 +754,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionSix = d.ax ().A (StringTable.BFw (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.atF (), 515f, 380f, 115f, 45f);
+			this.ActionSix = d.ax ().A (StringTable.BFw (), Widget.CommandCode.One, StringTable.FF (), StringTable.atF (), 515f, 380f, 115f, 45f);
 			if (this.ActionSix != null) {
 				this.ActionSix.E (true);
 				this.ActionSix.a (StringTable.Ss ());
@@ -765,7 +765,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 10f, 140f, 90f, 45f);
+			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 10f, 140f, 90f, 45f);
 			if (this.ToggleOne != null) {
 				this.ToggleOne.E (true);
 				this.ToggleOne.a (StringTable.Ss ());
@@ -777,7 +777,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Divider = d.ax ().A (StringTable.aua (), TextBox2.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 355f, 620f, 19f);
+			this.Divider = d.ax ().A (StringTable.aua (), Widget.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 355f, 620f, 19f);
 			if (this.Divider != null) {
 				this.Divider.a (StringTable.Ss ());
 				this.Divider.B (1f, 1f, 1f, 0.7f);
@@ -786,7 +786,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.fW (), 325f, 325f, 60f, 25f);
+			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), Widget.CommandCode.One, StringTable.FF (), StringTable.fW (), 325f, 325f, 60f, 25f);
 			if (this.MarkerOne != null) {
 				this.MarkerOne.d (true);
 				this.MarkerOne.a (StringTable.Ss ());
@@ -797,7 +797,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.aph (), 255f, 325f, 60f, 25f);
+			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), Widget.CommandCode.One, StringTable.FF (), StringTable.aph (), 255f, 325f, 60f, 25f);
 			if (this.MarkerTwo != null) {
 				this.MarkerTwo.d (true);
 				this.MarkerTwo.a (StringTable.Ss ());
@@ -808,7 +808,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Footer = d.ax ().A (StringTable.Gt (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.FE (), 35f, 290f, 105f, 49.79f);
+			this.Footer = d.ax ().A (StringTable.Gt (), Widget.CommandCode.One, StringTable.FF (), StringTable.FE (), 35f, 290f, 105f, 49.79f);
 			if (this.Footer != null) {
 				this.Footer.a (StringTable.Ss ());
 				this.Footer.B (1f, 1f, 1f, 0.7f);
@@ -900,7 +900,7 @@ namespace App.Screens
 				return false;
 			}
 			bool e = true;
-			this.Heading = d.ax ().A (StringTable.GetString6049 (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 15f, 265f, 45f, 35f);
+			this.Heading = d.ax ().A (StringTable.GetString6049 (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 15f, 265f, 45f, 35f);
 			if (this.Heading != null) {
 				this.Heading.a (StringTable.Ss ());
 				this.Heading.B (1f, 1f, 1f, 0.8f);
@@ -910,7 +910,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Subheading = d.ax ().A (StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 25f, 265f, 45f, 35f);
+			this.Subheading = d.ax ().A (StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 25f, 265f, 45f, 35f);
 			if (this.Subheading != null) {
 				this.Subheading.a (StringTable.Ss());
 				this.Subheading.B (1f, 1f, 1f, 0.8f);
@@ -920,7 +920,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Body = d.ax ().A (StringTable.aRV (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 20f, 275f, 45f, 35f);
+			this.Body = d.ax ().A (StringTable.aRV (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 20f, 275f, 45f, 35f);
 			if (this.Body != null) {
 				this.Body.a (StringTable.Ss());
 				this.Body.B (1f, 1f, 1f, 0.8f);
@@ -932,14 +932,14 @@ namespace App.Screens
 			}
 			this.Grid = d.ax ().A (StringTable.aNE (), StringTable.aCb (), 5f, 65f, 630f, 300f);
 			if (this.Grid != null) {
-				((TextBox2)this.Grid).a (StringTable.Ss ());
+				((Widget)this.Grid).a (StringTable.Ss ());
 				(this.Grid).B (1f,1f, 1f, 0.7f);
-				((TextBox2)this.Grid).B (0.9f, 0.9f);
-				((TextBox2)this.Grid).A (TextBlock.HorizontalAlign.Center);
+				((Widget)this.Grid).B (0.9f, 0.9f);
+				((Widget)this.Grid).A (TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
-			this.NavLinkOne = d.ax ().A (StringTable.aXU (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 5f, 5f, 125f, 49.79f);
+			this.NavLinkOne = d.ax ().A (StringTable.aXU (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 5f, 5f, 125f, 49.79f);
 			if (this.NavLinkOne != null) {
 				this.NavLinkOne.a (StringTable.Ss ());
 				this.NavLinkOne.B (1f, 1f, 1f, 0.7f);
@@ -948,7 +948,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 140f, 5f, 290f, 49.79f);
+			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 140f, 5f, 290f, 49.79f);
 			if (this.NavLinkTwo != null) {
 				this.NavLinkTwo.a (StringTable.Ss ());
 				this.NavLinkTwo.B (1f, 1f, 1f, 0.7f);
@@ -957,7 +957,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 480f, 305f, 150f, 25f);
+			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 480f, 305f, 150f, 25f);
 			if (this.NavLinkThree != null) {
 				this.NavLinkThree.a (StringTable.Ss ());
 				this.NavLinkThree.B (1f, 1f, 1f, 0.7f);
@@ -967,7 +967,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 440f, 5f, 142.78f, 49.79f);
+			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 440f, 5f, 142.78f, 49.79f);
 			if (this.NavLinkFour != null) {
 				this.NavLinkFour.a (StringTable.Ss ());
 				this.NavLinkFour.B (1f, 1f, 1f, 0.7f);
@@ -976,7 +976,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionOne = d.ax ().A (StringTable.BEg (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 370f, 100.49f, 49.79f);
+			this.ActionOne = d.ax ().A (StringTable.BEg (), Widget.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 370f, 100.49f, 49.79f);
 			if (this.ActionOne != null) {
 				this.ActionOne.a (StringTable.Ss ());
 				this.ActionOne.B (1f, 1f, 1f, 0.7f);
@@ -986,7 +986,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 140f, 370f, 100.49f, 49.79f);
+			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 140f, 370f, 100.49f, 49.79f);
 			if (this.ActionTwo != null) {
 				this.ActionTwo.a (StringTable.Ss ());
 				this.ActionTwo.B (1f, 1f, 1f, 0.7f);
@@ -996,7 +996,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 590f, 5f, 45f, 49.79f);
+			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 590f, 5f, 45f, 49.79f);
 			if (this.ActionThree != null) {
 				this.ActionThree.a (StringTable.Ss ());
 				this.ActionThree.B (1f, 1f, 1f, 0.7f);
@@ -1006,7 +1006,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFour = d.ax ().A (StringTable.Bfo (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 270f, 370f, 100.49f, 49.79f);
+			this.ActionFour = d.ax ().A (StringTable.Bfo (), Widget.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 270f, 370f, 100.49f, 49.79f);
 			if (this.ActionFour != null) {
 				this.ActionFour.a (StringTable.Ss ());
 				this.ActionFour.B (1f, 1f, 1f, 0.7f);
@@ -1016,7 +1016,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFive = d.ax ().A (StringTable.qF (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.qF (), 400f, 370f, 100.49f, 49.79f);
+			this.ActionFive = d.ax ().A (StringTable.qF (), Widget.CommandCode.One, StringTable.FF (), StringTable.qF (), 400f, 370f, 100.49f, 49.79f);
 			if (this.ActionFive != null) {
 				this.ActionFive.a (StringTable.Ss ());
 				this.ActionFive.B (1f, 1f, 1f, 0.7f);
@@ -1026,7 +1026,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionSix = d.ax ().A (StringTable.BFw (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.atF (), 530f, 370f, 100.49f, 49.79f);
+			this.ActionSix = d.ax ().A (StringTable.BFw (), Widget.CommandCode.One, StringTable.FF (), StringTable.atF (), 530f, 370f, 100.49f, 49.79f);
 			if (this.ActionSix != null) {
 				this.ActionSix.a (StringTable.Ss ());
 				this.ActionSix.B (1f, 1f, 1f, 0.7f);
@@ -1036,7 +1036,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 60f, 80f, 70f, 49.79f);
+			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 60f, 80f, 70f, 49.79f);
 			if (this.ToggleOne != null) {
 				this.ToggleOne.a (StringTable.Ss ());
 				this.ToggleOne.B (1f, 1f, 1f, 0.7f);
@@ -1047,7 +1047,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Divider = d.ax ().A (StringTable.aua (), TextBox2.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 5f, 340f, 630f, 25f);
+			this.Divider = d.ax ().A (StringTable.aua (), Widget.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 5f, 340f, 630f, 25f);
 			if (this.Divider != null) {
 				this.Divider.a (StringTable.Ss ());
 				this.Divider.B (1f, 1f, 1f, 0.7f);
@@ -1056,7 +1056,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.fW (), 325f, 300f, 45f, 35f);
+			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), Widget.CommandCode.One, StringTable.FF (), StringTable.fW (), 325f, 300f, 45f, 35f);
 			if (this.MarkerOne != null) {
 				this.MarkerOne.a (StringTable.Ss ());
 				this.MarkerOne.B (1f, 1f, 1f, 0.7f);
@@ -1066,7 +1066,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.aph (), 270f, 300f, 45f, 35f);
+			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), Widget.CommandCode.One, StringTable.FF (), StringTable.aph (), 270f, 300f, 45f, 35f);
 			if (this.MarkerTwo != null) {
 				this.MarkerTwo.a (StringTable.Ss ());
 				this.MarkerTwo.B (1f, 1f, 1f, 0.7f);
@@ -1076,7 +1076,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Footer = d.ax ().A (StringTable.Gt (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.FE (), 50f, 305f, 45f, 30f);
+			this.Footer = d.ax ().A (StringTable.Gt (), Widget.CommandCode.One, StringTable.FF (), StringTable.FE (), 50f, 305f, 45f, 30f);
 			if (this.Footer != null) {
 				this.Footer.a (StringTable.Ss ());
 				this.Footer.B (1f, 1f, 1f, 0.7f);
@@ -1168,7 +1168,7 @@ namespace App.Screens
 				return false;
 			}
 			bool e = true;
-			this.Heading = d.ax ().A (StringTable.GetString6049 (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 110f, 280f, 105.19f, 29.52f);
+			this.Heading = d.ax ().A (StringTable.GetString6049 (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 110f, 280f, 105.19f, 29.52f);
 			if (this.Heading != null) {
 				this.Heading.a (StringTable.Ss ());
 				this.Heading.B (1f, 1f, 1f, 0.8f);
@@ -1178,7 +1178,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Subheading = d.ax ().A (StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 110f, 280f, 105.19f, 29.52f);
+			this.Subheading = d.ax ().A (StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 110f, 280f, 105.19f, 29.52f);
 			if (this.Subheading != null) {
 				this.Subheading.a (StringTable.Ss());
 				this.Subheading.B (1f, 1f, 1f, 0.8f);
@@ -1188,7 +1188,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Body = d.ax ().A (StringTable.aRV (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 110f, 280f, 105.19f, 29.52f);
+			this.Body = d.ax ().A (StringTable.aRV (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 110f, 280f, 105.19f, 29.52f);
 			if (this.Body != null) {
 				this.Body.a (StringTable.Ss());
 				this.Body.B (1f, 1f, 1f, 0.8f);
@@ -1200,16 +1200,16 @@ namespace App.Screens
 			}
 			this.Grid = d.ax ().A (StringTable.aNE (), StringTable.aCb (), 10f, 40f, 620f, 360f);
 			if (this.Grid != null) {
-				((TextBox2)this.Grid).a (StringTable.Ss ());
+				((Widget)this.Grid).a (StringTable.Ss ());
 				(this.Grid).B (1f,1f, 1f, 0.7f);
-				((TextBox2)this.Grid).B (0.9f, 0.9f);
-				((TextBox2)this.Grid).A (TextBlock.HorizontalAlign.Center);
+				((Widget)this.Grid).B (0.9f, 0.9f);
+				((Widget)this.Grid).A (TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
 			// The top row has equal 6.67 gaps. For example 10 + 120 = 130 and 130 + 6.67 = 136.67.
 			// It ends with the action at 580 + 50 = 630, the grid's right edge.
-			this.NavLinkOne = d.ax ().A (StringTable.aXU (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 10f, 5f, 120f, 30f);
+			this.NavLinkOne = d.ax ().A (StringTable.aXU (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 10f, 5f, 120f, 30f);
 			if (this.NavLinkOne != null) {
 				this.NavLinkOne.E (true);
 				this.NavLinkOne.a (StringTable.Ss ());
@@ -1219,7 +1219,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 136.67f, 5f, 300f, 30f);
+			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 136.67f, 5f, 300f, 30f);
 			if (this.NavLinkTwo != null) {
 				this.NavLinkTwo.E (true);
 				this.NavLinkTwo.a (StringTable.Ss ());
@@ -1229,7 +1229,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 475f, 350f, 150f, 25f);
+			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 475f, 350f, 150f, 25f);
 			if (this.NavLinkThree != null) {
 				this.NavLinkThree.a (StringTable.Ss ());
 				this.NavLinkThree.B (1f, 1f, 1f, 0.7f);
@@ -1239,7 +1239,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 443.33f, 5f, 130f, 30f);
+			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 443.33f, 5f, 130f, 30f);
 			if (this.NavLinkFour != null) {
 				this.NavLinkFour.E (true);
 				this.NavLinkFour.a (StringTable.Ss ());
@@ -1249,7 +1249,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionOne = d.ax ().A (StringTable.BEg (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.BEg (), 15f, 409f, 110.01f, 30f);
+			this.ActionOne = d.ax ().A (StringTable.BEg (), Widget.CommandCode.One, StringTable.FF (), StringTable.BEg (), 15f, 409f, 110.01f, 30f);
 			if (this.ActionOne != null) {
 				this.ActionOne.E (true);
 				this.ActionOne.a (StringTable.Ss ());
@@ -1260,7 +1260,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 151.25f, 409f, 110.01f, 30f);
+			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 151.25f, 409f, 110.01f, 30f);
 			if (this.ActionTwo != null) {
 				this.ActionTwo.E (true);
 				this.ActionTwo.a (StringTable.Ss ());
@@ -1271,7 +1271,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 580f, 5f, 50f, 30f);
+			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 580f, 5f, 50f, 30f);
 			if (this.ActionThree != null) {
 				this.ActionThree.E (true);
 				this.ActionThree.a (StringTable.Ss ());
@@ -1282,7 +1282,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFour = d.ax ().A (StringTable.Bfo (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 287.5f, 409f, 95.01f, 30f);
+			this.ActionFour = d.ax ().A (StringTable.Bfo (), Widget.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 287.5f, 409f, 95.01f, 30f);
 			if (this.ActionFour != null) {
 				this.ActionFour.E (true);
 				this.ActionFour.a (StringTable.Ss ());
@@ -1293,7 +1293,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFive = d.ax ().A (StringTable.qF (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.qF (), 408.75f, 409f, 95.01f, 30f);
+			this.ActionFive = d.ax ().A (StringTable.qF (), Widget.CommandCode.One, StringTable.FF (), StringTable.qF (), 408.75f, 409f, 95.01f, 30f);
 			if (this.ActionFive != null) {
 				this.ActionFive.E (true);
 				this.ActionFive.a (StringTable.Ss ());
@@ -1304,7 +1304,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionSix = d.ax ().A (StringTable.BFw (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.atF (), 530f, 409f, 95.01f, 30f);
+			this.ActionSix = d.ax ().A (StringTable.BFw (), Widget.CommandCode.One, StringTable.FF (), StringTable.atF (), 530f, 409f, 95.01f, 30f);
 			if (this.ActionSix != null) {
 				this.ActionSix.E (true);
 				this.ActionSix.a (StringTable.Ss ());
@@ -1315,7 +1315,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 65f, 240f, 64.85f, 29.52f);
+			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 65f, 240f, 64.85f, 29.52f);
 			if (this.ToggleOne != null) {
 				this.ToggleOne.a (StringTable.Ss ());
 				this.ToggleOne.B (1f, 1f, 1f, 0.7f);
@@ -1326,7 +1326,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Divider = d.ax ().A (StringTable.aua (), TextBox2.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 385f, 620f, 19f);
+			this.Divider = d.ax ().A (StringTable.aua (), Widget.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 385f, 620f, 19f);
 			if (this.Divider != null) {
 				this.Divider.a (StringTable.Ss ());
 				this.Divider.B (1f, 1f, 1f, 0.7f);
@@ -1335,7 +1335,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.fW (), 322.5f, 305f, 55f, 20f);
+			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), Widget.CommandCode.One, StringTable.FF (), StringTable.fW (), 322.5f, 305f, 55f, 20f);
 			if (this.MarkerOne != null) {
 				this.MarkerOne.a (StringTable.Ss ());
 				this.MarkerOne.B (1f, 1f, 1f, 0.7f);
@@ -1345,7 +1345,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.aph (), 262.5f, 305f, 55f, 20f);
+			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), Widget.CommandCode.One, StringTable.FF (), StringTable.aph (), 262.5f, 305f, 55f, 20f);
 			if (this.MarkerTwo != null) {
 				this.MarkerTwo.a (StringTable.Ss ());
 				this.MarkerTwo.B (1f, 1f, 1f, 0.7f);
@@ -1355,7 +1355,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Footer = d.ax ().A (StringTable.Gt (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.FE (), 110f, 280f, 105.19f, 29.52f);
+			this.Footer = d.ax ().A (StringTable.Gt (), Widget.CommandCode.One, StringTable.FF (), StringTable.FE (), 110f, 280f, 105.19f, 29.52f);
 			if (this.Footer != null) {
 				this.Footer.a (StringTable.Ss ());
 				this.Footer.B (1f, 1f, 1f, 0.8f);
@@ -1447,7 +1447,7 @@ namespace App.Screens
 				return false;
 			}
 			bool e = true;
-			this.Heading = d.ax ().A (StringTable.GetString6049 (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 40f, 265f, 84.94f, 39.79f);
+			this.Heading = d.ax ().A (StringTable.GetString6049 (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 40f, 265f, 84.94f, 39.79f);
 			if (this.Heading != null) {
 				this.Heading.a (StringTable.Ss ());
 				this.Heading.B (1f, 1f, 1f, 0.8f);
@@ -1457,7 +1457,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Subheading = d.ax ().A (StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 40f, 265f, 84.94f, 39.79f);
+			this.Subheading = d.ax ().A (StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb (), StringTable.aNE (), 40f, 265f, 84.94f, 39.79f);
 			if (this.Subheading != null) {
 				this.Subheading.a (StringTable.Ss());
 				this.Subheading.B (1f, 1f, 1f, 0.8f);
@@ -1467,7 +1467,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Body = d.ax ().A (StringTable.aRV (), TextBox2.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 40f, 265f, 84.94f, 39.79f);
+			this.Body = d.ax ().A (StringTable.aRV (), Widget.CommandCode.Two, StringTable.aPI (), StringTable.Text29 (), 40f, 265f, 84.94f, 39.79f);
 			if (this.Body != null) {
 				this.Body.a (StringTable.Ss());
 				this.Body.B (1f, 1f, 1f, 0.8f);
@@ -1479,16 +1479,16 @@ namespace App.Screens
 			}
 			this.Grid = d.ax ().A (StringTable.aNE (), StringTable.aCb (), 10f, 50f, 620f, 340f);
 			if (this.Grid != null) {
-				((TextBox2)this.Grid).a (StringTable.Ss ());
+				((Widget)this.Grid).a (StringTable.Ss ());
 				(this.Grid).B (1f,1f, 1f, 0.7f);
-				((TextBox2)this.Grid).B (0.9f, 0.9f);
-				((TextBox2)this.Grid).A (TextBlock.HorizontalAlign.Center);
+				((Widget)this.Grid).B (0.9f, 0.9f);
+				((Widget)this.Grid).A (TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
 			// The top row has equal 18.89 gaps. For example 10 + 140 = 150 and 150 + 18.89 =
 			// 168.89. It ends with the action at 585 + 45 = 630, the grid's right edge.
-			this.NavLinkOne = d.ax ().A (StringTable.aXU (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 10f, 5f, 140f, 40f);
+			this.NavLinkOne = d.ax ().A (StringTable.aXU (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 10f, 5f, 140f, 40f);
 			if (this.NavLinkOne != null) {
 				this.NavLinkOne.a (StringTable.Ss ());
 				this.NavLinkOne.B (1f, 1f, 1f, 0.7f);
@@ -1497,7 +1497,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 168.89f, 5f, 270f, 40f);
+			this.NavLinkTwo = d.ax ().A (StringTable.GetString6050 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 168.89f, 5f, 270f, 40f);
 			if (this.NavLinkTwo != null) {
 				this.NavLinkTwo.a (StringTable.Ss ());
 				this.NavLinkTwo.B (1f, 1f, 1f, 0.7f);
@@ -1506,7 +1506,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 475f, 335f, 150f, 25f);
+			this.NavLinkThree = d.ax ().A (StringTable.GetString6051 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 475f, 335f, 150f, 25f);
 			if (this.NavLinkThree != null) {
 				this.NavLinkThree.a (StringTable.Ss ());
 				this.NavLinkThree.B (1f, 1f, 1f, 0.7f);
@@ -1516,7 +1516,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), TextBox2.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 457.78f, 5f, 108.33f, 40f);
+			this.NavLinkFour = d.ax ().A (StringTable.GetString6052 (), Widget.CommandCode.Nine, StringTable.FF (), StringTable.Text29 (), 457.78f, 5f, 108.33f, 40f);
 			if (this.NavLinkFour != null) {
 				this.NavLinkFour.a (StringTable.Ss ());
 				this.NavLinkFour.B (1f, 1f, 1f, 0.7f);
@@ -1525,7 +1525,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionOne = d.ax ().A (StringTable.BEg (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 393f, 110.01f, 39.79f);
+			this.ActionOne = d.ax ().A (StringTable.BEg (), Widget.CommandCode.One, StringTable.FF (), StringTable.BEg (), 10f, 393f, 110.01f, 39.79f);
 			if (this.ActionOne != null) {
 				this.ActionOne.a (StringTable.Ss ());
 				this.ActionOne.B (1f, 1f, 1f, 0.7f);
@@ -1535,7 +1535,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 148.75f, 393f, 110.01f, 39.79f);
+			this.ActionTwo = d.ax ().A (StringTable.GetString6053 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6053 (), 148.75f, 393f, 110.01f, 39.79f);
 			if (this.ActionTwo != null) {
 				this.ActionTwo.a (StringTable.Ss ());
 				this.ActionTwo.B (1f, 1f, 1f, 0.7f);
@@ -1545,7 +1545,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 585f, 5f, 45f, 40f);
+			this.ActionThree = d.ax ().A (StringTable.GetString6055 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6056 (), 585f, 5f, 45f, 40f);
 			if (this.ActionThree != null) {
 				this.ActionThree.a (StringTable.Ss ());
 				this.ActionThree.B (1f, 1f, 1f, 0.7f);
@@ -1555,7 +1555,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFour = d.ax ().A (StringTable.Bfo (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 287.5f, 393f, 95.01f, 39.79f);
+			this.ActionFour = d.ax ().A (StringTable.Bfo (), Widget.CommandCode.One, StringTable.FF (), StringTable.Bfo (), 287.5f, 393f, 95.01f, 39.79f);
 			if (this.ActionFour != null) {
 				this.ActionFour.a (StringTable.Ss ());
 				this.ActionFour.B (1f, 1f, 1f, 0.7f);
@@ -1565,7 +1565,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionFive = d.ax ().A (StringTable.qF (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.qF (), 411.25f, 393f, 95.01f, 39.79f);
+			this.ActionFive = d.ax ().A (StringTable.qF (), Widget.CommandCode.One, StringTable.FF (), StringTable.qF (), 411.25f, 393f, 95.01f, 39.79f);
 			if (this.ActionFive != null) {
 				this.ActionFive.a (StringTable.Ss ());
 				this.ActionFive.B (1f, 1f, 1f, 0.8f);
@@ -1575,7 +1575,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ActionSix = d.ax ().A (StringTable.BFw (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.atF (), 535f, 393f, 95.01f, 39.79f);
+			this.ActionSix = d.ax ().A (StringTable.BFw (), Widget.CommandCode.One, StringTable.FF (), StringTable.atF (), 535f, 393f, 95.01f, 39.79f);
 			if (this.ActionSix != null) {
 				this.ActionSix.a (StringTable.Ss ());
 				this.ActionSix.B (1f, 1f, 1f, 0.7f);
@@ -1585,7 +1585,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 30f, 265f, 59f, 39.79f);
+			this.ToggleOne = d.ax ().A (StringTable.GetString6060 (), Widget.CommandCode.One, StringTable.FF (), StringTable.GetString6060 (), 30f, 265f, 59f, 39.79f);
 			if (this.ToggleOne != null) {
 				this.ToggleOne.a (StringTable.Ss ());
 				this.ToggleOne.B (1f, 1f, 1f, 0.8f);
@@ -1596,7 +1596,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Divider = d.ax ().A (StringTable.aua (), TextBox2.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 370f, 620f, 19f);
+			this.Divider = d.ax ().A (StringTable.aua (), Widget.CommandCode.Two, StringTable.aPO (), StringTable.aua(), 10f, 370f, 620f, 19f);
 			if (this.Divider != null) {
 				this.Divider.a (StringTable.Ss ());
 				this.Divider.B (1f, 1f, 1f, 0.7f);
@@ -1605,7 +1605,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.fW (), 322.5f, 340f, 60f, 25f);
+			this.MarkerOne = d.ax ().A (StringTable.GetString6062 (), Widget.CommandCode.One, StringTable.FF (), StringTable.fW (), 322.5f, 340f, 60f, 25f);
 			if (this.MarkerOne != null) {
 				this.MarkerOne.d (true);
 				this.MarkerOne.a (StringTable.Ss ());
@@ -1616,7 +1616,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.aph (), 257.5f, 340f, 60f, 25f);
+			this.MarkerTwo = d.ax ().A (StringTable.GetString6063 (), Widget.CommandCode.One, StringTable.FF (), StringTable.aph (), 257.5f, 340f, 60f, 25f);
 			if (this.MarkerTwo != null) {
 				this.MarkerTwo.d (true);
 				this.MarkerTwo.a (StringTable.Ss ());
@@ -1627,7 +1627,7 @@ namespace App.Screens
 			} else {
 				e = false;
 			}
-			this.Footer = d.ax ().A (StringTable.Gt (), TextBox2.CommandCode.One, StringTable.FF (), StringTable.FE (), 40f, 265f, 84.94f, 39.79f);
+			this.Footer = d.ax ().A (StringTable.Gt (), Widget.CommandCode.One, StringTable.FF (), StringTable.FE (), 40f, 265f, 84.94f, 39.79f);
 			if (this.Footer != null) {
 				this.Footer.a (StringTable.Ss ());
 				this.Footer.B (1f, 1f, 1f, 0.8f);

@@ -20,22 +20,22 @@ namespace App.Screens
         public Workspace CurrentHost;
 
         public Panel RootPanel;
-        public TextBox2 TitleLabel;
-        public TextBox2 MainImage;
-        public TextBox2 TopButton;
-        public TextBox2 LeftButton;
-        public TextBox2 RightButton;
-        public TextBox2 FarRightButton;
-        public TextBox2 SubtitleLabel;
-        public TextBox2 HelpLabel;
-        public TextBox2 LeftEdgeButton;
-        public TextBox2 RightEdgeButton;
-        public TextBox2 BottomLabel;
-        public TextBox2 BottomLeftButton;
-        public TextBox2 BottomRightButton;
-        public TextBox2 CenterPanel;
-        public TextBox2 CenterLabel;
-        public TextBox2 CenterSubLabel;
+        public Widget TitleLabel;
+        public Widget MainImage;
+        public Widget TopButton;
+        public Widget LeftButton;
+        public Widget RightButton;
+        public Widget FarRightButton;
+        public Widget SubtitleLabel;
+        public Widget HelpLabel;
+        public Widget LeftEdgeButton;
+        public Widget RightEdgeButton;
+        public Widget BottomLabel;
+        public Widget BottomLeftButton;
+        public Widget BottomRightButton;
+        public Widget CenterPanel;
+        public Widget CenterLabel;
+        public Widget CenterSubLabel;
 
         /// <summary>
         /// Order matters here. ClearControls runs first, so no control reference survives from an
@@ -141,7 +141,7 @@ namespace App.Screens
         /// <summary>
         /// Always false, for every widget and request.
         /// </summary>
-        public override bool A(TextBox2 widget, TextBox2.PendingRequest request)
+        public override bool A(Widget widget, Widget.PendingRequest request)
         {
             return false;
         }
@@ -452,7 +452,7 @@ namespace App.Screens
 
             // Arguments after the strings are x, y, width and height in the 640 by 480 page. Here
             // that is 90 + 460 = 550 across and 0 to 125 down.
-            TitleLabel = panel.ax().A(StringTable.BDE(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            TitleLabel = panel.ax().A(StringTable.BDE(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 90f, 0f, 460f, 125f);
 
             if (TitleLabel != null)
@@ -469,7 +469,7 @@ namespace App.Screens
 
 
             // Sits under the title: x 130 to 510, y 140 to 435.
-            MainImage = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            MainImage = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 130f, 140f, 380f, 295f);
 
             if (MainImage != null)
@@ -486,7 +486,7 @@ namespace App.Screens
 
             // Centred in the top strip: 180 + 280 = 460, with the edge buttons at 130 to 170 and
             // 470 to 510 on either side.
-            TopButton = panel.ax().A(StringTable.GetString6161(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            TopButton = panel.ax().A(StringTable.GetString6161(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 180f, 10f, 280f, 30f);
 
             if (TopButton != null)
@@ -502,7 +502,7 @@ namespace App.Screens
             }
 
             // Row at y 85 to 115 holds three buttons: 95 to 175, 240 to 400 and 460 to 540.
-            LeftButton = panel.ax().A(StringTable.Bay(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
+            LeftButton = panel.ax().A(StringTable.Bay(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
                 95f, 85f, 80f, 30f);
 
             if (LeftButton != null)
@@ -517,7 +517,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightButton = panel.ax().A(StringTable.GetString6163(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
+            RightButton = panel.ax().A(StringTable.GetString6163(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
                 240f, 85f, 160f, 30f);
 
             if (RightButton != null)
@@ -532,7 +532,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            FarRightButton = panel.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BdI(),
+            FarRightButton = panel.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.BdI(),
                 460f, 85f, 80f, 30f);
 
             if (FarRightButton != null)
@@ -550,7 +550,7 @@ namespace App.Screens
             // The subtitle and help label share y 50 to 80. The subtitle covers 180 to 380
             // left-aligned and the help label 385 to 460 right-aligned, with a 5-unit gap between
             // them.
-            SubtitleLabel = panel.ax().A(StringTable.avA(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
+            SubtitleLabel = panel.ax().A(StringTable.avA(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
                 180f, 50f, 200f, 30f);
 
             if (SubtitleLabel != null)
@@ -566,7 +566,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            HelpLabel = panel.ax().A(StringTable.GetString6166(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
+            HelpLabel = panel.ax().A(StringTable.GetString6166(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
                 385f, 50f, 75f, 30f);
 
             if (HelpLabel != null)
@@ -581,7 +581,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 130f, 10f, 40f, 30f);
 
             if (LeftEdgeButton != null)
@@ -596,7 +596,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 470f, 10f, 40f, 30f);
 
             if (RightEdgeButton != null)
@@ -613,7 +613,7 @@ namespace App.Screens
 
             // The bottom row runs from y 440 to 470, which stays within the 480 page height. The
             // label covers 175 to 465 between the corner buttons at 130 to 170 and 470 to 510.
-            BottomLabel = panel.ax().A(StringTable.Bdk(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
+            BottomLabel = panel.ax().A(StringTable.Bdk(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
                 175f, 440f, 290f, 30f);
 
             if (BottomLabel != null)
@@ -628,7 +628,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomLeftButton = panel.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            BottomLeftButton = panel.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 130f, 440f, 40f, 30f);
 
             if (BottomLeftButton != null)
@@ -643,7 +643,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomRightButton = panel.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            BottomRightButton = panel.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 470f, 440f, 40f, 30f);
 
             if (BottomRightButton != null)
@@ -661,7 +661,7 @@ namespace App.Screens
             // CenterPanel covers x 320 to 615 and y 135 to 215, which overlaps MainImage (130 to
             // 510, 140 to 435). CenterLabel (140 to 170) and CenterSubLabel (175 to 205) both lie
             // inside it, at x 330 to 605.
-            CenterPanel = panel.ax().A(StringTable.GetString6170(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            CenterPanel = panel.ax().A(StringTable.GetString6170(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 320f, 135f, 295f, 80f);
 
             if (CenterPanel != null)
@@ -678,7 +678,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterLabel = panel.ax().A(StringTable.GetString6171(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
+            CenterLabel = panel.ax().A(StringTable.GetString6171(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
                 330f, 140f, 275f, 30f);
 
             if (CenterLabel != null)
@@ -693,7 +693,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
+            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
                 330f, 175f, 275f, 30f);
 
             if (CenterSubLabel != null)
@@ -823,7 +823,7 @@ namespace App.Screens
             bool allLoaded = true;
 
             // The title spans the full page width, 0 to 640, and is 150 tall.
-            TitleLabel = panel.ax().A(StringTable.BDE(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            TitleLabel = panel.ax().A(StringTable.BDE(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 0f, 0f, 640f, 150f);
 
             if (TitleLabel != null)
@@ -841,7 +841,7 @@ namespace App.Screens
             }
 
 
-            MainImage = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            MainImage = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 80f, 165f, 480f, 262f);
 
             if (MainImage != null)
@@ -860,7 +860,7 @@ namespace App.Screens
             // In this layout E(true) is called on the buttons and the bottom label but not on the
             // title, image, subtitle, help or centre controls. Keep that split if you add
             // controls.
-            TopButton = panel.ax().A(StringTable.GetString6161(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            TopButton = panel.ax().A(StringTable.GetString6161(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 105f, 10f, 440f, 45f);
 
             if (TopButton != null)
@@ -879,7 +879,7 @@ namespace App.Screens
 
             // This layout passes StringTable.BFL() as the last string, where the other layouts
             // pass GetString6162().
-            LeftButton = panel.ax().A(StringTable.Bay(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BFL(),
+            LeftButton = panel.ax().A(StringTable.Bay(), Widget.CommandCode.One, StringTable.FF(), StringTable.BFL(),
                 15f, 97f, 135f, 45f);
 
             if (LeftButton != null)
@@ -896,7 +896,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightButton = panel.ax().A(StringTable.GetString6163(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
+            RightButton = panel.ax().A(StringTable.GetString6163(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
                 180f, 97f, 280f, 45f);
 
             if (RightButton != null)
@@ -913,7 +913,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            FarRightButton = panel.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BdI(),
+            FarRightButton = panel.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.BdI(),
                 490f, 97f, 135f, 45f);
 
             if (FarRightButton != null)
@@ -932,7 +932,7 @@ namespace App.Screens
 
             // The subtitle covers 15 to 485 and the help label 490 to 625 on y 60 to 90. This
             // keeps the same 15-unit margins as the row below.
-            SubtitleLabel = panel.ax().A(StringTable.avA(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
+            SubtitleLabel = panel.ax().A(StringTable.avA(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
                 15f, 60f, 470f, 30f);
 
             if (SubtitleLabel != null)
@@ -947,7 +947,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            HelpLabel = panel.ax().A(StringTable.GetString6166(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
+            HelpLabel = panel.ax().A(StringTable.GetString6166(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
                 490f, 60f, 135f, 30f);
 
             if (HelpLabel != null)
@@ -963,7 +963,7 @@ namespace App.Screens
             }
 
             // The edge buttons sit at 20 to 90 and 555 to 625, flanking TopButton at 105 to 545.
-            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 20f, 10f, 70f, 45f);
 
             if (LeftEdgeButton != null)
@@ -980,7 +980,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 555f, 10f, 70f, 45f);
 
             if (RightEdgeButton != null)
@@ -999,7 +999,7 @@ namespace App.Screens
 
             // The bottom row runs from y 431 to 476. The label covers 150 to 490, and the corner
             // buttons sit directly beside it at 80 to 150 and 490 to 560.
-            BottomLabel = panel.ax().A(StringTable.Bdk(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
+            BottomLabel = panel.ax().A(StringTable.Bdk(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
                 150f, 431f, 340f, 45f);
 
             if (BottomLabel != null)
@@ -1016,7 +1016,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomLeftButton = panel.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            BottomLeftButton = panel.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 80f, 431f, 70f, 45f);
 
             if (BottomLeftButton != null)
@@ -1033,7 +1033,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomRightButton = panel.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            BottomRightButton = panel.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 490f, 431f, 70f, 45f);
 
             if (BottomRightButton != null)
@@ -1052,7 +1052,7 @@ namespace App.Screens
 
             // CenterPanel covers x 280 to 625 and y 195 to 280. The labels at y 200 to 230 and 240
             // to 270 both fall inside it, at x 295 to 610.
-            CenterPanel = panel.ax().A(StringTable.GetString6170(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            CenterPanel = panel.ax().A(StringTable.GetString6170(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 280f, 195f, 345f, 85f);
 
             if (CenterPanel != null)
@@ -1067,7 +1067,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterLabel = panel.ax().A(StringTable.GetString6171(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
+            CenterLabel = panel.ax().A(StringTable.GetString6171(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
                 295f, 200f, 315f, 30f);
 
             if (CenterLabel != null)
@@ -1082,7 +1082,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
+            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
                 295f, 240f, 315f, 30f);
 
             if (CenterSubLabel != null)
@@ -1212,7 +1212,7 @@ namespace App.Screens
 
             // The title fills the whole left column height, y 5 to 475. The left-column controls
             // created after it overlap it.
-            TitleLabel = panel.ax().A(StringTable.BDE(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            TitleLabel = panel.ax().A(StringTable.BDE(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 5f, 5f, 305f, 470f);
 
             if (TitleLabel != null)
@@ -1227,7 +1227,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            MainImage = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            MainImage = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 330f, 120f, 300f, 245f);
 
             if (MainImage != null)
@@ -1243,7 +1243,7 @@ namespace App.Screens
             }
 
 
-            TopButton = panel.ax().A(StringTable.GetString6161(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            TopButton = panel.ax().A(StringTable.GetString6161(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 15f, 10f, 285f, 60f);
 
             if (TopButton != null)
@@ -1260,7 +1260,7 @@ namespace App.Screens
 
             // The three main buttons stack at y 280, 345 and 410, each 55 tall with a 10-unit gap.
             // The last ends at 465.
-            LeftButton = panel.ax().A(StringTable.Bay(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
+            LeftButton = panel.ax().A(StringTable.Bay(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
                 15f, 280f, 285f, 55f);
 
             if (LeftButton != null)
@@ -1275,7 +1275,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightButton = panel.ax().A(StringTable.GetString6163(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
+            RightButton = panel.ax().A(StringTable.GetString6163(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
                 15f, 345f, 285f, 55f);
 
             if (RightButton != null)
@@ -1290,7 +1290,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            FarRightButton = panel.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BdI(),
+            FarRightButton = panel.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.BdI(),
                 15f, 410f, 285f, 55f);
 
             if (FarRightButton != null)
@@ -1307,7 +1307,7 @@ namespace App.Screens
 
             // aPM() replaces the aCb() used in portrait layouts, and alignment is Center instead
             // of Left or Right. Both labels span the full column, at y 145 to 200 and 205 to 260.
-            SubtitleLabel = panel.ax().A(StringTable.avA(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.GetString6165(),
+            SubtitleLabel = panel.ax().A(StringTable.avA(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.GetString6165(),
                 15f, 145f, 285f, 55f);
 
             if (SubtitleLabel != null)
@@ -1322,7 +1322,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            HelpLabel = panel.ax().A(StringTable.GetString6166(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.GetString6167(),
+            HelpLabel = panel.ax().A(StringTable.GetString6166(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.GetString6167(),
                 15f, 205f, 285f, 55f);
 
             if (HelpLabel != null)
@@ -1340,7 +1340,7 @@ namespace App.Screens
 
             // In this layout only LeftEdgeButton calls E(true). It is also 50 tall while
             // RightEdgeButton is 55.
-            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 15f, 75f, 50f, 50f);
 
             if (LeftEdgeButton != null)
@@ -1359,7 +1359,7 @@ namespace App.Screens
 
             // RightEdgeButton is placed at 250 to 300, so the pair spans the same 15 to 300 as the
             // column.
-            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 250f, 75f, 50f, 55f);
 
             if (RightEdgeButton != null)
@@ -1377,7 +1377,7 @@ namespace App.Screens
 
             // The bottom row is at y 375 to 430. The label covers 385 to 575, between the corner
             // buttons at 330 to 380 and 580 to 630.
-            BottomLabel = panel.ax().A(StringTable.Bdk(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
+            BottomLabel = panel.ax().A(StringTable.Bdk(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
                 385f, 375f, 190f, 55f);
 
             if (BottomLabel != null)
@@ -1392,7 +1392,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomLeftButton = panel.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            BottomLeftButton = panel.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 330f, 375f, 50f, 55f);
 
             if (BottomLeftButton != null)
@@ -1407,7 +1407,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomRightButton = panel.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            BottomRightButton = panel.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 580f, 375f, 50f, 55f);
 
             if (BottomRightButton != null)
@@ -1424,7 +1424,7 @@ namespace App.Screens
 
             // The centre block sits at the top of the right column, y 10 to 110. The labels at 20
             // to 50 and 65 to 95 are inside it, and the image starts below at 120.
-            CenterPanel = panel.ax().A(StringTable.GetString6170(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            CenterPanel = panel.ax().A(StringTable.GetString6170(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 330f, 10f, 300f, 100f);
 
             if (CenterPanel != null)
@@ -1439,7 +1439,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterLabel = panel.ax().A(StringTable.GetString6171(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
+            CenterLabel = panel.ax().A(StringTable.GetString6171(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
                 340f, 20f, 280f, 30f);
 
             if (CenterLabel != null)
@@ -1454,7 +1454,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
+            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
                 340f, 65f, 280f, 30f);
 
             if (CenterSubLabel != null)
@@ -1585,7 +1585,7 @@ namespace App.Screens
 
             // The title spans the full 640 width like phone portrait, but is 125 tall like
             // desktop.
-            TitleLabel = panel.ax().A(StringTable.BDE(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            TitleLabel = panel.ax().A(StringTable.BDE(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 0f, 0f, 640f, 125f);
 
             if (TitleLabel != null)
@@ -1601,7 +1601,7 @@ namespace App.Screens
             }
 
 
-            MainImage = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            MainImage = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 90f, 140f, 460f, 295f);
 
             if (MainImage != null)
@@ -1617,7 +1617,7 @@ namespace App.Screens
             }
 
 
-            TopButton = panel.ax().A(StringTable.GetString6161(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            TopButton = panel.ax().A(StringTable.GetString6161(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 95f, 10f, 450f, 30f);
 
             if (TopButton != null)
@@ -1634,7 +1634,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            LeftButton = panel.ax().A(StringTable.Bay(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
+            LeftButton = panel.ax().A(StringTable.Bay(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
                 15f, 85f, 150f, 30f);
 
             if (LeftButton != null)
@@ -1653,7 +1653,7 @@ namespace App.Screens
 
             // RightButton starts at 242.5, so it covers 242.5 to 452.5, between LeftButton (15 to
             // 165) and FarRightButton (530 to 625).
-            RightButton = panel.ax().A(StringTable.GetString6163(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
+            RightButton = panel.ax().A(StringTable.GetString6163(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
                 242.5f, 85f, 210f, 30f);
 
             if (RightButton != null)
@@ -1670,7 +1670,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            FarRightButton = panel.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BdI(),
+            FarRightButton = panel.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.BdI(),
                 530f, 85f, 95f, 30f);
 
             if (FarRightButton != null)
@@ -1689,7 +1689,7 @@ namespace App.Screens
 
             // Unlike the other layouts, E(true) is also called on the subtitle, help label and the
             // two centre labels here, but not on CenterPanel.
-            SubtitleLabel = panel.ax().A(StringTable.avA(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
+            SubtitleLabel = panel.ax().A(StringTable.avA(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6165(),
                 95f, 50f, 360f, 30f);
 
             if (SubtitleLabel != null)
@@ -1706,7 +1706,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            HelpLabel = panel.ax().A(StringTable.GetString6166(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
+            HelpLabel = panel.ax().A(StringTable.GetString6166(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6167(),
                 455f, 50f, 90f, 30f);
 
             if (HelpLabel != null)
@@ -1723,7 +1723,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 20f, 10f, 65f, 30f);
 
             if (LeftEdgeButton != null)
@@ -1740,7 +1740,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 560f, 10f, 65f, 30f);
 
             if (RightEdgeButton != null)
@@ -1759,7 +1759,7 @@ namespace App.Screens
 
             // The bottom row is at y 440 to 470. The label covers 160 to 480, and the corner
             // buttons sit at 90 to 155 and 485 to 550, each 5 units off the label.
-            BottomLabel = panel.ax().A(StringTable.Bdk(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
+            BottomLabel = panel.ax().A(StringTable.Bdk(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
                 160f, 440f, 320f, 30f);
 
             if (BottomLabel != null)
@@ -1776,7 +1776,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomLeftButton = panel.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            BottomLeftButton = panel.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 90f, 440f, 65f, 30f);
 
             if (BottomLeftButton != null)
@@ -1793,7 +1793,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomRightButton = panel.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            BottomRightButton = panel.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 485f, 440f, 65f, 30f);
 
             if (BottomRightButton != null)
@@ -1810,7 +1810,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterPanel = panel.ax().A(StringTable.GetString6170(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            CenterPanel = panel.ax().A(StringTable.GetString6170(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 320f, 135f, 295f, 80f);
 
             if (CenterPanel != null)
@@ -1825,7 +1825,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterLabel = panel.ax().A(StringTable.GetString6171(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
+            CenterLabel = panel.ax().A(StringTable.GetString6171(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
                 330f, 140f, 275f, 30f);
 
             if (CenterLabel != null)
@@ -1842,7 +1842,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
+            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
                 330f, 175f, 275f, 30f);
 
             if (CenterSubLabel != null)
@@ -1973,7 +1973,7 @@ namespace App.Screens
 
             // The title fills the left column height, y 5 to 475, and the other left-column
             // controls overlap it.
-            TitleLabel = panel.ax().A(StringTable.BDE(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            TitleLabel = panel.ax().A(StringTable.BDE(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 5f, 5f, 250f, 470f);
 
             if (TitleLabel != null)
@@ -1989,7 +1989,7 @@ namespace App.Screens
             }
 
 
-            MainImage = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
+            MainImage = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(),
                 275f, 125f, 350f, 240f);
 
             if (MainImage != null)
@@ -2005,7 +2005,7 @@ namespace App.Screens
             }
 
 
-            TopButton = panel.ax().A(StringTable.GetString6161(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            TopButton = panel.ax().A(StringTable.GetString6161(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 15f, 10f, 230f, 50f);
 
             if (TopButton != null)
@@ -2023,7 +2023,7 @@ namespace App.Screens
             // The three main buttons are 170 wide at x 45 to 215, centred in the 15 to 245 column
             // ((15 + 245) / 2 = 130 = 45 + 85). They stack at y 300, 360 and 420, and the last
             // ends at 465.
-            LeftButton = panel.ax().A(StringTable.Bay(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
+            LeftButton = panel.ax().A(StringTable.Bay(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6162(),
                 45f, 300f, 170f, 45f);
 
             if (LeftButton != null)
@@ -2038,7 +2038,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightButton = panel.ax().A(StringTable.GetString6163(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
+            RightButton = panel.ax().A(StringTable.GetString6163(), Widget.CommandCode.One, StringTable.FF(), StringTable.GetString6164(),
                 45f, 360f, 170f, 45f);
 
             if (RightButton != null)
@@ -2053,7 +2053,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            FarRightButton = panel.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.BdI(),
+            FarRightButton = panel.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.BdI(),
                 45f, 420f, 170f, 45f);
 
             if (FarRightButton != null)
@@ -2070,7 +2070,7 @@ namespace App.Screens
 
             // Both labels use aPM() and Center alignment as in phone landscape, at y 145 to 190
             // and 195 to 240.
-            SubtitleLabel = panel.ax().A(StringTable.avA(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.GetString6165(),
+            SubtitleLabel = panel.ax().A(StringTable.avA(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.GetString6165(),
                 15f, 145f, 230f, 45f);
 
             if (SubtitleLabel != null)
@@ -2085,7 +2085,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            HelpLabel = panel.ax().A(StringTable.GetString6166(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.GetString6167(),
+            HelpLabel = panel.ax().A(StringTable.GetString6166(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.GetString6167(),
                 15f, 195f, 230f, 45f);
 
             if (HelpLabel != null)
@@ -2103,7 +2103,7 @@ namespace App.Screens
 
             // The edge buttons at 15 to 65 and 195 to 245 mark the two ends of the 230-wide
             // column.
-            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            LeftEdgeButton = panel.ax().A(StringTable.GetString6168(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 15f, 65f, 50f, 45f);
 
             if (LeftEdgeButton != null)
@@ -2118,7 +2118,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            RightEdgeButton = panel.ax().A(StringTable.GetString6169(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 195f, 65f, 50f, 45f);
 
             if (RightEdgeButton != null)
@@ -2136,7 +2136,7 @@ namespace App.Screens
 
             // The bottom row is at y 380 to 425. The label covers 330 to 570, and the corner
             // buttons sit at 275 to 325 and 575 to 625.
-            BottomLabel = panel.ax().A(StringTable.Bdk(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
+            BottomLabel = panel.ax().A(StringTable.Bdk(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.TI(),
                 330f, 380f, 240f, 45f);
 
             if (BottomLabel != null)
@@ -2151,7 +2151,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomLeftButton = panel.ax().A(StringTable.BBy(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.WU(),
+            BottomLeftButton = panel.ax().A(StringTable.BBy(), Widget.CommandCode.One, StringTable.FF(), StringTable.WU(),
                 275f, 380f, 50f, 45f);
 
             if (BottomLeftButton != null)
@@ -2166,7 +2166,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            BottomRightButton = panel.ax().A(StringTable.BBW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text174(),
+            BottomRightButton = panel.ax().A(StringTable.BBW(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text174(),
                 575f, 380f, 50f, 45f);
 
             if (BottomRightButton != null)
@@ -2185,7 +2185,7 @@ namespace App.Screens
 
             // The centre block spans x 300 to 595 and y 15 to 95. The labels at 20 to 50 and 55 to
             // 85 lie inside it, and the image starts below at y 125.
-            CenterPanel = panel.ax().A(StringTable.GetString6170(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
+            CenterPanel = panel.ax().A(StringTable.GetString6170(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(),
                 300f, 15f, 295f, 80f);
 
             if (CenterPanel != null)
@@ -2200,7 +2200,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterLabel = panel.ax().A(StringTable.GetString6171(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
+            CenterLabel = panel.ax().A(StringTable.GetString6171(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GetString6172(),
                 310f, 20f, 275f, 30f);
 
             if (CenterLabel != null)
@@ -2215,7 +2215,7 @@ namespace App.Screens
                 allLoaded = false;
             }
 
-            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
+            CenterSubLabel = panel.ax().A(StringTable.GetString6173(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(),
                 310f, 55f, 275f, 30f);
 
             if (CenterSubLabel != null)

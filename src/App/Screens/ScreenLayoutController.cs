@@ -27,7 +27,7 @@ namespace App.Screens
         /// control whose creation failed stays null, so code reading these fields must check for
         /// null.
         /// </summary>
-        public TextBox2 PrimaryButton, SecondaryButton, ThirdButton, FourthButton, FifthButton, BackButton, TitleLabel, SubmitButton, FooterLabel, CloseButton;
+        public Widget PrimaryButton, SecondaryButton, ThirdButton, FourthButton, FifthButton, BackButton, TitleLabel, SubmitButton, FooterLabel, CloseButton;
         /// <summary>
         /// Both constructors do the same work and differ only in which base constructor runs. The
         /// fields are cleared before the context is attached, so a screen built with a null context
@@ -97,7 +97,7 @@ namespace App.Screens
         public override void A(Message message)
         {
         }
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -301,7 +301,7 @@ namespace App.Screens
             // The four other option buttons sit in corner columns, at x 15 and at x 505 (505 + 120
             // = 625, leaving a 15 margin).
             this.PrimaryButton = page.GetControls().AddTextBox(StringTable.PrimaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.PrimaryButtonName(),
                 215.0f, 430.0f, 210.0f, 35.0f);
@@ -324,7 +324,7 @@ namespace App.Screens
             // The three buttons on the left edge are stacked 45 apart vertically, at y 340, 385
             // and 430, and each is 35 tall, which leaves a gap of 10 between them.
             this.SecondaryButton = page.GetControls().AddTextBox(StringTable.SecondaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.SecondaryButtonText(), 
                 15.0f, 430.0f, 120.0f, 35.0f);
@@ -342,7 +342,7 @@ namespace App.Screens
             }
 
             this.ThirdButton = page.GetControls().AddTextBox(StringTable.ThirdButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.ThirdButtonText(), 
                 15.0f, 340.0f, 120.0f, 35.0f);
@@ -360,7 +360,7 @@ namespace App.Screens
             }
 
             this.FourthButton = page.GetControls().AddTextBox(StringTable.FourthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FourthButtonText(), 
                 15.0f, 385.0f, 120.0f, 35.0f);
@@ -378,7 +378,7 @@ namespace App.Screens
             }
 
             this.FifthButton = page.GetControls().AddTextBox(StringTable.FifthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FifthButtonName(), 
                 505.0f, 385.0f, 120.0f, 35.0f);
@@ -396,7 +396,7 @@ namespace App.Screens
             }
 
             this.BackButton = page.GetControls().AddTextBox(StringTable.BackButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.BackButtonText(), 
                 505.0f, 430.0f, 120.0f, 35.0f);
@@ -416,7 +416,7 @@ namespace App.Screens
             // The title uses CommandCode Two and the blank style with dark, semi-transparent text,
             // and it gets no target. It is centred: 170 plus half of 300 gives 320.
             this.TitleLabel = page.GetControls().AddTextBox(StringTable.TitleLabelName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.BlankStyle(), 
                 StringTable.Text29(), 
                 170.0f, 10.0f, 300.0f, 90.0f);
@@ -438,7 +438,7 @@ namespace App.Screens
             // sits at 375 to 450 across and 445 to 475 down, which is below the primary button's
             // row.
             this.SubmitButton = page.GetControls().AddTextBox(StringTable.SubmitButtonName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.SubmitStyle(), 
                 StringTable.SubmitButtonText(), 
                 375.0f, 445.0f, 75.0f, 30.0f);
@@ -459,7 +459,7 @@ namespace App.Screens
             // It is centred (215 + 105 = 320) in the 15 high strip just above the primary button
             // at y 430.
             this.FooterLabel = page.GetControls().AddTextBox(StringTable.FooterLabelName(), 
-                TextBox2.CommandCode.Eight, 
+                Widget.CommandCode.Eight, 
                 StringTable.BlankStyle(), 
                 StringTable.FooterLabelText(), 
                 215.0f, 410.0f, 210.0f, 15.0f);
@@ -480,7 +480,7 @@ namespace App.Screens
             // The close button is anchored at the top right corner: 595 + 40 = 635, which leaves a
             // 5 margin. Its text is right aligned, and it gets no target.
             this.CloseButton = page.GetControls().AddTextBox(StringTable.CloseButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.FontName(), 
                 StringTable.Text29(), 
                 595.0f, 5.0f, 40.0f, 35.0f);
@@ -582,7 +582,7 @@ namespace App.Screens
             // The box is centred: 190 plus half of 260 gives 320. It is 45 tall where the desktop
             // one is 35, which gives a larger touch target.
             this.PrimaryButton = page.GetControls().AddTextBox(StringTable.PrimaryButtonName(), 
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(), 
                 StringTable.PrimaryButtonName(), 
                 190.0f, 380.0f, 260.0f, 45.0f);
@@ -603,7 +603,7 @@ namespace App.Screens
             // Two 280 wide buttons share the bottom row, at x 20 to 300 and x 340 to 620, with the
             // same 20 margin on each side of the page.
             this.SecondaryButton = page.GetControls().AddTextBox(StringTable.SecondaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.SecondaryButtonText(), 
                 20.0f, 430.0f, 280.0f, 45.0f);
@@ -624,7 +624,7 @@ namespace App.Screens
             // On phones this button shows its name instead of its text, and it uses the alternate
             // target rather than the one the desktop and tablet layouts use.
             this.ThirdButton = page.GetControls().AddTextBox(StringTable.ThirdButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.ThirdButtonName(), 
                 20.0f, 380.0f, 120.0f, 45.0f);
@@ -643,7 +643,7 @@ namespace App.Screens
             }
 
             this.FourthButton = page.GetControls().AddTextBox(StringTable.FourthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FourthButtonText(), 
                 340.0f, 430.0f, 280.0f, 45.0f);
@@ -662,7 +662,7 @@ namespace App.Screens
             }
 
             this.FifthButton = page.GetControls().AddTextBox(StringTable.FifthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FifthButtonName(), 
                 470.0f, 380.0f, 150.0f, 45.0f);
@@ -683,7 +683,7 @@ namespace App.Screens
             // On phones the back button is created and given a target but then hidden. It still
             // exists for code that shows it later or reads the field.
             this.BackButton = page.GetControls().AddTextBox(StringTable.BackButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.BackButtonText(), 
                 15.0f, 35.0f, 120.0f, 35.0f);
@@ -704,7 +704,7 @@ namespace App.Screens
             // The title spans nearly the full width on phone portrait: 10 + 620 = 630, which
             // centres it at 320.
             this.TitleLabel = page.GetControls().AddTextBox(StringTable.TitleLabelName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.BlankStyle(),                 
                 StringTable.Text29(),
                 10.0f, 10.0f, 620.0f, 90.0f);
@@ -723,7 +723,7 @@ namespace App.Screens
             // Submit is centred (197.5 + 122.5 = 320) and sits above the footer and the button
             // rows.
             this.SubmitButton = page.GetControls().AddTextBox(StringTable.SubmitButtonName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.SubmitStyle(), 
                 StringTable.SubmitButtonText(), 
                 197.5f, 305.0f, 245.0f, 35.0f);
@@ -743,7 +743,7 @@ namespace App.Screens
             // The footer is centred: 62.5 plus half of 515 gives 320. It sits at 353 to 379 down,
             // just above the button row at y 380.
             this.FooterLabel = page.GetControls().AddTextBox(StringTable.FooterLabelName(), 
-                TextBox2.CommandCode.Eight, 
+                Widget.CommandCode.Eight, 
                 StringTable.BlankStyle(), 
                 StringTable.FooterLabelText(), 
                 62.5f, 353.0f, 515.0f, 26.0f);
@@ -763,7 +763,7 @@ namespace App.Screens
 
             // The close button is wider here, at 90, and its right edge is at 540 + 90 = 630.
             this.CloseButton = page.GetControls().AddTextBox(StringTable.CloseButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.FontName(), 
                 StringTable.Text29(), 
                 540.0f, 5.0f, 90.0f, 45.0f);
@@ -863,7 +863,7 @@ namespace App.Screens
             // The box is centred: 197.5 + 122.5 = 320. Every phone landscape control in the lower
             // rows is 50 tall.
             this.PrimaryButton = page.GetControls().AddTextBox(StringTable.PrimaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.PrimaryButtonName(), 
                 197.5f, 355.0f, 245.0f, 50.0f);
@@ -882,7 +882,7 @@ namespace App.Screens
             }
 
             this.SecondaryButton = page.GetControls().AddTextBox(StringTable.SecondaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.SecondaryButtonText(), 
                 20.0f, 420.0f, 280.0f, 50.0f);
@@ -902,7 +902,7 @@ namespace App.Screens
 
             // As on phone portrait, this button shows its name and uses the alternate target.
             this.ThirdButton = page.GetControls().AddTextBox(StringTable.ThirdButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.ThirdButtonName(), 
                 20.0f, 355.0f, 145.0f, 50.0f);
@@ -921,7 +921,7 @@ namespace App.Screens
             }
 
             this.FourthButton = page.GetControls().AddTextBox(StringTable.FourthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FourthButtonText(), 
                 340.0f, 420.0f, 280.0f, 50.0f);
@@ -942,7 +942,7 @@ namespace App.Screens
             // Its right edge is at 490 + 130 = 620, the same as the wide button below it, so the
             // right column lines up.
             this.FifthButton = page.GetControls().AddTextBox(StringTable.FifthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FifthButtonName(), 
                 490.0f, 355.0f, 130.0f, 50.0f);
@@ -963,7 +963,7 @@ namespace App.Screens
             // The back button is hidden on phone landscape as well. Only the desktop layout leaves
             // it visible.
             this.BackButton = page.GetControls().AddTextBox(StringTable.BackButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.BackButtonText(), 
                 40.0f, 35.0f, 120.0f, 35.0f);
@@ -983,7 +983,7 @@ namespace App.Screens
 
             // The title starts at y 0 on this layout and is centred: 120 + 200 = 320.
             this.TitleLabel = page.GetControls().AddTextBox(StringTable.TitleLabelName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.BlankStyle(), 
                 StringTable.Text29(), 
                 120.0f, 0.0f, 400.0f, 90.0f);
@@ -1001,7 +1001,7 @@ namespace App.Screens
 
             // Submit is centred (240 + 80 = 320) and is 52 tall.
             this.SubmitButton = page.GetControls().AddTextBox(StringTable.SubmitButtonName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.SubmitStyle(), 
                 StringTable.SubmitButtonText(), 
                 240.0f, 230.0f, 160.0f, 52.0f);
@@ -1020,7 +1020,7 @@ namespace App.Screens
 
             // The footer is centred: 147.5 plus half of 345 gives 320.
             this.FooterLabel = page.GetControls().AddTextBox(StringTable.FooterLabelName(), 
-                TextBox2.CommandCode.Eight, 
+                Widget.CommandCode.Eight, 
                 StringTable.BlankStyle(), 
                 StringTable.FooterLabelText(), 
                 147.5f, 312.0f, 345.0f, 29.0f);
@@ -1040,7 +1040,7 @@ namespace App.Screens
 
             // The close button is a 50 by 50 square whose right edge is at 635.
             this.CloseButton = page.GetControls().AddTextBox(StringTable.CloseButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.FontName(), 
                 StringTable.Text29(), 
                 585.0f, 5.0f, 50.0f, 50.0f);
@@ -1141,7 +1141,7 @@ namespace App.Screens
 
             // The box is centred: 195 + 125 = 320. Every tablet portrait button is 30 tall.
             this.PrimaryButton = page.GetControls().AddTextBox(StringTable.PrimaryButtonName(), 
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(), 
                 StringTable.PrimaryButtonName(), 
                 195.0f, 430.0f, 250.0f, 30.0f);
@@ -1160,7 +1160,7 @@ namespace App.Screens
             }
 
             this.SecondaryButton = page.GetControls().AddTextBox(StringTable.SecondaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.SecondaryButtonText(), 
                 15.0f, 430.0f, 140.0f, 30.0f);
@@ -1179,7 +1179,7 @@ namespace App.Screens
             }
 
             this.ThirdButton = page.GetControls().AddTextBox(StringTable.ThirdButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.ThirdButtonText(), 
                 15.0f, 340.0f, 140.0f, 30.0f);
@@ -1198,7 +1198,7 @@ namespace App.Screens
             }
 
             this.FourthButton = page.GetControls().AddTextBox(StringTable.FourthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FourthButtonText(), 
                 15.0f, 385.0f, 140.0f, 30.0f);
@@ -1219,7 +1219,7 @@ namespace App.Screens
             // On tablet portrait the fifth button shares the bottom row with the primary and
             // secondary buttons, at 485 to 625.
             this.FifthButton = page.GetControls().AddTextBox(StringTable.FifthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FifthButtonName(), 
                 485.0f, 430.0f, 140.0f, 30.0f);
@@ -1240,7 +1240,7 @@ namespace App.Screens
             // Tablet back buttons are hidden and, unlike the desktop and phone ones, are given no
             // target.
             this.BackButton = page.GetControls().AddTextBox(StringTable.BackButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.BackButtonText(), 
                 35.0f, 20.0f, 140.0f, 35.0f);
@@ -1258,7 +1258,7 @@ namespace App.Screens
             }
 
             this.TitleLabel = page.GetControls().AddTextBox(StringTable.TitleLabelName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.BlankStyle(), 
                 StringTable.Text29(), 
                 120.0f, 10.0f, 400.0f, 90.0f);
@@ -1279,7 +1279,7 @@ namespace App.Screens
             // Submit is centred: 222.5 + 97.5 = 320. On tablets it also gets auto scale, which the
             // phone and desktop submit buttons do not.
             this.SubmitButton = page.GetControls().AddTextBox(StringTable.SubmitButtonName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.SubmitStyle(), 
                 StringTable.SubmitButtonText(), 
                 222.5f, 350.0f, 195.0f, 30.0f);
@@ -1299,7 +1299,7 @@ namespace App.Screens
 
             // The footer is centred: 200 + 120 = 320.
             this.FooterLabel = page.GetControls().AddTextBox(StringTable.FooterLabelName(), 
-                TextBox2.CommandCode.Eight, 
+                Widget.CommandCode.Eight, 
                 StringTable.BlankStyle(), 
                 StringTable.FooterLabelText(), 
                 200.0f, 410.0f, 240.0f, 20.0f);
@@ -1320,7 +1320,7 @@ namespace App.Screens
             // The tablet portrait close button is the only one given a border. Its right edge is
             // at 575 + 60 = 635.
             this.CloseButton = page.GetControls().AddTextBox(StringTable.CloseButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.FontName(), 
                 StringTable.Text29(), 
                 575.0f, 5.0f, 60.0f, 30.0f);
@@ -1418,7 +1418,7 @@ namespace App.Screens
 
             // The box is centred: 195 + 125 = 320. Tablet landscape buttons are 35 tall.
             this.PrimaryButton = page.GetControls().AddTextBox(StringTable.PrimaryButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.PrimaryButtonName(), 
                 195.0f, 430.0f, 250.0f, 35.0f);
@@ -1437,7 +1437,7 @@ namespace App.Screens
             }
 
             this.SecondaryButton = page.GetControls().AddTextBox(StringTable.SecondaryButtonName(), 
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(), 
                 StringTable.SecondaryButtonText(), 
                 15.0f, 430.0f, 130.0f, 35.0f);
@@ -1458,7 +1458,7 @@ namespace App.Screens
             // On this layout the third button moves to the right column (495 + 130 = 625) while
             // the fourth button takes the left one.
             this.ThirdButton = page.GetControls().AddTextBox(StringTable.ThirdButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.ThirdButtonText(), 
                 495.0f, 385.0f, 130.0f, 35.0f);
@@ -1477,7 +1477,7 @@ namespace App.Screens
             }
 
             this.FourthButton = page.GetControls().AddTextBox(StringTable.FourthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FourthButtonText(), 
                 15.0f, 385.0f, 130.0f, 35.0f);
@@ -1496,7 +1496,7 @@ namespace App.Screens
             }
 
             this.FifthButton = page.GetControls().AddTextBox(StringTable.FifthButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.FifthButtonName(), 
                 495.0f, 430.0f, 130.0f, 35.0f);
@@ -1517,7 +1517,7 @@ namespace App.Screens
             // The back button here gets auto scale but no target, and it is hidden like on the
             // other touch layouts.
             this.BackButton = page.GetControls().AddTextBox(StringTable.BackButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.ButtonStyle(), 
                 StringTable.BackButtonText(), 
                 25.0f, 35.0f, 130.0f, 35.0f);
@@ -1537,7 +1537,7 @@ namespace App.Screens
 
             // The title is centred: 150 + 170 = 320.
             this.TitleLabel = page.GetControls().AddTextBox(StringTable.TitleLabelName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.BlankStyle(), 
                 StringTable.Text29(), 
                 150.0f, 10.0f, 340.0f, 90.0f);
@@ -1554,7 +1554,7 @@ namespace App.Screens
             }
 
             this.SubmitButton = page.GetControls().AddTextBox(StringTable.SubmitButtonName(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.SubmitStyle(), 
                 StringTable.SubmitButtonText(), 
                 235.0f, 295.0f, 145.0f, 30.0f);
@@ -1573,7 +1573,7 @@ namespace App.Screens
 
             // The footer is centred: 195 + 125 = 320.
             this.FooterLabel = page.GetControls().AddTextBox(StringTable.FooterLabelName(), 
-                TextBox2.CommandCode.Eight, 
+                Widget.CommandCode.Eight, 
                 StringTable.BlankStyle(), 
                 StringTable.FooterLabelText(), 
                 195.0f, 405.0f, 250.0f, 20.0f);
@@ -1594,7 +1594,7 @@ namespace App.Screens
             // The close button has the same rectangle as on the desktop, with its right edge at
             // 635.
             this.CloseButton = page.GetControls().AddTextBox(StringTable.CloseButtonName(), 
-                TextBox2.CommandCode.One, 
+                Widget.CommandCode.One, 
                 StringTable.FontName(), 
                 StringTable.Text29(), 
                 595.0f, 5.0f, 40.0f, 35.0f);

@@ -25,127 +25,127 @@ namespace App.Screens
         public Panel LayoutView;
 
 
-        public TextBox2 HeaderBar;
+        public Widget HeaderBar;
 
 
-        public TextBox2 HeaderIcon;
+        public Widget HeaderIcon;
 
 
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
 
 
-        public TextBox2 SideBar;
+        public Widget SideBar;
 
 
-        public TextBox2 MenuButton;
+        public Widget MenuButton;
 
 
-        public TextBox2 FooterLabel;
+        public Widget FooterLabel;
 
 
-        public TextBox2 FooterIcon;
+        public Widget FooterIcon;
 
 
-        public TextBox2 BadgeFrame;
+        public Widget BadgeFrame;
 
 
-        public TextBox2 BadgeLabel;
+        public Widget BadgeLabel;
 
 
-        public TextBox2 CloseButton;
+        public Widget CloseButton;
 
 
-        public TextBox2 CaptionLabel;
+        public Widget CaptionLabel;
 
 
-        public TextBox2 Backdrop;
+        public Widget Backdrop;
 
 
-        public TextBox2 StatusLabel;
+        public Widget StatusLabel;
 
 
-        public TextBox2 InfoLabel;
+        public Widget InfoLabel;
 
 
-        public TextBox2 ProgressBar;
+        public Widget ProgressBar;
 
 
-        public TextBox2 SearchBox;
+        public Widget SearchBox;
 
 
-        public TextBox2 SearchIcon;
+        public Widget SearchIcon;
 
 
-        public TextBox2 FilterToggle;
+        public Widget FilterToggle;
 
 
-        public TextBox2 FilterLabel;
+        public Widget FilterLabel;
 
 
-        public TextBox2 PriceLabel;
+        public Widget PriceLabel;
 
 
-        public TextBox2 DetailPanel;
+        public Widget DetailPanel;
 
 
-        public TextBox2 ScorePanel;
+        public Widget ScorePanel;
 
 
-        public TextBox2 RatingLabel;
+        public Widget RatingLabel;
 
 
-        public TextBox2 TimerLabel;
+        public Widget TimerLabel;
 
 
-        public TextBox2 TimerIcon;
+        public Widget TimerIcon;
 
 
-        public TextBox2 ActionButton;
+        public Widget ActionButton;
 
 
-        public TextBox2 ActionIcon;
+        public Widget ActionIcon;
 
 
-        public TextBox2 Ribbon;
+        public Widget Ribbon;
 
 
-        public TextBox2 RibbonIcon;
+        public Widget RibbonIcon;
 
 
-        public TextBox2 NavItemOne;
+        public Widget NavItemOne;
 
 
-        public TextBox2 NavItemTwo;
+        public Widget NavItemTwo;
 
 
-        public TextBox2 NavItemThree;
+        public Widget NavItemThree;
 
 
-        public TextBox2 NavItemFour;
+        public Widget NavItemFour;
 
 
-        public TextBox2 NavItemFive;
+        public Widget NavItemFive;
 
 
-        public TextBox2 NavItemSix;
+        public Widget NavItemSix;
 
 
-        public TextBox2 NavItemSeven;
+        public Widget NavItemSeven;
 
 
-        public TextBox2 NavItemEight;
+        public Widget NavItemEight;
 
 
-        public TextBox2 NavItemNine;
+        public Widget NavItemNine;
 
 
-        public TextBox2 HeroBanner;
+        public Widget HeroBanner;
 
 
-        public TextBox2 HomeButton;
+        public Widget HomeButton;
 
 
-        public TextBox2 InlineBanner;
+        public Widget InlineBanner;
 
         /// <summary>
         /// ResetFields runs before BindContext, so a context that fails its assertion still leaves
@@ -221,7 +221,7 @@ namespace App.Screens
         /// <summary>
         /// Child events are never consumed here. Returning false lets the caller handle them.
         /// </summary>
-        public override bool A(TextBox2 source, TextBox2.PendingRequest request)
+        public override bool A(Widget source, Widget.PendingRequest request)
         {
             return false;
         }
@@ -478,7 +478,7 @@ namespace App.Screens
             // controls as possible exist. The failure is reported once at the end.
             bool ok = true;
             HeaderBar = panel.GetControls().AddTextBox(StringTable.HeaderBarId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 10f, 4f, 190f, 50f);
@@ -494,7 +494,7 @@ namespace App.Screens
                 ok = false;
             }
             HeaderIcon = panel.GetControls().AddTextBox(StringTable.HeaderIconId(),
-                TextBox2.CommandCode.Two, StringTable.PlainStyle(),
+                Widget.CommandCode.Two, StringTable.PlainStyle(),
                 StringTable.Text29(), 5f, 60f, 200f, 375f);
             if (HeaderIcon != null)
             {
@@ -510,7 +510,7 @@ namespace App.Screens
             // TitleLabel is the only control in any layout that gets EnableScrolling. It is called
             // before the visual setters.
             TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleLabelId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 10, 105, 190, 320);
@@ -527,7 +527,7 @@ namespace App.Screens
                 ok = false;
             }
             SideBar = panel.GetControls().AddTextBox(StringTable.SideBarId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 120, 80, 70, 100);
@@ -543,7 +543,7 @@ namespace App.Screens
                 ok = false;
             }
             MenuButton = panel.GetControls().AddTextBox(StringTable.MenuButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.MenuButtonText(),
                 10, 400, 190, 25);
@@ -560,7 +560,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.FooterLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.Text29(),
                 10f, 345f, 190f, 30f);
@@ -576,7 +576,7 @@ namespace App.Screens
             {
                 ok = false;
             }
-            FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(), TextBox2.CommandCode.Two, StringTable.PlainStyle(), StringTable.FooterIconText(),
+            FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(), Widget.CommandCode.Two, StringTable.PlainStyle(), StringTable.FooterIconText(),
                 15f, 350f, 155f, 21f);
             if (FooterIcon != null)
             {
@@ -589,7 +589,7 @@ namespace App.Screens
             {
                 ok = false;
             }
-            BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(), TextBox2.CommandCode.Two, StringTable.FooterStyle(),
+            BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(), Widget.CommandCode.Two, StringTable.FooterStyle(),
              StringTable.BadgeFrameText(), 7f, 315f, 20f, 30f);
             if (BadgeFrame != null)
             {
@@ -603,7 +603,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeLabel = panel.GetControls().AddTextBox(StringTable.BadgeLabelId(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text20(),
                 175f, 350f, 20f, 21);
             if (BadgeLabel != null)
             {
@@ -617,7 +617,7 @@ namespace App.Screens
                 ok = false;
             }
             CloseButton = panel.GetControls().AddTextBox(StringTable.CloseButtonId(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(),
                 StringTable.Text3(), 180f, 67f, 20f, 27f);
             if (CloseButton != null)
             {
@@ -631,7 +631,7 @@ namespace App.Screens
                 ok = false;
             }
             CaptionLabel = panel.GetControls().AddTextBox(StringTable.CaptionLabelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.CaptionLabelId(),
                 10f, 65f, 162f, 30f);
@@ -649,7 +649,7 @@ namespace App.Screens
             // The backdrop spans x 205 to 635 (205 + 430), which leaves a 5-unit margin inside the
             // 640 width. The left column (x 5 to 205) sits beside it.
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.Text29(),
                 205f, 2f, 430f, 433f);
@@ -665,7 +665,7 @@ namespace App.Screens
                 ok = false;
             }
             StatusLabel = panel.GetControls().AddTextBox(StringTable.StatusLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.StatusLabelText(),
                 460f, 44f, 170f, 15f);
@@ -681,7 +681,7 @@ namespace App.Screens
                 ok = false;
             }
             InfoLabel = panel.GetControls().AddTextBox(StringTable.InfoLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.InfoLabelText(),
                 210f, 11f, 230f, 30f);
@@ -699,7 +699,7 @@ namespace App.Screens
             // This control is a thin 4-unit strip, 214 to 631 wide, directly under the top button
             // row (y 10 to 45).
             ProgressBar = panel.GetControls().AddTextBox(StringTable.ProgressBarId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.BarStyle(),
                 StringTable.Text29(),
                 214f, 54f, 417f, 4f);
@@ -715,7 +715,7 @@ namespace App.Screens
                 ok = false;
             }
             SearchBox = panel.GetControls().AddTextBox(StringTable.SearchBoxId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.SearchBoxId(),
                 385f, 10f, 65f, 35f);
@@ -731,7 +731,7 @@ namespace App.Screens
                 ok = false;
             }
             SearchIcon = panel.GetControls().AddTextBox(StringTable.SearchIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.SearchIconId(),
                 465f, 425f, 70f, 20f);
@@ -749,7 +749,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterToggle = panel.GetControls().AddTextBox(StringTable.FilterToggleId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterToggleId(),
                 545f, 425f, 45f, 20f);
@@ -767,7 +767,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterLabel = panel.GetControls().AddTextBox(StringTable.FilterLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterLabelText(),
                 215f, 6f, 25f, 9f);
@@ -783,7 +783,7 @@ namespace App.Screens
             {
                 ok = false;
             }
-            PriceLabel = panel.GetControls().AddTextBox(StringTable.PriceLabelId(), TextBox2.CommandCode.Two,
+            PriceLabel = panel.GetControls().AddTextBox(StringTable.PriceLabelId(), Widget.CommandCode.Two,
                 StringTable.DetailStyle(), StringTable.Text29(),
                 215f, 65f, 410f, 30f);
             if (PriceLabel != null)
@@ -798,7 +798,7 @@ namespace App.Screens
                 ok = false;
             }
             DetailPanel = panel.GetControls().AddTextBox(StringTable.DetailPanelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DetailStyle(),
                 StringTable.Text29(),
                 215, 105, 410, 320);
@@ -816,7 +816,7 @@ namespace App.Screens
             // ScorePanel has the same rectangle as PriceLabel (215, 65, 410 by 30), so the two
             // occupy the same area and draw order decides which is visible.
             ScorePanel = panel.GetControls().AddTextBox(StringTable.ScorePanelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 215f, 65f, 410f, 30f);
@@ -832,7 +832,7 @@ namespace App.Screens
                 ok = false;
             }
             RatingLabel = panel.GetControls().AddTextBox(StringTable.RatingLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DetailStyle(),
                 StringTable.Text29(),
                 215f, 115f, 410f, 30f);
@@ -848,7 +848,7 @@ namespace App.Screens
                 ok = false;
             }
             TimerLabel = panel.GetControls().AddTextBox(StringTable.TimerLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerLabelText(),
                 528f, 118f, 92f, 25f);
@@ -865,7 +865,7 @@ namespace App.Screens
                 ok = false;
             }
             TimerIcon = panel.GetControls().AddTextBox(StringTable.TimerIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerIconText(),
                 460f, 10f, 50f, 35f);
@@ -882,7 +882,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionButtonText(),
                 520f, 10f, 65f, 35f);
@@ -899,7 +899,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionIcon = panel.GetControls().AddTextBox(StringTable.ActionIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionIconText(),
                 595f, 10f, 35f, 35f);
@@ -918,7 +918,7 @@ namespace App.Screens
             // This strip spans x 5 to 635 (5 + 630) at y 434, separating the content area from the
             // navigation row at y 447.
             Ribbon = panel.GetControls().AddTextBox(StringTable.RibbonId(),
-                TextBox2.CommandCode.Two, StringTable.BarStyle(),
+                Widget.CommandCode.Two, StringTable.BarStyle(),
                 StringTable.Text29(),
                 5, 434, 630, 4);
             if (Ribbon != null)
@@ -933,7 +933,7 @@ namespace App.Screens
                 ok = false;
             }
             RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(),
                 StringTable.RibbonIconId(), 5, 447, 60, 27);
             if (RibbonIcon != null)
             {
@@ -950,7 +950,7 @@ namespace App.Screens
             // The navigation row runs along y 447 with height 27, so it ends at 474, inside the
             // 480 height. NavItemNine ends at 635 (590 + 45).
             NavItemOne = panel.GetControls().AddTextBox(StringTable.NavItemOneId(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.NavItemOneId(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.NavItemOneId(),
                 76.11f, 447f, 45f, 27f);
             if (NavItemOne != null)
             {
@@ -965,7 +965,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemTwo = panel.GetControls().AddTextBox(StringTable.NavItemTwoId(),
-                TextBox2.CommandCode.One, StringTable.ButtonStyle(),
+                Widget.CommandCode.One, StringTable.ButtonStyle(),
                 StringTable.NavItemTwoId(), 132.22f, 447f, 55f, 27f);
             if (NavItemTwo != null)
             {
@@ -980,7 +980,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemThree = panel.GetControls().AddTextBox(StringTable.NavItemThreeId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemThreeId(),
                 198.33f, 447f, 50f, 27f);
@@ -997,7 +997,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFour = panel.GetControls().AddTextBox(StringTable.NavItemFourId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFourId(),
                 259.44f, 447f, 40f, 27f);
@@ -1014,7 +1014,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFive = panel.GetControls().AddTextBox(StringTable.NavItemFiveId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFiveText(),
                 310.56f, 447f, 30f, 27f);
@@ -1031,7 +1031,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemSix = panel.GetControls().AddTextBox(StringTable.NavItemSixId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSixText(),
                 351.67f, 447f, 70f, 27f);
@@ -1049,7 +1049,7 @@ namespace App.Screens
             }
             // NavItemSeven is the only desktop navigation item without a command.
             NavItemSeven = panel.GetControls().AddTextBox(StringTable.NavItemSevenId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSevenText(),
                 432.78f, 447f, 85f, 27f);
@@ -1065,7 +1065,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemEight = panel.GetControls().AddTextBox(StringTable.NavItemEightId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemEightId(),
                 528.89f, 447f, 50f, 27f);
@@ -1082,7 +1082,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemNine = panel.GetControls().AddTextBox(StringTable.NavItemNineId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemNineId(),
                 590f, 447f, 45f, 27f);
@@ -1192,7 +1192,7 @@ namespace App.Screens
             bool ok = true;
             // The banner spans x 2 to 638 (2 + 636) and sits behind the header row (y 2 to 54).
             // The backdrop starts just below it at y 55.
-            HeroBanner = panel.GetControls().AddTextBox(StringTable.HeroBannerId(), TextBox2.CommandCode.Two,
+            HeroBanner = panel.GetControls().AddTextBox(StringTable.HeroBannerId(), Widget.CommandCode.Two,
                 StringTable.BannerStyle(), StringTable.Text29(),
                 2, 2, 636, 52);
             if (HeroBanner != null)
@@ -1208,7 +1208,7 @@ namespace App.Screens
             }
             // The header is centred horizontally: (640 - 430) / 2 = 105, so it spans x 105 to 535.
             HeaderBar = panel.GetControls().AddTextBox(StringTable.HeaderBarId(),
-                TextBox2.CommandCode.One, StringTable.HeaderStyle(),
+                Widget.CommandCode.One, StringTable.HeaderStyle(),
                 StringTable.Text29(), 105, 5, 430, 41.13f);
             if (HeaderBar != null)
             {
@@ -1224,7 +1224,7 @@ namespace App.Screens
             // The backdrop covers y 55 to 480 (55 + 425), which is the whole area below the
             // banner.
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropId(),
-                TextBox2.CommandCode.Two, StringTable.BannerStyle(),
+                Widget.CommandCode.Two, StringTable.BannerStyle(),
                 StringTable.Text29(), 2, 55, 636, 425);
             if (Backdrop != null)
             {
@@ -1238,7 +1238,7 @@ namespace App.Screens
                 ok = false;
             }
             InfoLabel = panel.GetControls().AddTextBox(StringTable.InfoLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.InfoLabelShortText(),
                 381, 60, 243, 50);
@@ -1254,7 +1254,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterLabel = panel.GetControls().AddTextBox(StringTable.FilterLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterLabelText(),
                 110, 10, 45, 30);
@@ -1273,7 +1273,7 @@ namespace App.Screens
                 ok = false;
             }
             CloseButton = panel.GetControls().AddTextBox(StringTable.CloseButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text3(),
                 315f, 64f, 45f, 37f);
@@ -1289,7 +1289,7 @@ namespace App.Screens
                 ok = false;
             }
             CaptionLabel = panel.GetControls().AddTextBox(StringTable.CaptionLabelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.CaptionLabelId(),
                 10, 60, 293, 45);
@@ -1305,7 +1305,7 @@ namespace App.Screens
                 ok = false;
             }
             TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleLabelId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 10f, 110, 350, 360);
@@ -1321,7 +1321,7 @@ namespace App.Screens
                 ok = false;
             }
             SideBar = panel.GetControls().AddTextBox(StringTable.SideBarId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 175, 210, 115, 105);
@@ -1337,7 +1337,7 @@ namespace App.Screens
                 ok = false;
             }
             DetailPanel = panel.GetControls().AddTextBox(StringTable.DetailPanelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DetailAltStyle(),
                 StringTable.Text29(),
                 381, 110, 243, 363);
@@ -1353,7 +1353,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.FooterLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.Text29(),
                 15, 375, 340, 40);
@@ -1369,7 +1369,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.FooterIconText(),
                 15, 380, 283, 30);
@@ -1385,7 +1385,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeLabel = panel.GetControls().AddTextBox(StringTable.BadgeLabelId(),
-               TextBox2.CommandCode.One,
+               Widget.CommandCode.One,
                StringTable.ButtonStyle(),
                StringTable.Text20(), 309, 380, 40, 30);
             if (BadgeLabel != null)
@@ -1400,7 +1400,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.BadgeFrameText(),
                 15, 350, 30, 25);
@@ -1416,7 +1416,7 @@ namespace App.Screens
                 ok = false;
             }
             TimerIcon = panel.GetControls().AddTextBox(StringTable.TimerIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerIconText(),
                 395f, 364f, 215f, 35f);
@@ -1433,7 +1433,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionButtonText(),
                 395f, 404f, 215f, 35f);
@@ -1450,7 +1450,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionIcon = panel.GetControls().AddTextBox(StringTable.ActionIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionIconText(),
                 395, 443, 215, 20);
@@ -1467,7 +1467,7 @@ namespace App.Screens
                 ok = false;
             }
             HomeButton = panel.GetControls().AddTextBox(StringTable.HomeButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 15, 10, 75, 35);
@@ -1488,7 +1488,7 @@ namespace App.Screens
             // RibbonIcon is placed at x 550 to 625, mirroring HomeButton (x 15 to 90) on the other
             // side of the header row.
             RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 550, 10, 75, 35);
@@ -1505,7 +1505,7 @@ namespace App.Screens
                 ok = false;
             }
             MenuButton = panel.GetControls().AddTextBox(StringTable.MenuButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.MenuButtonText(),
                 20, 425, 330, 40);
@@ -1613,7 +1613,7 @@ namespace App.Screens
             bool ok = true;
             // The banner spans y 5 to 80, and the backdrop below starts at y 85, leaving a 5-unit
             // gap.
-            HeroBanner = panel.GetControls().AddTextBox(StringTable.HeroBannerId(), TextBox2.CommandCode.Two,
+            HeroBanner = panel.GetControls().AddTextBox(StringTable.HeroBannerId(), Widget.CommandCode.Two,
                 StringTable.BannerStyle(), StringTable.Text29(),
                 5, 5, 630, 75);
             if (HeroBanner != null)
@@ -1629,7 +1629,7 @@ namespace App.Screens
             }
             // The header is centred: (640 - 320) / 2 = 160, so it spans x 160 to 480.
             HeaderBar = panel.GetControls().AddTextBox(StringTable.HeaderBarId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(), StringTable.Text29(),
                 160f, 10f, 320f, 67.07f);
             if (HeaderBar != null)
@@ -1644,7 +1644,7 @@ namespace App.Screens
                 ok = false;
             }
             Backdrop = panel.GetControls().AddTextBox(StringTable.BackdropId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.BannerStyle(),
                 StringTable.Text29(),
                 5, 85, 630, 390);
@@ -1660,7 +1660,7 @@ namespace App.Screens
                 ok = false;
             }
             InfoLabel = panel.GetControls().AddTextBox(StringTable.InfoLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.InfoLabelShortText(),
                 331, 95, 293, 48);
@@ -1676,7 +1676,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterLabel = panel.GetControls().AddTextBox(StringTable.FilterLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterLabelText(),
                 110, 20, 41, 40);
@@ -1693,7 +1693,7 @@ namespace App.Screens
                 ok = false;
             }
             CloseButton = panel.GetControls().AddTextBox(StringTable.CloseButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text3(),
                 270f, 98f, 40f, 45.4f);
@@ -1709,7 +1709,7 @@ namespace App.Screens
                 ok = false;
             }
             CaptionLabel = panel.GetControls().AddTextBox(StringTable.CaptionLabelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.CaptionLabelId(),
                 15f, 95f, 245f, 50.4f);
@@ -1725,7 +1725,7 @@ namespace App.Screens
                 ok = false;
             }
             TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleLabelId(),
-                TextBox2.CommandCode.Ten, StringTable.ButtonStyle(),
+                Widget.CommandCode.Ten, StringTable.ButtonStyle(),
                 StringTable.Text29(), 15f, 150f, 295f, 315f);
             if (TitleLabel != null)
             {
@@ -1739,7 +1739,7 @@ namespace App.Screens
                 ok = false;
             }
             SideBar = panel.GetControls().AddTextBox(StringTable.SideBarId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 135f, 165f, 135f, 160f);
@@ -1755,7 +1755,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.FooterLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.Text29(),
                 11f, 370f, 295f, 55f);
@@ -1771,7 +1771,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.FooterIconText(),
                 16f, 380f, 215f, 30f);
@@ -1787,7 +1787,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeLabel = panel.GetControls().AddTextBox(StringTable.BadgeLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text20(),
                 256f, 380f, 40f, 35f);
@@ -1803,7 +1803,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.BadgeFrameText(),
                 10f, 327f, 20f, 25f);
@@ -1819,7 +1819,7 @@ namespace App.Screens
                 ok = false;
             }
             DetailPanel = panel.GetControls().AddTextBox(StringTable.DetailPanelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DetailAltStyle(),
                 StringTable.Text29(),
                 331f, 145f, 293f, 324f);
@@ -1837,7 +1837,7 @@ namespace App.Screens
             // The three bottom-right buttons share y 405 and height 50, placed left to right as
             // 339 to 429, 439.5 to 546.5 and 557 to 617.
             TimerIcon = panel.GetControls().AddTextBox(StringTable.TimerIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerIconText(),
                 339f, 405f, 90f, 50f);
@@ -1855,7 +1855,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionButtonText(),
                 439.5f, 405f, 107f, 50f);
@@ -1873,7 +1873,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionIcon = panel.GetControls().AddTextBox(StringTable.ActionIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionIconText(),
                 557f, 405f, 60f, 50f);
@@ -1895,7 +1895,7 @@ namespace App.Screens
             // HomeButton and RibbonIcon share y 17.24 and a 50 by 50 size, placed at opposite ends
             // of the banner (x 20 and x 570).
             HomeButton = panel.GetControls().AddTextBox(StringTable.HomeButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 20f, 17.24f, 50f, 50f);
@@ -1911,7 +1911,7 @@ namespace App.Screens
             {
                 ok = false;
             }
-            RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(), TextBox2.CommandCode.One,
+            RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(), Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 570f, 17.24f, 50f, 50f);
@@ -1928,7 +1928,7 @@ namespace App.Screens
                 ok = false;
             }
             MenuButton = panel.GetControls().AddTextBox(StringTable.MenuButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.MenuButtonText(),
                 20f, 420f, 285f, 45f);
@@ -2043,7 +2043,7 @@ namespace App.Screens
             bool ok = true;
             // The header is centred: (640 - 350.05) / 2 = 144.975, which is stored as 144.98.
             HeaderBar = panel.GetControls().AddTextBox(StringTable.HeaderBarId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 144.98f, 6.24f, 350.05f, 43.13f);
@@ -2059,7 +2059,7 @@ namespace App.Screens
                 ok = false;
             }
             InfoLabel = panel.GetControls().AddTextBox(StringTable.InfoLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.InfoLabelShortText(),
                 330f, 57f, 305f, 35f);
@@ -2075,7 +2075,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterLabel = panel.GetControls().AddTextBox(StringTable.FilterLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterLabelText(),
                 140f, 15.24f, 43f, 25f);
@@ -2091,7 +2091,7 @@ namespace App.Screens
                 ok = false;
             }
             CloseButton = panel.GetControls().AddTextBox(StringTable.CloseButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text3(),
                 272.09f, 58.6f, 45f, 27.27f);
@@ -2107,7 +2107,7 @@ namespace App.Screens
                 ok = false;
             }
             CaptionLabel = panel.GetControls().AddTextBox(StringTable.CaptionLabelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.CaptionLabelId(),
                 4f, 56.6f, 255f, 30.27f);
@@ -2125,7 +2125,7 @@ namespace App.Screens
             // InlineBanner is drawn before TitleLabel and encloses it: 4 to 317.09 against 12 to
             // 309.09 across, and 95.15 to 477.82 against 98.73 to 472.87 down.
             InlineBanner = panel.GetControls().AddTextBox(StringTable.InlineBannerId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 4f, 95.15f, 313.09f, 382.67f);
@@ -2141,7 +2141,7 @@ namespace App.Screens
                 ok = false;
             }
             TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleLabelId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 12f, 98.73f, 297.09f, 374.14f);
@@ -2157,7 +2157,7 @@ namespace App.Screens
                 ok = false;
             }
             SideBar = panel.GetControls().AddTextBox(StringTable.SideBarId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 246.19f, 240.48f, 145f, 140f);
@@ -2173,7 +2173,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.FooterLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.Text29(),
                 15f, 405f, 291.09f, 35f);
@@ -2189,7 +2189,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.FooterIconText(),
                 21f, 410f, 230f, 25f);
@@ -2205,7 +2205,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeLabel = panel.GetControls().AddTextBox(StringTable.BadgeLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text20(),
                 256f, 410f, 40f, 25f);
@@ -2221,7 +2221,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.BadgeFrameText(),
                 11f, 385f, 25f, 20f);
@@ -2237,7 +2237,7 @@ namespace App.Screens
                 ok = false;
             }
             DetailPanel = panel.GetControls().AddTextBox(StringTable.DetailPanelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 330f, 95f, 305f, 300f);
@@ -2253,7 +2253,7 @@ namespace App.Screens
                 ok = false;
             }
             TimerIcon = panel.GetControls().AddTextBox(StringTable.TimerIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerIconText(),
                 385f, 295f, 195f, 25f);
@@ -2270,7 +2270,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionButtonText(),
                 385f, 330f, 195f, 25f);
@@ -2287,7 +2287,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionIcon = panel.GetControls().AddTextBox(StringTable.ActionIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionIconText(),
                 410f, 365f, 145f, 20f);
@@ -2304,7 +2304,7 @@ namespace App.Screens
                 ok = false;
             }
             MenuButton = panel.GetControls().AddTextBox(StringTable.MenuButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.MenuButtonText(),
                 15f, 446f, 291.09f, 25f);
@@ -2321,7 +2321,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemThree = panel.GetControls().AddTextBox(StringTable.NavItemThreeId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemThreeId(),
                 330f, 445f, 70f, 25f);
@@ -2338,7 +2338,7 @@ namespace App.Screens
                 ok = false;
             }
             RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.RibbonIconId(),
                 535f, 410f, 100f, 25f);
@@ -2355,7 +2355,7 @@ namespace App.Screens
                 ok = false;
             }
             SearchIcon = panel.GetControls().AddTextBox(StringTable.SearchIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.SearchIconId(),
                 392f, 15.24f, 110f, 25f);
@@ -2373,7 +2373,7 @@ namespace App.Screens
             // NavItemSix and NavItemSeven sit at opposite ends of the header row, each 127.45
             // wide. NavItemSix spans x 6 to 133.45 and NavItemSeven spans x 507 to 634.45.
             NavItemSix = panel.GetControls().AddTextBox(StringTable.NavItemSixId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSixText(),
                 6f, 15.24f, 127.45f, 25f);
@@ -2390,7 +2390,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemOne = panel.GetControls().AddTextBox(StringTable.NavItemOneId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(), StringTable.NavItemOneId(),
                 330f, 410f, 90f, 25f);
             if (NavItemOne != null)
@@ -2406,7 +2406,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemTwo = panel.GetControls().AddTextBox(StringTable.NavItemTwoId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemTwoId(), 432.5f, 410f, 90, 25f);
             if (NavItemTwo != null)
@@ -2422,7 +2422,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFour = panel.GetControls().AddTextBox(StringTable.NavItemFourId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFourId(),
                 408.33f, 445f, 60f, 25f);
@@ -2438,7 +2438,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFive = panel.GetControls().AddTextBox(StringTable.NavItemFiveId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFiveText(),
                 476.67f, 445f, 60f, 25f);
@@ -2457,7 +2457,7 @@ namespace App.Screens
             // Uses the short text variant. Like NavItemSeven on the desktop, it is given no
             // command.
             NavItemSeven = panel.GetControls().AddTextBox(StringTable.NavItemSevenId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSevenShortText(),
                 507f, 15.24f, 127.45f, 25f);
@@ -2475,7 +2475,7 @@ namespace App.Screens
             // The lower navigation row is at y 445 with height 25. NavItemEight ends at x 635 (545
             // + 90).
             NavItemEight = panel.GetControls().AddTextBox(StringTable.NavItemEightId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemEightId(),
                 545f, 445f, 90f, 25f);
@@ -2590,7 +2590,7 @@ namespace App.Screens
             bool ok = true;
             // The header is centred: (640 - 265) / 2 = 187.5, so it spans x 187.5 to 452.5.
             HeaderBar = panel.GetControls().AddTextBox(StringTable.HeaderBarId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 187.5f, 6f, 265f, 53f);
@@ -2606,7 +2606,7 @@ namespace App.Screens
                 ok = false;
             }
             InfoLabel = panel.GetControls().AddTextBox(StringTable.InfoLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.InfoLabelShortText(),
                 313.55f, 69.6f, 306.45f, 50);
@@ -2622,7 +2622,7 @@ namespace App.Screens
                 ok = false;
             }
             FilterLabel = panel.GetControls().AddTextBox(StringTable.FilterLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.FilterLabelText(),
                 185f, 15f, 41f, 35f);
@@ -2639,7 +2639,7 @@ namespace App.Screens
                 ok = false;
             }
             CloseButton = panel.GetControls().AddTextBox(StringTable.CloseButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text3(),
                 239f, 71.6f, 40f, 37.14f);
@@ -2655,7 +2655,7 @@ namespace App.Screens
                 ok = false;
             }
             CaptionLabel = panel.GetControls().AddTextBox(StringTable.CaptionLabelId(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.ButtonStyle(),
                 StringTable.CaptionLabelId(),
                 21f, 69.6f, 210f, 40.14f);
@@ -2673,7 +2673,7 @@ namespace App.Screens
             // InlineBanner encloses TitleLabel with a 4-unit inset on each side: 21 + 4 = 25
             // across and 116.53 + 4 = 120.53 down.
             InlineBanner = panel.GetControls().AddTextBox(StringTable.InlineBannerId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 21f, 116.53f, 258f, 358.47f);
@@ -2689,7 +2689,7 @@ namespace App.Screens
                 ok = false;
             }
             TitleLabel = panel.GetControls().AddTextBox(StringTable.TitleLabelId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 25f, 120.53f, 250f, 350.47f);
@@ -2705,7 +2705,7 @@ namespace App.Screens
                 ok = false;
             }
             SideBar = panel.GetControls().AddTextBox(StringTable.SideBarId(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.ButtonStyle(),
                 StringTable.Text29(),
                 229.71f, 156.32f, 135f, 165f);
@@ -2721,7 +2721,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterLabel = panel.GetControls().AddTextBox(StringTable.FooterLabelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.Text29(),
                 25f, 380f, 250f, 40f);
@@ -2737,7 +2737,7 @@ namespace App.Screens
                 ok = false;
             }
             FooterIcon = panel.GetControls().AddTextBox(StringTable.FooterIconId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.PlainStyle(),
                 StringTable.FooterIconText(),
                 35f, 385f, 205f, 30f);
@@ -2753,7 +2753,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeLabel = panel.GetControls().AddTextBox(StringTable.BadgeLabelId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.Text20(),
                 245f, 385f, 25f, 30f);
@@ -2769,7 +2769,7 @@ namespace App.Screens
                 ok = false;
             }
             BadgeFrame = panel.GetControls().AddTextBox(StringTable.BadgeFrameId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.BadgeFrameText(),
                 20f, 350f, 25f, 30f);
@@ -2785,7 +2785,7 @@ namespace App.Screens
                 ok = false;
             }
             DetailPanel = panel.GetControls().AddTextBox(StringTable.DetailPanelId(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.HeaderStyle(),
                 StringTable.Text29(),
                 313.55f, 123.5f, 306.45f, 245.61f);
@@ -2803,7 +2803,7 @@ namespace App.Screens
             // The three buttons share y 320 and a height of 39.7, and together they span x 322.72
             // to 611.
             TimerIcon = panel.GetControls().AddTextBox(StringTable.TimerIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.TimerIconText(),
                 322.72f, 320f, 87.68f, 39.7f);
@@ -2820,7 +2820,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionButton = panel.GetControls().AddTextBox(StringTable.ActionButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionButtonText(),
                 423.93f, 320f, 111.01f, 39.7f);
@@ -2837,7 +2837,7 @@ namespace App.Screens
                 ok = false;
             }
             ActionIcon = panel.GetControls().AddTextBox(StringTable.ActionIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.ActionIconText(),
                 548.48f, 320f, 62.52f, 39.7f);
@@ -2854,7 +2854,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemThree = panel.GetControls().AddTextBox(StringTable.NavItemThreeId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemThreeId(),
                 312f, 432f, 88f, 40f);
@@ -2871,7 +2871,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFive = panel.GetControls().AddTextBox(StringTable.NavItemFiveId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFiveText(),
                 468.33f, 432f, 55f, 41f);
@@ -2888,7 +2888,7 @@ namespace App.Screens
                 ok = false;
             }
             RibbonIcon = panel.GetControls().AddTextBox(StringTable.RibbonIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.RibbonIconId(),
                 520f, 380f, 100f, 40f);
@@ -2905,7 +2905,7 @@ namespace App.Screens
                 ok = false;
             }
             SearchIcon = panel.GetControls().AddTextBox(StringTable.SearchIconId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.SearchIconId(),
                 365f, 15f, 90f, 35f);
@@ -2922,7 +2922,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemSix = panel.GetControls().AddTextBox(StringTable.NavItemSixId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSixText(),
                 20f, 15f, 155f, 35f);
@@ -2940,7 +2940,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemOne = panel.GetControls().AddTextBox(StringTable.NavItemOneId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemOneId(),
                 312f, 380f, 90f, 40f);
@@ -2957,7 +2957,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemTwo = panel.GetControls().AddTextBox(StringTable.NavItemTwoId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemTwoId(),
                 411, 380f, 100f, 40f);
@@ -2974,7 +2974,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemFour = panel.GetControls().AddTextBox(StringTable.NavItemFourId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemFourId(),
                 406.67f, 432f, 55f, 41f);
@@ -2991,7 +2991,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemSeven = panel.GetControls().AddTextBox(StringTable.NavItemSevenId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemSevenShortText(),
                 465f, 15f, 155f, 35f);
@@ -3008,7 +3008,7 @@ namespace App.Screens
                 ok = false;
             }
             MenuButton = panel.GetControls().AddTextBox(StringTable.MenuButtonId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.MenuButtonText(),
                 25f, 428.88f, 250f, 40f);
@@ -3025,7 +3025,7 @@ namespace App.Screens
                 ok = false;
             }
             NavItemEight = panel.GetControls().AddTextBox(StringTable.NavItemEightId(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.ButtonStyle(),
                 StringTable.NavItemEightId(),
                 530f, 432f, 90f, 40f);

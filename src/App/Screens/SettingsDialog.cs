@@ -16,25 +16,25 @@ namespace App.Screens
 		// Assets - View
 
 		public Panel MainWindow;
-		public TextBox2 FrameBox;
-		public TextBox2 Row1Input;
-		public TextBox2 Row2Input;
-		public TextBox2 Row3Input;
+		public Widget FrameBox;
+		public Widget Row1Input;
+		public Widget Row2Input;
+		public Widget Row3Input;
 		public ButtonControl Row4Input;
-		public TextBox2 Row5Input;
-		public TextBox2 Row6Input;
-		public TextBox2 Row7Input;
+		public Widget Row5Input;
+		public Widget Row6Input;
+		public Widget Row7Input;
 		public ButtonControl Row8Input;
 		public ButtonControl Row9Input;
-		public TextBox2 Row1Label;
-		public TextBox2 Row2Label;
-		public TextBox2 Row3Label;
-		public TextBox2 Row4Label;
-		public TextBox2 Row5Label;
-		public TextBox2 Row6Label;
-		public TextBox2 Row7Label;
-		public TextBox2 Row8Label;
-		public TextBox2 Row9Label;
+		public Widget Row1Label;
+		public Widget Row2Label;
+		public Widget Row3Label;
+		public Widget Row4Label;
+		public Widget Row5Label;
+		public Widget Row6Label;
+		public Widget Row7Label;
+		public Widget Row8Label;
+		public Widget Row9Label;
 		public Workspace CurrentPage;
 
 		// Assets - Control
@@ -121,7 +121,7 @@ namespace App.Screens
 
 		// Core - Events
 
-		public override bool A(TextBox2 source, TextBox2.PendingRequest request)
+		public override bool A(Widget source, Widget.PendingRequest request)
 		{
 			return false;
 		}
@@ -331,7 +331,7 @@ namespace App.Screens
 
 			// The frame covers x 92.5..547.5 and y 90..390. It encloses the rows, from the first
 			// at y 100 to the last ending at 360+22=382.
-			FrameBox = panel.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 92.5f, 90f, 455f, 300f);
+			FrameBox = panel.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 92.5f, 90f, 455f, 300f);
 
 			if (FrameBox != null)
 			{
@@ -347,7 +347,7 @@ namespace App.Screens
 
 			// Labels sit at x 100..320 and are right-aligned, and inputs sit at x 325..535. That
 			// leaves a 5 px gap, with each row 22 px tall.
-			Row1Label = panel.ax().A(StringTable.aWN(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWn(), 100f, 100f, 220f, 22f);
+			Row1Label = panel.ax().A(StringTable.aWN(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWn(), 100f, 100f, 220f, 22f);
 
 			if (Row1Label != null)
 			{
@@ -362,7 +362,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row1Input = panel.ax().A(StringTable.aWo(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 325f, 100f, 210f, 22f);
+			Row1Input = panel.ax().A(StringTable.aWo(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 325f, 100f, 210f, 22f);
 
 			if (Row1Input != null)
 			{
@@ -376,7 +376,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row2Label = panel.ax().A(StringTable.aWP(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWp(), 100f, 130f, 220f, 22f);
+			Row2Label = panel.ax().A(StringTable.aWP(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWp(), 100f, 130f, 220f, 22f);
 
 			if (Row2Label != null)
 			{
@@ -391,7 +391,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row2Input = panel.ax().A(StringTable.aWq(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 325f, 130f, 210f, 22f);
+			Row2Input = panel.ax().A(StringTable.aWq(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 325f, 130f, 210f, 22f);
 
 			if (Row2Input != null)
 			{
@@ -405,7 +405,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row3Label = panel.ax().A(StringTable.aWR(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWr(), 100f, 160f, 220f, 22f);
+			Row3Label = panel.ax().A(StringTable.aWR(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWr(), 100f, 160f, 220f, 22f);
 
 			if (Row3Label != null)
 			{
@@ -420,7 +420,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row3Input = panel.ax().A(StringTable.aWs(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 325f, 160f, 210f, 22f);
+			Row3Input = panel.ax().A(StringTable.aWs(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.aud(), 325f, 160f, 210f, 22f);
 
 			if (Row3Input != null)
 			{
@@ -434,7 +434,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row4Label = panel.ax().A(StringTable.aWT(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWt(), 100f, 190f, 220f, 22f);
+			Row4Label = panel.ax().A(StringTable.aWT(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWt(), 100f, 190f, 220f, 22f);
 
 			if (Row4Label != null)
 			{
@@ -450,7 +450,7 @@ namespace App.Screens
 			}
 
 			// Rows 4, 8 and 9 are buttons made by the overload without a command code. The cast
-			// reaches the TextBox2 alignment overload.
+			// reaches the Widget alignment overload.
 			Row4Input = panel.ax().A(StringTable.aWu(), StringTable.FF(), StringTable.Text29(), 325f, 190f, 210f, 22f);
 
 			if (Row4Input != null)
@@ -458,14 +458,14 @@ namespace App.Screens
 				Row4Input.a(StringTable.Ss());
 				Row4Input.B(1f, 1f, 1f, 0.7f);
 				Row4Input.B(1f, 1f);
-				((TextBox2)Row4Input).A(TextBlock.HorizontalAlign.Center);
+				((Widget)Row4Input).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				ok = false;
 			}
 
-			Row5Label = panel.ax().A(StringTable.aWV(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWv(), 100f, 220f, 220f, 22f);
+			Row5Label = panel.ax().A(StringTable.aWV(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWv(), 100f, 220f, 220f, 22f);
 
 			if (Row5Label != null)
 			{
@@ -480,7 +480,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row5Input = panel.ax().A(StringTable.aWw(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 220f, 210f, 22f);
+			Row5Input = panel.ax().A(StringTable.aWw(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 220f, 210f, 22f);
 
 			if (Row5Input != null)
 			{
@@ -496,7 +496,7 @@ namespace App.Screens
 
 			// Rows step 30 px from y 100, but row 6 starts at 270 instead of 250. That leaves a 50
 			// px gap after row 5, and rows 6..9 keep the 30 px step from there.
-			Row6Label = panel.ax().A(StringTable.aWX(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWx(), 100f, 270f, 220f, 22f);
+			Row6Label = panel.ax().A(StringTable.aWX(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWx(), 100f, 270f, 220f, 22f);
 
 			if (Row6Label != null)
 			{
@@ -511,7 +511,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row6Input = panel.ax().A(StringTable.aWy(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 270f, 210f, 22f);
+			Row6Input = panel.ax().A(StringTable.aWy(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 270f, 210f, 22f);
 
 			if (Row6Input != null)
 			{
@@ -525,7 +525,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row7Label = panel.ax().A(StringTable.aWZ(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aWz(), 100f, 300f, 220f, 22f);
+			Row7Label = panel.ax().A(StringTable.aWZ(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aWz(), 100f, 300f, 220f, 22f);
 
 			if (Row7Label != null)
 			{
@@ -540,7 +540,7 @@ namespace App.Screens
 				ok = false;
 			}
 
-			Row7Input = panel.ax().A(StringTable.awa(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 300f, 210f, 22f);
+			Row7Input = panel.ax().A(StringTable.awa(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 325f, 300f, 210f, 22f);
 
 			if (Row7Input != null)
 			{
@@ -554,7 +554,7 @@ namespace App.Screens
 				ok = false;
 			}
 			
-			Row8Label = panel.ax().A(StringTable.awB(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.awb(), 100f, 330f, 220f, 22f);
+			Row8Label = panel.ax().A(StringTable.awB(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.awb(), 100f, 330f, 220f, 22f);
 
 			if (Row8Label != null)
 			{
@@ -576,14 +576,14 @@ namespace App.Screens
 				Row8Input.a(StringTable.Ss());
 				Row8Input.B(1f, 1f, 1f, 0.7f);
 				Row8Input.B(1f, 1f);
-				((TextBox2)Row8Input).A(TextBlock.HorizontalAlign.Center);
+				((Widget)Row8Input).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				ok = false;
 			}
 
-			Row9Label = panel.ax().A(StringTable.awD(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.awd(), 100f, 360f, 220f, 22f);
+			Row9Label = panel.ax().A(StringTable.awD(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.awd(), 100f, 360f, 220f, 22f);
 
 			if (Row9Label != null)
 			{
@@ -605,7 +605,7 @@ namespace App.Screens
 				Row9Input.a(StringTable.Ss());
 				Row9Input.B(1f, 1f, 1f, 0.7f);
 				Row9Input.B(1f, 1f);
-				((TextBox2)Row9Input).A(TextBlock.HorizontalAlign.Center);
+				((Widget)Row9Input).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{

@@ -20,39 +20,39 @@ namespace App.Screens
 
         public Workspace Window;
         public Panel Form;
-        public TextBox2 Widget01;
-        public TextBox2 Widget02;
-        public TextBox2 Widget03;
-        public TextBox2 Widget04;
-        public TextBox2 Widget05;
-        public TextBox2 Widget06;
-        public TextBox2 Widget07;
-        public TextBox2 Widget08;
-        public TextBox2 Widget09;
-        public TextBox2 Widget10;
-        public TextBox2 Widget11;
-        public TextBox2 Widget12;
-        public TextBox2 Widget13;
-        public TextBox2 Widget14;
-        public TextBox2 Widget15;
-        public TextBox2 Widget16;
-        public TextBox2 Widget17;
+        public Widget Widget01;
+        public Widget Widget02;
+        public Widget Widget03;
+        public Widget Widget04;
+        public Widget Widget05;
+        public Widget Widget06;
+        public Widget Widget07;
+        public Widget Widget08;
+        public Widget Widget09;
+        public Widget Widget10;
+        public Widget Widget11;
+        public Widget Widget12;
+        public Widget Widget13;
+        public Widget Widget14;
+        public Widget Widget15;
+        public Widget Widget16;
+        public Widget Widget17;
         public SliderControl Widget18;
-        public TextBox2 Widget19;
+        public Widget Widget19;
         public SliderControl Widget20;
-        public TextBox2 Widget21;
-        public TextBox2 Widget22;
-        public TextBox2 Widget23;
-        public TextBox2 Widget24;
-        public TextBox2 Widget25;
+        public Widget Widget21;
+        public Widget Widget22;
+        public Widget Widget23;
+        public Widget Widget24;
+        public Widget Widget25;
         public Slider Widget26;
         public Slider Widget27;
-        public TextBox2 Widget28;
-        public TextBox2 Widget29;
-        public TextBox2 Widget30;
+        public Widget Widget28;
+        public Widget Widget29;
+        public Widget Widget30;
         public Slider Widget31;
         public Slider Widget32;
-        public TextBox2 Widget33;
+        public Widget Widget33;
 
         #endregion
 
@@ -143,7 +143,7 @@ namespace App.Screens
         /// <summary>
         /// Returning false reports every widget event as not handled by this screen.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest buttonState)
+        public override bool A(Widget control, Widget.PendingRequest buttonState)
         {
             return false;
         }
@@ -363,7 +363,7 @@ namespace App.Screens
             bool success = true;
             // This is the left group box at x 20 to 310 and y 105 to 425 (20 + 290, 105 + 320).
             // The rows below sit inside it, starting at x 25.
-            this.Widget01 = mainMenu.ax().A(StringTable.aRV(), TextBox2.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 20, 105, 290, 320);
+            this.Widget01 = mainMenu.ax().A(StringTable.aRV(), Widget.CommandCode.Two, StringTable.aPI(), StringTable.Text29(), 20, 105, 290, 320);
             if (this.Widget01 != null)
             {
                 this.Widget01.a(StringTable.Ss());
@@ -377,7 +377,7 @@ namespace App.Screens
             }
             // Label-style entries use font scale 1 and centred text, like the group headers.
             // Widget02 starts at 56.27 and spans 212.45, so it ends near 268.72.
-            this.Widget02 = mainMenu.ax().A(StringTable.aXs(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aXT(), 56.27f, 110, 212.45f, 20f);
+            this.Widget02 = mainMenu.ax().A(StringTable.aXs(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aXT(), 56.27f, 110, 212.45f, 20f);
             if (this.Widget02 != null)
             {
                 this.Widget02.E(true);
@@ -392,7 +392,7 @@ namespace App.Screens
                 success = false;
             }
             // Widget03 spans x 25 to 300, the full inner width of the left box.
-            this.Widget03 = mainMenu.ax().A(StringTable.aXU(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 25f, 135f, 275f, 20f);
+            this.Widget03 = mainMenu.ax().A(StringTable.aXU(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 25f, 135f, 275f, 20f);
             if (this.Widget03 != null)
             {
                 this.Widget03.E(true);
@@ -407,7 +407,7 @@ namespace App.Screens
             }
             // Widget04 runs from 285 to 310 (285 + 25), which puts its right edge exactly on the
             // left box's edge at 310.
-            this.Widget04 = mainMenu.ax().A(StringTable.aXu(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Sx(), 285, 105, 25f, 20f);
+            this.Widget04 = mainMenu.ax().A(StringTable.aXu(), Widget.CommandCode.One, StringTable.FF(), StringTable.Sx(), 285, 105, 25f, 20f);
             if (this.Widget04 != null)
             {
                 this.Widget04.E(true);
@@ -423,7 +423,7 @@ namespace App.Screens
             // Each settings row pairs a right-aligned label at x 25 (width 70, ending at 95) with
             // a value at x 100 (width 200, ending at 300). The 5-unit gap separates them. Rows are
             // 20 apart: 170, 190, 210, 230, 250.
-            this.Widget05 = mainMenu.ax().A(StringTable.aXV(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aXi(), 25, 170, 70, 15);
+            this.Widget05 = mainMenu.ax().A(StringTable.aXV(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aXi(), 25, 170, 70, 15);
             if (this.Widget05 != null)
             {
                 this.Widget05.a(StringTable.Ss());
@@ -438,7 +438,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget06 = mainMenu.ax().A(StringTable.aXW(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 170, 200, 15);
+            this.Widget06 = mainMenu.ax().A(StringTable.aXW(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 170, 200, 15);
             if (this.Widget06 != null)
             {
                 this.Widget06.a(StringTable.Ss());
@@ -450,7 +450,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget07 = mainMenu.ax().A(StringTable.aTk(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.dm(), 25, 190, 70, 15);
+            this.Widget07 = mainMenu.ax().A(StringTable.aTk(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.dm(), 25, 190, 70, 15);
             if (this.Widget07 != null)
             {
                 this.Widget07.a(StringTable.Ss());
@@ -463,7 +463,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget08 = mainMenu.ax().A(StringTable.dm(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 190, 200, 15);
+            this.Widget08 = mainMenu.ax().A(StringTable.dm(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 190, 200, 15);
             if (this.Widget08 != null)
             {
                 this.Widget08.a(StringTable.Ss());
@@ -475,7 +475,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget09 = mainMenu.ax().A(StringTable.aXX(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aXx(), 25, 210, 70, 15);
+            this.Widget09 = mainMenu.ax().A(StringTable.aXX(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aXx(), 25, 210, 70, 15);
             if (this.Widget09 != null)
             {
                 this.Widget09.a(StringTable.Ss());
@@ -490,7 +490,7 @@ namespace App.Screens
             }
             // Widget10 covers x 100 to 235 and Widget16 covers x 245 to 300 on the same row at y
             // 210. Together they take the value column with a 10-unit gap.
-            this.Widget10 = mainMenu.ax().A(StringTable.aDh(), TextBox2.CommandCode.One, StringTable.aPu(), StringTable.Text29(), 100, 210, 135, 15);
+            this.Widget10 = mainMenu.ax().A(StringTable.aDh(), Widget.CommandCode.One, StringTable.aPu(), StringTable.Text29(), 100, 210, 135, 15);
             if (this.Widget10 != null)
             {
                 this.Widget10.a(StringTable.Ss());
@@ -502,7 +502,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget11 = mainMenu.ax().A(StringTable.aXy(), TextBox2.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 100, 210, 200, 15);
+            this.Widget11 = mainMenu.ax().A(StringTable.aXy(), Widget.CommandCode.Seven, StringTable.FF(), StringTable.aud(), 100, 210, 200, 15);
             if (this.Widget11 != null)
             {
                 this.Widget11.a(StringTable.Ss());
@@ -514,7 +514,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget12 = mainMenu.ax().A(StringTable.aXZ(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aXz(), 25, 230, 70, 15);
+            this.Widget12 = mainMenu.ax().A(StringTable.aXZ(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aXz(), 25, 230, 70, 15);
             if (this.Widget12 != null)
             {
                 this.Widget12.a(StringTable.Ss());
@@ -527,7 +527,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget13 = mainMenu.ax().A(StringTable.axa(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 230, 200, 15);
+            this.Widget13 = mainMenu.ax().A(StringTable.axa(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 230, 200, 15);
             if (this.Widget13 != null)
             {
                 this.Widget13.a(StringTable.Ss());
@@ -539,7 +539,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget14 = mainMenu.ax().A(StringTable.axB(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axb(), 25, 250, 70, 15);
+            this.Widget14 = mainMenu.ax().A(StringTable.axB(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axb(), 25, 250, 70, 15);
             if (this.Widget14 != null)
             {
                 this.Widget14.a(StringTable.Ss());
@@ -552,7 +552,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget15 = mainMenu.ax().A(StringTable.axb(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 250, 200, 15);
+            this.Widget15 = mainMenu.ax().A(StringTable.axb(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 250, 200, 15);
             if (this.Widget15 != null)
             {
                 this.Widget15.a(StringTable.Ss());
@@ -565,7 +565,7 @@ namespace App.Screens
                 success = false;
             }
             // Widget16 ends at 245 + 55 = 300, matching the right edge of the value column.
-            this.Widget16 = mainMenu.ax().A(StringTable.axc(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.axD(), 245, 210, 55, 15);
+            this.Widget16 = mainMenu.ax().A(StringTable.axc(), Widget.CommandCode.One, StringTable.FF(), StringTable.axD(), 245, 210, 55, 15);
             if (this.Widget16 != null)
             {
                 this.Widget16.a(StringTable.Ss());
@@ -580,7 +580,7 @@ namespace App.Screens
             }
             // The two slider rows are 30 high instead of 15. The next row therefore starts at 305
             // (270 + 30 + 5), and the one after at 340 (305 + 30 + 5).
-            this.Widget17 = mainMenu.ax().A(StringTable.axE(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axe(), 25, 270, 70, 30);
+            this.Widget17 = mainMenu.ax().A(StringTable.axE(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axe(), 25, 270, 70, 30);
             if (this.Widget17 != null)
             {
                 this.Widget17.a(StringTable.Ss());
@@ -594,20 +594,20 @@ namespace App.Screens
                 success = false;
             }
             // The sliders come from a different factory method (b) with no command code. The cast
-            // on the alignment call selects the TextBox2 alignment method for the slider.
+            // on the alignment call selects the Widget alignment method for the slider.
             this.Widget18 = mainMenu.ax().b(StringTable.axf(), StringTable.FF(), StringTable.Text26(), 100, 270, 200, 30);
             if (this.Widget18 != null)
             {
                 this.Widget18.a(StringTable.Ss());
                 this.Widget18.B(1f, 1f, 1f, 0.7f);
                 this.Widget18.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget18).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget18).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
                 success = false;
             }
-            this.Widget19 = mainMenu.ax().A(StringTable.axG(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axg(), 25, 305, 70, 30);
+            this.Widget19 = mainMenu.ax().A(StringTable.axG(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axg(), 25, 305, 70, 30);
             if (this.Widget19 != null)
             {
                 this.Widget19.a(StringTable.Ss());
@@ -626,14 +626,14 @@ namespace App.Screens
                 this.Widget20.a(StringTable.Ss());
                 this.Widget20.B(1f, 1f, 1f, 0.7f);
                 this.Widget20.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget20).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget20).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
                 success = false;
             }
             // After the sliders the 20-unit row spacing resumes: 340, 360, 380, 400.
-            this.Widget21 = mainMenu.ax().A(StringTable.axI(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axi(), 25, 340, 70, 15);
+            this.Widget21 = mainMenu.ax().A(StringTable.axI(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axi(), 25, 340, 70, 15);
             if (this.Widget21 != null)
             {
                 this.Widget21.a(StringTable.Ss());
@@ -646,7 +646,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget22 = mainMenu.ax().A(StringTable.axj(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 340, 200, 15);
+            this.Widget22 = mainMenu.ax().A(StringTable.axj(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 340, 200, 15);
             if (this.Widget22 != null)
             {
                 this.Widget22.a(StringTable.Ss());
@@ -658,7 +658,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget23 = mainMenu.ax().A(StringTable.axK(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axk(), 25, 360, 70, 15);
+            this.Widget23 = mainMenu.ax().A(StringTable.axK(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axk(), 25, 360, 70, 15);
             if (this.Widget23 != null)
             {
                 this.Widget23.a(StringTable.Ss());
@@ -671,7 +671,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget24 = mainMenu.ax().A(StringTable.axl(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 360, 200, 15);
+            this.Widget24 = mainMenu.ax().A(StringTable.axl(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 100, 360, 200, 15);
             if (this.Widget24 != null)
             {
                 this.Widget24.a(StringTable.Ss());
@@ -683,7 +683,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget25 = mainMenu.ax().A(StringTable.axM(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axm(), 25, 380, 70, 15);
+            this.Widget25 = mainMenu.ax().A(StringTable.axM(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axm(), 25, 380, 70, 15);
             if (this.Widget25 != null)
             {
                 this.Widget25.a(StringTable.Ss());
@@ -704,7 +704,7 @@ namespace App.Screens
                 this.Widget26.a(StringTable.Ss());
                 this.Widget26.B(1f, 1f, 1f, 0.7f);
                 this.Widget26.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget26).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget26).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -716,7 +716,7 @@ namespace App.Screens
                 this.Widget27.a(StringTable.Ss());
                 this.Widget27.B(1f, 1f, 1f, 0.7f);
                 this.Widget27.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget27).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget27).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -724,7 +724,7 @@ namespace App.Screens
             }
             // Widget28 fills 285 to 300, so the row ends on the same right edge as the full-width
             // value boxes. It uses header-scale text, unlike the rest of its row.
-            this.Widget28 = mainMenu.ax().A(StringTable.axo(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 285, 380, 15, 15);
+            this.Widget28 = mainMenu.ax().A(StringTable.axo(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 285, 380, 15, 15);
             if (this.Widget28 != null)
             {
                 this.Widget28.a(StringTable.Ss());
@@ -738,7 +738,7 @@ namespace App.Screens
             }
             // This is the right group box at x 330 to 620 and y 105 to 375. Its 20-unit gap from
             // the left box mirrors the left box's 20-unit margin from the page edge.
-            this.Widget29 = mainMenu.ax().A(StringTable.aWH(), TextBox2.CommandCode.Two, StringTable.aPO(), StringTable.Text29(), 330, 105, 290, 270);
+            this.Widget29 = mainMenu.ax().A(StringTable.aWH(), Widget.CommandCode.Two, StringTable.aPO(), StringTable.Text29(), 330, 105, 290, 270);
             if (this.Widget29 != null)
             {
                 this.Widget29.a(StringTable.Ss());
@@ -750,7 +750,7 @@ namespace App.Screens
             {
                 success = false;
             }
-            this.Widget30 = mainMenu.ax().A(StringTable.axP(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.axp(), 25, 400, 70, 15);
+            this.Widget30 = mainMenu.ax().A(StringTable.axP(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.axp(), 25, 400, 70, 15);
             if (this.Widget30 != null)
             {
                 this.Widget30.a(StringTable.Ss());
@@ -771,7 +771,7 @@ namespace App.Screens
                 this.Widget31.a(StringTable.Ss());
                 this.Widget31.B(1f, 1f, 1f, 0.7f);
                 this.Widget31.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget31).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget31).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -783,13 +783,13 @@ namespace App.Screens
                 this.Widget32.a(StringTable.Ss());
                 this.Widget32.B(1f, 1f, 1f, 0.7f);
                 this.Widget32.B(0.75f, 0.9f);
-                ((TextBox2)this.Widget32).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Widget32).A(TextBlock.HorizontalAlign.Center);
             }
             else
             {
                 success = false;
             }
-            this.Widget33 = mainMenu.ax().A(StringTable.axr(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.Text20(), 285, 400, 15, 15);
+            this.Widget33 = mainMenu.ax().A(StringTable.axr(), Widget.CommandCode.One, StringTable.FF(), StringTable.Text20(), 285, 400, 15, 15);
             if (this.Widget33 != null)
             {
                 this.Widget33.a(StringTable.Ss());

@@ -17,15 +17,15 @@ namespace App.Screens {
         
         public Panel MainScene;
         
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
         
-        public TextBox2 SubtitleLabel;
+        public Widget SubtitleLabel;
         
-        public TextBox2 BodyPanel;
+        public Widget BodyPanel;
         
         public Backdrop ImageView;
         
-        public TextBox2 ConfirmButton;
+        public Widget ConfirmButton;
         
         public SimplePage(GuiManager d, ScreenContext e)
             : 
@@ -82,7 +82,7 @@ namespace App.Screens {
         public override void A(Message d) {
         }
         
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+        public override bool A(Widget d, Widget.PendingRequest e) {
             return false;
         }
         
@@ -218,7 +218,7 @@ namespace App.Screens {
             bool e = true;
             // The title box, 87 to 387 high, covers the subtitle, body, picture and button, which
             // all lie inside it.
-            this.TitleLabel = d.ax().A(Resources.StringTable.aRV(), TextBox2.CommandCode.Two, Resources.StringTable.aPI(), Resources.StringTable.Text29(), 90.5f, 87, 459, 300);
+            this.TitleLabel = d.ax().A(Resources.StringTable.aRV(), Widget.CommandCode.Two, Resources.StringTable.aPI(), Resources.StringTable.Text29(), 90.5f, 87, 459, 300);
             if ((this.TitleLabel != null)) {
                 this.TitleLabel.a(Resources.StringTable.Ss());
                 this.TitleLabel.B(1, 1, 1, 0.7f);
@@ -228,7 +228,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.SubtitleLabel = d.ax().A(Resources.StringTable.aSk(), TextBox2.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awj(), 95.5f, 93, 449, 16);
+            this.SubtitleLabel = d.ax().A(Resources.StringTable.aSk(), Widget.CommandCode.Two, Resources.StringTable.aCb(), Resources.StringTable.awj(), 95.5f, 93, 449, 16);
             if ((this.SubtitleLabel != null)) {
                 this.SubtitleLabel.a(Resources.StringTable.Ss());
                 this.SubtitleLabel.B(1, 1, 1, 0.7f);
@@ -239,7 +239,7 @@ namespace App.Screens {
             else {
                 e = false;
             }
-            this.BodyPanel = d.ax().A(Resources.StringTable.awk(), TextBox2.CommandCode.Two, Resources.StringTable.aPs(), Resources.StringTable.Text29(), 96, 110, 448, 272);
+            this.BodyPanel = d.ax().A(Resources.StringTable.awk(), Widget.CommandCode.Two, Resources.StringTable.aPs(), Resources.StringTable.Text29(), 96, 110, 448, 272);
             if ((this.BodyPanel != null)) {
                 this.BodyPanel.a(Resources.StringTable.Ss());
                 this.BodyPanel.B(1, 1, 1, 0.7f);
@@ -250,20 +250,20 @@ namespace App.Screens {
                 e = false;
             }
             // The picture is made through a separate overload with no command code; only its
-            // colour call goes through Backdrop, the other styling calls cast it to TextBox2.
+            // colour call goes through Backdrop, the other styling calls cast it to Widget.
             this.ImageView = d.ax().A(Resources.StringTable.awL(), Resources.StringTable.FF(), 108.49f, 117.64f, 423.03f, 227.66f);
             if ((this.ImageView != null)) {
-                ((TextBox2)this.ImageView).a(Resources.StringTable.Ss());
+                ((Widget)this.ImageView).a(Resources.StringTable.Ss());
                 this.ImageView.B(1, 1, 1, 0.7f);
-                ((TextBox2)this.ImageView).B(1, 1);
-                ((TextBox2)this.ImageView).A(TextBlock.HorizontalAlign.Left);
+                ((Widget)this.ImageView).B(1, 1);
+                ((Widget)this.ImageView).A(TextBlock.HorizontalAlign.Left);
             }
             else {
                 e = false;
             }
             // Ends at 396.24 + 135.27 = 531.51, about the same right edge as the picture (108.49 +
             // 423.03 = 531.52).
-            this.ConfirmButton = d.ax().A(Resources.StringTable.awl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awM(), 396.24f, 354.49f, 135.27f, 20);
+            this.ConfirmButton = d.ax().A(Resources.StringTable.awl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.awM(), 396.24f, 354.49f, 135.27f, 20);
             if ((this.ConfirmButton != null)) {
                 this.ConfirmButton.E(true);
                 this.ConfirmButton.a(Resources.StringTable.Ss());

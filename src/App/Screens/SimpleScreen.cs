@@ -28,16 +28,16 @@ namespace App.Screens {
     /// BuildControls sets every control reference below. A control that fails to be created stays
     /// null, so callers must check each one before use.
     /// </summary>
-    public TextBox2 FormPanel = null;
-    public TextBox2 NameLabel = null;
-    public TextBox2 NameField = null;
-    public TextBox2 EmailField = null;
-    public TextBox2 PhoneLabel = null;
-    public TextBox2 PhoneField = null;
-    public TextBox2 AddressLabel = null;
-    public TextBox2 AddressField = null;
-    public TextBox2 SubmitButton = null;
-    public TextBox2 FooterLabel = null;
+    public Widget FormPanel = null;
+    public Widget NameLabel = null;
+    public Widget NameField = null;
+    public Widget EmailField = null;
+    public Widget PhoneLabel = null;
+    public Widget PhoneField = null;
+    public Widget AddressLabel = null;
+    public Widget AddressField = null;
+    public Widget SubmitButton = null;
+    public Widget FooterLabel = null;
     
     /** 
      * Constructor.
@@ -156,7 +156,7 @@ namespace App.Screens {
      * 
      * @return  false, the event is not handled here.
      */
-    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(Widget control, Widget.PendingRequest request) {
       // Control events are never consumed by this screen; it always reports them as not handled.
       return false;
     }
@@ -392,7 +392,7 @@ namespace App.Screens {
       // 640x480 background. All the rows below sit inside it.
       this.FormPanel = panel.ax().A(
           (Resources.StringTable.aRV()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aPI()),
           (Resources.StringTable.Text29()),
           145.0F, 130.0F, 350.0F, 220.0F);
@@ -417,7 +417,7 @@ namespace App.Screens {
       // before the fields start at x 290.
       this.NameLabel = panel.ax().A(
           (Resources.StringTable.axv()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axW()),
           
@@ -444,7 +444,7 @@ namespace App.Screens {
       // (290 + 198.57), inside the frame's right edge at 495.
       this.NameField = panel.ax().A(
           (Resources.StringTable.axX()),
-          TextBox2.CommandCode.Nine,
+          Widget.CommandCode.Nine,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text26()),
 
@@ -470,7 +470,7 @@ namespace App.Screens {
       // 184.33). No label is created for this row.
       this.EmailField = panel.ax().A(
           (Resources.StringTable.aGi()),
-          TextBox2.CommandCode.Seven,
+          Widget.CommandCode.Seven,
           (Resources.StringTable.FF()),
           (Resources.StringTable.aud()),
           290.0F, 184.33F,
@@ -493,7 +493,7 @@ namespace App.Screens {
 
       this.PhoneLabel = panel.ax().A(
           (Resources.StringTable.axx()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.axY()),
 
@@ -519,7 +519,7 @@ namespace App.Screens {
       // Narrower than the fields above: it ends at x 375.07 (290 + 85.07).
       this.PhoneField = panel.ax().A(
           (Resources.StringTable.axZ()),
-          TextBox2.CommandCode.Seven,
+          Widget.CommandCode.Seven,
           (Resources.StringTable.FF()),
           (Resources.StringTable.aud()),
 
@@ -543,7 +543,7 @@ namespace App.Screens {
 
       this.AddressLabel = panel.ax().A(
           (Resources.StringTable.axz()),
-          TextBox2.CommandCode.Two,
+          Widget.CommandCode.Two,
           (Resources.StringTable.aCb()),
           (Resources.StringTable.aYA()),
 
@@ -570,7 +570,7 @@ namespace App.Screens {
       // same row.
       this.AddressField = panel.ax().A(
           (Resources.StringTable.aYB()),
-          TextBox2.CommandCode.Seven,
+          Widget.CommandCode.Seven,
           (Resources.StringTable.FF()),
           (Resources.StringTable.aud()),
 
@@ -595,7 +595,7 @@ namespace App.Screens {
       // Ends at x 484.46 (455 + 29.46), within the frame's right edge at 495.
       this.SubmitButton = panel.ax().A(
           (Resources.StringTable.aYb()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.Text20()),
 
@@ -621,7 +621,7 @@ namespace App.Screens {
       // frame, which ends at y 350 less than its own height.
       this.FooterLabel = panel.ax().A(
           (Resources.StringTable.aYC()),
-          TextBox2.CommandCode.One,
+          Widget.CommandCode.One,
           (Resources.StringTable.FF()),
           (Resources.StringTable.aYC()),
 

@@ -25,11 +25,11 @@ namespace App.Screens {
         /// <summary>
         /// Title label
         /// </summary>
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
         /// <summary>
         /// Caption beside the first toggle
         /// </summary>
-        public TextBox2 TitleCaption;
+        public Widget TitleCaption;
         /// <summary>
         /// First toggle
         /// </summary>
@@ -37,7 +37,7 @@ namespace App.Screens {
         /// <summary>
         /// Caption beside the second toggle
         /// </summary>
-        public TextBox2 CaptionOne;
+        public Widget CaptionOne;
         /// <summary>
         /// Second toggle
         /// </summary>
@@ -45,7 +45,7 @@ namespace App.Screens {
         /// <summary>
         /// Caption beside the third toggle
         /// </summary>
-        public TextBox2 CaptionTwo;
+        public Widget CaptionTwo;
         /// <summary>
         /// Third toggle
         /// </summary>
@@ -53,7 +53,7 @@ namespace App.Screens {
         /// <summary>
         /// Caption beside the fourth toggle
         /// </summary>
-        public TextBox2 CaptionThree;
+        public Widget CaptionThree;
         /// <summary>
         /// Fourth toggle
         /// </summary>
@@ -61,7 +61,7 @@ namespace App.Screens {
         /// <summary>
         /// Caption beside the fifth toggle
         /// </summary>
-        public TextBox2 CaptionFour;
+        public Widget CaptionFour;
         /// <summary>
         /// Fifth toggle
         /// </summary>
@@ -165,7 +165,7 @@ namespace App.Screens {
         /// <param name="control">Control</param>
         /// <param name="event">Request</param>
         /// <returns>Always false</returns>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest @event) {
+        public override bool A(Widget control, Widget.PendingRequest @event) {
             // No control action is handled by this screen. False tells the caller the action was
             // not consumed.
             return false;
@@ -417,7 +417,7 @@ namespace App.Screens {
             // spans y 155 to 325, behind the rows.
             TitleLabel = control.GetControls().AddLabel(
                 StringTable.TitleNameText(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.TitleStyleText(), 
                 StringTable.Text29(), 
                 120.0f, 
@@ -438,7 +438,7 @@ namespace App.Screens {
             // is exactly where the matching toggle starts.
             TitleCaption = control.GetControls().AddLabel(
                 StringTable.GetString6066(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6067(), 
                 125.0f, 
@@ -473,7 +473,7 @@ namespace App.Screens {
                 ToggleOne.SetFont(StringTable.FontText());
                 ToggleOne.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleOne.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -482,7 +482,7 @@ namespace App.Screens {
             // 260, 230 and 200.
             CaptionOne = control.GetControls().AddLabel(
                 StringTable.GetString6070(), 
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6071(), 
                 125.0f, 
@@ -515,14 +515,14 @@ namespace App.Screens {
                 ToggleTwo.SetFont(StringTable.FontText());
                 ToggleTwo.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleTwo.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionTwo = control.GetControls().AddLabel(
                 StringTable.GetString6074(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6075(), 
                 125.0f, 
@@ -555,14 +555,14 @@ namespace App.Screens {
                 ToggleThree.SetFont(StringTable.FontText());
                 ToggleThree.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleThree.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionThree = control.GetControls().AddLabel(
                 StringTable.GetString6078(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6079(), 
                 125.0f, 
@@ -595,14 +595,14 @@ namespace App.Screens {
                 ToggleFour.SetFont(StringTable.FontText());
                 ToggleFour.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFour.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionFour = control.GetControls().AddLabel(
                 StringTable.GetString6082(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6083(), 
                 125.0f, 
@@ -635,7 +635,7 @@ namespace App.Screens {
                 ToggleFive.SetFont(StringTable.FontText());
                 ToggleFive.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFive.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -728,7 +728,7 @@ namespace App.Screens {
             // The title is placed at x 15 with width 90, then sized to its content.
             TitleLabel = control.GetControls().AddLabel(
                 StringTable.TitleNameText(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.TitleStyleText(), 
                 StringTable.Text29(), 
                 15.0f, 
@@ -750,7 +750,7 @@ namespace App.Screens {
             // 620. That leaves a gap of 5 and keeps both inside 640. Each row is 45 high.
             TitleCaption = control.GetControls().AddLabel(
                 StringTable.GetString6066(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6067(), 
                 15.0f, 
@@ -785,14 +785,14 @@ namespace App.Screens {
                 ToggleOne.SetFont(StringTable.FontText());
                 ToggleOne.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleOne.SetScale(0.9f, 0.9f);
-                ((TextBox2)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionOne = control.GetControls().AddLabel(
                 StringTable.GetString6070(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6071(), 
                 15.0f, 
@@ -825,14 +825,14 @@ namespace App.Screens {
                 ToggleTwo.SetFont(StringTable.FontText());
                 ToggleTwo.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleTwo.SetScale(0.9f, 0.9f);
-                ((TextBox2)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionTwo = control.GetControls().AddLabel(
                 StringTable.GetString6074(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6075(), 
                 15.0f, 
@@ -865,14 +865,14 @@ namespace App.Screens {
                 ToggleThree.SetFont(StringTable.FontText());
                 ToggleThree.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleThree.SetScale(0.9f, 0.9f);
-                ((TextBox2)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionThree = control.GetControls().AddLabel(
                 StringTable.GetString6078(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6079(), 
                 15.0f, 
@@ -905,7 +905,7 @@ namespace App.Screens {
                 ToggleFour.SetFont(StringTable.FontText());
                 ToggleFour.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFour.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -914,7 +914,7 @@ namespace App.Screens {
             // column. Both are sized to their content.
             CaptionFour = control.GetControls().AddLabel(
                 StringTable.GetString6082(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6083(), 
                 55.0f, 
@@ -947,7 +947,7 @@ namespace App.Screens {
                 ToggleFive.SetFont(StringTable.FontText());
                 ToggleFive.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFive.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
                 // FitToContent runs after the font and scale are set, so the size it calculates
                 // uses them.
                 ToggleFive.FitToContent();
@@ -1041,7 +1041,7 @@ namespace App.Screens {
             // The title is placed at x 10 with width 55, then sized to its content.
             TitleLabel = control.GetControls().AddLabel(
                 StringTable.TitleNameText(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.TitleStyleText(), 
                 StringTable.Text29(), 
                 10.0f, 
@@ -1063,7 +1063,7 @@ namespace App.Screens {
             // 610. Each row is 50 high.
             TitleCaption = control.GetControls().AddLabel(
                 StringTable.GetString6066(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6067(), 
                 10.0f, 
@@ -1096,14 +1096,14 @@ namespace App.Screens {
                 ToggleOne.SetFont(StringTable.FontText());
                 ToggleOne.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleOne.SetScale(0.9f, 0.9f);
-                ((TextBox2)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionOne = control.GetControls().AddLabel(
                 StringTable.GetString6070(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6071(), 
                 10.0f, 
@@ -1136,14 +1136,14 @@ namespace App.Screens {
                 ToggleTwo.SetFont(StringTable.FontText());
                 ToggleTwo.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleTwo.SetScale(0.9f, 0.9f);
-                ((TextBox2)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionTwo = control.GetControls().AddLabel(
                 StringTable.GetString6074(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6075(), 
                 10.0f, 
@@ -1176,14 +1176,14 @@ namespace App.Screens {
                 ToggleThree.SetFont(StringTable.FontText());
                 ToggleThree.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleThree.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionThree = control.GetControls().AddLabel(
                 StringTable.GetString6078(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6079(), 
                 10.0f, 
@@ -1216,7 +1216,7 @@ namespace App.Screens {
                 ToggleFour.SetFont(StringTable.FontText());
                 ToggleFour.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFour.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -1225,7 +1225,7 @@ namespace App.Screens {
             // their content.
             CaptionFour = control.GetControls().AddLabel(
                 StringTable.GetString6082(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6083(), 
                 255.0f, 
@@ -1258,7 +1258,7 @@ namespace App.Screens {
                 ToggleFive.SetFont(StringTable.FontText());
                 ToggleFive.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFive.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
                 ToggleFive.FitToContent();
             }
             else {
@@ -1350,7 +1350,7 @@ namespace App.Screens {
             // The title spans x 25 to 615 and y 150 to 330.
             TitleLabel = control.GetControls().AddLabel(
                 StringTable.TitleNameText(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.TitleStyleText(), 
                 StringTable.Text29(), 
                 25.0f, 
@@ -1371,7 +1371,7 @@ namespace App.Screens {
             // 595. Each row is 30 high.
             TitleCaption = control.GetControls().AddLabel(
                 StringTable.GetString6066(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6067(), 
                 30.0f, 
@@ -1404,14 +1404,14 @@ namespace App.Screens {
                 ToggleOne.SetFont(StringTable.FontText());
                 ToggleOne.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleOne.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionOne = control.GetControls().AddLabel(
                 StringTable.GetString6070(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6071(), 
                 30.0f, 
@@ -1444,14 +1444,14 @@ namespace App.Screens {
                 ToggleTwo.SetFont(StringTable.FontText());
                 ToggleTwo.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleTwo.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionTwo = control.GetControls().AddLabel(
                 StringTable.GetString6074(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6075(), 
                 30.0f, 
@@ -1484,14 +1484,14 @@ namespace App.Screens {
                 ToggleThree.SetFont(StringTable.FontText());
                 ToggleThree.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleThree.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionThree = control.GetControls().AddLabel(
                 StringTable.GetString6078(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6079(), 
                 30.0f, 
@@ -1524,7 +1524,7 @@ namespace App.Screens {
                 ToggleFour.SetFont(StringTable.FontText());
                 ToggleFour.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFour.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -1533,7 +1533,7 @@ namespace App.Screens {
             // before it is sized to its content.
             CaptionFour = control.GetControls().AddLabel(
                 StringTable.GetString6082(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6083(), 
                 260.0f, 
@@ -1566,7 +1566,7 @@ namespace App.Screens {
                 ToggleFive.SetFont(StringTable.FontText());
                 ToggleFive.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFive.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
                 ToggleFive.FitToContent();
             }
             else {
@@ -1657,7 +1657,7 @@ namespace App.Screens {
             // The title spans x 90 to 550 and y 135 to 345.
             TitleLabel = control.GetControls().AddLabel(
                 StringTable.TitleNameText(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.TitleStyleText(), 
                 StringTable.Text29(), 
                 90.0f, 
@@ -1678,7 +1678,7 @@ namespace App.Screens {
             // 525. Each row is 35 high.
             TitleCaption = control.GetControls().AddLabel(
                 StringTable.GetString6066(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6067(), 
                 100.0f, 
@@ -1711,14 +1711,14 @@ namespace App.Screens {
                 ToggleOne.SetFont(StringTable.FontText());
                 ToggleOne.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleOne.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleOne).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionOne = control.GetControls().AddLabel(
                 StringTable.GetString6070(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6071(), 
                 100.0f, 
@@ -1751,14 +1751,14 @@ namespace App.Screens {
                 ToggleTwo.SetFont(StringTable.FontText());
                 ToggleTwo.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleTwo.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleTwo).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionTwo = control.GetControls().AddLabel(
                 StringTable.GetString6074(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6075(), 
                 100.0f, 
@@ -1791,14 +1791,14 @@ namespace App.Screens {
                 ToggleThree.SetFont(StringTable.FontText());
                 ToggleThree.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleThree.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleThree).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
             }
             CaptionThree = control.GetControls().AddLabel(
                 StringTable.GetString6078(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6079(), 
                 100.0f, 
@@ -1831,7 +1831,7 @@ namespace App.Screens {
                 ToggleFour.SetFont(StringTable.FontText());
                 ToggleFour.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFour.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFour).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else {
                 is_created = false;
@@ -1840,7 +1840,7 @@ namespace App.Screens {
             // their content.
             CaptionFour = control.GetControls().AddLabel(
                 StringTable.GetString6082(), 
-                TextBox2.CommandCode.Two, 
+                Widget.CommandCode.Two, 
                 StringTable.DefaultStyleText(), 
                 StringTable.GetString6083(), 
                 260.0f, 
@@ -1873,7 +1873,7 @@ namespace App.Screens {
                 ToggleFive.SetFont(StringTable.FontText());
                 ToggleFive.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ToggleFive.SetScale(1.0f, 1.0f);
-                ((TextBox2)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ToggleFive).SetAlignment(TextBlock.HorizontalAlign.Center);
                 ToggleFive.FitToContent();
             }
             else {

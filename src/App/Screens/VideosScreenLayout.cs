@@ -15,16 +15,16 @@ namespace App.Screens {
         public Workspace RootView = null;
         public Panel Panel = null;
         public Backdrop ItemList = null;
-        public TextBox2 ConfirmButton = null;
-        public TextBox2 NameLabel = null;
-        public TextBox2 EmailLabel = null;
-        public TextBox2 HeaderLabel = null;
-        public TextBox2 TopIndexLabel = null;
-        public TextBox2 BottomIndexLabel = null;
-        public TextBox2 FooterLabel = null;
-        public TextBox2 SubmitButton = null;
-        public TextBox2 ClearButton = null;
-        public TextBox2 StatusLabel = null;
+        public Widget ConfirmButton = null;
+        public Widget NameLabel = null;
+        public Widget EmailLabel = null;
+        public Widget HeaderLabel = null;
+        public Widget TopIndexLabel = null;
+        public Widget BottomIndexLabel = null;
+        public Widget FooterLabel = null;
+        public Widget SubmitButton = null;
+        public Widget ClearButton = null;
+        public Widget StatusLabel = null;
         public VideosScreenLayout(
                 GuiManager manager,
                 ScreenContext context
@@ -124,8 +124,8 @@ namespace App.Screens {
         /// handlers.
         /// </summary>
         public override bool A(
-                TextBox2 control,
-                TextBox2.PendingRequest request
+                Widget control,
+                Widget.PendingRequest request
             ) {
             return false;
         }
@@ -464,12 +464,12 @@ namespace App.Screens {
                 // Only the desktop list turns on scrolling; the other layouts give the list more
                 // height instead.
                 this.ItemList.EnableScrolling();
-                ((TextBox2)this.ItemList).SetFont(
+                ((Widget)this.ItemList).SetFont(
                     StringTable.FontName()
                 );
                 this.ItemList.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
-                ((TextBox2)this.ItemList).SetScale(1.0f, 1.0f);
-                ((TextBox2)this.ItemList).SetAlignment(
+                ((Widget)this.ItemList).SetScale(1.0f, 1.0f);
+                ((Widget)this.ItemList).SetAlignment(
                     TextBlock.HorizontalAlign.Center
                 );
             } else {
@@ -479,7 +479,7 @@ namespace App.Screens {
             // desktop, so the widths passed here are only starting sizes.
             this.ConfirmButton = panel.GetBuilder().Add(
                 StringTable.ConfirmButtonName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6148(),
                 485.0f,
@@ -507,7 +507,7 @@ namespace App.Screens {
             }
             this.NameLabel = panel.GetBuilder().Add(
                 StringTable.NameLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.NameLabelName(),
                 100.0f,
@@ -532,7 +532,7 @@ namespace App.Screens {
             }
             this.EmailLabel = panel.GetBuilder().Add(
                 StringTable.EmailLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.EmailLabelName(),
                 100.0f,
@@ -559,7 +559,7 @@ namespace App.Screens {
             // control uses One.
             this.HeaderLabel = panel.GetBuilder().Add(
                 StringTable.HeaderLabelName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.EmptyText(),
                 StringTable.Text29(),
                 165.0f,
@@ -586,7 +586,7 @@ namespace App.Screens {
             // layouts make them read-only.
             this.TopIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6150(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6151(),
                 6.0f,
@@ -610,7 +610,7 @@ namespace App.Screens {
             }
             this.BottomIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6152(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6153(),
                 6.0f,
@@ -636,7 +636,7 @@ namespace App.Screens {
             // = 640. Its bottom edge at 375 + 30 = 405 leaves room for the submit button below it.
             this.FooterLabel = panel.GetBuilder().Add(
                 StringTable.FooterLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.FooterText(),
                 105.0f,
@@ -662,7 +662,7 @@ namespace App.Screens {
             // 440 stays inside the 450-high panel.
             this.SubmitButton = panel.GetBuilder().Add(
                 StringTable.GetString6154(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6154(),
                 240.0f,
@@ -689,7 +689,7 @@ namespace App.Screens {
             }
             this.ClearButton = panel.GetBuilder().Add(
                 StringTable.GetString6156(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6157(),
                 100.0f,
@@ -714,7 +714,7 @@ namespace App.Screens {
             }
             this.StatusLabel = panel.GetBuilder().Add(
                 StringTable.GetString6158(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6158(),
                 100.0f,
@@ -857,12 +857,12 @@ namespace App.Screens {
             if (
                 this.ItemList != null
             ) {
-                ((TextBox2)this.ItemList).SetFont(
+                ((Widget)this.ItemList).SetFont(
                     StringTable.FontName()
                 );
                 this.ItemList.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
-                ((TextBox2)this.ItemList).SetScale(1.0f, 1.0f);
-                ((TextBox2)this.ItemList).SetAlignment(
+                ((Widget)this.ItemList).SetScale(1.0f, 1.0f);
+                ((Widget)this.ItemList).SetAlignment(
                     TextBlock.HorizontalAlign.Center
                 );
             } else {
@@ -872,7 +872,7 @@ namespace App.Screens {
             // the fixed 165 × 45 box instead of growing the box.
             this.ConfirmButton = panel.GetBuilder().Add(
                 StringTable.ConfirmButtonName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6148(),
                 465.0f,
@@ -897,7 +897,7 @@ namespace App.Screens {
             }
             this.NameLabel = panel.GetBuilder().Add(
                 StringTable.NameLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.NameLabelName(),
                 480.0f,
@@ -921,7 +921,7 @@ namespace App.Screens {
             }
             this.EmailLabel = panel.GetBuilder().Add(
                 StringTable.EmailLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.EmailLabelName(),
                 480.0f,
@@ -945,7 +945,7 @@ namespace App.Screens {
             }
             this.HeaderLabel = panel.GetBuilder().Add(
                 StringTable.HeaderLabelName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.EmptyText(),
                 StringTable.Text29(),
                 15.0f,
@@ -972,7 +972,7 @@ namespace App.Screens {
             // read-only here, unlike on desktop.
             this.TopIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6150(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6151(),
                 560.0f,
@@ -997,7 +997,7 @@ namespace App.Screens {
             }
             this.BottomIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6152(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6153(),
                 560.0f,
@@ -1024,7 +1024,7 @@ namespace App.Screens {
             // 430-high panel.
             this.FooterLabel = panel.GetBuilder().Add(
                 StringTable.FooterLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.FooterText(),
                 0.0f,
@@ -1048,7 +1048,7 @@ namespace App.Screens {
             }
             this.SubmitButton = panel.GetBuilder().Add(
                 StringTable.GetString6154(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6154(),
                 465.0f,
@@ -1073,7 +1073,7 @@ namespace App.Screens {
             }
             this.ClearButton = panel.GetBuilder().Add(
                 StringTable.GetString6156(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6157(),
                 480.0f,
@@ -1097,7 +1097,7 @@ namespace App.Screens {
             }
             this.StatusLabel = panel.GetBuilder().Add(
                 StringTable.GetString6158(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6158(),
                 480.0f,
@@ -1237,12 +1237,12 @@ namespace App.Screens {
             if (
                 this.ItemList != null
             ) {
-                ((TextBox2)this.ItemList).SetFont(
+                ((Widget)this.ItemList).SetFont(
                     StringTable.FontName()
                 );
                 this.ItemList.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
-                ((TextBox2)this.ItemList).SetScale(1.0f, 1.0f);
-                ((TextBox2)this.ItemList).SetAlignment(
+                ((Widget)this.ItemList).SetScale(1.0f, 1.0f);
+                ((Widget)this.ItemList).SetAlignment(
                     TextBlock.HorizontalAlign.Center
                 );
             } else {
@@ -1250,7 +1250,7 @@ namespace App.Screens {
             }
             this.ConfirmButton = panel.GetBuilder().Add(
                 StringTable.ConfirmButtonName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6148(),
                 535.0f,
@@ -1276,7 +1276,7 @@ namespace App.Screens {
             // with word wrap and 50 high, so its text can take two lines.
             this.NameLabel = panel.GetBuilder().Add(
                 StringTable.NameLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.NameLabelName(),
                 10.0f,
@@ -1301,7 +1301,7 @@ namespace App.Screens {
             }
             this.EmailLabel = panel.GetBuilder().Add(
                 StringTable.EmailLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.EmailLabelName(),
                 10.0f,
@@ -1326,7 +1326,7 @@ namespace App.Screens {
             }
             this.HeaderLabel = panel.GetBuilder().Add(
                 StringTable.HeaderLabelName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.EmptyText(),
                 StringTable.Text29(),
                 125.0f,
@@ -1350,7 +1350,7 @@ namespace App.Screens {
             }
             this.TopIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6150(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6151(),
                 25.0f,
@@ -1375,7 +1375,7 @@ namespace App.Screens {
             }
             this.BottomIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6152(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6153(),
                 25.0f,
@@ -1403,7 +1403,7 @@ namespace App.Screens {
             // unlike the footers in the other layouts.
             this.FooterLabel = panel.GetBuilder().Add(
                 StringTable.FooterLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.FooterText(),
                 5.0f,
@@ -1429,7 +1429,7 @@ namespace App.Screens {
             // footer at 385.
             this.SubmitButton = panel.GetBuilder().Add(
                 StringTable.GetString6154(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6154(),
                 10.0f,
@@ -1453,7 +1453,7 @@ namespace App.Screens {
             }
             this.ClearButton = panel.GetBuilder().Add(
                 StringTable.GetString6156(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6157(),
                 10.0f,
@@ -1478,7 +1478,7 @@ namespace App.Screens {
             }
             this.StatusLabel = panel.GetBuilder().Add(
                 StringTable.GetString6158(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6158(),
                 10.0f,
@@ -1616,12 +1616,12 @@ namespace App.Screens {
             if (
                 this.ItemList != null
             ) {
-                ((TextBox2)this.ItemList).SetFont(
+                ((Widget)this.ItemList).SetFont(
                     StringTable.FontName()
                 );
                 this.ItemList.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
-                ((TextBox2)this.ItemList).SetScale(1.0f, 1.0f);
-                ((TextBox2)this.ItemList).SetAlignment(
+                ((Widget)this.ItemList).SetScale(1.0f, 1.0f);
+                ((Widget)this.ItemList).SetAlignment(
                     TextBlock.HorizontalAlign.Center
                 );
             } else {
@@ -1629,7 +1629,7 @@ namespace App.Screens {
             }
             this.ConfirmButton = panel.GetBuilder().Add(
                 StringTable.ConfirmButtonName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6148(),
                 480.0f,
@@ -1654,7 +1654,7 @@ namespace App.Screens {
             }
             this.NameLabel = panel.GetBuilder().Add(
                 StringTable.NameLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.NameLabelName(),
                 10.0f,
@@ -1678,7 +1678,7 @@ namespace App.Screens {
             }
             this.EmailLabel = panel.GetBuilder().Add(
                 StringTable.EmailLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.EmailLabelName(),
                 10.0f,
@@ -1702,7 +1702,7 @@ namespace App.Screens {
             }
             this.HeaderLabel = panel.GetBuilder().Add(
                 StringTable.HeaderLabelName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.EmptyText(),
                 StringTable.Text29(),
                 170.0f,
@@ -1728,7 +1728,7 @@ namespace App.Screens {
             // The index labels sit below the left stack at y 130 and 160 and are made read-only.
             this.TopIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6150(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6151(),
                 15.0f,
@@ -1753,7 +1753,7 @@ namespace App.Screens {
             }
             this.BottomIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6152(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6153(),
                 15.0f,
@@ -1781,7 +1781,7 @@ namespace App.Screens {
             // panel.
             this.FooterLabel = panel.GetBuilder().Add(
                 StringTable.FooterLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.FooterText(),
                 10.0f,
@@ -1805,7 +1805,7 @@ namespace App.Screens {
             }
             this.SubmitButton = panel.GetBuilder().Add(
                 StringTable.GetString6154(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6154(),
                 260.0f,
@@ -1830,7 +1830,7 @@ namespace App.Screens {
             }
             this.ClearButton = panel.GetBuilder().Add(
                 StringTable.GetString6156(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6157(),
                 10.0f,
@@ -1854,7 +1854,7 @@ namespace App.Screens {
             }
             this.StatusLabel = panel.GetBuilder().Add(
                 StringTable.GetString6158(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6158(),
                 10.0f,
@@ -1991,12 +1991,12 @@ namespace App.Screens {
             if (
                 this.ItemList != null
             ) {
-                ((TextBox2)this.ItemList).SetFont(
+                ((Widget)this.ItemList).SetFont(
                     StringTable.FontName()
                 );
                 this.ItemList.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
-                ((TextBox2)this.ItemList).SetScale(1.0f, 1.0f);
-                ((TextBox2)this.ItemList).SetAlignment(
+                ((Widget)this.ItemList).SetScale(1.0f, 1.0f);
+                ((Widget)this.ItemList).SetAlignment(
                     TextBlock.HorizontalAlign.Center
                 );
             } else {
@@ -2005,7 +2005,7 @@ namespace App.Screens {
             // The confirm button starts at x 460, just right of the list edge at 190 + 260 = 450.
             this.ConfirmButton = panel.GetBuilder().Add(
                 StringTable.ConfirmButtonName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6148(),
                 460.0f,
@@ -2030,7 +2030,7 @@ namespace App.Screens {
             }
             this.NameLabel = panel.GetBuilder().Add(
                 StringTable.NameLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.NameLabelName(),
                 10.0f,
@@ -2054,7 +2054,7 @@ namespace App.Screens {
             }
             this.EmailLabel = panel.GetBuilder().Add(
                 StringTable.EmailLabelName(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.EmailLabelName(),
                 10.0f,
@@ -2078,7 +2078,7 @@ namespace App.Screens {
             }
             this.HeaderLabel = panel.GetBuilder().Add(
                 StringTable.HeaderLabelName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.EmptyText(),
                 StringTable.Text29(),
                 190.0f,
@@ -2102,7 +2102,7 @@ namespace App.Screens {
             }
             this.TopIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6150(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6151(),
                 10.0f,
@@ -2127,7 +2127,7 @@ namespace App.Screens {
             }
             this.BottomIndexLabel = panel.GetBuilder().Add(
                 StringTable.GetString6152(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6153(),
                 10.0f,
@@ -2154,7 +2154,7 @@ namespace App.Screens {
             // 100 + 270 = 640, and ends at 395 + 35 = 430, inside the 440-high panel.
             this.FooterLabel = panel.GetBuilder().Add(
                 StringTable.FooterLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.FooterStyle(),
                 StringTable.FooterText(),
                 40.0f,
@@ -2178,7 +2178,7 @@ namespace App.Screens {
             }
             this.SubmitButton = panel.GetBuilder().Add(
                 StringTable.GetString6154(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6154(),
                 270.0f,
@@ -2203,7 +2203,7 @@ namespace App.Screens {
             }
             this.ClearButton = panel.GetBuilder().Add(
                 StringTable.GetString6156(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6157(),
                 10.0f,
@@ -2227,7 +2227,7 @@ namespace App.Screens {
             }
             this.StatusLabel = panel.GetBuilder().Add(
                 StringTable.GetString6158(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.EmptyText(),
                 StringTable.GetString6158(),
                 10.0f,

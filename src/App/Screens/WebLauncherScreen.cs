@@ -24,13 +24,13 @@ namespace App.Screens
 		/// <summary>
 		/// Replaced on every control build; any of them may be null when its add failed.
 		/// </summary>
-		public TextBox2 Banner;
-		public TextBox2 PrimaryButton;
-		public TextBox2 SecondaryButton;
-		public TextBox2 Footer;
-		public TextBox2 Caption;
-		public TextBox2 BackButton;
-		public TextBox2 HelpButton;
+		public Widget Banner;
+		public Widget PrimaryButton;
+		public Widget SecondaryButton;
+		public Widget Footer;
+		public Widget Caption;
+		public Widget BackButton;
+		public Widget HelpButton;
 
 		/// <summary>
 		/// Binding happens only when a context is given. Screen is read from Host afterwards, so it
@@ -120,7 +120,7 @@ namespace App.Screens
 		/// <summary>
 		/// Always returns false, whatever the control or request.
 		/// </summary>
-		public override bool A (TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A (Widget control, Widget.PendingRequest request)
 		{
 			return false;
 		}
@@ -322,7 +322,7 @@ namespace App.Screens
 
 			// The banner is centred across the page width: (640 - 240) / 2 = 200, spanning x 200
 			// to 440.
-			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 200, 145, 240, 230);
+			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 200, 145, 240, 230);
 			if (Banner != null) {
 				Banner.SetFont (StringTable.ControlFont());
 				Banner.SetColour (1, 1, 1, 0.8f);
@@ -332,7 +332,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 455, 145, 100, 35);
+			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 455, 145, 100, 35);
 			if (PrimaryButton != null) {
 				PrimaryButton.SetFont (StringTable.ControlFont());
 				PrimaryButton.SetColour (1, 1, 1, 0.8f);
@@ -343,7 +343,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 535, 430, 90, 35);
+			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 535, 430, 90, 35);
 			if (SecondaryButton != null) {
 				SecondaryButton.SetFont (StringTable.ControlFont());
 				SecondaryButton.SetColour (1, 1, 1, 0.8f);
@@ -354,7 +354,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 170, 10, 300, 90);
+			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 170, 10, 300, 90);
 			if (Footer != null) {
 				Footer.SetFont (StringTable.ControlFont());
 				Footer.SetColour (1, 1, 1, 0.8f);
@@ -364,7 +364,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 200, 430, 240, 35);
+			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 200, 430, 240, 35);
 			if (Caption != null) {
 				Caption.SetFont (StringTable.ControlFont());
 				Caption.SetColour (1, 1, 1, 0.8f);
@@ -374,7 +374,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 30, 340, 100, 35);
+			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 30, 340, 100, 35);
 			if (BackButton != null) {
 				BackButton.SetFont (StringTable.ControlFont());
 				// The back and help buttons here are drawn at 0.7 alpha and 0.9 scale, fainter and
@@ -389,7 +389,7 @@ namespace App.Screens
 			}
 			// Only the desktop layout shows HelpButtonText and sends HelpButtonCommand. The other
 			// four layouts show HelpButtonName and send InfoButtonCommand.
-			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 100, 145, 85, 30);
+			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonText(), 100, 145, 85, 30);
 			if (HelpButton != null) {
 				HelpButton.SetFont (StringTable.ControlFont());
 				HelpButton.SetColour (1, 1, 1, 0.7f);
@@ -475,7 +475,7 @@ namespace App.Screens
 
 			// The footer spans nearly the full width, x 10 to 630, drawn black at 0.7 alpha and
 			// scaled (0.7, 1).
-			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 10, 10, 620, 90);
+			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 10, 10, 620, 90);
 			if (Footer != null) {
 				Footer.SetFont (StringTable.ControlFont());
 				Footer.SetColour (0, 0, 0, 0.7f);
@@ -486,7 +486,7 @@ namespace App.Screens
 				T = false;
 			}
 			// (640 - 390) / 2 = 125, so the banner stays centred.
-			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 125, 145, 390, 215);
+			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 125, 145, 390, 215);
 			if (Banner != null) {
 				Banner.SetFont (StringTable.ControlFont());
 				Banner.SetColour (1, 1, 1, 0.8f);
@@ -496,7 +496,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 15, 430, 120, 40);
+			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 15, 430, 120, 40);
 			if (HelpButton != null) {
 				HelpButton.SetFont (StringTable.ControlFont());
 				HelpButton.SetColour (1, 1, 1, 0.7f);
@@ -507,7 +507,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 200, 380, 240, 40);
+			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 200, 380, 240, 40);
 			if (PrimaryButton != null) {
 				PrimaryButton.SetFont (StringTable.ControlFont());
 				PrimaryButton.SetColour (1, 1, 1, 0.8f);
@@ -518,7 +518,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 505, 430, 120, 40);
+			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 505, 430, 120, 40);
 			if (SecondaryButton != null) {
 				SecondaryButton.SetFont (StringTable.ControlFont());
 				SecondaryButton.SetColour (1, 1, 1, 0.8f);
@@ -531,7 +531,7 @@ namespace App.Screens
 			}
 			// The caption rectangle (x 120 to 520, y 380 to 424) overlaps the primary button (x
 			// 200 to 440, y 380 to 420).
-			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 120, 380, 400, 44);
+			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 120, 380, 400, 44);
 			if (Caption != null) {
 				Caption.SetFont (StringTable.ControlFont());
 				Caption.SetColour (1, 1, 1, 0.8f);
@@ -543,7 +543,7 @@ namespace App.Screens
 			}
 			// Back sits between help (x 15 to 135) and secondary (x 505 to 625): 245 to 395,
 			// centred on 320.
-			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 245, 430, 150, 40);
+			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 245, 430, 150, 40);
 			if (BackButton != null) {
 				BackButton.SetFont (StringTable.ControlFont());
 				BackButton.SetColour (1, 1, 1, 0.7f);
@@ -628,7 +628,7 @@ namespace App.Screens
 
 			// Fractional values keep the banner centred: (640 - 322.83) / 2 = 158.585, written as
 			// 158.58, with the right edge at 481.41.
-			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 158.58f, 120.61f, 322.83f, 282.61f);
+			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 158.58f, 120.61f, 322.83f, 282.61f);
 			if (Banner != null) {
 				Banner.SetFont (StringTable.ControlFont());
 				Banner.SetColour (1, 1, 1, 0.8f);
@@ -638,7 +638,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 10, 420, 100, 50);
+			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 10, 420, 100, 50);
 			if (HelpButton != null) {
 				// In this layout and both tablet layouts, buttons and caption are auto-sized at
 				// full scale and 0.8 alpha, unlike the desktop and phone-portrait layouts.
@@ -652,7 +652,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 158.58f, 420, 322.83f, 50);
+			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 158.58f, 420, 322.83f, 50);
 			if (PrimaryButton != null) {
 				PrimaryButton.SetAutoSize (true);
 				PrimaryButton.SetFont (StringTable.ControlFont());
@@ -664,7 +664,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 530, 420, 100, 50);
+			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 530, 420, 100, 50);
 			if (SecondaryButton != null) {
 				SecondaryButton.SetAutoSize (true);
 				SecondaryButton.SetFont (StringTable.ControlFont());
@@ -677,7 +677,7 @@ namespace App.Screens
 				T = false;
 			}
 			// The caption uses exactly the primary button's rectangle: 158.58, 420, 322.83 by 50.
-			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 158.58f, 420, 322.83f, 50);
+			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 158.58f, 420, 322.83f, 50);
 			if (Caption != null) {
 				Caption.SetAutoSize (true);
 				Caption.SetFont (StringTable.ControlFont());
@@ -689,7 +689,7 @@ namespace App.Screens
 				T = false;
 			}
 			// The footer is 400 wide from x 120, centred: 120 + 400 = 520.
-			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 120, 0, 400, 90);
+			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 120, 0, 400, 90);
 			if (Footer != null) {
 				Footer.SetFont (StringTable.ControlFont());
 				Footer.SetColour (0, 0, 0, 0.7f);
@@ -699,7 +699,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 10, 360, 100, 50);
+			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 10, 360, 100, 50);
 			if (BackButton != null) {
 				BackButton.SetAutoSize (true);
 				BackButton.SetFont (StringTable.ControlFont());
@@ -783,7 +783,7 @@ namespace App.Screens
 			bool T = true;
 
 			// The footer is centred, 90 + 460 = 550, drawn black at 0.8 alpha and scaled (1, 1.3).
-			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 90, 10, 460, 70);
+			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 90, 10, 460, 70);
 			if (Footer != null) {
 				Footer.SetFont (StringTable.ControlFont());
 				Footer.SetColour (0, 0, 0, 0.8f);
@@ -793,7 +793,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 120, 145, 400, 215);
+			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 120, 145, 400, 215);
 			if (Banner != null) {
 				Banner.SetFont (StringTable.ControlFont());
 				Banner.SetColour (1, 1, 1, 0.8f);
@@ -803,7 +803,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 10, 440, 120, 30);
+			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 10, 440, 120, 30);
 			if (HelpButton != null) {
 				HelpButton.SetAutoSize (true);
 				HelpButton.SetFont (StringTable.ControlFont());
@@ -817,7 +817,7 @@ namespace App.Screens
 			}
 			// Primary (x 240 to 400) and caption (x 120 to 520) share y 380, so they overlap; both
 			// are centred on x 320.
-			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 240, 380, 160, 30);
+			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 240, 380, 160, 30);
 			if (PrimaryButton != null) {
 				PrimaryButton.SetAutoSize (true);
 				PrimaryButton.SetFont (StringTable.ControlFont());
@@ -829,7 +829,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 510, 440, 120, 30);
+			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 510, 440, 120, 30);
 			if (SecondaryButton != null) {
 				SecondaryButton.SetAutoSize (true);
 				SecondaryButton.SetFont (StringTable.ControlFont());
@@ -841,7 +841,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 120, 380, 400, 30);
+			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 120, 380, 400, 30);
 			if (Caption != null) {
 				Caption.SetAutoSize (true);
 				Caption.SetFont (StringTable.ControlFont());
@@ -852,7 +852,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 260, 440, 120, 30);
+			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 260, 440, 120, 30);
 			if (BackButton != null) {
 				BackButton.SetAutoSize (true);
 				BackButton.SetFont (StringTable.ControlFont());
@@ -938,7 +938,7 @@ namespace App.Screens
 
 			// The footer is centred, 140 + 360 = 500, drawn black at 0.8 alpha and scaled (1,
 			// 1.3).
-			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 140, 10, 360, 90);
+			Footer = panel.GetControls().AddTextBox (StringTable.FooterName(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.Text29(), 140, 10, 360, 90);
 			if (Footer != null) {
 				Footer.SetFont (StringTable.ControlFont());
 				Footer.SetColour (0, 0, 0, 0.8f);
@@ -950,7 +950,7 @@ namespace App.Screens
 			}
 			// The banner x is 158.59 here against 158.58 in phone landscape; both centre a width
 			// of 322.83.
-			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), TextBox2.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 158.59f, 125, 322.83f, 282.61f);
+			Banner = panel.GetControls().AddTextBox (StringTable.BannerName(), Widget.CommandCode.Ten, StringTable.ButtonStyle(), StringTable.Text29(), 158.59f, 125, 322.83f, 282.61f);
 			if (Banner != null) {
 				Banner.SetFont (StringTable.ControlFont());
 				Banner.SetColour (1, 1, 1, 0.8f);
@@ -960,7 +960,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 15, 435, 100, 35);
+			HelpButton = panel.GetControls().AddTextBox (StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 15, 435, 100, 35);
 			if (HelpButton != null) {
 				HelpButton.SetAutoSize (true);
 				HelpButton.SetFont (StringTable.ControlFont());
@@ -974,7 +974,7 @@ namespace App.Screens
 			}
 			// 236.8 + 166.41 / 2 is about 320, so the primary button is centred. It lies inside
 			// the caption's span of 158.59 to 481.42 on the same row, y 435.
-			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 236.8f, 435, 166.41f, 35);
+			PrimaryButton = panel.GetControls().AddTextBox (StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 236.8f, 435, 166.41f, 35);
 			if (PrimaryButton != null) {
 				PrimaryButton.SetAutoSize (true);
 				PrimaryButton.SetFont (StringTable.ControlFont());
@@ -986,7 +986,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 525, 435, 100, 35);
+			SecondaryButton = panel.GetControls().AddTextBox (StringTable.SecondaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SecondaryButtonName(), 525, 435, 100, 35);
 			if (SecondaryButton != null) {
 				SecondaryButton.SetAutoSize (true);
 				SecondaryButton.SetFont (StringTable.ControlFont());
@@ -998,7 +998,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), TextBox2.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 158.59f, 435, 322.83f, 35);
+			Caption = panel.GetControls().AddTextBox (StringTable.CaptionName(), Widget.CommandCode.Two, StringTable.CaptionStyle(), StringTable.CaptionText(), 158.59f, 435, 322.83f, 35);
 			if (Caption != null) {
 				Caption.SetAutoSize (true);
 				Caption.SetFont (StringTable.ControlFont());
@@ -1009,7 +1009,7 @@ namespace App.Screens
 			else {
 				T = false;
 			}
-			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 15, 390, 100, 35);
+			BackButton = panel.GetControls().AddTextBox (StringTable.BackButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.BackButtonName(), 15, 390, 100, 35);
 			if (BackButton != null) {
 				BackButton.SetAutoSize (true);
 				BackButton.SetFont (StringTable.ControlFont());

@@ -21,13 +21,13 @@ namespace App.Screens2
 
 		public Panel activePanel = null;
 
-		public TextBox2 contentBox = null;
+		public Widget contentBox = null;
 
 		public Backdrop backdrop = null;
 
-		public TextBox2 actionButton = null;
+		public Widget actionButton = null;
 
-		public TextBox2 dismissButton = null;
+		public Widget dismissButton = null;
 
 		public AdaptiveScreen(GuiManager manager, ScreenContext context) : base(manager, context)
 		{
@@ -94,7 +94,7 @@ namespace App.Screens2
 		{
 		}
 
-		public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+		public override bool A(Widget control, Widget.PendingRequest request)
 		{
 			return false;
 		}
@@ -325,7 +325,7 @@ namespace App.Screens2
 			bool flag = true;
 			// The last four numbers are x, y, width and height in panel units. Here the box sits
 			// at x 567, y 379 and is 55 by 20.
-			contentBox = panel.ax().A(Resources.StringTable.aVl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 567f, 379f, 55f, 20f);
+			contentBox = panel.ax().A(Resources.StringTable.aVl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 567f, 379f, 55f, 20f);
 			if (contentBox != null)
 			{
 				contentBox.E(true);
@@ -344,10 +344,10 @@ namespace App.Screens2
 			backdrop = panel.ax().A(Resources.StringTable.aVh(), Resources.StringTable.FF(), 80f, 10f, 480f, 390f);
 			if (backdrop != null)
 			{
-				((TextBox2)backdrop).a(Resources.StringTable.Ss());
+				((Widget)backdrop).a(Resources.StringTable.Ss());
 				backdrop.B(1f, 1f, 1f, 0.7f);
-				((TextBox2)backdrop).B(1f, 1f);
-				((TextBox2)backdrop).A(TextBlock.HorizontalAlign.Center);
+				((Widget)backdrop).B(1f, 1f);
+				((Widget)backdrop).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
@@ -355,7 +355,7 @@ namespace App.Screens2
 			}
 			// The action button is the only control built with CommandCode.Two and given an extra
 			// C() label. Desktop scales it to 0.9, while the phone and tablet variants keep 1.
-			actionButton = panel.ax().A(Resources.StringTable.aVM(), TextBox2.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 215f, 415f, 210f, 25f);
+			actionButton = panel.ax().A(Resources.StringTable.aVM(), Widget.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 215f, 415f, 210f, 25f);
 			if (actionButton != null)
 			{
 				actionButton.a(Resources.StringTable.Ss());
@@ -368,7 +368,7 @@ namespace App.Screens2
 			{
 				flag = false;
 			}
-			dismissButton = panel.ax().A(Resources.StringTable.aVn(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 430f, 417f, 25f, 20f);
+			dismissButton = panel.ax().A(Resources.StringTable.aVn(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 430f, 417f, 25f, 20f);
 			if (dismissButton != null)
 			{
 				dismissButton.E(true);
@@ -446,7 +446,7 @@ namespace App.Screens2
 			bool flag = true;
 			// Controls share one bottom row: action from x 10 to 355, dismiss from 365 to 460,
 			// content box from 530 to 625, all 45 high at y 380.
-			contentBox = panel.ax().A(Resources.StringTable.aVl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 530f, 380f, 95f, 45f);
+			contentBox = panel.ax().A(Resources.StringTable.aVl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 530f, 380f, 95f, 45f);
 			if (contentBox != null)
 			{
 				contentBox.E(true);
@@ -463,16 +463,16 @@ namespace App.Screens2
 			backdrop = panel.ax().A(Resources.StringTable.aVh(), Resources.StringTable.FF(), 10f, 5f, 620f, 370f);
 			if (backdrop != null)
 			{
-				((TextBox2)backdrop).a(Resources.StringTable.Ss());
+				((Widget)backdrop).a(Resources.StringTable.Ss());
 				backdrop.B(1f, 1f, 1f, 0.7f);
-				((TextBox2)backdrop).B(1f, 1f);
-				((TextBox2)backdrop).A(TextBlock.HorizontalAlign.Center);
+				((Widget)backdrop).B(1f, 1f);
+				((Widget)backdrop).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				flag = false;
 			}
-			actionButton = panel.ax().A(Resources.StringTable.aVM(), TextBox2.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 380f, 345f, 45f);
+			actionButton = panel.ax().A(Resources.StringTable.aVM(), Widget.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 380f, 345f, 45f);
 			if (actionButton != null)
 			{
 				actionButton.E(true);
@@ -486,7 +486,7 @@ namespace App.Screens2
 			{
 				flag = false;
 			}
-			dismissButton = panel.ax().A(Resources.StringTable.aVn(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 365f, 380f, 95f, 45f);
+			dismissButton = panel.ax().A(Resources.StringTable.aVn(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 365f, 380f, 95f, 45f);
 			if (dismissButton != null)
 			{
 				dismissButton.E(true);
@@ -564,7 +564,7 @@ namespace App.Screens2
 			bool flag = true;
 			// The d(true) call appears only on the landscape and tablet content and dismiss boxes,
 			// not on phone portrait or desktop.
-			contentBox = panel.ax().A(Resources.StringTable.aVl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 570f, 365f, 60f, 50f);
+			contentBox = panel.ax().A(Resources.StringTable.aVl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 570f, 365f, 60f, 50f);
 			if (contentBox != null)
 			{
 				contentBox.d(true);
@@ -583,16 +583,16 @@ namespace App.Screens2
 			backdrop = panel.ax().A(Resources.StringTable.aVh(), Resources.StringTable.FF(), 10f, 10f, 620f, 345f);
 			if (backdrop != null)
 			{
-				((TextBox2)backdrop).a(Resources.StringTable.Ss());
+				((Widget)backdrop).a(Resources.StringTable.Ss());
 				backdrop.B(1f, 1f, 1f, 0.7f);
-				((TextBox2)backdrop).B(1f, 1f);
-				((TextBox2)backdrop).A(TextBlock.HorizontalAlign.Center);
+				((Widget)backdrop).B(1f, 1f);
+				((Widget)backdrop).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				flag = false;
 			}
-			actionButton = panel.ax().A(Resources.StringTable.aVM(), TextBox2.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 365f, 240f, 50f);
+			actionButton = panel.ax().A(Resources.StringTable.aVM(), Widget.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 365f, 240f, 50f);
 			if (actionButton != null)
 			{
 				actionButton.E(true);
@@ -606,7 +606,7 @@ namespace App.Screens2
 			{
 				flag = false;
 			}
-			dismissButton = panel.ax().A(Resources.StringTable.aVn(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 260f, 365f, 60f, 50f);
+			dismissButton = panel.ax().A(Resources.StringTable.aVn(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 260f, 365f, 60f, 50f);
 			if (dismissButton != null)
 			{
 				dismissButton.d(true);
@@ -685,7 +685,7 @@ namespace App.Screens2
 			bool flag = true;
 			// Row at y 405, 30 high, ending at 435. The backdrop below ends at 395 (10 + 385),
 			// just above the row.
-			contentBox = panel.ax().A(Resources.StringTable.aVl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 570f, 405f, 60f, 30f);
+			contentBox = panel.ax().A(Resources.StringTable.aVl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 570f, 405f, 60f, 30f);
 			if (contentBox != null)
 			{
 				contentBox.d(true);
@@ -702,16 +702,16 @@ namespace App.Screens2
 			backdrop = panel.ax().A(Resources.StringTable.aVh(), Resources.StringTable.FF(), 5f, 10f, 630f, 385f);
 			if (backdrop != null)
 			{
-				((TextBox2)backdrop).a(Resources.StringTable.Ss());
+				((Widget)backdrop).a(Resources.StringTable.Ss());
 				backdrop.B(1f, 1f, 1f, 0.7f);
-				((TextBox2)backdrop).B(1f, 1f);
-				((TextBox2)backdrop).A(TextBlock.HorizontalAlign.Center);
+				((Widget)backdrop).B(1f, 1f);
+				((Widget)backdrop).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				flag = false;
 			}
-			actionButton = panel.ax().A(Resources.StringTable.aVM(), TextBox2.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 5f, 405f, 215f, 30f);
+			actionButton = panel.ax().A(Resources.StringTable.aVM(), Widget.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 5f, 405f, 215f, 30f);
 			if (actionButton != null)
 			{
 				actionButton.E(true);
@@ -725,7 +725,7 @@ namespace App.Screens2
 			{
 				flag = false;
 			}
-			dismissButton = panel.ax().A(Resources.StringTable.aVn(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 225f, 405f, 60f, 30f);
+			dismissButton = panel.ax().A(Resources.StringTable.aVn(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 225f, 405f, 60f, 30f);
 			if (dismissButton != null)
 			{
 				dismissButton.d(true);
@@ -803,7 +803,7 @@ namespace App.Screens2
 			}
 			bool flag = true;
 			// Row at y 395, 35 high. The backdrop ends at 385 (10 + 375), just above it.
-			contentBox = panel.ax().A(Resources.StringTable.aVl(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 565f, 395f, 60f, 35f);
+			contentBox = panel.ax().A(Resources.StringTable.aVl(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text3(), 565f, 395f, 60f, 35f);
 			if (contentBox != null)
 			{
 				contentBox.d(true);
@@ -820,16 +820,16 @@ namespace App.Screens2
 			backdrop = panel.ax().A(Resources.StringTable.aVh(), Resources.StringTable.FF(), 10f, 10f, 620f, 375f);
 			if (backdrop != null)
 			{
-				((TextBox2)backdrop).a(Resources.StringTable.Ss());
+				((Widget)backdrop).a(Resources.StringTable.Ss());
 				backdrop.B(1f, 1f, 1f, 0.7f);
-				((TextBox2)backdrop).B(1f, 1f);
-				((TextBox2)backdrop).A(TextBlock.HorizontalAlign.Center);
+				((Widget)backdrop).B(1f, 1f);
+				((Widget)backdrop).A(TextBlock.HorizontalAlign.Center);
 			}
 			else
 			{
 				flag = false;
 			}
-			actionButton = panel.ax().A(Resources.StringTable.aVM(), TextBox2.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 395f, 190f, 35f);
+			actionButton = panel.ax().A(Resources.StringTable.aVM(), Widget.CommandCode.Two, Resources.StringTable.aPq(), Resources.StringTable.aVm(), 10f, 395f, 190f, 35f);
 			if (actionButton != null)
 			{
 				actionButton.E(true);
@@ -843,7 +843,7 @@ namespace App.Screens2
 			{
 				flag = false;
 			}
-			dismissButton = panel.ax().A(Resources.StringTable.aVn(), TextBox2.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 205f, 395f, 60f, 35f);
+			dismissButton = panel.ax().A(Resources.StringTable.aVn(), Widget.CommandCode.One, Resources.StringTable.FF(), Resources.StringTable.Text20(), 205f, 395f, 60f, 35f);
 			if (dismissButton != null)
 			{
 				dismissButton.d(true);

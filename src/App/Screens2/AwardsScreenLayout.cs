@@ -30,7 +30,7 @@ namespace App.Screens2
         /// <summary>
         /// The title label.
         /// </summary>
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
 
         /// <summary>
         /// The list control.
@@ -137,7 +137,7 @@ namespace App.Screens2
         }
 
         public override bool A
-            (TextBox2 sender, TextBox2.PendingRequest request)
+            (Widget sender, Widget.PendingRequest request)
         {
             return false;
         }
@@ -407,7 +407,7 @@ namespace App.Screens2
             // the only layout where the title stays visible.
             this.TitleLabel = panel.GetControls().AddLabel(
                 StringTable.TitleNameText(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.TitleStyleText(),
                 StringTable.Text29(),
                 20.0f,
@@ -440,10 +440,10 @@ namespace App.Screens2
                 // Only the desktop list turns on its frame; the phone and tablet lists are built
                 // without it.
                 this.Items.EnableFrame();
-                ((TextBox2)this.Items).SetStyle(StringTable.StyleText());
+                ((Widget)this.Items).SetStyle(StringTable.StyleText());
                 this.Items.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.Items).SetScale(1f, 1f);
-                ((TextBox2)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Items).SetScale(1f, 1f);
+                ((Widget)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -535,7 +535,7 @@ namespace App.Screens2
             // layout.
             this.TitleLabel = panel.GetControls().AddLabel(
                 StringTable.TitleNameText(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.TitleStyleText(),
                 StringTable.Text29(),
                 20.0f,
@@ -565,10 +565,10 @@ namespace App.Screens2
                         420.0f);
             if (this.Items != null)
             {
-                ((TextBox2)this.Items).SetStyle(StringTable.StyleText());
+                ((Widget)this.Items).SetStyle(StringTable.StyleText());
                 this.Items.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.Items).SetScale(1f, 1f);
-                ((TextBox2)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Items).SetScale(1f, 1f);
+                ((Widget)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -657,7 +657,7 @@ namespace App.Screens2
             // hidden after styling.
             this.TitleLabel = panel.GetControls().AddLabel(
                 StringTable.TitleNameText(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.CompactTitleStyleText(),
                 StringTable.Text29(),
                 0.0f,
@@ -687,10 +687,10 @@ namespace App.Screens2
                         405.0f);
             if (this.Items != null)
             {
-                ((TextBox2)this.Items).SetStyle(StringTable.StyleText());
+                ((Widget)this.Items).SetStyle(StringTable.StyleText());
                 this.Items.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.Items).SetScale(1f, 1f);
-                ((TextBox2)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Items).SetScale(1f, 1f);
+                ((Widget)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -778,7 +778,7 @@ namespace App.Screens2
             // The label box runs from X 425 to 600 and Y 375 to 415 and is hidden after styling.
             this.TitleLabel = panel.GetControls().AddLabel(
                 StringTable.TitleNameText(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.TitleStyleText(),
                 StringTable.Text29(),
                 425.0f,
@@ -808,10 +808,10 @@ namespace App.Screens2
                         445.0f);
             if (this.Items != null)
             {
-                ((TextBox2)this.Items).SetStyle(StringTable.StyleText());
+                ((Widget)this.Items).SetStyle(StringTable.StyleText());
                 this.Items.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.Items).SetScale(1f, 1f);
-                ((TextBox2)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Items).SetScale(1f, 1f);
+                ((Widget)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -899,7 +899,7 @@ namespace App.Screens2
             // The label box is 75 by 45 at X 20, Y 60 and is hidden after styling.
             this.TitleLabel = panel.GetControls().AddLabel(
                 StringTable.TitleNameText(),
-                TextBox2.CommandCode.One,
+                Widget.CommandCode.One,
                 StringTable.TitleStyleText(),
                 StringTable.Text29(),
                 20.0f,
@@ -930,10 +930,10 @@ namespace App.Screens2
                         420.0f);
             if (this.Items != null)
             {
-                ((TextBox2)this.Items).SetStyle(StringTable.StyleText());
+                ((Widget)this.Items).SetStyle(StringTable.StyleText());
                 this.Items.SetColour(1f, 1f, 1f, 0.7f);
-                ((TextBox2)this.Items).SetScale(1f, 1f);
-                ((TextBox2)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Items).SetScale(1f, 1f);
+                ((Widget)this.Items).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {

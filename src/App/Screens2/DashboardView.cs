@@ -18,19 +18,19 @@ namespace App.Screens2
         public Panel Window;
 
         // Window Items
-        public TextBox2 MainPanel;
-        public TextBox2 TitleLabel;
-        public TextBox2 FirstNameField;
-        public TextBox2 FirstNameLabel;
-        public TextBox2 FirstNameButton;
-        public TextBox2 SecondNameField;
-        public TextBox2 SecondNameLabel;
-        public TextBox2 SecondNameButton;
-        public TextBox2 ThirdNameField;
-        public TextBox2 ThirdNameLabel;
-        public TextBox2 ThirdNameButton;
-        public TextBox2 SubmitButton;
-        public TextBox2 StatusLabel;
+        public Widget MainPanel;
+        public Widget TitleLabel;
+        public Widget FirstNameField;
+        public Widget FirstNameLabel;
+        public Widget FirstNameButton;
+        public Widget SecondNameField;
+        public Widget SecondNameLabel;
+        public Widget SecondNameButton;
+        public Widget ThirdNameField;
+        public Widget ThirdNameLabel;
+        public Widget ThirdNameButton;
+        public Widget SubmitButton;
+        public Widget StatusLabel;
 
         /// <summary>
         /// Every control reference is cleared before attaching, so a screen built without a context
@@ -100,7 +100,7 @@ namespace App.Screens2
         /// <summary>
         /// Returning false reports that this screen handles no control events.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -285,7 +285,7 @@ namespace App.Screens2
 
             // The backdrop spans x 86 to 551 and y 5 to 316, and every other control sits inside
             // it.
-            MainPanel = panel.GetControls().CreateTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.One, StringTable.BackgroundStyle(), StringTable.Text29(),
+            MainPanel = panel.GetControls().CreateTextBox(StringTable.BackgroundName(), Widget.CommandCode.One, StringTable.BackgroundStyle(), StringTable.Text29(),
                 86f,
                 5f,
                 465f,
@@ -300,7 +300,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            TitleLabel = panel.GetControls().CreateTextBox(StringTable.DashboardTitleName(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.DashboardTitleText(),
+            TitleLabel = panel.GetControls().CreateTextBox(StringTable.DashboardTitleName(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.DashboardTitleText(),
                 94f,
                 10f,
                 449f,
@@ -318,7 +318,7 @@ namespace App.Screens2
             // The three name rows share one column layout: the field at x 101.22 with width 135,
             // the label at x 240 with width 215, and the button at x 463 with width 23.02. The
             // rows sit at y 175, 200 and 225, 25 apart with height 21, so each leaves a gap of 4.
-            FirstNameField = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardFirstNameFieldText(),
+            FirstNameField = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardFirstNameFieldText(),
                 101.22f,
                 175f,
                 135f,
@@ -336,7 +336,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            FirstNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameLabelName(), TextBox2.CommandCode.Seven, StringTable.PlainStyle(), StringTable.SharedValueText(),
+            FirstNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameLabelName(), Widget.CommandCode.Seven, StringTable.PlainStyle(), StringTable.SharedValueText(),
                 240f,
                 175f,
                 215f,
@@ -352,7 +352,7 @@ namespace App.Screens2
                 Done_Okay = false;
 
             // The button starts 8 units after the label ends, at 240 + 215 = 455.
-            FirstNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameButtonName(), TextBox2.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
+            FirstNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardFirstNameButtonName(), Widget.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
                 463f,
                 175f,
                 23.02f,
@@ -369,7 +369,7 @@ namespace App.Screens2
 
             // The command codes differ from row to row: the first label uses Seven, while the
             // second and third use Nine.
-            SecondNameField = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardSecondNameFieldText(),
+            SecondNameField = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardSecondNameFieldText(),
                 101.22f,
                 200f,
                 135f,
@@ -385,7 +385,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            SecondNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameLabelName(), TextBox2.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
+            SecondNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameLabelName(), Widget.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
                 240f,
                 200f,
                 215f,
@@ -400,7 +400,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            SecondNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameButtonName(), TextBox2.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
+            SecondNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardSecondNameButtonName(), Widget.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
                 463f,
                 200f,
                 23.02f,
@@ -415,7 +415,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            ThirdNameField = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardThirdNameFieldText(),
+            ThirdNameField = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardThirdNameFieldText(),
                 101.22f,
                 225f,
                 135f,
@@ -431,7 +431,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            ThirdNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameLabelName(), TextBox2.CommandCode.Nine, StringTable.PlainStyle(), StringTable.DashboardThirdNameLabelText(),
+            ThirdNameLabel = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameLabelName(), Widget.CommandCode.Nine, StringTable.PlainStyle(), StringTable.DashboardThirdNameLabelText(),
                 240f,
                 225f,
                 215f,
@@ -446,7 +446,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            ThirdNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameButtonName(), TextBox2.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
+            ThirdNameButton = panel.GetControls().CreateTextBox(StringTable.DashboardThirdNameButtonName(), Widget.CommandCode.One, StringTable.PlainStyle(), StringTable.Text20(),
                 463f,
                 225f,
                 23.02f,
@@ -462,7 +462,7 @@ namespace App.Screens2
                 Done_Okay = false;
 
             // The submit button is centred in the 640-wide window: 226.5 + 187 / 2 = 320.
-            SubmitButton = panel.GetControls().CreateTextBox(StringTable.DashboardSubmitButtonName(), TextBox2.CommandCode.One, StringTable.PlainStyle(), StringTable.DashboardSubmitButtonText(),
+            SubmitButton = panel.GetControls().CreateTextBox(StringTable.DashboardSubmitButtonName(), Widget.CommandCode.One, StringTable.PlainStyle(), StringTable.DashboardSubmitButtonText(),
                 226.5f,
                 255f,
                 187f,
@@ -480,7 +480,7 @@ namespace App.Screens2
 
             // The status line spans x 89 to 554 at y 290, just below the submit button, which ends
             // at 255 + 28 = 283.
-            StatusLabel = panel.GetControls().CreateTextBox(StringTable.DashboardStatusLabelName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardStatusLabelText(),
+            StatusLabel = panel.GetControls().CreateTextBox(StringTable.DashboardStatusLabelName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DashboardStatusLabelText(),
                 89f,
                 290f,
                 465f,

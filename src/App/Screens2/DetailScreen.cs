@@ -22,19 +22,19 @@ namespace App.Screens2
 
         public Panel DetailWindow = null;
 
-        public TextBox2 SidePanel = null;
+        public Widget SidePanel = null;
 
-        public TextBox2 TitleLabel = null;
+        public Widget TitleLabel = null;
 
-        public TextBox2 TitleBox = null;
+        public Widget TitleBox = null;
 
-        public TextBox2 NotesLabel = null;
+        public Widget NotesLabel = null;
 
         public TextArea NotesBox = null;
 
-        public TextBox2 StatusLabel = null;
+        public Widget StatusLabel = null;
 
-        public TextBox2 StatusBox = null;
+        public Widget StatusBox = null;
 
         public DetailScreen(GuiManager d, ScreenContext e)
             : base(d, e)
@@ -113,11 +113,11 @@ namespace App.Screens2
         }
         #endregion
 
-        #region public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        #region public override bool A(Widget d, Widget.PendingRequest e)
         /// <summary>
         /// Returns false for every control event.
         /// </summary>
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -370,7 +370,7 @@ namespace App.Screens2
 
             // Side panel in the same place as on the main menu: x 524 to 633, y 80 to 435.
             SidePanel = d.GetControls().AddTextBox(StringTable.DetailSidePanelName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.InputStyle(),
                 StringTable.Text29(),
                 524.0f,
@@ -392,7 +392,7 @@ namespace App.Screens2
             // Title row at y 79.8: label from 14.87 to 128.87, box from 131.87 to 515.87, just
             // left of the side panel.
             TitleLabel = d.GetControls().AddTextBox(StringTable.DetailTitleLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.DetailTitle(),
                 14.87f,
@@ -413,7 +413,7 @@ namespace App.Screens2
             }
 
             TitleBox = d.GetControls().AddTextBox(StringTable.DetailTitle(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.InputStyle(),
                 StringTable.Text29(),
                 131.87f,
@@ -435,7 +435,7 @@ namespace App.Screens2
             // The notes label sits directly above the notes area: y 113 plus height 14 ends at
             // 127, and the area starts at 130.
             NotesLabel = d.GetControls().AddTextBox(StringTable.NotesLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.NotesLabelText(),
                 131.87f,
@@ -468,7 +468,7 @@ namespace App.Screens2
                 NotesBox.SetFont(StringTable.DefaultFont());
                 NotesBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 NotesBox.SetScale(1.0f, 1.0f);
-                ((TextBox2)NotesBox).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)NotesBox).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -476,7 +476,7 @@ namespace App.Screens2
             }
 
             StatusLabel = d.GetControls().AddTextBox(StringTable.StatusLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.StatusLabelText(),
                 409.39f,
@@ -498,7 +498,7 @@ namespace App.Screens2
 
             // The status box sits below its label: 126.67 + 19 = 145.67, with the box at 151.33.
             StatusBox = d.GetControls().AddTextBox(StringTable.StatusBoxName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.InputStyle(),
                 StringTable.StatusBoxText(),
                 409.39f,

@@ -17,17 +17,17 @@ namespace App.Screens2
         public Panel Window;
 
         // Window Items
-        public TextBox2 MainPanel;
-        public TextBox2 FirstItemField;
-        public TextBox2 FirstItemLabel;
-        public TextBox2 SecondItemField;
-        public TextBox2 SecondItemLabel;
-        public TextBox2 ThirdItemField;
-        public TextBox2 ThirdItemLabel;
-        public TextBox2 FourthItemField;
-        public TextBox2 FourthItemLabel;
-        public TextBox2 NoteLabel;
-        public TextBox2 FooterLabel;
+        public Widget MainPanel;
+        public Widget FirstItemField;
+        public Widget FirstItemLabel;
+        public Widget SecondItemField;
+        public Widget SecondItemLabel;
+        public Widget ThirdItemField;
+        public Widget ThirdItemLabel;
+        public Widget FourthItemField;
+        public Widget FourthItemLabel;
+        public Widget NoteLabel;
+        public Widget FooterLabel;
 
         /// <summary>
         /// Every control reference is cleared before attaching, so Host stays null unless a
@@ -92,7 +92,7 @@ namespace App.Screens2
         /// <summary>
         /// Returning false reports that this screen handles no control events.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -266,7 +266,7 @@ namespace App.Screens2
 
             // The backdrop is centred in the window: 134.45 + 371.1 / 2 = 320, so it spans x
             // 134.45 to 505.55.
-            MainPanel = panel.GetControls().CreateTextBox(StringTable.BackgroundName(), TextBox2.CommandCode.One, StringTable.BackgroundStyle(), StringTable.Text29(),
+            MainPanel = panel.GetControls().CreateTextBox(StringTable.BackgroundName(), Widget.CommandCode.One, StringTable.BackgroundStyle(), StringTable.Text29(),
                 134.45f,
                 5f,
                 371.1f,
@@ -284,7 +284,7 @@ namespace App.Screens2
             // The first two items share a row layout: the caption is right-aligned and sits at
             // about x 190 with width 99.96, and the value starts at x 294.55 with width 155.09.
             // The rows are at y 25 and 55.
-            FirstItemField = panel.GetControls().CreateTextBox(StringTable.DetailsFirstItemFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsFirstItemFieldText(),
+            FirstItemField = panel.GetControls().CreateTextBox(StringTable.DetailsFirstItemFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsFirstItemFieldText(),
                 190.36f,
                 25f,
                 99.96f,
@@ -303,7 +303,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            FirstItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFirstItemLabelName(), TextBox2.CommandCode.Three, StringTable.PlainStyle(), StringTable.EmptyText(),
+            FirstItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFirstItemLabelName(), Widget.CommandCode.Three, StringTable.PlainStyle(), StringTable.EmptyText(),
                 294.55f,
                 25f,
                 155.09f,
@@ -320,7 +320,7 @@ namespace App.Screens2
                 Done_Okay = false;
 
             // This caption starts at x 191.3, while the first row's starts at x 190.36.
-            SecondItemField = panel.GetControls().CreateTextBox(StringTable.DetailsSecondItemFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsSecondItemFieldText(),
+            SecondItemField = panel.GetControls().CreateTextBox(StringTable.DetailsSecondItemFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsSecondItemFieldText(),
                 191.3f,
                 55f,
                 99.96f,
@@ -337,7 +337,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            SecondItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsSecondItemLabelName(), TextBox2.CommandCode.Seven, StringTable.PlainStyle(), StringTable.SharedValueText(),
+            SecondItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsSecondItemLabelName(), Widget.CommandCode.Seven, StringTable.PlainStyle(), StringTable.SharedValueText(),
                 294.55f,
                 55f,
                 155.09f,
@@ -355,7 +355,7 @@ namespace App.Screens2
 
             // The third and fourth items stack the caption above the value instead: the caption
             // spans 357.08 from x 141.46, centred at 320, and the value sits 25 below it.
-            ThirdItemField = panel.GetControls().CreateTextBox(StringTable.DetailsThirdItemFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsThirdItemFieldText(),
+            ThirdItemField = panel.GetControls().CreateTextBox(StringTable.DetailsThirdItemFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsThirdItemFieldText(),
                 141.46f,
                 100f,
                 357.08f,
@@ -373,7 +373,7 @@ namespace App.Screens2
                 Done_Okay = false;
 
             // The value box is centred under the caption: 271.88 + 96.24 / 2 = 320.
-            ThirdItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsThirdItemLabelName(), TextBox2.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
+            ThirdItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsThirdItemLabelName(), Widget.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
                 271.88f,
                 125f,
                 96.24f,
@@ -389,7 +389,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            FourthItemField = panel.GetControls().CreateTextBox(StringTable.DetailsFourthItemFieldName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsFourthItemFieldText(),
+            FourthItemField = panel.GetControls().CreateTextBox(StringTable.DetailsFourthItemFieldName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.DetailsFourthItemFieldText(),
                 141.46f,
                 160f,
                 357.08f,
@@ -406,7 +406,7 @@ namespace App.Screens2
             else
                 Done_Okay = false;
 
-            FourthItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFourthItemLabelName(), TextBox2.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
+            FourthItemLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFourthItemLabelName(), Widget.CommandCode.Nine, StringTable.PlainStyle(), StringTable.Text29(),
                 271.88f,
                 185f,
                 96.24f,
@@ -424,7 +424,7 @@ namespace App.Screens2
 
             // The note is neither auto-sized nor given a tooltip. It uses its own style and starts
             // with empty text.
-            NoteLabel = panel.GetControls().CreateTextBox(StringTable.DetailsNoteLabelName(), TextBox2.CommandCode.Two, StringTable.NoteStyle(), StringTable.EmptyText(),
+            NoteLabel = panel.GetControls().CreateTextBox(StringTable.DetailsNoteLabelName(), Widget.CommandCode.Two, StringTable.NoteStyle(), StringTable.EmptyText(),
                 143.91f,
                 225f,
                 352.17f,
@@ -441,7 +441,7 @@ namespace App.Screens2
 
             // The footer is centred at x 276 + 88 / 2 = 320. Its text comes from the same string
             // table entry as its control name.
-            FooterLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFooterLabelName(), TextBox2.CommandCode.One, StringTable.PlainStyle(), StringTable.DetailsFooterLabelName(),
+            FooterLabel = panel.GetControls().CreateTextBox(StringTable.DetailsFooterLabelName(), Widget.CommandCode.One, StringTable.PlainStyle(), StringTable.DetailsFooterLabelName(),
                 276f,
                 265f,
                 88f,

@@ -1346,9 +1346,9 @@ namespace App.Screens2
                 StartCursorMovement();
             }
 
-            m_AllMenus.GetAnteControl().Attach(_guiManager, (TextBox2.PendingRequest)null, -1, 0);
+            m_AllMenus.GetAnteControl().Attach(_guiManager, (Widget.PendingRequest)null, -1, 0);
             SyncLanguage();
-            m_AllMenus.GetSideBetControl().Attach((TextBox2.PendingRequest)null, true);
+            m_AllMenus.GetSideBetControl().Attach((Widget.PendingRequest)null, true);
             m_Sound.UpdateVolumes();
             _guiManager.ShowScreen(GetDefaultScreen(), (object)null);
 

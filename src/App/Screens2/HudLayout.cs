@@ -626,7 +626,7 @@ namespace App.Screens2
 				if (panel != null)
 				{
 					panel.B(scoreFade);
-					for (TextBox2 textBox = panel.ax().h(); textBox != null; textBox = textBox.BL())
+					for (Widget textBox = panel.ax().h(); textBox != null; textBox = textBox.BL())
 					{
 						textBox.j(scoreFade * controller.GetUserOptions(false).Misc.ScoreTimeBlend);
 					}

@@ -14,11 +14,11 @@ namespace App.Screens2 {
 		public DeviceProfile layoutSet;
 		public Workspace currentLayout;
 		public Panel rootPanel;
-		public TextBox2 titleLabel;
+		public Widget titleLabel;
 		public Backdrop listBox;
-		public TextBox2 confirmButton;
-		public TextBox2 cancelButton;
-		public TextBox2 deleteButton;
+		public Widget confirmButton;
+		public Widget cancelButton;
+		public Widget deleteButton;
 
 		/// <summary>
 		/// Both constructors clear the control references first so a later failed build never
@@ -72,7 +72,7 @@ namespace App.Screens2 {
 
 		public override void A(Message d) { }
 
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e) {
+		public override bool A(Widget d, Widget.PendingRequest e) {
 			return false;
 		}
 
@@ -256,7 +256,7 @@ namespace App.Screens2 {
 
 			// Positions are x, y, width, height; the title and list share x 157.5 and width 325,
 			// so they line up in a column.
-			titleLabel = d.ax().A(StringTable.aua(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 157.5f, 15, 325, 25);
+			titleLabel = d.ax().A(StringTable.aua(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 157.5f, 15, 325, 25);
 			if (titleLabel != null) {
 				titleLabel.a(StringTable.Ss());
 				titleLabel.B(1, 1, 1, 0.7f);
@@ -267,16 +267,16 @@ namespace App.Screens2 {
 			}
 			listBox = d.ax().A(StringTable.aVh(), StringTable.FF(), 157.5f, 45, 325, 290);
 			if (listBox != null) {
-				((TextBox2)listBox).a(StringTable.Ss());
+				((Widget)listBox).a(StringTable.Ss());
 				listBox.B(1, 1, 1, 0.7f);
-				((TextBox2)listBox).B(1, 1);
-				((TextBox2)listBox).A(TextBlock.HorizontalAlign.Center);
+				((Widget)listBox).B(1, 1);
+				((Widget)listBox).A(TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
 			// Every control is attempted even after one fails; the flag collects failures so one
 			// log entry covers them all.
-			confirmButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 250, 415, 140, 29);
+			confirmButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 250, 415, 140, 29);
 			if (confirmButton != null) {
 				confirmButton.a(StringTable.Ss());
 				confirmButton.B(1, 1, 1, 0.7f);
@@ -286,7 +286,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			cancelButton = d.ax().A(StringTable.aVJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 432.5f, 340, 50, 20);
+			cancelButton = d.ax().A(StringTable.aVJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 432.5f, 340, 50, 20);
 			if (cancelButton != null) {
 				cancelButton.a(StringTable.Ss());
 				cancelButton.B(1, 1, 1, 0.7f);
@@ -295,7 +295,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			deleteButton = d.ax().A(StringTable.fW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.fW(), 160, 340, 50, 20);
+			deleteButton = d.ax().A(StringTable.fW(), Widget.CommandCode.One, StringTable.FF(), StringTable.fW(), 160, 340, 50, 20);
 			if (deleteButton != null) {
 				deleteButton.a(StringTable.Ss());
 				deleteButton.B(1, 1, 1, 0.7f);
@@ -350,7 +350,7 @@ namespace App.Screens2 {
 			var e = true;
 
 			// Phone portrait spans nearly the full 640 width: x 15 plus width 615 ends at 630.
-			titleLabel = d.ax().A(StringTable.aua(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 15, 5, 615, 25);
+			titleLabel = d.ax().A(StringTable.aua(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 15, 5, 615, 25);
 			if (titleLabel != null) {
 				titleLabel.a(StringTable.Ss());
 				titleLabel.B(1, 1, 1, 0.7f);
@@ -361,14 +361,14 @@ namespace App.Screens2 {
 			}
 			listBox = d.ax().A(StringTable.aVh(), StringTable.FF(), 15, 35, 615, 260);
 			if (listBox != null) {
-				((TextBox2)listBox).a(StringTable.Ss());
+				((Widget)listBox).a(StringTable.Ss());
 				listBox.B(1, 1, 1, 0.7f);
-				((TextBox2)listBox).B(1, 1);
-				((TextBox2)listBox).A(TextBlock.HorizontalAlign.Center);
+				((Widget)listBox).B(1, 1);
+				((Widget)listBox).A(TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
-			confirmButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 220, 375, 200, 45);
+			confirmButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 220, 375, 200, 45);
 			if (confirmButton != null) {
 				confirmButton.a(StringTable.Ss());
 				confirmButton.B(1, 1, 1, 0.7f);
@@ -378,7 +378,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			cancelButton = d.ax().A(StringTable.aVJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 490, 300, 140, 45);
+			cancelButton = d.ax().A(StringTable.aVJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 490, 300, 140, 45);
 			if (cancelButton != null) {
 				cancelButton.a(StringTable.Ss());
 				cancelButton.B(1, 1, 1, 0.7f);
@@ -387,7 +387,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			deleteButton = d.ax().A(StringTable.fW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.fW(), 20, 300, 140, 45);
+			deleteButton = d.ax().A(StringTable.fW(), Widget.CommandCode.One, StringTable.FF(), StringTable.fW(), 20, 300, 140, 45);
 			if (deleteButton != null) {
 				deleteButton.a(StringTable.Ss());
 				deleteButton.B(1, 1, 1, 0.7f);
@@ -442,7 +442,7 @@ namespace App.Screens2 {
 
 			// Phone landscape puts the title left-aligned and stacks the buttons in a right column
 			// at x 430, beside a 405-wide list.
-			titleLabel = d.ax().A(StringTable.aua(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 10, 5, 405, 35);
+			titleLabel = d.ax().A(StringTable.aua(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 10, 5, 405, 35);
 			if (titleLabel != null) {
 				titleLabel.a(StringTable.Ss());
 				titleLabel.B(1, 1, 1, 0.7f);
@@ -453,14 +453,14 @@ namespace App.Screens2 {
 			}
 			listBox = d.ax().A(StringTable.aVh(), StringTable.FF(), 10, 50, 405, 360);
 			if (listBox != null) {
-				((TextBox2)listBox).a(StringTable.Ss());
+				((Widget)listBox).a(StringTable.Ss());
 				listBox.B(1, 1, 1, 0.7f);
-				((TextBox2)listBox).B(1, 1);
-				((TextBox2)listBox).A(TextBlock.HorizontalAlign.Center);
+				((Widget)listBox).B(1, 1);
+				((Widget)listBox).A(TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
-			confirmButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 430, 345, 200, 65);
+			confirmButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 430, 345, 200, 65);
 			if (confirmButton != null) {
 				confirmButton.a(StringTable.Ss());
 				confirmButton.B(1, 1, 1, 0.7f);
@@ -470,7 +470,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			cancelButton = d.ax().A(StringTable.aVJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 430, 50, 200, 60);
+			cancelButton = d.ax().A(StringTable.aVJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 430, 50, 200, 60);
 			if (cancelButton != null) {
 				cancelButton.a(StringTable.Ss());
 				cancelButton.B(1, 1, 1, 0.7f);
@@ -479,7 +479,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			deleteButton = d.ax().A(StringTable.fW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.fW(), 430, 125, 200, 50);
+			deleteButton = d.ax().A(StringTable.fW(), Widget.CommandCode.One, StringTable.FF(), StringTable.fW(), 430, 125, 200, 50);
 			if (deleteButton != null) {
 				deleteButton.a(StringTable.Ss());
 				deleteButton.B(1, 1, 1, 0.7f);
@@ -532,7 +532,7 @@ namespace App.Screens2 {
 
 			var e = true;
 
-			titleLabel = d.ax().A(StringTable.aua(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 120, 10, 400, 25);
+			titleLabel = d.ax().A(StringTable.aua(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 120, 10, 400, 25);
 			if (titleLabel != null) {
 				titleLabel.a(StringTable.Ss());
 				titleLabel.B(1, 1, 1, 0.7f);
@@ -543,15 +543,15 @@ namespace App.Screens2 {
 			}
 			listBox = d.ax().A(StringTable.aVh(), StringTable.FF(), 90, 40, 460, 280);
 			if (listBox != null) {
-				((TextBox2)listBox).a(StringTable.Ss());
+				((Widget)listBox).a(StringTable.Ss());
 				listBox.B(1, 1, 1, 0.7f);
-				((TextBox2)listBox).B(1, 1);
-				((TextBox2)listBox).A(TextBlock.HorizontalAlign.Center);
+				((Widget)listBox).B(1, 1);
+				((Widget)listBox).A(TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
 			// Confirm is centred: 242.5 plus half of 155 gives 320, half of 640.
-			confirmButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 242.5f, 405, 155, 30.3f);
+			confirmButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 242.5f, 405, 155, 30.3f);
 			if (confirmButton != null) {
 				confirmButton.a(StringTable.Ss());
 				confirmButton.B(1, 1, 1, 0.7f);
@@ -561,7 +561,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			cancelButton = d.ax().A(StringTable.aVJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 475, 325, 75, 30);
+			cancelButton = d.ax().A(StringTable.aVJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 475, 325, 75, 30);
 			if (cancelButton != null) {
 				cancelButton.a(StringTable.Ss());
 				cancelButton.B(1, 1, 1, 0.7f);
@@ -570,7 +570,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			deleteButton = d.ax().A(StringTable.fW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.fW(), 90, 325, 75, 30);
+			deleteButton = d.ax().A(StringTable.fW(), Widget.CommandCode.One, StringTable.FF(), StringTable.fW(), 90, 325, 75, 30);
 			if (deleteButton != null) {
 				deleteButton.a(StringTable.Ss());
 				deleteButton.B(1, 1, 1, 0.7f);
@@ -623,7 +623,7 @@ namespace App.Screens2 {
 
 			var e = true;
 
-			titleLabel = d.ax().A(StringTable.aua(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 150, 10, 340, 25);
+			titleLabel = d.ax().A(StringTable.aua(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aVi(), 150, 10, 340, 25);
 			if (titleLabel != null) {
 				titleLabel.a(StringTable.Ss());
 				titleLabel.B(1, 1, 1, 0.7f);
@@ -634,14 +634,14 @@ namespace App.Screens2 {
 			}
 			listBox = d.ax().A(StringTable.aVh(), StringTable.FF(), 90, 35, 460, 295);
 			if (listBox != null) {
-				((TextBox2)listBox).a(StringTable.Ss());
+				((Widget)listBox).a(StringTable.Ss());
 				listBox.B(1, 1, 1, 0.7f);
-				((TextBox2)listBox).B(1, 1);
-				((TextBox2)listBox).A(TextBlock.HorizontalAlign.Center);
+				((Widget)listBox).B(1, 1);
+				((Widget)listBox).A(TextBlock.HorizontalAlign.Center);
 			} else {
 				e = false;
 			}
-			confirmButton = d.ax().A(StringTable.Gt(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 270, 390, 100, 40);
+			confirmButton = d.ax().A(StringTable.Gt(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 270, 390, 100, 40);
 			if (confirmButton != null) {
 				confirmButton.a(StringTable.Ss());
 				confirmButton.B(1, 1, 1, 0.7f);
@@ -651,7 +651,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			cancelButton = d.ax().A(StringTable.aVJ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.atF(), 485, 335, 65, 35);
+			cancelButton = d.ax().A(StringTable.aVJ(), Widget.CommandCode.One, StringTable.FF(), StringTable.atF(), 485, 335, 65, 35);
 			if (cancelButton != null) {
 				cancelButton.a(StringTable.Ss());
 				cancelButton.B(1, 1, 1, 0.7f);
@@ -660,7 +660,7 @@ namespace App.Screens2 {
 			} else {
 				e = false;
 			}
-			deleteButton = d.ax().A(StringTable.fW(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.fW(), 90, 335, 65, 35);
+			deleteButton = d.ax().A(StringTable.fW(), Widget.CommandCode.One, StringTable.FF(), StringTable.fW(), 90, 335, 65, 35);
 			if (deleteButton != null) {
 				deleteButton.a(StringTable.Ss());
 				deleteButton.B(1, 1, 1, 0.7f);

@@ -12,23 +12,23 @@ namespace App.Screens2
         public DeviceProfile Profile ;
         public Workspace CurrentScreen ;
         public Panel MainPanel ;
-        public TextBox2 HeaderBar ;
-        public TextBox2 HeaderTitle ;
-        public TextBox2 LeftTileCaption ;
-        public TextBox2 RightTileCaption ;
-        public TextBox2 WideTileCaption ;
+        public Widget HeaderBar ;
+        public Widget HeaderTitle ;
+        public Widget LeftTileCaption ;
+        public Widget RightTileCaption ;
+        public Widget WideTileCaption ;
         public Icon Watermark;
-        public TextBox2 PrimaryButton ;
-        public TextBox2 CancelButton ;
-        public TextBox2 NoteBar ;
-        public TextBox2 ThirdButton ;
-        public TextBox2 LeftTile ;
-        public TextBox2 RightTile ;
-        public TextBox2 WideTile ;
-        public TextBox2 SaveButton ;
-        public TextBox2 HelpButton ;
-        public TextBox2 Subtitle;
-        public TextBox2 MenuButton ;
+        public Widget PrimaryButton ;
+        public Widget CancelButton ;
+        public Widget NoteBar ;
+        public Widget ThirdButton ;
+        public Widget LeftTile ;
+        public Widget RightTile ;
+        public Widget WideTile ;
+        public Widget SaveButton ;
+        public Widget HelpButton ;
+        public Widget Subtitle;
+        public Widget MenuButton ;
 
         /// <summary>
         /// Starts with no profile and no controls. A null context is allowed and leaves Profile
@@ -105,7 +105,7 @@ namespace App.Screens2
         /// <summary>
         /// Returns false for every request, so none is reported as handled here.
         /// </summary>
-        public override bool A(TextBox2 control, TextBox2.PendingRequest request)
+        public override bool A(Widget control, Widget.PendingRequest request)
         {
             return false;
         }
@@ -354,7 +354,7 @@ namespace App.Screens2
             bool flag = true;
             // The header line sits at y 395, just above the button row at y 410, and spans 63 to
             // 572.
-            this.HeaderBar = panel.GetBuilder().AddTextBox(StringTable.HeaderBarName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderBarText(), 63f, 395f, 509f, 9f);
+            this.HeaderBar = panel.GetBuilder().AddTextBox(StringTable.HeaderBarName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderBarText(), 63f, 395f, 509f, 9f);
             if (this.HeaderBar != null)
             {
                 this.HeaderBar.SetFont(StringTable.FontName());
@@ -366,7 +366,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 150f, 3f, 341f, 31f);
+            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 150f, 3f, 341f, 31f);
             if (this.HeaderTitle != null)
             {
                 this.HeaderTitle.SetFont(StringTable.FontName());
@@ -381,7 +381,7 @@ namespace App.Screens2
             // Left and right tiles are each 261 wide with a margin of 50 on both outer sides. The
             // left one ends at 311 and the right one starts at 329, leaving an 18 gap, and the
             // right one ends at 590, which is 640 - 50.
-            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 50f, 118f, 261f, 266f);
+            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 50f, 118f, 261f, 266f);
             if (this.LeftTile != null)
             {
                 this.LeftTile.SetFont(StringTable.FontName());
@@ -395,7 +395,7 @@ namespace App.Screens2
             }
             // Each caption is inset 2 on every side of its tile. For example the tile is 50,118 at
             // 261x266, and the caption is 52,120 at 257x262.
-            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 52f, 120f, 257f, 262f);
+            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 52f, 120f, 257f, 262f);
             if (this.LeftTileCaption != null)
             {
                 this.LeftTileCaption.SetFont(StringTable.FontName());
@@ -407,7 +407,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.RightTile = panel.GetBuilder().AddTextBox(StringTable.RightTileName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 329f, 118f, 261f, 266f);
+            this.RightTile = panel.GetBuilder().AddTextBox(StringTable.RightTileName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 329f, 118f, 261f, 266f);
             if (this.RightTile != null)
             {
                 this.RightTile.SetFont(StringTable.FontName());
@@ -419,7 +419,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.RightTileCaption = panel.GetBuilder().AddTextBox(StringTable.RightTileCaptionName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 331f, 120f, 257f, 262f);
+            this.RightTileCaption = panel.GetBuilder().AddTextBox(StringTable.RightTileCaptionName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.Text29(), 331f, 120f, 257f, 262f);
             if (this.RightTileCaption != null)
             {
                 this.RightTileCaption.SetFont(StringTable.FontName());
@@ -433,7 +433,7 @@ namespace App.Screens2
             }
             // The wide tile is centred: 125 + 390 = 515, which leaves 125 on the right of the 640
             // width. It overlaps both side tiles in the same vertical band.
-            this.WideTile = panel.GetBuilder().AddTextBox(StringTable.WideTileName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 125f, 118f, 390f, 266f);
+            this.WideTile = panel.GetBuilder().AddTextBox(StringTable.WideTileName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 125f, 118f, 390f, 266f);
             if (this.WideTile != null)
             {
                 this.WideTile.SetFont(StringTable.FontName());
@@ -448,7 +448,7 @@ namespace App.Screens2
             // Inset from the wide tile by 1 on the left and right and 3 top and bottom (126,121 at
             // 388x260 inside 125,118 at 390x266). Unlike the other desktop captions it is drawn at
             // full opacity.
-            this.WideTileCaption = panel.GetBuilder().AddTextBox(StringTable.WideTileCaptionName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 126f, 121f, 388f, 260f);
+            this.WideTileCaption = panel.GetBuilder().AddTextBox(StringTable.WideTileCaptionName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 126f, 121f, 388f, 260f);
             if (this.WideTileCaption != null)
             {
                 this.WideTileCaption.SetFont(StringTable.FontName());
@@ -468,7 +468,7 @@ namespace App.Screens2
                 this.Watermark.SetFont(StringTable.FontName());
                 this.Watermark.SetColour(1f, 1f, 1f, 1f);
                 this.Watermark.SetScale(1f, 1f);
-                ((TextBox2)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -476,7 +476,7 @@ namespace App.Screens2
             }
             // The four desktop buttons share y 410 and height 30, with gaps of roughly 11 to 12:
             // 77.88 to 207.88, 219.76 to 349.76, 361.38 to 456.38 and 467.13 to 562.13.
-            this.PrimaryButton = panel.GetBuilder().AddTextBox(StringTable.PrimaryButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 77.88f, 410f, 130f, 30f);
+            this.PrimaryButton = panel.GetBuilder().AddTextBox(StringTable.PrimaryButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PrimaryButtonText(), 77.88f, 410f, 130f, 30f);
             if (this.PrimaryButton != null)
             {
                 this.PrimaryButton.SetFont(StringTable.FontName());
@@ -489,7 +489,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.SaveButton = panel.GetBuilder().AddTextBox(StringTable.SaveButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.SaveButtonText(), 219.76f, 410f, 130f, 30f);
+            this.SaveButton = panel.GetBuilder().AddTextBox(StringTable.SaveButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.SaveButtonText(), 219.76f, 410f, 130f, 30f);
             if (this.SaveButton != null)
             {
                 this.SaveButton.SetFont(StringTable.FontName());
@@ -502,7 +502,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 361.38f, 410f, 95f, 30f);
+            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 361.38f, 410f, 95f, 30f);
             if (this.CancelButton != null)
             {
                 this.CancelButton.SetFont(StringTable.FontName());
@@ -515,7 +515,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 467.13f, 410f, 95f, 30f);
+            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 467.13f, 410f, 95f, 30f);
             if (this.HelpButton != null)
             {
                 // Only this desktop button is highlighted, and it is done before its font and
@@ -608,7 +608,7 @@ namespace App.Screens2
             bool flag = true;
             // The title and subtitle are both full width (0 to 640), with the subtitle below at y
             // 50.
-            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 0f, 10f, 640f, 30f);
+            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 0f, 10f, 640f, 30f);
             if (this.HeaderTitle != null)
             {
                 this.HeaderTitle.SetFont(StringTable.FontName());
@@ -622,7 +622,7 @@ namespace App.Screens2
             }
             // The single caption box fills the middle band, 10 to 630 wide and y 100 to 320, just
             // above the note line at y 330.
-            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 10f, 100f, 620f, 220f);
+            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 10f, 100f, 620f, 220f);
             if (this.LeftTileCaption != null)
             {
                 this.LeftTileCaption.SetFont(StringTable.FontName());
@@ -634,7 +634,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.NoteBar = panel.GetBuilder().AddTextBox(StringTable.NoteBarName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NoteBarText(), 0f, 330f, 639f, 40f);
+            this.NoteBar = panel.GetBuilder().AddTextBox(StringTable.NoteBarName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NoteBarText(), 0f, 330f, 639f, 40f);
             if (this.NoteBar != null)
             {
                 this.NoteBar.SetFont(StringTable.FontName());
@@ -648,7 +648,7 @@ namespace App.Screens2
             }
             // The subtitle is created with CommandCode.One, like the buttons, while the other
             // labels use Two.
-            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.SubtitleText(), 0f, 50f, 640f, 30.41f);
+            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.SubtitleText(), 0f, 50f, 640f, 30.41f);
             if (this.Subtitle != null)
             {
                 this.Subtitle.SetFont(StringTable.FontName());
@@ -663,7 +663,7 @@ namespace App.Screens2
             }
             // Three auto-sized buttons on one row at y 380: 10 to 180, 220 to 420 and 460 to 630.
             // The middle one is 30 wider. Auto-size is turned on before font and scale are set.
-            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 10f, 380f, 170f, 45f);
+            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 10f, 380f, 170f, 45f);
             if (this.CancelButton != null)
             {
                 this.CancelButton.SetAutoSize(true);
@@ -677,7 +677,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 460f, 380f, 170f, 45f);
+            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 460f, 380f, 170f, 45f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetAutoSize(true);
@@ -691,7 +691,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 220f, 380f, 200f, 45f);
+            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 220f, 380f, 200f, 45f);
             if (this.ThirdButton != null)
             {
                 this.ThirdButton.SetAutoSize(true);
@@ -783,7 +783,7 @@ namespace App.Screens2
             bool flag = true;
             // The caption box is centred: 100 + 440 = 540, leaving 100 on the right. The two side
             // buttons at 15 and 555 sit in those margins at y 173.
-            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), TextBox2.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 100f, 25f, 440f, 345f);
+            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), Widget.CommandCode.Two, StringTable.FrameStyle(), StringTable.Text29(), 100f, 25f, 440f, 345f);
             if (this.LeftTileCaption != null)
             {
                 this.LeftTileCaption.SetFont(StringTable.FontName());
@@ -797,7 +797,7 @@ namespace App.Screens2
             }
             // Left-aligned, unlike the other layouts, and pinned. The title takes 5 to 375 of the
             // top row and the subtitle takes 385 to 632.5, both at height 40.
-            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 5f, 0f, 370f, 40f);
+            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 5f, 0f, 370f, 40f);
             if (this.HeaderTitle != null)
             {
                 this.HeaderTitle.SetFont(StringTable.FontName());
@@ -810,7 +810,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.NoteBar = panel.GetBuilder().AddTextBox(StringTable.NoteBarName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.NoteBarText(), 0f, 380f, 640f, 40f);
+            this.NoteBar = panel.GetBuilder().AddTextBox(StringTable.NoteBarName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.NoteBarText(), 0f, 380f, 640f, 40f);
             if (this.NoteBar != null)
             {
                 this.NoteBar.SetFont(StringTable.FontName());
@@ -825,7 +825,7 @@ namespace App.Screens2
             }
             // This layout's cancel button shows the previous text and has no action set, as does
             // the help button below, unlike every other layout.
-            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousText(), 15f, 173f, 70f, 50f);
+            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.PreviousText(), 15f, 173f, 70f, 50f);
             if (this.CancelButton != null)
             {
                 this.CancelButton.SetAutoSize(true);
@@ -838,7 +838,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 555f, 173f, 70f, 50f);
+            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.Text174(), 555f, 173f, 70f, 50f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetAutoSize(true);
@@ -852,7 +852,7 @@ namespace App.Screens2
                 flag = false;
             }
             // The only checkable control. It is pinned near the top left, under the title row.
-            this.MenuButton = panel.GetBuilder().AddTextBox(StringTable.MenuKey(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.MenuButtonText(), 10f, 65f, 60f, 30f);
+            this.MenuButton = panel.GetBuilder().AddTextBox(StringTable.MenuKey(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.MenuButtonText(), 10f, 65f, 60f, 30f);
             if (this.MenuButton != null)
             {
                 this.MenuButton.SetCheckable(true);
@@ -869,7 +869,7 @@ namespace App.Screens2
             }
             // It is not auto-sized here, unlike in the portrait layouts. It is pinned at the top
             // centre, 255 to 385, overlapping the right end of the title's box.
-            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 255f, 10f, 130f, 65f);
+            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 255f, 10f, 130f, 65f);
             if (this.ThirdButton != null)
             {
                 this.ThirdButton.SetFont(StringTable.FontName());
@@ -883,7 +883,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.SubtitleText(), 385f, 0f, 247.5f, 40f);
+            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.SubtitleText(), 385f, 0f, 247.5f, 40f);
             if (this.Subtitle != null)
             {
                 this.Subtitle.SetFont(StringTable.FontName());
@@ -973,7 +973,7 @@ namespace App.Screens2
             bool flag = true;
             // The subtitle is given the header line's name string as its text, in both tablet
             // layouts.
-            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.HeaderBarName(), 70f, 0f, 500f, 27f);
+            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.HeaderBarName(), 70f, 0f, 500f, 27f);
             if (this.Subtitle != null)
             {
                 this.Subtitle.SetFont(StringTable.FontName());
@@ -985,7 +985,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 0f, 35f, 640f, 27f);
+            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 0f, 35f, 640f, 27f);
             if (this.HeaderTitle != null)
             {
                 this.HeaderTitle.SetFont(StringTable.FontName());
@@ -999,7 +999,7 @@ namespace App.Screens2
             }
             // The tile is centred: 47.5 + 545 = 592.5, which leaves 47.5 on the right. The caption
             // inside is inset 7.5 left and right and 5 top and bottom (55,186 at 530x195.01).
-            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), TextBox2.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 47.5f, 181f, 545f, 205.01f);
+            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), Widget.CommandCode.Two, StringTable.PanelStyle(), StringTable.Text29(), 47.5f, 181f, 545f, 205.01f);
             if (this.LeftTile != null)
             {
                 this.LeftTile.SetFont(StringTable.FontName());
@@ -1011,7 +1011,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 55f, 186f, 530f, 195.01f);
+            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 55f, 186f, 530f, 195.01f);
             if (this.LeftTileCaption != null)
             {
                 this.LeftTileCaption.SetFont(StringTable.FontName());
@@ -1025,7 +1025,7 @@ namespace App.Screens2
             }
             // Three auto-sized buttons at y 410, each 160 wide: 30 to 190, 240 to 400 and 450 to
             // 610. The middle one is centred on 320.
-            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 30f, 410f, 160f, 30f);
+            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 30f, 410f, 160f, 30f);
             if (this.CancelButton != null)
             {
                 this.CancelButton.SetAutoSize(true);
@@ -1039,7 +1039,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 450f, 410f, 160f, 30f);
+            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 450f, 410f, 160f, 30f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetAutoSize(true);
@@ -1053,7 +1053,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 240f, 410f, 160f, 30f);
+            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 240f, 410f, 160f, 30f);
             if (this.ThirdButton != null)
             {
                 this.ThirdButton.SetAutoSize(true);
@@ -1075,7 +1075,7 @@ namespace App.Screens2
                 this.Watermark.SetFont(StringTable.FontName());
                 this.Watermark.SetColour(1f, 1f, 1f, 0.7f);
                 this.Watermark.SetScale(0.8f, 0.8f);
-                ((TextBox2)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
                 this.Watermark.SetBackColour(1f, 1f, 1f, 0.8f);
             }
             else
@@ -1156,7 +1156,7 @@ namespace App.Screens2
                 return false;
             }
             bool flag = true;
-            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.HeaderBarName(), 10f, 0f, 620f, 27f);
+            this.Subtitle = panel.GetBuilder().AddTextBox(StringTable.SubtitleName(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.HeaderBarName(), 10f, 0f, 620f, 27f);
             if (this.Subtitle != null)
             {
                 this.Subtitle.SetFont(StringTable.FontName());
@@ -1168,7 +1168,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), TextBox2.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 10f, 30f, 620f, 25f);
+            this.HeaderTitle = panel.GetBuilder().AddTextBox(StringTable.HeaderTitleName(), Widget.CommandCode.Two, StringTable.LabelStyle(), StringTable.HeaderTitleText(), 10f, 30f, 620f, 25f);
             if (this.HeaderTitle != null)
             {
                 this.HeaderTitle.SetFont(StringTable.FontName());
@@ -1182,7 +1182,7 @@ namespace App.Screens2
             }
             // The tile is centred: 149 + 342 = 491, which leaves 149 on the right. The caption is
             // inset 3 left and right and 5 top and bottom.
-            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 149f, 155f, 342f, 235f);
+            this.LeftTile = panel.GetBuilder().AddTextBox(StringTable.LeftTileName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 149f, 155f, 342f, 235f);
             if (this.LeftTile != null)
             {
                 this.LeftTile.SetFont(StringTable.FontName());
@@ -1194,7 +1194,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), TextBox2.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 152f, 160f, 336f, 225f);
+            this.LeftTileCaption = panel.GetBuilder().AddTextBox(StringTable.LeftTileCaptionName(), Widget.CommandCode.Two, StringTable.ImageStyle(), StringTable.Text29(), 152f, 160f, 336f, 225f);
             if (this.LeftTileCaption != null)
             {
                 this.LeftTileCaption.SetFont(StringTable.FontName());
@@ -1208,7 +1208,7 @@ namespace App.Screens2
             }
             // Three auto-sized buttons at y 398, each 120 wide: 10 to 130, 260 to 380 and 510 to
             // 630. The middle one is centred on 320.
-            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 10f, 398f, 120f, 35f);
+            this.CancelButton = panel.GetBuilder().AddTextBox(StringTable.CancelButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.CancelButtonText(), 10f, 398f, 120f, 35f);
             if (this.CancelButton != null)
             {
                 this.CancelButton.SetAutoSize(true);
@@ -1222,7 +1222,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 510f, 398f, 120f, 35f);
+            this.HelpButton = panel.GetBuilder().AddTextBox(StringTable.HelpButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.HelpButtonName(), 510f, 398f, 120f, 35f);
             if (this.HelpButton != null)
             {
                 this.HelpButton.SetAutoSize(true);
@@ -1236,7 +1236,7 @@ namespace App.Screens2
             {
                 flag = false;
             }
-            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), TextBox2.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 260f, 398f, 120f, 35f);
+            this.ThirdButton = panel.GetBuilder().AddTextBox(StringTable.ThirdButtonName(), Widget.CommandCode.One, StringTable.ButtonStyle(), StringTable.ThirdButtonText(), 260f, 398f, 120f, 35f);
             if (this.ThirdButton != null)
             {
                 this.ThirdButton.SetAutoSize(true);
@@ -1257,7 +1257,7 @@ namespace App.Screens2
                 this.Watermark.SetFont(StringTable.FontName());
                 this.Watermark.SetColour(1f, 1f, 1f, 0.7f);
                 this.Watermark.SetScale(0.9f, 0.9f);
-                ((TextBox2)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)this.Watermark).SetAlignment(TextBlock.HorizontalAlign.Center);
                 this.Watermark.SetBackColour(1f, 1f, 1f, 0.81f);
             }
             else

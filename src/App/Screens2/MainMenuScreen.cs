@@ -26,29 +26,29 @@ namespace App.Screens2
 
         public Panel MainWindow = null;
 
-        public TextBox2 TitleLabel = null;
+        public Widget TitleLabel = null;
 
-        public TextBox2 NameBox = null;
+        public Widget NameBox = null;
 
-        public TextBox2 SidePanel = null;
+        public Widget SidePanel = null;
 
-        public TextBox2 EmailLabel = null;
+        public Widget EmailLabel = null;
 
-        public TextBox2 EmailBox = null;
+        public Widget EmailBox = null;
 
         public Slider PhoneBox = null;
 
-        public TextBox2 PhoneLabel = null;
+        public Widget PhoneLabel = null;
 
         public Slider AddressBox = null;
 
-        public TextBox2 AddressLabel = null;
+        public Widget AddressLabel = null;
 
         public Slider CityBox = null;
 
-        public TextBox2 CityLabel = null;
+        public Widget CityLabel = null;
 
-        public TextBox2 ZipLabel = null;
+        public Widget ZipLabel = null;
 
         public Slider ZipBox = null;
 
@@ -145,11 +145,11 @@ namespace App.Screens2
         }
         #endregion
 
-        #region public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        #region public override bool A(Widget d, Widget.PendingRequest e)
         /// <summary>
         /// Returns false for every control event, so no control event is handled here.
         /// </summary>
-        public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+        public override bool A(Widget d, Widget.PendingRequest e)
         {
             return false;
         }
@@ -418,7 +418,7 @@ namespace App.Screens2
             // Title row at y 80: the label spans x 15 to 129 and the box starts at 132, leaving a
             // 3-unit gap.
             TitleLabel = d.GetControls().AddTextBox(StringTable.TitleLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.Text117(),
                 15.0f,
@@ -440,7 +440,7 @@ namespace App.Screens2
 
             // Box from x 132 to 516; the side panel starts at 524.
             NameBox = d.GetControls().AddTextBox(StringTable.Text117(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.InputStyle(),
                 StringTable.Text29(),
                 132.0f,
@@ -462,7 +462,7 @@ namespace App.Screens2
             // Tall side panel at x 524 to 633, height 355, so it ends at y 435 inside the 480-high
             // window.
             SidePanel = d.GetControls().AddTextBox(StringTable.SidePanelName(),
-                TextBox2.CommandCode.Ten,
+                Widget.CommandCode.Ten,
                 StringTable.InputStyle(),
                 StringTable.Text29(),
                 524.0f,
@@ -484,7 +484,7 @@ namespace App.Screens2
             // Each label-and-field row uses a label 80.6 wide at x 126 and a field at 210.6, so
             // the field starts where the label ends (126 + 80.6 = 206.6 plus a 4-unit gap).
             EmailLabel = d.GetControls().AddTextBox(StringTable.EmailLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.EmailLabelText(),
                 126.0f,
@@ -505,7 +505,7 @@ namespace App.Screens2
             }
 
             EmailBox = d.GetControls().AddTextBox(StringTable.EmailBoxName(),
-                TextBox2.CommandCode.Nine,
+                Widget.CommandCode.Nine,
                 StringTable.InputStyle(),
                 StringTable.Text29(),
                 210.6f,
@@ -526,7 +526,7 @@ namespace App.Screens2
 
             // Rows step down by 26, then 25: y 114, 140, 165, 190, 215.
             PhoneLabel = d.GetControls().AddTextBox(StringTable.PhoneLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.PhoneLabelText(),
                 126.0f,
@@ -559,7 +559,7 @@ namespace App.Screens2
                 PhoneBox.SetFont(StringTable.DefaultFont());
                 PhoneBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 PhoneBox.SetScale(1.0f, 1.0f);
-                ((TextBox2)PhoneBox).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)PhoneBox).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -568,7 +568,7 @@ namespace App.Screens2
 
             // This label starts at 125.6 rather than 126 like the other row labels.
             AddressLabel = d.GetControls().AddTextBox(StringTable.AddressLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.AddressLabelText(),
                 125.6f,
@@ -600,7 +600,7 @@ namespace App.Screens2
                 AddressBox.SetFont(StringTable.DefaultFont());
                 AddressBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 AddressBox.SetScale(1.0f, 1.0f);
-                ((TextBox2)AddressBox).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)AddressBox).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -608,7 +608,7 @@ namespace App.Screens2
             }
 
             CityLabel = d.GetControls().AddTextBox(StringTable.CityLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.CityLabelText(),
                 126.0f,
@@ -640,7 +640,7 @@ namespace App.Screens2
                 CityBox.SetFont(StringTable.DefaultFont());
                 CityBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 CityBox.SetScale(1.0f, 1.0f);
-                ((TextBox2)CityBox).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)CityBox).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {
@@ -648,7 +648,7 @@ namespace App.Screens2
             }
 
             ZipLabel = d.GetControls().AddTextBox(StringTable.ZipLabelName(),
-                TextBox2.CommandCode.Two,
+                Widget.CommandCode.Two,
                 StringTable.DefaultStyle(),
                 StringTable.ZipLabelText(),
                 126.0f,
@@ -679,7 +679,7 @@ namespace App.Screens2
                 ZipBox.SetFont(StringTable.DefaultFont());
                 ZipBox.SetColour(1.0f, 1.0f, 1.0f, 0.7f);
                 ZipBox.SetScale(1.0f, 1.0f);
-                ((TextBox2)ZipBox).SetAlignment(TextBlock.HorizontalAlign.Center);
+                ((Widget)ZipBox).SetAlignment(TextBlock.HorizontalAlign.Center);
             }
             else
             {

@@ -25,17 +25,17 @@ namespace App.Screens2 {
 
     public Panel Panel;
 
-    public TextBox2 TitleLabel;
+    public Widget TitleLabel;
 
-    public TextBox2 BackButton;
+    public Widget BackButton;
 
-    public TextBox2 SubtitleLabel;
+    public Widget SubtitleLabel;
 
-    public TextBox2 ConfirmButton;
+    public Widget ConfirmButton;
 
     public Slider NameLabel;
 
-    public TextBox2 NameInput;
+    public Widget NameInput;
 
     public Slider EmailLabel;
 
@@ -43,7 +43,7 @@ namespace App.Screens2 {
 
     public Slider CaptionLabel;
 
-    public TextBox2 CloseButton;
+    public Widget CloseButton;
 
     public Slider AddressLabel;
 
@@ -51,13 +51,13 @@ namespace App.Screens2 {
 
     public Slider ZipLabel;
 
-    public TextBox2 ClearButton;
+    public Widget ClearButton;
 
     public Slider NotesLabel;
 
-    public TextBox2 SaveButton;
+    public Widget SaveButton;
 
-    public TextBox2 InfoPanelText;
+    public Widget InfoPanelText;
     #endregion
 
     #region Constructors
@@ -129,7 +129,7 @@ namespace App.Screens2 {
     /// <summary>
     /// Returning false reports every control event as not handled by this screen.
     /// </summary>
-    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(Widget control, Widget.PendingRequest request) {
       return false;
     }
 
@@ -324,7 +324,7 @@ namespace App.Screens2 {
 
       // The title box spans y 105 to 410, 305 high. It sits behind the back button, subtitle and
       // rows on the left column.
-      TitleLabel = panel.Widgets().AddTextBox(StringTable.TitleId(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.Text26(), 15.0f, 105.0f, 300.0f, 305.0f);
+      TitleLabel = panel.Widgets().AddTextBox(StringTable.TitleId(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.Text26(), 15.0f, 105.0f, 300.0f, 305.0f);
 
       if(TitleLabel != null) {
         TitleLabel.SetFont(StringTable.DefaultFont());
@@ -335,7 +335,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      BackButton = panel.Widgets().AddTextBox(StringTable.BackButtonId(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.BackButtonText(), 20.0f, 110.0f, 78.0f, 20.0f);
+      BackButton = panel.Widgets().AddTextBox(StringTable.BackButtonId(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.BackButtonText(), 20.0f, 110.0f, 78.0f, 20.0f);
 
       if(BackButton != null) {
         BackButton.SetSelectable(true);
@@ -350,7 +350,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      SubtitleLabel = panel.Widgets().AddTextBox(StringTable.SubtitleId(), TextBox2.CommandCode.Nine, StringTable.LabelStyle(), StringTable.Text29(), 25.0f, 140.0f, 280.0f, 25.0f);
+      SubtitleLabel = panel.Widgets().AddTextBox(StringTable.SubtitleId(), Widget.CommandCode.Nine, StringTable.LabelStyle(), StringTable.Text29(), 25.0f, 140.0f, 280.0f, 25.0f);
 
       if(SubtitleLabel != null) {
         SubtitleLabel.SetFont(StringTable.DefaultFont());
@@ -362,7 +362,7 @@ namespace App.Screens2 {
       }
 
       // Confirm, Clear and Save share the ButtonText caption and differ only by id and position.
-      ConfirmButton = panel.Widgets().AddTextBox(StringTable.ConfirmButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 110.0f, 65.0f, 25.0f);
+      ConfirmButton = panel.Widgets().AddTextBox(StringTable.ConfirmButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 110.0f, 65.0f, 25.0f);
 
       if(ConfirmButton != null) {
         ConfirmButton.SetFont(StringTable.DefaultFont());
@@ -388,7 +388,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      NameInput = panel.Widgets().AddTextBox(StringTable.NameInputId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 240.0f, 185.0f, 65.0f, 25.0f);
+      NameInput = panel.Widgets().AddTextBox(StringTable.NameInputId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 240.0f, 185.0f, 65.0f, 25.0f);
 
       if(NameInput != null) {
         NameInput.SetFont(StringTable.DefaultFont());
@@ -439,7 +439,7 @@ namespace App.Screens2 {
 
       // The close box shares InputText with NameInput, so its label comes from the same string as
       // the input prompt.
-      CloseButton = panel.Widgets().AddTextBox(StringTable.CloseButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 412.41f, 0.0f, 40.99f, 25.0f);
+      CloseButton = panel.Widgets().AddTextBox(StringTable.CloseButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 412.41f, 0.0f, 40.99f, 25.0f);
 
       if(CloseButton != null) {
         CloseButton.SetFont(StringTable.DefaultFont());
@@ -486,7 +486,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      ClearButton = panel.Widgets().AddTextBox(StringTable.ClearButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 345.0f, 65.0f, 25.0f);
+      ClearButton = panel.Widgets().AddTextBox(StringTable.ClearButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 345.0f, 65.0f, 25.0f);
 
       if(ClearButton != null) {
         ClearButton.SetFont(StringTable.DefaultFont());
@@ -511,7 +511,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      SaveButton = panel.Widgets().AddTextBox(StringTable.SaveButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 375.0f, 65.0f, 25.0f);
+      SaveButton = panel.Widgets().AddTextBox(StringTable.SaveButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 375.0f, 65.0f, 25.0f);
 
       if(SaveButton != null) {
         SaveButton.SetFont(StringTable.DefaultFont());
@@ -524,7 +524,7 @@ namespace App.Screens2 {
       }
 
       // The info pane occupies the right column, x 330 to 620, inside the 640-wide panel.
-      InfoPanelText = panel.Widgets().AddTextBox(StringTable.InfoPanelId(), TextBox2.CommandCode.Two, StringTable.InfoPanelStyle(), StringTable.Text29(), 330.0f, 105.0f, 290.0f, 270.0f);
+      InfoPanelText = panel.Widgets().AddTextBox(StringTable.InfoPanelId(), Widget.CommandCode.Two, StringTable.InfoPanelStyle(), StringTable.Text29(), 330.0f, 105.0f, 290.0f, 270.0f);
 
       if(InfoPanelText != null) {
         InfoPanelText.SetFont(StringTable.DefaultFont());

@@ -19,19 +19,19 @@ namespace App.Screens2
 
 		public Label titleLabel;
 
-		public TextBox2 confirmButton;
+		public Widget confirmButton;
 
-		public TextBox2 leftPanel;
+		public Widget leftPanel;
 
-		public TextBox2 rightPanel;
+		public Widget rightPanel;
 
-		public TextBox2 cancelButton;
+		public Widget cancelButton;
 
-		public TextBox2 headerLabel;
+		public Widget headerLabel;
 
-		public TextBox2 sideButton;
+		public Widget sideButton;
 
-		public TextBox2 backButton;
+		public Widget backButton;
 
 		public MenuScreen(GuiManager Gui, ScreenContext Context)
 			: base(Gui, Context)
@@ -107,7 +107,7 @@ namespace App.Screens2
 		{
 		}
 
-		public override bool A(TextBox2 Control, TextBox2.PendingRequest Request)
+		public override bool A(Widget Control, Widget.PendingRequest Request)
 		{
 			return false;
 		}
@@ -324,7 +324,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			confirmButton = Target.ax().A(StringTable.apj(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.avN(), 170f, 40f, 300f, 20f);
+			confirmButton = Target.ax().A(StringTable.apj(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.avN(), 170f, 40f, 300f, 20f);
 
 			if (confirmButton != null)
 			{
@@ -341,7 +341,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			leftPanel = Target.ax().A(StringTable.avO(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text29(), 55f, 105f, 85f, 295f);
+			leftPanel = Target.ax().A(StringTable.avO(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text29(), 55f, 105f, 85f, 295f);
 
 			if (leftPanel != null)
 			{
@@ -355,7 +355,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			rightPanel = Target.ax().A(StringTable.avo(), TextBox2.CommandCode.Ten, StringTable.FF(), StringTable.Text29(), 145f, 105f, 305f, 295f);
+			rightPanel = Target.ax().A(StringTable.avo(), Widget.CommandCode.Ten, StringTable.FF(), StringTable.Text29(), 145f, 105f, 305f, 295f);
 
 			if (rightPanel != null)
 			{
@@ -371,7 +371,7 @@ namespace App.Screens2
 
 			// Cancel and back sit on one row at y 410, each 70 wide, centred around x 320 of the
 			// 640-wide window.
-			cancelButton = Target.ax().A(StringTable.FE(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.aDT(), 235f, 410f, 70f, 25f);
+			cancelButton = Target.ax().A(StringTable.FE(), Widget.CommandCode.One, StringTable.FF(), StringTable.aDT(), 235f, 410f, 70f, 25f);
 
 			if (cancelButton != null)
 			{
@@ -386,7 +386,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			headerLabel = Target.ax().A(StringTable.avP(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Sn(), 55f, 75f, 400f, 25f);
+			headerLabel = Target.ax().A(StringTable.avP(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Sn(), 55f, 75f, 400f, 25f);
 
 			if (headerLabel != null)
 			{
@@ -400,7 +400,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			sideButton = Target.ax().A(StringTable.avp(), TextBox2.CommandCode.Two, StringTable.aPs(), StringTable.Text29(), 460f, 170f, 125f, 140f);
+			sideButton = Target.ax().A(StringTable.avp(), Widget.CommandCode.Two, StringTable.aPs(), StringTable.Text29(), 460f, 170f, 125f, 140f);
 
 			if (sideButton != null)
 			{
@@ -414,7 +414,7 @@ namespace App.Screens2
 				success = false;
 			}
 
-			backButton = Target.ax().A(StringTable.FI(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.FI(), 335f, 410f, 70f, 25f);
+			backButton = Target.ax().A(StringTable.FI(), Widget.CommandCode.One, StringTable.FF(), StringTable.FI(), 335f, 410f, 70f, 25f);
 
 			if (backButton != null)
 			{

@@ -18,39 +18,39 @@ namespace App.Screens2
 		public Workspace ActiveWindow;
 
 		public Panel Dialog;
-		public TextBox2 TitleLabel;
-		public TextBox2 TitleValue;
-		public TextBox2 SubtitleLabel;
-		public TextBox2 SubtitleValue;
-		public TextBox2 SizeLabel;
+		public Widget TitleLabel;
+		public Widget TitleValue;
+		public Widget SubtitleLabel;
+		public Widget SubtitleValue;
+		public Widget SizeLabel;
 		public Slider SizeSlider;
-		public TextBox2 ModeLabel;
-		public TextBox2 ModeValue;
-		public TextBox2 CaptionLabel;
-		public TextBox2 PanelLabelA;
-		public TextBox2 PanelLabelB;
-		public TextBox2 LeftPanel;
-		public TextBox2 Option1;
-		public TextBox2 Option2;
-		public TextBox2 Option3;
-		public TextBox2 Option4;
-		public TextBox2 Option5;
-		public TextBox2 Option6;
-		public TextBox2 Option7;
-		public TextBox2 Option8;
-		public TextBox2 Option9;
-		public TextBox2 Option10;
-		public TextBox2 Option11;
-		public TextBox2 Option12;
-		public TextBox2 Option13;
-		public TextBox2 Option14;
-		public TextBox2 Preview;
-		public TextBox2 PreviewTwo;
-		public TextBox2 PreviewThree;
-		public TextBox2 PreviewFour;
-		public TextBox2 Thumbnail;
-		public TextBox2 ThumbnailTwo;
-		public TextBox2 StatusBar;
+		public Widget ModeLabel;
+		public Widget ModeValue;
+		public Widget CaptionLabel;
+		public Widget PanelLabelA;
+		public Widget PanelLabelB;
+		public Widget LeftPanel;
+		public Widget Option1;
+		public Widget Option2;
+		public Widget Option3;
+		public Widget Option4;
+		public Widget Option5;
+		public Widget Option6;
+		public Widget Option7;
+		public Widget Option8;
+		public Widget Option9;
+		public Widget Option10;
+		public Widget Option11;
+		public Widget Option12;
+		public Widget Option13;
+		public Widget Option14;
+		public Widget Preview;
+		public Widget PreviewTwo;
+		public Widget PreviewThree;
+		public Widget PreviewFour;
+		public Widget Thumbnail;
+		public Widget ThumbnailTwo;
+		public Widget StatusBar;
 
 		#endregion Fields
 
@@ -131,7 +131,7 @@ namespace App.Screens2
 		{
 		}
 
-		public override bool A(TextBox2 d, TextBox2.PendingRequest e)
+		public override bool A(Widget d, Widget.PendingRequest e)
 		{
 			return false;
 		}
@@ -346,7 +346,7 @@ namespace App.Screens2
 			// Each control call passes the panel-local rectangle as x, y, width, height; for
 			// example 15, 6, 114, 19 places the title label 15 units from the left, 6 down, 114
 			// wide and 19 high.
-			TitleLabel = d.ax().A(StringTable.arr(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.arS(), 15, 6, 114, 19);
+			TitleLabel = d.ax().A(StringTable.arr(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.arS(), 15, 6, 114, 19);
 			if (TitleLabel != null)
 			{
 				TitleLabel.a(StringTable.Ss());
@@ -357,7 +357,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			TitleValue = d.ax().A(StringTable.arS(), TextBox2.CommandCode.One, StringTable.aPs(), StringTable.TI(), 132, 6, 169, 19);
+			TitleValue = d.ax().A(StringTable.arS(), Widget.CommandCode.One, StringTable.aPs(), StringTable.TI(), 132, 6, 169, 19);
 			if (TitleValue != null)
 			{
 				TitleValue.a(StringTable.Ss());
@@ -367,7 +367,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			SubtitleLabel = d.ax().A(StringTable.arT(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.art(), 14, 29, 115, 19);
+			SubtitleLabel = d.ax().A(StringTable.arT(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.art(), 14, 29, 115, 19);
 			if (SubtitleLabel != null)
 			{
 				SubtitleLabel.a(StringTable.Ss());
@@ -380,7 +380,7 @@ namespace App.Screens2
 
 			// This value field spans 132 to 479. The size label starts at 501.02, so the two stay
 			// apart on the 29 row.
-			SubtitleValue = d.ax().A(StringTable.aru(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 132, 29, 347, 19);
+			SubtitleValue = d.ax().A(StringTable.aru(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.Text29(), 132, 29, 347, 19);
 			if (SubtitleValue != null)
 			{
 				SubtitleValue.a(StringTable.Ss());
@@ -393,7 +393,7 @@ namespace App.Screens2
 			// The size label ends where the slider begins, 501.02 + 34.66 = 535.68, close to the
 			// slider's 535.12 start. The slider then runs to 535.12 + 97.88 = 633, keeping both
 			// inside the 640-wide dialog.
-			SizeLabel = d.ax().A(StringTable.arV(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.arv(), 501.02f, 29, 34.66f, 19);
+			SizeLabel = d.ax().A(StringTable.arV(), Widget.CommandCode.One, StringTable.aCb(), StringTable.arv(), 501.02f, 29, 34.66f, 19);
 			if (SizeLabel != null)
 			{
 				SizeLabel.a(StringTable.Ss());
@@ -410,11 +410,11 @@ namespace App.Screens2
 				SizeSlider.a(StringTable.Ss());
 				SizeSlider.B(1f, 1f, 1f, 0.7f);
 				SizeSlider.B(1f, 1f);
-				((TextBox2)SizeSlider).A(TextBlock.HorizontalAlign.Center);
+				((Widget)SizeSlider).A(TextBlock.HorizontalAlign.Center);
 			}
 			else { e = false; }
 
-			ModeLabel = d.ax().A(StringTable.arw(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.GU(), 15, 53, 114, 19);
+			ModeLabel = d.ax().A(StringTable.arw(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.GU(), 15, 53, 114, 19);
 			if (ModeLabel != null)
 			{
 				ModeLabel.a(StringTable.Ss());
@@ -425,7 +425,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			ModeValue = d.ax().A(StringTable.arx(), TextBox2.CommandCode.Nine, StringTable.FF(), StringTable.TI(), 132, 53, 501, 19);
+			ModeValue = d.ax().A(StringTable.arx(), Widget.CommandCode.Nine, StringTable.FF(), StringTable.TI(), 132, 53, 501, 19);
 			if (ModeValue != null)
 			{
 				ModeValue.a(StringTable.Ss());
@@ -435,7 +435,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			CaptionLabel = d.ax().A(StringTable.arY(), TextBox2.CommandCode.One, StringTable.aCb(), StringTable.Text29(), 6, 160, 65, 23);
+			CaptionLabel = d.ax().A(StringTable.arY(), Widget.CommandCode.One, StringTable.aCb(), StringTable.Text29(), 6, 160, 65, 23);
 			if (CaptionLabel != null)
 			{
 				CaptionLabel.a(StringTable.Ss());
@@ -445,7 +445,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			PanelLabelA = d.ax().A(StringTable.ary(), TextBox2.CommandCode.Two, StringTable.aPM(), StringTable.TI(), 6, 250, 93, 19);
+			PanelLabelA = d.ax().A(StringTable.ary(), Widget.CommandCode.Two, StringTable.aPM(), StringTable.TI(), 6, 250, 93, 19);
 			if (PanelLabelA != null)
 			{
 				PanelLabelA.a(StringTable.Ss());
@@ -455,7 +455,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			PanelLabelB = d.ax().A(StringTable.arZ(), TextBox2.CommandCode.One, StringTable.FF(), StringTable.GU(), 105, 250, 30, 19);
+			PanelLabelB = d.ax().A(StringTable.arZ(), Widget.CommandCode.One, StringTable.FF(), StringTable.GU(), 105, 250, 30, 19);
 			if (PanelLabelB != null)
 			{
 				PanelLabelB.a(StringTable.Ss());
@@ -466,7 +466,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			LeftPanel = d.ax().A(StringTable.aSA(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.Text29(), 6, 275, 129, 170);
+			LeftPanel = d.ax().A(StringTable.aSA(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.Text29(), 6, 275, 129, 170);
 			if (LeftPanel != null)
 			{
 				LeftPanel.a(StringTable.Ss());
@@ -479,7 +479,7 @@ namespace App.Screens2
 			// The option tiles form two rows of seven, each 52 x 80, stepping 53 to the right:
 			// 141, 194, … 459. The first row is at y 275 and the second at y 365, which is 80 high
 			// plus a 10 gap.
-			Option1 = d.ax().A(StringTable.aSa(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 141, 275, 52, 80);
+			Option1 = d.ax().A(StringTable.aSa(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 141, 275, 52, 80);
 			if (Option1 != null)
 			{
 				Option1.a(StringTable.Ss());
@@ -489,7 +489,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option2 = d.ax().A(StringTable.aSB(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 194, 275, 52, 80);
+			Option2 = d.ax().A(StringTable.aSB(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 194, 275, 52, 80);
 			if (Option2 != null)
 			{
 				Option2.a(StringTable.Ss());
@@ -499,7 +499,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option3 = d.ax().A(StringTable.aSb(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 247, 275, 52, 80);
+			Option3 = d.ax().A(StringTable.aSb(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 247, 275, 52, 80);
 			if (Option3 != null)
 			{
 				Option3.a(StringTable.Ss());
@@ -509,7 +509,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option4 = d.ax().A(StringTable.aSC(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 300, 275, 52, 80);
+			Option4 = d.ax().A(StringTable.aSC(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 300, 275, 52, 80);
 			if (Option4 != null)
 			{
 				Option4.a(StringTable.Ss());
@@ -519,7 +519,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option5 = d.ax().A(StringTable.aSc(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 353, 275, 52, 80);
+			Option5 = d.ax().A(StringTable.aSc(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 353, 275, 52, 80);
 			if (Option5 != null)
 			{
 				Option5.a(StringTable.Ss());
@@ -529,7 +529,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option6 = d.ax().A(StringTable.aSD(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 406, 275, 52, 80);
+			Option6 = d.ax().A(StringTable.aSD(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 406, 275, 52, 80);
 			if (Option6 != null)
 			{
 				Option6.a(StringTable.Ss());
@@ -539,7 +539,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option7 = d.ax().A(StringTable.aSd(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 459, 275, 52, 80);
+			Option7 = d.ax().A(StringTable.aSd(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 459, 275, 52, 80);
 			if (Option7 != null)
 			{
 				Option7.a(StringTable.Ss());
@@ -549,7 +549,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option8 = d.ax().A(StringTable.aSE(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 141, 365, 52, 80);
+			Option8 = d.ax().A(StringTable.aSE(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 141, 365, 52, 80);
 			if (Option8 != null)
 			{
 				Option8.a(StringTable.Ss());
@@ -559,7 +559,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option9 = d.ax().A(StringTable.aSe(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 194, 365, 52, 80);
+			Option9 = d.ax().A(StringTable.aSe(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 194, 365, 52, 80);
 			if (Option9 != null)
 			{
 				Option9.a(StringTable.Ss());
@@ -569,7 +569,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option10 = d.ax().A(StringTable.aSF(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 247, 365, 52, 80);
+			Option10 = d.ax().A(StringTable.aSF(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 247, 365, 52, 80);
 			if (Option10 != null)
 			{
 				Option10.a(StringTable.Ss());
@@ -579,7 +579,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option11 = d.ax().A(StringTable.aSf(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 300, 365, 52, 80);
+			Option11 = d.ax().A(StringTable.aSf(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 300, 365, 52, 80);
 			if (Option11 != null)
 			{
 				Option11.a(StringTable.Ss());
@@ -589,7 +589,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option12 = d.ax().A(StringTable.aSG(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 353, 365, 52, 80);
+			Option12 = d.ax().A(StringTable.aSG(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 353, 365, 52, 80);
 			if (Option12 != null)
 			{
 				Option12.a(StringTable.Ss());
@@ -599,7 +599,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			Option13 = d.ax().A(StringTable.aSg(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 406, 365, 52, 80);
+			Option13 = d.ax().A(StringTable.aSg(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 406, 365, 52, 80);
 			if (Option13 != null)
 			{
 				Option13.a(StringTable.Ss());
@@ -610,7 +610,7 @@ namespace App.Screens2
 			else { e = false; }
 
 			// The x value 459.11 differs from the 459 used for the tile above it in the first row.
-			Option14 = d.ax().A(StringTable.aSH(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 459.11f, 365, 52, 80);
+			Option14 = d.ax().A(StringTable.aSH(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 459.11f, 365, 52, 80);
 			if (Option14 != null)
 			{
 				Option14.a(StringTable.Ss());
@@ -622,7 +622,7 @@ namespace App.Screens2
 
 			// The four previews step 91 apart (146, 237, 328, 419), each 88 x 140. They start at y
 			// 305 and overlap the option tile rows, so the later ones are added after the tiles.
-			Preview = d.ax().A(StringTable.aSh(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 146, 305, 88, 140);
+			Preview = d.ax().A(StringTable.aSh(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 146, 305, 88, 140);
 			if (Preview != null)
 			{
 				Preview.a(StringTable.Ss());
@@ -632,7 +632,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			PreviewTwo = d.ax().A(StringTable.aSI(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 237, 305, 88, 140);
+			PreviewTwo = d.ax().A(StringTable.aSI(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 237, 305, 88, 140);
 			if (PreviewTwo != null)
 			{
 				PreviewTwo.a(StringTable.Ss());
@@ -642,7 +642,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			PreviewThree = d.ax().A(StringTable.aSi(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 328, 305, 88, 140);
+			PreviewThree = d.ax().A(StringTable.aSi(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 328, 305, 88, 140);
 			if (PreviewThree != null)
 			{
 				PreviewThree.a(StringTable.Ss());
@@ -652,7 +652,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			PreviewFour = d.ax().A(StringTable.aSJ(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 419, 305, 88, 140);
+			PreviewFour = d.ax().A(StringTable.aSJ(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 419, 305, 88, 140);
 			if (PreviewFour != null)
 			{
 				PreviewFour.a(StringTable.Ss());
@@ -664,7 +664,7 @@ namespace App.Screens2
 
 			// These two tiles are 129 x 165 at y 280 and overlap both the option grid and the
 			// previews.
-			Thumbnail = d.ax().A(StringTable.aSj(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 187, 280, 129, 165);
+			Thumbnail = d.ax().A(StringTable.aSj(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 187, 280, 129, 165);
 			if (Thumbnail != null)
 			{
 				Thumbnail.a(StringTable.Ss());
@@ -674,7 +674,7 @@ namespace App.Screens2
 			}
 			else { e = false; }
 
-			ThumbnailTwo = d.ax().A(StringTable.aSK(), TextBox2.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 333, 280, 129, 165);
+			ThumbnailTwo = d.ax().A(StringTable.aSK(), Widget.CommandCode.Two, StringTable.FF(), StringTable.Text29(), 333, 280, 129, 165);
 			if (ThumbnailTwo != null)
 			{
 				ThumbnailTwo.a(StringTable.Ss());
@@ -686,7 +686,7 @@ namespace App.Screens2
 
 			// The status line sits at y 5 and spans 305 to 635, so it shares the top rows with the
 			// title and value fields.
-			StatusBar = d.ax().A(StringTable.aSk(), TextBox2.CommandCode.Two, StringTable.aCb(), StringTable.aSL(), 305, 5, 330, 15);
+			StatusBar = d.ax().A(StringTable.aSk(), Widget.CommandCode.Two, StringTable.aCb(), StringTable.aSL(), 305, 5, 330, 15);
 			if (StatusBar != null)
 			{
 				StatusBar.a(StringTable.Ss());

@@ -24,8 +24,8 @@ namespace App.Screens2
         #endregion
         #region elements
 
-        public TextBox2 TitleLabel;
-        public TextBox2 BackButton;
+        public Widget TitleLabel;
+        public Widget BackButton;
         public Slider LeftTopField;
 
 
@@ -37,7 +37,7 @@ namespace App.Screens2
         public Slider LeftThirdField;
 
         public Slider RightThirdField;
-        public TextBox2 LeftWideField;
+        public Widget LeftWideField;
         public Slider LeftFourthField;
         public Slider LeftFifthField;
 
@@ -133,7 +133,7 @@ namespace App.Screens2
         {
         }
 
-        public override bool A(TextBox2 node_p, TextBox2.PendingRequest on_p)
+        public override bool A(Widget node_p, Widget.PendingRequest on_p)
         {
             return false;
         }
@@ -395,7 +395,7 @@ namespace App.Screens2
             // Title spans x 132 to 516, the same width as both slider columns together (132 to 322
             // and 326 to 516).
             TitleLabel = w_f.ax().A(StringTable.asg()
-                       , TextBox2.CommandCode.Nine
+                       , Widget.CommandCode.Nine
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 132.0f
@@ -420,7 +420,7 @@ namespace App.Screens2
             // The back control sits left of the title at x 50.6 with width 80.6, so its right edge
             // is at 131.2, just short of the title's 132.
             BackButton = w_f.ax().A(StringTable.asH()
-                       , TextBox2.CommandCode.Two
+                       , Widget.CommandCode.Two
                        , StringTable.aCb()
                        , StringTable.ash()
                        , 50.6f, 80.0f
@@ -456,7 +456,7 @@ namespace App.Screens2
                 LeftTopField.a(StringTable.Ss());
                 LeftTopField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 LeftTopField.B(1.0f, 1.0f);
-                ((TextBox2)LeftTopField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)LeftTopField).A(TextBlock.HorizontalAlign.Center);
                 LeftTopField.C(StringTable.asj());
             }
             else
@@ -479,7 +479,7 @@ namespace App.Screens2
                 LeftSecondField.a(StringTable.Ss());
                 LeftSecondField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 LeftSecondField.B(1.0f, 1.0f);
-                ((TextBox2)LeftSecondField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)LeftSecondField).A(TextBlock.HorizontalAlign.Center);
                 LeftSecondField.C(StringTable.asL());
             }
             else
@@ -504,7 +504,7 @@ namespace App.Screens2
                 RightTopField.a(StringTable.Ss());
                 RightTopField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightTopField.B(1.0f, 1.0f);
-                ((TextBox2)RightTopField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightTopField).A(TextBlock.HorizontalAlign.Center);
                 RightTopField.C(StringTable.asm());
             }
             else
@@ -527,7 +527,7 @@ namespace App.Screens2
                 RightSecondField.a(StringTable.Ss());
                 RightSecondField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightSecondField.B(1.0f, 1.0f);
-                ((TextBox2)RightSecondField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightSecondField).A(TextBlock.HorizontalAlign.Center);
                 RightSecondField.C(StringTable.asO());
             }
             else
@@ -550,7 +550,7 @@ namespace App.Screens2
                 LeftThirdField.a(StringTable.Ss());
                 LeftThirdField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 LeftThirdField.B(1.0f, 1.0f);
-                ((TextBox2)LeftThirdField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)LeftThirdField).A(TextBlock.HorizontalAlign.Center);
                 LeftThirdField.C(StringTable.asp());
             }
             else
@@ -574,7 +574,7 @@ namespace App.Screens2
                 RightThirdField.a(StringTable.Ss());
                 RightThirdField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightThirdField.B(1.0f, 1.0f);
-                ((TextBox2)RightThirdField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightThirdField).A(TextBlock.HorizontalAlign.Center);
                 RightThirdField.C(StringTable.asR());
             }
             else
@@ -586,7 +586,7 @@ namespace App.Screens2
             // The wide field at y 182 spans both columns and splits the slider rows into an upper
             // group (103 to 147) and a lower one (205, 227).
             LeftWideField = w_f.ax().A(StringTable.asr()
-                       , TextBox2.CommandCode.Nine
+                       , Widget.CommandCode.Nine
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 132.0f
@@ -624,7 +624,7 @@ namespace App.Screens2
                 LeftFourthField.a(StringTable.Ss());
                 LeftFourthField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 LeftFourthField.B(1.0f, 1.0f);
-                ((TextBox2)LeftFourthField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)LeftFourthField).A(TextBlock.HorizontalAlign.Center);
                 LeftFourthField.C(StringTable.asT());
             }
             else
@@ -647,7 +647,7 @@ namespace App.Screens2
                 LeftFifthField.a(StringTable.Ss());
                 LeftFifthField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 LeftFifthField.B(1.0f, 1.0f);
-                ((TextBox2)LeftFifthField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)LeftFifthField).A(TextBlock.HorizontalAlign.Center);
                 LeftFifthField.C(StringTable.asu());
             }
             else
@@ -670,7 +670,7 @@ namespace App.Screens2
                 RightFourthField.a(StringTable.Ss());
                 RightFourthField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFourthField.B(1.0f, 1.0f);
-                ((TextBox2)RightFourthField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFourthField).A(TextBlock.HorizontalAlign.Center);
                 RightFourthField.C(StringTable.asW());
             }
             else
@@ -693,7 +693,7 @@ namespace App.Screens2
                 RightFifthField.a(StringTable.Ss());
                 RightFifthField.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFifthField.B(1.0f, 1.0f);
-                ((TextBox2)RightFifthField).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFifthField).A(TextBlock.HorizontalAlign.Center);
                 RightFifthField.C(StringTable.asx());
             }
             else

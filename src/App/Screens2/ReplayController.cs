@@ -85,8 +85,8 @@ namespace App.Screens2
         private ReplayMode replayMode;
         private Viewport noteViewport;
         private StepHandler stepHandler;
-        private TextBox2 titleBox;
-        private TextBox2 anchorBox;
+        private Widget titleBox;
+        private Widget anchorBox;
         private Vector2 margin;
         private ViewSettings savedView;
         private readonly sbyte debugLevel;
@@ -148,7 +148,7 @@ namespace App.Screens2
         /// Attaches the text boxes that show the replayed game. The second box
         /// positions the note viewport.
         /// </summary>
-        public void SetDragSource(TextBox2 par, TextBox2 anchor, float offsetX = 0f, float offsetY = 0f)
+        public void SetDragSource(Widget par, Widget anchor, float offsetX = 0f, float offsetY = 0f)
         {
             // The anchor's width is divided by the screen value, and X is moved so the box stays
             // centred on the same point. For example, center 320 and width 200 divided by 2 gives

@@ -28,47 +28,47 @@ namespace App.Screens2
         /// <summary>
         /// The title text
         /// </summary>
-        public TextBox2 TitleLabel;
+        public Widget TitleLabel;
 
         /// <summary>
         /// The first label
         /// </summary>
-        public TextBox2 FirstLabel;
+        public Widget FirstLabel;
 
         /// <summary>
         /// The first value text
         /// </summary>
-        public TextBox2 FirstValue;
+        public Widget FirstValue;
 
         /// <summary>
         /// The second label
         /// </summary>
-        public TextBox2 SecondLabel;
+        public Widget SecondLabel;
 
         /// <summary>
         /// The second value text
         /// </summary>
-        public TextBox2 SecondValue;
+        public Widget SecondValue;
 
         /// <summary>
         /// The third label
         /// </summary>
-        public TextBox2 ThirdLabel;
+        public Widget ThirdLabel;
 
         /// <summary>
         /// The third value text
         /// </summary>
-        public TextBox2 ThirdValue;
+        public Widget ThirdValue;
 
         /// <summary>
         /// The fourth label
         /// </summary>
-        public TextBox2 FourthLabel;
+        public Widget FourthLabel;
 
         /// <summary>
         /// The action button
         /// </summary>
-        public TextBox2 ActionButton;
+        public Widget ActionButton;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ResponsivePage" /> class.
@@ -156,7 +156,7 @@ namespace App.Screens2
         /// <summary>
         /// Control events are never handled here. Returning false leaves them to other handlers.
         /// </summary>
-        public override bool A(TextBox2 sender, TextBox2.PendingRequest request)
+        public override bool A(Widget sender, Widget.PendingRequest request)
         {
             return(false);
         }
@@ -430,7 +430,7 @@ namespace App.Screens2
             bool status = true;
 
             // The title is centred on the 315-wide panel: 125 + 65 / 2 = 157.5 = 315 / 2.
-            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 125f, 235f, 65f, 30f);
+            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 125f, 235f, 65f, 30f);
             if (TitleLabel != null) {
                 TitleLabel.SetFont(StringTable.DefaultFont());
                 TitleLabel.SetColour(1f, 1f, 1f, 0.7f);
@@ -442,7 +442,7 @@ namespace App.Screens2
             }
             // Labels occupy x 10 to 95 and are right-aligned against the values, which start at
             // 105, leaving a 10 gap. Rows sit 35 apart at y 10, 45 and 80.
-            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 10f, 10f, 85f, 20f);
+            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 10f, 10f, 85f, 20f);
             if (FirstLabel != null) {
                 FirstLabel.SetEnabled(true);
                 FirstLabel.SetFont(StringTable.DefaultFont());
@@ -455,7 +455,7 @@ namespace App.Screens2
             }
             // The value column runs from 105 to 305, which leaves a 10 margin inside the 315-wide
             // panel.
-            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 10f, 200f, 20f);
+            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 10f, 200f, 20f);
             if (FirstValue != null) {
                 FirstValue.SetEnabled(true);
                 FirstValue.SetFont(StringTable.DefaultFont());
@@ -465,7 +465,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 10f, 45f, 85f, 20f);
+            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 10f, 45f, 85f, 20f);
             if (SecondLabel != null) {
                 SecondLabel.SetEnabled(true);
                 SecondLabel.SetFont(StringTable.DefaultFont());
@@ -476,7 +476,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 45f, 200f, 20f);
+            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 45f, 200f, 20f);
             if (SecondValue != null) {
                 SecondValue.SetEnabled(true);
                 SecondValue.SetFont(StringTable.DefaultFont());
@@ -486,7 +486,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 10f, 80f, 85f, 20f);
+            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 10f, 80f, 85f, 20f);
             if (ThirdLabel != null) {
                 ThirdLabel.SetEnabled(true);
                 ThirdLabel.SetFont(StringTable.DefaultFont());
@@ -497,7 +497,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 80f, 200f, 20f);
+            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 105f, 80f, 200f, 20f);
             if (ThirdValue != null) {
                 ThirdValue.SetEnabled(true);
                 ThirdValue.SetFont(StringTable.DefaultFont());
@@ -509,7 +509,7 @@ namespace App.Screens2
             }
             // This label shares the title's row band and sits at the left edge. Its hover alpha of
             // 0.63 is just below the normal 0.7.
-            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 5f, 245f, 75f, 20f);
+            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 5f, 245f, 75f, 20f);
             if (FourthLabel != null) {
                 FourthLabel.SetEnabled(true);
                 FourthLabel.SetFont(StringTable.DefaultFont());
@@ -523,7 +523,7 @@ namespace App.Screens2
             }
             // The button's right edge is 260 + 45 = 305, lining up with the value column. It sits
             // at y 105, just below the third row, which ends at 80 + 20 = 100.
-            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 260f, 105f, 45f, 15f);
+            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 260f, 105f, 45f, 15f);
             if (ActionButton != null) {
                 ActionButton.SetFont(StringTable.DefaultFont());
                 ActionButton.SetColour(1f, 1f, 1f, 0.7f);
@@ -629,7 +629,7 @@ namespace App.Screens2
             bool status = true;
 
             // The title is centred on the 640-wide panel: 237.5 + 165 / 2 = 320.
-            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 237.5f, 375f, 165f, 45f);
+            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 237.5f, 375f, 165f, 45f);
             if (TitleLabel != null) {
                 TitleLabel.SetEnabled(true);
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -642,7 +642,7 @@ namespace App.Screens2
             }
             // Labels span 10 to 230 and values start at 245. Rows are 50 apart, at y 10, 60 and
             // 110, each 45 high.
-            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 10f, 10f, 220f, 45f);
+            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 10f, 10f, 220f, 45f);
             if (FirstLabel != null) {
                 FirstLabel.SetEnabled(true);
                 FirstLabel.SetFont(StringTable.DefaultFont());
@@ -654,7 +654,7 @@ namespace App.Screens2
                 status = false;
             }
             // The value column ends at 245 + 375 = 620, leaving a 20 margin on the 640-wide panel.
-            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 10f, 375f, 45f);
+            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 10f, 375f, 45f);
             if (FirstValue != null) {
                 FirstValue.SetEnabled(true);
                 FirstValue.SetFont(StringTable.DefaultFont());
@@ -664,7 +664,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 10f, 60f, 220f, 45f);
+            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 10f, 60f, 220f, 45f);
             if (SecondLabel != null) {
                 SecondLabel.SetEnabled(true);
                 SecondLabel.SetFont(StringTable.DefaultFont());
@@ -675,7 +675,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 60f, 375f, 45f);
+            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 60f, 375f, 45f);
             if (SecondValue != null) {
                 SecondValue.SetEnabled(true);
                 SecondValue.SetFont(StringTable.DefaultFont());
@@ -685,7 +685,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 10f, 110f, 220f, 45f);
+            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 10f, 110f, 220f, 45f);
             if (ThirdLabel != null) {
                 ThirdLabel.SetEnabled(true);
                 ThirdLabel.SetFont(StringTable.DefaultFont());
@@ -696,7 +696,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 110f, 375f, 45f);
+            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 245f, 110f, 375f, 45f);
             if (ThirdValue != null) {
                 ThirdValue.SetEnabled(true);
                 ThirdValue.SetFont(StringTable.DefaultFont());
@@ -708,7 +708,7 @@ namespace App.Screens2
             }
             // This label sits on the title's row at y 375 on the left side, with a slightly lower
             // hover alpha (0.63 against 0.7).
-            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 10f, 375f, 215f, 45f);
+            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 10f, 375f, 215f, 45f);
             if (FourthLabel != null) {
                 FourthLabel.SetEnabled(true);
                 FourthLabel.SetFont(StringTable.DefaultFont());
@@ -722,7 +722,7 @@ namespace App.Screens2
             }
             // The button ends at 495 + 120 = 615, inside the value column's right edge. At y 165
             // it sits below the third row, which ends at 110 + 45 = 155.
-            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 495f, 165f, 120f, 45f);
+            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 495f, 165f, 120f, 45f);
             if (ActionButton != null) {
                 ActionButton.SetEnabled(true);
                 ActionButton.SetFont(StringTable.DefaultFont());
@@ -828,7 +828,7 @@ namespace App.Screens2
             bool status = true;
 
             // The title is centred on the 640-wide panel: 240 + 160 / 2 = 320.
-            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 240f, 355f, 160f, 50f);
+            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 240f, 355f, 160f, 50f);
             if (TitleLabel != null) {
                 TitleLabel.SetEnabled(true);
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -841,7 +841,7 @@ namespace App.Screens2
             }
             // Labels span 15 to 185 and values start at 205. Rows are 60 apart, at y 20, 80 and
             // 140, each 50 high.
-            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 15f, 20f, 170f, 50f);
+            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 15f, 20f, 170f, 50f);
             if (FirstLabel != null) {
                 FirstLabel.SetEnabled(true);
                 FirstLabel.SetFont(StringTable.DefaultFont());
@@ -853,7 +853,7 @@ namespace App.Screens2
                 status = false;
             }
             // The value column ends at 205 + 405 = 610.
-            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 20f, 405f, 50f);
+            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 20f, 405f, 50f);
             if (FirstValue != null) {
                 FirstValue.SetEnabled(true);
                 FirstValue.SetFont(StringTable.DefaultFont());
@@ -863,7 +863,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 15f, 80f, 170f, 50f);
+            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 15f, 80f, 170f, 50f);
             if (SecondLabel != null) {
                 SecondLabel.SetEnabled(true);
                 SecondLabel.SetFont(StringTable.DefaultFont());
@@ -874,7 +874,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 80f, 405f, 50f);
+            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 80f, 405f, 50f);
             if (SecondValue != null) {
                 SecondValue.SetEnabled(true);
                 SecondValue.SetFont(StringTable.DefaultFont());
@@ -884,7 +884,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 15f, 140f, 170f, 50f);
+            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 15f, 140f, 170f, 50f);
             if (ThirdLabel != null) {
                 ThirdLabel.SetEnabled(true);
                 ThirdLabel.SetFont(StringTable.DefaultFont());
@@ -895,7 +895,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 140f, 405f, 50f);
+            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 205f, 140f, 405f, 50f);
             if (ThirdValue != null) {
                 ThirdValue.SetEnabled(true);
                 ThirdValue.SetFont(StringTable.DefaultFont());
@@ -906,7 +906,7 @@ namespace App.Screens2
                 status = false;
             }
             // This label shares the title's y of 355 at the left edge, with the 0.63 hover alpha.
-            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 5f, 355f, 160f, 50f);
+            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 5f, 355f, 160f, 50f);
             if (FourthLabel != null) {
                 FourthLabel.SetEnabled(true);
                 FourthLabel.SetFont(StringTable.DefaultFont());
@@ -920,7 +920,7 @@ namespace App.Screens2
             }
             // The button's right edge is 525 + 85 = 610, matching the value column. At y 200 it
             // sits below the third row, which ends at 140 + 50 = 190.
-            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 525f, 200f, 85f, 50f);
+            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 525f, 200f, 85f, 50f);
             if (ActionButton != null) {
                 ActionButton.SetEnabled(true);
                 ActionButton.SetFont(StringTable.DefaultFont());
@@ -1024,7 +1024,7 @@ namespace App.Screens2
             bool status = true;
 
             // The title is centred on the 640-wide panel: 237.5 + 165 / 2 = 320.
-            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 237.5f, 395f, 165f, 30f);
+            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 237.5f, 395f, 165f, 30f);
             if (TitleLabel != null) {
                 TitleLabel.SetEnabled(true);
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -1037,7 +1037,7 @@ namespace App.Screens2
             }
             // Labels span 45 to 205 and values start at 230. Rows are 35 apart, at y 10, 45 and
             // 80.
-            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 45f, 10f, 160f, 30f);
+            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 45f, 10f, 160f, 30f);
             if (FirstLabel != null) {
                 FirstLabel.SetEnabled(true);
                 FirstLabel.SetFont(StringTable.DefaultFont());
@@ -1049,7 +1049,7 @@ namespace App.Screens2
                 status = false;
             }
             // The value column ends at 230 + 305 = 535.
-            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 10f, 305f, 30f);
+            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 10f, 305f, 30f);
             if (FirstValue != null) {
                 FirstValue.SetEnabled(true);
                 FirstValue.SetFont(StringTable.DefaultFont());
@@ -1059,7 +1059,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 45f, 45f, 160f, 30f);
+            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 45f, 45f, 160f, 30f);
             if (SecondLabel != null) {
                 SecondLabel.SetEnabled(true);
                 SecondLabel.SetFont(StringTable.DefaultFont());
@@ -1070,7 +1070,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 45f, 305f, 30f);
+            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 45f, 305f, 30f);
             if (SecondValue != null) {
                 SecondValue.SetEnabled(true);
                 SecondValue.SetFont(StringTable.DefaultFont());
@@ -1080,7 +1080,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 45f, 80f, 160f, 30f);
+            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 45f, 80f, 160f, 30f);
             if (ThirdLabel != null) {
                 ThirdLabel.SetEnabled(true);
                 ThirdLabel.SetFont(StringTable.DefaultFont());
@@ -1091,7 +1091,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 80f, 305f, 30f);
+            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 230f, 80f, 305f, 30f);
             if (ThirdValue != null) {
                 ThirdValue.SetEnabled(true);
                 ThirdValue.SetFont(StringTable.DefaultFont());
@@ -1102,7 +1102,7 @@ namespace App.Screens2
                 status = false;
             }
             // This label shares the title's y of 395 at the left, with the 0.63 hover alpha.
-            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 15f, 395f, 150f, 30f);
+            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 15f, 395f, 150f, 30f);
             if (FourthLabel != null) {
                 FourthLabel.SetEnabled(true);
                 FourthLabel.SetFont(StringTable.DefaultFont());
@@ -1116,7 +1116,7 @@ namespace App.Screens2
             }
             // The button shares the third row at y 80 and starts at 545, just right of the value
             // column's end at 535. It ends at 620.
-            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 545f, 80f, 75f, 30f);
+            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 545f, 80f, 75f, 30f);
             if (ActionButton != null) {
                 ActionButton.SetEnabled(true);
                 ActionButton.SetFont(StringTable.DefaultFont());
@@ -1220,7 +1220,7 @@ namespace App.Screens2
             bool status = true;
 
             // The title is centred on the 640-wide panel: 265 + 110 / 2 = 320.
-            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 265f, 395f, 110f, 35f);
+            TitleLabel = layout.GetControls().CreateTextBox(StringTable.TitleName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.TitleName(), 265f, 395f, 110f, 35f);
             if (TitleLabel != null) {
                 TitleLabel.SetEnabled(true);
                 TitleLabel.SetFont(StringTable.DefaultFont());
@@ -1233,7 +1233,7 @@ namespace App.Screens2
             }
             // Labels span 50 to 180 and values start at 185. Rows are 45 apart, at y 30, 75 and
             // 120.
-            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 50f, 30f, 130f, 35f);
+            FirstLabel = layout.GetControls().CreateTextBox(StringTable.FirstLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FirstLabelText(), 50f, 30f, 130f, 35f);
             if (FirstLabel != null) {
                 FirstLabel.SetEnabled(true);
                 FirstLabel.SetFont(StringTable.DefaultFont());
@@ -1245,7 +1245,7 @@ namespace App.Screens2
                 status = false;
             }
             // The value column ends at 185 + 355 = 540.
-            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 30f, 355f, 35f);
+            FirstValue = layout.GetControls().CreateTextBox(StringTable.FirstValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 30f, 355f, 35f);
             if (FirstValue != null) {
                 FirstValue.SetEnabled(true);
                 FirstValue.SetFont(StringTable.DefaultFont());
@@ -1255,7 +1255,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 50f, 75f, 130f, 35f);
+            SecondLabel = layout.GetControls().CreateTextBox(StringTable.SecondLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.SecondLabelText(), 50f, 75f, 130f, 35f);
             if (SecondLabel != null) {
                 SecondLabel.SetEnabled(true);
                 SecondLabel.SetFont(StringTable.DefaultFont());
@@ -1266,7 +1266,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 75f, 355f, 35f);
+            SecondValue = layout.GetControls().CreateTextBox(StringTable.SecondValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 75f, 355f, 35f);
             if (SecondValue != null) {
                 SecondValue.SetEnabled(true);
                 SecondValue.SetFont(StringTable.DefaultFont());
@@ -1276,7 +1276,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 50f, 120f, 130f, 35f);
+            ThirdLabel = layout.GetControls().CreateTextBox(StringTable.ThirdLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.ThirdLabelText(), 50f, 120f, 130f, 35f);
             if (ThirdLabel != null) {
                 ThirdLabel.SetEnabled(true);
                 ThirdLabel.SetFont(StringTable.DefaultFont());
@@ -1287,7 +1287,7 @@ namespace App.Screens2
             } else {
                 status = false;
             }
-            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), TextBox2.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 120f, 355f, 35f);
+            ThirdValue = layout.GetControls().CreateTextBox(StringTable.ThirdValueName(), Widget.CommandCode.Three, StringTable.DefaultSkin(), StringTable.Text29(), 185f, 120f, 355f, 35f);
             if (ThirdValue != null) {
                 ThirdValue.SetEnabled(true);
                 ThirdValue.SetFont(StringTable.DefaultFont());
@@ -1299,7 +1299,7 @@ namespace App.Screens2
             }
             // This label sits near the title's row at y 390 on the left, with the 0.63 hover
             // alpha.
-            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), TextBox2.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 10f, 390f, 125f, 35f);
+            FourthLabel = layout.GetControls().CreateTextBox(StringTable.FourthLabelName(), Widget.CommandCode.Two, StringTable.ButtonSkin(), StringTable.FourthLabelText(), 10f, 390f, 125f, 35f);
             if (FourthLabel != null) {
                 FourthLabel.SetEnabled(true);
                 FourthLabel.SetFont(StringTable.DefaultFont());
@@ -1313,7 +1313,7 @@ namespace App.Screens2
             }
             // The button shares the third row at y 120 and starts at 550, just right of the value
             // column's end at 540. It ends at 615.
-            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), TextBox2.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 550f, 120f, 65f, 35f);
+            ActionButton = layout.GetControls().CreateTextBox(StringTable.ActionButtonName(), Widget.CommandCode.One, StringTable.DefaultSkin(), StringTable.ActionButtonText(), 550f, 120f, 65f, 35f);
             if (ActionButton != null) {
                 ActionButton.SetEnabled(true);
                 ActionButton.SetFont(StringTable.DefaultFont());

@@ -25,17 +25,17 @@ namespace App.Screens2 {
 
     public Panel Panel;
 
-    public TextBox2 TitleLabel;
+    public Widget TitleLabel;
 
-    public TextBox2 BackButton;
+    public Widget BackButton;
 
     public Slider NameLabel;
 
-    public TextBox2 NameInput;
+    public Widget NameInput;
 
     public Slider EmailLabel;
 
-    public TextBox2 EmailInput;
+    public Widget EmailInput;
 
     public Slider AddressLabel;
 
@@ -43,15 +43,15 @@ namespace App.Screens2 {
 
     public Slider ZipLabel;
 
-    public TextBox2 ClearButton;
+    public Widget ClearButton;
 
     public Slider NotesLabel;
 
-    public TextBox2 SaveButton;
+    public Widget SaveButton;
 
-    public TextBox2 StatusLabel;
+    public Widget StatusLabel;
 
-    public TextBox2 InfoPanelText;
+    public Widget InfoPanelText;
     #endregion
 
     #region Constructors
@@ -117,7 +117,7 @@ namespace App.Screens2 {
     public override void A(Message message) {
     }
 
-    public override bool A(TextBox2 control, TextBox2.PendingRequest request) {
+    public override bool A(Widget control, Widget.PendingRequest request) {
       return false;
     }
 
@@ -299,7 +299,7 @@ namespace App.Screens2 {
 
       // The title box covers y 125 to 355, 230 high, so the zip, clear, notes and save rows at y
       // 370 and 400 fall below it.
-      TitleLabel = panel.Widgets().AddTextBox(StringTable.TitleId(), TextBox2.CommandCode.Two, StringTable.TitleStyle(), StringTable.Text26(), 15.0f, 125.0f, 300.0f, 230.0f);
+      TitleLabel = panel.Widgets().AddTextBox(StringTable.TitleId(), Widget.CommandCode.Two, StringTable.TitleStyle(), StringTable.Text26(), 15.0f, 125.0f, 300.0f, 230.0f);
 
       if(TitleLabel != null) {
         TitleLabel.SetFont(StringTable.DefaultFont());
@@ -310,7 +310,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      BackButton = panel.Widgets().AddTextBox(StringTable.BackButtonId(), TextBox2.CommandCode.Two, StringTable.DefaultStyle(), StringTable.BackButtonText(), 20.0f, 130.0f, 78.0f, 20.0f);
+      BackButton = panel.Widgets().AddTextBox(StringTable.BackButtonId(), Widget.CommandCode.Two, StringTable.DefaultStyle(), StringTable.BackButtonText(), 20.0f, 130.0f, 78.0f, 20.0f);
 
       if(BackButton != null) {
         BackButton.SetSelectable(true);
@@ -336,7 +336,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      NameInput = panel.Widgets().AddTextBox(StringTable.AccountNameInputId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 255.0f, 165.0f, 50.0f, 25.0f);
+      NameInput = panel.Widgets().AddTextBox(StringTable.AccountNameInputId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 255.0f, 165.0f, 50.0f, 25.0f);
 
       if(NameInput != null) {
         NameInput.SetFont(StringTable.DefaultFont());
@@ -359,7 +359,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      EmailInput = panel.Widgets().AddTextBox(StringTable.AccountEmailInputId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 255.0f, 200.0f, 50.0f, 25.0f);
+      EmailInput = panel.Widgets().AddTextBox(StringTable.AccountEmailInputId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.InputText(), 255.0f, 200.0f, 50.0f, 25.0f);
 
       if(EmailInput != null) {
         EmailInput.SetFont(StringTable.DefaultFont());
@@ -411,7 +411,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      ClearButton = panel.Widgets().AddTextBox(StringTable.ClearButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 370.0f, 50.0f, 25.0f);
+      ClearButton = panel.Widgets().AddTextBox(StringTable.ClearButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 370.0f, 50.0f, 25.0f);
 
       if(ClearButton != null) {
         ClearButton.SetFont(StringTable.DefaultFont());
@@ -436,7 +436,7 @@ namespace App.Screens2 {
         failed = true;
       }
 
-      SaveButton = panel.Widgets().AddTextBox(StringTable.SaveButtonId(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 400.0f, 50.0f, 25.0f);
+      SaveButton = panel.Widgets().AddTextBox(StringTable.SaveButtonId(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.ButtonText(), 240.0f, 400.0f, 50.0f, 25.0f);
 
       if(SaveButton != null) {
         SaveButton.SetFont(StringTable.DefaultFont());
@@ -450,7 +450,7 @@ namespace App.Screens2 {
 
       // The status box uses StatusText both as its id and as its text. At x 112 to 218 and y 320
       // it sits between the city row and the zip row.
-      StatusLabel = panel.Widgets().AddTextBox(StringTable.StatusText(), TextBox2.CommandCode.One, StringTable.LabelStyle(), StringTable.StatusText(), 112.0f, 320.0f, 106.0f, 25.0f);
+      StatusLabel = panel.Widgets().AddTextBox(StringTable.StatusText(), Widget.CommandCode.One, StringTable.LabelStyle(), StringTable.StatusText(), 112.0f, 320.0f, 106.0f, 25.0f);
 
       if(StatusLabel != null) {
         StatusLabel.SetFont(StringTable.DefaultFont());
@@ -462,7 +462,7 @@ namespace App.Screens2 {
       }
 
       // The info pane spans y 150 to 330, shorter than on the main screen.
-      InfoPanelText = panel.Widgets().AddTextBox(StringTable.InfoPanelId(), TextBox2.CommandCode.Two, StringTable.InfoPanelStyle(), StringTable.Text29(), 330.0f, 150.0f, 290.0f, 180.0f);
+      InfoPanelText = panel.Widgets().AddTextBox(StringTable.InfoPanelId(), Widget.CommandCode.Two, StringTable.InfoPanelStyle(), StringTable.Text29(), 330.0f, 150.0f, 290.0f, 180.0f);
 
       if(InfoPanelText != null) {
         InfoPanelText.SetFont(StringTable.DefaultFont());

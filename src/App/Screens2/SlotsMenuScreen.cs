@@ -25,18 +25,18 @@ namespace App.Screens2
         #endregion
         #region elements
 
-        public TextBox2 NewGameButton;
-        public TextBox2 LoadGameButton;
-        public TextBox2 OptionsButton;
+        public Widget NewGameButton;
+        public Widget LoadGameButton;
+        public Widget OptionsButton;
 
-        public TextBox2 SlotOneButton;
+        public Widget SlotOneButton;
 
-        public TextBox2 SlotTwoButton;
-        public TextBox2 SlotThreeButton;
+        public Widget SlotTwoButton;
+        public Widget SlotThreeButton;
 
-        public TextBox2 ProfileLabelOne;
-        public TextBox2 ProfileLabelTwo;
-        public TextBox2 ProfileLabelThree;
+        public Widget ProfileLabelOne;
+        public Widget ProfileLabelTwo;
+        public Widget ProfileLabelThree;
 
         public Slider InputAlpha;
         public Slider InputBeta;
@@ -44,8 +44,8 @@ namespace App.Screens2
 
         public Slider InputDelta;
         public Slider InputEpsilon;
-        public TextBox2 LeftFieldSix;
-        public TextBox2 RightFieldOne;
+        public Widget LeftFieldSix;
+        public Widget RightFieldOne;
         public Slider RightFieldTwo;
 
         public Slider RightFieldThree;
@@ -137,7 +137,7 @@ namespace App.Screens2
         {
         }
 
-        public override bool A(TextBox2 node_p, TextBox2.PendingRequest on_p)
+        public override bool A(Widget node_p, Widget.PendingRequest on_p)
         {
             return false;
         }
@@ -399,7 +399,7 @@ namespace App.Screens2
             // The three command entries share one rectangle at x 524 to 633, y 80 to 435, so they
             // overlap in place rather than stack on screen.
             NewGameButton = w_f.ax().A(StringTable.aSm()
-                       , TextBox2.CommandCode.Ten
+                       , Widget.CommandCode.Ten
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 524.0f
@@ -421,7 +421,7 @@ namespace App.Screens2
             }
 
             LoadGameButton = w_f.ax().A(StringTable.aSN()
-                       , TextBox2.CommandCode.Ten
+                       , Widget.CommandCode.Ten
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 524.0f
@@ -443,7 +443,7 @@ namespace App.Screens2
             }
 
             OptionsButton = w_f.ax().A(StringTable.aSn()
-                       , TextBox2.CommandCode.Ten
+                       , Widget.CommandCode.Ten
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 524.0f
@@ -467,7 +467,7 @@ namespace App.Screens2
             // The slot entries also share one rectangle at x 15.2 with width 114, so its right
             // edge is at 129.2, left of the labels at 132.2.
             SlotOneButton = w_f.ax().A(StringTable.aSO()
-                                       , TextBox2.CommandCode.Two
+                                       , Widget.CommandCode.Two
                                        , StringTable.aCb()
                                        , StringTable.dn()
                                        , 15.2f
@@ -490,7 +490,7 @@ namespace App.Screens2
             }
 
             SlotTwoButton = w_f.ax().A(StringTable.aSP()
-                                       , TextBox2.CommandCode.Two
+                                       , Widget.CommandCode.Two
                                        , StringTable.aCb()
                                        , StringTable.dO()
                                        , 15.2f
@@ -513,7 +513,7 @@ namespace App.Screens2
             }
 
             SlotThreeButton = w_f.ax().A(StringTable.aSQ()
-                                       , TextBox2.CommandCode.Two
+                                       , Widget.CommandCode.Two
                                        , StringTable.aCb()
                                        , StringTable.@do()
                                        , 15.2f
@@ -539,7 +539,7 @@ namespace App.Screens2
             // Each profile label takes its text from the same string the matching slot entry was
             // created with (dn, dO, do).
             ProfileLabelOne = w_f.ax().A(StringTable.dn()
-                    , TextBox2.CommandCode.Nine
+                    , Widget.CommandCode.Nine
                     , StringTable.FF()
                     , StringTable.Text29()
                     , 132.2f
@@ -561,7 +561,7 @@ namespace App.Screens2
             }
 
             ProfileLabelTwo = w_f.ax().A(StringTable.dO()
-                    , TextBox2.CommandCode.Nine
+                    , Widget.CommandCode.Nine
                     , StringTable.FF()
                     , StringTable.Text29()
                     , 132.2f
@@ -583,7 +583,7 @@ namespace App.Screens2
             }
 
             ProfileLabelThree = w_f.ax().A(StringTable.@do()
-                    , TextBox2.CommandCode.Nine
+                    , Widget.CommandCode.Nine
                     , StringTable.FF()
                     , StringTable.Text29()
                     , 132.2f
@@ -622,7 +622,7 @@ namespace App.Screens2
                 InputAlpha.a(StringTable.Ss());
                 InputAlpha.B(1.0f, 1.0f, 1.0f, 0.7f);
                 InputAlpha.B(1.0f, 1.0f);
-                ((TextBox2)InputAlpha).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)InputAlpha).A(TextBlock.HorizontalAlign.Center);
                 InputAlpha.C(StringTable.aSS());
             }
             else
@@ -645,7 +645,7 @@ namespace App.Screens2
                 InputBeta.a(StringTable.Ss());
                 InputBeta.B(1.0f, 1.0f, 1.0f, 0.7f);
                 InputBeta.B(1.0f, 1.0f);
-                ((TextBox2)InputBeta).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)InputBeta).A(TextBlock.HorizontalAlign.Center);
                 InputBeta.C(StringTable.aSt());
             }
             else
@@ -669,7 +669,7 @@ namespace App.Screens2
                 InputGamma.a(StringTable.Ss());
                 InputGamma.B(1.0f, 1.0f, 1.0f, 0.7f);
                 InputGamma.B(1.0f, 1.0f);
-                ((TextBox2)InputGamma).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)InputGamma).A(TextBlock.HorizontalAlign.Center);
                 InputGamma.C(StringTable.aSV());
             }
             else
@@ -693,7 +693,7 @@ namespace App.Screens2
                 InputDelta.a(StringTable.Ss());
                 InputDelta.B(1.0f, 1.0f, 1.0f, 0.7f);
                 InputDelta.B(1.0f, 1.0f);
-                ((TextBox2)InputDelta).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)InputDelta).A(TextBlock.HorizontalAlign.Center);
                 InputDelta.C(StringTable.aSw());
             }
             else
@@ -717,7 +717,7 @@ namespace App.Screens2
                 InputEpsilon.a(StringTable.Ss());
                 InputEpsilon.B(1.0f, 1.0f, 1.0f, 0.7f);
                 InputEpsilon.B(1.0f, 1.0f);
-                ((TextBox2)InputEpsilon).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)InputEpsilon).A(TextBlock.HorizontalAlign.Center);
                 InputEpsilon.C(StringTable.aSY());
             }
             else
@@ -728,7 +728,7 @@ namespace App.Screens2
 
             // The last left-column field sits at y 230, one 23 step below the slider at 207.
             LeftFieldSix = w_f.ax().A(StringTable.aSy()
-                       , TextBox2.CommandCode.Nine
+                       , Widget.CommandCode.Nine
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 133.0f
@@ -753,7 +753,7 @@ namespace App.Screens2
             // Right column at x 329 starts 14 after the left column's right edge at 315 and uses
             // the same row positions.
             RightFieldOne = w_f.ax().A(StringTable.aSZ()
-                       , TextBox2.CommandCode.Nine
+                       , Widget.CommandCode.Nine
                        , StringTable.FF()
                        , StringTable.Text29()
                        , 329.0f
@@ -792,7 +792,7 @@ namespace App.Screens2
                 RightFieldTwo.a(StringTable.Ss());
                 RightFieldTwo.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFieldTwo.B(1.0f, 1.0f);
-                ((TextBox2)RightFieldTwo).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFieldTwo).A(TextBlock.HorizontalAlign.Center);
                 RightFieldTwo.C(StringTable.asa());
             }
             else
@@ -815,7 +815,7 @@ namespace App.Screens2
                 RightFieldThree.a(StringTable.Ss());
                 RightFieldThree.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFieldThree.B(1.0f, 1.0f);
-                ((TextBox2)RightFieldThree).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFieldThree).A(TextBlock.HorizontalAlign.Center);
                 RightFieldThree.C(StringTable.asC());
             }
             else
@@ -838,7 +838,7 @@ namespace App.Screens2
                 RightFieldFour.a(StringTable.Ss());
                 RightFieldFour.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFieldFour.B(1.0f, 1.0f);
-                ((TextBox2)RightFieldFour).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFieldFour).A(TextBlock.HorizontalAlign.Center);
                 RightFieldFour.C(StringTable.asd());
             }
             else
@@ -861,7 +861,7 @@ namespace App.Screens2
                 RightFieldFive.a(StringTable.Ss());
                 RightFieldFive.B(1.0f, 1.0f, 1.0f, 0.7f);
                 RightFieldFive.B(1.0f, 1.0f);
-                ((TextBox2)RightFieldFive).A(TextBlock.HorizontalAlign.Center);
+                ((Widget)RightFieldFive).A(TextBlock.HorizontalAlign.Center);
                 RightFieldFive.C(StringTable.asF());
             }
             else

@@ -873,7 +873,7 @@ namespace App.Screens2
             return -1;
         }
 
-        public string GetSpriteDisplayName(int spriteIdx, bool ignoreInUse, System.Nullable<TextBox2.CommandCode> chkCommand)
+        public string GetSpriteDisplayName(int spriteIdx, bool ignoreInUse, System.Nullable<Widget.CommandCode> chkCommand)
         {
             // An out-of-range index gives fixed text, not null.
             if (spriteIdx < 0 || spriteIdx >= Sprites.Count)
@@ -889,7 +889,7 @@ namespace App.Screens2
                 {
                     if (spriteIdx == slotIndices[slot])
                     {
-                        if (!chkCommand.HasValue || slot == (int)TextBox2.a(chkCommand.Value))
+                        if (!chkCommand.HasValue || slot == (int)Widget.a(chkCommand.Value))
                         {
                             return StringTable.FF();
                         }

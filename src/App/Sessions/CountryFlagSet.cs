@@ -407,7 +407,7 @@ namespace App.Sessions
         /// Ids outside 0 to CountryCount - 1 return the pS() text instead of throwing. This
         /// includes UnknownIndex. The box and tag arguments are not read.
         /// </summary>
-        public string GetNameAt(int id, TextBox2 box = null, object tag = null)
+        public string GetNameAt(int id, Widget box = null, object tag = null)
         {
             if (id < 0 || id >= CountryFlagSet.CountryCount)
             {
@@ -937,7 +937,7 @@ namespace App.Sessions
         public int FindCountryIndex(string code, bool resolveFallback) => IndexOfCode(code, resolveFallback);
         public void A(int id, ref Dimension dim, float alpha) => DrawFlagFaded(id, ref dim, alpha);
         public int GetCountries() => GetCount();
-        public string GetCountryName(int id, TextBox2 box, object tag) => GetNameAt(id, box, tag);
+        public string GetCountryName(int id, Widget box, object tag) => GetNameAt(id, box, tag);
         public string GetCountryCode(int id) => GetCodeAt(id);
 
         public global::Core.CardPile GetFlagSheet()

@@ -313,7 +313,7 @@ namespace App.Sessions {
         /// GetValidDeckSlot may reset the stored deck name to the fallback.
         /// </summary>
         public string GetDeckPath() {
-            return cards.GetFace((int)GetValidDeckSlot(), (TextBox2)null, false);
+            return cards.GetFace((int)GetValidDeckSlot(), (Widget)null, false);
         }
 
         /// <summary>

@@ -120,14 +120,14 @@ namespace App.Sessions
 
         private Workspace workspace;
         private Panel panel;
-        private TextBox2 titleText;
-        private TextBox2 pathText;
-        private TextBox2 driveList;
-        private TextBox2 fileList;
-        private TextBox2 okButton;
-        private TextBox2 cancelButton;
-        private TextBox2 previewBox;
-        private TextBox2 editButton;
+        private Widget titleText;
+        private Widget pathText;
+        private Widget driveList;
+        private Widget fileList;
+        private Widget okButton;
+        private Widget cancelButton;
+        private Widget previewBox;
+        private Widget editButton;
 
         private Engine.Dimension savedEditBounds;
         private string[] extensions;
@@ -159,7 +159,7 @@ namespace App.Sessions
         private List<Entry> transferList = new List<Entry>();
         private List<Entry> entries = new List<Entry>();
         private TextSetting[] driveLabels = new TextSetting[MaxSlots];
-        private TextBox2[] optionButtons = new TextBox2[OptionCount];
+        private Widget[] optionButtons = new Widget[OptionCount];
         private int[] selectionHistory = new int[MaxSelectionHistory];
         private Engine.StringHolder nameInput = new Engine.StringHolder(null);
         private string[] optionTexts = new string[] { StringTable.fr(), StringTable.fS(), StringTable.fs(), StringTable.fT(), StringTable.ft(), StringTable.fU() };
@@ -243,7 +243,7 @@ namespace App.Sessions
         /// later gui, workspace and panel fields all come from that chain, so they stay consistent
         /// with each other.
         /// </summary>
-        public bool SetWidgets(TextBox2 titleText, TextBox2 pathText, TextBox2 driveList, TextBox2 fileList, TextBox2 okButton, TextBox2 cancelButton, TextBox2 previewBox, TextBox2 editButton)
+        public bool SetWidgets(Widget titleText, Widget pathText, Widget driveList, Widget fileList, Widget okButton, Widget cancelButton, Widget previewBox, Widget editButton)
         {
             if(fileList==null)
             {
@@ -691,7 +691,7 @@ namespace App.Sessions
             fileListStyle=enabled;
         }
 
-        public void OnDriveListClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        public void OnDriveListClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             if(request==null)
             {
@@ -700,7 +700,7 @@ namespace App.Sessions
             OnDriveSelected(-1, request.Owner);
         }
 
-        public void OnFileListClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        public void OnFileListClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             if(request==null)
             {
@@ -709,12 +709,12 @@ namespace App.Sessions
             OnEntryClicked(request.StartIndex, request.Scale, request.Owner);
         }
 
-        public void OnCancelClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        public void OnCancelClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             OnCancelRequest(manager, request);
         }
 
-        public void OnOkClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        public void OnOkClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             OnOkRequest(manager, request);
         }
@@ -753,13 +753,13 @@ namespace App.Sessions
             {
                 panel.A(new Panel.bru(this.OnPanelKey));
             }
-            fileList.A(new TextBox2.KeyPressHandler(this.OnFileListKey));
+            fileList.A(new Widget.KeyPressHandler(this.OnFileListKey));
 
             if(driveList!=null)
             {
-                driveList.A(new TextBox2.TextInputCallback(this.OnDriveListClicked), 0, 0, false);
+                driveList.A(new Widget.TextInputCallback(this.OnDriveListClicked), 0, 0, false);
             }
-            fileList.A(new TextBox2.TextInputCallback(this.OnFileListClicked), 0, 0, false);
+            fileList.A(new Widget.TextInputCallback(this.OnFileListClicked), 0, 0, false);
 
             fileList.g(fileListMode);
 
@@ -769,15 +769,15 @@ namespace App.Sessions
 
             if(okButton!=null)
             {
-                okButton.A(new TextBox2.TextInputCallback(this.OnOkClicked), 0, 0, false);
+                okButton.A(new Widget.TextInputCallback(this.OnOkClicked), 0, 0, false);
             }
             if(cancelButton!=null)
             {
-                cancelButton.A(new TextBox2.TextInputCallback(this.OnCancelClicked), 0, 0, false);
+                cancelButton.A(new Widget.TextInputCallback(this.OnCancelClicked), 0, 0, false);
             }
             if(hasEditButton && editButton!=null)
             {
-                editButton.A(new TextBox2.TextInputCallback(this.OnEditClicked), 0, 0, false);
+                editButton.A(new Widget.TextInputCallback(this.OnEditClicked), 0, 0, false);
             }
 
             // Row height is recomputed on every Open, because the device orientation may have
@@ -1487,7 +1487,7 @@ namespace App.Sessions
             }
         }
 
-        private TextSetting GetDriveItem(int index, TextBox2 source)
+        private TextSetting GetDriveItem(int index, Widget source)
         {
             if(source==null)
             {
@@ -1529,7 +1529,7 @@ namespace App.Sessions
             }
         }
 
-        private TextSetting GetFileItem(int index, TextBox2 source)
+        private TextSetting GetFileItem(int index, Widget source)
         {
             if(source==null)
             {
@@ -1605,7 +1605,7 @@ namespace App.Sessions
                 return false;
             }
             // Key commands pass through to the list only while no widget on the panel has focus.
-            TextBox2 focused=panel.E(false);
+            Widget focused=panel.E(false);
             if(focused!=null)
             {
                 return false;
@@ -1619,7 +1619,7 @@ namespace App.Sessions
             return fileList.A(command);
         }
 
-        private void OnDriveSelected(int pressId, TextBox2 source)
+        private void OnDriveSelected(int pressId, Widget source)
         {
             if(source==null)
             {
@@ -1674,7 +1674,7 @@ namespace App.Sessions
             notifyHandler?.Invoke(NotifyKind.Reset, userData);
         }
 
-        private void OnEntryClicked(int pressId, sbyte button, TextBox2 source)
+        private void OnEntryClicked(int pressId, sbyte button, Widget source)
         {
             if(source==null)
             {
@@ -1707,7 +1707,7 @@ namespace App.Sessions
             }
         }
 
-        private bool OnFileListKey(GameCommand command, TextBox2 source)
+        private bool OnFileListKey(GameCommand command, Widget source)
         {
             if(source==null)
             {
@@ -1954,7 +1954,7 @@ namespace App.Sessions
             return true;
         }
 
-        private void OnOkRequest(GuiManager manager, TextBox2.PendingRequest request)
+        private void OnOkRequest(GuiManager manager, Widget.PendingRequest request)
         {
             if(request==null || request.Owner==null)
             {
@@ -1964,7 +1964,7 @@ namespace App.Sessions
             Finish(ActionKind.Activate);
         }
 
-        private void OnCancelRequest(GuiManager manager, TextBox2.PendingRequest request)
+        private void OnCancelRequest(GuiManager manager, Widget.PendingRequest request)
         {
             if(request==null || request.Owner==null)
             {
@@ -2153,7 +2153,7 @@ namespace App.Sessions
             return null;
         }
 
-        private void OnEditClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        private void OnEditClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             if(request==null || request.Owner==null)
             {
@@ -2289,8 +2289,8 @@ namespace App.Sessions
 
                     if(i<OptionCount && panel!=null)
                     {
-                        optionButtons[i]=panel.ax().A(optionTexts[i], TextBox2.CommandCode.One, editButton.VV, optionTooltips[i], x, y, w, h);
-                        optionButtons[i].A(new TextBox2.TextInputCallback(this.OnOptionClicked), i, 0, false);
+                        optionButtons[i]=panel.ax().A(optionTexts[i], Widget.CommandCode.One, editButton.VV, optionTooltips[i], x, y, w, h);
+                        optionButtons[i].A(new Widget.TextInputCallback(this.OnOptionClicked), i, 0, false);
                         optionButtons[i].a(editButton.uS);
                         Engine.ColourRGBA? colour=editButton.CaretColour;
                         optionButtons[i].A(ref colour);
@@ -2315,7 +2315,7 @@ namespace App.Sessions
             UpdateButtons();
         }
 
-        private void OnOptionClicked(GuiManager manager, TextBox2.PendingRequest request, int pressId, int buttonId)
+        private void OnOptionClicked(GuiManager manager, Widget.PendingRequest request, int pressId, int buttonId)
         {
             if(request==null || request.Owner==null)
             {
@@ -2768,8 +2768,8 @@ namespace App.Sessions
             }
 
             nameInput.A(name);
-            gui.A(TextBox2.InputFilter.Any, false, false);
-            gui.A((string)null, StringTable.gJ(), nameInput, new GuiManager.ResultHandler(this.OnRenameConfirmed), (int?)null, (GuiManager.TextValidator)null, (TextBox2.InputFilter?)null, (int?)null);
+            gui.A(Widget.InputFilter.Any, false, false);
+            gui.A((string)null, StringTable.gJ(), nameInput, new GuiManager.ResultHandler(this.OnRenameConfirmed), (int?)null, (GuiManager.TextValidator)null, (Widget.InputFilter?)null, (int?)null);
         }
 
         public void OnCreateDirectoryConfirmed(GuiManager.PromptResult result)
@@ -2829,8 +2829,8 @@ namespace App.Sessions
 
             nameInput=new Engine.StringHolder(null);
 
-            gui.A(TextBox2.InputFilter.Any, false, false);
-            gui.A((string)null, StringTable.gJ(), nameInput, new GuiManager.ResultHandler(this.OnCreateDirectoryConfirmed), (int?)null, (GuiManager.TextValidator)null, (TextBox2.InputFilter?)null, (int?)null);
+            gui.A(Widget.InputFilter.Any, false, false);
+            gui.A((string)null, StringTable.gJ(), nameInput, new GuiManager.ResultHandler(this.OnCreateDirectoryConfirmed), (int?)null, (GuiManager.TextValidator)null, (Widget.InputFilter?)null, (int?)null);
         }
 
         public bool IsOpen()

@@ -233,7 +233,7 @@ namespace App.Sessions {
             public override void a() {
             }
             
-            public override bool A(TextBox2 textBox, TextBox2.PendingRequest request) {
+            public override bool A(Widget textBox, Widget.PendingRequest request) {
                 return false;
             }
         }

@@ -148,7 +148,7 @@ namespace App.Sessions
             }
         }
 
-        public static void ShowVersionStatus(TextBox2 label, float version, UpdateInfo info)
+        public static void ShowVersionStatus(Widget label, float version, UpdateInfo info)
         {
             if (label == null)
             {
@@ -166,7 +166,7 @@ namespace App.Sessions
             }
         }
 
-        public static void AnimateIndicator(DeviceProfile device, TextBox2 label, UpdateInfo info)
+        public static void AnimateIndicator(DeviceProfile device, Widget label, UpdateInfo info)
         {
             if (device == null || label == null)
             {

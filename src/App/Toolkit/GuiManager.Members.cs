@@ -368,7 +368,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// Keyboard entry for the next text prompt: its filter and caret mode.
 		/// </summary>
-		public void A(TextBox2.InputFilter filter, bool fallback) { A(filter, fallback, false); }
+		public void A(Widget.InputFilter filter, bool fallback) { A(filter, fallback, false); }
 
 		/// <summary>
 		/// The progress (0 to 1) shown in the top prompt.
@@ -413,7 +413,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// A prompt with a text field bound to a string holder.
 		/// </summary>
-		public void ShowInput(string title, string text, Engine.StringHolder input, ResultHandler handler, int? maxLength, TextValidator validator, TextBox2.InputFilter? filter, int? mode) { A(title, text, input, handler, maxLength, validator, filter, mode); }
+		public void ShowInput(string title, string text, Engine.StringHolder input, ResultHandler handler, int? maxLength, TextValidator validator, Widget.InputFilter? filter, int? mode) { A(title, text, input, handler, maxLength, validator, filter, mode); }
 
 		/// <summary>
 		/// Close the progress toast.

@@ -86,9 +86,9 @@ namespace App.Toolkit
 
 		public delegate void ClosedHandler();
 
-		public delegate TextSetting ItemProvider(int index, TextBox2 source);
+		public delegate TextSetting ItemProvider(int index, Widget source);
 
-		public delegate string ItemFormatter(int index, TextBox2 source);
+		public delegate string ItemFormatter(int index, Widget source);
 
 		/// <summary>
 		/// Input settings of the GUI.
@@ -189,7 +189,7 @@ namespace App.Toolkit
 			/// <summary>
 			/// The text field editing Input (keys go to it; Confirm writes it back).
 			/// </summary>
-			public TextBox2 Field;
+			public Widget Field;
 
 			public TextValidator Validator;
 
@@ -604,12 +604,12 @@ namespace App.Toolkit
 		/// <summary>
 		/// A prompt with a text field bound to a string holder.
 		/// </summary>
-		public void A(string title, string text, Engine.StringHolder input, ResultHandler handler, int? maxLength, TextValidator validator, TextBox2.InputFilter? filter, int? mode)
+		public void A(string title, string text, Engine.StringHolder input, ResultHandler handler, int? maxLength, TextValidator validator, Widget.InputFilter? filter, int? mode)
 		{
 			Prompt prompt = OpenPrompt(title, text, handler, true, false);
 			prompt.Input = input;
 			prompt.Validator = validator;
-			prompt.Field = new TextBox2(this, null, null, TextBox2.CommandCode.Unset, null, input.A(), 0f, 0f, 0f, 0f);
+			prompt.Field = new Widget(this, null, null, Widget.CommandCode.Unset, null, input.A(), 0f, 0f, 0f, 0f);
 			prompt.Field.BindText(input, null, maxLength);
 			filter = filter ?? promptFilter;
 			promptFilter = null;
@@ -715,9 +715,9 @@ namespace App.Toolkit
 		/// <summary>
 		/// Choose keyboard entry: the filter, caret fallback and masking of the next text prompt.
 		/// </summary>
-		public void A(TextBox2.InputFilter filter, bool fallback, bool masked) { vp.Rb = masked; promptFilter = filter; }
+		public void A(Widget.InputFilter filter, bool fallback, bool masked) { vp.Rb = masked; promptFilter = filter; }
 
-		private TextBox2.InputFilter? promptFilter;
+		private Widget.InputFilter? promptFilter;
 
 		/// <summary>
 		/// Whether the pointer lies inside a rectangle of the design space (and a clip, if any).

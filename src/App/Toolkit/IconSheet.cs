@@ -126,7 +126,7 @@ namespace App.Toolkit
 			this.texture.A(ref area);
 			this.texture.h();
 		}
-		public void DrawAt(TextBox2 batch, InputRouter.IconId icon, IconSheet.IconSlot slot, float opacity)
+		public void DrawAt(Widget batch, InputRouter.IconId icon, IconSheet.IconSlot slot, float opacity)
 		{
 			if (batch == null)
 			{
@@ -173,7 +173,7 @@ namespace App.Toolkit
 			}
 			batch.o(opacity);
 		}
-		public void ResetBatch(TextBox2 batch)
+		public void ResetBatch(Widget batch)
 		{
 			if (batch == null)
 			{

@@ -25,14 +25,14 @@ namespace App.Screens2
 		/// </summary>
 		public class Row
 		{
-			public List<TextBox2> Widgets;
+			public List<Widget> Widgets;
 
-			public Row(params TextBox2[] widgets) { Widgets = new List<TextBox2>(widgets); }
+			public Row(params Widget[] widgets) { Widgets = new List<Widget>(widgets); }
 		}
 
 		public class WidgetRow : Row
 		{
-			public WidgetRow(params TextBox2[] widgets) : base(widgets) { }
+			public WidgetRow(params Widget[] widgets) : base(widgets) { }
 		}
 
 		/// <summary>
@@ -57,10 +57,10 @@ namespace App.Screens2
 		public void Arrange(List<Row> rows)
 		{
 			Rows = new List<Row>(rows);
-			List<TextBox2> order = new List<TextBox2>();
+			List<Widget> order = new List<Widget>();
 			foreach (Row row in Rows)
 			{
-				foreach (TextBox2 widget in row.Widgets)
+				foreach (Widget widget in row.Widgets)
 				{
 					if (widget != null)
 						order.Add(widget);
@@ -102,7 +102,7 @@ namespace App.Screens2
 			{
 				for (int c = column + dx; c >= 0 && c < Rows[rowIndex].Widgets.Count; c += dx)
 				{
-					TextBox2 widget = Rows[rowIndex].Widgets[c];
+					Widget widget = Rows[rowIndex].Widgets[c];
 					if (widget != null && widget.CanTakeFocus())
 					{
 						Focused = widget;
@@ -113,7 +113,7 @@ namespace App.Screens2
 			}
 			for (int r = rowIndex + dy; r >= 0 && r < Rows.Count; r += dy)
 			{
-				List<TextBox2> widgets = Rows[r].Widgets;
+				List<Widget> widgets = Rows[r].Widgets;
 				for (int c = System.Math.Min(column, widgets.Count - 1); c >= 0; c--)
 				{
 					if (widgets[c] != null && widgets[c].CanTakeFocus())
@@ -129,7 +129,7 @@ namespace App.Screens2
 		/// <summary>
 		/// The widgets in the order the focus moves through them, when set.
 		/// </summary>
-		public List<TextBox2> FocusOrder;
+		public List<Widget> FocusOrder;
 
 		public WidgetGroup GetControls() { return ax(); }
 		public WidgetGroup GetWidgets() { return ax(); }
@@ -171,7 +171,7 @@ namespace App.Screens2
 		/// </summary>
 		public void BA()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				widget.Command = null;
 				widget.KeyHandler = null;
@@ -181,21 +181,21 @@ namespace App.Screens2
 		/// <summary>
 		/// The focused widget of the panel (log: report when there is none).
 		/// </summary>
-		public TextBox2 E(bool log) { return Focused; }
+		public Widget E(bool log) { return Focused; }
 
-		public TextBox2 g() { return Focused; }
+		public Widget g() { return Focused; }
 
-		public bool A(TextBox2 widget) { return Contains(widget); }
+		public bool A(Widget widget) { return Contains(widget); }
 
-		public bool Owns(TextBox2 widget) { return Contains(widget); }
+		public bool Owns(Widget widget) { return Contains(widget); }
 
 		/// <summary>
 		/// The order the focus moves through the widgets (wrap: from the last back to the first).
 		/// </summary>
-		public void A(List<TextBox2> widgets, bool wrap, bool log)
+		public void A(List<Widget> widgets, bool wrap, bool log)
 		{
 			FocusOrder = widgets;
-			TextBox2.A(widgets);
+			Widget.A(widgets);
 			if (wrap && widgets.Count > 0 && widgets[widgets.Count - 1] != null)
 				widgets[widgets.Count - 1].NextInChain = widgets[0];
 		}
@@ -217,19 +217,19 @@ namespace App.Screens2
 		/// </summary>
 		public void A(int index)
 		{
-			List<TextBox2> list = FocusOrder ?? new List<TextBox2>(AllWidgets());
+			List<Widget> list = FocusOrder ?? new List<Widget>(AllWidgets());
 			if (index >= 0 && index < list.Count)
 				Focused = list[index];
 		}
 
 		public void Focus() { ao(); }
 
-		public TextBox2 GetActionButton() { return ActionButton; }
-		public TextBox2 GetOkButton() { return ActionButton; }
-		public TextBox2 GetBackButton() { return BackButton; }
-		public bool IsActionButton(TextBox2 widget) { return widget != null && widget == ActionButton; }
-		public bool IsCloseButton(TextBox2 widget) { return widget != null && widget == CloseButton; }
-		public bool IsCloseControl(TextBox2 widget) { return widget != null && (widget == CloseButton || widget == BackButton); }
+		public Widget GetActionButton() { return ActionButton; }
+		public Widget GetOkButton() { return ActionButton; }
+		public Widget GetBackButton() { return BackButton; }
+		public bool IsActionButton(Widget widget) { return widget != null && widget == ActionButton; }
+		public bool IsCloseButton(Widget widget) { return widget != null && widget == CloseButton; }
+		public bool IsCloseControl(Widget widget) { return widget != null && (widget == CloseButton || widget == BackButton); }
 
 		public void Show() { SetVisible(true); }
 
@@ -242,7 +242,7 @@ namespace App.Screens2
 		/// </summary>
 		public ScrollBar GetScroller()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget is ScrollBar)
 					return (ScrollBar)widget;

@@ -100,12 +100,12 @@ namespace App.Screens2
 		/// <summary>
 		/// The widget that has the focus, or null.
 		/// </summary>
-		public TextBox2 Focused;
+		public Widget Focused;
 
 		/// <summary>
 		/// The widget the pointer is pressed on, or null.
 		/// </summary>
-		public TextBox2 Pressed;
+		public Widget Pressed;
 
 		/// <summary>
 		/// The workspace of the panel.
@@ -159,11 +159,11 @@ namespace App.Screens2
 		/// <summary>
 		/// The page's own buttons (null when its options leave them out).
 		/// </summary>
-		public TextBox2 CloseButton;
+		public Widget CloseButton;
 
-		public TextBox2 ActionButton;
+		public Widget ActionButton;
 
-		public TextBox2 BackButton;
+		public Widget BackButton;
 
 		#region State
 
@@ -203,7 +203,7 @@ namespace App.Screens2
 		{
 			if (!visible || !interactive || !enabled)
 				return false;
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.CanTakeFocus())
 					return true;
@@ -216,7 +216,7 @@ namespace App.Screens2
 		/// </summary>
 		public bool IsBusy()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.IsEditingActive())
 					return true;
@@ -245,7 +245,7 @@ namespace App.Screens2
 
 		public bool HasMoreScrolled()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.HasMoreItems())
 					return true;
@@ -278,18 +278,18 @@ namespace App.Screens2
 		/// </summary>
 		public WidgetGroup ax() { return Groups[0]; }
 
-		public IEnumerable<TextBox2> AllWidgets()
+		public IEnumerable<Widget> AllWidgets()
 		{
 			foreach (WidgetGroup group in Groups)
 			{
-				foreach (TextBox2 widget in group.Widgets)
+				foreach (Widget widget in group.Widgets)
 					yield return widget;
 			}
 		}
 
-		public TextBox2 FindWidget(string name, bool throwError = true)
+		public Widget FindWidget(string name, bool throwError = true)
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.Name == name)
 					return widget;
@@ -303,7 +303,7 @@ namespace App.Screens2
 		/// Whether the widget is the page's own close or back button (the screens check it before
 		/// their other controls, and close on it).
 		/// </summary>
-		public bool Contains(TextBox2 widget)
+		public bool Contains(Widget widget)
 		{
 			return IsCloseControl(widget);
 		}
@@ -311,7 +311,7 @@ namespace App.Screens2
 		/// <summary>
 		/// The focused widget when it is a selector (it takes left and right itself).
 		/// </summary>
-		public TextBox2 SelectorFocused(bool log)
+		public Widget SelectorFocused(bool log)
 		{
 			if (Focused != null && Focused.IsSelector())
 				return Focused;
@@ -326,21 +326,21 @@ namespace App.Screens2
 
 		public void UpdateButtons()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 				widget.SetHover(false);
 		}
 
 		public void ResetButtons()
 		{
 			Pressed = null;
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 				widget.SetHover(false);
 		}
 
 		public void EmptyButtons()
 		{
 			Pressed = null;
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 				widget.SetHover(false);
 		}
 
@@ -386,12 +386,12 @@ namespace App.Screens2
 		/// <summary>
 		/// Hand a widget event to the owner screen; true if it took it.
 		/// </summary>
-		public bool Dispatch(TextBox2 widget, TextBox2.PendingRequest request)
+		public bool Dispatch(Widget widget, Widget.PendingRequest request)
 		{
 			if (Owner == null)
 				return false;
 			if (request == null)
-				request = new TextBox2.PendingRequest();
+				request = new Widget.PendingRequest();
 			request.Owner = widget;
 			return Owner.A(widget, request);
 		}
@@ -403,11 +403,11 @@ namespace App.Screens2
 		{
 			if ((dx != 0 || dy != 0) && MoveInRows(dx, dy))
 				return true;
-			TextBox2 best = null;
+			Widget best = null;
 			float bestDistance = float.MaxValue;
 			float cx = Focused != null ? Focused.Bounds.X + Focused.Bounds.W / 2f : Bounds.X;
 			float cy = Focused != null ? Focused.Bounds.Y + Focused.Bounds.H / 2f : Bounds.Y;
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget == Focused || !widget.CanTakeFocus())
 					continue;
@@ -431,7 +431,7 @@ namespace App.Screens2
 		/// <summary>
 		/// Press a widget: it acts (toggle, selector step, edit) and its event goes to the owner.
 		/// </summary>
-		public bool Press(TextBox2 widget)
+		public bool Press(Widget widget)
 		{
 			if (widget == null || !widget.CanTakeFocus())
 				return false;
@@ -518,8 +518,8 @@ namespace App.Screens2
 		{
 			if (!visible || !interactive)
 				return false;
-			TextBox2 hit = null;
-			foreach (TextBox2 widget in AllWidgets())
+			Widget hit = null;
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.CanTakeFocus() && widget.HitTest(x, y))
 					hit = widget;
@@ -533,7 +533,7 @@ namespace App.Screens2
 					Focused = hit;
 				return hit != null;
 			}
-			TextBox2 target = Pressed;
+			Widget target = Pressed;
 			Pressed = null;
 			if (target != null && target == hit)
 				return Press(target);
@@ -542,7 +542,7 @@ namespace App.Screens2
 
 		public void HoverAt(float x, float y)
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 				widget.SetHover(widget.HitTest(x, y));
 		}
 
@@ -560,7 +560,7 @@ namespace App.Screens2
 		public bool Update()
 		{
 			bool step = false;
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.Update())
 					step = true;
@@ -573,7 +573,7 @@ namespace App.Screens2
 			if (!visible || Manager == null)
 				return;
 			Manager.DrawFrame(Options.BiC, Bounds, Colour);
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 			{
 				if (widget.IsShown())
 					widget.Draw(widget == Focused && active);
@@ -596,7 +596,7 @@ namespace App.Screens2
 
 		public void Refresh()
 		{
-			foreach (TextBox2 widget in AllWidgets())
+			foreach (Widget widget in AllWidgets())
 				widget.Refresh();
 		}
 

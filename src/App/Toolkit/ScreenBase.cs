@@ -109,7 +109,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// A control of the screen's panels was used; true if the screen took it.
 		/// </summary>
-		public virtual bool A(TextBox2 control, TextBox2.PendingRequest request) { return false; }
+		public virtual bool A(Widget control, Widget.PendingRequest request) { return false; }
 
 		/// <summary>
 		/// Build the screen's workspace and controls.

@@ -11,14 +11,14 @@ namespace App.Toolkit
 	{
 		public Panel Parent;
 
-		public List<TextBox2> Widgets = new List<TextBox2>();
+		public List<Widget> Widgets = new List<Widget>();
 
 		public WidgetGroup(Panel parent)
 		{
 			Parent = parent;
 		}
 
-		private T Add<T>(T widget) where T : TextBox2
+		private T Add<T>(T widget) where T : Widget
 		{
 			Widgets.Add(widget);
 			return widget;
@@ -27,16 +27,16 @@ namespace App.Toolkit
 		/// <summary>
 		/// A text box or button: name, skin code, style, text key and rectangle.
 		/// </summary>
-		public TextBox2 A(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h)
+		public Widget A(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h)
 		{
-			return Add(new TextBox2(Parent, name, code, style, text, x, y, w, h));
+			return Add(new Widget(Parent, name, code, style, text, x, y, w, h));
 		}
 
-		public TextBox2 AddTextBox(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
-		public TextBox2 CreateTextBox(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
-		public TextBox2 Create(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
-		public TextBox2 Add(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
-		public TextBox2 AddLabel(string name, TextBox2.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public Widget AddTextBox(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public Widget CreateTextBox(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public Widget Create(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public Widget Add(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
+		public Widget AddLabel(string name, Widget.CommandCode code, string style, string text, float x, float y, float w, float h) { return A(name, code, style, text, x, y, w, h); }
 
 		/// <summary>
 		/// A slider (a button that steps through values): name, style, text key and rectangle.
@@ -93,7 +93,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// Add a widget made elsewhere.
 		/// </summary>
-		public TextBox2 a(TextBox2 widget)
+		public Widget a(Widget widget)
 		{
 			widget.ParentScreen = Parent;
 			widget.Host = Parent != null ? Parent.Manager : widget.Host;
@@ -103,7 +103,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// The last widget added, or null.
 		/// </summary>
-		public TextBox2 h()
+		public Widget h()
 		{
 			return Widgets.Count > 0 ? Widgets[Widgets.Count - 1] : null;
 		}

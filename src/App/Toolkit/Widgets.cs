@@ -11,7 +11,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A push button.
 	/// </summary>
-	public class ButtonControl : TextBox2
+	public class ButtonControl : Widget
 	{
 		public ButtonControl(Panel parent, string name, string style, string text, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.One, style, text, x, y, w, h)
@@ -118,7 +118,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A slider with a value range.
 	/// </summary>
-	public class SliderControl : TextBox2
+	public class SliderControl : Widget
 	{
 		public SliderControl(Panel parent, string name, string style, string text, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.One, style, text, x, y, w, h)
@@ -129,7 +129,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A text label; it takes no focus.
 	/// </summary>
-	public class Label : TextBox2
+	public class Label : Widget
 	{
 		public Label(Panel parent, string name, string style, string text, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Two, style, text, x, y, w, h)
@@ -141,7 +141,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A multi-line text field.
 	/// </summary>
-	public class TextArea : TextBox2
+	public class TextArea : Widget
 	{
 		public TextArea(Panel parent, string name, string style, string text, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Ten, style, text, x, y, w, h)
@@ -153,7 +153,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// An image.
 	/// </summary>
-	public class Icon : TextBox2
+	public class Icon : Widget
 	{
 		/// <summary>
 		/// Colour and scale of the text lines (by line number).
@@ -182,7 +182,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A scroll bar.
 	/// </summary>
-	public class ScrollBar : TextBox2
+	public class ScrollBar : Widget
 	{
 		public ScrollBar(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
@@ -195,7 +195,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A badge drawn over other widgets.
 	/// </summary>
-	public class Badge : TextBox2
+	public class Badge : Widget
 	{
 		public Badge(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
@@ -207,7 +207,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// A progress arc (spinner).
 	/// </summary>
-	public class ArcControl : TextBox2
+	public class ArcControl : Widget
 	{
 		public ArcControl(Panel parent, string name, string style, float x, float y, float w, float h)
 			: base(parent, name, CommandCode.Zero, style, StringTable.Text29(), x, y, w, h)
@@ -223,7 +223,7 @@ namespace App.Screens
 	/// A list widget: rows of cells in columns (widths in percent of the widget), an optional
 	/// header row, a scroll position and per-cell colours and scales.
 	/// </summary>
-	public class Backdrop : App.Toolkit.TextBox2
+	public class Backdrop : App.Toolkit.Widget
 	{
 		public enum SizeKey
 		{
@@ -577,7 +577,7 @@ namespace App.Screens
 		/// <summary>
 		/// Lay a widget over a cell, inset by the margin; it shows while the cell does.
 		/// </summary>
-		public void A(int row, int column, App.Toolkit.TextBox2 widget, Vector2 margin)
+		public void A(int row, int column, App.Toolkit.Widget widget, Vector2 margin)
 		{
 			Overlays.Remove(Overlays.Find(o => o.Widget == widget));
 			Overlays.Add(new Overlay { Row = row, Column = column, Widget = widget, Margin = margin });
@@ -590,7 +590,7 @@ namespace App.Screens
 
 			public int Column;
 
-			public App.Toolkit.TextBox2 Widget;
+			public App.Toolkit.Widget Widget;
 
 			public Vector2 Margin;
 		}

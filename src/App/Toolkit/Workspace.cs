@@ -892,7 +892,7 @@ namespace App.Toolkit
             {
                 foreach(WidgetGroup group in previous.Groups)
                 {
-                    foreach(TextBox2 widget in group.Widgets)
+                    foreach(Widget widget in group.Widgets)
                     {
                         if(widget.HasPendingChange)
                             widget.HasPendingChange = false;
@@ -974,7 +974,7 @@ namespace App.Toolkit
 
                 foreach(WidgetGroup group in panelTop.Groups)
                 {
-                    foreach(TextBox2 widget in group.Widgets)
+                    foreach(Widget widget in group.Widgets)
                     {
                         if(widget.HasPendingChange)
                             widget.HasPendingChange = false;
@@ -1350,7 +1350,7 @@ namespace App.Toolkit
         /// <summary>
         /// Find a widget or null
         /// </summary>
-        public TextBox2 FindWidget(string panelName, string widgetName, bool throwError = true)
+        public Widget FindWidget(string panelName, string widgetName, bool throwError = true)
         {
             Panel panel = FindPanel(panelName, throwError);
             if(panel == null)

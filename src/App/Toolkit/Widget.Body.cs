@@ -12,7 +12,7 @@ namespace App.Toolkit
 	/// alignment, that can take the focus, be pressed (its event goes to the panel's owner
 	/// screen), hold a list of values to step through, and be edited as a text field.
 	/// </summary>
-	public partial class TextBox2
+	public partial class Widget
 	{
 		#region Fields
 
@@ -108,7 +108,7 @@ namespace App.Toolkit
 
 		#endregion
 
-		public TextBox2(Panel parent, string name, CommandCode code, string style, string text, float x, float y, float w, float h)
+		public Widget(Panel parent, string name, CommandCode code, string style, string text, float x, float y, float w, float h)
 		{
 			ParentScreen = parent;
 			Host = parent != null ? parent.Manager : null;
@@ -123,7 +123,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// A widget of the GUI that a list or another widget places itself (parent may be null).
 		/// </summary>
-		public TextBox2(GuiManager host, string name, Panel parent, CommandCode code, string style, string text, float x, float y, float w, float h)
+		public Widget(GuiManager host, string name, Panel parent, CommandCode code, string style, string text, float x, float y, float w, float h)
 			: this(parent, name, code, style, text, x, y, w, h)
 		{
 			Host = host;

@@ -11,7 +11,7 @@ namespace App.Toolkit
 	/// The rest of the widget: geometry, states, lists and selectors, bindings, callbacks, and
 	/// the names the screens call these under.
 	/// </summary>
-	public partial class TextBox2
+	public partial class Widget
 	{
 		#region More state
 
@@ -48,7 +48,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// The next widget in a focus chain, or null.
 		/// </summary>
-		public TextBox2 NextInChain;
+		public Widget NextInChain;
 
 		/// <summary>
 		/// List rows: the number of rows, how many show at once, the first shown, the selection
@@ -371,12 +371,12 @@ namespace App.Toolkit
 		/// <summary>
 		/// The widget after this one in its panel, or null.
 		/// </summary>
-		public TextBox2 BL()
+		public Widget BL()
 		{
 			if (ParentScreen == null)
 				return null;
 			bool found = false;
-			foreach (TextBox2 widget in ParentScreen.AllWidgets())
+			foreach (Widget widget in ParentScreen.AllWidgets())
 			{
 				if (found)
 					return widget;
@@ -386,11 +386,11 @@ namespace App.Toolkit
 			return null;
 		}
 
-		public TextBox2 GetNext() { return BL(); }
-		public TextBox2 Next() { return BL(); }
-		public TextBox2 GetParent() { return BL(); }
+		public Widget GetNext() { return BL(); }
+		public Widget Next() { return BL(); }
+		public Widget GetParent() { return BL(); }
 		public Engine.Dimension GetAbsoluteBounds() { return ai(); }
-		public bool Contains(TextBox2 widget) { return widget == this; }
+		public bool Contains(Widget widget) { return widget == this; }
 		public float GetWidth() { return Bounds.W; }
 		public float GetLeft() { return Bounds.X; }
 		public float GetRight() { return Bounds.X + Bounds.W; }
@@ -497,7 +497,7 @@ namespace App.Toolkit
 		/// <summary>
 		/// Link widgets into a focus chain, each to the next.
 		/// </summary>
-		public static void A(List<TextBox2> widgets)
+		public static void A(List<Widget> widgets)
 		{
 			for (int n = 0; n < widgets.Count; n++)
 			{
@@ -506,7 +506,7 @@ namespace App.Toolkit
 			}
 		}
 
-		public static void ChainFocus(List<TextBox2> widgets) { A(widgets); }
+		public static void ChainFocus(List<Widget> widgets) { A(widgets); }
 
 		#endregion
 

@@ -11,7 +11,7 @@ namespace App.Toolkit
 	/// <summary>
 	/// An editable text box.
 	/// </summary>
-	public partial class TextBox2
+	public partial class Widget
 	{
 		#region -------------------- Functions --------------------
 
@@ -177,7 +177,7 @@ namespace App.Toolkit
 		{
 			public string SourceText;
 			public string DisplayText;
-			public TextBox2 Owner;
+			public Widget Owner;
 			public int CommitReason;
 			public bool IsUserAction;
 			public double Timestamp;
@@ -226,11 +226,11 @@ namespace App.Toolkit
 		}
 
 		/// <summary>
-		/// Owns a back reference to its TextBox2, so it must not outlive the box.
+		/// Owns a back reference to its Widget, so it must not outlive the box.
 		/// </summary>
 		private class LayoutSettings
 		{
-			private TextBox2 owner;
+			private Widget owner;
 			public int StartLine;
 			public int EndLine;
 			public GuiManager.ItemProvider Alignment;
@@ -261,7 +261,7 @@ namespace App.Toolkit
 			public double Timeout;
 			public Vector2 Position;
 			public sbyte Priority;
-			public LayoutSettings(TextBox2 ca)
+			public LayoutSettings(Widget ca)
 			{
 				owner = ca;
 				StartLine = 0;
@@ -404,27 +404,27 @@ namespace App.Toolkit
 		}
 
 		public delegate void ActionHandler();
-		public delegate void ControlActionHandler(TextBox2 see);
+		public delegate void ControlActionHandler(Widget see);
 		/// <summary>
 		/// Matches HandleSlide. A change below -0.5 or above 0.5 moves the caret one step. Anything
 		/// in between is ignored and returns false.
 		/// </summary>
 		public delegate bool ScrollHandler(float change);
-		public delegate void ControlEventHandler(TextBox2 see);
-		public delegate void TextLayoutHandler(TextBox2 see, in Engine.Dimension area, Styles.DrawMode look, int type);
-		public delegate void TextLayoutCallback(TextBox2 see, in Engine.Dimension area, Styles.DrawMode look, int type);
+		public delegate void ControlEventHandler(Widget see);
+		public delegate void TextLayoutHandler(Widget see, in Engine.Dimension area, Styles.DrawMode look, int type);
+		public delegate void TextLayoutCallback(Widget see, in Engine.Dimension area, Styles.DrawMode look, int type);
 		/// <summary>
 		/// Receives the commit record that is passed on when editing ends or auto-commits.
 		/// </summary>
-		public delegate void TextInputCallback(GuiManager ui, TextBox2.PendingRequest txt, int Type, int multi);
+		public delegate void TextInputCallback(GuiManager ui, Widget.PendingRequest txt, int Type, int multi);
 		public delegate void TextBoxHandler(Panel panel);
 		public delegate bool BoolFilterHandler(bool nt);
 		/// <summary>
 		/// Returning true means the key was used and should go no further. HandleKey keeps the same
 		/// rule.
 		/// </summary>
-		public delegate bool KeyPressHandler(GameCommand key, TextBox2 p);
-		public delegate bool KeyEventHandler(TextBox2 p, GuiManager.PointerEvent em);
+		public delegate bool KeyPressHandler(GameCommand key, Widget p);
+		public delegate bool KeyEventHandler(Widget p, GuiManager.PointerEvent em);
 		#endregion
 
 		#region Struct
