@@ -27,7 +27,7 @@ namespace CardsCore
 		internal Deck CardOptions = new Deck(true);
 		internal Core.Anchor[] FrontImages = new Core.Anchor[4];
 		internal Core.Anchor[] BackImages = new Core.Anchor[4];
-		internal CardSlot[] Holders = new CardSlot[11];
+		internal CardSlot[] Holders = new CardSlot[SlotCount];
 		public CardCategory[] Categories = new CardCategory[4];
 		public Deck CardPile = new Deck(true);
 		/// <summary>

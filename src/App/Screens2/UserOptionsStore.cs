@@ -643,7 +643,7 @@ namespace App.Screens2
             };
             // Walks 125 slots and indexes Slots directly, so the slot table must hold at least 125
             // entries. Slots with code 0 are logged and skipped rather than getting an entry.
-            for (int i = 0; i < 125; i++)
+            for (int i = 0; i < GameCore.MaxGameCount; i++)
             {
                 if ((int)controller.GetGameCore().Slots[i].GameCode != 0)
                 {

@@ -238,12 +238,12 @@ namespace Solitaire.Core
             int cardIndex = -1;
             // This is a linear search of the 125-entry card table that keeps the first match.
             // Setting index to 125 ends the loop early.
-            for(int index = 0; index < 125; index++)
+            for(int index = 0; index < MaxGameCount; index++)
             {
                 if (GetCardGameCode(index) == baseGame)
                 {
                     cardIndex = index;
-                    index = 125;
+                    index = MaxGameCount;
                 }
             }
             if (cardIndex < 0)
@@ -923,7 +923,7 @@ namespace Solitaire.Core
         /// </summary>
         void AddAvailableGames(ref List<GameCode> games, bool showAll = false)
         {
-            for (int index = 0; index < 125; index++)
+            for (int index = 0; index < MaxGameCount; index++)
             {
                 if (IsGameAvailable(Slots[index].Code, showAll) == true)
                 {
@@ -956,7 +956,7 @@ namespace Solitaire.Core
                     return;
                 }
             }
-            if (games.Count >= 125)
+            if (games.Count >= MaxGameCount)
             {
                 Log.e(StringTable.ajo());
                 return;
@@ -984,7 +984,7 @@ namespace Solitaire.Core
         public void RebuildSlots(bool showAll = false)
         {
             int count = 0;
-            for (int index = 0; index < 125; index++)
+            for (int index = 0; index < MaxGameCount; index++)
             {
                 if (IsGameAvailable(Slots[index].Code, showAll) == true)
                 {
@@ -1135,9 +1135,9 @@ namespace Solitaire.Core
             SlotWclf = FindGameIndex(GameCode.WCLF, false); count++;
             SlotYuko = FindGameIndex(GameCode.YUKO, false); count++;
 
-            if (count != 125)
+            if (count != MaxGameCount)
             {
-                Log.e(string.Format(StringTable.ajP(), count, 125));
+                Log.e(string.Format(StringTable.ajP(), count, MaxGameCount));
             }
         }
 
@@ -1153,7 +1153,7 @@ namespace Solitaire.Core
                 return false;
             }
 
-            for (int index = 0; index < 125; index++)
+            for (int index = 0; index < MaxGameCount; index++)
             {
                 if (Slots[index].Code == game)
                 {
