@@ -80,10 +80,10 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                App.Screens2.MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                App.Screens2.MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 Assert.Null(controller.GetHelpOverlay());
                 Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SideBetAction)));
-                Assert.False(table.GetSideBetControl().DesktopRow13Value.Enabled);
+                Assert.False(table.GetMobileOptionsScreen().DesktopRow13Value.Enabled);
             }
             finally
             {

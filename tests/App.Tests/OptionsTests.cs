@@ -128,13 +128,13 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                App.Screens2.MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                App.Screens2.MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
                 controller.GetUserOptions(false).Misc.HideInterfaceIcons = false;
                 Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
 
-                table.GetAnteControl().NameValue.SetSelectedIndex(2);
-                table.GetAnteControl().OnInterfaceStyleChanged();
+                table.GetOptionsScene().NameValue.SetSelectedIndex(2);
+                table.GetOptionsScene().OnInterfaceStyleChanged();
                 controller.EndCurrentGame();
 
                 App.Screens2.UserOptionsStore restarted = new App.Screens2.UserOptionsStore(controller, profile);
@@ -168,9 +168,9 @@ namespace App.Tests
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
 
-                Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
-                Assert.Equal("0", table.GetHandControl().RowTwoValue.GetText());
-                Assert.Equal("1", table.GetHandControl().TotalValue.GetText());
+                Assert.Equal("1", table.GetGraphsScreen().RowOneValue.GetText());
+                Assert.Equal("0", table.GetGraphsScreen().RowTwoValue.GetText());
+                Assert.Equal("1", table.GetGraphsScreen().TotalValue.GetText());
             }
             finally
             {
@@ -199,17 +199,17 @@ namespace App.Tests
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
-                Assert.Contains("118", table.GetShowdownView().StatusLabel.GetText());
+                Assert.Contains("118", table.GetGameScene().StatusLabel.GetText());
 
                 // Its close button leaves the game for the menus.
-                TestGame.Click(controller.GetTable(false), table.GetShowdownView().CloseButton);
+                TestGame.Click(controller.GetTable(false), table.GetGameScene().CloseButton);
                 Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
                 Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
 
                 // The statistics file holds the won game: the graphs count it.
                 controller.GetUserOptions(false).Menus.ScPieSet = 0;
                 Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
-                Assert.Equal("1", table.GetHandControl().RowOneValue.GetText());
+                Assert.Equal("1", table.GetGraphsScreen().RowOneValue.GetText());
             }
             finally
             {
@@ -238,7 +238,7 @@ namespace App.Tests
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
 
                 Solitaire.Core.GameCore.GameState preview = (Solitaire.Core.GameCore.GameState)typeof(PlayScreen)
-                    .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetBlindControl());
+                    .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetPlayScreen());
                 System.Func<Solitaire.Core.GameCore.GameState, string> position = state => string.Join(",", System.Linq.Enumerable.Select(game.MakeUndoDetails(state).Cards, c => c.GroupWhere + ":" + c.GroupPos + ":" + c.Suit + "/" + c.Rank));
                 Assert.NotNull(preview);
                 Assert.Equal(position(game.CurrentGame), position(preview));
@@ -261,7 +261,7 @@ namespace App.Tests
             try
             {
                 TestGame.NewGame(controller, 9u);
-                PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                PlayScreen play = controller.GetScreenManager(false).GetPlayScreen();
                 Assert.True(controller.GetTable(false).BuildScreen(play));
                 play.A((object)null);
                 float width = play.FifthArrow.GetWidth();
@@ -289,7 +289,7 @@ namespace App.Tests
                 Solitaire.Core.GameCore game = TestGame.NewGame(controller, 9u);
                 string before = TestGame.Position(game);
                 GuiManager gui = controller.GetTable(false);
-                PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                PlayScreen play = controller.GetScreenManager(false).GetPlayScreen();
                 Assert.True(gui.BuildScreen(play));
                 Assert.True(play.A(play.FooterCheckBox, null));
                 gui.GetPrompt().Field.SetText("12");
@@ -319,10 +319,10 @@ namespace App.Tests
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
 
-                TestGame.Click(controller.GetTable(false), table.GetBetControl().TenthOptionButton);
+                TestGame.Click(controller.GetTable(false), table.GetMainMenuWindow().TenthOptionButton);
 
                 Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
-                Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetPotDisplay().Title.GetText());
+                Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetGameMenuScreen().Title.GetText());
             }
             finally
             {
@@ -361,13 +361,13 @@ namespace App.Tests
                 // The refresh reopens the list (its cached copy is read; asking the key-named
                 // server fails to start); the table is then rebuilt as GameController's rotation
                 // refresh rebuilds it.
-                table.GetTableCards().RequestRefresh(false);
-                table.GetTableCards().Select(-1);
+                table.GetScoreboardScreen().RequestRefresh(false);
+                table.GetScoreboardScreen().Select(-1);
 
                 Assert.Equal(2, cache.GetCount());
-                Assert.Contains("Ann", table.GetTableCards().GetCellValue(0, 1));
-                Assert.Contains("Bee", table.GetTableCards().GetCellValue(1, 1));
-                Assert.Null(table.GetTableCards().GetCellValue(2, 1));
+                Assert.Contains("Ann", table.GetScoreboardScreen().GetCellValue(0, 1));
+                Assert.Contains("Bee", table.GetScoreboardScreen().GetCellValue(1, 1));
+                Assert.Null(table.GetScoreboardScreen().GetCellValue(2, 1));
             }
             finally
             {

@@ -169,7 +169,7 @@ namespace App.Tests
                 Assert.True(controller.GetTable(false).ShowScreen(App.Screens.TableScreen.RebuyAction, null));
                 List<ReplayController.ReplayRequest> listed = (List<ReplayController.ReplayRequest>)typeof(GameFileList).GetField("games", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(controller.GetTimerService());
                 listed.Add(new ReplayController.ReplayRequest { Mode = ReplayController.ReplayMode.Standard, GameName = name, ExpectedName = "TWEN", Note = string.Empty });
-                table.GetRaiseControl().PlaySelectedVideo();
+                table.GetVideosScreen().PlaySelectedVideo();
                 Assert.True(replay.IsActive());
 
                 List<string> replayed = new List<string>();

@@ -48,7 +48,7 @@ namespace App.Tests
 
             string[] expected = AwardTracker(controller).GetSortedTasks().Select(t => t.ResolveName()).ToArray();
             Assert.NotEmpty(expected);
-            Assert.Equal(expected, table.GetSeatLayout().Items.Rows.Select(r => r[0]).ToArray());
+            Assert.Equal(expected, table.GetAwardsScreen().Items.Rows.Select(r => r[0]).ToArray());
             TestGame.Finish(host);
         }
 
@@ -65,8 +65,8 @@ namespace App.Tests
             try
             {
                 GuiManager gui = table.GetGuiManager();
-                App.Options.GameScreen menu = table.GetBetControl();
-                MenuPanel options = table.GetRoundController().GetRegistry(false);
+                App.Options.GameScreen menu = table.GetMainMenuWindow();
+                MenuPanel options = table.GetMenuIds().GetRegistry(false);
                 System.Action back = () => controller.HandleBackAction();
                 System.Func<InputEvent, System.Action> tab = id => () => { options.A((object)id); options.A(options.ConfirmButton, null); };
                 var entries = new (InputEvent from, InputEvent id, System.Action open, System.Action close)[]
@@ -77,21 +77,21 @@ namespace App.Tests
                     (TableScreen.CallAction, TableScreen.RebuyAction, () => menu.A(menu.ThirdOptionButton, null), back),
                     (TableScreen.CallAction, TableScreen.ExitAction, () => menu.A(menu.SecondOptionButton, null), back),
                     (TableScreen.CallAction, TableScreen.InsureAction, () => menu.A(menu.NinthOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.DoubleAction, () => menu.A(menu.FourthOptionButton, null), () => table.GetSeatLayout().A(table.GetSeatLayout().MainDialog.CloseButton, null)),
+                    (TableScreen.CallAction, TableScreen.DoubleAction, () => menu.A(menu.FourthOptionButton, null), () => table.GetAwardsScreen().A(table.GetAwardsScreen().MainDialog.CloseButton, null)),
                     (TableScreen.CallAction, TableScreen.AllInAction, () => controller.GetHints().RequestRestart(), back),
-                    (TableScreen.CallAction, TableScreen.RaiseAction, () => table.GetBlindControl().ShowCreditsPage(), back),
-                    (TableScreen.CallAction, TableScreen.TipAction, () => table.GetHistoryView().Show(null), () => table.GetHistoryView().Close()),
-                    (TableScreen.BetAction, MenuIds.Options, () => table.GetPotDisplay().A(table.GetPotDisplay().ButtonE, null), () => options.A(options.CancelButton, null)),
+                    (TableScreen.CallAction, TableScreen.RaiseAction, () => table.GetPlayScreen().ShowCreditsPage(), back),
+                    (TableScreen.CallAction, TableScreen.TipAction, () => table.GetDeckSlideshow().Show(null), () => table.GetDeckSlideshow().Close()),
+                    (TableScreen.BetAction, MenuIds.Options, () => table.GetGameMenuScreen().A(table.GetGameMenuScreen().ButtonE, null), () => options.A(options.CancelButton, null)),
                     (MenuIds.Options, TableScreen.BlindAction, tab(TableScreen.BlindAction), () => options.Close(false, false)),
                     (MenuIds.Options, TableScreen.SideBetAction, tab(TableScreen.SideBetAction), () => options.Close(false, false)),
                     (MenuIds.Options, TableScreen.AnteAction, tab(TableScreen.AnteAction), () => options.Close(false, false)),
-                    (TableScreen.CheckAction, TableScreen.ReturnAction, () => DecksScreen.Open(controller), () => table.GetHelpView().Close()),
-                    (TableScreen.ReturnAction, TableScreen.LeaveAction, () => table.GetHelpView().Activate(), () => table.GetScoreView().A(table.GetScoreView().Header, null)),
-                    (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetRaiseControl().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
+                    (TableScreen.CheckAction, TableScreen.ReturnAction, () => DecksScreen.Open(controller), () => table.GetCardDeckSelector().Close()),
+                    (TableScreen.ReturnAction, TableScreen.LeaveAction, () => table.GetCardDeckSelector().Activate(), () => table.GetCardActivationScreen().A(table.GetCardActivationScreen().Header, null)),
+                    (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetVideosScreen().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
                     (InputEvent.None, MenuIds.HelpMenu, () => controller.GetHints().RequestHelp(), () => ((HelpDialog)gui.GetScreen()).A(((HelpDialog)gui.GetScreen()).CloseButton, null)),
-                    (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMenuControl().A(table.GetMenuControl().PrimaryButton, null)),
+                    (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMessagesScreen().A(table.GetMessagesScreen().PrimaryButton, null)),
                     // Undo with nothing to undo in a dealt game offers the surrender page.
-                    (InputEvent.None, TableScreen.SurrenderAction, () => { Deal(controller); controller.GetHints().Undo(); }, () => table.GetMenuButtons().A(table.GetMenuButtons().PrimaryButton, null)),
+                    (InputEvent.None, TableScreen.SurrenderAction, () => { Deal(controller); controller.GetHints().Undo(); }, () => table.GetExitScreen().A(table.GetExitScreen().PrimaryButton, null)),
                 };
                 foreach (var entry in entries)
                 {
@@ -120,18 +120,18 @@ namespace App.Tests
             GameScreen host;
             GameController controller;
             TableScreen table = StartTable(out host, out controller);
-            MenuPanel registry = table.GetRoundController().GetRegistry(false);
+            MenuPanel registry = table.GetMenuIds().GetRegistry(false);
             int tab = registry.GetEntries().FindIndex(e => e.Id == TableScreen.BlindAction);
 
             controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
             controller.GetUserOptions(false).Misc.HideInterfaceIcons = true;
             Assert.True(registry.Open(tab));
-            Assert.Equal(2, table.GetAnteControl().NameValue.GetSelectedIndex());
+            Assert.Equal(2, table.GetOptionsScene().NameValue.GetSelectedIndex());
             Assert.True(registry.Close(false, false));
 
             controller.GetUserOptions(false).Misc.UseLegacyInterface = true;
             Assert.True(registry.Open(tab));
-            Assert.Equal(0, table.GetAnteControl().NameValue.GetSelectedIndex());
+            Assert.Equal(0, table.GetOptionsScene().NameValue.GetSelectedIndex());
             TestGame.Finish(host);
         }
 
@@ -147,7 +147,7 @@ namespace App.Tests
             try
             {
                 Solitaire.Core.GameCore game = TestGame.GameCore(controller);
-                table.GetChipControl().NewGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.TWEN), false, 9u);
+                table.GetSettingsScreen().NewGame(game.FindGameIndex(Solitaire.Core.GameCore.GameCode.TWEN), false, 9u);
                 int from, to;
                 TestGame.FindMove(game.CurrentGame.Tableaus, out from, out to);
                 game.DragPosition = game.CurrentGame.Tableaus[from].GetCard(0).World;
@@ -157,7 +157,7 @@ namespace App.Tests
                 string left = TestGame.Position(game);
                 Assert.True(controller.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Save));
 
-                table.GetChipControl().Continue();
+                table.GetSettingsScreen().Continue();
 
                 Assert.Equal(GameController.GameState.Playing, controller.GetGameState());
                 Assert.Equal(left, TestGame.Position(game));
@@ -239,7 +239,7 @@ namespace App.Tests
                 TableScreen table = controller.GetScreenManager(false);
                 GuiManager gui = controller.GetTable(false);
                 Assert.True(table.Show(TableScreen.DoubleAction, null));
-                AwardsScreen awards = table.GetSeatLayout();
+                AwardsScreen awards = table.GetAwardsScreen();
                 Engine.Dimension row;
                 Assert.True(awards.Items.TryGetRowArea(1, out row));
                 Microsoft.Xna.Framework.Vector2 at = new Microsoft.Xna.Framework.Vector2(gui.Scaler.ScaleWidth(row.X + row.W / 2), gui.Scaler.ScaleHeight(row.Y + row.H / 2));
@@ -278,7 +278,7 @@ namespace App.Tests
             try
             {
                 GuiManager gui = table.GetGuiManager();
-                EditDeckScreen deckPage = table.GetTableRules().GetEditDeckCommand();
+                EditDeckScreen deckPage = table.GetDeckController().GetEditDeckCommand();
                 controller.GetHints().RequestAbout();
                 Assert.True(gui.GetCurrentScreen() == DeckController.EditState);
 
@@ -293,8 +293,8 @@ namespace App.Tests
                 // As the gamepad's Back does in a game: the router opens the game screen, then the bar.
                 gui.CloseAll();
                 controller.GetHints().ToggleMainMenu();
-                table.GetTimerView().Open();
-                App.Options.ActionPanel bar = table.GetTimerView();
+                table.GetActionPanel().Open();
+                App.Options.ActionPanel bar = table.GetActionPanel();
                 Assert.True(gui.GetCurrentScreen() == TableScreen.ChatAction);
                 Assert.Same(bar.CurrentPage, bar.Bry);
                 Assert.True(bar.Bry.IsVisible());

@@ -38,7 +38,7 @@ namespace App.Tests
         // extension Text195), so its result is not asserted.
         public static UserProfile LoadProfile(GameController controller)
         {
-            ProfileStorage profiles = controller.GetScreenManager(false).GetSeatsPanel().RequireSessionState().Overlay;
+            ProfileStorage profiles = controller.GetScreenManager(false).GetChannelHost().RequireSessionState().Overlay;
             string country;
             bool shown, template;
             UserProfile profile;

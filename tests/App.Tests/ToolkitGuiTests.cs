@@ -181,7 +181,7 @@ namespace App.Tests
                 Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
                 GuiManager gui = controller.GetTable(false);
 
-                TestGame.Click(gui, table.GetHandControl().CloseButton);
+                TestGame.Click(gui, table.GetGraphsScreen().CloseButton);
                 Assert.True(gui.HasPrompt());
                 gui.HandleCommand(GameCommand.lU);
 
@@ -230,7 +230,7 @@ namespace App.Tests
             try
             {
                 GuiManager gui = controller.GetTable(false);
-                controller.GetScreenManager(false).GetHistoryView().ShowSortDialog();
+                controller.GetScreenManager(false).GetDeckSlideshow().ShowSortDialog();
                 Assert.NotNull(gui.GetActiveList());
                 gui.HandleCommand(GameCommand.lU);
 
@@ -253,7 +253,7 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                App.Options.GameScreen menu = table.GetBetControl();
+                App.Options.GameScreen menu = table.GetMainMenuWindow();
                 Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
                 menu.FifthOptionButton.ap();
                 menu.A((object)null);
@@ -303,10 +303,10 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 controller.GetUserOptions(false).Sounds.GameMusicVol100 = 50;
                 Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.AnteAction)));
-                App.Options.SoundOptionsScreen sound = table.StatusView;
+                App.Options.SoundOptionsScreen sound = table.SoundOptionsScreen;
                 sound.ToggleTwo.HandlePointerEvent(new GuiManager.PointerEvent(GuiManager.PointerAction.Drag, true));
 
                 Assert.True(controller.GetUserOptions(false).Sounds.GameMusicVol100 > 50);
@@ -330,7 +330,7 @@ namespace App.Tests
             try
             {
                 GuiManager gui = controller.GetTable(false);
-                App.Options.PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                App.Options.PlayScreen play = controller.GetScreenManager(false).GetPlayScreen();
                 play.ShowSeedDialog();
                 foreach (GameCommand key in new[] { GameCommand.Digit1, GameCommand.LetterA, GameCommand.Digit2, GameCommand.lU })
                     gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, key));
@@ -385,11 +385,11 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
                 bool before = controller.GetUserOptions(false).Misc.ShowScoreReductionWarning;
 
-                TestGame.Click(controller.GetTable(false), table.GetAnteControl().SizeValue);
+                TestGame.Click(controller.GetTable(false), table.GetOptionsScene().SizeValue);
 
                 Assert.Equal(!before, controller.GetUserOptions(false).Misc.ShowScoreReductionWarning);
             }

@@ -27,7 +27,7 @@ namespace App.Screens
 		/// </summary>
 		public bool Open()
 		{
-			if (game.GetScreenManager(false).GetSeatsPanel().IsKeyActive())
+			if (game.GetScreenManager(false).GetChannelHost().IsKeyActive())
 				return true;
 			return xA != null && xA.ShowScreen(TableScreen.CheckAction, null);
 		}

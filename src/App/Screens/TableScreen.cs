@@ -12,41 +12,41 @@ namespace App.Screens
 {
 	/// <summary>
 	/// Builds every menu and option screen for the table, registers them under fixed input events,
-	/// and adds three option pages to the registry owned by RoundController.
+	/// and adds three option pages to the registry owned by MenuIds.
 	/// </summary>
 	public class TableScreen : ScreenContext
 	{
 		private GameScreen gameScreen;
 		private GameController controller;
-		public App.Options.GameScreen BetControl;
-		public SettingsScreen ChipControl;
-		public SelectGameScreen DealerChip;
-		public GraphsScreen HandControl;
-		public ScoreboardScreen TableCards;
-		public AwardsScreen SeatLayout;
-		public GameMenuScreen PotDisplay;
-		public PlayScreen BlindControl;
-		public GameScene ShowdownView;
-		public OptionsScene AnteControl;
-		public ActionPanel TimerView;
-		public VideosScreen RaiseControl;
-		public WebLauncherScreen ChatView;
-		public MessagesScreen MenuControl;
-		public ExitScreen MenuButtons;
-		public MobileOptionsScreen SideBetControl;
-		public SoundOptionsScreen StatusView;
-		public CardDeckSelector HelpView;
-		public CardActivationScreen ScoreView;
-		public DeckSlideshow HistoryView;
-		public HudLayout TipControl;
+		public App.Options.GameScreen MainMenuWindow;
+		public SettingsScreen SettingsScreen;
+		public SelectGameScreen SelectGameScreen;
+		public GraphsScreen GraphsScreen;
+		public ScoreboardScreen ScoreboardScreen;
+		public AwardsScreen AwardsScreen;
+		public GameMenuScreen GameMenuScreen;
+		public PlayScreen PlayScreen;
+		public GameScene GameScene;
+		public OptionsScene OptionsScene;
+		public ActionPanel ActionPanel;
+		public VideosScreen VideosScreen;
+		public WebLauncherScreen WebLauncherScreen;
+		public MessagesScreen MessagesScreen;
+		public ExitScreen ExitScreen;
+		public MobileOptionsScreen MobileOptionsScreen;
+		public SoundOptionsScreen SoundOptionsScreen;
+		public CardDeckSelector CardDeckSelector;
+		public CardActivationScreen CardActivationScreen;
+		public DeckSlideshow DeckSlideshow;
+		public HudLayout HudLayout;
 		public LobbyView LobbyView;
-		public IdleScreen ReplayView;
-		public MusicBoxScreen RebuyView;
-		public SidePanel SeatsPanel;
-		public MenuIds RoundController;
-		public DeckController TableRules;
-		public RecommendWrapper Bankroll;
-		public SessionManager SessionTimer;
+		public IdleScreen IdleScreen;
+		public MusicBoxScreen MusicBoxScreen;
+		public SidePanel ChannelHost;
+		public MenuIds MenuIds;
+		public DeckController DeckController;
+		public RecommendWrapper RecommendWrapper;
+		public SessionManager SessionManager;
 		private TableScreen.DefaultHandlers defaultHandlers;
 
 		#region Set and Get
@@ -55,81 +55,81 @@ namespace App.Screens
 		/// Each getter asserts that its screen exists, then returns it. The constructor assigns all
 		/// of them, so a failed assert means the getter ran before construction finished.
 		/// </summary>
-		public App.Options.GameScreen GetBetControl() { Log.Assert( BetControl != null, "Main menu control is null" ); return BetControl; }
+		public App.Options.GameScreen GetMainMenuWindow() { Log.Assert( MainMenuWindow != null, "Main menu control is null" ); return MainMenuWindow; }
 
-		public SettingsScreen GetChipControl() { Log.Assert( ChipControl != null, "options screen is null" ); return ChipControl; }
+		public SettingsScreen GetSettingsScreen() { Log.Assert( SettingsScreen != null, "options screen is null" ); return SettingsScreen; }
 
-		public SettingsScreen c() { return GetChipControl(); }
+		public SettingsScreen c() { return GetSettingsScreen(); }
 
-		public GraphsScreen GetHandControl() { Log.Assert( HandControl != null, "game scoreboard widget is null" ); return HandControl; }
+		public GraphsScreen GetGraphsScreen() { Log.Assert( GraphsScreen != null, "game scoreboard widget is null" ); return GraphsScreen; }
 
-		public ScoreboardScreen GetTableCards() { Log.Assert( TableCards != null, "pause screen is null" ); return TableCards; }
+		public ScoreboardScreen GetScoreboardScreen() { Log.Assert( ScoreboardScreen != null, "pause screen is null" ); return ScoreboardScreen; }
 
-		public AwardsScreen GetSeatLayout() { Log.Assert( SeatLayout != null, "chord chart is null" ); return SeatLayout; }
+		public AwardsScreen GetAwardsScreen() { Log.Assert( AwardsScreen != null, "chord chart is null" ); return AwardsScreen; }
 
-		public SelectGameScreen GetDealerChip() { Log.Assert( DealerChip != null, "select game screen is null" ); return DealerChip; }
+		public SelectGameScreen GetSelectGameScreen() { Log.Assert( SelectGameScreen != null, "select game screen is null" ); return SelectGameScreen; }
 
-		public GameMenuScreen GetPotDisplay() { Log.Assert( PotDisplay != null, "game changes in game menu is null" ); return PotDisplay; }
+		public GameMenuScreen GetGameMenuScreen() { Log.Assert( GameMenuScreen != null, "game changes in game menu is null" ); return GameMenuScreen; }
 
-		public PlayScreen GetBlindControl() { Log.Assert( BlindControl != null, "audio controller is null" ); return BlindControl; }
+		public PlayScreen GetPlayScreen() { Log.Assert( PlayScreen != null, "audio controller is null" ); return PlayScreen; }
 
-		public GameScene GetShowdownView() { Log.Assert( ShowdownView != null, "hint screen is null" ); return ShowdownView; }
+		public GameScene GetGameScene() { Log.Assert( GameScene != null, "hint screen is null" ); return GameScene; }
 
-		public MobileOptionsScreen GetSideBetControl() { Log.Assert( SideBetControl != null, "main store checkout screen is null" ); return SideBetControl; }
+		public MobileOptionsScreen GetMobileOptionsScreen() { Log.Assert( MobileOptionsScreen != null, "main store checkout screen is null" ); return MobileOptionsScreen; }
 
-		public OptionsScene GetAnteControl() { Log.Assert( AnteControl != null, "buy screen is null" ); return AnteControl; }
+		public OptionsScene GetOptionsScene() { Log.Assert( OptionsScene != null, "buy screen is null" ); return OptionsScene; }
 
-		public ActionPanel GetTimerView() { Log.Assert( TimerView != null, "credits screen is null" ); return TimerView; }
+		public ActionPanel GetActionPanel() { Log.Assert( ActionPanel != null, "credits screen is null" ); return ActionPanel; }
 
-		public new ActionPanel h() { return GetTimerView(); }
+		public new ActionPanel h() { return GetActionPanel(); }
 
-		public VideosScreen GetRaiseControl() { Log.Assert( RaiseControl != null, "techniques screen is null" ); return RaiseControl; }
+		public VideosScreen GetVideosScreen() { Log.Assert( VideosScreen != null, "techniques screen is null" ); return VideosScreen; }
 
-		public WebLauncherScreen GetChatView() { Log.Assert( ChatView != null, "web launcher screen is null" ); return ChatView; }
+		public WebLauncherScreen GetWebLauncherScreen() { Log.Assert( WebLauncherScreen != null, "web launcher screen is null" ); return WebLauncherScreen; }
 
-		public MessagesScreen GetMenuControl() { Log.Assert( MenuControl != null, "final messages screen is null" ); return MenuControl; }
+		public MessagesScreen GetMessagesScreen() { Log.Assert( MessagesScreen != null, "final messages screen is null" ); return MessagesScreen; }
 
-		public ExitScreen GetMenuButtons() { Log.Assert( MenuButtons != null, "exit testament screen is null" ); return MenuButtons; }
+		public ExitScreen GetExitScreen() { Log.Assert( ExitScreen != null, "exit testament screen is null" ); return ExitScreen; }
 
-		public CardDeckSelector GetHelpView() { Log.Assert( HelpView != null, "progress screen is null" ); return HelpView; }
+		public CardDeckSelector GetCardDeckSelector() { Log.Assert( CardDeckSelector != null, "progress screen is null" ); return CardDeckSelector; }
 
-		public CardActivationScreen GetScoreView() { Log.Assert( ScoreView != null, "stats screen is null" ); return ScoreView; }
+		public CardActivationScreen GetCardActivationScreen() { Log.Assert( CardActivationScreen != null, "stats screen is null" ); return CardActivationScreen; }
 
-		public DeckSlideshow GetHistoryView() { Log.Assert( HistoryView != null, "awards screen is null" ); return HistoryView; }
+		public DeckSlideshow GetDeckSlideshow() { Log.Assert( DeckSlideshow != null, "awards screen is null" ); return DeckSlideshow; }
 
 		public LobbyView GetLobbyView() { Log.Assert( LobbyView != null, "goals screen is null" ); return LobbyView; }
 
-		public MusicBoxScreen GetRebuyView() { Log.Assert( RebuyView != null, "music box screen is null" ); return RebuyView; }
+		public MusicBoxScreen GetMusicBoxScreen() { Log.Assert( MusicBoxScreen != null, "music box screen is null" ); return MusicBoxScreen; }
 
-		public HudLayout GetTipControl() { Log.Assert( TipControl != null, "language changes in game menu is null" ); return TipControl; }
+		public HudLayout GetHudLayout() { Log.Assert( HudLayout != null, "language changes in game menu is null" ); return HudLayout; }
 
-		public HudLayout m() { return GetTipControl(); }
+		public HudLayout m() { return GetHudLayout(); }
 
-		public SidePanel GetSeatsPanel() { Log.Assert( SeatsPanel != null, "accessibility controller is null" ); return SeatsPanel; }
+		public SidePanel GetChannelHost() { Log.Assert( ChannelHost != null, "accessibility controller is null" ); return ChannelHost; }
 
-		public MenuIds GetRoundController() { Log.Assert( RoundController != null, "dialog controller is null" ); return RoundController; }
+		public MenuIds GetMenuIds() { Log.Assert( MenuIds != null, "dialog controller is null" ); return MenuIds; }
 
-		public DeckController GetTableRules() { Log.Assert( TableRules != null, "top message board controller is null" ); return TableRules; }
+		public DeckController GetDeckController() { Log.Assert( DeckController != null, "top message board controller is null" ); return DeckController; }
 
-		public SessionManager GetSessionTimer() { Log.Assert( SessionTimer != null, "keyboard controller is null" ); return SessionTimer; }
+		public SessionManager GetSessionManager() { Log.Assert( SessionManager != null, "keyboard controller is null" ); return SessionManager; }
 
-		public RecommendWrapper GetBankroll() { Log.Assert( Bankroll != null, "keyboard controller is null" ); return Bankroll; }
+		public RecommendWrapper GetRecommendWrapper() { Log.Assert( RecommendWrapper != null, "keyboard controller is null" ); return RecommendWrapper; }
 
 		public TableScreen.DefaultHandlers GetDefaultHandlers() { return defaultHandlers; }
 
 		// The short names other parts call the getters by.
-		public ScoreboardScreen d() { return GetTableCards(); }
-		public SelectGameScreen e() { return GetDealerChip(); }
-		public PlayScreen f() { return GetBlindControl(); }
-		public MobileOptionsScreen g() { return GetSideBetControl(); }
-		public OptionsScene G() { return GetAnteControl(); }
-		public WebLauncherScreen i() { return GetChatView(); }
+		public ScoreboardScreen d() { return GetScoreboardScreen(); }
+		public SelectGameScreen e() { return GetSelectGameScreen(); }
+		public PlayScreen f() { return GetPlayScreen(); }
+		public MobileOptionsScreen g() { return GetMobileOptionsScreen(); }
+		public OptionsScene G() { return GetOptionsScene(); }
+		public WebLauncherScreen i() { return GetWebLauncherScreen(); }
 		public LobbyView l() { return GetLobbyView(); }
-		public MusicBoxScreen L() { return GetRebuyView(); }
-		public DeckController N() { return GetTableRules(); }
-		public SettingsScreen GetMenuBar() { return GetChipControl(); }
-		public new SettingsScreen GetSession() { return GetChipControl(); }
-		public HudLayout GetOptions() { return GetTipControl(); }
+		public MusicBoxScreen L() { return GetMusicBoxScreen(); }
+		public DeckController N() { return GetDeckController(); }
+		public SettingsScreen GetMenuBar() { return GetSettingsScreen(); }
+		public new SettingsScreen GetSession() { return GetSettingsScreen(); }
+		public HudLayout GetOptions() { return GetHudLayout(); }
 		public GuiManager GetBoard() { return GetGuiManager(); }
 		public GuiManager GetActiveMenu() { return GetGuiManager(); }
 		public GuiManager GetNavigator() { return GetGuiManager(); }
@@ -142,10 +142,10 @@ namespace App.Screens
 		#endregion Set and Get
 
 		/// <summary>
-		/// Construction order matters. SeatsPanel must exist before RoundController, which receives
-		/// it. RoundController must exist before TableRules, and SessionTimer before Bankroll, for
-		/// the same reason. The three registry entries at the end need AnteControl, SideBetControl
-		/// and StatusView already built.
+		/// Construction order matters. ChannelHost must exist before MenuIds, which receives
+		/// it. MenuIds must exist before DeckController, and SessionManager before RecommendWrapper, for
+		/// the same reason. The three registry entries at the end need OptionsScene, MobileOptionsScreen
+		/// and SoundOptionsScreen already built.
 		/// </summary>
 		public TableScreen( GameScreen screen, ScreenController screens, GameController gameController, GuiManager gui,
 			TableHooks.CommandHandler openCallback, SidePanel.StatusCallback closeCallback )
@@ -158,32 +158,32 @@ namespace App.Screens
 			controller = gameController;
 			Log.Assert( controller != null, StringTable.Text5410() );
 
-			BetControl = new App.Options.GameScreen( gameController, this );
-			ChipControl = new SettingsScreen( gameController, gui, this );
-			HandControl = new GraphsScreen( gameController, this );
-			TableCards = new ScoreboardScreen( gameController, this );
-			SeatLayout = new AwardsScreen( this, gameController.GetDisplayManager().GetAwardTracker() );
-			PotDisplay = new GameMenuScreen( gameController, this );
-			DealerChip = new SelectGameScreen( gameController, gui, this );
-			BlindControl = new PlayScreen( gameController, gui, this );
-			ShowdownView = new GameScene( gameController, this );
-			AnteControl = new OptionsScene( gameController, gui, this );
-			SideBetControl = new MobileOptionsScreen( gameController, gui, this );
-			StatusView = new SoundOptionsScreen( gameController, gui, this );
-			TimerView = new ActionPanel( gameController, this );
-			RaiseControl = new VideosScreen( gameController, this );
-			ChatView = new WebLauncherScreen( gameController, this );
-			MenuControl = new MessagesScreen( gameController, this );
-			MenuButtons = new ExitScreen( gameController, this );
-			HelpView = new CardDeckSelector( gameController, this );
-			ScoreView = new CardActivationScreen( gameController, this );
-			HistoryView = new DeckSlideshow( gameController, this );
-			TipControl = new HudLayout( gameController, this );
+			MainMenuWindow = new App.Options.GameScreen( gameController, this );
+			SettingsScreen = new SettingsScreen( gameController, gui, this );
+			GraphsScreen = new GraphsScreen( gameController, this );
+			ScoreboardScreen = new ScoreboardScreen( gameController, this );
+			AwardsScreen = new AwardsScreen( this, gameController.GetDisplayManager().GetAwardTracker() );
+			GameMenuScreen = new GameMenuScreen( gameController, this );
+			SelectGameScreen = new SelectGameScreen( gameController, gui, this );
+			PlayScreen = new PlayScreen( gameController, gui, this );
+			GameScene = new GameScene( gameController, this );
+			OptionsScene = new OptionsScene( gameController, gui, this );
+			MobileOptionsScreen = new MobileOptionsScreen( gameController, gui, this );
+			SoundOptionsScreen = new SoundOptionsScreen( gameController, gui, this );
+			ActionPanel = new ActionPanel( gameController, this );
+			VideosScreen = new VideosScreen( gameController, this );
+			WebLauncherScreen = new WebLauncherScreen( gameController, this );
+			MessagesScreen = new MessagesScreen( gameController, this );
+			ExitScreen = new ExitScreen( gameController, this );
+			CardDeckSelector = new CardDeckSelector( gameController, this );
+			CardActivationScreen = new CardActivationScreen( gameController, this );
+			DeckSlideshow = new DeckSlideshow( gameController, this );
+			HudLayout = new HudLayout( gameController, this );
 			LobbyView = new LobbyView( gameController, this );
-			ReplayView = new IdleScreen( gameController, this );
-			RebuyView = new MusicBoxScreen( screen, null, this );
+			IdleScreen = new IdleScreen( gameController, this );
+			MusicBoxScreen = new MusicBoxScreen( screen, null, this );
 
-			SeatsPanel = new SidePanel( screen, screens, this, gui, openCallback != null ? new SidePanel.RequestHandler( openCallback ) : null, closeCallback,
+			ChannelHost = new SidePanel( screen, screens, this, gui, openCallback != null ? new SidePanel.RequestHandler( openCallback ) : null, closeCallback,
 				LanguageManager.GetPhraseAlias( StringTable.Text5411() )?.GetText(), true );
 
 			bool notPhoneFamily = !App.Toolkit.DeviceProfile.IsPhoneFamily();
@@ -191,7 +191,7 @@ namespace App.Screens
 			// The bool arguments go in by position; most come from DeviceProfile, so the same
 			// build enables different features per device. Keep their order in step with the
 			// MenuIds constructor.
-			RoundController = new MenuIds( screen, screens, this, gui, SeatsPanel, controller.GetPersistence(), controller.GetInputRouter(),
+			MenuIds = new MenuIds( screen, screens, this, gui, ChannelHost, controller.GetPersistence(), controller.GetInputRouter(),
 				true, notPhoneFamily, false, !App.Toolkit.DeviceProfile.IsAlternate(), notPhoneFamily, true, defaultMode,
 				!App.Toolkit.DeviceProfile.NeedsScaling(), true, !App.Toolkit.DeviceProfile.IsPhoneFamily(), true, false, true, true,
 				() => gameController.GetModulesOptions(),
@@ -241,9 +241,9 @@ namespace App.Screens
 				BuildHelpItems,
 				ShowMouseHelp );
 
-			// TableRules gets the RoundController built just above, together with the same input
+			// DeckController gets the MenuIds built just above, together with the same input
 			// router.
-			TableRules = new DeckController( this, screens, RoundController, controller.GetInputRouter(), true,
+			DeckController = new DeckController( this, screens, MenuIds, controller.GetInputRouter(), true,
 				() => gameController?.GetCards(),
 				() => gameController?.GetDeckManager(),
 				() => gameController?.GetDealer(),
@@ -265,51 +265,51 @@ namespace App.Screens
 					gameController.HandleDeckPick( deck, cards );
 				} );
 
-			SessionTimer = new SessionManager( this, null, controller.GetHost().loadingIndicator );
-			// The screen's own loading indicator is passed in here, while SessionTimer uses the
+			SessionManager = new SessionManager( this, null, controller.GetHost().loadingIndicator );
+			// The screen's own loading indicator is passed in here, while SessionManager uses the
 			// host's indicator.
-			Bankroll = new RecommendWrapper( this, SessionTimer,
+			RecommendWrapper = new RecommendWrapper( this, SessionManager,
 				() => gameController?.GetCurrentGame( true )?.GetTitle( true ),
 				LoadoutManager.ItemKind.Drone, 7.84f, gameScreen.loadingIndicator, null );
 
-			// These three entries expose AnteControl, SideBetControl and StatusView through
-			// RoundController's registry. They are not passed to RegisterScreen in
+			// These three entries expose OptionsScene, MobileOptionsScreen and SoundOptionsScreen through
+			// MenuIds's registry. They are not passed to RegisterScreen in
 			// InitializeScreens.
-			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
+			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = BlindAction,
 				Title = new MenuPanel.Caption( StringTable.Text1909(), StringTable.Text5413() ),
 				Description = new MenuPanel.Caption( StringTable.Text5414(), StringTable.Text5415() ),
-				BeforeClose = AnteControl.OnBeforeClose,
-				Show = ( (ScreenBase)AnteControl ).Show,
-				Reset = AnteControl.a,
-				Hide = ( (ScreenBase)AnteControl ).Hide,
-				Apply = AnteControl.ApplyAndRefresh,
-				Data = AnteControl.A
+				BeforeClose = OptionsScene.OnBeforeClose,
+				Show = ( (ScreenBase)OptionsScene ).Show,
+				Reset = OptionsScene.a,
+				Hide = ( (ScreenBase)OptionsScene ).Hide,
+				Apply = OptionsScene.ApplyAndRefresh,
+				Data = OptionsScene.A
 			} );
-			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
+			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = SideBetAction,
 				Title = new MenuPanel.Caption( StringTable.Text5416(), StringTable.Text5417() ),
 				Description = new MenuPanel.Caption( StringTable.Text5418(), StringTable.Text5419() ),
-				BeforeClose = SideBetControl.TryAllow,
-				Show = ( (ScreenBase)SideBetControl ).Show,
-				Reset = SideBetControl.a,
-				Hide = ( (ScreenBase)SideBetControl ).Hide,
-				Apply = SideBetControl.ShowTitleBarTip,
-				Data = SideBetControl.A
+				BeforeClose = MobileOptionsScreen.TryAllow,
+				Show = ( (ScreenBase)MobileOptionsScreen ).Show,
+				Reset = MobileOptionsScreen.a,
+				Hide = ( (ScreenBase)MobileOptionsScreen ).Hide,
+				Apply = MobileOptionsScreen.ShowTitleBarTip,
+				Data = MobileOptionsScreen.A
 			} );
-			RoundController.GetRegistry( false ).Add( new MenuPanel.Entry()
+			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
 				Id = AnteAction,
 				Title = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5421() ),
 				Description = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5422() ),
-				BeforeClose = StatusView.TryExit,
-				Show = ( (ScreenBase)StatusView ).Show,
-				Reset = StatusView.a,
-				Hide = ( (ScreenBase)StatusView ).Hide,
-				Apply = StatusView.CloseSoundOptions,
-				Data = StatusView.A
+				BeforeClose = SoundOptionsScreen.TryExit,
+				Show = ( (ScreenBase)SoundOptionsScreen ).Show,
+				Reset = SoundOptionsScreen.a,
+				Hide = ( (ScreenBase)SoundOptionsScreen ).Hide,
+				Apply = SoundOptionsScreen.CloseSoundOptions,
+				Data = SoundOptionsScreen.A
 			} );
 		}
 
@@ -320,55 +320,55 @@ namespace App.Screens
 		public override bool InitializeScreens()
 		{
 			bool result = true;
-			if( !this.RegisterScreen( CallAction, BetControl ) )
+			if( !this.RegisterScreen( CallAction, MainMenuWindow ) )
 				result = false;
-			if( !this.RegisterScreen( CheckAction, ChipControl ) )
+			if( !this.RegisterScreen( CheckAction, SettingsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( RaiseAction, HandControl ) )
+			if( !this.RegisterScreen( RaiseAction, GraphsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( AllInAction, TableCards ) )
+			if( !this.RegisterScreen( AllInAction, ScoreboardScreen ) )
 				result = false;
-			if( !this.RegisterScreen( DoubleAction, SeatLayout ) )
+			if( !this.RegisterScreen( DoubleAction, AwardsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( BetAction, PotDisplay ) )
+			if( !this.RegisterScreen( BetAction, GameMenuScreen ) )
 				result = false;
-			if( !this.RegisterScreen( InsureAction, DealerChip ) )
+			if( !this.RegisterScreen( InsureAction, SelectGameScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ReplayAction, ShowdownView ) )
+			if( !this.RegisterScreen( ReplayAction, GameScene ) )
 				result = false;
-			if( !this.RegisterScreen( ChatAction, TimerView ) )
+			if( !this.RegisterScreen( ChatAction, ActionPanel ) )
 				result = false;
-			if( !this.RegisterScreen( RebuyAction, RaiseControl ) )
+			if( !this.RegisterScreen( RebuyAction, VideosScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SitOutAction, ChatView ) )
+			if( !this.RegisterScreen( SitOutAction, WebLauncherScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SplitAction, MenuControl ) )
+			if( !this.RegisterScreen( SplitAction, MessagesScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SurrenderAction, MenuButtons ) )
+			if( !this.RegisterScreen( SurrenderAction, ExitScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ReturnAction, HelpView ) )
+			if( !this.RegisterScreen( ReturnAction, CardDeckSelector ) )
 				result = false;
-			if( !this.RegisterScreen( LeaveAction, ScoreView ) )
+			if( !this.RegisterScreen( LeaveAction, CardActivationScreen ) )
 				result = false;
-			if( !this.RegisterScreen( TipAction, HistoryView ) )
+			if( !this.RegisterScreen( TipAction, DeckSlideshow ) )
 				result = false;
 			if( !this.RegisterScreen( MenuAction, LobbyView ) )
 				result = false;
-			if( !this.RegisterScreen( HelpAction, ReplayView ) )
+			if( !this.RegisterScreen( HelpAction, IdleScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ExitAction, RebuyView ) )
+			if( !this.RegisterScreen( ExitAction, MusicBoxScreen ) )
 				result = false;
 			// The panels and controllers start only after all screens are registered, and they
 			// start in the same order they were constructed.
-			if( !SeatsPanel.RegisterChannels( true ) )
+			if( !ChannelHost.RegisterChannels( true ) )
 				result = false;
-			if( !RoundController.Initialize() )
+			if( !MenuIds.Initialize() )
 				result = false;
-			if( !TableRules.BindStates() )
+			if( !DeckController.BindStates() )
 				result = false;
-			if( !Bankroll.Open() )
+			if( !RecommendWrapper.Open() )
 				result = false;
-			if( !SessionTimer.Start() )
+			if( !SessionManager.Start() )
 				result = false;
 			return result;
 		}
@@ -457,20 +457,20 @@ namespace App.Screens
 			bool result = true;
 			// Every check runs without returning early; result only turns false, so one pending
 			// part still lets the others update.
-			if( SeatsPanel != null && !SeatsPanel.CanStart() )
+			if( ChannelHost != null && !ChannelHost.CanStart() )
 				result = false;
-			if( RoundController != null && !RoundController.IsReady() )
+			if( MenuIds != null && !MenuIds.IsReady() )
 				result = false;
-			if( TableRules != null && !TableRules.CanExecuteCurrentState() )
+			if( DeckController != null && !DeckController.CanExecuteCurrentState() )
 				result = false;
 			if( base.GetActiveScreen() == CheckAction )
-				this.GetChipControl().Update();
+				this.GetSettingsScreen().Update();
 			else if( base.GetActiveScreen() == MenuAction )
 				GetLobbyView().IsVisible();
 			else if( base.GetActiveScreen() == ReturnAction )
-				GetHelpView().PrepareSession( false );
+				GetCardDeckSelector().PrepareSession( false );
 			// The exit screen is only waited on while it is the active one.
-			if( base.GetActiveScreen() == ExitAction && !RebuyView.IsReady() )
+			if( base.GetActiveScreen() == ExitAction && !MusicBoxScreen.IsReady() )
 				result = false;
 			return result;
 		}
@@ -481,17 +481,17 @@ namespace App.Screens
 		/// </summary>
 		public void ResetAll()
 		{
-			if( SeatsPanel != null )
-				SeatsPanel.SetKeyState();
-			if( RoundController != null )
-				RoundController.Reset();
-			if( TableRules != null )
-				TableRules.ReloadDeck();
-			this.GetChipControl().Reset();
+			if( ChannelHost != null )
+				ChannelHost.SetKeyState();
+			if( MenuIds != null )
+				MenuIds.Reset();
+			if( DeckController != null )
+				DeckController.ReloadDeck();
+			this.GetSettingsScreen().Reset();
 			GetLobbyView().OnLeave();
-			GetHelpView().ReleaseSession();
+			GetCardDeckSelector().ReleaseSession();
 			if( base.GetActiveScreen() == ExitAction )
-				RebuyView.Close();
+				MusicBoxScreen.Close();
 		}
 
 		/// <summary>

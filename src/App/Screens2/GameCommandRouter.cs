@@ -291,7 +291,7 @@ namespace App.Screens2
             }
             controller.GetStatsConverter().Reset(false, true, 0);
             controller.GetOverlay().Hide(0);
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(true);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(true);
             controller.GetCursorController().Reset();
             // Deal must come before the state is set to Playing and before the score and stats
             // start, so they count from the new deal.
@@ -342,7 +342,7 @@ namespace App.Screens2
             {
                 if (x && controller.GetUserOptions(false).Misc.UndoLevel == 1 && controller.GetUserOptions(false).Misc.ShowUndoPopup && !gui.IsOpen() && controller.GetGameState() == GameController.GameState.Playing)
                 {
-                    controller.GetScreenManager(false).GetMenuButtons().Highlighted = true;
+                    controller.GetScreenManager(false).GetExitScreen().Highlighted = true;
                     gui.OpenPanel(TableScreen.SurrenderAction, -1);
                     return;
                 }
@@ -425,13 +425,13 @@ namespace App.Screens2
             {
                 controller.StopCursorMovement();
             }
-            // An open tip panel only closes the history view and returns without going to the
+            // An open deck slideshow is only closed, and the command returns without going to the
             // menu.
             if (gui.IsOpen())
             {
                 if (gui.GetCurrentPanel() == TableScreen.TipAction)
                 {
-                    controller.GetScreenManager(false).GetHistoryView().Close();
+                    controller.GetScreenManager(false).GetDeckSlideshow().Close();
                     return true;
                 }
                 if (gui.GetCurrentPanel().IsStacked())
@@ -454,7 +454,7 @@ namespace App.Screens2
             controller.GetDragHandler().EndPlayback(false);
             if (Toolkit.DeviceProfile.IsPhoneFamily())
             {
-                controller.GetScreenManager(false).GetTimerView().Refresh(true, null, false);
+                controller.GetScreenManager(false).GetActionPanel().Refresh(true, null, false);
             }
             controller.GetCursorController().Reset();
             controller.GetScoreTracker().Stop();
@@ -509,7 +509,7 @@ namespace App.Screens2
 
             if (index == 10)
             {
-                controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+                controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
                 controller.GetScoreTracker().Pause(true);
                 QueueAction(MenuIds.CameraMenu);
                 controller.GetInfoBar()?.ApplyCamera(-1, null);
@@ -531,7 +531,7 @@ namespace App.Screens2
         /// </summary>
         public void SetCurrentSet(short index)
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             if (index == 99)
             {
                 controller.GetScoreTracker().Pause(true);
@@ -547,14 +547,14 @@ namespace App.Screens2
                 if (controller.GetPersistence().Sets != null && index >= 0 && index < controller.GetPersistence().Sets.Count)
                 {
                     controller.GetPersistence().LoadSet(index);
-                    controller.GetScreenManager(false).GetRoundController().GetView(false).Refresh();
+                    controller.GetScreenManager(false).GetMenuIds().GetView(false).Refresh();
                     return;
                 }
             }
             else if (Toolkit.DeviceProfile.IsDefaultMode() && index >= 0 && index < controller.GetPersistence().SetCount)
             {
                 controller.GetPersistence().SelectSet(index);
-                controller.GetScreenManager(false).GetRoundController().GetView(false).Refresh();
+                controller.GetScreenManager(false).GetMenuIds().GetView(false).Refresh();
             }
         }
 
@@ -567,7 +567,7 @@ namespace App.Screens2
             if (Toolkit.DeviceProfile.IsDefaultMode() && controller.GetOverlay().IsBlocking())
                 return;
 
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -582,7 +582,7 @@ namespace App.Screens2
             if (Toolkit.DeviceProfile.IsDefaultMode() && controller.GetOverlay().IsBlocking())
                 return;
 
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -594,7 +594,7 @@ namespace App.Screens2
 
         public void RequestQuit()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -605,12 +605,12 @@ namespace App.Screens2
         }
 
         /// <summary>
-        /// When a panel is already open, the split panel is not shown; on phones the timer view is
+        /// When a panel is already open, the split panel is not shown; on phones the action panel is
         /// dismissed instead.
         /// </summary>
         public void RequestNewDeal()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -619,7 +619,7 @@ namespace App.Screens2
             }
             if (Toolkit.DeviceProfile.IsPhoneFamily())
             {
-                controller.GetScreenManager(false).GetTimerView().Dismiss();
+                controller.GetScreenManager(false).GetActionPanel().Dismiss();
             }
         }
 
@@ -637,14 +637,14 @@ namespace App.Screens2
             if (gui.IsOpen() || gui.FinishAnimation() || controller.GetGameState() != GameController.GameState.Playing)
                 return;
 
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             QueueAction(DeckController.ExportState);
         }
 
         public void ShowCardSetMenu()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (Toolkit.DeviceProfile.IsPhoneFamily())
                 return;
@@ -669,7 +669,7 @@ namespace App.Screens2
                 return;
 
             string text;
-            controller.GetScreenManager(false).GetBlindControl().GetMessage(out text);
+            controller.GetScreenManager(false).GetPlayScreen().GetMessage(out text);
             bool wasOpen = false;
             if (gui.IsOpen())
             {
@@ -714,7 +714,7 @@ namespace App.Screens2
             if (Toolkit.DeviceProfile.IsPhoneFamily())
                 return;
 
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -724,7 +724,7 @@ namespace App.Screens2
 
         public void RequestAbout()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -739,7 +739,7 @@ namespace App.Screens2
             if (Toolkit.DeviceProfile.IsPhoneFamily() && controller.GetOverlay().IsBlocking())
                 return;
 
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -751,7 +751,7 @@ namespace App.Screens2
 
         public void RequestHelp()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
@@ -761,7 +761,7 @@ namespace App.Screens2
 
         public void RequestCredits()
         {
-            controller.GetScreenManager(false).GetShowdownView().SetEnabled(false);
+            controller.GetScreenManager(false).GetGameScene().SetEnabled(false);
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {

@@ -138,11 +138,11 @@ namespace App.Screens2
             m_AllMenus.CheckPending();
             m_Battery?.Open();
 
-            // The chip control opens when returning to the user menus or to the CheckAction
+            // The settings screen opens when returning to the user menus or to the CheckAction
             // screen.
             if (m_GameState == GameState.UserMenus || _guiManager.GetCurrentScreen() == TableScreen.CheckAction)
             {
-                m_AllMenus.GetChipControl().Open();
+                m_AllMenus.GetSettingsScreen().Open();
             }
 
             if (m_User != null && m_User.IsInitialized)
@@ -355,7 +355,7 @@ namespace App.Screens2
             this.ApplyMusicState(null);
             GetInfoBar()?.ApplyCamera(-1, null);
             RefreshMenuLayer(false);
-            m_AllMenus.GetRoundController().GetMainMenu(false).Refresh();
+            m_AllMenus.GetMenuIds().GetMainMenu(false).Refresh();
             ResetAndRefresh(true);
         }
 
@@ -478,8 +478,8 @@ namespace App.Screens2
             m_GameFiles = new GameFileList(this);
             m_Sound = new SoundManager(this);
 
-            MainMenu2 = m_AllMenus.GetRoundController().GetMainMenu(false);
-            Actions = m_AllMenus.GetTimerView();
+            MainMenu2 = m_AllMenus.GetMenuIds().GetMainMenu(false);
+            Actions = m_AllMenus.GetActionPanel();
 
             // Card checks are wired through delegates. Card sounds are wired later by LoadGame and
             // UpdateCardSounds.
@@ -817,8 +817,8 @@ namespace App.Screens2
 
             this.SetGameState(GameState.UserMenus);
             ((ScreenContext)m_AllMenus).ShowUserMenus();
-            m_AllMenus.GetRoundController().GetMainMenu(false).SetClosedHandler(new App.Screens.MenuScreen.ClosedHandler(m_AllMenus.GetSideBetControl().Refresh));
-            m_AllMenus.GetSeatsPanel().Reset();
+            m_AllMenus.GetMenuIds().GetMainMenu(false).SetClosedHandler(new App.Screens.MenuScreen.ClosedHandler(m_AllMenus.GetMobileOptionsScreen().Refresh));
+            m_AllMenus.GetChannelHost().Reset();
 
             return true;
         }
@@ -953,7 +953,7 @@ namespace App.Screens2
             }
             if (HasActiveGame())
             {
-                m_AllMenus.GetTimerView().Reset();
+                m_AllMenus.GetActionPanel().Reset();
             }
 
             this.ApplyMusicState(false);
@@ -973,8 +973,8 @@ namespace App.Screens2
             switch (m_GameState)
             {
                 case GameState.MainMenu:
-                    m_AllMenus.GetChipControl().Show();
-                    GetInfoBar()?.ApplyCamera(10, m_AllMenus.GetChipControl().GetZoom());
+                    m_AllMenus.GetSettingsScreen().Show();
+                    GetInfoBar()?.ApplyCamera(10, m_AllMenus.GetSettingsScreen().GetZoom());
                     RefreshMenuLayer(false);
                     break;
                 case GameState.Playing:
@@ -989,7 +989,7 @@ namespace App.Screens2
             }
             if (m_User != null)
             {
-                m_AllMenus.GetSideBetControl().Refresh();
+                m_AllMenus.GetMobileOptionsScreen().Refresh();
             }
         }
 
@@ -1310,7 +1310,7 @@ namespace App.Screens2
 
             m_BoardLayout.Refresh(CoreDevice.Layout.Unset);
             _sol.BuildGameList();
-            _sol.CurrentGameIndex = m_AllMenus.GetChipControl().GetSelectedGame();
+            _sol.CurrentGameIndex = m_AllMenus.GetSettingsScreen().GetSelectedGame();
 
             // The stats conversion flag is set only when SaveStats succeeds, so a failed
             // conversion is tried again on the next non-quiet load.
@@ -1332,11 +1332,11 @@ namespace App.Screens2
             _sol.LoadOptions(false);
             m_AllMenus.GetLobbyView().Show();
             this.SetGameState(GameState.MainMenu);
-            _sol.SelectGame(m_AllMenus.GetChipControl().GetSelectedGame());
+            _sol.SelectGame(m_AllMenus.GetSettingsScreen().GetSelectedGame());
 
             if (DeviceProfile.IsPhoneFamily())
             {
-                m_AllMenus.GetAnteControl().Hide();
+                m_AllMenus.GetOptionsScene().Hide();
                 this.ChangeRotation(Host.GetOrientation(), true);
             }
 
@@ -1346,9 +1346,9 @@ namespace App.Screens2
                 StartCursorMovement();
             }
 
-            m_AllMenus.GetAnteControl().Attach(_guiManager, (Widget.PendingRequest)null, -1, 0);
+            m_AllMenus.GetOptionsScene().Attach(_guiManager, (Widget.PendingRequest)null, -1, 0);
             SyncLanguage();
-            m_AllMenus.GetSideBetControl().Attach((Widget.PendingRequest)null, true);
+            m_AllMenus.GetMobileOptionsScreen().Attach((Widget.PendingRequest)null, true);
             m_Sound.UpdateVolumes();
             _guiManager.ShowScreen(GetDefaultScreen(), (object)null);
 
@@ -1364,7 +1364,7 @@ namespace App.Screens2
             // compatibility fixes for this load.
             if (_screenController.Background.IndexOfCode(m_User.CountryCode, true) < 0)
             {
-                GetScreenManager(false).GetSeatsPanel().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
+                GetScreenManager(false).GetChannelHost().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
                 _guiManager.ShowPrompt((string)null, StringTable.ChooseCountryPrompt(), new GuiManager.ResultHandler(this.OnMenuChoice));
                 return true;
             }
@@ -1408,15 +1408,15 @@ namespace App.Screens2
                 message = StringTable.OldVersionText();
             }
 
-            // The compatibility fixes and the periodic history view run only when no upgrade
+            // The compatibility fixes and the periodic deck slideshow run only when no upgrade
             // notice is due. Runs 14, 19, 24 and so on (10 or more, remainder 4 when divided by 5)
-            // show the history view.
+            // show the deck slideshow.
             if (!quiet && message == null && title == null)
             {
                 ApplyCompatibilityFixes();
                 if (!_guiManager.HasPrompt() && this.GetCurrentGame(false).RunCount >= 10u && this.GetCurrentGame(false).RunCount % 5u == 4u)
                 {
-                    m_AllMenus.GetHistoryView().Show((string)null);
+                    m_AllMenus.GetDeckSlideshow().Show((string)null);
                 }
             }
 
@@ -1666,11 +1666,11 @@ namespace App.Screens2
                 GetInfoBar().ResetOptions();
                 GetInfoBar().Presets.Current = 1;
             }
-            // Versions below 7 stop here after showing the pot display, so the last screen is not
+            // Versions below 7 stop here after showing the game menu screen, so the last screen is not
             // restored.
             if (_uOptions.ParseGameVersion() < 7f)
             {
-                m_AllMenus.GetPotDisplay().Show();
+                m_AllMenus.GetGameMenuScreen().Show();
                 return;
             }
 
@@ -1692,7 +1692,7 @@ namespace App.Screens2
             {
                 if (_sol.TrySave(true, true))
                 {
-                    m_AllMenus.GetChipControl().Continue();
+                    m_AllMenus.GetSettingsScreen().Continue();
                     return;
                 }
             }
@@ -1722,7 +1722,7 @@ namespace App.Screens2
                 else if (screen == TableScreen.ExitAction)
                 {
                     restore = false;
-                    m_AllMenus.GetChipControl().ShowExit();
+                    m_AllMenus.GetSettingsScreen().ShowExit();
                 }
                 else if (screen == TableScreen.HitAction)
                 {
@@ -1791,7 +1791,7 @@ namespace App.Screens2
 
         public void ResetPanel()
         {
-            m_AllMenus.GetDealerChip().Reset();
+            m_AllMenus.GetSelectGameScreen().Reset();
         }
 
         public void OnResume()
@@ -1826,7 +1826,7 @@ namespace App.Screens2
                 // Regaining focus resumes the menu only if the focus loss itself paused the game.
                 if (active && _guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.SplitAction && m_PausedByFocusLoss)
                 {
-                    m_AllMenus.GetMenuControl().Resume();
+                    m_AllMenus.GetMessagesScreen().Resume();
                 }
                 else if (!active && m_GameState == GameState.Playing)
                 {
@@ -1965,7 +1965,7 @@ namespace App.Screens2
 
             if (_guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.AllInAction)
             {
-                m_AllMenus.GetTableCards().Select(-1);
+                m_AllMenus.GetScoreboardScreen().Select(-1);
             }
 
             this.RebuildBanners();
@@ -1974,7 +1974,7 @@ namespace App.Screens2
 
             if (_guiManager.IsOpen() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
             {
-                m_AllMenus.GetHistoryView().Refresh();
+                m_AllMenus.GetDeckSlideshow().Refresh();
             }
             if (m_Replay.IsActive())
             {
@@ -2105,7 +2105,7 @@ namespace App.Screens2
             {
                 if (m_User?.IsInitialized ?? false)
                 {
-                    m_AllMenus.GetChipControl().SetPage((sbyte)0);
+                    m_AllMenus.GetSettingsScreen().SetPage((sbyte)0);
                 }
                 this.FinalizeSession(false, true);
             }
@@ -2307,12 +2307,12 @@ namespace App.Screens2
                 {
                     if (gesture.IsReleased())
                     {
-                        // While playing on the ChatAction screen, Back shows the timer view
+                        // While playing on the ChatAction screen, Back shows the action panel
                         // instead of the usual back handling.
                         if (m_GameState == GameState.Playing && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ChatAction)
                         {
                             _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
-                            m_AllMenus.GetTimerView().Show();
+                            m_AllMenus.GetActionPanel().Show();
                             return;
                         }
                         _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
@@ -2325,7 +2325,7 @@ namespace App.Screens2
                     if (gesture.IsReleased() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.CheckAction && !_guiManager.HasPrompt())
                     {
                         _guiManager.SetActionKind(GuiManager.ActionKind.None);
-                        m_AllMenus.GetChipControl().Continue();
+                        m_AllMenus.GetSettingsScreen().Continue();
                     }
                     return;
                 }
@@ -2398,8 +2398,8 @@ namespace App.Screens2
                     {
                         m_CommandRouter.ToggleMainMenu();
                         _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
-                        m_AllMenus.GetTimerView().Open();
-                        m_AllMenus.GetTimerView().Focus();
+                        m_AllMenus.GetActionPanel().Open();
+                        m_AllMenus.GetActionPanel().Focus();
                     }
                     return;
 
@@ -2592,7 +2592,7 @@ namespace App.Screens2
                             {
                                 if (newHighScore)
                                 {
-                                    _guiManager.ShowQuestion((string)null, message, new GuiManager.ResultHandler(m_AllMenus.GetTableCards().OnHighScoreChoice));
+                                    _guiManager.ShowQuestion((string)null, message, new GuiManager.ResultHandler(m_AllMenus.GetScoreboardScreen().OnHighScoreChoice));
                                 }
                                 else
                                 {
@@ -2659,7 +2659,7 @@ namespace App.Screens2
 
                 if (m_VictoryAnimator.IsVictoryRunning())
                 {
-                    m_AllMenus.GetShowdownView().Update();
+                    m_AllMenus.GetGameScene().Update();
                 }
             }
 
@@ -2697,7 +2697,7 @@ namespace App.Screens2
                     }
                     else if (m_PointerScreen.X < PWR_BUT_X)
                     {
-                        m_AllMenus.GetTimerView().Show();
+                        m_AllMenus.GetActionPanel().Show();
                         return;
                     }
                 }
@@ -2705,12 +2705,12 @@ namespace App.Screens2
                 {
                     if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
                     {
-                        m_AllMenus.GetShowdownView().Hover();
+                        m_AllMenus.GetGameScene().Hover();
                         return;
                     }
                     if (_guiManager.GetCurrentScreen() == TableScreen.SitOutAction)
                     {
-                        m_AllMenus.GetChatView().Hover();
+                        m_AllMenus.GetWebLauncherScreen().Hover();
                         return;
                     }
                 }
@@ -2857,7 +2857,7 @@ namespace App.Screens2
                 if (_guiManager.GetCurrentScreen() == MenuIds.Options && (m_BackStep > 0 || m_StatsBarForced))
                 {
                     m_BackStep = 0;
-                    m_AllMenus.GetRoundController().GetOptions(false).Close(true, false);
+                    m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
                     if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
                     {
                         m_HudLayout.HandleStatsEvent((sbyte)1);
@@ -2871,14 +2871,14 @@ namespace App.Screens2
                 if (_guiManager.GetCurrentScreen() == TableScreen.CheckAction)
                 {
                     m_BackStep = 2;
-                    m_AllMenus.GetChipControl().GoBack();
+                    m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
                 // These menus all go back to the CheckAction screen.
                 if (_guiManager.GetCurrentScreen() == TableScreen.BetAction || _guiManager.GetCurrentScreen() == TableScreen.FoldAction || _guiManager.GetCurrentScreen() == TableScreen.AllInAction || _guiManager.GetCurrentScreen() == TableScreen.RaiseAction || _guiManager.GetCurrentScreen() == TableScreen.InsureAction || _guiManager.GetCurrentScreen() == TableScreen.MenuAction || _guiManager.GetCurrentScreen() == TableScreen.RebuyAction || _guiManager.GetCurrentScreen() == TableScreen.ExitAction)
                 {
                     _guiManager.ShowScreen(TableScreen.CheckAction, (object)null);
-                    m_AllMenus.GetChipControl().GoBack();
+                    m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
                 if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
@@ -2917,7 +2917,7 @@ namespace App.Screens2
                     if (m_BackStep > 0 || m_StatsBarForced)
                     {
                         m_BackStep = 0;
-                        m_AllMenus.GetRoundController().GetOptions(false).Close(true, false);
+                        m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
                         if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
                         {
                             m_HudLayout.HandleStatsEvent((sbyte)1);
@@ -3221,7 +3221,7 @@ namespace App.Screens2
                 for (int i = 0; i < _guiManager.Root.Workspaces.Count; i++)
                 {
                     Workspace workspace = _guiManager.Root.Workspaces[i];
-                    if (workspace != null && (object)workspace != (object)_guiManager.TopWorkspace && (object)workspace != (object)m_AllMenus.TipControl.Panel && (object)workspace != (object)Actions.Panel)
+                    if (workspace != null && (object)workspace != (object)_guiManager.TopWorkspace && (object)workspace != (object)m_AllMenus.HudLayout.Panel && (object)workspace != (object)Actions.Panel)
                     {
                         if (workspace.CheckActive() && _guiManager.GetStyle().UseClip)
                         {
@@ -3378,7 +3378,7 @@ namespace App.Screens2
 
         private void OnUpgradeNoticeClosed(GuiManager.PromptResult result)
         {
-            m_AllMenus.GetPotDisplay().Show();
+            m_AllMenus.GetGameMenuScreen().Show();
         }
 
         public struct DirectionOffsets

@@ -283,7 +283,7 @@ namespace App.Screens2
 			if( soundBank == null )
 				return;
 
-			if( controller.GetScreenManager( false ).GetBlindControl().IsAutoSaving )
+			if( controller.GetScreenManager( false ).GetPlayScreen().IsAutoSaving )
 				return;
 
 			if( controller.GetDragHandler().IsBusy() )
@@ -327,7 +327,7 @@ namespace App.Screens2
 			if( !soundsLoaded )
 				return;
 
-			if( controller.GetScreenManager( false ).GetBlindControl().IsAutoSaving )
+			if( controller.GetScreenManager( false ).GetPlayScreen().IsAutoSaving )
 				return;
 
 			if( controller.GetDragHandler().IsBusy() )
@@ -369,7 +369,7 @@ namespace App.Screens2
 			if( soundBank == null )
 				return;
 
-			if( controller.GetScreenManager( false ).GetBlindControl().IsAutoSaving )
+			if( controller.GetScreenManager( false ).GetPlayScreen().IsAutoSaving )
 				return;
 
 			if( controller.GetDragHandler().IsBusy() )

@@ -53,7 +53,7 @@ public App.Toolkit.TextSetting GetClockLabel() { if (clockUpdatedAt != null) { i
 /// Requests within half a second of the screen manager's stored time are ignored. Showing now sets
 /// full alpha at once; otherwise the label fades in and hints wait.
 /// </summary>
-public void OpenMenu(bool showNow) { if (App.Toolkit.DeviceProfile.IsPhoneFamily()) { return; } if (controller.GetScreenManager(false).GetShowdownView().LastResetTime != null) { if (screen.NX < controller.GetScreenManager(false).GetShowdownView().LastResetTime.Value + 0.5) { return; } } menuOpen = true; if (showNow) { menuAlpha = 1f; }
+public void OpenMenu(bool showNow) { if (App.Toolkit.DeviceProfile.IsPhoneFamily()) { return; } if (controller.GetScreenManager(false).GetGameScene().LastResetTime != null) { if (screen.NX < controller.GetScreenManager(false).GetGameScene().LastResetTime.Value + 0.5) { return; } } menuOpen = true; if (showNow) { menuAlpha = 1f; }
 hintsPending = !showNow; menuShownAt = screen.NX; }
 /// <summary>
 /// Closing only takes effect when the user has chosen to hide the menu button; otherwise the menu

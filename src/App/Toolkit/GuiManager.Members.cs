@@ -453,8 +453,8 @@ namespace App.Toolkit
 			foreach (ScreenContext context in contexts)
 			{
 				App.Screens.TableScreen table = context as App.Screens.TableScreen;
-				if (table != null && table.SideBetControl != null)
-					return table.SideBetControl.GetOverallBrightness();
+				if (table != null && table.MobileOptionsScreen != null)
+					return table.MobileOptionsScreen.GetOverallBrightness();
 			}
 			return 1f;
 		}
