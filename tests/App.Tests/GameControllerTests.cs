@@ -163,7 +163,7 @@ namespace App.Tests
                 TestGame.Win(game);
                 controller.UpdateInput();
 
-                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                Assert.Equal(TableScreen.GameSceneId, controller.GetScreenManager(false).GetCurrentScreen());
                 Assert.True((bool)typeof(App.Options.GameScene).GetField("_isNewRecord", TestGame.Any).GetValue(controller.GetScreenManager(false).GetGameScene()));
             }
             finally
@@ -217,7 +217,7 @@ namespace App.Tests
                     host.RunOneFrame();
                 TestGame.Win(game);
                 controller.UpdateInput();
-                Assert.Equal(TableScreen.ReplayAction, controller.GetScreenManager(false).GetCurrentScreen());
+                Assert.Equal(TableScreen.GameSceneId, controller.GetScreenManager(false).GetCurrentScreen());
                 int time = controller.GetUserProfile(false).GetLastGame().GameTimeDeciSecs;
                 Assert.True(time > 0);
 

@@ -82,7 +82,7 @@ namespace App.Tests
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 App.Screens2.MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 Assert.Null(controller.GetHelpOverlay());
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SideBetAction)));
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.MobileOptionsScreenId)));
                 Assert.False(table.GetMobileOptionsScreen().DesktopRow13Value.Enabled);
             }
             finally

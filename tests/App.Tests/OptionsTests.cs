@@ -131,7 +131,7 @@ namespace App.Tests
                 App.Screens2.MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
                 controller.GetUserOptions(false).Misc.HideInterfaceIcons = false;
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.OptionsSceneId)));
 
                 table.GetOptionsScene().NameValue.SetSelectedIndex(2);
                 table.GetOptionsScene().OnInterfaceStyleChanged();
@@ -166,7 +166,7 @@ namespace App.Tests
                 controller.GetUserOptions(false).Menus.ScPieSet = 0;
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.GraphsScreenId, null));
 
                 Assert.Equal("1", table.GetGraphsScreen().RowOneValue.GetText());
                 Assert.Equal("0", table.GetGraphsScreen().RowTwoValue.GetText());
@@ -198,17 +198,17 @@ namespace App.Tests
                 controller.UpdateInput();
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.Equal(App.Screens.TableScreen.ReplayAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.GameSceneId, table.GetCurrentScreen());
                 Assert.Contains("118", table.GetGameScene().StatusLabel.GetText());
 
                 // Its close button leaves the game for the menus.
                 TestGame.Click(controller.GetTable(false), table.GetGameScene().CloseButton);
                 Assert.Equal(App.Screens2.GameController.GameState.MainMenu, controller.GetGameState());
-                Assert.Equal(App.Screens.TableScreen.CheckAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.SettingsScreenId, table.GetCurrentScreen());
 
                 // The statistics file holds the won game: the graphs count it.
                 controller.GetUserOptions(false).Menus.ScPieSet = 0;
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.GraphsScreenId, null));
                 Assert.Equal("1", table.GetGraphsScreen().RowOneValue.GetText());
             }
             finally
@@ -235,7 +235,7 @@ namespace App.Tests
                 Assert.True(controller.GetHints().NavigateTo(App.Screens2.GameCommandRouter.NavigationTarget.Save));
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
 
                 Solitaire.Core.GameCore.GameState preview = (Solitaire.Core.GameCore.GameState)typeof(PlayScreen)
                     .GetField("_snapshot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.GetPlayScreen());
@@ -317,11 +317,11 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
 
                 TestGame.Click(controller.GetTable(false), table.GetMainMenuWindow().TenthOptionButton);
 
-                Assert.Equal(App.Screens.TableScreen.BetAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.GameMenuScreenId, table.GetCurrentScreen());
                 Assert.Equal(App.Screens2.AppConstants.GetEdition(), table.GetGameMenuScreen().Title.GetText());
             }
             finally
@@ -357,7 +357,7 @@ namespace App.Tests
                 cache.Close();
 
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.AllInAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.ScoreboardScreenId, null));
                 // The refresh reopens the list (its cached copy is read; asking the key-named
                 // server fails to start); the table is then rebuilt as GameController's rotation
                 // refresh rebuilds it.
@@ -392,7 +392,7 @@ namespace App.Tests
                 GameController controller = TestGame.Start(out host);
                 TableScreen table = controller.GetScreenManager(false);
                 GuiManager gui = controller.GetTable(false);
-                Assert.True(gui.ShowScreen(TableScreen.AllInAction, null));
+                Assert.True(gui.ShowScreen(TableScreen.ScoreboardScreenId, null));
                 App.Options.ScoreboardScreen board = table.d();
                 board.SetStatusMessage("sent", false);
                 table.d().A(true);

@@ -166,7 +166,7 @@ namespace App.Tests
                 file = replay.BuildCardLabel(name, ReplayController.ReplayMode.Standard, 0, true);
                 System.IO.File.WriteAllBytes(file, Bytes(header).Concat(steps).ToArray());
 
-                Assert.True(controller.GetTable(false).ShowScreen(App.Screens.TableScreen.RebuyAction, null));
+                Assert.True(controller.GetTable(false).ShowScreen(App.Screens.TableScreen.VideosScreenId, null));
                 List<ReplayController.ReplayRequest> listed = (List<ReplayController.ReplayRequest>)typeof(GameFileList).GetField("games", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(controller.GetTimerService());
                 listed.Add(new ReplayController.ReplayRequest { Mode = ReplayController.ReplayMode.Standard, GameName = name, ExpectedName = "TWEN", Note = string.Empty });
                 table.GetVideosScreen().PlaySelectedVideo();
@@ -189,7 +189,7 @@ namespace App.Tests
                 // Back ends a replay started from the videos screen and goes back to its list.
                 Assert.True(controller.GetHints().HandleCommand(GameCommand.Back));
                 Assert.False(replay.IsActive());
-                Assert.Equal(App.Screens.TableScreen.RebuyAction, controller.GetTable(false).GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.VideosScreenId, controller.GetTable(false).GetCurrentScreen());
             }
             finally
             {

@@ -44,7 +44,7 @@ namespace App.Tests
             GameController controller;
             TableScreen table = StartTable(out host, out controller);
 
-            Assert.True(table.Show(TableScreen.DoubleAction, null));
+            Assert.True(table.Show(TableScreen.AwardsScreenId, null));
 
             string[] expected = AwardTracker(controller).GetSortedTasks().Select(t => t.ResolveName()).ToArray();
             Assert.NotEmpty(expected);
@@ -71,27 +71,27 @@ namespace App.Tests
                 System.Func<InputEvent, System.Action> tab = id => () => { options.A((object)id); options.A(options.ConfirmButton, null); };
                 var entries = new (InputEvent from, InputEvent id, System.Action open, System.Action close)[]
                 {
-                    (TableScreen.CheckAction, TableScreen.CallAction, back, () => menu.A(menu.FirstOptionButton, null)),
-                    (TableScreen.CallAction, TableScreen.CheckAction, () => menu.A(menu.FirstOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.BetAction, () => menu.A(menu.TenthOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.RebuyAction, () => menu.A(menu.ThirdOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.ExitAction, () => menu.A(menu.SecondOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.InsureAction, () => menu.A(menu.NinthOptionButton, null), back),
-                    (TableScreen.CallAction, TableScreen.DoubleAction, () => menu.A(menu.FourthOptionButton, null), () => table.GetAwardsScreen().A(table.GetAwardsScreen().MainDialog.CloseButton, null)),
-                    (TableScreen.CallAction, TableScreen.AllInAction, () => controller.GetHints().RequestRestart(), back),
-                    (TableScreen.CallAction, TableScreen.RaiseAction, () => table.GetPlayScreen().ShowCreditsPage(), back),
-                    (TableScreen.CallAction, TableScreen.TipAction, () => table.GetDeckSlideshow().Show(null), () => table.GetDeckSlideshow().Close()),
-                    (TableScreen.BetAction, MenuIds.Options, () => table.GetGameMenuScreen().A(table.GetGameMenuScreen().ButtonE, null), () => options.A(options.CancelButton, null)),
-                    (MenuIds.Options, TableScreen.BlindAction, tab(TableScreen.BlindAction), () => options.Close(false, false)),
-                    (MenuIds.Options, TableScreen.SideBetAction, tab(TableScreen.SideBetAction), () => options.Close(false, false)),
-                    (MenuIds.Options, TableScreen.AnteAction, tab(TableScreen.AnteAction), () => options.Close(false, false)),
-                    (TableScreen.CheckAction, TableScreen.ReturnAction, () => DecksScreen.Open(controller), () => table.GetCardDeckSelector().Close()),
-                    (TableScreen.ReturnAction, TableScreen.LeaveAction, () => table.GetCardDeckSelector().Activate(), () => table.GetCardActivationScreen().A(table.GetCardActivationScreen().Header, null)),
-                    (TableScreen.RebuyAction, TableScreen.SitOutAction, () => table.GetVideosScreen().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
+                    (TableScreen.SettingsScreenId, TableScreen.MainMenuWindowId, back, () => menu.A(menu.FirstOptionButton, null)),
+                    (TableScreen.MainMenuWindowId, TableScreen.SettingsScreenId, () => menu.A(menu.FirstOptionButton, null), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.GameMenuScreenId, () => menu.A(menu.TenthOptionButton, null), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.VideosScreenId, () => menu.A(menu.ThirdOptionButton, null), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.MusicBoxScreenId, () => menu.A(menu.SecondOptionButton, null), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.SelectGameScreenId, () => menu.A(menu.NinthOptionButton, null), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.AwardsScreenId, () => menu.A(menu.FourthOptionButton, null), () => table.GetAwardsScreen().A(table.GetAwardsScreen().MainDialog.CloseButton, null)),
+                    (TableScreen.MainMenuWindowId, TableScreen.ScoreboardScreenId, () => controller.GetHints().RequestRestart(), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.GraphsScreenId, () => table.GetPlayScreen().ShowCreditsPage(), back),
+                    (TableScreen.MainMenuWindowId, TableScreen.DeckSlideshowId, () => table.GetDeckSlideshow().Show(null), () => table.GetDeckSlideshow().Close()),
+                    (TableScreen.GameMenuScreenId, MenuIds.Options, () => table.GetGameMenuScreen().A(table.GetGameMenuScreen().ButtonE, null), () => options.A(options.CancelButton, null)),
+                    (MenuIds.Options, TableScreen.OptionsSceneId, tab(TableScreen.OptionsSceneId), () => options.Close(false, false)),
+                    (MenuIds.Options, TableScreen.MobileOptionsScreenId, tab(TableScreen.MobileOptionsScreenId), () => options.Close(false, false)),
+                    (MenuIds.Options, TableScreen.SoundOptionsScreenId, tab(TableScreen.SoundOptionsScreenId), () => options.Close(false, false)),
+                    (TableScreen.SettingsScreenId, TableScreen.CardDeckSelectorId, () => DecksScreen.Open(controller), () => table.GetCardDeckSelector().Close()),
+                    (TableScreen.CardDeckSelectorId, TableScreen.CardActivationScreenId, () => table.GetCardDeckSelector().Activate(), () => table.GetCardActivationScreen().A(table.GetCardActivationScreen().Header, null)),
+                    (TableScreen.VideosScreenId, TableScreen.WebLauncherScreenId, () => table.GetVideosScreen().ShowCurrentVideo(), () => controller.GetDragHandler().EndPlayback(false)),
                     (InputEvent.None, MenuIds.HelpMenu, () => controller.GetHints().RequestHelp(), () => ((HelpDialog)gui.GetScreen()).A(((HelpDialog)gui.GetScreen()).CloseButton, null)),
-                    (InputEvent.None, TableScreen.SplitAction, () => controller.GetHints().RequestNewDeal(), () => table.GetMessagesScreen().A(table.GetMessagesScreen().PrimaryButton, null)),
+                    (InputEvent.None, TableScreen.MessagesScreenId, () => controller.GetHints().RequestNewDeal(), () => table.GetMessagesScreen().A(table.GetMessagesScreen().PrimaryButton, null)),
                     // Undo with nothing to undo in a dealt game offers the surrender page.
-                    (InputEvent.None, TableScreen.SurrenderAction, () => { Deal(controller); controller.GetHints().Undo(); }, () => table.GetExitScreen().A(table.GetExitScreen().PrimaryButton, null)),
+                    (InputEvent.None, TableScreen.ExitScreenId, () => { Deal(controller); controller.GetHints().Undo(); }, () => table.GetExitScreen().A(table.GetExitScreen().PrimaryButton, null)),
                 };
                 foreach (var entry in entries)
                 {
@@ -121,7 +121,7 @@ namespace App.Tests
             GameController controller;
             TableScreen table = StartTable(out host, out controller);
             MenuPanel registry = table.GetMenuIds().GetRegistry(false);
-            int tab = registry.GetEntries().FindIndex(e => e.Id == TableScreen.BlindAction);
+            int tab = registry.GetEntries().FindIndex(e => e.Id == TableScreen.OptionsSceneId);
 
             controller.GetUserOptions(false).Misc.UseLegacyInterface = false;
             controller.GetUserOptions(false).Misc.HideInterfaceIcons = true;
@@ -214,10 +214,10 @@ namespace App.Tests
             {
                 GameController controller = TestGame.Start(out host);
                 GuiManager gui = controller.GetTable(false);
-                Assert.True(gui.ShowScreen(TableScreen.CallAction, null));
+                Assert.True(gui.ShowScreen(TableScreen.MainMenuWindowId, null));
                 gui.CloseScreen();
                 Assert.True(gui.IsClosing());
-                Assert.True(gui.ShowScreen(TableScreen.CallAction, null));
+                Assert.True(gui.ShowScreen(TableScreen.MainMenuWindowId, null));
                 controller.UpdateInput();
                 Assert.False(gui.IsClosing());
             }
@@ -238,7 +238,7 @@ namespace App.Tests
                 GameController controller = TestGame.Start(out host);
                 TableScreen table = controller.GetScreenManager(false);
                 GuiManager gui = controller.GetTable(false);
-                Assert.True(table.Show(TableScreen.DoubleAction, null));
+                Assert.True(table.Show(TableScreen.AwardsScreenId, null));
                 AwardsScreen awards = table.GetAwardsScreen();
                 Engine.Dimension row;
                 Assert.True(awards.Items.TryGetRowArea(1, out row));
@@ -295,7 +295,7 @@ namespace App.Tests
                 controller.GetHints().ToggleMainMenu();
                 table.GetActionPanel().Open();
                 App.Options.ActionPanel bar = table.GetActionPanel();
-                Assert.True(gui.GetCurrentScreen() == TableScreen.ChatAction);
+                Assert.True(gui.GetCurrentScreen() == TableScreen.ActionPanelId);
                 Assert.Same(bar.CurrentPage, bar.Bry);
                 Assert.True(bar.Bry.IsVisible());
                 Assert.NotNull(bar.MenuButtonOne);

@@ -178,7 +178,7 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.GraphsScreenId, null));
                 GuiManager gui = controller.GetTable(false);
 
                 TestGame.Click(gui, table.GetGraphsScreen().CloseButton);
@@ -254,7 +254,7 @@ namespace App.Tests
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 App.Options.GameScreen menu = table.GetMainMenuWindow();
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
                 menu.FifthOptionButton.ap();
                 menu.A((object)null);
 
@@ -278,13 +278,13 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
                 Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel, null));
                 App.Options.ItemListScreen list = (App.Options.ItemListScreen)table.GetScreen(App.Sessions.SessionManager.PrimaryChannel);
                 Widget close = ((Widget)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
                 TestGame.Click(controller.GetTable(false), close);
 
-                Assert.Equal(App.Screens.TableScreen.CallAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.MainMenuWindowId, table.GetCurrentScreen());
             }
             finally
             {
@@ -305,7 +305,7 @@ namespace App.Tests
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 controller.GetUserOptions(false).Sounds.GameMusicVol100 = 50;
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.AnteAction)));
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SoundOptionsScreenId)));
                 App.Options.SoundOptionsScreen sound = table.SoundOptionsScreen;
                 sound.ToggleTwo.HandlePointerEvent(new GuiManager.PointerEvent(GuiManager.PointerAction.Drag, true));
 
@@ -386,7 +386,7 @@ namespace App.Tests
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
                 MenuPanel registry = table.GetMenuIds().GetRegistry(false);
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.OptionsSceneId)));
                 bool before = controller.GetUserOptions(false).Misc.ShowScoreReductionWarning;
 
                 TestGame.Click(controller.GetTable(false), table.GetOptionsScene().SizeValue);

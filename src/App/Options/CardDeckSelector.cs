@@ -116,7 +116,7 @@ public class CardDeckSelector : LayoutPage
             }
         }
 
-        if (!cht && Gui.IsMenuOpen() && Gui.GetCurrentAction() == TableScreen.ReturnAction)
+        if (!cht && Gui.IsMenuOpen() && Gui.GetCurrentAction() == TableScreen.CardDeckSelectorId)
         {
             MoveCard(0);
         }
@@ -372,7 +372,7 @@ public class CardDeckSelector : LayoutPage
 
 		ReleaseSession();
 
-		Gui.Open(TableScreen.LeaveAction, deckIndex);
+		Gui.Open(TableScreen.CardActivationScreenId, deckIndex);
 	}
 
 	public void Close()

@@ -63,7 +63,7 @@ public class DeckSlideshow : PreviewScreen
 
         currPointer = -1;
 
-        Gui.Open(TableScreen.TipAction, null);
+        Gui.Open(TableScreen.DeckSlideshowId, null);
     }
 
     override public void A(object par)

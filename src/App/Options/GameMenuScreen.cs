@@ -41,12 +41,12 @@ namespace App.Options
 			{
 				this.updating = true;
 				// Outside the Playing state the bind shows the two table screens and returns
-				// early. Showing BetAction binds this same screen again, and that nested bind
+				// early. Showing GameMenuScreenId binds this same screen again, and that nested bind
 				// clears updating at its end.
 				if (this.game.GetGameState() != GameController.GameState.Playing)
 				{
-					Gui.ShowScreen(TableScreen.CheckAction, null);
-					Gui.ShowScreen(TableScreen.BetAction, null);
+					Gui.ShowScreen(TableScreen.SettingsScreenId, null);
+					Gui.ShowScreen(TableScreen.GameMenuScreenId, null);
 					return;
 				}
 				Subtitle.GetOwner().Invalidate(true, true);
@@ -198,11 +198,11 @@ namespace App.Options
 		{
 			if (this.MainPanel != null && this.MainPanel.Contains(_source))
 			{
-				// Outside the Playing state the page's close button opens the check screen instead
+				// Outside the Playing state the page's close button opens the settings screen instead
 				// of closing the menu.
 				if (this.game.GetGameState() != GameController.GameState.Playing)
 				{
-					Gui.ShowScreen(TableScreen.CheckAction, null);
+					Gui.ShowScreen(TableScreen.SettingsScreenId, null);
 					return true;
 				}
 				this.game.GetScreenManager(false).GetActiveMenu().Close();
@@ -339,7 +339,7 @@ namespace App.Options
 			this.helpText += StringTable.GetString6666();
 			this.helpText += StringTable.Text1188();
 			// The final section is left out while the bet screen is current.
-			if (((ScreenContext)this.game.GetScreenManager(false)).GetCurrentId() != TableScreen.BetAction)
+			if (((ScreenContext)this.game.GetScreenManager(false)).GetCurrentId() != TableScreen.GameMenuScreenId)
 			{
 				this.helpText += StringTable.GetString6667();
 			}

@@ -197,7 +197,7 @@ namespace App.Options
 
         internal void OpenMainMenu()
         {
-            ((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.CheckAction, (object)null);
+            ((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.SettingsScreenId, (object)null);
         }
 
         private void ChooseGame()
@@ -244,12 +244,12 @@ namespace App.Options
 
         public void OpenLeaderboard()
         {
-            xA.A(TableScreen.RebuyAction, (object)null);
+            xA.A(TableScreen.VideosScreenId, (object)null);
         }
 
         public void OpenOptions()
         {
-            ((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.DoubleAction, (object)null);
+            ((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.AwardsScreenId, (object)null);
         }
 
         public void Quit()
@@ -259,7 +259,7 @@ namespace App.Options
 
         public void OpenHelp()
         {
-            xA.A(TableScreen.BetAction, (object)null);
+            xA.A(TableScreen.GameMenuScreenId, (object)null);
         }
 
         public void ShowAwards()

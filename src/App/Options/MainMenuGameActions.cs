@@ -49,7 +49,7 @@ namespace App.Options
 		/// </summary>
 		public static void A(GameController controller)
 		{
-			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.InsureAction, (object)null);
+			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.SelectGameScreenId, (object)null);
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace App.Options
 		/// </summary>
 		public static void a(GameController controller)
 		{
-			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.InsureAction, (object)null);
+			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.SelectGameScreenId, (object)null);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace App.Options
 				return;
 			}
 			controller.SetGameState(GameController.GameState.Playing);
-			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.ChatAction, (object)null);
+			((ScreenContext)controller.GetScreenManager(false)).A(TableScreen.ActionPanelId, (object)null);
 		}
 
 		private static bool CanContinue(GameController controller)

@@ -757,17 +757,17 @@ namespace App.Options
 
         public void ShowHelpPage()
         {
-            Gui.Open(TableScreen.InsureAction, null);
+            Gui.Open(TableScreen.SelectGameScreenId, null);
         }
 
         public void ShowAboutPage()
         {
-            Gui.Open(TableScreen.AllInAction, null);
+            Gui.Open(TableScreen.ScoreboardScreenId, null);
         }
 
         public void ShowCreditsPage()
         {
-            Gui.Open(TableScreen.RaiseAction, null);
+            Gui.Open(TableScreen.GraphsScreenId, null);
         }
 
         /// <summary>
@@ -779,7 +779,7 @@ namespace App.Options
             {
                 return;
             }
-            if (!Gui.IsOpen() || Gui.CurrentAction() != TableScreen.CheckAction)
+            if (!Gui.IsOpen() || Gui.CurrentAction() != TableScreen.SettingsScreenId)
             {
                 return;
             }

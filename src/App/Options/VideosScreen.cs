@@ -311,7 +311,7 @@ namespace App.Options
 		public void ShowCurrentVideo()
 		{
 			this.controller.GetTimerService().a();
-			this.xA.A(TableScreen.SitOutAction);
+			this.xA.A(TableScreen.WebLauncherScreenId);
 		}
 
 		public void ShowVideosPanel()

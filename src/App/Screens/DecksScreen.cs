@@ -11,7 +11,7 @@ namespace App.Screens
 		public static void Open(GameController controller)
 		{
 			controller.GetHints().NavigateTo(GameCommandRouter.NavigationTarget.Show);
-			controller.GetTable(false).ShowScreen(TableScreen.ReturnAction, (object)MoveTracker.MoveKind.Accepted);
+			controller.GetTable(false).ShowScreen(TableScreen.CardDeckSelectorId, (object)MoveTracker.MoveKind.Accepted);
 		}
 	}
 }

@@ -19,13 +19,13 @@ namespace App.Screens2
 		public static readonly InputEvent Options = new InputEvent(nameof(Options));
 		public static readonly InputEvent Settings = Options;
 		public static readonly InputEvent SettingsMenu = Options;
-		public static readonly InputEvent iz = TableScreen.ExitAction;
+		public static readonly InputEvent iz = TableScreen.MusicBoxScreenId;
 		public static readonly InputEvent Rules = new InputEvent(nameof(Rules));
 		public static readonly InputEvent RulesMenu = Rules;
 		public static readonly InputEvent HelpMenu = new InputEvent(nameof(HelpMenu));
-		public static readonly InputEvent Awards = TableScreen.DoubleAction;
-		public static readonly InputEvent Statistics = TableScreen.RaiseAction;
-		public static readonly InputEvent About = TableScreen.BetAction;
+		public static readonly InputEvent Awards = TableScreen.AwardsScreenId;
+		public static readonly InputEvent Statistics = TableScreen.GraphsScreenId;
+		public static readonly InputEvent About = TableScreen.GameMenuScreenId;
 		public static readonly InputEvent CreditsMenu = About;
 		public static readonly InputEvent QuitMenu = iz;
 		public static readonly InputEvent CameraMenu = new InputEvent(nameof(CameraMenu));

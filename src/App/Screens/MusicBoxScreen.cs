@@ -18,7 +18,7 @@ namespace App.Screens
 
 		public bool IsReady()
 		{
-			if (closing && (xA == null || xA.GetCurrentScreen() != TableScreen.ExitAction))
+			if (closing && (xA == null || xA.GetCurrentScreen() != TableScreen.MusicBoxScreenId))
 				closing = false;
 			return !closing;
 		}

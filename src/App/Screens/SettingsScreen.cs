@@ -29,7 +29,7 @@ namespace App.Screens
 		{
 			if (game.GetScreenManager(false).GetChannelHost().IsKeyActive())
 				return true;
-			return xA != null && xA.ShowScreen(TableScreen.CheckAction, null);
+			return xA != null && xA.ShowScreen(TableScreen.SettingsScreenId, null);
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace App.Screens
 		public void SetPage(sbyte index)
 		{
 			page = index;
-			if (xA != null && xA.GetCurrentScreen() == TableScreen.CheckAction)
+			if (xA != null && xA.GetCurrentScreen() == TableScreen.SettingsScreenId)
 			{
 				A();
 				A(xA);
@@ -107,7 +107,7 @@ namespace App.Screens
 		public void ShowExit()
 		{
 			if (xA != null)
-				xA.ShowScreen(TableScreen.ExitAction, null);
+				xA.ShowScreen(TableScreen.MusicBoxScreenId, null);
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace App.Screens
 				return;
 			}
 			if (xA != null)
-				xA.ShowScreen(TableScreen.CallAction, null);
+				xA.ShowScreen(TableScreen.MainMenuWindowId, null);
 		}
 
 		public void Update()
@@ -145,7 +145,7 @@ namespace App.Screens
 		/// <summary>Whether the menu bar's table view shows.</summary>
 		public bool HasViewport()
 		{
-			return xA != null && xA.GetCurrentScreen() == TableScreen.CheckAction;
+			return xA != null && xA.GetCurrentScreen() == TableScreen.SettingsScreenId;
 		}
 
 		/// <summary>Saves the game in play.</summary>

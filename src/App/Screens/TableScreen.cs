@@ -277,7 +277,7 @@ namespace App.Screens
 			// InitializeScreens.
 			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
-				Id = BlindAction,
+				Id = OptionsSceneId,
 				Title = new MenuPanel.Caption( StringTable.Text1909(), StringTable.Text5413() ),
 				Description = new MenuPanel.Caption( StringTable.Text5414(), StringTable.Text5415() ),
 				BeforeClose = OptionsScene.OnBeforeClose,
@@ -289,7 +289,7 @@ namespace App.Screens
 			} );
 			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
-				Id = SideBetAction,
+				Id = MobileOptionsScreenId,
 				Title = new MenuPanel.Caption( StringTable.Text5416(), StringTable.Text5417() ),
 				Description = new MenuPanel.Caption( StringTable.Text5418(), StringTable.Text5419() ),
 				BeforeClose = MobileOptionsScreen.TryAllow,
@@ -301,7 +301,7 @@ namespace App.Screens
 			} );
 			MenuIds.GetRegistry( false ).Add( new MenuPanel.Entry()
 			{
-				Id = AnteAction,
+				Id = SoundOptionsScreenId,
 				Title = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5421() ),
 				Description = new MenuPanel.Caption( StringTable.Text5420(), StringTable.Text5422() ),
 				BeforeClose = SoundOptionsScreen.TryExit,
@@ -320,43 +320,43 @@ namespace App.Screens
 		public override bool InitializeScreens()
 		{
 			bool result = true;
-			if( !this.RegisterScreen( CallAction, MainMenuWindow ) )
+			if( !this.RegisterScreen( MainMenuWindowId, MainMenuWindow ) )
 				result = false;
-			if( !this.RegisterScreen( CheckAction, SettingsScreen ) )
+			if( !this.RegisterScreen( SettingsScreenId, SettingsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( RaiseAction, GraphsScreen ) )
+			if( !this.RegisterScreen( GraphsScreenId, GraphsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( AllInAction, ScoreboardScreen ) )
+			if( !this.RegisterScreen( ScoreboardScreenId, ScoreboardScreen ) )
 				result = false;
-			if( !this.RegisterScreen( DoubleAction, AwardsScreen ) )
+			if( !this.RegisterScreen( AwardsScreenId, AwardsScreen ) )
 				result = false;
-			if( !this.RegisterScreen( BetAction, GameMenuScreen ) )
+			if( !this.RegisterScreen( GameMenuScreenId, GameMenuScreen ) )
 				result = false;
-			if( !this.RegisterScreen( InsureAction, SelectGameScreen ) )
+			if( !this.RegisterScreen( SelectGameScreenId, SelectGameScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ReplayAction, GameScene ) )
+			if( !this.RegisterScreen( GameSceneId, GameScene ) )
 				result = false;
-			if( !this.RegisterScreen( ChatAction, ActionPanel ) )
+			if( !this.RegisterScreen( ActionPanelId, ActionPanel ) )
 				result = false;
-			if( !this.RegisterScreen( RebuyAction, VideosScreen ) )
+			if( !this.RegisterScreen( VideosScreenId, VideosScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SitOutAction, WebLauncherScreen ) )
+			if( !this.RegisterScreen( WebLauncherScreenId, WebLauncherScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SplitAction, MessagesScreen ) )
+			if( !this.RegisterScreen( MessagesScreenId, MessagesScreen ) )
 				result = false;
-			if( !this.RegisterScreen( SurrenderAction, ExitScreen ) )
+			if( !this.RegisterScreen( ExitScreenId, ExitScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ReturnAction, CardDeckSelector ) )
+			if( !this.RegisterScreen( CardDeckSelectorId, CardDeckSelector ) )
 				result = false;
-			if( !this.RegisterScreen( LeaveAction, CardActivationScreen ) )
+			if( !this.RegisterScreen( CardActivationScreenId, CardActivationScreen ) )
 				result = false;
-			if( !this.RegisterScreen( TipAction, DeckSlideshow ) )
+			if( !this.RegisterScreen( DeckSlideshowId, DeckSlideshow ) )
 				result = false;
-			if( !this.RegisterScreen( MenuAction, LobbyView ) )
+			if( !this.RegisterScreen( LobbyViewId, LobbyView ) )
 				result = false;
-			if( !this.RegisterScreen( HelpAction, IdleScreen ) )
+			if( !this.RegisterScreen( IdleScreenId, IdleScreen ) )
 				result = false;
-			if( !this.RegisterScreen( ExitAction, MusicBoxScreen ) )
+			if( !this.RegisterScreen( MusicBoxScreenId, MusicBoxScreen ) )
 				result = false;
 			// The panels and controllers start only after all screens are registered, and they
 			// start in the same order they were constructed.
@@ -463,14 +463,14 @@ namespace App.Screens
 				result = false;
 			if( DeckController != null && !DeckController.CanExecuteCurrentState() )
 				result = false;
-			if( base.GetActiveScreen() == CheckAction )
+			if( base.GetActiveScreen() == SettingsScreenId )
 				this.GetSettingsScreen().Update();
-			else if( base.GetActiveScreen() == MenuAction )
+			else if( base.GetActiveScreen() == LobbyViewId )
 				GetLobbyView().IsVisible();
-			else if( base.GetActiveScreen() == ReturnAction )
+			else if( base.GetActiveScreen() == CardDeckSelectorId )
 				GetCardDeckSelector().PrepareSession( false );
 			// The exit screen is only waited on while it is the active one.
-			if( base.GetActiveScreen() == ExitAction && !MusicBoxScreen.IsReady() )
+			if( base.GetActiveScreen() == MusicBoxScreenId && !MusicBoxScreen.IsReady() )
 				result = false;
 			return result;
 		}
@@ -490,7 +490,7 @@ namespace App.Screens
 			this.GetSettingsScreen().Reset();
 			GetLobbyView().OnLeave();
 			GetCardDeckSelector().ReleaseSession();
-			if( base.GetActiveScreen() == ExitAction )
+			if( base.GetActiveScreen() == MusicBoxScreenId )
 				MusicBoxScreen.Close();
 		}
 
@@ -499,31 +499,31 @@ namespace App.Screens
 		/// the registry must stay distinct from one another.
 		/// </summary>
 		public static readonly InputEvent DefaultAction = new InputEvent( StringTable.Text5455() );
-		public static readonly InputEvent CallAction = new InputEvent( StringTable.Text5456() );
-		public static readonly InputEvent CheckAction = new InputEvent( StringTable.Text5457() );
-		public static readonly InputEvent BetAction = new InputEvent( StringTable.Text5458() );
+		public static readonly InputEvent MainMenuWindowId = new InputEvent( StringTable.Text5456() );
+		public static readonly InputEvent SettingsScreenId = new InputEvent( StringTable.Text5457() );
+		public static readonly InputEvent GameMenuScreenId = new InputEvent( StringTable.Text5458() );
 		public static readonly InputEvent FoldAction = new InputEvent( StringTable.Text5459() );
-		public static readonly InputEvent AllInAction = new InputEvent( StringTable.Text5460() );
-		public static readonly InputEvent RaiseAction = new InputEvent( StringTable.Text5461() );
-		public static readonly InputEvent DoubleAction = new InputEvent( StringTable.Text5462() );
-		public static readonly InputEvent SplitAction = new InputEvent( StringTable.Text5463() );
-		public static readonly InputEvent InsureAction = new InputEvent( StringTable.Text5464() );
-		public static readonly InputEvent SurrenderAction = new InputEvent( StringTable.Text5465() );
-		public static readonly InputEvent MenuAction = new InputEvent( StringTable.Text5466() );
-		public static readonly InputEvent HelpAction = new InputEvent( StringTable.Text5467() );
-		public static readonly InputEvent ReplayAction = new InputEvent( StringTable.Text5468() );
-		public static readonly InputEvent ChatAction = new InputEvent( StringTable.Text5469() );
-		public static readonly InputEvent TipAction = new InputEvent( StringTable.Text5470() );
-		public static readonly InputEvent RebuyAction = new InputEvent( StringTable.Text5471() );
-		public static readonly InputEvent SitOutAction = new InputEvent( StringTable.Text5472() );
+		public static readonly InputEvent ScoreboardScreenId = new InputEvent( StringTable.Text5460() );
+		public static readonly InputEvent GraphsScreenId = new InputEvent( StringTable.Text5461() );
+		public static readonly InputEvent AwardsScreenId = new InputEvent( StringTable.Text5462() );
+		public static readonly InputEvent MessagesScreenId = new InputEvent( StringTable.Text5463() );
+		public static readonly InputEvent SelectGameScreenId = new InputEvent( StringTable.Text5464() );
+		public static readonly InputEvent ExitScreenId = new InputEvent( StringTable.Text5465() );
+		public static readonly InputEvent LobbyViewId = new InputEvent( StringTable.Text5466() );
+		public static readonly InputEvent IdleScreenId = new InputEvent( StringTable.Text5467() );
+		public static readonly InputEvent GameSceneId = new InputEvent( StringTable.Text5468() );
+		public static readonly InputEvent ActionPanelId = new InputEvent( StringTable.Text5469() );
+		public static readonly InputEvent DeckSlideshowId = new InputEvent( StringTable.Text5470() );
+		public static readonly InputEvent VideosScreenId = new InputEvent( StringTable.Text5471() );
+		public static readonly InputEvent WebLauncherScreenId = new InputEvent( StringTable.Text5472() );
 		public static readonly InputEvent StandAction = new InputEvent( StringTable.Text5473() );
 		public static readonly InputEvent HitAction = new InputEvent( StringTable.Text5474() );
-		public static readonly InputEvent ReturnAction = new InputEvent( StringTable.Text5475() );
-		public static readonly InputEvent LeaveAction = new InputEvent( StringTable.Text5476() );
-		public static readonly InputEvent ExitAction = new InputEvent( StringTable.Text5477() );
-		public static readonly InputEvent BlindAction = new InputEvent( StringTable.Text5478() );
-		public static readonly InputEvent SideBetAction = new InputEvent( StringTable.Text5479() );
-		public static readonly InputEvent AnteAction = new InputEvent( StringTable.Text5480() );
+		public static readonly InputEvent CardDeckSelectorId = new InputEvent( StringTable.Text5475() );
+		public static readonly InputEvent CardActivationScreenId = new InputEvent( StringTable.Text5476() );
+		public static readonly InputEvent MusicBoxScreenId = new InputEvent( StringTable.Text5477() );
+		public static readonly InputEvent OptionsSceneId = new InputEvent( StringTable.Text5478() );
+		public static readonly InputEvent MobileOptionsScreenId = new InputEvent( StringTable.Text5479() );
+		public static readonly InputEvent SoundOptionsScreenId = new InputEvent( StringTable.Text5480() );
 
 		/// <summary>
 		/// Reset does nothing, and OnError only writes an empty log entry.

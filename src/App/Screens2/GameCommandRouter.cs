@@ -337,13 +337,13 @@ namespace App.Screens2
 
             bool x;
             // When undo is refused and x is set, with undo level 1, the popup option on, no panel
-            // open and a game in play, the surrender panel is offered instead of undoing.
+            // open and a game in play, the exit screen is offered instead of undoing.
             if (!controller.GetGameCore().CanUndo(out x))
             {
                 if (x && controller.GetUserOptions(false).Misc.UndoLevel == 1 && controller.GetUserOptions(false).Misc.ShowUndoPopup && !gui.IsOpen() && controller.GetGameState() == GameController.GameState.Playing)
                 {
                     controller.GetScreenManager(false).GetExitScreen().Highlighted = true;
-                    gui.OpenPanel(TableScreen.SurrenderAction, -1);
+                    gui.OpenPanel(TableScreen.ExitScreenId, -1);
                     return;
                 }
             }
@@ -429,7 +429,7 @@ namespace App.Screens2
             // menu.
             if (gui.IsOpen())
             {
-                if (gui.GetCurrentPanel() == TableScreen.TipAction)
+                if (gui.GetCurrentPanel() == TableScreen.DeckSlideshowId)
                 {
                     controller.GetScreenManager(false).GetDeckSlideshow().Close();
                     return true;
@@ -473,12 +473,12 @@ namespace App.Screens2
             {
                 controller.GetDragHandler().StopReplay();
             }
-            gui.OpenPanel(TableScreen.CheckAction, -1);
+            gui.OpenPanel(TableScreen.SettingsScreenId, -1);
             controller.UpdateCursorMode(false);
-            // After a recording, the rebuy panel replaces the check panel just opened.
+            // After a recording, the videos screen replaces the settings screen just opened.
             if (state == ReplayController.PlayState.Recording)
             {
-                gui.SwitchPanel(TableScreen.RebuyAction, null);
+                gui.SwitchPanel(TableScreen.VideosScreenId, null);
             }
             return true;
         }
@@ -495,7 +495,7 @@ namespace App.Screens2
                 Log.Error(StringTable.MenuAlreadyOpen());
                 return;
             }
-            QueueAction(TableScreen.ChatAction);
+            QueueAction(TableScreen.ActionPanelId);
         }
 
         /// <summary>
@@ -571,10 +571,10 @@ namespace App.Screens2
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
-                QueueAction(TableScreen.InsureAction);
+                QueueAction(TableScreen.SelectGameScreenId);
                 return;
             }
-            gui.SwitchPanel(TableScreen.InsureAction, null);
+            gui.SwitchPanel(TableScreen.SelectGameScreenId, null);
         }
 
         public void RequestRestart()
@@ -586,10 +586,10 @@ namespace App.Screens2
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
-                QueueAction(TableScreen.AllInAction);
+                QueueAction(TableScreen.ScoreboardScreenId);
                 return;
             }
-            gui.SwitchPanel(TableScreen.AllInAction, null);
+            gui.SwitchPanel(TableScreen.ScoreboardScreenId, null);
         }
 
         public void RequestQuit()
@@ -605,7 +605,7 @@ namespace App.Screens2
         }
 
         /// <summary>
-        /// When a panel is already open, the split panel is not shown; on phones the action panel is
+        /// When a panel is already open, the messages screen is not shown; on phones the action panel is
         /// dismissed instead.
         /// </summary>
         public void RequestNewDeal()
@@ -614,7 +614,7 @@ namespace App.Screens2
             controller.GetScoreTracker().Pause(true);
             if (!gui.IsOpen())
             {
-                QueueAction(TableScreen.SplitAction);
+                QueueAction(TableScreen.MessagesScreenId);
                 return;
             }
             if (Toolkit.DeviceProfile.IsPhoneFamily())

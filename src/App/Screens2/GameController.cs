@@ -138,9 +138,9 @@ namespace App.Screens2
             m_AllMenus.CheckPending();
             m_Battery?.Open();
 
-            // The settings screen opens when returning to the user menus or to the CheckAction
+            // The settings screen opens when returning to the user menus or to the SettingsScreenId
             // screen.
-            if (m_GameState == GameState.UserMenus || _guiManager.GetCurrentScreen() == TableScreen.CheckAction)
+            if (m_GameState == GameState.UserMenus || _guiManager.GetCurrentScreen() == TableScreen.SettingsScreenId)
             {
                 m_AllMenus.GetSettingsScreen().Open();
             }
@@ -1152,7 +1152,7 @@ namespace App.Screens2
 
         public InputEvent GetDefaultScreen()
         {
-            return TableScreen.CheckAction;
+            return TableScreen.SettingsScreenId;
         }
 
         private int StartupExtra1
@@ -1355,7 +1355,7 @@ namespace App.Screens2
             // 1 shows the screen once and 2 marks it as shown, so it never appears again.
             if (GetResolutionSettings().JustRegistered == 1)
             {
-                _guiManager.ShowScreen(TableScreen.BetAction, (object)null);
+                _guiManager.ShowScreen(TableScreen.GameMenuScreenId, (object)null);
                 GetResolutionSettings().JustRegistered = 2;
             }
 
@@ -1511,7 +1511,7 @@ namespace App.Screens2
         private void OnDecksOpen(GuiManager.PromptResult result)
         {
             m_CommandRouter.NavigateTo(GameCommandRouter.NavigationTarget.Show);
-            _guiManager.ShowScreen(TableScreen.ReturnAction, (object)MoveTracker.MoveKind.Accepted);
+            _guiManager.ShowScreen(TableScreen.CardDeckSelectorId, (object)MoveTracker.MoveKind.Accepted);
         }
 
         /// <summary>
@@ -1701,7 +1701,7 @@ namespace App.Screens2
                 bool restore = true;
                 InputEvent screen = this.GetUserOptions(false).Menus.EndGameScreen;
                 // These screens are never restored directly.
-                if (screen == TableScreen.TipAction || screen == MenuIds.Options || screen == DeckController.EditState || screen == MenuIds.Rules || screen == TableScreen.SplitAction || screen == TableScreen.AllInAction || screen == TableScreen.RaiseAction || screen == TableScreen.LeaveAction || screen == MenuIds.Awards || screen == MenuIds.Statistics || screen == DeckController.ExportState || screen == DeckController.PrintState || screen == MenuIds.About || screen == ShareMenu.Screen || screen == SessionManager.PrimaryChannel || screen == SessionManager.SecondaryChannel)
+                if (screen == TableScreen.DeckSlideshowId || screen == MenuIds.Options || screen == DeckController.EditState || screen == MenuIds.Rules || screen == TableScreen.MessagesScreenId || screen == TableScreen.ScoreboardScreenId || screen == TableScreen.GraphsScreenId || screen == TableScreen.CardActivationScreenId || screen == MenuIds.Awards || screen == MenuIds.Statistics || screen == DeckController.ExportState || screen == DeckController.PrintState || screen == MenuIds.About || screen == ShareMenu.Screen || screen == SessionManager.PrimaryChannel || screen == SessionManager.SecondaryChannel)
                 {
                     restore = false;
                 }
@@ -1713,13 +1713,13 @@ namespace App.Screens2
                         restore = false;
                     }
                 }
-                else if (screen == TableScreen.ReturnAction)
+                else if (screen == TableScreen.CardDeckSelectorId)
                 {
                     // Some screens are reopened through their own path instead of ShowScreen.
                     restore = false;
                     DecksScreen.Open(this);
                 }
-                else if (screen == TableScreen.ExitAction)
+                else if (screen == TableScreen.MusicBoxScreenId)
                 {
                     restore = false;
                     m_AllMenus.GetSettingsScreen().ShowExit();
@@ -1824,16 +1824,16 @@ namespace App.Screens2
             if (!m_VictoryAnimator.IsVictoryRunning() && !m_Replay.IsActive())
             {
                 // Regaining focus resumes the menu only if the focus loss itself paused the game.
-                if (active && _guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.SplitAction && m_PausedByFocusLoss)
+                if (active && _guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.MessagesScreenId && m_PausedByFocusLoss)
                 {
                     m_AllMenus.GetMessagesScreen().Resume();
                 }
                 else if (!active && m_GameState == GameState.Playing)
                 {
                     // Losing focus while playing pauses the game on desktop when no GUI is open,
-                    // and on phones when the ChatAction screen shows. The flag records that the
+                    // and on phones when the ActionPanelId screen shows. The flag records that the
                     // pause came from the focus loss.
-                    if (DeviceProfile.IsDefaultMode() && !_guiManager.IsOpen() || DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (DeviceProfile.IsDefaultMode() && !_guiManager.IsOpen() || DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         m_CommandRouter.RequestNewDeal();
                         m_PausedByFocusLoss = true;
@@ -1963,7 +1963,7 @@ namespace App.Screens2
                 return;
             }
 
-            if (_guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.AllInAction)
+            if (_guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.ScoreboardScreenId)
             {
                 m_AllMenus.GetScoreboardScreen().Select(-1);
             }
@@ -1972,7 +1972,7 @@ namespace App.Screens2
             m_HudLayout.ApplyLayout();
             m_Tutorial.ApplyLayout();
 
-            if (_guiManager.IsOpen() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+            if (_guiManager.IsOpen() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
             {
                 m_AllMenus.GetDeckSlideshow().Refresh();
             }
@@ -2000,7 +2000,7 @@ namespace App.Screens2
                 if (state == ReplayController.PlayState.Recording)
                 {
                     m_CommandRouter.NavigateTo(GameCommandRouter.NavigationTarget.Exit);
-                    _guiManager.ShowScreen(TableScreen.RebuyAction, (object)null);
+                    _guiManager.ShowScreen(TableScreen.VideosScreenId, (object)null);
                 }
                 else if (state == ReplayController.PlayState.Playing)
                 {
@@ -2140,13 +2140,13 @@ namespace App.Screens2
             bool handled;
             if (_guiManager.IsOpen())
             {
-                // On phones with the ChatAction screen, input goes to the GUI only when it lands
+                // On phones with the ActionPanelId screen, input goes to the GUI only when it lands
                 // on the stats bar, the game is not finished, and either the game is not in
                 // progress or the stock is empty. Other events over the bar only extend the bar's
                 // hold time and are consumed.
                 if (DeviceProfile.IsPhoneFamily())
                 {
-                    if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         // The zero-valued event type also moves the pointer before the stats bar
                         // test.
@@ -2307,9 +2307,9 @@ namespace App.Screens2
                 {
                     if (gesture.IsReleased())
                     {
-                        // While playing on the ChatAction screen, Back shows the action panel
+                        // While playing on the ActionPanelId screen, Back shows the action panel
                         // instead of the usual back handling.
-                        if (m_GameState == GameState.Playing && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ChatAction)
+                        if (m_GameState == GameState.Playing && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ActionPanelId)
                         {
                             _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
                             m_AllMenus.GetActionPanel().Show();
@@ -2322,7 +2322,7 @@ namespace App.Screens2
                 }
                 if (gesture.Kind == InputRouter.GestureKind.Start)
                 {
-                    if (gesture.IsReleased() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.CheckAction && !_guiManager.HasPrompt())
+                    if (gesture.IsReleased() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SettingsScreenId && !_guiManager.HasPrompt())
                     {
                         _guiManager.SetActionKind(GuiManager.ActionKind.None);
                         m_AllMenus.GetSettingsScreen().Continue();
@@ -2509,7 +2509,7 @@ namespace App.Screens2
                     }
                 }
 
-                if (m_GameState == GameState.Playing && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (m_GameState == GameState.Playing && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_Replay.IsActive())
                     {
@@ -2587,7 +2587,7 @@ namespace App.Screens2
                             }
 
                             Actions.Close();
-                            _guiManager.ShowScreen(TableScreen.AllInAction, (object)null);
+                            _guiManager.ShowScreen(TableScreen.ScoreboardScreenId, (object)null);
                             if (!_guiManager.HasPrompt())
                             {
                                 if (newHighScore)
@@ -2677,7 +2677,7 @@ namespace App.Screens2
 
             if (_guiManager.IsOpen())
             {
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (DeviceProfile.IsPhoneFamily())
                     {
@@ -2703,12 +2703,12 @@ namespace App.Screens2
                 }
                 else
                 {
-                    if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.GameSceneId)
                     {
                         m_AllMenus.GetGameScene().Hover();
                         return;
                     }
-                    if (_guiManager.GetCurrentScreen() == TableScreen.SitOutAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.WebLauncherScreenId)
                     {
                         m_AllMenus.GetWebLauncherScreen().Hover();
                         return;
@@ -2779,9 +2779,9 @@ namespace App.Screens2
                 return false;
             }
 
-            // Exit on the CheckAction screen asks for confirmation. Non-store, non-alternate
+            // Exit on the SettingsScreenId screen asks for confirmation. Non-store, non-alternate
             // builds get a two-button choice, the others an information question.
-            if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.CheckAction && !_guiManager.HasPrompt() && command == GameCommand.Exit)
+            if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SettingsScreenId && !_guiManager.HasPrompt() && command == GameCommand.Exit)
             {
                 if (!Host.Platform.IsStoreBuild && !DeviceProfile.IsAlternate())
                 {
@@ -2828,7 +2828,7 @@ namespace App.Screens2
         public bool HandleBackAction()
         {
             // While playing, the first Back forces the stats bar on. The next Back on the
-            // ChatAction screen hides the bar again. A Back with no forced bar toggles the action
+            // ActionPanelId screen hides the bar again. A Back with no forced bar toggles the action
             // panel and sets m_BackStep to 1 so a later Back closes the options.
             if (m_GameState == GameState.Playing)
             {
@@ -2838,7 +2838,7 @@ namespace App.Screens2
                     m_StatsBarForced = true;
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_StatsBarForced)
                     {
@@ -2858,7 +2858,7 @@ namespace App.Screens2
                 {
                     m_BackStep = 0;
                     m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
-                    if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         m_HudLayout.HandleStatsEvent((sbyte)1);
                         m_StatsBarForced = false;
@@ -2868,20 +2868,20 @@ namespace App.Screens2
             }
             else if (_guiManager.IsOpen())
             {
-                if (_guiManager.GetCurrentScreen() == TableScreen.CheckAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.SettingsScreenId)
                 {
                     m_BackStep = 2;
                     m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
-                // These menus all go back to the CheckAction screen.
-                if (_guiManager.GetCurrentScreen() == TableScreen.BetAction || _guiManager.GetCurrentScreen() == TableScreen.FoldAction || _guiManager.GetCurrentScreen() == TableScreen.AllInAction || _guiManager.GetCurrentScreen() == TableScreen.RaiseAction || _guiManager.GetCurrentScreen() == TableScreen.InsureAction || _guiManager.GetCurrentScreen() == TableScreen.MenuAction || _guiManager.GetCurrentScreen() == TableScreen.RebuyAction || _guiManager.GetCurrentScreen() == TableScreen.ExitAction)
+                // These menus all go back to the SettingsScreenId screen.
+                if (_guiManager.GetCurrentScreen() == TableScreen.GameMenuScreenId || _guiManager.GetCurrentScreen() == TableScreen.FoldAction || _guiManager.GetCurrentScreen() == TableScreen.ScoreboardScreenId || _guiManager.GetCurrentScreen() == TableScreen.GraphsScreenId || _guiManager.GetCurrentScreen() == TableScreen.SelectGameScreenId || _guiManager.GetCurrentScreen() == TableScreen.LobbyViewId || _guiManager.GetCurrentScreen() == TableScreen.VideosScreenId || _guiManager.GetCurrentScreen() == TableScreen.MusicBoxScreenId)
                 {
-                    _guiManager.ShowScreen(TableScreen.CheckAction, (object)null);
+                    _guiManager.ShowScreen(TableScreen.SettingsScreenId, (object)null);
                     m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.GameSceneId)
                 {
                     if (!m_HudLayout.IsStatsBarShown())
                     {
@@ -2899,7 +2899,7 @@ namespace App.Screens2
                     }
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_StatsBarForced)
                     {
@@ -2918,7 +2918,7 @@ namespace App.Screens2
                     {
                         m_BackStep = 0;
                         m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
-                        if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                        if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                         {
                             m_HudLayout.HandleStatsEvent((sbyte)1);
                             m_StatsBarForced = false;
@@ -3137,7 +3137,7 @@ namespace App.Screens2
                     break;
                 case GameState.Playing:
                 case GameState.Decks:
-                    if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+                    if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
                     {
                         Host.Renderer.Clear();
                     }
@@ -3191,7 +3191,7 @@ namespace App.Screens2
                     }
                     else
                     {
-                        if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+                        if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
                         {
                             Host.Renderer.Clear();
                         }
@@ -3205,7 +3205,7 @@ namespace App.Screens2
                 m_AllMenus.DrawLayer(Message.Background);
                 Host.Renderer.SetOrtho(true);
                 Host.Renderer.BeginSprites();
-                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SurrenderAction)
+                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ExitScreenId)
                 {
                     Host.Renderer.ClearDepth();
                 }
@@ -3215,7 +3215,7 @@ namespace App.Screens2
                 }
 
                 Host.Renderer.BeginPanel(false);
-                // Every workspace is drawn here except the top workspace, the tip panel and the
+                // Every workspace is drawn here except the top workspace, the HUD bar and the
                 // action panel. The top workspace is drawn after the middle layer so it sits above
                 // it.
                 for (int i = 0; i < _guiManager.Root.Workspaces.Count; i++)
@@ -3232,7 +3232,7 @@ namespace App.Screens2
                 }
                 Host.Renderer.EndPanel();
 
-                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SurrenderAction)
+                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ExitScreenId)
                 {
                     m_HudLayout.ApplyMenuViewport();
                 }
@@ -3317,7 +3317,7 @@ namespace App.Screens2
                     if (_sol.CurrentGame.IsWon && !DeviceProfile.IsPhoneFamily() && !m_MoveHistory.IsAnimating() && !m_Replay.IsActive() && !m_Tutorial.IsRunning())
                     {
                         _uStatsManager.ApplyResult(true, false);
-                        _guiManager.ShowScreen(TableScreen.ReplayAction, (object)null);
+                        _guiManager.ShowScreen(TableScreen.GameSceneId, (object)null);
                     }
                     // A redraw is requested only while something is moving or animating.
                     if (touched || m_MoveHistory.IsAnimating() || m_VictoryAnimator.IsVictoryRunning() || m_Tutorial.IsRunning())
@@ -3359,14 +3359,14 @@ namespace App.Screens2
                 case GameState.MainMenu:
                     return true;
                 case GameState.Playing:
-                    // During a replay, or on phones with the ChatAction screen, the board keeps
+                    // During a replay, or on phones with the ActionPanelId screen, the board keeps
                     // updating even though the GUI is open.
                     if (m_Replay.IsActive())
                     {
                         ProcessHover();
                         return true;
                     }
-                    if (DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         ProcessHover();
                     }

@@ -559,9 +559,9 @@ namespace App.Screens2
 			{
 				return;
 			}
-			// While not on ChatAction, each call pushes the hide deadline 3 seconds ahead. The
+			// While not on ActionPanelId, each call pushes the hide deadline 3 seconds ahead. The
 			// bars can therefore only auto-hide on that screen.
-			if (gui.I() != TableScreen.ChatAction)
+			if (gui.I() != TableScreen.ActionPanelId)
 			{
 				hideAt = controller.Host.NX + 3.0;
 			}
@@ -744,7 +744,7 @@ namespace App.Screens2
 					}
 				}
 			}
-			if (gui.I() == TableScreen.ChatAction)
+			if (gui.I() == TableScreen.ActionPanelId)
 			{
 				ApplyMenuViewport();
 			}

@@ -170,7 +170,7 @@ namespace App.Screens2
 
 		public bool TryAdvance()
 		{
-			if (this.controller.GetTable(false).O() && this.controller.GetTable(false).I() != TableScreen.ChatAction)
+			if (this.controller.GetTable(false).O() && this.controller.GetTable(false).I() != TableScreen.ActionPanelId)
 			{
 				return false;
 			}
@@ -1251,7 +1251,7 @@ namespace App.Screens2
 
 		public void RequestHint()
 		{
-			if (this.controller.GetGameState() != GameController.GameState.MainMenu || !this.controller.GetTable(false).O() || this.controller.GetTable(false).I() != TableScreen.CheckAction)
+			if (this.controller.GetGameState() != GameController.GameState.MainMenu || !this.controller.GetTable(false).O() || this.controller.GetTable(false).I() != TableScreen.SettingsScreenId)
 			{
 				Core.Log.e(StringTable.aOq());
 				return;
@@ -1311,7 +1311,7 @@ namespace App.Screens2
 
 		public void ShowMainMenu()
 		{
-			this.controller.GetTable(false).A(TableScreen.SitOutAction, null);
+			this.controller.GetTable(false).A(TableScreen.WebLauncherScreenId, null);
 		}
 	}
 }
