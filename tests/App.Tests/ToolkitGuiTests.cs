@@ -178,10 +178,10 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.RaiseAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.GraphsScreenId, null));
                 GuiManager gui = controller.GetTable(false);
 
-                TestGame.Click(gui, table.GetHandControl().CloseButton);
+                TestGame.Click(gui, table.GetGraphsScreen().CloseButton);
                 Assert.True(gui.HasPrompt());
                 gui.HandleCommand(GameCommand.lU);
 
@@ -230,7 +230,7 @@ namespace App.Tests
             try
             {
                 GuiManager gui = controller.GetTable(false);
-                controller.GetScreenManager(false).GetHistoryView().ShowSortDialog();
+                controller.GetScreenManager(false).GetDeckSlideshow().ShowSortDialog();
                 Assert.NotNull(gui.GetActiveList());
                 gui.HandleCommand(GameCommand.lU);
 
@@ -253,8 +253,8 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                App.Options.GameScreen menu = table.GetBetControl();
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                App.Options.GameScreen menu = table.GetMainMenuWindow();
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
                 menu.FifthOptionButton.ap();
                 menu.A((object)null);
 
@@ -278,13 +278,13 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                Assert.True(table.Show(App.Screens.TableScreen.CallAction, null));
+                Assert.True(table.Show(App.Screens.TableScreen.MainMenuWindowId, null));
                 Assert.True(table.Show(App.Sessions.SessionManager.PrimaryChannel, null));
                 App.Options.ItemListScreen list = (App.Options.ItemListScreen)table.GetScreen(App.Sessions.SessionManager.PrimaryChannel);
                 Widget close = ((Widget)typeof(App.Options.ItemListScreen).GetField("confirmButton", TestGame.Any).GetValue(list)).p().CloseButton;
                 TestGame.Click(controller.GetTable(false), close);
 
-                Assert.Equal(App.Screens.TableScreen.CallAction, table.GetCurrentScreen());
+                Assert.Equal(App.Screens.TableScreen.MainMenuWindowId, table.GetCurrentScreen());
             }
             finally
             {
@@ -303,10 +303,10 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                MenuPanel registry = table.GetRoundController().GetRegistry(false);
+                MenuPanel registry = table.GetMenuIds().GetRegistry(false);
                 controller.GetUserOptions(false).Sounds.GameMusicVol100 = 50;
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.AnteAction)));
-                App.Options.SoundOptionsScreen sound = table.StatusView;
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.SoundOptionsScreenId)));
+                App.Options.SoundOptionsScreen sound = table.SoundOptionsScreen;
                 sound.ToggleTwo.HandlePointerEvent(new GuiManager.PointerEvent(GuiManager.PointerAction.Drag, true));
 
                 Assert.True(controller.GetUserOptions(false).Sounds.GameMusicVol100 > 50);
@@ -330,7 +330,7 @@ namespace App.Tests
             try
             {
                 GuiManager gui = controller.GetTable(false);
-                App.Options.PlayScreen play = controller.GetScreenManager(false).GetBlindControl();
+                App.Options.PlayScreen play = controller.GetScreenManager(false).GetPlayScreen();
                 play.ShowSeedDialog();
                 foreach (GameCommand key in new[] { GameCommand.Digit1, GameCommand.LetterA, GameCommand.Digit2, GameCommand.lU })
                     gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.Command, default(Microsoft.Xna.Framework.Vector2), 0, true, key));
@@ -385,11 +385,11 @@ namespace App.Tests
             try
             {
                 App.Screens.TableScreen table = controller.GetScreenManager(false);
-                MenuPanel registry = table.GetRoundController().GetRegistry(false);
-                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.BlindAction)));
+                MenuPanel registry = table.GetMenuIds().GetRegistry(false);
+                Assert.True(registry.Open(registry.GetEntries().FindIndex(e => e.Id == App.Screens.TableScreen.OptionsSceneId)));
                 bool before = controller.GetUserOptions(false).Misc.ShowScoreReductionWarning;
 
-                TestGame.Click(controller.GetTable(false), table.GetAnteControl().SizeValue);
+                TestGame.Click(controller.GetTable(false), table.GetOptionsScene().SizeValue);
 
                 Assert.Equal(!before, controller.GetUserOptions(false).Misc.ShowScoreReductionWarning);
             }

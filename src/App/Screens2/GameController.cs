@@ -138,11 +138,11 @@ namespace App.Screens2
             m_AllMenus.CheckPending();
             m_Battery?.Open();
 
-            // The chip control opens when returning to the user menus or to the CheckAction
+            // The settings screen opens when returning to the user menus or to the SettingsScreenId
             // screen.
-            if (m_GameState == GameState.UserMenus || _guiManager.GetCurrentScreen() == TableScreen.CheckAction)
+            if (m_GameState == GameState.UserMenus || _guiManager.GetCurrentScreen() == TableScreen.SettingsScreenId)
             {
-                m_AllMenus.GetChipControl().Open();
+                m_AllMenus.GetSettingsScreen().Open();
             }
 
             if (m_User != null && m_User.IsInitialized)
@@ -355,7 +355,7 @@ namespace App.Screens2
             this.ApplyMusicState(null);
             GetInfoBar()?.ApplyCamera(-1, null);
             RefreshMenuLayer(false);
-            m_AllMenus.GetRoundController().GetMainMenu(false).Refresh();
+            m_AllMenus.GetMenuIds().GetMainMenu(false).Refresh();
             ResetAndRefresh(true);
         }
 
@@ -478,8 +478,8 @@ namespace App.Screens2
             m_GameFiles = new GameFileList(this);
             m_Sound = new SoundManager(this);
 
-            MainMenu2 = m_AllMenus.GetRoundController().GetMainMenu(false);
-            Actions = m_AllMenus.GetTimerView();
+            MainMenu2 = m_AllMenus.GetMenuIds().GetMainMenu(false);
+            Actions = m_AllMenus.GetActionPanel();
 
             // Card checks are wired through delegates. Card sounds are wired later by LoadGame and
             // UpdateCardSounds.
@@ -817,8 +817,8 @@ namespace App.Screens2
 
             this.SetGameState(GameState.UserMenus);
             ((ScreenContext)m_AllMenus).ShowUserMenus();
-            m_AllMenus.GetRoundController().GetMainMenu(false).SetClosedHandler(new App.Screens.MenuScreen.ClosedHandler(m_AllMenus.GetSideBetControl().Refresh));
-            m_AllMenus.GetSeatsPanel().Reset();
+            m_AllMenus.GetMenuIds().GetMainMenu(false).SetClosedHandler(new App.Screens.MenuScreen.ClosedHandler(m_AllMenus.GetMobileOptionsScreen().Refresh));
+            m_AllMenus.GetChannelHost().Reset();
 
             return true;
         }
@@ -953,7 +953,7 @@ namespace App.Screens2
             }
             if (HasActiveGame())
             {
-                m_AllMenus.GetTimerView().Reset();
+                m_AllMenus.GetActionPanel().Reset();
             }
 
             this.ApplyMusicState(false);
@@ -973,8 +973,8 @@ namespace App.Screens2
             switch (m_GameState)
             {
                 case GameState.MainMenu:
-                    m_AllMenus.GetChipControl().Show();
-                    GetInfoBar()?.ApplyCamera(10, m_AllMenus.GetChipControl().GetZoom());
+                    m_AllMenus.GetSettingsScreen().Show();
+                    GetInfoBar()?.ApplyCamera(10, m_AllMenus.GetSettingsScreen().GetZoom());
                     RefreshMenuLayer(false);
                     break;
                 case GameState.Playing:
@@ -989,7 +989,7 @@ namespace App.Screens2
             }
             if (m_User != null)
             {
-                m_AllMenus.GetSideBetControl().Refresh();
+                m_AllMenus.GetMobileOptionsScreen().Refresh();
             }
         }
 
@@ -1152,7 +1152,7 @@ namespace App.Screens2
 
         public InputEvent GetDefaultScreen()
         {
-            return TableScreen.CheckAction;
+            return TableScreen.SettingsScreenId;
         }
 
         private int StartupExtra1
@@ -1310,7 +1310,7 @@ namespace App.Screens2
 
             m_BoardLayout.Refresh(CoreDevice.Layout.Unset);
             _sol.BuildGameList();
-            _sol.CurrentGameIndex = m_AllMenus.GetChipControl().GetSelectedGame();
+            _sol.CurrentGameIndex = m_AllMenus.GetSettingsScreen().GetSelectedGame();
 
             // The stats conversion flag is set only when SaveStats succeeds, so a failed
             // conversion is tried again on the next non-quiet load.
@@ -1332,11 +1332,11 @@ namespace App.Screens2
             _sol.LoadOptions(false);
             m_AllMenus.GetLobbyView().Show();
             this.SetGameState(GameState.MainMenu);
-            _sol.SelectGame(m_AllMenus.GetChipControl().GetSelectedGame());
+            _sol.SelectGame(m_AllMenus.GetSettingsScreen().GetSelectedGame());
 
             if (DeviceProfile.IsPhoneFamily())
             {
-                m_AllMenus.GetAnteControl().Hide();
+                m_AllMenus.GetOptionsScene().Hide();
                 this.ChangeRotation(Host.GetOrientation(), true);
             }
 
@@ -1346,16 +1346,16 @@ namespace App.Screens2
                 StartCursorMovement();
             }
 
-            m_AllMenus.GetAnteControl().Attach(_guiManager, (Widget.PendingRequest)null, -1, 0);
+            m_AllMenus.GetOptionsScene().Attach(_guiManager, (Widget.PendingRequest)null, -1, 0);
             SyncLanguage();
-            m_AllMenus.GetSideBetControl().Attach((Widget.PendingRequest)null, true);
+            m_AllMenus.GetMobileOptionsScreen().Attach((Widget.PendingRequest)null, true);
             m_Sound.UpdateVolumes();
             _guiManager.ShowScreen(GetDefaultScreen(), (object)null);
 
             // 1 shows the screen once and 2 marks it as shown, so it never appears again.
             if (GetResolutionSettings().JustRegistered == 1)
             {
-                _guiManager.ShowScreen(TableScreen.BetAction, (object)null);
+                _guiManager.ShowScreen(TableScreen.GameMenuScreenId, (object)null);
                 GetResolutionSettings().JustRegistered = 2;
             }
 
@@ -1364,7 +1364,7 @@ namespace App.Screens2
             // compatibility fixes for this load.
             if (_screenController.Background.IndexOfCode(m_User.CountryCode, true) < 0)
             {
-                GetScreenManager(false).GetSeatsPanel().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
+                GetScreenManager(false).GetChannelHost().RequirePages().Open(new PageChannel.SelectedHandler(this.SetPlayerName));
                 _guiManager.ShowPrompt((string)null, StringTable.ChooseCountryPrompt(), new GuiManager.ResultHandler(this.OnMenuChoice));
                 return true;
             }
@@ -1408,15 +1408,15 @@ namespace App.Screens2
                 message = StringTable.OldVersionText();
             }
 
-            // The compatibility fixes and the periodic history view run only when no upgrade
+            // The compatibility fixes and the periodic deck slideshow run only when no upgrade
             // notice is due. Runs 14, 19, 24 and so on (10 or more, remainder 4 when divided by 5)
-            // show the history view.
+            // show the deck slideshow.
             if (!quiet && message == null && title == null)
             {
                 ApplyCompatibilityFixes();
                 if (!_guiManager.HasPrompt() && this.GetCurrentGame(false).RunCount >= 10u && this.GetCurrentGame(false).RunCount % 5u == 4u)
                 {
-                    m_AllMenus.GetHistoryView().Show((string)null);
+                    m_AllMenus.GetDeckSlideshow().Show((string)null);
                 }
             }
 
@@ -1511,7 +1511,7 @@ namespace App.Screens2
         private void OnDecksOpen(GuiManager.PromptResult result)
         {
             m_CommandRouter.NavigateTo(GameCommandRouter.NavigationTarget.Show);
-            _guiManager.ShowScreen(TableScreen.ReturnAction, (object)MoveTracker.MoveKind.Accepted);
+            _guiManager.ShowScreen(TableScreen.CardDeckSelectorId, (object)MoveTracker.MoveKind.Accepted);
         }
 
         /// <summary>
@@ -1666,11 +1666,11 @@ namespace App.Screens2
                 GetInfoBar().ResetOptions();
                 GetInfoBar().Presets.Current = 1;
             }
-            // Versions below 7 stop here after showing the pot display, so the last screen is not
+            // Versions below 7 stop here after showing the game menu screen, so the last screen is not
             // restored.
             if (_uOptions.ParseGameVersion() < 7f)
             {
-                m_AllMenus.GetPotDisplay().Show();
+                m_AllMenus.GetGameMenuScreen().Show();
                 return;
             }
 
@@ -1692,7 +1692,7 @@ namespace App.Screens2
             {
                 if (_sol.TrySave(true, true))
                 {
-                    m_AllMenus.GetChipControl().Continue();
+                    m_AllMenus.GetSettingsScreen().Continue();
                     return;
                 }
             }
@@ -1701,7 +1701,7 @@ namespace App.Screens2
                 bool restore = true;
                 InputEvent screen = this.GetUserOptions(false).Menus.EndGameScreen;
                 // These screens are never restored directly.
-                if (screen == TableScreen.TipAction || screen == MenuIds.Options || screen == DeckController.EditState || screen == MenuIds.Rules || screen == TableScreen.SplitAction || screen == TableScreen.AllInAction || screen == TableScreen.RaiseAction || screen == TableScreen.LeaveAction || screen == MenuIds.Awards || screen == MenuIds.Statistics || screen == DeckController.ExportState || screen == DeckController.PrintState || screen == MenuIds.About || screen == ShareMenu.Screen || screen == SessionManager.PrimaryChannel || screen == SessionManager.SecondaryChannel)
+                if (screen == TableScreen.DeckSlideshowId || screen == MenuIds.Options || screen == DeckController.EditState || screen == MenuIds.Rules || screen == TableScreen.MessagesScreenId || screen == TableScreen.ScoreboardScreenId || screen == TableScreen.GraphsScreenId || screen == TableScreen.CardActivationScreenId || screen == MenuIds.Awards || screen == MenuIds.Statistics || screen == DeckController.ExportState || screen == DeckController.PrintState || screen == MenuIds.About || screen == ShareMenu.Screen || screen == SessionManager.PrimaryChannel || screen == SessionManager.SecondaryChannel)
                 {
                     restore = false;
                 }
@@ -1713,16 +1713,16 @@ namespace App.Screens2
                         restore = false;
                     }
                 }
-                else if (screen == TableScreen.ReturnAction)
+                else if (screen == TableScreen.CardDeckSelectorId)
                 {
                     // Some screens are reopened through their own path instead of ShowScreen.
                     restore = false;
                     DecksScreen.Open(this);
                 }
-                else if (screen == TableScreen.ExitAction)
+                else if (screen == TableScreen.MusicBoxScreenId)
                 {
                     restore = false;
-                    m_AllMenus.GetChipControl().ShowExit();
+                    m_AllMenus.GetSettingsScreen().ShowExit();
                 }
                 else if (screen == TableScreen.HitAction)
                 {
@@ -1791,7 +1791,7 @@ namespace App.Screens2
 
         public void ResetPanel()
         {
-            m_AllMenus.GetDealerChip().Reset();
+            m_AllMenus.GetSelectGameScreen().Reset();
         }
 
         public void OnResume()
@@ -1824,16 +1824,16 @@ namespace App.Screens2
             if (!m_VictoryAnimator.IsVictoryRunning() && !m_Replay.IsActive())
             {
                 // Regaining focus resumes the menu only if the focus loss itself paused the game.
-                if (active && _guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.SplitAction && m_PausedByFocusLoss)
+                if (active && _guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.MessagesScreenId && m_PausedByFocusLoss)
                 {
-                    m_AllMenus.GetMenuControl().Resume();
+                    m_AllMenus.GetMessagesScreen().Resume();
                 }
                 else if (!active && m_GameState == GameState.Playing)
                 {
                     // Losing focus while playing pauses the game on desktop when no GUI is open,
-                    // and on phones when the ChatAction screen shows. The flag records that the
+                    // and on phones when the ActionPanelId screen shows. The flag records that the
                     // pause came from the focus loss.
-                    if (DeviceProfile.IsDefaultMode() && !_guiManager.IsOpen() || DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (DeviceProfile.IsDefaultMode() && !_guiManager.IsOpen() || DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         m_CommandRouter.RequestNewDeal();
                         m_PausedByFocusLoss = true;
@@ -1963,18 +1963,18 @@ namespace App.Screens2
                 return;
             }
 
-            if (_guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.AllInAction)
+            if (_guiManager.IsOpen() && _guiManager.GetCurrentScreen() == TableScreen.ScoreboardScreenId)
             {
-                m_AllMenus.GetTableCards().Select(-1);
+                m_AllMenus.GetScoreboardScreen().Select(-1);
             }
 
             this.RebuildBanners();
             m_HudLayout.ApplyLayout();
             m_Tutorial.ApplyLayout();
 
-            if (_guiManager.IsOpen() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+            if (_guiManager.IsOpen() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
             {
-                m_AllMenus.GetHistoryView().Refresh();
+                m_AllMenus.GetDeckSlideshow().Refresh();
             }
             if (m_Replay.IsActive())
             {
@@ -2000,7 +2000,7 @@ namespace App.Screens2
                 if (state == ReplayController.PlayState.Recording)
                 {
                     m_CommandRouter.NavigateTo(GameCommandRouter.NavigationTarget.Exit);
-                    _guiManager.ShowScreen(TableScreen.RebuyAction, (object)null);
+                    _guiManager.ShowScreen(TableScreen.VideosScreenId, (object)null);
                 }
                 else if (state == ReplayController.PlayState.Playing)
                 {
@@ -2105,7 +2105,7 @@ namespace App.Screens2
             {
                 if (m_User?.IsInitialized ?? false)
                 {
-                    m_AllMenus.GetChipControl().SetPage((sbyte)0);
+                    m_AllMenus.GetSettingsScreen().SetPage((sbyte)0);
                 }
                 this.FinalizeSession(false, true);
             }
@@ -2140,13 +2140,13 @@ namespace App.Screens2
             bool handled;
             if (_guiManager.IsOpen())
             {
-                // On phones with the ChatAction screen, input goes to the GUI only when it lands
+                // On phones with the ActionPanelId screen, input goes to the GUI only when it lands
                 // on the stats bar, the game is not finished, and either the game is not in
                 // progress or the stock is empty. Other events over the bar only extend the bar's
                 // hold time and are consumed.
                 if (DeviceProfile.IsPhoneFamily())
                 {
-                    if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         // The zero-valued event type also moves the pointer before the stats bar
                         // test.
@@ -2307,12 +2307,12 @@ namespace App.Screens2
                 {
                     if (gesture.IsReleased())
                     {
-                        // While playing on the ChatAction screen, Back shows the timer view
+                        // While playing on the ActionPanelId screen, Back shows the action panel
                         // instead of the usual back handling.
-                        if (m_GameState == GameState.Playing && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ChatAction)
+                        if (m_GameState == GameState.Playing && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ActionPanelId)
                         {
                             _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
-                            m_AllMenus.GetTimerView().Show();
+                            m_AllMenus.GetActionPanel().Show();
                             return;
                         }
                         _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
@@ -2322,10 +2322,10 @@ namespace App.Screens2
                 }
                 if (gesture.Kind == InputRouter.GestureKind.Start)
                 {
-                    if (gesture.IsReleased() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.CheckAction && !_guiManager.HasPrompt())
+                    if (gesture.IsReleased() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SettingsScreenId && !_guiManager.HasPrompt())
                     {
                         _guiManager.SetActionKind(GuiManager.ActionKind.None);
-                        m_AllMenus.GetChipControl().Continue();
+                        m_AllMenus.GetSettingsScreen().Continue();
                     }
                     return;
                 }
@@ -2398,8 +2398,8 @@ namespace App.Screens2
                     {
                         m_CommandRouter.ToggleMainMenu();
                         _guiManager.SetActionKind(GuiManager.ActionKind.Submit);
-                        m_AllMenus.GetTimerView().Open();
-                        m_AllMenus.GetTimerView().Focus();
+                        m_AllMenus.GetActionPanel().Open();
+                        m_AllMenus.GetActionPanel().Focus();
                     }
                     return;
 
@@ -2509,7 +2509,7 @@ namespace App.Screens2
                     }
                 }
 
-                if (m_GameState == GameState.Playing && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (m_GameState == GameState.Playing && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_Replay.IsActive())
                     {
@@ -2587,12 +2587,12 @@ namespace App.Screens2
                             }
 
                             Actions.Close();
-                            _guiManager.ShowScreen(TableScreen.AllInAction, (object)null);
+                            _guiManager.ShowScreen(TableScreen.ScoreboardScreenId, (object)null);
                             if (!_guiManager.HasPrompt())
                             {
                                 if (newHighScore)
                                 {
-                                    _guiManager.ShowQuestion((string)null, message, new GuiManager.ResultHandler(m_AllMenus.GetTableCards().OnHighScoreChoice));
+                                    _guiManager.ShowQuestion((string)null, message, new GuiManager.ResultHandler(m_AllMenus.GetScoreboardScreen().OnHighScoreChoice));
                                 }
                                 else
                                 {
@@ -2659,7 +2659,7 @@ namespace App.Screens2
 
                 if (m_VictoryAnimator.IsVictoryRunning())
                 {
-                    m_AllMenus.GetShowdownView().Update();
+                    m_AllMenus.GetGameScene().Update();
                 }
             }
 
@@ -2677,7 +2677,7 @@ namespace App.Screens2
 
             if (_guiManager.IsOpen())
             {
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (DeviceProfile.IsPhoneFamily())
                     {
@@ -2697,20 +2697,20 @@ namespace App.Screens2
                     }
                     else if (m_PointerScreen.X < PWR_BUT_X)
                     {
-                        m_AllMenus.GetTimerView().Show();
+                        m_AllMenus.GetActionPanel().Show();
                         return;
                     }
                 }
                 else
                 {
-                    if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.GameSceneId)
                     {
-                        m_AllMenus.GetShowdownView().Hover();
+                        m_AllMenus.GetGameScene().Hover();
                         return;
                     }
-                    if (_guiManager.GetCurrentScreen() == TableScreen.SitOutAction)
+                    if (_guiManager.GetCurrentScreen() == TableScreen.WebLauncherScreenId)
                     {
-                        m_AllMenus.GetChatView().Hover();
+                        m_AllMenus.GetWebLauncherScreen().Hover();
                         return;
                     }
                 }
@@ -2779,9 +2779,9 @@ namespace App.Screens2
                 return false;
             }
 
-            // Exit on the CheckAction screen asks for confirmation. Non-store, non-alternate
+            // Exit on the SettingsScreenId screen asks for confirmation. Non-store, non-alternate
             // builds get a two-button choice, the others an information question.
-            if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.CheckAction && !_guiManager.HasPrompt() && command == GameCommand.Exit)
+            if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SettingsScreenId && !_guiManager.HasPrompt() && command == GameCommand.Exit)
             {
                 if (!Host.Platform.IsStoreBuild && !DeviceProfile.IsAlternate())
                 {
@@ -2828,7 +2828,7 @@ namespace App.Screens2
         public bool HandleBackAction()
         {
             // While playing, the first Back forces the stats bar on. The next Back on the
-            // ChatAction screen hides the bar again. A Back with no forced bar toggles the action
+            // ActionPanelId screen hides the bar again. A Back with no forced bar toggles the action
             // panel and sets m_BackStep to 1 so a later Back closes the options.
             if (m_GameState == GameState.Playing)
             {
@@ -2838,7 +2838,7 @@ namespace App.Screens2
                     m_StatsBarForced = true;
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_StatsBarForced)
                     {
@@ -2857,8 +2857,8 @@ namespace App.Screens2
                 if (_guiManager.GetCurrentScreen() == MenuIds.Options && (m_BackStep > 0 || m_StatsBarForced))
                 {
                     m_BackStep = 0;
-                    m_AllMenus.GetRoundController().GetOptions(false).Close(true, false);
-                    if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
+                    if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         m_HudLayout.HandleStatsEvent((sbyte)1);
                         m_StatsBarForced = false;
@@ -2868,20 +2868,20 @@ namespace App.Screens2
             }
             else if (_guiManager.IsOpen())
             {
-                if (_guiManager.GetCurrentScreen() == TableScreen.CheckAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.SettingsScreenId)
                 {
                     m_BackStep = 2;
-                    m_AllMenus.GetChipControl().GoBack();
+                    m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
-                // These menus all go back to the CheckAction screen.
-                if (_guiManager.GetCurrentScreen() == TableScreen.BetAction || _guiManager.GetCurrentScreen() == TableScreen.FoldAction || _guiManager.GetCurrentScreen() == TableScreen.AllInAction || _guiManager.GetCurrentScreen() == TableScreen.RaiseAction || _guiManager.GetCurrentScreen() == TableScreen.InsureAction || _guiManager.GetCurrentScreen() == TableScreen.MenuAction || _guiManager.GetCurrentScreen() == TableScreen.RebuyAction || _guiManager.GetCurrentScreen() == TableScreen.ExitAction)
+                // These menus all go back to the SettingsScreenId screen.
+                if (_guiManager.GetCurrentScreen() == TableScreen.GameMenuScreenId || _guiManager.GetCurrentScreen() == TableScreen.FoldAction || _guiManager.GetCurrentScreen() == TableScreen.ScoreboardScreenId || _guiManager.GetCurrentScreen() == TableScreen.GraphsScreenId || _guiManager.GetCurrentScreen() == TableScreen.SelectGameScreenId || _guiManager.GetCurrentScreen() == TableScreen.LobbyViewId || _guiManager.GetCurrentScreen() == TableScreen.VideosScreenId || _guiManager.GetCurrentScreen() == TableScreen.MusicBoxScreenId)
                 {
-                    _guiManager.ShowScreen(TableScreen.CheckAction, (object)null);
-                    m_AllMenus.GetChipControl().GoBack();
+                    _guiManager.ShowScreen(TableScreen.SettingsScreenId, (object)null);
+                    m_AllMenus.GetSettingsScreen().GoBack();
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ReplayAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.GameSceneId)
                 {
                     if (!m_HudLayout.IsStatsBarShown())
                     {
@@ -2899,7 +2899,7 @@ namespace App.Screens2
                     }
                     return true;
                 }
-                if (_guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                if (_guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                 {
                     if (m_StatsBarForced)
                     {
@@ -2917,8 +2917,8 @@ namespace App.Screens2
                     if (m_BackStep > 0 || m_StatsBarForced)
                     {
                         m_BackStep = 0;
-                        m_AllMenus.GetRoundController().GetOptions(false).Close(true, false);
-                        if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                        m_AllMenus.GetMenuIds().GetOptions(false).Close(true, false);
+                        if (m_StatsBarForced && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                         {
                             m_HudLayout.HandleStatsEvent((sbyte)1);
                             m_StatsBarForced = false;
@@ -3137,7 +3137,7 @@ namespace App.Screens2
                     break;
                 case GameState.Playing:
                 case GameState.Decks:
-                    if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+                    if (((ScreenContext)m_AllMenus).IsActive() && ((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
                     {
                         Host.Renderer.Clear();
                     }
@@ -3191,7 +3191,7 @@ namespace App.Screens2
                     }
                     else
                     {
-                        if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.TipAction)
+                        if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.DeckSlideshowId)
                         {
                             Host.Renderer.Clear();
                         }
@@ -3205,7 +3205,7 @@ namespace App.Screens2
                 m_AllMenus.DrawLayer(Message.Background);
                 Host.Renderer.SetOrtho(true);
                 Host.Renderer.BeginSprites();
-                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SurrenderAction)
+                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ExitScreenId)
                 {
                     Host.Renderer.ClearDepth();
                 }
@@ -3215,13 +3215,13 @@ namespace App.Screens2
                 }
 
                 Host.Renderer.BeginPanel(false);
-                // Every workspace is drawn here except the top workspace, the tip panel and the
+                // Every workspace is drawn here except the top workspace, the HUD bar and the
                 // action panel. The top workspace is drawn after the middle layer so it sits above
                 // it.
                 for (int i = 0; i < _guiManager.Root.Workspaces.Count; i++)
                 {
                     Workspace workspace = _guiManager.Root.Workspaces[i];
-                    if (workspace != null && (object)workspace != (object)_guiManager.TopWorkspace && (object)workspace != (object)m_AllMenus.TipControl.Panel && (object)workspace != (object)Actions.Panel)
+                    if (workspace != null && (object)workspace != (object)_guiManager.TopWorkspace && (object)workspace != (object)m_AllMenus.HudLayout.Panel && (object)workspace != (object)Actions.Panel)
                     {
                         if (workspace.CheckActive() && _guiManager.GetStyle().UseClip)
                         {
@@ -3232,7 +3232,7 @@ namespace App.Screens2
                 }
                 Host.Renderer.EndPanel();
 
-                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.SurrenderAction)
+                if (((ScreenContext)m_AllMenus).GetCurrentScreen() == TableScreen.ExitScreenId)
                 {
                     m_HudLayout.ApplyMenuViewport();
                 }
@@ -3317,7 +3317,7 @@ namespace App.Screens2
                     if (_sol.CurrentGame.IsWon && !DeviceProfile.IsPhoneFamily() && !m_MoveHistory.IsAnimating() && !m_Replay.IsActive() && !m_Tutorial.IsRunning())
                     {
                         _uStatsManager.ApplyResult(true, false);
-                        _guiManager.ShowScreen(TableScreen.ReplayAction, (object)null);
+                        _guiManager.ShowScreen(TableScreen.GameSceneId, (object)null);
                     }
                     // A redraw is requested only while something is moving or animating.
                     if (touched || m_MoveHistory.IsAnimating() || m_VictoryAnimator.IsVictoryRunning() || m_Tutorial.IsRunning())
@@ -3359,14 +3359,14 @@ namespace App.Screens2
                 case GameState.MainMenu:
                     return true;
                 case GameState.Playing:
-                    // During a replay, or on phones with the ChatAction screen, the board keeps
+                    // During a replay, or on phones with the ActionPanelId screen, the board keeps
                     // updating even though the GUI is open.
                     if (m_Replay.IsActive())
                     {
                         ProcessHover();
                         return true;
                     }
-                    if (DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ChatAction)
+                    if (DeviceProfile.IsPhoneFamily() && _guiManager.GetCurrentScreen() == TableScreen.ActionPanelId)
                     {
                         ProcessHover();
                     }
@@ -3378,7 +3378,7 @@ namespace App.Screens2
 
         private void OnUpgradeNoticeClosed(GuiManager.PromptResult result)
         {
-            m_AllMenus.GetPotDisplay().Show();
+            m_AllMenus.GetGameMenuScreen().Show();
         }
 
         public struct DirectionOffsets
