@@ -352,7 +352,6 @@ namespace App.Tests
             }
         }
 
-        // A second press of the hint key shows another move, not the same one again.
         // An arrow key pressed and let go (a key command as the input router hands it on, once
         // down and once up) moves the keyboard place one step, on the press.
         [Fact]
@@ -378,6 +377,7 @@ namespace App.Tests
             }
         }
 
+        // A second press of the hint key shows another move, not the same one again.
         [Fact]
         public void SecondHintPressShowsTheNextMove()
         {
