@@ -3,6 +3,7 @@ using Xunit;
 
 namespace App.Tests
 {
+    [Collection("Graphics")]
     public class ToolkitTests
     {
         private static readonly InputEvent MenuId = new InputEvent("menu");
