@@ -555,7 +555,7 @@ namespace Core {
 		}
 
 		public void SetKeepMaterials(bool value) {
-			ResetMaterials = value;
+			ResetMaterials = !value;
 		}
 
 		/// <summary>
@@ -600,7 +600,7 @@ namespace Core {
 			MaterialRefIndex = 0;
 			HasUVs = false;
 			// When ResetMaterials is false, Materials and the mesh arrays carry over into the next
-			// part. SetKeepMaterials stores its argument in ResetMaterials as given.
+			// part. SetKeepMaterials(true) clears ResetMaterials.
 			if(!ResetMaterials) {
 				return;
 			}

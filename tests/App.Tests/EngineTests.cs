@@ -18,5 +18,17 @@ namespace App.Tests
             Assert.Equal(0f, black.S);
             Assert.Equal(0f, black.V);
         }
+
+        // A loader told to keep its materials across parts keeps the finished part's mesh when
+        // the parser resets for the next part.
+        [Fact]
+        public void KeepMaterialsKeepsTheMeshForTheNextPart()
+        {
+            Core.ObjLoader loader = (Core.ObjLoader)System.Activator.CreateInstance(typeof(Core.ObjLoader), true);
+            loader.positions = new Microsoft.Xna.Framework.Vector3[1];
+            loader.SetKeepMaterials(true);
+            loader.ResetParseState(true);
+            Assert.NotNull(loader.positions);
+        }
     }
 }
