@@ -212,8 +212,10 @@ namespace Core
 			}
 			// A period of -1 makes the timer fire once. With a_sec 1.5 the due time is 1500 ms.
 			// The callback runs on a thread-pool thread, not the game loop, so it only marks the
-			// message, and the next Draw disposes it on the game loop.
-			dismissTimer= new System.Threading.Timer( OnDismissTimer, null, (int)(a_sec* 1000), -1);
+			// message, and the next Draw disposes it on the game loop. The timer is started only
+			// once it is stored, so even a zero delay finds it in the callback.
+			dismissTimer= new System.Threading.Timer( OnDismissTimer, null, -1, -1);
+			dismissTimer.Change( (int)(a_sec* 1000), -1);
 		}
 		private void OnDismissTimer( object a_ignore) {
 			dismissTimer.Dispose();

@@ -198,6 +198,31 @@ namespace App.Tests
             }
         }
 
+        // A message dismissed after no delay: its timer's callback may run before DismissAfter
+        // returns, and still finds the timer (over many messages, one such early callback is
+        // all but certain).
+        [Fact]
+        public void MessagesDismissedAtOnceAllGo()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                System.Collections.Generic.List<Core.MessageBanner> banners = new System.Collections.Generic.List<Core.MessageBanner>();
+                for (int i = 0; i < 30000; i++)
+                {
+                    banners.Add(new Core.MessageBanner(host, host.TextBlock, "x", null));
+                    banners[i].DismissAfter(0d);
+                }
+                System.Reflection.FieldInfo timer = typeof(Core.MessageBanner).GetField("dismissTimer", TestGame.Any);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => banners.TrueForAll(b => timer.GetValue(b) == null), 5000));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // On a desktop the hint arrows are drawn between No.u() and No.U(), and the hint's text
         // panel (a textured nine-patch) right after them: a texture bound after the arrows is
         // drawn textured.
