@@ -1797,10 +1797,9 @@ namespace Core
 							{
 								this.SetTextColour(state.DefaultTextColour);
 							}
-							// The expand marker and its sub-menu text are drawn only when the
-							// option also has value text. Expandable options with an empty value
-							// show neither, while their frames are still drawn in the first pass.
-							if (TextSettingExtensions.HasContent(option.ValueText) && option.IsExpandable && !option.IsDisabled)
+							// An enabled expandable option draws the expand marker, and its
+							// sub-menu text while that sub-menu is open.
+							if (option.IsExpandable && !option.IsDisabled)
 							{
 								this.DrawText(column.X + column.OptionWidth - state.PaddingLeft, option.Y + state.OptionTextY, expandMarker, TextBlock.HorizontalAlign.Right, TextBlock.VerticalAlign.Middle);
 								if (j == expandedOption && option.SubOptions != null)

@@ -323,4 +323,72 @@ namespace App.Tests
             }
         }
     }
+
+    /// <summary>
+    /// The menu bar (Core.Menu): one column whose first option opens a sub-menu, and a plain
+    /// option added with no tag.
+    /// </summary>
+    [Collection("Graphics")]
+    public class HostMenuTests
+    {
+        // The column is clicked open and the pointer rests on the first option until its
+        // sub-menu opens.
+        private static Core.Menu OpenSubMenu(App.Screens.GameScreen host)
+        {
+            host.RunOneFrame();
+            Core.Menu menu = new Core.Menu(host);
+            menu.Reset();
+            menu.SetTextRenderer(host.TextBlock);
+            menu.AddColumn("File");
+            typeof(Core.Menu).GetMethod("AddExpandableOption", TestGame.Any).Invoke(menu, new object[] { 0, "Recent" });
+            typeof(Core.Menu).GetMethod("AddSubOption", TestGame.Any).Invoke(menu, new object[] { 0, 0, "One", null, null, 1 });
+            menu.AddOption(0, "Quit", null, null, null);
+            menu.Open();
+            Move(host, menu, 5, 5);
+            menu.HandlePointerButton(0, true);
+            menu.HandlePointerButton(0, false);
+            Move(host, menu, 5, 40);
+            return menu;
+        }
+
+        // The pointer moves to (x, y) in design units, and the menu updates a second later.
+        private static void Move(App.Screens.GameScreen host, Core.Menu menu, float x, float y)
+        {
+            menu.HandlePointerMove(new Vector2(x, y));
+            System.Reflection.FieldInfo time = typeof(Core.DeviceProfile).GetField("totalSeconds", TestGame.Any);
+            time.SetValue(host, (double)time.GetValue(host) + 1d);
+            typeof(Core.Menu).GetMethod("Update", TestGame.Any).Invoke(menu, null);
+        }
+
+        // The open sub-menu shows its option's label to the right of the column (frames black on
+        // black, text white).
+        [Fact]
+        public void AnOpenSubMenuShowsItsLabels()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                Core.Menu menu = OpenSubMenu(host);
+                Microsoft.Xna.Framework.Graphics.Texture2D black = new Microsoft.Xna.Framework.Graphics.Texture2D(host.GraphicsDevice, 1, 1);
+                black.SetData(new[] { Color.Black });
+                Core.CardPile frame = new Core.CardPile(host, null, false);
+                typeof(Core.CardPile).GetField("texture", TestGame.Any).SetValue(frame, black);
+                menu.SetFrames(frame, frame, frame, frame, frame, frame, frame, null);
+                Engine.ColourRGBA white = new Engine.ColourRGBA(1f, 1f, 1f, 1f);
+                menu.SetColours(white, white, white);
+                host.No.H();
+                menu.Draw();
+                Color[] pixels = new Color[640 * 480];
+                host.GraphicsDevice.GetBackBufferData(pixels);
+                object state = typeof(Core.Menu).GetField("state", TestGame.Any).GetValue(menu);
+                object column = ((System.Collections.IList)state.GetType().GetField("Columns").GetValue(state))[0];
+                int right = (int)column.GetType().GetField("OptionWidth").GetValue(column);
+                Assert.Contains(System.Linq.Enumerable.Range(31 * 640, 50 * 640), i => i % 640 >= right && pixels[i] != Color.Black);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+    }
 }
