@@ -760,7 +760,7 @@ namespace Core
 					pendingExpandOption = -1;
 					expandTime = device.NX;
 				}
-				else if (pendingExpandOption < 0 && expandedOption != 0 && hoverOption >= 0 && hoverOption != expandedOption && device.NX >= expandTime + 0.25)
+				else if (pendingExpandOption < 0 && expandedOption >= 0 && hoverOption >= 0 && hoverOption != expandedOption && device.NX >= expandTime + 0.25)
 				{
 					expandedOption = -1;
 					pendingExpandOption = -1;

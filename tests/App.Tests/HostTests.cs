@@ -360,6 +360,25 @@ namespace App.Tests
             typeof(Core.Menu).GetMethod("Update", TestGame.Any).Invoke(menu, null);
         }
 
+        // The first option's sub-menu closes when the pointer rests on the option below it.
+        [Fact]
+        public void TheFirstSubMenuClosesOnHoverElsewhere()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                Core.Menu menu = OpenSubMenu(host);
+                System.Reflection.FieldInfo expanded = typeof(Core.Menu).GetField("expandedOption", TestGame.Any);
+                Assert.Equal(0, expanded.GetValue(menu));
+                Move(host, menu, 5, 65);
+                Assert.Equal(-1, expanded.GetValue(menu));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The open sub-menu shows its option's label to the right of the column (frames black on
         // black, text white).
         [Fact]
