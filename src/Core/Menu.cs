@@ -1020,9 +1020,9 @@ namespace Core
 			}
 			foreach (var option in column.Options)
 			{
-				// The Tag's runtime type must equal T exactly; a null Tag throws here. Options
-				// with other tag types keep their highlight unchanged.
-				if (option.Tag.GetType() == typeof(T))
+				// The Tag's runtime type must equal T exactly. Options with other tag types, or
+				// no tag, keep their highlight unchanged.
+				if (option.Tag != null && option.Tag.GetType() == typeof(T))
 				{
 					if (((T)option.Tag).Equals(tag))
 					{

@@ -379,6 +379,22 @@ namespace App.Tests
             }
         }
 
+        // Highlighting by tag passes over the option added with no tag.
+        [Fact]
+        public void HighlightByTagPassesAnOptionWithNoTag()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                Core.Menu menu = OpenSubMenu(host);
+                typeof(Core.Menu).GetMethod("HighlightOptionByTag", TestGame.Any).MakeGenericMethod(typeof(int)).Invoke(menu, new object[] { 0, 0, true, true });
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // The open sub-menu shows its option's label to the right of the column (frames black on
         // black, text white).
         [Fact]
