@@ -1924,14 +1924,15 @@ namespace App.Screens2
 			}
 			texU1 = texU0 + 3f;
 			texV1 = texV0 + 3f;
-			// On phones this flips u and v every frame, and the next frame builds on the flipped
-			// values.
+			// On phones u and v are drawn flipped; the flip goes into the drawn copies, so the next
+			// frame builds on the unflipped offsets.
+			float u0 = texU0, v0 = texV0, u1 = texU1, v1 = texV1;
 			if (App.Toolkit.DeviceProfile.IsPhoneFamily())
 			{
-				texV0 = 1f - texV0;
-				texV1 = 1f - texV1;
-				texU0 = 1f - texU0;
-				texU1 = 1f - texU1;
+				v0 = 1f - texV0;
+				v1 = 1f - texV1;
+				u0 = 1f - texU0;
+				u1 = 1f - texU1;
 			}
 			for (int i = 0; i < 9; i++)
 			{
@@ -1974,14 +1975,14 @@ namespace App.Screens2
 			if (fadeStage >= 1)
 			{
 				screen.Renderer.BeginAdditive(true);
-				backgroundMesh.SetTextureCoordinatesFromFloats(0, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTextureCoordinatesFromFloats(1, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTextureCoordinatesFromFloats(2, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTextureCoordinatesFromFloats(3, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTextureCoordinatesFromFloats(4, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTextureCoordinatesFromFloats(5, texU0, texV0, texU1, texV1, texU1, texV0);
-				backgroundMesh.SetTextureCoordinatesFromFloats(6, texU0, texV0, texU0, texV1, texU1, texV1);
-				backgroundMesh.SetTextureCoordinatesFromFloats(7, texU0, texV0, texU1, texV1, texU1, texV0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(0, u0, v0, u0, v1, u1, v1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(1, u0, v0, u1, v1, u1, v0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(2, u0, v0, u0, v1, u1, v1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(3, u0, v0, u1, v1, u1, v0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(4, u0, v0, u0, v1, u1, v1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(5, u0, v0, u1, v1, u1, v0);
+				backgroundMesh.SetTextureCoordinatesFromFloats(6, u0, v0, u0, v1, u1, v1);
+				backgroundMesh.SetTextureCoordinatesFromFloats(7, u0, v0, u1, v1, u1, v0);
 				backgroundMesh.SetVertexColor(0, 0, ref vertexColours[7]);
 				backgroundMesh.SetVertexColor(0, 2, ref vertexColours[0]);
 				backgroundMesh.SetVertexColor(0, 1, ref vertexColours[1]);
