@@ -342,6 +342,37 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A click right of the last character of the profile page's name field puts the cursor
+        // at the end, so the next letter is added after the typed ones.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void ClickPastTheTextPutsTheCursorAtItsEnd()
+        {
+            App.Screens.GameScreen host = new App.Screens.GameScreen(false, new Core.DeviceProfile.ScreenSize(640, 480), null, "t", false, null, null, false);
+            try
+            {
+                host.RunOneFrame();
+                GameController controller = (GameController)typeof(App.Screens.GameScreen).GetField("controller", TestGame.Any).GetValue(host);
+                GuiManager gui = controller.GetTable(false);
+                Widget field = controller.GetScreenManager(false).GetChannelHost().RequireOutbound().NameField;
+                TestGame.Click(gui, field);
+                foreach (GameCommand key in new[] { GameCommand.LetterA, GameCommand.LetterB })
+                    gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.Command, default(Vector2), 0, true, key));
+                Engine.Dimension bounds = field.GetScreenBounds();
+                Vector2 at = new Vector2(gui.Scaler.ScaleWidth(bounds.X + bounds.W - 2), gui.Scaler.ScaleHeight(bounds.Y + bounds.H / 2)) * gui.Scaler.Scale;
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerMove, at, 0, false, default(GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, true, default(GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.PointerButton, at, 0, false, default(GameCommand)));
+                gui.HandleInput(new InputEvents.InputEvent(InputEvents.EventType.Command, default(Vector2), 0, true, GameCommand.LetterC));
+
+                Assert.Equal("abc", field.av());
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 
     /// <summary>
