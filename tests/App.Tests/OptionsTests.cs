@@ -404,5 +404,40 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+
+        // A cached world list with one entry that has no name is left out whole, as lists with
+        // more bad entries are, instead of the nameless row being read for its name cell.
+        [Fact]
+        [Trait("Category", "Graphics")]
+        public void AWorldListWithANamelessEntryIsNotListed()
+        {
+            App.Screens.GameScreen host = null;
+            try
+            {
+                GameController controller = TestGame.Start(out host);
+                controller.GetUserOptions(false).Scores.Which = UserOptionsStore.ScoresWhich.World;
+                controller.GetUserOptions(false).Scores.Devices = 0;
+                ScoreManager scores = controller.GetStats();
+                scores.GetCurrentRank();
+                ScoreCache cache = scores.GetScoreTable();
+                typeof(ScoreCache).GetField("scores", TestGame.Any).SetValue(cache, new System.Collections.Generic.List<ScoreCache.ScoreEntry>
+                {
+                    new ScoreCache.ScoreEntry { Date = GameDate.f(), Name = "Ann", Value1 = 30 },
+                    new ScoreCache.ScoreEntry { Date = GameDate.f(), Value1 = 20 },
+                });
+                cache.ResetExpiry();
+                cache.Close();
+                TableScreen table = controller.GetScreenManager(false);
+                Assert.True(table.Show(TableScreen.ScoreboardScreenId, null));
+                table.GetScoreboardScreen().RequestRefresh(false);
+                table.GetScoreboardScreen().Select(-1);
+
+                Assert.Null(table.GetScoreboardScreen().GetCellValue(0, 1));
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
     }
 }
