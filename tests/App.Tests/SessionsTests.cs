@@ -101,6 +101,20 @@ namespace App.Tests
             }
         }
 
+        // The flag sheet is a 16 by 16 grid read row by row: the country at table position 142
+        // is drawn from cell 142 (row 8, column 14), as its neighbours are from their own cells.
+        [Fact]
+        public void FlagAtPosition142IsCutFromItsOwnCell()
+        {
+            using (Core.DeviceProfile device = NewDevice())
+            {
+                CountryFlagSet flags = new CountryFlagSet(device, new ScreenController(device, null, 7.84f, null));
+                Engine.TexCoords cell;
+                Assert.True(flags.ComputeTexCoords(142, out cell));
+                Assert.Equal(new[] { 0.875f, 0.5f }, new[] { cell.TU1, cell.TV1 });
+            }
+        }
+
         [Fact]
         public void TitleArtKeyQaResolvesToItsText()
         {

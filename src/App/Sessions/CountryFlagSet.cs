@@ -191,7 +191,7 @@ namespace App.Sessions
             new CountryEntry(StringTable.Ol(), StringTable.OM(), 139),
             new CountryEntry(StringTable.Om(), StringTable.ON(), 140),
             new CountryEntry(StringTable.On(), StringTable.OO(), 141),
-            new CountryEntry(StringTable.Oo(), StringTable.OP(), 67),
+            new CountryEntry(StringTable.Oo(), StringTable.OP(), 142),
             new CountryEntry(StringTable.Op(), StringTable.OQ(), 143),
             new CountryEntry(StringTable.Oq(), StringTable.OR(), 144),
             new CountryEntry(StringTable.Or(), StringTable.OS(), 145),
