@@ -690,11 +690,11 @@ namespace CardsCore
                         }
                         else if ((int)move.MoveDirection == 2)
                         {
-                            // On landing, the top card of the source takes the final card state,
-                            // and then the top is removed.
+                            // On landing, the flipped card of the source takes the final card state,
+                            // and then the source is laid out again.
                             Card card = source.GetCard(i, true);
                             card.CopyFrom(ref move.LastCard, false, true, true);
-                            source.RemoveTop(true);
+                            source.Rearrange();
                             move.MoveDirection = (sbyte)3;
                             this.RaiseMove(move.CurrentRepeat, MoveKind.Flip, move, false);
                         }

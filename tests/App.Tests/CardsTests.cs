@@ -449,6 +449,40 @@ namespace App.Tests
                 TestGame.Finish(host);
             }
         }
+        // A flip in place (a slot of kind Flip, which UpdateFlight runs) turns a card of its group
+        // over and keeps every card of the group. Each landing took the group's top card away.
+        [Fact]
+        public void AFlipInPlaceKeepsTheCardsOfItsGroup()
+        {
+            GameScreen host;
+            GameController controller = TestGame.Start(out host);
+            try
+            {
+                Solitaire.Core.GameCore game = TestGame.NewGame(controller, 3u);
+                Cards cards = controller.GetCards();
+                CardGroup column = game.CurrentGame.Tableaus[0];
+                int count = column.w.NumCards;
+                bool faceUp = column.GetCard(0).FaceUp;
+                CardCategory flip = new CardCategory(1) { Kind = MoveKind.Flip };
+                flip.Moves[0].FirstCard = new Card(column.GetCard(0), false);
+                flip.Moves[0].LastCard = new Card(column.GetCard(0), false) { FaceUp = !faceUp };
+                flip.Moves[0].PivotCard = new Card(column.GetCard(0), false);
+                flip.Moves[0].SourceGroup = column;
+                cards.Categories[0] = flip;
+                Assert.True(cards.StartSlot(0.5f, null));
+                for (int i = 0; i < 10 && cards.Categories[0].IsBusy; i++)
+                    cards.ProcessSlot(0);
+
+                Assert.False(cards.Categories[0].IsBusy);
+                Assert.Equal(count, column.w.NumCards);
+                Assert.Equal(!faceUp, column.GetCard(0).FaceUp);
+            }
+            finally
+            {
+                TestGame.Finish(host);
+            }
+        }
+
         // Dragged cards over a column's fanned cards, away from its first place, are over that
         // column (FindHoveredGroup tests each corner of the held cards against the groups with
         // CardGroup.A(x, y, centreX, centreY, ...), the centre being the held cards'). The centre
