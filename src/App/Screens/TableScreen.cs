@@ -418,7 +418,7 @@ namespace App.Screens
 			string fifth = LanguageManager.GetPhraseAlias( StringTable.Text5453() ).GetText();
 			// This starting value is always replaced by one of the two branches below.
 			string text = StringTable.Text29();
-			if( controller.GetUserOptions( false ).Misc.SwapMouseButtons )
+			if( !controller.GetUserOptions( false ).Misc.SwapMouseButtons )
 				text = first + StringTable.Text72() + third + StringTable.Text1188() + second + StringTable.Text72() + fourth + StringTable.Text507() + fifth;
 			else
 				text = first + StringTable.Text72() + fourth + StringTable.Text1188() + second + StringTable.Text72() + third + StringTable.Text507() + fifth;
