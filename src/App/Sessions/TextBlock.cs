@@ -1191,16 +1191,16 @@ namespace App.Sessions
 			}
 		}
 
-		public void DrawWrapped (float xx, float yy, float w, float h, HorizontalAlign alignH, VerticalAlign alignV, TextSetting text, bool draw, int firstLine)
+		public void DrawWrapped (float xx, float yy, float w, float h, HorizontalAlign alignH, VerticalAlign alignV, TextSetting text, bool draw, int maxLines)
 		{
 			float usedWidth, usedHeight;
 			int drawnLines;
 			bool concluded;
 
-			LayoutWrapped (xx, yy, w, h, alignH, alignV, text, draw, firstLine, null, out usedWidth, out usedHeight, out drawnLines, out concluded);
+			LayoutWrapped (xx, yy, w, h, alignH, alignV, text, draw, maxLines, null, out usedWidth, out usedHeight, out drawnLines, out concluded);
 		}
 
-		public void LayoutWrapped (float xx, float yy, float w, float h, HorizontalAlign alignH, VerticalAlign alignV, TextSetting text, bool draw, int firstLine, List<TextFragment> bbmem, out float usedWidth, out float usedHeight, out int drawnLines, out bool concluded)
+		public void LayoutWrapped (float xx, float yy, float w, float h, HorizontalAlign alignH, VerticalAlign alignV, TextSetting text, bool draw, int maxLines, List<TextFragment> bbmem, out float usedWidth, out float usedHeight, out int drawnLines, out bool concluded)
 		{
 			usedWidth = 0;
 			usedHeight = 0;
@@ -1351,9 +1351,9 @@ namespace App.Sessions
 						} else {
 							lastSplitModifier = i;
 						}
-						// Lines before firstLine are skipped without moving down, so the box shows
-						// the text from that line on; with firstLine 0 every line is emitted.
-						if ((lineCount >= firstLine) && (lastSplit < i)) {
+						// Lines before maxLines are skipped without moving down, so the box shows
+						// the text from that line on; with maxLines 0 every line is emitted.
+						if ((lineCount >= maxLines) && (lastSplit < i)) {
 							string arraysize = direct.Substring (lastSplit);
 							int counter;
 
@@ -1422,7 +1422,7 @@ namespace App.Sessions
 							} else {
 								y += lineHeight;
 							}
-						} else if ((lineCount >= firstLine) && (i == 0)) {
+						} else if ((lineCount >= maxLines) && (i == 0)) {
 							drawnLines++;
 							if (lineSpacing != 0) {
 								y += lineSpacing;
